@@ -2,8 +2,9 @@
 // host): the purchase orders (采购订单, page 39001 over object 10168) list the order lines of the database; their new
 // material order button (btnAddMeterial, an image button drawn blank here) opens the order page (39003), whose save
 // (btnSaveAdd) refuses the order without its supplier, then, the supplier picked from its prompt's list, writes the
-// order with its line; the list shows it, a double click on its line opens it again with its line read back, and its
-// toolbar's 审核 approves it.
+// order with its line, and its 关闭 then closes it without asking to give up changed input; the list shows it, a double
+// click on its line opens it again with its line read back, closed as unchanged as well, and its toolbar's 审核
+// approves it.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -38,6 +39,7 @@ namespace Tests.Client
                 Assert.Contains("PO-0100", Column(Grid(list), "PurchaseOrderCoding"));
 
                 // the order page opens as a dialog (no tab style set), saved there
+                string askedSaved = null, askedReopened = null;
                 WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailMeterial_b>(bill =>
                 {
                     FindEditor(bill, "PurchaseOrderCoding").Text = "PO-0101";
@@ -67,6 +69,8 @@ namespace Tests.Client
                     Pick(supplier, "NCode", "S01");
                     Assert.Equal("供应商甲", supplier.Text);
                     FindButton(bill, "btnSaveAdd").PerformClick();
+                    // the order just saved is closed by its 关闭: nothing left to give up
+                    askedSaved = Answered(() => FindButton(bill, "btnClose").PerformClick());
                 });
                 // pressed and released by the mouse (WM_LBUTTONDOWN, WM_LBUTTONUP); the image button, with no drop-down items,
                 // leaves no strip (an empty drop-down; Mono's ToolStripManager lists every strip made) nor any other window shown
@@ -74,6 +78,7 @@ namespace Tests.Client
                 foreach (int message in new[] { 0x201, 0x202 }) typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(add, new object[] { Message.Create(add.Handle, message, (IntPtr)(message == 0x201 ? 1 : 0), (IntPtr)(add.Height / 2 << 16 | add.Width / 2)) });
                 Check();
+                Assert.Null(askedSaved);
                 Assert.Empty(Application.OpenForms.Cast<Control>().Where(f => f.Visible && ((Form)f).TopLevel && f != main).Concat(((System.Collections.Generic.List<WeakReference>)typeof(ToolStripManager)
                     .GetField("toolstrips", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Select(w => w.Target).OfType<ToolStripDropDown>().Where(d => d.Visible)));
 
@@ -88,6 +93,7 @@ namespace Tests.Client
                     description = FindEditor(reopened, "Description").Text.TrimEnd();
                     supplierShown = FindEditor(reopened, "SupplierNCodeID").Text;
                     items = Column(reopened.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCodeName").Where(n => n != "").ToArray();
+                    askedReopened = Answered(() => FindButton(reopened, "btnClose").PerformClick());
                 });
                 grid.CurrentCell = grid.Rows[row].Cells["PurchaseOrderCoding"];
                 typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
@@ -96,6 +102,7 @@ namespace Tests.Client
                 Assert.Equal("加急", description);
                 Assert.Equal("供应商甲", supplierShown);
                 Assert.Equal(new[] { "型材甲" }, items);
+                Assert.Null(askedReopened);
 
                 // approved from the list by its toolbar's 审核: the order's lines go in transit (out of the list's
                 // default filter, lines not in transit)

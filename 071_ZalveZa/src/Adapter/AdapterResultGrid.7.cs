@@ -503,10 +503,23 @@ namespace ZalveZa.Adapter
         }
 
 
+        // Mono's CommitEdit (every EndEdit: a bill's loading and status change, the save reading its lines, a toolbar
+        // click) writes the current cell's edited value back, changed or not, raising CellValueChanged. CellValidating,
+        // raised just before, keeps the cell (knw) and the value (knx) of such a write that changes nothing: no user's change.
+        private DataGridViewCell knw;
+        private object knx;
+
+        void grdMain_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+        {
+            DataGridViewCell cell = grdMain[e.ColumnIndex, e.RowIndex];
+            knw = CommonFuntion.CompareValueObject(cell.Value, e.FormattedValue) ? cell : null;
+            knx = e.FormattedValue;
+        }
+
         void grdMain_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             // Header cells report index -1. They are ignored here, as are changes made while a
-            // computed value is written (knn false).
+            // computed value is written (knn false) and a commit writing a cell's value back unchanged.
             if (e.ColumnIndex < 0)
             {
                 return;
@@ -517,7 +530,7 @@ namespace ZalveZa.Adapter
                 return;
             }
 
-            if (knn == false)
+            if (knn == false || (knw == grdMain[e.ColumnIndex, e.RowIndex] && CommonFuntion.CompareValueObject(knw.Value, knx)))
             {
                 return;
             }

@@ -197,6 +197,7 @@ namespace ZalveZa.Adapter
             BuilderContextMenuStrip();
 
             this.grdMain.CellValueChanged += grdMain_CellValueChanged;
+            this.grdMain.CellValidating += grdMain_CellValidating;
             this.grdMain.ColumnSort += new DataGridViewColumnEventHandler(grdMain_ColumnSort);
             this.grdMain.ColumnResetSize += TSDataGridView_ColumnResetSize;
             this.grdMain.MouseDown += new MouseEventHandler(grdMain_MouseDown);

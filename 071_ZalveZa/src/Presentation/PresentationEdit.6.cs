@@ -167,6 +167,10 @@ namespace ZalveZa.Presentation
             {
                 this._AdapterField.ResetInputUnChanged();
             }
+            // the lines' grids too, which IsInputChanged asks: a save leaves them unchanged
+            foreach (PresentationQuery query in this._Queries)
+                if (query.AdapterResult is ZalveZa.Adapter.AdapterResultGrid)
+                    ((ZalveZa.Adapter.AdapterResultGrid)query.AdapterResult).ResetInputUnChanged();
         }
 
         private void SetAdapterAdapterAndControlRelations()
