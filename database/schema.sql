@@ -9424,6 +9424,49 @@ alter table dbo.RPOtherReceiveDetail add OriginalGenReceivedAmount t_Amount null
 update dbo.ERP_BizObj set DGInputValidateField = 'InvoiceName' where BizObjID = 10203
 go
 
+-- issue 56: the payment bill that 应付管理's 付款 opens (41001 over object 10202, RPPaymentInStock_Query's pay action)
+-- Its 单据类型 (PaymentType, which its save requires) is chosen by its name from the types the RP code names, each with
+-- the text PaymentDetail_Field compares (OnChangeFieldsStatus, RefreshPayment, CollapseGroup) and the value its
+-- ResetFieldValues switches on: 1 付款单 and 2 预付款 (BLLRPPaymentHeader.Insert's 单据类型; 2 the advance, as 41010 saves
+-- it and RPPaymentHeader_Result opens it), 9 付款退款 (048's DALRPPaymentDetail), 10 本位币补差; listed by object 10204
+-- (select type 1020400), the chosen one's value kept.
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'PaymentType', 1, N'付款单' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'PaymentType', 2, N'预付款' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'PaymentType', 9, N'付款退款' )
+insert dbo.ERP_ConstConfig ( FieldName, ConstValue, ConstText ) values ( 'PaymentType', 10, N'本位币补差' )
+go
+create view dbo.RPPaymentTypeConst as
+select ConstValue, ConstText from dbo.ERP_ConstConfig where FieldName = 'PaymentType'
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1020400, 'RPPaymentTypeConst', 'ConstValue' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 10204, N'单据类型', 'ConstValue', 'ConstValue', 1020400, 1, 1, 0, 'ConstValue', 'ConstText', 'ConstText', 'ConstText' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 10204, 1, 'ConstValue', 'ConstValue', N'类型值', 't_Status', 100, 0, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 10204, 2, 'ConstText', 'ConstText', N'单据类型', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
+update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 10204, PromptReturnField = 'ConstValue', TSIDColumnName = 'ConstValue',
+	TSCodeColumnName = 'ConstText', TSTextColumnName = 'ConstText', TSListColumns = 'ConstText', TSInitTextColumn = 'PaymentTypeName'
+where BizObjID = 10202 and FieldName = 'PaymentType'
+-- its date (单据日期, today unless changed), which BLLRPPaymentHeader.Insert writes as BillDate
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 10202, 13, 'BillDate', N'单据日期', 't_DTSmall', '{today}', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 5, 0, 2, 1 )
+go
+-- The payment's record (select type 1020200: the bill 41001 reopened, and the 付款单 list 41003) reads the bill's fields as
+-- 048's DALRPPaymentHeader.Insert writes them, with its supplier's and its type's names; the list shows its date and as
+-- its 付款金额 (TotalAmount) the amount paid, the bill's OriginalPaymentAmount (its lines' sum, as its field check keeps it).
+create view dbo.RPPaymentBillQuery as
+select h.PaymentNo, h.PaymentType, t.ConstText as PaymentTypeName, h.BillCoding, h.BillDate, h.SupplierNCodeID, s.NCodeName as SupplierNCodeName,
+	h.OriginalPaymentAmount, h.OriginalPaymentAmount as TotalAmount, h.PaymentAmount, h.DiscountRate, h.DiscountAmount, h.OriginalDiscountAmount,
+	h.CurrentAdvancePayment, h.CurrentShouldPayAmount, h.OriginalAmount4Discount, h.Description, h.ApproveStatus
+from dbo.RPPaymentHeader h left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
+	left join dbo.RPPaymentTypeConst t on t.ConstValue = h.PaymentType
+go
+update dbo.ERP_SPType set SPName = 'RPPaymentBillQuery' where SPType = 1020200
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+values ( 10202, 6, 'BillDate', 'BillDate', N'单据日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

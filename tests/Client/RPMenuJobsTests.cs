@@ -220,7 +220,7 @@ namespace Tests.Client
                 {
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     Assert.Equal(new[] { "FY-0101" }, Column(lines, "InvoiceName").Where(n => n != ""));
-                    FindEditor(bill, "PaymentType").Text = "1";
+                    Pick(FindEditor(bill, "PaymentType"), "ConstText", "付款单");
                     FindEditor(bill, "OriginalPaymentAmount").Text = "60";
                     FindButton(bill, "Apportion").PerformClick();
                     FindButton(bill, "btnSaveAdd").PerformClick();
@@ -280,7 +280,7 @@ namespace Tests.Client
                 {
                     DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     Assert.Equal(new[] { "CGRK-11" }, Column(lines, "InvoiceName").Where(n => n != ""));
-                    FindEditor(page, "PaymentType").Text = "1";
+                    Pick(FindEditor(page, "PaymentType"), "ConstText", "付款单");
                     FindEditor(page, "OriginalPaymentAmount").Text = "100";
                     FindButton(page, "Apportion").PerformClick();
                     FindButton(page, "btnSaveAdd").PerformClick();
@@ -357,7 +357,9 @@ namespace Tests.Client
         /// amount typed), saved together (RP's 1109700, the line by 1109800); the list (41009) shows it with the lines' amount,
         /// its 审核 approves it (1109703) and its 反审核 takes the approval back (1109704). Approved again, 应付管理 (41002)'s purchase
         /// pane (object 10200) offers it with its amount payable: ticked, its pay button opens the payment bill (41001) with it as
-        /// its line (detail type 9), whose save adds the amount paid to its OriginalGenPaymentAmount (048's DALRPPaymentDetail).</summary>
+        /// its line (detail type 9) and its supplier by name, its 单据类型 chosen in its list and its date today's, whose save adds
+        /// the amount paid to its OriginalGenPaymentAmount (048's DALRPPaymentDetail); 付款单 (41003) lists the payment with its
+        /// amount and date, and its row's double-click opens the bill with what was saved.</summary>
         [Fact]
         public void AnOtherPaymentWithItsDateAndLineIsListedWithItsAmountAndApproved()
         {
@@ -429,7 +431,10 @@ namespace Tests.Client
                 {
                     DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     Assert.Equal(new[] { "QF-0048" }, Column(lines, "InvoiceName").Where(n => n != ""));
-                    TypeKeys(FindEditor(page, "PaymentType"), "1");
+                    // the bill names the bill's supplier; its type is chosen in its list, its date is today's
+                    Assert.Equal("物流公司", FindEditor(page, "SupplierNCodeID").Text);
+                    Pick(FindEditor(page, "PaymentType"), "ConstText", "付款单");
+                    Assert.Equal(DateTime.Today, Convert.ToDateTime(FindEditor(page, "BillDate").Value4DB));
                     TypeKeys(FindEditor(page, "OriginalPaymentAmount"), "100");
                     FindButton(page, "Apportion").PerformClick();
                     FindButton(page, "btnSaveAdd").PerformClick();
@@ -437,6 +442,25 @@ namespace Tests.Client
                 Press(manager, "btnAddPayment");
                 Check();
                 Assert.Equal(100m, Convert.ToDecimal(Scalar("select OriginalGenPaymentAmount from dbo.RPOtherPaymentHeader where BillCoding = N'QF-0048'")));
+
+                // 付款单 lists the payment with its amount and date; its row's double-click opens the bill with what was saved
+                string[] paid = null, reopened = null;
+                WhenDialogShows<RPPaymentHeader_q>(list =>
+                {
+                    DataGridView grid = Grid(list);
+                    int at = Array.IndexOf(Column(grid, "SupplierNCodeName"), "物流公司");
+                    paid = new[] { Convert.ToDecimal(grid.Rows[at].Cells["TotalAmount"].Value).ToString("0"), Convert.ToDateTime(grid.Rows[at].Cells["BillDate"].Value).ToString("yyyy-MM-dd") };
+                    WhenDialogShows<PaymentDetail_b>(bill => reopened = new[] { "SupplierNCodeID", "PaymentType", "OriginalPaymentAmount" }
+                        .Select(f => FindEditor(bill, f).Text.TrimEnd()).Concat(new[] { Convert.ToDateTime(FindEditor(bill, "BillDate").Value4DB).ToString("yyyy-MM-dd") }).ToArray());
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["SupplierNCodeName"].Index, at) });
+                    Check();
+                });
+                Item(main, "付款单").PerformClick();
+                Check();
+                string today = DateTime.Today.ToString("yyyy-MM-dd");
+                Assert.Equal(new[] { "100", today }, paid);
+                Assert.Equal(new[] { "物流公司", "付款单", "100", today }, reopened.Select(t => decimal.TryParse(t, out decimal d) ? d.ToString("0") : t));
                 main.Close();
             }
         }

@@ -279,7 +279,9 @@ namespace ZalveZa.RP.Adapter
             {
                 if (Convert.ToInt64(this.PageParms["DefaultSupplierNCodeID"]) > 0)
                 {
-                    this.SupplierNCodeID = Convert.ToInt64(this.PageParms["DefaultSupplierNCodeID"]);
+                    // the supplier shown by its name, as a chosen one is
+                    DataRowView supplier = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(31200, "NCodeItemID = " + Convert.ToInt64(this.PageParms["DefaultSupplierNCodeID"]))[0];
+                    this.txtSupplierNCodeID.InitSelectedValue(supplier["NCodeItemID"], supplier["NCode"], supplier["NCodeName"]);
                 }
 
                 decimal totalAmount = 0;
@@ -307,7 +309,7 @@ namespace ZalveZa.RP.Adapter
             {
                 if (this.txtPaymentType.Text == "预付款")
                 {
-                    this.txtPurchaseOrderNo.ReadOnly = false;
+                    this.txtPurchaseOrderNo?.ReadOnly = false;
                     this.txtDiscountAmount.ReadOnly = true;
                     this.txtDiscountRate.ReadOnly = true;
                     this.txtOriginalDiscountAmount.ReadOnly = true;
@@ -315,10 +317,10 @@ namespace ZalveZa.RP.Adapter
                 }
                 else if (this.txtPaymentType.Text == "本位币补差")
                 {
-                    this.txtAccountNCodeID.ReadOnly = true;
-                    this.txtOriginalChargeAmount.ReadOnly = true;
+                    this.txtAccountNCodeID?.ReadOnly = true;
+                    this.txtOriginalChargeAmount?.ReadOnly = true;
                     this.txtOriginalPaymentAmount.ReadOnly = true;
-                    this.txtChargeNCodeID.ReadOnly = true;
+                    this.txtChargeNCodeID?.ReadOnly = true;
                     this.txtPaymentAmount.ReadOnly = false;
                     this.txtDiscountRate.ReadOnly = true;
                     this.txtDiscountAmount.ReadOnly = true;
@@ -678,6 +680,8 @@ namespace ZalveZa.RP.Adapter
             {
                 return;
             }
+            // a new bill's lines go when its type changes, not at its first choice: the bills it was opened to pay stay
+            bool typeChanged = this.lastPaymentTypeIndex != -1;
             this.lastPaymentTypeIndex = this.txtPaymentType.SelectedIndex;
 
             if (this.paymentButton == null)
@@ -695,25 +699,25 @@ namespace ZalveZa.RP.Adapter
                 case 3:
                     this.paymentButton.SetButtonsEnabled(true);
                     this.ClearAmountTexts();
-                    this.txtPurchaseOrderNo.ReadOnly = true;
-                    this.txtPurchaseOrderNo.Value4DB = DBNull.Value;
+                    this.txtPurchaseOrderNo?.ReadOnly = true;
+                    this.txtPurchaseOrderNo?.Value4DB = DBNull.Value;
                     this.txtDiscountRate.ReadOnly = false;
                     this.txtDiscountAmount.ReadOnly = false;
                     this.txtOriginalDiscountAmount.ReadOnly = false;
                     this.ClearChargeTexts();
-                    this.txtAccountNCodeID.Value4DB = null;
-                    this.txtAccountNCodeID.ReadOnly = false;
-                    this.txtOriginalChargeAmount.ReadOnly = false;
+                    this.txtAccountNCodeID?.Value4DB = null;
+                    this.txtAccountNCodeID?.ReadOnly = false;
+                    this.txtOriginalChargeAmount?.ReadOnly = false;
                     this.txtOriginalPaymentAmount.ReadOnly = false;
-                    this.txtChargeNCodeID.ReadOnly = false;
+                    this.txtChargeNCodeID?.ReadOnly = false;
                     this.txtPaymentAmount.ReadOnly = true;
-                    this.paymentResult.ApplyColumnStates(false, 1);
+                    this.paymentResult.ApplyColumnStates(false, 1, typeChanged);
                     break;
                 case 2:
                 case 4:
                     this.paymentButton.SetButtonsEnabled(false);
                     this.ClearAmountTexts();
-                    this.txtPurchaseOrderNo.ReadOnly = false;
+                    this.txtPurchaseOrderNo?.ReadOnly = false;
                     this.txtDiscountRate.ReadOnly = true;
                     this.txtDiscountAmount.ReadOnly = true;
                     this.txtOriginalDiscountAmount.ReadOnly = true;
@@ -722,34 +726,34 @@ namespace ZalveZa.RP.Adapter
                 case 9:
                     this.paymentButton.SetButtonsEnabled(true);
                     this.ClearAmountTexts();
-                    this.txtPurchaseOrderNo.ReadOnly = true;
-                    this.txtPurchaseOrderNo.Value4DB = DBNull.Value;
+                    this.txtPurchaseOrderNo?.ReadOnly = true;
+                    this.txtPurchaseOrderNo?.Value4DB = DBNull.Value;
                     this.txtDiscountRate.ReadOnly = false;
                     this.txtDiscountAmount.ReadOnly = false;
                     this.txtOriginalDiscountAmount.ReadOnly = false;
                     this.ClearChargeTexts();
-                    this.txtAccountNCodeID.Value4DB = null;
-                    this.txtAccountNCodeID.ReadOnly = false;
-                    this.txtOriginalChargeAmount.ReadOnly = false;
+                    this.txtAccountNCodeID?.Value4DB = null;
+                    this.txtAccountNCodeID?.ReadOnly = false;
+                    this.txtOriginalChargeAmount?.ReadOnly = false;
                     this.txtOriginalPaymentAmount.ReadOnly = false;
-                    this.txtChargeNCodeID.ReadOnly = false;
+                    this.txtChargeNCodeID?.ReadOnly = false;
                     this.txtPaymentAmount.ReadOnly = true;
-                    this.paymentResult.ApplyColumnStates(false, 9);
+                    this.paymentResult.ApplyColumnStates(false, 9, typeChanged);
                     break;
                 case 10:
                     this.paymentButton.SetButtonsEnabled(false);
                     this.ClearAmountTexts();
-                    this.txtPurchaseOrderNo.ReadOnly = true;
+                    this.txtPurchaseOrderNo?.ReadOnly = true;
                     this.txtDiscountRate.ReadOnly = true;
                     this.txtDiscountAmount.ReadOnly = true;
                     this.txtOriginalDiscountAmount.ReadOnly = true;
                     this.ClearChargeTexts();
-                    this.txtAccountNCodeID.Value4DB = null;
-                    this.txtAccountNCodeID.ReadOnly = true;
-                    this.txtOriginalChargeAmount.ReadOnly = true;
+                    this.txtAccountNCodeID?.Value4DB = null;
+                    this.txtAccountNCodeID?.ReadOnly = true;
+                    this.txtOriginalChargeAmount?.ReadOnly = true;
                     this.txtOriginalPaymentAmount.ReadOnly = true;
-                    this.txtChargeNCodeID.ReadOnly = true;
-                    this.txtChargeNCodeID.Value4DB = null;
+                    this.txtChargeNCodeID?.ReadOnly = true;
+                    this.txtChargeNCodeID?.Value4DB = null;
                     this.txtPaymentAmount.ReadOnly = false;
                     this.ExpandGroup(1);
                     this.paymentResult.ApplyColumnStates(true, 0);
@@ -757,16 +761,16 @@ namespace ZalveZa.RP.Adapter
                 default:
                     this.paymentButton.SetButtonsEnabled(false);
                     this.ClearAmountTexts();
-                    this.txtPurchaseOrderNo.ReadOnly = true;
-                    this.txtPurchaseOrderNo.Value4DB = DBNull.Value;
+                    this.txtPurchaseOrderNo?.ReadOnly = true;
+                    this.txtPurchaseOrderNo?.Value4DB = DBNull.Value;
                     this.txtDiscountRate.ReadOnly = false;
                     this.txtDiscountAmount.ReadOnly = false;
                     this.ClearChargeTexts();
-                    this.txtAccountNCodeID.Value4DB = null;
-                    this.txtAccountNCodeID.ReadOnly = false;
-                    this.txtOriginalChargeAmount.ReadOnly = false;
+                    this.txtAccountNCodeID?.Value4DB = null;
+                    this.txtAccountNCodeID?.ReadOnly = false;
+                    this.txtOriginalChargeAmount?.ReadOnly = false;
                     this.txtOriginalPaymentAmount.ReadOnly = false;
-                    this.txtChargeNCodeID.ReadOnly = false;
+                    this.txtChargeNCodeID?.ReadOnly = false;
                     this.txtPaymentAmount.ReadOnly = true;
                     this.paymentResult.ApplyColumnStates(true, 0);
                     break;
@@ -790,9 +794,9 @@ namespace ZalveZa.RP.Adapter
         /// </summary>
         private void ClearChargeTexts()
         {
-            this.txtOriginalChargeAmount.Text = "0";
+            this.txtOriginalChargeAmount?.Text = "0";
             this.txtOriginalPaymentAmount.Text = "0";
-            this.txtChargeAmount.Text = "0";
+            this.txtChargeAmount?.Text = "0";
             this.txtPaymentAmount.Text = "0";
         }
 

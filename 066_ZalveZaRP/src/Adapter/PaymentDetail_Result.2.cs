@@ -128,7 +128,7 @@ namespace ZalveZa.RP.Adapter
             }
         }
 
-        internal void ApplyColumnStates(bool isReadOnly, int paymentType)
+        internal void ApplyColumnStates(bool isReadOnly, int paymentType, bool typeChanged = true)
         {
             DataView dvData;
 
@@ -142,7 +142,7 @@ namespace ZalveZa.RP.Adapter
                 return;
             }
 
-            if (((Dictionary<string, string>)PageParms)["_PageStatus"].ToString().TrimEnd() == "_Add")
+            if (typeChanged && ((Dictionary<string, string>)PageParms)["_PageStatus"].ToString().TrimEnd() == "_Add")
             {
                 dvData = (DataView)grdMain.DataSource;
                 grdMain.DataSource = null;
@@ -190,7 +190,7 @@ namespace ZalveZa.RP.Adapter
                 grdMain.Columns["SourceOriginalRealPaymentAmount"].Visible = false;
                 grdMain.Columns["SourcePaymentNo"].Visible = false;
                 grdMain.Columns["SourcePaymentDetailID"].Visible = false;
-                grdMain.InputValidateField = "InvoiceNo";
+                grdMain.InputValidateField = "InvoiceName";
             }
 
             if (resultView == null)
