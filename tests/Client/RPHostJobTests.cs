@@ -63,7 +63,7 @@ namespace Tests.Client
                     "_ModuleLog", "", "RPInvoiceNoStr", invoice, "FromSource", "费用单", "DefaultSupplierNCodeID", Convert.ToString(SupplierID()) }));
                 RequestPage.ShowMainPage(bill, true);
                 Check();
-                FindEditor(bill, "PaymentType").Text = "1";
+                Pick(FindEditor(bill, "PaymentType"), "ConstText", "付款单");
                 FindEditor(bill, "OriginalPaymentAmount").Text = "120";
                 FindEditor(bill, "Description").Text = "货款";
                 FindButton(bill, "Apportion").PerformClick();

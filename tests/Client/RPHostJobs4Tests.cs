@@ -39,7 +39,7 @@ namespace Tests.Client
                 // a normal payment draws 30 of the advance it shows (the server checks it against GetSupplierById's)
                 UIBill payment = bill();
                 Assert.Equal(100m, Convert.ToDecimal(FindEditor(payment, "SupplierAdvancePayment").Value4DB));
-                FindEditor(payment, "PaymentType").Text = "1";
+                Pick(FindEditor(payment, "PaymentType"), "ConstText", "付款单");
                 FindEditor(payment, "OriginalPaymentAmount").Text = "50";
                 FindEditor(payment, "CurrentAdvancePayment").Text = "30";
                 FindEditor(payment, "Description").Text = "货款";
