@@ -9424,6 +9424,46 @@ alter table dbo.RPOtherReceiveDetail add OriginalGenReceivedAmount t_Amount null
 update dbo.ERP_BizObj set DGInputValidateField = 'InvoiceName' where BizObjID = 10203
 go
 
+-- issue 55: the data rights settings (page 241, PermissionDataSetting_b), its employees' and regions' tabs: the chosen
+-- user's granted employees are business object 10288 (EmployeePermission.DisplayDepartmentCount, EmployeePermission_Query
+-- filtered by UserID) over select type 1028800, the granted regions 10290 (RegionPermission.RefreshRegionPermission,
+-- RegionRightQuery) over 1029000, one row a granted code, as 10218 (DepartmentPermission.Query, also on page 240) lists the
+-- granted departments. Each grid ends in a new row whose code cell (the code's id, showing its name) chooses from the codes
+-- of its class (object 31012): the adapters' CellPromptReturn (EmployeePermission_Result, SBPermOperation_RegionManage_Result,
+-- DepartmentPermission_Result) grant the chosen code by 1028700 (1028900, 1021700) and their UserDeletingRow take a deleted
+-- row's code back by 1028701 (1028901, 1021701).
+create view dbo.SBPermissionEmployeeRightQuery as
+select r.PermissionEmployeeRightID, r.PermissionEmployeeID, p.UserID, r.EmployeeNCodeID, c.NCode as EmployeeNCode, c.NCodeName as EmployeeNCodeName
+from dbo.SBPermissionEmployeeRight r inner join dbo.SBPermissionEmployee p on p.PermissionEmployeeID = r.PermissionEmployeeID
+	left join dbo.BDNCode c on c.NCodeItemID = r.EmployeeNCodeID
+go
+create view dbo.SBPermissionRegionRightQuery as
+select r.PermissionRegionRightID, r.PermissionRegionID, p.UserID, r.RegionNCodeID, c.NCode as RegionNCode, c.NCodeName as RegionNCodeName
+from dbo.SBPermissionRegionRight r inner join dbo.SBPermissionRegion p on p.PermissionRegionID = r.PermissionRegionID
+	left join dbo.BDNCode c on c.NCodeItemID = r.RegionNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1028800, 'SBPermissionEmployeeRightQuery', 'PermissionEmployeeRightID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1029000, 'SBPermissionRegionRightQuery', 'PermissionRegionRightID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowDelete )
+values ( 10288, N'职员权限', 'PermissionEmployeeRightID', 'PermissionEmployeeRightID', 1028800, 1, 1, 0, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, DataGridAllowDelete )
+values ( 10290, N'区域权限', 'PermissionRegionRightID', 'PermissionRegionRightID', 1029000, 1, 1, 0, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, f.ShowSeq, o.Kind + f.FieldName, o.Kind + f.FieldName, o.Caption + f.Caption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from ( select 10288 as BizObjID, 'Employee' as Kind, N'职员' as Caption union all select 10290, 'Region', N'区域' ) o cross join (
+	select 1 as ShowSeq, 'NCodeID' as FieldName, N'' as Caption, 't_BigID' as DataType union all
+	select 2, 'NCode', N'编码', 't_NumCode' union all
+	select 3, 'NCodeName', N'名称', 't_nDesc' ) f
+update dbo.ERP_BizObj set DataGridAllowAdd = 1, DataGridAllowUpdate = 1 where BizObjID in ( 10218, 10288, 10290 )
+update dbo.ERP_BizResult set FieldCaption = replace(FieldCaption, 'ID', ''), Visible = 1, Visibility = 1, ReadOnly = 0, TextBoxReadOnly = 0,
+	HasPrompt = 1, PromptBizObjID = 31012, EditorType = 13, NCodeClassID = case BizObjID when 10218 then 1 when 10288 then 9 else 1005 end,
+	PromptReturnField = 'NCodeItemID', TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName',
+	TSListColumns = 'NCode,NCodeName', TSValueMember = 1, TSGetFocusMember = 3, TSLostFocusMember = 3, TSInitIDColumn = FieldName,
+	TSInitTextColumn = replace(FieldName, 'ID', 'Name')
+where BizObjID in ( 10218, 10288, 10290 ) and FieldName in ( 'DepartmentNCodeID', 'EmployeeNCodeID', 'RegionNCodeID' )
+update dbo.ERP_BizResult set Visible = 0, Visibility = 0 where BizObjID in ( 10218, 10288, 10290 ) and FieldName like '%NCodeName'
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

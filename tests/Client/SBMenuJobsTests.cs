@@ -185,6 +185,117 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>数据权限设置 (241) grants an ordinary user, made in 用户管理, a customer and an employee made in 客户 and 编码分类,
+        /// and takes the employee back (issue 55): the customer's row chosen by its row header in the customers' list (object
+        /// 10129, its row headers shown by the query's QueryOption) and 授权 >> (1010705); the employee chosen in the code cell
+        /// of the employees' grid's new row (object 10288) and granted by its prompt's return (1028700), taken back by the row
+        /// deleted (1028701). The user's node counts the grants after each. 字段权限 (223)'s root 所有字段 clicked takes its
+        /// root branch (its first field selected, where there is one) with no error box.</summary>
+        [Fact]
+        public void DataRightsGrantAUserACustomerAndAnEmployeeAndTakeTheEmployeeBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control customers = Open(main, "客户");
+                FindButton(customers, "btnOpenAdd").PerformClick();
+                Control customer = Page<ZalveZa.BD.NCode_d>(main);
+                TypeKeys(FindEditor(customer, "NCodeName"), "数权客户");
+                FindButton(customer, "AddSubmitOnly").PerformClick();
+                Control coding = Open(main, "编码分类");
+                Control employee = AddCode(main, coding, "职员");
+                TypeKeys(FindEditor(employee, "NCodeName"), "数权职员");
+                FindButton(employee, "AddSubmitOnly").PerformClick();
+                Application.DoEvents();
+                Check();
+                FindButton(Open(main, "用户管理"), "btnOpenAdd").PerformClick();
+                UserDefine user = Page<UserDefine>(main);
+                FindEditor(user, "LoginNameCurr").Text = "dataclerk";
+                Press(user, "AddSubmit");
+                Check();
+                string userID = Convert.ToString(Scalar("select UserID from dbo.SBUser where LoginName = N'dataclerk'"));
+
+                Control rights = Open(main, "数据权限设置");
+                TabControl tabs = (TabControl)rights.Controls.Find("tabControl1", true).Single();
+                Func<TreeNode> clerk = () => rights.Controls.Find("tvUserGroup", true).OfType<TreeView>().Single()
+                    .Nodes["所有账户"].Nodes.Cast<TreeNode>().Single(n => n.Text.StartsWith("dataclerk("));
+                TreeNode node = clerk();
+                node.TreeView.SelectedNode = node;
+                Check();
+                DataGridView all = (DataGridView)tabs.TabPages["tabpCustomer"].Controls.Find("grdAllCustomer", true).Single();
+                ClickRowHeader(all, Array.IndexOf(Column(all, "CustomerNCodeName"), "数权客户"));
+                ClickLink(tabs.TabPages["tabpCustomer"], "lkAdd");
+                Check();
+                Assert.Equal(new[] { "数权客户" }, Column((DataGridView)tabs.TabPages["tabpCustomer"].Controls.Find("grdPermission", true).Single(), "CustomerNCodeName"));
+                Assert.Equal("数权客户", Convert.ToString(Scalar("select c.NCodeName from dbo.SBPermissionCustomer p, dbo.SBPermissionCustomerRight r, dbo.BDNCode c "
+                    + "where r.PermissionCustomerID = p.PermissionCustomerID and c.NCodeItemID = r.CustomerNCodeID and p.UserID = " + userID)).TrimEnd());
+                Assert.Equal("dataclerk(授权数:1)", node.Text);
+
+                tabs.SelectedTab = tabs.TabPages["tabpEmployee"];
+                Check();
+                node = clerk();
+                node.TreeView.SelectedNode = node;
+                Check();
+                DataGridView employees = (DataGridView)tabs.TabPages["tabpEmployee"].Controls.Find("grdPermission", true).Single();
+                ChooseInCell(employees, employees.Rows.Count - 1, "EmployeeNCodeID", "NCodeName", "数权职员");
+                Application.DoEvents();
+                Check();
+                Assert.Equal(new[] { "数权职员" }, Column(employees, "EmployeeNCodeName").Where(n => n != ""));
+                string granted = "select c.NCodeName from dbo.SBPermissionEmployee p, dbo.SBPermissionEmployeeRight r, dbo.BDNCode c "
+                    + "where r.PermissionEmployeeID = p.PermissionEmployeeID and c.NCodeItemID = r.EmployeeNCodeID and p.UserID = " + userID;
+                Assert.Equal("数权职员", Convert.ToString(Scalar(granted)).TrimEnd());
+                Assert.Equal("dataclerk(授权数:1)", node.Text);
+                // taken back: the row chosen by its header and deleted by the grid's context menu
+                ClickRowHeader(employees, 0);
+                DeleteByMenu(employees, 0);
+                Application.DoEvents();
+                Check();
+                Assert.Empty(Sql(granted));
+                Assert.Empty(Column(employees, "EmployeeNCodeName").Where(n => n != ""));
+                Assert.Equal("dataclerk(授权数:0)", node.Text);
+
+                // 字段权限's root clicked: no box
+                Control fields = Open(main, "字段权限");
+                TreeView tree = (TreeView)fields.Controls.Find("tvField", true).Single();
+                tree.SelectedNode = tree.Nodes["所有字段"];
+                Application.DoEvents();
+                Check();
+                main.Close();
+            }
+        }
+
+        /// <summary>Clicks the row's header, as a user chooses a grid's row: the grid shows its row headers and selects the row.</summary>
+        private static void ClickRowHeader(DataGridView grid, int row)
+        {
+            Assert.True(row >= 0 && Usable(grid) && grid.RowHeadersVisible, "grid " + grid.Name + " shows no row headers to choose row " + row + " by");
+            System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(-1, row, false);
+            foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(raise, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0) });
+            Assert.True(grid.Rows[row].Selected, "row " + row + " of " + grid.Name + " not selected");
+        }
+
+        /// <summary>Clicks the middle of the shown, enabled link label of that name with the mouse: its link clicked.</summary>
+        private static void ClickLink(Control parent, string name)
+        {
+            LinkLabel link = parent.Controls.Find(name, true).OfType<LinkLabel>().Single();
+            Assert.True(Usable(link) && link.Enabled, "link " + name + " is not shown or enabled");
+            foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(raise, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(link, new object[] { new MouseEventArgs(MouseButtons.Left, 1, link.Width / 2, link.Height / 2, 0) });
+        }
+
+        /// <summary>Opens the grid's context menu on its row, as a right click does, and clicks its shown, enabled 删除 (the grid's
+        /// _DelLine, which deletes the selected rows).</summary>
+        private static void DeleteByMenu(DataGridView grid, int row)
+        {
+            System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(-1, row, false);
+            grid.ContextMenuStrip.Show(grid, new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+            ToolStripItem delete = grid.ContextMenuStrip.Items["_DelLine"];
+            Assert.True(delete.Available && delete.Enabled && delete.Text == "删除", "the context menu of " + grid.Name + " offers no 删除");
+            delete.PerformClick();
+            grid.ContextMenuStrip.Close();
+        }
+
         /// <summary>Runs the click that shows 权限列表's filter dialog, presses the dialog's button and checks that the main
         /// window is enabled again as the window system sees it (a disabled one drops the user's clicks); by a timer of its own, as
         /// WhenDialogShows closes a dialog its action leaves without a result, which the user's button must do.</summary>

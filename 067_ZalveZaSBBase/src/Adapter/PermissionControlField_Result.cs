@@ -371,7 +371,7 @@ namespace ZalveZa.SBBase.Adapter
                 OperationGroupSqls = new System.Text.StringBuilder();
                 NodeName = e.Node.Name.TrimEnd(new char[0]);
                 NodeKey = e.Node.Tag.ToString().TrimEnd(new char[0]);
-                if (NodeName == "")
+                if (NodeKey == "")
                 {
                     if (treeView.Nodes["所有字段"].Nodes.Count > 0)
                         treeView.SelectedNode = treeView.Nodes["所有字段"].Nodes[0];
