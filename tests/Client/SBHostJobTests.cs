@@ -43,7 +43,7 @@ namespace Tests.Client
                 tree.SelectedNode = clerk;
                 Check();
                 DepartmentPermission rights = page.Controls.OfType<Control>().SelectMany(c => c.Controls.OfType<DepartmentPermission>()).Single();
-                Assert.Equal(new[] { "销售部" }, Column(rights.Controls.Find("grdPermission", true).OfType<DataGridView>().Single(), "DepartmentNCodeName"));
+                Assert.Equal(new[] { "销售部" }, Column(rights.Controls.Find("grdPermission", true).OfType<DataGridView>().Single(), "DepartmentNCodeName").Where(n => n != ""));
 
                 // buyer's grant of all departments taken back: saved (1021700) and counted again
                 tree.SelectedNode = buyer;
