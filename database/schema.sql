@@ -255,6 +255,7 @@ create table dbo.ERP_BizObj (
 	HideCriteriaPage		t_Bool not null default 0,
 	HideEditCloseButton		t_Bool not null default 0,
 	HideEditImageColumn		t_Bool not null default 0,
+	QueryOption		t_Status not null default 0,
 	HidePreviewButton		t_Bool not null default 0,
 	HideQueryButton		t_Bool not null default 0,
 	HideQueryTabCloseButton		t_Bool not null default 0,
@@ -9647,6 +9648,13 @@ update dbo.ERP_BizResult set FieldCaption = replace(FieldCaption, 'ID', ''), Vis
 	TSInitTextColumn = replace(FieldName, 'ID', 'Name')
 where BizObjID in ( 10218, 10288, 10290 ) and FieldName in ( 'DepartmentNCodeID', 'EmployeeNCodeID', 'RegionNCodeID' )
 update dbo.ERP_BizResult set Visible = 0, Visibility = 0 where BizObjID in ( 10218, 10288, 10290 ) and FieldName like '%NCodeName'
+go
+
+-- Result grids whose rows are selected by their row headers (AdapterResultGrid.Init: RowHeadersVisible when the
+-- presentation's QueryOption, its object's, is positive): 数据权限设置's customers (10128, 10129: CustomerPermission's
+-- lkAdd/lkDelete read SelectedRows), departments (10218), employees (10288) and regions (10290), whose rows are taken
+-- back by the grid's delete, and 单据编码规则's segments (395, BDBillCodingRule_Result), a mistaken one removed so
+update dbo.ERP_BizObj set QueryOption = 1 where BizObjID in ( 10128, 10129, 10218, 10288, 10290, 395 )
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

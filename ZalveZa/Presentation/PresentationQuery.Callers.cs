@@ -166,8 +166,8 @@ namespace ZalveZa.Presentation
         public void LineMapping(int firstRow, int rowCount) { LoadPageToRow(firstRow + rowCount - 1); }
         /// <summary>The operation's NCode class the multi-input table names are made with.</summary>
         public int FrmPR { get { return this.OperationNCodeClassID; } }
-        /// <summary>Query options of the page: the result grid shows row headers when positive (none by default).</summary>
-        public int QueryOption { get; set; }
+        /// <summary>Query options of the page, its business object's (ERP_BizObj.QueryOption): the result grid shows row headers when positive.</summary>
+        public int QueryOption { get { return this._obj == null ? 0 : this._obj.QueryOption; } }
 
         /// <summary>The result is a table (a grid), so the grid's paging and header filter/sort hooks are wired.</summary>
         public bool IsTable { get { return true; } }

@@ -21,14 +21,6 @@ namespace ZalveZa.BD.Adapter
             grdMain.RowsRemoved += grdMain_RowsRemoved;
         }
 
-        /// <summary>The segment rows show their headers where the object lets a row be deleted (DataGridAllowDelete), so
-        /// a row is selected by its header for the grid's delete.</summary>
-        public override void Init(ZalveZa.IAdapter.IAdapterResultInitArgs args)
-        {
-            base.Init(args);
-            grdMain.RowHeadersVisible = args.DataGridAllowDelete;
-        }
-
         private int miDataBindingCompleteCount = 0;
 
         public override bool IsInputChanged()

@@ -308,7 +308,6 @@ namespace ZalveZa.SBBase.CustomerDataPermission
                 customerPermissionQuery = new CustomerPermission_Query(customized, this.Controls);
                 customerPermissionQuery.CustomCriterial = "UserID = " + UserID;
                 customerPermissionQuery.UIOpenResult += new UIOpenResultEventHandler(PermissionOpenedResult);
-                customerPermissionQuery.QueryOption = 1;
                 if (Settings.AllowDevConfig)
                 {
                     customerPermissionQuery.CreateDevConfigMenu(new Control[] { grdPermission });
@@ -367,7 +366,6 @@ namespace ZalveZa.SBBase.CustomerDataPermission
             }
 
             customerAllPermissionQuery.UIOpenResult += new UIOpenResultEventHandler(OpenedResult);
-            customerAllPermissionQuery.QueryOption = 1;
             if (Settings.AllowDevConfig)
             {
                 customerAllPermissionQuery.CreateDevConfigMenu(new Control[] { grdAllCustomer });

@@ -144,7 +144,6 @@ namespace ZalveZa.SBBase.CustomerDataPermission
                 mQuery = new ZalveZa.SBBase.Presentation.EmployeePermission_Query(initParams, this.Controls);
                 mQuery.UserID = mlngUserID.ToString();
                 mQuery.UIOpenResult += new UIOpenResultEventHandler(EmployeePermission_Query_UIOpenResult);
-                mQuery.QueryOption = 1;
 
                 //判断是否允许开发时配置
                 if (ZalveZa.AppConfig.Settings.AllowDevConfig)

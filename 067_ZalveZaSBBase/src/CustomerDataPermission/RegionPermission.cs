@@ -158,7 +158,6 @@ namespace ZalveZa.SBBase.CustomerDataPermission
                 _automationQuery = new RegionRightQuery(dict, this.Controls);
                 _automationQuery.UserID = userID.ToString();
                 _automationQuery.UIOpenResult += new UIOpenResultEventHandler(_automationQuery_UIOpenResult);
-                _automationQuery.QueryOption = 1;
 
                 //开发配置菜单
                 if (ZalveZa.AppConfig.Settings.AllowDevConfig)

@@ -217,7 +217,6 @@ namespace ZalveZa.SBBase.DepartmentDataPermission
                 query = new DepartmentPermission_Query(new StringDict() { { "_BizObjID", "10218" } }, Controls);
                 query.UserID = UserID.ToString();
                 query.UIOpenResult += new UIOpenResultEventHandler(query_UIOpenResult);
-                query.QueryOption = 1;
                 if (Settings.AllowDevConfig)
                 {
                     query.CreateDevConfigMenu(new Control[] { grdPermission });

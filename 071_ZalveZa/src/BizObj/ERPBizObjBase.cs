@@ -105,6 +105,7 @@ namespace ZalveZa.BizObj
 
 		// 列表控件是否禁用快捷筛选
 		int m_iDGForbidQuickFilter;
+		int m_iQueryOption;
 
 		string m_DGRowSeqColumnName = "";
 
@@ -378,6 +379,14 @@ namespace ZalveZa.BizObj
 		{
 			get { return m_HideViewImageColumn; }
 			set { m_HideViewImageColumn = value; }
+		}
+
+		/// <summary>
+		/// 查询选项：大于零时结果表格显示行头（ERP_BizObj.QueryOption）
+		/// </summary>
+		public int QueryOption
+		{
+			get { return m_iQueryOption; }
 		}
 
 		/// <summary>
@@ -987,6 +996,10 @@ namespace ZalveZa.BizObj
 					{
 						m_iDGForbidQuickFilter = Convert.ToInt32(configBizObjData.Rows[0]["DGForbidQuickFilter"]);
 					}
+				}
+				if (configBizObjData.Columns.Contains("QueryOption"))
+				{
+					m_iQueryOption = Convert.ToInt32(configBizObjData.Rows[0]["QueryOption"]);
 				}
 				m_DGRowSeqColumnName = configBizObjData.Rows[0]["DGRowSeqColumnName"].ToString();
 
