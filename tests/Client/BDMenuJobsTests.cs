@@ -168,16 +168,8 @@ namespace Tests.Client
                 ChooseInCell(segments, 2, "ItemSourceID", "ConstText", "流水号");
                 TypeCell(segments, 2, "CodingLength", "3");
                 // the second date, chosen by mistake, selected by a click on its row's header and removed by the grid's menu's 删除
-                System.Drawing.Rectangle header = segments.GetCellDisplayRectangle(-1, 1, false);
-                foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
-                    typeof(Control).GetMethod(raise, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(segments,
-                        new object[] { new MouseEventArgs(MouseButtons.Left, 1, header.X + header.Width / 2, header.Y + header.Height / 2, 0) });
-                Assert.True(segments.RowHeadersVisible && segments.Rows[1].Selected);
-                segments.ContextMenuStrip.Show(segments, header.Location);
-                ToolStripItem delete = segments.ContextMenuStrip.Items["_DelLine"];
-                Assert.True(delete.Available && delete.Enabled);
-                delete.PerformClick();
-                segments.ContextMenuStrip.Close();
+                ClickRowHeader(segments, 1);
+                DeleteByMenu(segments, 1);
                 Check();
                 Assert.Equal(new[] { "日期", "流水号" }, Shown(segments, "ItemSourceID"));
                 FindButton(rule, "btnAddSave").PerformClick();

@@ -386,5 +386,28 @@ namespace Tests.Client
                 typeof(Control).GetMethod(raise, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(under, new object[]
                     { new MouseEventArgs(raise == "OnMouseMove" ? MouseButtons.None : MouseButtons.Left, raise == "OnMouseMove" ? 0 : 1, under.Width / 2, under.Height / 2, 0) });
         }
+
+        /// <summary>Clicks the row's header, as a user chooses a grid's row: the grid shows its row headers and selects the row.</summary>
+        protected static void ClickRowHeader(DataGridView grid, int row)
+        {
+            Assert.True(row >= 0 && Usable(grid) && grid.RowHeadersVisible, "grid " + grid.Name + " shows no row headers to choose row " + row + " by");
+            System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(-1, row, false);
+            foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(raise, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0) });
+            Assert.True(grid.Rows[row].Selected, "row " + row + " of " + grid.Name + " not selected");
+        }
+
+        /// <summary>Opens the grid's context menu on its row, as a right click does, and clicks its shown, enabled 删除 (the grid's
+        /// _DelLine, which deletes the selected rows).</summary>
+        protected static void DeleteByMenu(DataGridView grid, int row)
+        {
+            System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(-1, row, false);
+            grid.ContextMenuStrip.Show(grid, new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
+            ToolStripItem delete = grid.ContextMenuStrip.Items["_DelLine"];
+            Assert.True(delete.Available && delete.Enabled && delete.Text == "删除", "the context menu of " + grid.Name + " offers no 删除");
+            delete.PerformClick();
+            grid.ContextMenuStrip.Close();
+        }
     }
 }

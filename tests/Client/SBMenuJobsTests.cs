@@ -209,7 +209,7 @@ namespace Tests.Client
                 Check();
                 FindButton(Open(main, "用户管理"), "btnOpenAdd").PerformClick();
                 UserDefine user = Page<UserDefine>(main);
-                FindEditor(user, "LoginNameCurr").Text = "dataclerk";
+                TypeKeys(FindEditor(user, "LoginNameCurr"), "dataclerk");
                 Press(user, "AddSubmit");
                 Check();
                 string userID = Convert.ToString(Scalar("select UserID from dbo.SBUser where LoginName = N'dataclerk'"));
@@ -263,17 +263,6 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Clicks the row's header, as a user chooses a grid's row: the grid shows its row headers and selects the row.</summary>
-        private static void ClickRowHeader(DataGridView grid, int row)
-        {
-            Assert.True(row >= 0 && Usable(grid) && grid.RowHeadersVisible, "grid " + grid.Name + " shows no row headers to choose row " + row + " by");
-            System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(-1, row, false);
-            foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
-                typeof(Control).GetMethod(raise, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0) });
-            Assert.True(grid.Rows[row].Selected, "row " + row + " of " + grid.Name + " not selected");
-        }
-
         /// <summary>Clicks the middle of the shown, enabled link label of that name with the mouse: its link clicked.</summary>
         private static void ClickLink(Control parent, string name)
         {
@@ -282,18 +271,6 @@ namespace Tests.Client
             foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
                 typeof(Control).GetMethod(raise, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(link, new object[] { new MouseEventArgs(MouseButtons.Left, 1, link.Width / 2, link.Height / 2, 0) });
-        }
-
-        /// <summary>Opens the grid's context menu on its row, as a right click does, and clicks its shown, enabled 删除 (the grid's
-        /// _DelLine, which deletes the selected rows).</summary>
-        private static void DeleteByMenu(DataGridView grid, int row)
-        {
-            System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(-1, row, false);
-            grid.ContextMenuStrip.Show(grid, new System.Drawing.Point(r.X + r.Width / 2, r.Y + r.Height / 2));
-            ToolStripItem delete = grid.ContextMenuStrip.Items["_DelLine"];
-            Assert.True(delete.Available && delete.Enabled && delete.Text == "删除", "the context menu of " + grid.Name + " offers no 删除");
-            delete.PerformClick();
-            grid.ContextMenuStrip.Close();
         }
 
         /// <summary>Runs the click that shows 权限列表's filter dialog, presses the dialog's button and checks that the main
