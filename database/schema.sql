@@ -9657,6 +9657,13 @@ go
 update dbo.ERP_BizObj set QueryOption = 1 where BizObjID in ( 10128, 10129, 10218, 10288, 10290, 395 )
 go
 
+-- issue 60: PM's fitting order (39005, object 10173) reopened to edit from the purchase orders' list
+-- (PurchaseOrderHeader_Result) is saved there as the glass order (10171) is: its fields and lines checked, then PM's
+-- 1016801 (BLLPurchaseOrderHeader.Update).
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10173, 2, 'EditSubmit', N'保存', 'VF&VCV&RF&SMO-1016801&EV', 1, 1, 0, 0, 1, 1 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -193,6 +193,22 @@ namespace Tests.Client
                 // the list queried again (the order pages' data marked dirty), both orders' lines in it
                 Assert.Subset(new System.Collections.Generic.HashSet<string>(Column(Grid(list), "PurchaseOrderCoding")),
                     new System.Collections.Generic.HashSet<string> { "PO-0561", "PO-0562" });
+
+                // the fitting order reopened by a double click on its line, on its own page: its quantity changed to 3 and saved
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailFitting_b>(bill =>
+                {
+                    TypeCell(bill.Controls.Find("grdChild", true).OfType<DataGridView>().First(), 0, "PurchaseQty", "3");
+                    FindButton(bill, "EditSubmit").PerformClick();
+                });
+                DataGridView grid = Grid(list);
+                int row = Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-0562");
+                grid.CurrentCell = grid.Rows[row].Cells["PurchaseOrderCoding"];
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["PurchaseOrderCoding"].Index, row) });
+                Check();
+                Assert.Equal(new[] { "合页 3 76.5" }, Sql("select i.NCodeName, d.PurchaseQty, d.OriginalTotalAmount from dbo.PMPurchaseOrderHeader h inner join dbo.PMPurchaseOrderDetail d "
+                    + "on d.PurchaseOrderNo = h.PurchaseOrderNo inner join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID where h.BillCoding = N'PO-0562'").Cast<System.Data.DataRowView>()
+                    .Select(r => string.Join(" ", r[0], Convert.ToDecimal(r[1]).ToString("0"), Convert.ToDecimal(r[2]).ToString("0.##"))));
                 main.Close();
             }
         }

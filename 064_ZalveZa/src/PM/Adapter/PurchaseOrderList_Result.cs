@@ -55,7 +55,7 @@ namespace ZalveZa.PM.Adapter
                 }
                 else if (nPurchaseBillType == 3)
                 {
-                    BillTypeID = 39004;
+                    BillTypeID = 39005;
                     PageStatus = BillTypeID.ToString();
                     BizObjID = "10173";
                 }
