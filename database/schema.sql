@@ -9664,6 +9664,15 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 10173, 2, 'EditSubmit', N'保存', 'VF&VCV&RF&SMO-1016801&EV', 1, 1, 0, 0, 1, 1 )
 go
 
+-- issue 60: 单据编码规则's rule (page 31026, object 384) stays open to edit after its save, as when the page is opened
+-- again with the rule: the saves' chains end in the edit status (SE, PresentationEdit.ChangePageStatusToEdit), where
+-- the edit save (btnEditSave, 38401) is shown, not in the view status, where no save is, with the segments read back
+-- as saved (RCV); the rule's number, which the add save (38400) returns, kept in a hidden field for the edit save.
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 384, 8, 'BillCodingRuleHeaderNo', N'编码规则号', 't_BigID', 0, 0, 1, 0, 0, 0, 1, 1, 1, 20, 7, 0, 1, 1 )
+update dbo.ERP_BizMTButton set ButtonCall = replace(ButtonCall, '&EV', '&RCV&SE') where BizObjID = 384
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -180,12 +180,19 @@ namespace Tests.Client
                     + "from dbo.BDBillCodingRuleHeader h inner join dbo.BDBillCodingRule r on r.BillCodingRuleHeaderNo = h.BillCodingRuleHeaderNo where h.BDBillClassID = 11 order by r.CodingLevel");
                 Assert.Equal(new[] { "True 1 1 日期+流水号 1 7 6", "True 1 1 日期+流水号 2  3" }, saved.Cast<System.Data.DataRowView>().Select(r => string.Join(" ",
                     r["UseBillCodingRule"], r["CodingCreateType"], r["BillNoAddType"], r["CodingDescription"], r["ItemSourceID"], r["CodingFormat"], Convert.ToDecimal(r["CodingLength"]).ToString("0"))));
+                // corrected in place and saved again: a month's numbers restarting, the same rule and segments kept
+                Pick(FindEditor(rule, "BillNoAddType"), "ConstText", "按月");
+                FindButton(rule, "btnEditSave").PerformClick();
+                Application.DoEvents();
+                Check();
+                Assert.Equal(new[] { "2 2" }, Sql("select h.BillNoAddType, count(*) from dbo.BDBillCodingRuleHeader h inner join dbo.BDBillCodingRule r "
+                    + "on r.BillCodingRuleHeaderNo = h.BillCodingRuleHeaderNo group by h.BillCodingRuleHeaderNo, h.BillNoAddType").Cast<System.Data.DataRowView>().Select(r => r[0] + " " + r[1]));
 
                 // the page opened anew shows the saved rule
                 CloseByTabMenu(main, main.TabApp.SelectedTab);
                 rule = Rule(Open(main, "单据编码规则"));
                 Assert.True(((Control)FindEditor(rule, "UseBillCodingRule")).Controls.OfType<CheckBox>().Single().Checked);
-                Assert.Equal("单据保存时生成 按日 日期+流水号", string.Join(" ", FindEditor(rule, "CodingCreateType").Text, FindEditor(rule, "BillNoAddType").Text,
+                Assert.Equal("单据保存时生成 按月 日期+流水号", string.Join(" ", FindEditor(rule, "CodingCreateType").Text, FindEditor(rule, "BillNoAddType").Text,
                     FindEditor(rule, "CodingDescription").Text.Trim()));
                 segments = Segments(rule);
                 Assert.Equal(new[] { "日期", "流水号" }, Shown(segments, "ItemSourceID"));
