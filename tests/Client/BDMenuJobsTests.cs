@@ -140,8 +140,8 @@ namespace Tests.Client
         /// <summary>单据编码规则 (menu 2008, page 31026): 销售订单's rule (class 11, object 384 with its segments 395) set by the
         /// page's lists and cells, a date (格式 yyMMdd) and a running number 3 long, a day's numbers restarting; saved without
         /// its running number it is refused with its message, a segment row chosen by mistake is removed by its row header and
-        /// the grid's 删除, and saved it is written (38400 with its segments 39500) and shown again when the page is opened
-        /// anew. The next door order saved with its 订单编号 left empty is numbered by it (BLLSMInvoiceHeader.Insert through
+        /// the grid's 删除, and saved it is written (38400 with its segments 39500), set in place to a month's and saved again (38401),
+        /// and shown again when the page is opened anew. The next door order saved with its 订单编号 left empty is numbered by it (BLLSMInvoiceHeader.Insert through
         /// BLLBDBillCodingRule.CreateBillCoding_New): the day's yyMMdd and 001.</summary>
         [Fact]
         public void BillCodingRuleSetOnItsPageNumbersTheNextDoorOrder()

@@ -127,7 +127,7 @@ namespace Tests.Client
         /// <summary>The list's glass and fitting order buttons (btnAddGlass, btnAddFitting: 39004 over object 10171, 39005 over
         /// 10173) open their orders new: the supplier picked from its list, the line's item chosen in its cell's list, 12 at
         /// 25.5 typed; saved, each stands with its kind (2 glass, 3 fittings) and its line of 306, and the list shows it. A
-        /// fitting order saved empty is refused with the supplier's message.</summary>
+        /// fitting order saved empty is refused with the supplier's message; reopened from the list, its line changed is saved.</summary>
         [Fact]
         public void GlassAndFittingOrdersAddedFromThePurchaseOrdersListAreListed()
         {
