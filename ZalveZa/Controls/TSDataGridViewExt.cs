@@ -142,9 +142,9 @@ namespace ZalveZa.Controls
         #region 单元格的提示列表
         /// <summary>
         /// A prompt cell's button clicked: a cell without a list of its own gets the rows of its column's prompt object
-        /// (PromptBizObjID, criteria those the page's CellPromptBizObjCreated gives) as its list, as TSEditor's prompt
-        /// click loads them, headed by the captions of that object's result configuration, before the grid shows it; a row
-        /// chosen there is the cell's prompt return.
+        /// (PromptBizObjID; criteria its column's code class, NCodeClassID, with what the page's CellPromptBizObjCreated
+        /// adds) as its list, as TSEditor's prompt click loads them, headed by the captions of that object's result
+        /// configuration, before the grid shows it; a row chosen there is the cell's prompt return.
         /// </summary>
         protected internal override void OnCellPromptClick(CellPromptClickEventArgs e)
         {
@@ -154,7 +154,17 @@ namespace ZalveZa.Controls
             if (cell != null && cell.DataSource == null && column != null && this.ColumnInfoExt.TryGetValue(column, out info) && info.PromptBizObjID > 0)
             {
                 ZalveZa.BizObj.ERPBizObjBase prompt = new ZalveZa.BizObj.ERPBizObjBase(info.PromptBizObjID);
-                CellPromptBizObjCreatedArgs args = new CellPromptBizObjCreatedArgs(e.ColumnIndex, e.RowIndex, prompt, enPromptBizObjCreatedAction.GetListData, "");
+                // a column of a code class lists that class's leaf codes, not forbidden unless the grid includes them (the
+                // criteria TSPageByServer builds)
+                System.Text.StringBuilder criteria = new System.Text.StringBuilder();
+                if (info.NCodeClassID > 0)
+                {
+                    ZalveZa.BizObj.BizObjHelper.AddServerCriteria(ref criteria, "NCodeClassID=", info.NCodeClassID.ToString(), false, false);
+                    ZalveZa.BizObj.BizObjHelper.AddServerCriteria(ref criteria, "", "NCodeIsLeaf<>0", false, false);
+                    if (IncludeNCodeForbidden == false)
+                        ZalveZa.BizObj.BizObjHelper.AddServerCriteria(ref criteria, "", "NCodeForbidden=0", false, false);
+                }
+                CellPromptBizObjCreatedArgs args = new CellPromptBizObjCreatedArgs(e.ColumnIndex, e.RowIndex, prompt, enPromptBizObjCreatedAction.GetListData, criteria.ToString());
                 OnCellPromptBizObjCreated(args);
                 int errorDataBase = 0;
                 CYSAREX.Data.Contants.enDataProxyError errorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
