@@ -9657,6 +9657,23 @@ go
 update dbo.ERP_BizObj set QueryOption = 1 where BizObjID in ( 10128, 10129, 10218, 10288, 10290, 395 )
 go
 
+-- issue 62: the regions' prompt (business object 10015, select type 1001500), which the 地区 boxes open (数据权限设置's
+-- 客户 tab, CustomerPermission's txtRegion, and the customer filters): the regions (class 1005) as the 区域 grid's prompt
+-- lists them, leaf and not forbidden, under the columns the boxes read (fTVItemID, NCode, fTVItemName).
+create view dbo.BDRegionPrompt as
+select NCodeItemID, NCodeItemID as fTVItemID, isnull(ParentNCodeItemID, 0) as fTVParentItemID, NCode, NCodeName as fTVItemName,
+	NCodeNameFull, NCodeForbidden
+from dbo.BDNCode where NCodeClassID = 1005 and NCodeIsLeaf <> 0 and NCodeForbidden = 0
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1001500, 'BDRegionPrompt', 'NCodeItemID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 10015, N'区域', 'NCodeItemID', 'NCodeItemID', 1001500, 1, 1, 0, 'fTVItemID', 'NCode', 'fTVItemName', 'NCode,fTVItemName' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10015, 1, 'NCode', 'NCode', N'区域编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10015, 2, 'fTVItemName', 'fTVItemName', N'区域', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -41,9 +41,16 @@ namespace ZalveZa.Controls
             box.PromptClick += (s, e) => OnPromptClick(e);
             box.PromptReturn += (s, e) => PromptReturn?.Invoke(this, e);
             box.hir().KeyDown += (s, e) => { if (e.KeyCode == Keys.Escape && m_List != null && m_List.Visible) { m_List.Hide(); e.Handled = true; } };
+            // F4 or a double click in the box of a look-up opens its list, as its button does
+            box.hir().KeyDown += (s, e) => { if (e.KeyCode == Keys.F4 && box.PromptButtonType != enPromptButtonType.None) box.FirePromptClick(); };
+            box.hir().DoubleClick += (s, e) => { if (box.PromptButtonType != enPromptButtonType.None) box.FirePromptClick(); };
         }
 
         internal TSTextBox TextBox { get { return m_Box; } }
+
+        /// <summary>The caption and the box are laid out by the editor on its own size (TSEditorCaption), a page's scaling
+        /// scaled with it: scaled again, the box would reach past the editor and its button lie under the next control.</summary>
+        protected override bool ScaleChildren { get { return false; } }
 
         [Browsable(true)]
         public override string Text { get { return m_Box.Text; } set { m_Box.Text = value; } }
