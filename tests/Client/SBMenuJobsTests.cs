@@ -189,24 +189,35 @@ namespace Tests.Client
         /// and takes the employee back (issue 55): the customer's row chosen by its row header in the customers' list (object
         /// 10129, its row headers shown by the query's QueryOption) and 授权 >> (1010705); the employee chosen in the code cell
         /// of the employees' grid's new row (object 10288) and granted by its prompt's return (1028700), taken back by the row
-        /// deleted (1028701). The user's node counts the grants after each. 字段权限 (223)'s root 所有字段 clicked takes its
-        /// root branch (its first field selected, where there is one) with no error box.</summary>
+        /// deleted (1028701). The user's node counts the grants after each. The customers' tab's 地区 (object 10015) shows its
+        /// list button within its box and lists the regions, its 查询 by North the customers of North (issue 62); the
+        /// departments' grid's cell lists the departments, its column's class, and not the customers. 字段权限 (223)'s root
+        /// 所有字段 clicked takes its root branch (its first field selected, where there is one) with no error box.</summary>
         [Fact]
         public void DataRightsGrantAUserACustomerAndAnEmployeeAndTakeTheEmployeeBack()
         {
             using (FrmMain main = LogIn())
             {
                 Control customers = Open(main, "客户");
-                FindButton(customers, "btnOpenAdd").PerformClick();
-                Control customer = Page<ZalveZa.BD.NCode_d>(main);
-                TypeKeys(FindEditor(customer, "NCodeName"), "数权客户");
-                FindButton(customer, "AddSubmitOnly").PerformClick();
+                foreach (string name in new[] { "数权客户", "数权客户乙" })
+                {
+                    main.TabApp.SelectedTab = (TabPage)customers.Parent;
+                    FindButton(customers, "btnOpenAdd").PerformClick();
+                    Control customer = Page<ZalveZa.BD.NCode_d>(main);
+                    TypeKeys(FindEditor(customer, "NCodeName"), name);
+                    FindButton(customer, "AddSubmitOnly").PerformClick();
+                }
                 Control coding = Open(main, "编码分类");
-                Control employee = AddCode(main, coding, "职员");
-                TypeKeys(FindEditor(employee, "NCodeName"), "数权职员");
-                FindButton(employee, "AddSubmitOnly").PerformClick();
-                Application.DoEvents();
-                Check();
+                foreach (string[] code in new[] { new[] { "职员", "数权职员" }, new[] { "部门", "Dept A" }, new[] { "区域", "North" } })
+                {
+                    Control page = AddCode(main, coding, code[0]);
+                    TypeKeys(FindEditor(page, "NCodeName"), code[1]);
+                    FindButton(page, "AddSubmitOnly").PerformClick();
+                    Application.DoEvents();
+                    Check();
+                }
+                // (no page of the build gives a customer its region)
+                Sql("update dbo.BDCustomer set RegionNCodeID = ( select NCodeItemID from dbo.BDNCode where NCodeName = N'North' ) where NCodeName = N'数权客户'");
                 FindButton(Open(main, "用户管理"), "btnOpenAdd").PerformClick();
                 UserDefine user = Page<UserDefine>(main);
                 TypeKeys(FindEditor(user, "LoginNameCurr"), "dataclerk");
@@ -222,6 +233,14 @@ namespace Tests.Client
                 node.TreeView.SelectedNode = node;
                 Check();
                 DataGridView all = (DataGridView)tabs.TabPages["tabpCustomer"].Controls.Find("grdAllCustomer", true).Single();
+                // 地区's button within its box, North chosen in its list, 查询: the customers of North
+                Control region = (Control)FindEditor(tabs.TabPages["tabpCustomer"], "txtRegion");
+                Button listButton = region.Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single();
+                Assert.True(region.RectangleToScreen(region.ClientRectangle).Contains(listButton.RectangleToScreen(listButton.ClientRectangle)), "地区's list button lies outside it");
+                Pick((ZalveZa.UIControl.ITSEditor)region, "fTVItemName", "North");
+                Press(tabs.TabPages["tabpCustomer"], "btnSearch");
+                Check();
+                Assert.Equal(new[] { "数权客户" }, Column(all, "CustomerNCodeName"));
                 ClickRowHeader(all, Array.IndexOf(Column(all, "CustomerNCodeName"), "数权客户"));
                 ClickLink(tabs.TabPages["tabpCustomer"], "lkAdd");
                 Check();
@@ -252,6 +271,17 @@ namespace Tests.Client
                 Assert.Empty(Sql(granted));
                 Assert.Empty(Column(employees, "EmployeeNCodeName").Where(n => n != ""));
                 Assert.Equal("dataclerk(授权数:0)", node.Text);
+
+                // the departments' cell lists Dept A, and no customer
+                tabs.SelectedTab = tabs.TabPages["tabpDepartment"];
+                Check();
+                node = clerk();
+                node.TreeView.SelectedNode = node;
+                Check();
+                DataGridView departments = (DataGridView)tabs.TabPages["tabpDepartment"].Controls.Find("grdPermission", true).Single();
+                ChooseInCell(departments, departments.Rows.Count - 1, "DepartmentNCodeID", "NCodeName", "Dept A");
+                Assert.DoesNotContain("数权客户", Application.OpenForms.OfType<Controls.BindableListControl>().Last().ItemList.Cast<System.Data.DataRowView>()
+                    .Select(r => r["NCodeName"].ToString().TrimEnd()));
 
                 // 字段权限's root clicked: no box
                 Control fields = Open(main, "字段权限");
