@@ -9659,7 +9659,8 @@ go
 
 -- issue 62: the regions' prompt (business object 10015, select type 1001500), which the 地区 boxes open (数据权限设置's
 -- 客户 tab, CustomerPermission's txtRegion, and the customer filters): the regions (class 1005) as the 区域 grid's prompt
--- lists them, leaf and not forbidden, under the columns the boxes read (fTVItemID, NCode, fTVItemName).
+-- lists them, leaf and not forbidden, under the columns the boxes read (fTVItemID, NCode, fTVItemName) and those 067's
+-- PermissionCustomerRight filters and sorts its regions of 1001500 by.
 create view dbo.BDRegionPrompt as
 select NCodeItemID, NCodeItemID as fTVItemID, isnull(ParentNCodeItemID, 0) as fTVParentItemID, NCode, NCodeName as fTVItemName,
 	NCodeNameFull, NCodeForbidden
