@@ -9676,10 +9676,10 @@ go
 -- issue 62: the regions' prompt (business object 10015, select type 1001500), which the 地区 boxes open (数据权限设置's
 -- 客户 tab, CustomerPermission's txtRegion, and the customer filters): the regions (class 1005) as the 区域 grid's prompt
 -- lists them, leaf and not forbidden, under the columns the boxes read (fTVItemID, NCode, fTVItemName) and those 067's
--- PermissionCustomerRight filters and sorts its regions of 1001500 by.
+-- PermissionCustomerRight filters and sorts its regions of 1001500 by, and the customer page's (NCode_Field's fTVNCodeIsLeaf).
 create view dbo.BDRegionPrompt as
 select NCodeItemID, NCodeItemID as fTVItemID, isnull(ParentNCodeItemID, 0) as fTVParentItemID, NCode, NCodeName as fTVItemName,
-	NCodeNameFull, NCodeForbidden
+	NCodeNameFull, NCodeForbidden, NCodeIsLeaf as fTVNCodeIsLeaf
 from dbo.BDNCode where NCodeClassID = 1005 and NCodeIsLeaf <> 0 and NCodeForbidden = 0
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1001500, 'BDRegionPrompt', 'NCodeItemID' )
@@ -9689,6 +9689,13 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10015, 1, 'NCode', 'NCode', N'区域编码', 't_NumCode', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10015, 2, 'fTVItemName', 'fTVItemName', N'区域', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
+go
+
+-- issue 62: the customer's page (31002 over object 10003) gives the customer its region (RegionNCodeID, which BD's
+-- 1000306/1000307 save, BLLBDCustomer.Insert/Update), chosen in the regions' list (10015) and shown by the name that
+-- its read (select type 31101, dbo.BDCustomerQuery) gives; 数据权限设置's 客户 tab finds the customers by it.
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, NCodeClassID, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, TSInitTextColumn )
+values ( 10003, 11, 'RegionNCodeID', N'区域', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 10, 0, 2, 1, 1, 10015, 0, 'fTVItemID', 'fTVItemID', 'NCode', 'fTVItemName', 'NCode,fTVItemName', 'RegionNCodeName' )
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

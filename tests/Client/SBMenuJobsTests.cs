@@ -198,15 +198,6 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Control customers = Open(main, "客户");
-                foreach (string name in new[] { "数权客户", "数权客户乙" })
-                {
-                    main.TabApp.SelectedTab = (TabPage)customers.Parent;
-                    FindButton(customers, "btnOpenAdd").PerformClick();
-                    Control customer = Page<ZalveZa.BD.NCode_d>(main);
-                    TypeKeys(FindEditor(customer, "NCodeName"), name);
-                    FindButton(customer, "AddSubmitOnly").PerformClick();
-                }
                 Control coding = Open(main, "编码分类");
                 foreach (string[] code in new[] { new[] { "职员", "数权职员" }, new[] { "部门", "Dept A" }, new[] { "区域", "North" } })
                 {
@@ -216,8 +207,18 @@ namespace Tests.Client
                     Application.DoEvents();
                     Check();
                 }
-                // (no page of the build gives a customer its region)
-                Sql("update dbo.BDCustomer set RegionNCodeID = ( select NCodeItemID from dbo.BDNCode where NCodeName = N'North' ) where NCodeName = N'数权客户'");
+                // 数权客户 in North, chosen on its page
+                Control customers = Open(main, "客户");
+                foreach (string name in new[] { "数权客户", "数权客户乙" })
+                {
+                    main.TabApp.SelectedTab = (TabPage)customers.Parent;
+                    FindButton(customers, "btnOpenAdd").PerformClick();
+                    Control customer = Page<ZalveZa.BD.NCode_d>(main);
+                    TypeKeys(FindEditor(customer, "NCodeName"), name);
+                    if (name == "数权客户")
+                        Pick((ZalveZa.UIControl.ITSEditor)FindEditor(customer, "RegionNCodeID"), "fTVItemName", "North");
+                    FindButton(customer, "AddSubmitOnly").PerformClick();
+                }
                 FindButton(Open(main, "用户管理"), "btnOpenAdd").PerformClick();
                 UserDefine user = Page<UserDefine>(main);
                 TypeKeys(FindEditor(user, "LoginNameCurr"), "dataclerk");
