@@ -979,9 +979,9 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 15, 4, 'IsAdminGroup', N'管理员组', 't_Status', 0, 0, 1, 0, 0, 0, 1, 1, 1, '0' )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 15, 0, N'用户组' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 15, 1, 'btnSaveAdd', N'保存', 'VF&RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
+values ( 15, 1, 'AddSubmit', N'保存', 'VF&RF&SP-1005000&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 15, 2, 'btnSaveEdit', N'保存', 'VF&RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
+values ( 15, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1 )
 go
 
 -- The password change (page 232, business object 10038): the login's name shown, the old password, the new one
@@ -998,7 +998,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 10038, 4, 'UserPasswordSnd', N'确认密码', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 50, 3, 0, 1, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10038, 0, N'修改密码' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10038, 1, 'btnSaveAdd', N'保存', 'RF&SP-1003603', 1, 1, 1, 1, 0, 0 )
+values ( 10038, 1, 'AddSubmit', N'保存', 'RF&SP-1003603', 1, 1, 1, 1, 0, 0 )
 go
 
 -- IM (061): the warehouse locations' page (38032, business object 305, as BD's stock coding page IMNCodePage opens it
@@ -1045,9 +1045,9 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 305, 5, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 4, 0, 1, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 305, 0, N'仓位' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 305, 1, 'btnSaveAdd', N'保存', 'RF&SP-30500&EV', 1, 1, 1, 1, 0, 0 )
+values ( 305, 1, 'AddSubmit', N'保存', 'RF&SP-30500&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 305, 2, 'btnSaveEdit', N'保存', 'RF&SP-30502&EV', 1, 1, 0, 0, 1, 1 )
+values ( 305, 2, 'EditSubmit', N'保存', 'RF&SP-30502&EV', 1, 1, 0, 0, 1, 1 )
 go
 -- PM (064): the purchase order list (page 39007, business object 20055 as IM's stock bill manager opens it with
 -- NCodeItemIDstr): select type 1016810, one row an order line, the page itself keeping the lines of the given items
@@ -1575,7 +1575,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 11040, 4, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 4, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11040, 0, N'库存盘点' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11040, 1, 'btnSaveEdit', N'保存', 'RF&SP-42403&EV', 1, 1, 0, 0, 1, 1 )
+values ( 11040, 1, 'EditSubmit', N'保存', 'RF&SP-42403&EV', 1, 1, 0, 0, 1, 1 )
 go
 -- SB (067), the system log (236), the department data rights (240) and the data rights settings' customers (241).
 -- The system log (page 236, SysLog_q, business object 2360): select type 2360 reads dbo.SBSysLog as 049's
@@ -2217,9 +2217,9 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 11097, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 4, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11097, 0, N'其他付款单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11097, 1, 'btnSaveAdd', N'保存', 'VF&RF&SP-1109700&EV', 1, 1, 1, 1, 0, 0 )
+values ( 11097, 1, 'AddSubmit', N'保存', 'VF&RF&SP-1109700&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11097, 2, 'btnSaveEdit', N'保存', 'VF&RF&SP-1109701&EV', 1, 1, 0, 0, 1, 1 )
+values ( 11097, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1109701&EV', 1, 1, 0, 0, 1, 1 )
 go
 
 -- SB (067): the rights page (218, Permission) and its operations page (219, Operation), as the users' page opens
@@ -2517,7 +2517,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 396, 5, 'AccessoryDesc', N'说明', 't_Desc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 4, 0, 1, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 396, 0, N'附件' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 396, 1, 'btnSaveEdit', N'保存', 'RF&SP-39609&EV', 1, 1, 0, 0, 1, 1 )
+values ( 396, 1, 'EditSubmit', N'保存', 'RF&SP-39609&EV', 1, 1, 0, 0, 1, 1 )
 go
 -- The bill coding rules (page 31026, BDBillCodingRuleSetting_q): the bill classes 11, 220 and 222 (business object
 -- 394, select type 39400 over BDBillClass), and beside them the selected class's rule (business object 384, select
@@ -2949,9 +2949,9 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 11095, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 2, 0, 4, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11095, 0, N'其他收款单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11095, 1, 'btnSaveAdd', N'保存', 'VF&RF&SP-1109500&EV', 1, 1, 1, 1, 0, 0 )
+values ( 11095, 1, 'AddSubmit', N'保存', 'VF&RF&SP-1109500&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11095, 2, 'btnSaveEdit', N'保存', 'VF&RF&SP-1109501&EV', 1, 1, 0, 0, 1, 1 )
+values ( 11095, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1109501&EV', 1, 1, 0, 0, 1, 1 )
 go
 -- PM's purchase order of materials (39003, object 10168 as the purchase orders' new-order button opens it): its
 -- record read by the order number from select type 1016800 (the headers with the currency's ConvertMode, a flag not
@@ -3029,7 +3029,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 10168, 4, 'BillDate', N'单据日期', 't_DTSmall', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 1, 2, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10168, 0, N'采购订单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10168, 1, 'btnSaveAdd', N'保存', 'VF&VCV&RF&SMO-1016800&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10168, 1, 'AddSubmit', N'保存', 'VF&VCV&RF&SMO-1016800&EV', 1, 1, 1, 1, 0, 0 )
 -- The order's type (PurchaseBillType: 1 materials, 2 glass, 3 fittings), a field without an editor that a new order
 -- takes from the page's parameter (the purchase orders' new-order buttons send it) and the list keeps its types by;
 -- an order opened from the list (a double click on its line, PurchaseOrderHeader_Result, by its PurchaseOrderNo and
@@ -3039,7 +3039,7 @@ update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID = 10168
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10168, 5, 'PurchaseBillType', N'采购单类型', 't_Status', 0, 0, 1, 0, 0, 0, 1, 1, 1, 20, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10168, 2, 'btnSaveEdit', N'保存', 'VF&VCV&RF&SMO-1016801&EV', 1, 1, 0, 0, 1, 1 )
+values ( 10168, 2, 'EditSubmit', N'保存', 'VF&VCV&RF&SMO-1016801&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10168, 4, 'PurchaseOrderNo', 'PurchaseOrderNo', N'采购单号', 't_BigID', 100, 0, 0, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
@@ -3252,7 +3252,8 @@ go
 
 -- RP (066): the payment bill (page 41001, object 10202, as the payments list 41003 and its callers open it): its
 -- fields, its supplier's advance payment (select type 31200) and its save button, which runs RP's 1020200 (BLLRPPaymentHeader.Insert over 048's DALRPPaymentHeader)
--- with its lines (object 10203, below). OriginalAmount4Discount is the field the bill's add mode from chosen bills sets.
+-- with its lines (object 10203, below), after its checks and its page's custom action (C1: PaymentDetail_Bill takes the amount
+-- paid as PaymentAmount and refuses a zero payment). OriginalAmount4Discount is the field the bill's add mode from chosen bills sets.
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10202, 1, 'SupplierNCodeID', N'供应商', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 0, 0, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -3293,7 +3294,7 @@ go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 31200, 'RPSupplierAdvancePaymentQuery', 'NCodeItemID' )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10202, 0, N'付款单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10202, 1, 'btnSaveAdd', N'保存', 'VF&VCV&RF&SMO-1020200&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10202, 1, 'AddSubmit', N'保存', 'VF&VCV&C1&RF&SMO-1020200&EV', 1, 1, 1, 1, 0, 0 )
 go
 -- RP (066): the supplier advance payment (page 41010, RPSupplierAdvancePayment_d over business object 11099, as the
 -- payment manager's (41002) add-advance button, its payments list and IM's stock bill open it): a payment header of
@@ -3325,9 +3326,9 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 11099, 7, 'StockBillNoStr', N'入库单号', 't_nDesc', 0, 1, 1, 1, 0, 0, 1, 1, 1, 4000, 4, 0, 4, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11099, 0, N'预付款单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11099, 1, 'btnSaveAdd', N'保存', 'VF&RF&SP-1020200&EV', 1, 1, 1, 1, 0, 0 )
+values ( 11099, 1, 'AddSubmit', N'保存', 'VF&RF&SP-1020200&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11099, 2, 'btnSaveEdit', N'保存', 'VF&RF&SP-1020201&EV', 1, 1, 0, 0, 1, 1 )
+values ( 11099, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1020201&EV', 1, 1, 0, 0, 1, 1 )
 -- its delete button (edit page): RP's 1020202 (BLLRPPaymentHeader.Delete) deletes the advance and frees the stock bills
 -- it was made from, then closes the page (CS), which releases the record's lock (code 7)
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
@@ -3423,9 +3424,9 @@ values ( 10237, 5, 'StockBillType', N'单据类型', 't_Status', 0, 1, 1, 1, 1, 
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10237, 6, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10237, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10237, 1, 'AddSubmit', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10237, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
+values ( 10237, 2, 'EditSubmit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
 go
 
 -- BD (058), part three: the report template page (1062, ReportTemplate_d over business object 379, as the report
@@ -3757,7 +3758,7 @@ go
 -- door parameters (select type 1003301 over MM's dbo.MMBOMDoorParm, none shown); the lines' grid reads on its own thread
 -- which parameters each line's door BOM uses (select type 49804: MM's dbo.MMBOMDoorHeaderParm, made in manager approval's
 -- section below, with the parameters' columns) and the lines query the BOMs' values (1000113). The bill's save button
--- (btnSaveEdit, RF&SMI-1000001&EV: BLLSMInvoiceHeader.Update, then the changed lines by 10001's 1000105,
+-- (EditSubmit, RF&SMI-1000001&EV: BLLSMInvoiceHeader.Update, then the changed lines by 10001's 1000105,
 -- BLLSMInvoiceDetail.Update) writes the order, its lines, their BOM headers and the line's extension row; the
 -- customers' item history prices (dbo.SMInvoiceHistoryPrice with the parameter values that tell them apart) are read
 -- and written on the way (and the lines' serial counts, dbo.SMInvoiceDetailSN), with the settings the line update reads
@@ -3883,7 +3884,7 @@ values ( 10000, 2, 'btnRENVATORConfirm', N'确认', null, 1, 1, 0, 0, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10000, 3, 'btnRENVATORUnConfirm', N'反确认', null, 1, 1, 0, 0, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10000, 4, 'btnSaveEdit', N'保存', 'VF&RF&SMI-1000001&EV', 1, 1, 0, 0, 1, 1 )
+values ( 10000, 4, 'EditSubmit', N'保存', 'VF&RF&SMI-1000001&EV', 1, 1, 0, 0, 1, 1 )
 go
 -- SM 068, manager approval of sales orders (page 30035, SMInvoiceHeader4ManagerApprove_q, opened as
 -- "30035?_BizObjID=10220", beside its order-lines object 10221): select type 1022000 lists the order headers with their
@@ -4036,9 +4037,9 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 1255, 15, 'Description', N'备注', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 5, 0, 4, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 1255, 0, N'资金账簿' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 1255, 1, 'btnSaveAdd', N'保存', 'VF&RF&SP-125500&EV', 1, 1, 1, 1, 0, 0 )
+values ( 1255, 1, 'AddSubmit', N'保存', 'VF&RF&SP-125500&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 1255, 2, 'btnSaveEdit', N'保存', 'VF&RF&SP-125501&EV', 1, 1, 0, 0, 1, 1 )
+values ( 1255, 2, 'EditSubmit', N'保存', 'VF&RF&SP-125501&EV', 1, 1, 0, 0, 1, 1 )
 -- The accounts (dbo.FDAccount, each a code row) as a prompt (object 11098, select type 1109800): the fund book entry's
 -- account and its criteria's bank, and the advance payment's account, chosen by their code or name.
 go
@@ -4114,9 +4115,9 @@ values ( 10207, 3, 'OriginalBillPrice', 'OriginalBillPrice', N'单价', 't_Price
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10207, 4, 'OriginalTotalAmount', 'OriginalTotalAmount', N'金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1, 25 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 843, 1, 'btnSaveAdd', N'保存', 'VF&VCV&RF&SMI-1020600&EV', 1, 1, 1, 1, 0, 0 )
+values ( 843, 1, 'AddSubmit', N'保存', 'VF&VCV&RF&SMI-1020600&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 843, 2, 'btnSaveEdit', N'保存', 'VF&VCV&RF&SMI-1020601&EV', 1, 1, 0, 0, 1, 1 )
+values ( 843, 2, 'EditSubmit', N'保存', 'VF&VCV&RF&SMI-1020601&EV', 1, 1, 0, 0, 1, 1 )
 go
 
 -- BD: the alarm settings page (058 BDAlarmConfig, page 31061; BLLAlarm / DALAlarm). The alarms (select type 1010000),
@@ -4246,7 +4247,7 @@ go
 go
 -- SM 068, a new door sales order on the door sales order bill (page 30002, SMInvoiceDetailDoor_b, business object 10000)
 -- as the door order list (30001) opens it for a new order ("30002?_BizObjID=10000&_PageStatus=_Add&_ModuleLog=..."):
--- its save button in the add status (btnSaveAdd, RF&SMI-1000000&EV: BLLSMInvoiceHeader.Insert, 050's insert taking the
+-- its save button in the add status (AddSubmit, RF&SMI-1000000&EV: BLLSMInvoiceHeader.Insert, 050's insert taking the
 -- order number from the header's identity, the new lines by 10001's 1000104, BLLSMInvoiceDetail.Insert, given in the
 -- order lines' object above); the order's customer (CustomerNCodeID, the editor the bill's field adapter takes the customer
 -- from). A new order's record is made of the object's fields: the hidden fields the bill reads
@@ -4256,7 +4257,7 @@ go
 -- a line added to the order takes its number from. A new line (050's line insert, its BOM header, serial code and
 -- extension row) writes the columns the tables above now carry, reading the door pricing quantity's rounding setting.
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10000, 5, 'btnSaveAdd', N'保存', 'VF&RF&SMI-1000000&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10000, 5, 'AddSubmit', N'保存', 'VF&RF&SMI-1000000&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, NCodeClassID, TSIDColumnName, TSCodeColumnName, TSTextColumnName, PromptReturnField, TSInitTextColumn )
 values ( 10000, 6, 'CustomerNCodeID', N'客户', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 1, 0, 2, 1, 1, 10009, 6, 'NCodeItemID', 'NCode', 'NCodeName', 'NCodeItemID', 'CustomerNCodeName' )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -4679,9 +4680,9 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 10104, 7, 'Description', N'备注', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 3, 0, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10104, 0, N'预收款' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10104, 1, 'btnSaveEdit', N'保存', 'RF&SP-1001003&EV', 1, 1, 0, 0, 1, 1 )
+values ( 10104, 1, 'EditSubmit', N'保存', 'RF&SP-1001003&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10104, 2, 'btnSaveAdd', N'保存', 'RF&SP-1001001&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10104, 2, 'AddSubmit', N'保存', 'RF&SP-1001001&EV', 1, 1, 1, 1, 0, 0 )
 go
 -- A refund (page 30044, SMInvoiceRefund_b over object 10252) opened by its number as the receipt
 -- list opens a receipt of type 9: its header read by select type 10104 (the receipt headers, above), its lines (child
@@ -5171,7 +5172,7 @@ go
 -- procedures that are in no file), with the record the page's field adapter sends (TemplateDataUpdateFlag 0 while no
 -- new file is chosen).
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 379, 1, 'btnSaveEdit', N'保存', 'RF&SP-37901&EV', 1, 1, 0, 0, 1, 1 )
+values ( 379, 1, 'EditSubmit', N'保存', 'RF&SP-37901&EV', 1, 1, 0, 0, 1, 1 )
 go
 -- The customers' history prices (page 31021, BDInvoiceHistoryPrice_q over business object 10062): select type 1006200,
 -- one row a customer's item price as SM's order lines record it (dbo.SMInvoiceHistoryPrice, made in SM's section), with
@@ -5732,9 +5733,9 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 20102, 5, 'ApplicationType', N'申请类型', 't_Status', '1', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 4, 0, 1, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 20102, 0, N'型材采购申请单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 20102, 1, 'btnSaveEdit', N'保存', 'RF&SMO-2010201&EV', 1, 1, 0, 0, 1, 1 )
+values ( 20102, 1, 'EditSubmit', N'保存', 'RF&SMO-2010201&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 20102, 2, 'btnSaveAdd', N'保存', 'RF&SMO-2010200&EV', 1, 1, 1, 1, 0, 0 )
+values ( 20102, 2, 'AddSubmit', N'保存', 'RF&SMO-2010200&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 20102, 3, 'LineClose', N'行关闭', 'C1', 1, 1, 0, 0, 1, 1, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -5780,9 +5781,9 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 20106, 5, 'ApplicationType', N'申请类型', 't_Status', '2', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 4, 0, 1, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 20106, 0, N'玻璃采购申请单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 20106, 1, 'btnSaveEdit', N'保存', 'RF&SMO-2010201&EV', 1, 1, 0, 0, 1, 1 )
+values ( 20106, 1, 'EditSubmit', N'保存', 'RF&SMO-2010201&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 20106, 2, 'btnSaveAdd', N'保存', 'RF&SMO-2010200&EV', 1, 1, 1, 1, 0, 0 )
+values ( 20106, 2, 'AddSubmit', N'保存', 'RF&SMO-2010200&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 20106, 3, 'LineClose', N'行关闭', 'C1', 1, 1, 0, 0, 1, 1, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -5814,9 +5815,9 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 20108, 5, 'ApplicationType', N'申请类型', 't_Status', '3', 0, 0, 1, 0, 0, 0, 1, 1, 1, 10, 4, 0, 1, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 20108, 0, N'配件采购申请单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 20108, 1, 'btnSaveEdit', N'保存', 'RF&SMO-2010201&EV', 1, 1, 0, 0, 1, 1 )
+values ( 20108, 1, 'EditSubmit', N'保存', 'RF&SMO-2010201&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 20108, 2, 'btnSaveAdd', N'保存', 'RF&SMO-2010200&EV', 1, 1, 1, 1, 0, 0 )
+values ( 20108, 2, 'AddSubmit', N'保存', 'RF&SMO-2010200&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 20108, 3, 'LineClose', N'行关闭', 'C1', 1, 1, 0, 0, 1, 1, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -5933,7 +5934,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 10171, 5, 'PurchaseOrderNo', N'采购单号', 't_BigID', 0, 0, 1, 0, 0, 0, 1, 1, 1, 20, 4, 0, 1, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10171, 0, N'玻璃采购订单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10171, 1, 'btnSaveEdit', N'保存', 'RF&SMO-1016801&EV', 1, 1, 0, 0, 1, 1 )
+values ( 10171, 1, 'EditSubmit', N'保存', 'RF&SMO-1016801&EV', 1, 1, 0, 0, 1, 1 )
 go
 -- PM's MTS purchase orders (page 39008, PMPurchaseOrderHeader4SOLRELIA_q, business object 20087 as CM's system setting
 -- opens it): the framework's query page over the purchase order headers (select type 1016800, PM's section).
@@ -5987,7 +5988,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 10173, 5, 'PurchaseBillType', N'采购单类型', 't_Status', 0, 0, 1, 0, 0, 0, 0, 0, 1, 10, 4, 0, 1, 1, '3' )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10173, 0, N'配件采购订单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10173, 1, 'btnSaveAdd', N'保存', 'RF&SMO-1016800&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10173, 1, 'AddSubmit', N'保存', 'RF&SMO-1016800&EV', 1, 1, 1, 1, 0, 0 )
 go
 -- 063 PageCommon: a bill's text attachments (dbo.BDAccessory above: a picture as Base64 text, the company logo's path),
 -- one a bill ID, type and file name, as the picture page (304, ImagePage_d) and CommonHelper's Get*/Save* helpers
@@ -6030,7 +6031,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 42, 5, 'ConfigSort', N'排序', 't_SmallID', 0, 0, 0, 0, 0, 0, 1, 1, 1, 10, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 42, 0, N'会计期间设置' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 42, 1, 'btnSaveEdit', N'保存', 'RF&SP-1009800&EV', 1, 1, 0, 0, 1, 1 )
+values ( 42, 1, 'EditSubmit', N'保存', 'RF&SP-1009800&EV', 1, 1, 0, 0, 1, 1 )
 go
 
 -- AM (056) and PM (064), part four (tests/Client/AMPMHostJobs4Tests.cs). AM's customers' sales by sales type and month
@@ -6224,9 +6225,9 @@ select 10233, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, 
 from dbo.ERP_BizMaintenance where BizObjID = 10237
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10233, 0, N'入库单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10233, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10233, 1, 'AddSubmit', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10233, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
+values ( 10233, 2, 'EditSubmit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
 values ( 10234, N'型材盘盈入库明细', 'StockBillDetailID', 'StockBillDetailID', 1023800, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10233, 10234 )
@@ -6249,9 +6250,9 @@ select 10235, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, 
 from dbo.ERP_BizMaintenance where BizObjID = 10237
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10235, 0, N'入库单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10235, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10235, 1, 'AddSubmit', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10235, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
+values ( 10235, 2, 'EditSubmit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
 values ( 10236, N'玻璃盘盈入库明细', 'StockBillDetailID', 'StockBillDetailID', 1023800, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10235, 10236 )
@@ -6293,7 +6294,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 11135, 5, 'WarehouseNCodeID', N'仓库ID', 't_BigID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 3, 0, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11135, 0, N'物料盘点' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11135, 1, 'btnSaveEdit', N'保存', 'RF&SP-42403&EV', 1, 1, 0, 0, 1, 1 )
+values ( 11135, 1, 'EditSubmit', N'保存', 'RF&SP-42403&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj )
 values ( 11136, N'物料盘点明细', 'StockCheckDetailID', 'StockCheckDetailID', 1113520, 'ItemNCodeID', 1, 1, 0, 1 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 11135, 11136 )
@@ -7342,9 +7343,9 @@ values ( 10175, 2, 'UOM', 'UOM', N'单位', 't_nDesc', 100, 1, 1, 0, 0, 1, 1, 25
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10175, 1, 'IsBaseUOM', 'IsBaseUOM', N'基本单位', 't_Bool', 100, 1, 1, 1, 1, 1, 1, 25 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10170, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1017001&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10170, 1, 'AddSubmit', N'保存', 'RF&SMI-1017001&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10170, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1017002&EV', 1, 1, 0, 0, 1, 1 )
+values ( 10170, 2, 'EditSubmit', N'保存', 'RF&SMI-1017002&EV', 1, 1, 0, 0, 1, 1 )
 go
 
 -- BD (058), part seven, the production routes (page 31028, BDPTRoute_q over business object 31028): the route tree on
@@ -7961,7 +7962,7 @@ from (	select 1 as ShowSeq, 'WarehouseNCodeID' as FieldName, N'仓库' as FieldC
 	select 7, 'WarehouseItemType', N'仓库类型', 't_Status', 1, 1, 4, 1 ) f
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 426, 0, N'新增盘点表' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 426, 1, 'btnSaveAdd', N'保存', 'RF&SP-42404&EV', 1, 1, 1, 1, 0, 0 )
+values ( 426, 1, 'AddSubmit', N'保存', 'RF&SP-42404&EV', 1, 1, 1, 1, 0, 0 )
 go
 
 -- IM (061): a new material stock count (page 38023, IMMeterialStockCheckHeaderAdd_b over business object 11133, as
@@ -8059,7 +8060,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 11101, 7, 'CustomerNCodeID', N'客户ID', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 1, 1, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11101, 0, N'出库单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11101, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+values ( 11101, 1, 'AddSubmit', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
 values ( 11102, N'型材出库单明细', 'StockBillDetailID', 'StockBillDetailID', 1110200, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 11101, 11102 )
@@ -8085,7 +8086,7 @@ select 11105, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, 
 from dbo.ERP_BizMaintenance where BizObjID = 11101
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11105, 0, N'出库单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11105, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+values ( 11105, 1, 'AddSubmit', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
 values ( 11106, N'配件出库单明细', 'StockBillDetailID', 'StockBillDetailID', 1110200, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 11105, 11106 )
@@ -8144,8 +8145,9 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 select 10148, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
 from dbo.ERP_BizMaintenance where BizObjID = 10237
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10148, 0, N'领料单' )
+-- its save, then its page's custom action (StockBillMeterialDetail_Bill: a bill made from optimized order lines marks them by 1014900)
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10148, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10148, 1, 'AddSubmit', N'保存', 'RF&SMI-1014300&C1&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
 values ( 10149, N'生产领料明细', 'StockBillDetailID', 'StockBillDetailID', 1014910, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10148, 10149 )
@@ -8207,9 +8209,9 @@ select 10164, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, 
 from dbo.ERP_BizMaintenance where BizObjID = 10237
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10164, 0, N'入库单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10164, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10164, 1, 'AddSubmit', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10164, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
+values ( 10164, 2, 'EditSubmit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10164, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -8237,9 +8239,9 @@ select 10143, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, 
 from dbo.ERP_BizMaintenance where BizObjID = 10237
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10143, 0, N'入库单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10143, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10143, 1, 'AddSubmit', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10143, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
+values ( 10143, 2, 'EditSubmit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10143, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -8260,9 +8262,9 @@ select 10150, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, 
 from dbo.ERP_BizMaintenance where BizObjID = 10237
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10150, 0, N'入库单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10150, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+values ( 10150, 1, 'AddSubmit', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10150, 2, 'btnSaveEdit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
+values ( 10150, 2, 'EditSubmit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10150, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -8317,7 +8319,7 @@ update dbo.ERP_BizMaintenance set Visible_Add = 0, Visible_Edit = 0, Visible_Vie
 where BizObjID in ( 10143, 10150, 10164 ) and FieldName = 'StockBillType'
 update dbo.ERP_BizMaintenance set CanBeEmpty = 0 where BizObjID in ( 10143, 10150, 10164 ) and FieldName in ( 'BillDate', 'WarehouseNCodeID' )
 update dbo.ERP_BizMaintenance set FieldCaption = N'仓库' where BizObjID in ( 10143, 10150, 10164 ) and FieldName = 'WarehouseNCodeID'
-update dbo.ERP_BizMTButton set ButtonCall = 'VF&VCV&' + ButtonCall where BizObjID in ( 10143, 10150, 10164 ) and MTButtonAction in ( 'btnSaveAdd', 'btnSaveEdit' )
+update dbo.ERP_BizMTButton set ButtonCall = 'VF&VCV&' + ButtonCall where BizObjID in ( 10143, 10150, 10164 ) and MTButtonAction in ( 'AddSubmit', 'EditSubmit' )
 -- and their lines taken, changed and removed in the grid
 update dbo.ERP_BizObj set DataGridAllowAdd = 1, DataGridAllowUpdate = 1, DataGridAllowDelete = 1 where BizObjID in ( 10144, 10151, 10165 )
 -- Their lines' item, and PM's order lines' (10169, whose query points the item columns' prompt at object 20014), chosen
@@ -8443,7 +8445,7 @@ select 20063, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, 
 from dbo.ERP_BizMaintenance where BizObjID = 11101
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 20063, 0, N'入库单' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 20063, 1, 'btnSaveAdd', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
+values ( 20063, 1, 'AddSubmit', N'保存', 'RF&SMI-1014300&EV', 1, 1, 1, 1, 0, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
 values ( 20064, N'型材生产入库明细', 'StockBillDetailID', 'StockBillDetailID', 1110200, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401 )
 insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 20063, 20064 )
@@ -9018,7 +9020,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 304, 5, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 1, 1, 255, 3, 0, 2, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 304, 0, N'仓库' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 304, 1, 'btnSaveAdd', N'保存', 'VF&RF&SP-30401&EV', 1, 1, 1, 1, 0, 0 )
+values ( 304, 1, 'AddSubmit', N'保存', 'VF&RF&SP-30401&EV', 1, 1, 1, 1, 0, 0 )
 -- The locations beside the tree (38032 over object 305) likewise: 新增 opens the object's edit page 101 (saved by IM's
 -- 30500), 刷新 queries again, and 反禁用, which its presentation answers (C1), opens the forbidden codes (31007).
 update dbo.ERP_BizObj set EditPageType = 101 where BizObjID = 305
@@ -9218,7 +9220,7 @@ from (	select 0 as ShowSeq, 'NCodeItemID' as FieldName, N'收款项目ID' as Fie
 	select 2, 'OtherReceiveNCodeName', N'项目名称', 't_nDesc', 1, 1 union all
 	select 3, 'OtherReceiveQty', N'数量', 't_Qty', 1, 0 union all
 	select 4, 'OtherReceivePrice', N'单价', 't_Price', 1, 0 ) f
-update dbo.ERP_BizMTButton set ButtonCall = replace(ButtonCall, 'VF&RF&SP-', 'VF&VCV&RF&SMI-') where BizObjID = 11095 and MTButtonAction in ( 'btnSaveAdd', 'btnSaveEdit' )
+update dbo.ERP_BizMTButton set ButtonCall = replace(ButtonCall, 'VF&RF&SP-', 'VF&VCV&RF&SMI-') where BizObjID = 11095 and MTButtonAction in ( 'AddSubmit', 'EditSubmit' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11095, 3, 'btnReveiceAmount', N'收款', 'C1', 1, 1, 0, 0, 1, 1, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -9449,8 +9451,8 @@ update dbo.ERP_BizMaintenance set CanBeEmpty = 0 where BizObjID in ( 10171, 1017
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, DefaultValue )
 values ( 10171, 6, 'PurchaseBillType', N'采购单类型', 't_Status', 0, 0, 1, 0, 0, 0, 0, 0, 1, 10, 5, 0, 1, 1, '2' )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 10171, 2, 'btnSaveAdd', N'保存', 'RF&SMO-1016800&EV', 1, 1, 1, 1, 0, 0 )
-update dbo.ERP_BizMTButton set ButtonCall = 'VF&VCV&' + ButtonCall where BizObjID in ( 10171, 10173 ) and MTButtonAction in ( 'btnSaveAdd', 'btnSaveEdit' )
+values ( 10171, 2, 'AddSubmit', N'保存', 'RF&SMO-1016800&EV', 1, 1, 1, 1, 0, 0 )
+update dbo.ERP_BizMTButton set ButtonCall = 'VF&VCV&' + ButtonCall where BizObjID in ( 10171, 10173 ) and MTButtonAction in ( 'AddSubmit', 'EditSubmit' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
 values ( 20015, N'玻璃', 'ItemNCodeID', 'ItemNCodeID', 1001600, 1, 1, 0, 'ItemNCodeID', 'ItemNCode', 'ItemNCodeName', 'ItemNCode,ItemNCodeName' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
@@ -9657,6 +9659,11 @@ go
 update dbo.ERP_BizObj set QueryOption = 1 where BizObjID in ( 10128, 10129, 10218, 10288, 10290, 395 )
 go
 
+-- issue 60: the payment bill's (41001 over object 10202) 供应商预付款, the supplier's advance left that
+-- PaymentDetail_Field.OnChangeFieldsStatus shows whenever the bill's status changes, is read-only: a bill reopened from
+-- 付款单 and left unchanged closes without asking to give up changed input (AdapterFieldBase's change flag)
+update dbo.ERP_BizMaintenance set ReadOnly_Add = 1, ReadOnly_Edit = 1 where BizObjID = 10202 and FieldName = 'SupplierAdvancePayment'
+go
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

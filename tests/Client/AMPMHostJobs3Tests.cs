@@ -68,7 +68,7 @@ namespace Tests.Client
                 Assert.Equal(new[] { "钢化玻璃" }, Column(Lines(bill), "ItemNCodeName").Where(n => n != "").ToArray());
                 FindEditor(bill, "Description").Text = "改为中空";
                 Lines(bill).CurrentCell = Lines(bill).Rows[0].Cells["PurchaseQty"];
-                FindButton(bill, "btnSaveEdit").PerformClick();
+                FindButton(bill, "EditSubmit").PerformClick();
                 Check();
 
                 ZalveZa.UIBase.UIBill reopened = Assert.IsType<ZalveZa.PM.PurchaseOrderDetailGlass_b>(RequestPage.GetPageByURLParams(new[] { "39004",
@@ -123,7 +123,7 @@ namespace Tests.Client
                 Pick(FindEditor(bill, "SupplierNCodeID"), "NCode", "FS-1");
                 FindEditor(bill, "BillDate").Text = "2026-12-10";
                 Lines(bill).CurrentCell = Lines(bill).Rows[0].Cells["PurchaseQty"];
-                FindButton(bill, "btnSaveAdd").PerformClick();
+                FindButton(bill, "AddSubmit").PerformClick();
                 Check();
                 Assert.Equal("3 执手 5", string.Join(" ", Sql("select h.PurchaseBillType, n.NCodeName, d.PurchaseQty from dbo.PMPurchaseOrderHeader h "
                     + "inner join dbo.PMPurchaseOrderDetail d on d.PurchaseOrderNo = h.PurchaseOrderNo inner join dbo.BDNCode n on n.NCodeItemID = d.ItemNCodeID "

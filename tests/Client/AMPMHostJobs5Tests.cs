@@ -51,7 +51,7 @@ namespace Tests.Client
                         FindEditor(bill, "BillDate").Text = "2026-12-12";
                         DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                         lines.CurrentCell = lines.Rows[0].Cells["PurchaseQty"];
-                        FindButton(bill, "btnSaveAdd").PerformClick();
+                        FindButton(bill, "AddSubmit").PerformClick();
                     });
                     FindButton(dialog, "btnMeterialproduction").PerformClick();
                 });

@@ -125,7 +125,7 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("1.50 KB", FindEditor(bill, "AccessoryFileSizeText").Text.TrimEnd());
                 FindEditor(bill, "AccessoryDesc").Text = "new";
-                FindButton(bill, "btnSaveEdit").PerformClick();
+                FindButton(bill, "EditSubmit").PerformClick();
                 Check();
                 page.QueryPresentation.PerformQuery4Refresh();
                 Assert.Equal(new[] { "new" }, Column(grid, "AccessoryDesc"));

@@ -38,7 +38,7 @@ namespace Tests.Client
                 Check();
                 FindEditor(page, "ReportTemplateName").Text = "订单A4";
                 FindEditor(page, "Description").Text = "新";
-                FindButton(page, "btnSaveEdit").PerformClick();
+                FindButton(page, "EditSubmit").PerformClick();
                 Application.DoEvents();
                 Check();
 

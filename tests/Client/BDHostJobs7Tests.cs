@@ -41,7 +41,7 @@ namespace Tests.Client
                 unit.Columns.Add("UOM", typeof(string));
                 unit.Rows.Add(group, "厘米");
                 bill.EditPresentation.PresentationChildren[0].AdapterResult.ImportMultiInputData(unit);
-                FindButton(bill, "btnSaveEdit").PerformClick();
+                FindButton(bill, "EditSubmit").PerformClick();
                 Application.DoEvents();
                 Check();
 

@@ -47,7 +47,7 @@ namespace Tests.Client
                 FindEditor(bill, "NCode").Text = "B2";
                 FindEditor(bill, "NCodeName").Text = "二号架";
                 FindEditor(bill, "WarehouseItemID").Text = "1";
-                FindButton(bill, "btnSaveAdd").PerformClick();
+                FindButton(bill, "AddSubmit").PerformClick();
                 Check();
                 page.QueryPresentation.PerformQuery4Refresh();
                 Assert.Equal(new[] { "一号架", "二号架" }, Column(grid, "NCodeName").OrderBy(n => n).ToArray());

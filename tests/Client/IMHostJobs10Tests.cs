@@ -47,7 +47,7 @@ namespace Tests.Client
                     Pick(FindEditor(add, "ItemNCode"), "ItemNCode", "XC-101");
                     Pick(FindEditor(add, "MeterialSeriesNCodeID"), "NCodeName", "系列一");
                     TypeKeys(FindEditor(add, "Description"), "年中盘点");
-                    FindButton(add, "btnSaveAdd").PerformClick();
+                    FindButton(add, "AddSubmit").PerformClick();
                 });
                 FindButton(list, "btnOpenAdd").PerformClick();
                 Check();

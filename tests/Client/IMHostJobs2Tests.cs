@@ -54,7 +54,7 @@ namespace Tests.Client
 
                 // the description edited and saved (42403), then the count reopened
                 FindEditor(count, "Description").Text = "一月复盘";
-                FindButton(count, "btnSaveEdit").PerformClick();
+                FindButton(count, "EditSubmit").PerformClick();
                 Check();
                 UIBill reopened = Assert.IsType<ZalveZa.IM.StockCheckDetail_b>(RequestPage.GetPageByURLParams("38013", "_PageStatus", "_Edit",
                     "_BizObjID", "11040", "_PKeyValue", no, "StockBillType", "1", "EndDate", "2026-01-31"));

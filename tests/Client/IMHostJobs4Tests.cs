@@ -65,7 +65,7 @@ namespace Tests.Client
                 line.Rows.Add(item, 4m);
                 added.EditPresentation.PresentationChildren[0].AdapterResult.ImportMultiInputData(line);
                 Lines(added).CurrentCell = Lines(added).Rows[0].Cells["PureQty"];
-                FindButton(added, "btnSaveAdd").PerformClick();
+                FindButton(added, "AddSubmit").PerformClick();
                 Check();
                 string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY260502_001'"));
                 // the line in the warehouse's default location
@@ -78,7 +78,7 @@ namespace Tests.Client
                 FindEditor(bill, "Description").Text = "盘盈复核";
                 Lines(bill).Rows[0].Cells["PureQty"].Value = 6m;
                 Lines(bill).CurrentCell = Lines(bill).Rows[0].Cells["ItemNCode"];
-                FindButton(bill, "btnSaveEdit").PerformClick();
+                FindButton(bill, "EditSubmit").PerformClick();
                 Check();
 
                 UIBill reopened = Open("38005", "_PageStatus", "_Edit", "_BizObjID", "10237", "_PKeyValue", no);

@@ -117,7 +117,7 @@ namespace Tests.Client
                 Assert.Equal("盘盈", FindEditor(bill, "Description").Text.TrimEnd());
                 Assert.Equal(new[] { "XC-74" }, Column(bill.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCode").Where(c => c != "").ToArray());
                 FindEditor(bill, "Description").Text = "盘盈复核";
-                FindButton(bill, "btnSaveEdit").PerformClick();
+                FindButton(bill, "EditSubmit").PerformClick();
                 Check();
                 Assert.Equal("盘盈复核", Convert.ToString(Scalar("select Description from dbo.IMStockBillHeader where StockBillNo = " + no)));
                 main.Close();
@@ -142,7 +142,7 @@ namespace Tests.Client
                 Check();
                 Assert.Equal(new[] { "BL-75" }, Column(bill.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCode").Where(c => c != "").ToArray());
                 FindEditor(bill, "Description").Text = "玻璃复核";
-                FindButton(bill, "btnSaveEdit").PerformClick();
+                FindButton(bill, "EditSubmit").PerformClick();
                 Check();
                 Assert.Equal("玻璃复核", Convert.ToString(Scalar("select Description from dbo.IMStockBillHeader where StockBillNo = " + no)));
                 main.Close();
@@ -170,7 +170,7 @@ namespace Tests.Client
                     .Cast<System.Data.DataRowView>().Where(r => r["ItemNCodeID"] != DBNull.Value).ToArray();
                 Assert.Equal(new[] { "5", "3" }, lines.Select(r => r["Color_白"] + "").Concat(lines.Select(r => r["Color_银"] + "")).ToArray());
                 FindEditor(count, "Description").Text = "五月复盘";
-                FindButton(count, "btnSaveEdit").PerformClick();
+                FindButton(count, "EditSubmit").PerformClick();
                 Check();
                 Assert.Equal("五月复盘", Convert.ToString(Scalar("select Description from dbo.IMStockCheckHeader where StockCheckNo = " + no)));
                 main.Close();

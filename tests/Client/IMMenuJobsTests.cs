@@ -1,6 +1,6 @@
 // IM's main job by clicks from its main menu (tests/Client/HostJobTest.cs: the login through FMLogin, against the server
 // host): the stock-in bills (入库清单, page 38004 over object 20054) list the stock-in bills of the database; their
-// btnAddFitting opens a new fitting purchase receipt (38005 over object 10164, class 102) whose save (btnSaveAdd) writes
+// btnAddFitting opens a new fitting purchase receipt (38005 over object 10164, class 102) whose save (AddSubmit) writes
 // the bill with its line, numbered by its class; the list shows it and a double click opens it again; its btnApprove
 // approves the chosen bill (1014303: its line posted to the warehouse's balance) and btnUnApprove takes the approval
 // back (1014304). Its warehouse is added first in 库存编码 (31057: the class 仓库 of its tree, the warehouses' 新增, its
@@ -39,7 +39,7 @@ namespace Tests.Client
                 Assert.Equal(new[] { "型材", "玻璃", "配件" }, Application.OpenForms.OfType<Controls.BindableListControl>().Last().ItemList
                     .Cast<System.Data.DataRowView>().Select(r => Convert.ToString(r["ConstText"]).TrimEnd()).ToArray());
                 Assert.Equal("配件", FindEditor(added, "WarehouseItemType").Text);
-                FindButton(added, "btnSaveAdd").PerformClick();
+                FindButton(added, "AddSubmit").PerformClick();
                 Check();
                 string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.IMWarehouse where NCodeName = N'配件仓' and WarehouseItemType = 2"));
                 main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().Single(t => t.Controls[0] == codes);
@@ -73,10 +73,10 @@ namespace Tests.Client
                     TypeKeys(FindEditor(bill, "Description"), "采购到货");
                     supplierShown = FindEditor(bill, "SupplierNCodeID").Text;
                     warehouseShown = FindEditor(bill, "WarehouseNCodeID").Text;
-                    Assert.Contains("单据日期", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
+                    Assert.Contains("单据日期", Answered(() => FindButton(bill, "AddSubmit").PerformClick()));
                     Assert.Equal(1, Sql("select StockBillNo from dbo.IMStockBillHeader").Count);
                     TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
-                    FindButton(bill, "btnSaveAdd").PerformClick();
+                    FindButton(bill, "AddSubmit").PerformClick();
                 });
                 FindButton(list, "btnAddFitting").PerformClick();
                 Check();

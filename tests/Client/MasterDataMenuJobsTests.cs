@@ -70,7 +70,7 @@ namespace Tests.Client
                     Application.DoEvents();
                     Check();
                     Assert.Equal("供应商乙", FindEditor(bill, "SupplierNCodeID").Text);
-                    FindButton(bill, "btnSaveAdd").PerformClick();
+                    FindButton(bill, "AddSubmit").PerformClick();
                 });
                 Press(orders, "btnAddMeterial");
                 Check();

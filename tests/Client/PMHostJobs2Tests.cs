@@ -38,7 +38,7 @@ namespace Tests.Client
                     read = new[] { FindEditor(bill, "Description").Text.TrimEnd() }.Concat(Column(Lines(bill), "ItemNCodeName").Where(n => n != "")).ToArray();
                     FindEditor(bill, "Description").Text = "改为急用";
                     Lines(bill).Rows[0].Cells["ApplyQty"].Value = 9m;
-                    FindButton(bill, "btnSaveEdit").PerformClick();
+                    FindButton(bill, "EditSubmit").PerformClick();
                 });
                 DataGridView grid = Grid((Control)list);
                 typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
@@ -70,7 +70,7 @@ namespace Tests.Client
                     DataRowView line = (DataRowView)Lines(bill).Rows[0].DataBoundItem;
                     line["ItemNCodeID"] = Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'AP-N'");
                     line["ApplyQty"] = 4m;
-                    FindButton(bill, "btnSaveAdd").PerformClick();
+                    FindButton(bill, "AddSubmit").PerformClick();
                 });
                 FindButton((Control)list, "btnAddMeterial").PerformClick();
                 Check();

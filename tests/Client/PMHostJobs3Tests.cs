@@ -40,7 +40,7 @@ namespace Tests.Client
                     line["ItemNCodeID"] = Scalar("select NCodeItemID from dbo.BDNCode where NCode = N'AP-G'");
                     line["ApplyQty"] = 5m;
                     line["ItemAttrib1"] = 1200m;
-                    FindButton(bill, "btnSaveAdd").PerformClick();
+                    FindButton(bill, "AddSubmit").PerformClick();
                 });
                 FindButton((Control)list, "btnAddGlass").PerformClick();
                 Check();

@@ -37,7 +37,7 @@ namespace Tests.Client
                 UIDefine warehousePage = Assert.IsAssignableFrom<UIDefine>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
                 TypeKeys(FindEditor(warehousePage, "NCodeName"), "型材仓");
                 Pick(FindEditor(warehousePage, "WarehouseItemType"), "ConstText", "型材");
-                FindButton(warehousePage, "btnSaveAdd").PerformClick();
+                FindButton(warehousePage, "AddSubmit").PerformClick();
                 Check();
                 string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.IMWarehouse where NCodeName = N'型材仓' and WarehouseItemType = 0"));
 
@@ -66,7 +66,7 @@ namespace Tests.Client
                     TypeCell(orderLines, 0, "PurchaseQty", "12");
                     TypeCell(orderLines, 0, "OriginalBillPrice", "25.5");
                     TypeKeys(FindEditor(bill, "SupplierNCodeID"), "供应商甲");
-                    FindButton(bill, "btnSaveAdd").PerformClick();
+                    FindButton(bill, "AddSubmit").PerformClick();
                     // the saved line's read-only 金额 is its quantity times its price
                     Assert.Equal(306m, Convert.ToDecimal(orderLines.Rows[0].Cells["OriginalTotalAmount"].Value));
                 });
@@ -102,7 +102,7 @@ namespace Tests.Client
                     supplierShown = FindEditor(bill, "SupplierNCodeID").Text;
                     Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "型材仓");
                     TypeKeys(FindEditor(bill, "BillDate"), today);
-                    FindButton(bill, "btnSaveAdd").PerformClick();
+                    FindButton(bill, "AddSubmit").PerformClick();
                     // the saved receipt's supplier still shown by its name
                     supplierSaved = FindEditor(bill, "SupplierNCodeID").Text;
                 });

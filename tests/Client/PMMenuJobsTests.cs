@@ -1,7 +1,7 @@
 // PM's main job by clicks from its main menu (tests/Client/HostJobTest.cs: the login through FMLogin, against the server
 // host): the purchase orders (采购订单, page 39001 over object 10168) list the order lines of the database; their new
 // material order button (btnAddMeterial, an image button drawn blank here) opens the order page (39003), whose save
-// (btnSaveAdd) refuses the order without its supplier, then, the supplier picked from its prompt's list, writes the
+// (AddSubmit) refuses the order without its supplier, then, the supplier picked from its prompt's list, writes the
 // order with its line, and its 关闭 then closes it without asking to give up changed input; the list shows it, a double
 // click on its line opens it again with its line read back, closed as unchanged as well, and its toolbar's 审核
 // approves it. Its glass and fitting order buttons open those orders (39004, 39005), entered and saved so too.
@@ -61,14 +61,14 @@ namespace Tests.Client
                     Assert.Equal(6m, lines.Rows[0].Cells["PurchaseQty"].Value);
 
                     // saved without its supplier: the field check's message, nothing written
-                    Assert.Contains("供应商", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
+                    Assert.Contains("供应商", Answered(() => FindButton(bill, "AddSubmit").PerformClick()));
                     Assert.Equal(0, Sql("select 1 from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-0101'").Count);
 
                     // the supplier picked from its prompt's list, then saved
                     ZalveZa.Controls.TSEditor supplier = (ZalveZa.Controls.TSEditor)FindEditor(bill, "SupplierNCodeID");
                     Pick(supplier, "NCode", "S01");
                     Assert.Equal("供应商甲", supplier.Text);
-                    FindButton(bill, "btnSaveAdd").PerformClick();
+                    FindButton(bill, "AddSubmit").PerformClick();
                     // the order just saved is closed by its 关闭: nothing left to give up
                     askedSaved = Answered(() => FindButton(bill, "btnClose").PerformClick());
                 });
@@ -166,7 +166,7 @@ namespace Tests.Client
                     Assert.Equal(captions, string.Join(",", Application.OpenForms.OfType<Controls.BindableListControl>().Last().Controls.OfType<ListView>().Single().Columns.Cast<ColumnHeader>().Select(c => c.Text)));
                     TypeCell(lines, 0, "PurchaseQty", "12");
                     TypeCell(lines, 0, "OriginalBillPrice", "25.5");
-                    FindButton(bill, "btnSaveAdd").PerformClick();
+                    FindButton(bill, "AddSubmit").PerformClick();
                     shown[index] = Convert.ToDecimal(lines.Rows[0].Cells["OriginalTotalAmount"].Value);
                 };
                 WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailGlass_b>(bill => enter(bill, "PO-0561", "浮法玻璃", 0, "物料编码,物料名称"));
@@ -176,7 +176,7 @@ namespace Tests.Client
                 {
                     // saved with every field empty: the field check's message, nothing written
                     before = Convert.ToInt32(Scalar("select count(*) from dbo.PMPurchaseOrderHeader"));
-                    refused = Answered(() => FindButton(bill, "btnSaveAdd").PerformClick());
+                    refused = Answered(() => FindButton(bill, "AddSubmit").PerformClick());
                     after = Convert.ToInt32(Scalar("select count(*) from dbo.PMPurchaseOrderHeader"));
                     enter(bill, "PO-0562", "合页", 1, "物料编码,物料名称,型号");
                 });

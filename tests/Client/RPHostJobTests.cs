@@ -68,7 +68,7 @@ namespace Tests.Client
                 FindEditor(bill, "Description").Text = "货款";
                 FindButton(bill, "Apportion").PerformClick();
                 Check();
-                FindButton(bill, "btnSaveAdd").PerformClick();
+                FindButton(bill, "AddSubmit").PerformClick();
                 Check();
                 Assert.Equal(SupplierID(), Convert.ToInt64(Scalar("select SupplierNCodeID from dbo.RPPaymentHeader where Description = N'货款'")));
                 Assert.Equal(120m, Convert.ToDecimal(Scalar("select OriginalPaymentAmount from dbo.RPPaymentHeader where Description = N'货款'")));

@@ -137,7 +137,7 @@ namespace Tests.Client
                 FindEditor(page, "DigestContent").Text = "付租金";
                 FindEditor(page, "CreditAmount").Text = "20";
                 FindEditor(page, "BaseCreditAmount").Text = "20";
-                FindButton(page, "btnSaveAdd").PerformClick();
+                FindButton(page, "AddSubmit").PerformClick();
                 Check();
                 object key = Scalar("select FundBookID from dbo.CMFundBook where DigestContent = N'付租金'");
                 Assert.Equal(30m, Convert.ToDecimal(Scalar("select BalanceAmount from dbo.CMFundBook where DigestContent = N'付租金'")));
@@ -149,7 +149,7 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("付租金", FindEditor(reopened, "DigestContent").Text.TrimEnd());
                 FindEditor(reopened, "DigestContent").Text = "付房租";
-                FindButton(reopened, "btnSaveEdit").PerformClick();
+                FindButton(reopened, "EditSubmit").PerformClick();
                 Check();
                 Assert.Equal("付房租", Convert.ToString(Scalar("select DigestContent from dbo.CMFundBook where FundBookID = " + key)));
                 Assert.Equal(20m, Convert.ToDecimal(Scalar("select CreditAmount from dbo.CMFundBook where FundBookID = " + key)));
@@ -201,7 +201,7 @@ namespace Tests.Client
                 added.EditPresentation.PresentationChildren[0].AdapterResult.ImportMultiInputData(line);
                 DataGridView lines = added.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                 lines.CurrentCell = lines.Rows[0].Cells["ChargeQty"];
-                FindButton(added, "btnSaveAdd").PerformClick();
+                FindButton(added, "AddSubmit").PerformClick();
                 Check();
                 object no = Scalar("select InvoiceNo from dbo.RPInvoiceHeader where Description = N'安装费'");
 

@@ -45,7 +45,7 @@ namespace Tests.Client
                 FindEditor(payment, "Description").Text = "货款";
                 FindButton(payment, "Apportion").PerformClick();
                 Check();
-                FindButton(payment, "btnSaveAdd").PerformClick();
+                FindButton(payment, "AddSubmit").PerformClick();
                 Check();
                 Assert.Equal(30m, Convert.ToDecimal(Scalar("select CurrentAdvancePayment from dbo.RPPaymentHeader where PaymentType = 1 and SupplierNCodeID = " + supplier)));
                 Assert.Equal(70m, Convert.ToDecimal(FindEditor(bill(), "SupplierAdvancePayment").Value4DB));

@@ -34,7 +34,7 @@ namespace Tests.Client
                     RPMenuJobsTests.Type(page, "SupplierNCodeID", "AP-S");
                     FindEditor(page, "OriginalPaymentAmount").Text = "80";
                     FindEditor(page, "Description").Text = "预付定金";
-                    FindButton(page, "btnSaveAdd").PerformClick();
+                    FindButton(page, "AddSubmit").PerformClick();
                 });
                 ((Button)manager.Controls.Find("btnAddAdvancePayment", true)[0]).PerformClick();
                 Check();

@@ -65,7 +65,7 @@ namespace Tests.Client
                 RequestPage.ShowMainPage(page, true);
                 Check();
                 FindEditor(page, "OriginalPaymentAmount").Text = "50";
-                FindButton(page, "btnSaveEdit").PerformClick();
+                FindButton(page, "EditSubmit").PerformClick();
                 Check();
                 Assert.Equal(50m, Convert.ToDecimal(Scalar("select OriginalPaymentAmount from dbo.RPPaymentHeader where PaymentNo = " + key)));
                 main.Close();
@@ -92,7 +92,7 @@ namespace Tests.Client
                 Check();
                 DataGridView pane = manager.Controls.Find("grdMain", true).OfType<DataGridView>().Single(g => Column(g, "BillName").Contains("CGRK-61"));
                 ((DataView)pane.DataSource)[Array.IndexOf(Column(pane, "BillName"), "CGRK-61")]["Z_Select"] = 1;
-                WhenDialogShows<ZalveZa.RP.RPSupplierAdvancePayment_d>(page => FindButton(page, "btnSaveAdd").PerformClick());
+                WhenDialogShows<ZalveZa.RP.RPSupplierAdvancePayment_d>(page => FindButton(page, "AddSubmit").PerformClick());
                 ((Button)manager.Controls.Find("btnGenAdvancePayment", true)[0]).PerformClick();
                 Check();
                 object advance = Scalar("select AdvancePaymentNo from dbo.IMStockBillHeader where StockBillNo = " + bill);

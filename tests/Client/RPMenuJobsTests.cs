@@ -48,7 +48,7 @@ namespace Tests.Client
                     FindEditor(bill, "InvoiceName").Text = "QS-0002";
                     FindEditor(bill, "Description").Text = "押金";
                     // the customer forgotten: the save's field check says so and nothing is written
-                    Assert.Contains("客户 不能为空", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
+                    Assert.Contains("客户 不能为空", Answered(() => FindButton(bill, "AddSubmit").PerformClick()));
                     Assert.Equal(0, Sql("select OtherReceiveNo from dbo.RPOtherReceiveHeader where BillCoding = N'QS-0002'").Count);
                     // the customer chosen by its code, which the editor shows by its name
                     Type(bill, "CustomerNCodeID", "C01");
@@ -64,7 +64,7 @@ namespace Tests.Client
                     TypeCell(lines, 1, "OtherReceiveQty", "2");
                     TypeCell(lines, 1, "OtherReceivePrice", "25");
                     TypeCell(lines, 1, "OtherReceiveAmount", "50");
-                    FindButton(bill, "btnSaveAdd").PerformClick();
+                    FindButton(bill, "AddSubmit").PerformClick();
                 });
                 FindButton(list, "btnAdd").PerformClick();
                 Check();
@@ -82,12 +82,12 @@ namespace Tests.Client
                     // a line without its item: the page asks for a line with one
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     TypeCell(lines, 0, "OtherReceiveAmount", "80");
-                    Assert.Contains("请至少录入一行明细", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
+                    Assert.Contains("请至少录入一行明细", Answered(() => FindButton(bill, "AddSubmit").PerformClick()));
                     ChooseInCell(lines, 0, "OtherReceiveNCode", "NCodeName", "押金");
-                    Assert.Contains("单据编号已存在", Answered(() => FindButton(bill, "btnSaveAdd").PerformClick()));
+                    Assert.Contains("单据编号已存在", Answered(() => FindButton(bill, "AddSubmit").PerformClick()));
                     Assert.Equal(1, Sql("select 1 from dbo.RPOtherReceiveHeader where BillCoding = N'QS-0002'").Count);
                     TypeKeys(FindEditor(bill, "InvoiceName"), "\b");
-                    FindButton(bill, "btnSaveAdd").PerformClick();
+                    FindButton(bill, "AddSubmit").PerformClick();
                 });
                 FindButton(list, "btnAdd").PerformClick();
                 Check();
@@ -104,7 +104,7 @@ namespace Tests.Client
                     .Select(r => Convert.ToString(r.Cells["OtherReceiveNCodeName"].Value).TrimEnd() + " " + Convert.ToDecimal(r.Cells["OtherReceiveAmount"].Value).ToString("0")));
                 // a line's amount changed and saved (its line updated by 1109601)
                 TypeCell(reopened.Controls.Find("grdChild", true).OfType<DataGridView>().First(), 1, "OtherReceiveAmount", "70");
-                FindButton(reopened, "btnSaveEdit").PerformClick();
+                FindButton(reopened, "EditSubmit").PerformClick();
                 Check();
                 Assert.Equal(370m, Convert.ToDecimal(Scalar("select UnOriginalGenReceivedAmount from dbo.RPOtherReceiveHeaderQuery where InvoiceName = N'QS-0002'")));
                 Assert.Contains("该其他应收单没有对应的销售出库单，上查失败", Answered(() => FindButton(reopened, "btnUpCheck").PerformClick()));
@@ -172,7 +172,7 @@ namespace Tests.Client
                         FindEditor(bill, "InvoiceName").Text = "QF-0002";
                         Type(bill, "SupplierNCodeID", "供应商甲");
                         FindEditor(bill, "Description").Text = "运费";
-                        FindButton(bill, "btnSaveAdd").PerformClick();
+                        FindButton(bill, "AddSubmit").PerformClick();
                     });
                     FindButton(list, "btnAdd").PerformClick();
                     Check();
@@ -197,9 +197,11 @@ namespace Tests.Client
         }
 
         /// <summary>应付管理 (41002): its other payables pane lists a supplier's approved invoice; the invoice ticked, its pay
-        /// button opens the payment bill (41001) with the invoice as its line, saved by RP's 1020200 and the lines' 1020300.
-        /// 付款单 (41003 over object 10202, a dialog) lists the payment with its supplier; the row's double-click opens its
-        /// bill (41001) with the line read back, and the approve button approves the ticked payment (RP's 1020203).</summary>
+        /// button opens the payment bill (41001) with the invoice as its line, whose save refuses a payment of nothing by its
+        /// page's check (PaymentDetail_Bill), then saves the amount paid by RP's 1020200 and the lines' 1020300, still naming
+        /// its supplier. 付款单 (41003 over object 10202, a dialog) lists the payment with its supplier and amount; the row's
+        /// double-click opens its bill (41001) with the line read back, which closes unchanged without a question, and the
+        /// approve button approves the ticked payment (RP's 1020203).</summary>
         [Fact]
         public void APaymentMadeFromTheManagerShowsInThePaymentsReadsBackAndIsApproved()
         {
@@ -207,7 +209,7 @@ namespace Tests.Client
             {
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'PI-S', N'供应商丙') "
                     + "insert dbo.RPInvoiceHeader (BillCoding, BillDate, ApproveTime, SupplierNCodeID, BDBillNo, BDBillClassID, InvoiceAmount, OriginalInvoiceAmount, ReceivedAmount, ApproveStatus) "
-                    + "select N'FY-0101', getdate(), getdate(), NCodeItemID, 1, 201, 90, 90, 0, 2 from dbo.BDNCode where NCode = 'PI-S'");
+                    + "select N'FY-0101', getdate(), getdate(), NCodeItemID, 1, 201, 250, 250, 0, 2 from dbo.BDNCode where NCode = 'PI-S'");
                 string supplier = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'PI-S'"));
                 // the purchase pane the manager opens with (object 10200) asks for its criteria: the user closes the dialog
                 WhenDialogShows<Control>(dialog => { });
@@ -216,30 +218,41 @@ namespace Tests.Client
                 Check();
                 DataGridView invoices = manager.Controls.Find("grdMain", true).OfType<DataGridView>().Single(g => Column(g, "InvoiceName").Contains("FY-0101"));
                 Tick(invoices, 0, "Z_Select");
+                string refused = null, named = null;
                 WhenDialogShows<PaymentDetail_b>(bill =>
                 {
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     Assert.Equal(new[] { "FY-0101" }, Column(lines, "InvoiceName").Where(n => n != ""));
                     Pick(FindEditor(bill, "PaymentType"), "ConstText", "付款单");
-                    FindEditor(bill, "OriginalPaymentAmount").Text = "60";
+                    refused = Answered(() => FindButton(bill, "AddSubmit").PerformClick());
+                    Assert.Equal(0, Sql("select PaymentNo from dbo.RPPaymentHeader").Count);
+                    TypeKeys(FindEditor(bill, "OriginalPaymentAmount"), "250");
                     FindButton(bill, "Apportion").PerformClick();
-                    FindButton(bill, "btnSaveAdd").PerformClick();
+                    FindButton(bill, "AddSubmit").PerformClick();
+                    named = FindEditor(bill, "SupplierNCodeID").Text;
                 });
                 Press(manager, "btnAddPayment");
                 Check();
+                Assert.Contains("付款金额不能为空或者为零。", refused);
+                Assert.Equal("供应商丙", named);
                 string payment = Convert.ToString(Scalar("select PaymentNo from dbo.RPPaymentHeader where SupplierNCodeID = " + supplier));
+                Assert.Equal(250m, Convert.ToDecimal(Scalar("select PaymentAmount from dbo.RPPaymentHeader where PaymentNo = " + payment)));
 
                 string[] reopened = null;
-                bool listed = false;
+                string listed = null, asked = "";
                 WhenDialogShows<RPPaymentHeader_q>(list =>
                 {
-                    listed = true;
                     DataGridView grid = Grid(list);
                     int row = Array.IndexOf(Column(grid, "SupplierNCodeName"), "供应商丙");
-                    Assert.True(row >= 0);
-                    WhenDialogShows<PaymentDetail_b>(bill => reopened = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First().Rows
-                        .Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells["InvoiceName"].Value) != "")
-                        .Select(r => Convert.ToString(r.Cells["InvoiceName"].Value).TrimEnd() + " " + Convert.ToDecimal(r.Cells["RealPaymentAmount"].Value).ToString("0")).ToArray());
+                    listed = Convert.ToDecimal(grid.Rows[row].Cells["TotalAmount"].Value).ToString("0");
+                    WhenDialogShows<PaymentDetail_b>(bill =>
+                    {
+                        reopened = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First().Rows
+                            .Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells["InvoiceName"].Value) != "")
+                            .Select(r => Convert.ToString(r.Cells["InvoiceName"].Value).TrimEnd() + " " + Convert.ToDecimal(r.Cells["RealPaymentAmount"].Value).ToString("0")).ToArray();
+                        // closed by its 关闭 as it was opened: nothing to give up
+                        asked = Answered(() => FindButton(bill, "btnClose").PerformClick());
+                    });
                     // the user's double-click on the payment's row
                     typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                         .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["SupplierNCodeName"].Index, row) });
@@ -252,8 +265,9 @@ namespace Tests.Client
                 });
                 Item(main, "付款单").PerformClick();
                 Check();
-                Assert.True(listed);
-                Assert.Equal(new[] { "FY-0101 60" }, reopened);
+                Assert.Equal("250", listed);
+                Assert.Equal(new[] { "FY-0101 250" }, reopened);
+                Assert.Null(asked);
                 Assert.Equal(2, Convert.ToInt32(Scalar("select ApproveStatus from dbo.RPPaymentHeader where PaymentNo = " + payment)));
                 main.Close();
             }
@@ -283,7 +297,7 @@ namespace Tests.Client
                     Pick(FindEditor(page, "PaymentType"), "ConstText", "付款单");
                     FindEditor(page, "OriginalPaymentAmount").Text = "100";
                     FindButton(page, "Apportion").PerformClick();
-                    FindButton(page, "btnSaveAdd").PerformClick();
+                    FindButton(page, "AddSubmit").PerformClick();
                 });
                 Press(manager, "btnAddPayment");
                 Check();
@@ -387,7 +401,7 @@ namespace Tests.Client
                         DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                         ChooseInCell(lines, 0, "OtherPaymentNCode", "NCodeName", "运输费");
                         TypeCell(lines, 0, "OtherPaymentAmount", "150");
-                        FindButton(bill, "btnSaveAdd").PerformClick();
+                        FindButton(bill, "AddSubmit").PerformClick();
                     });
                     FindButton(list, "btnAdd").PerformClick();
                     Check();
@@ -437,7 +451,7 @@ namespace Tests.Client
                     Assert.Equal(DateTime.Today, Convert.ToDateTime(FindEditor(page, "BillDate").Value4DB));
                     TypeKeys(FindEditor(page, "OriginalPaymentAmount"), "100");
                     FindButton(page, "Apportion").PerformClick();
-                    FindButton(page, "btnSaveAdd").PerformClick();
+                    FindButton(page, "AddSubmit").PerformClick();
                 });
                 Press(manager, "btnAddPayment");
                 Check();

@@ -62,7 +62,7 @@ namespace Tests.Client
                 Assert.Equal("1", FindEditor(page, "ConfigValue").Text.TrimEnd());
 
                 FindEditor(page, "ConfigValue").Text = "3";
-                FindButton(page, "btnSaveEdit").PerformClick();
+                FindButton(page, "EditSubmit").PerformClick();
                 Check();
                 Assert.Equal("3", Convert.ToString(Scalar("select ConfigValue from dbo.SBConfigValue where ConfigKey = 'FiscalPeriodID'")).TrimEnd());
                 Assert.Equal("3", FindEditor(OpenPeriod(configID), "ConfigValue").Text.TrimEnd());

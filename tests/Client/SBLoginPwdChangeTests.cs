@@ -65,7 +65,7 @@ namespace Tests.Client
                             FindEditor(page, "UserPasswordSnd").Text = "new1";
                             page.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Concat(page.Controls.Cast<Control>()
                                 .SelectMany(c => c.Controls.OfType<ToolStrip>()).SelectMany(t => t.Items.Cast<ToolStripItem>()))
-                                .First(i => i.Name == "btnSaveAdd").PerformClick();
+                                .First(i => i.Name == "AddSubmit").PerformClick();
                         }
                     }
                     catch (Exception ex) { failure = failure ?? ex; }

@@ -46,7 +46,7 @@ namespace Tests.Client
                 line["BOMDoorHeaderID"] = 1033L;
                 line["InvoiceQty"] = 4m;
                 line["CustomBrand"] = "B-1";
-                FindButton(page, "btnSaveAdd").PerformClick();
+                FindButton(page, "AddSubmit").PerformClick();
                 Check();
 
                 long invoiceNo = Convert.ToInt64(Scalar("select InvoiceNo from dbo.SMInvoiceHeader where Description = N'带明细新订单'"));

@@ -96,7 +96,7 @@ namespace Tests.Client
                 DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                 lines.Rows[0].Cells["InvoiceQty"].Value = 3m;
                 lines.CurrentCell = lines.Rows[0].Cells["CustomBrand"];
-                FindButton(page, "btnSaveEdit").PerformClick();
+                FindButton(page, "EditSubmit").PerformClick();
                 Check();
                 Assert.Equal("木门订单加急", Convert.ToString(Scalar("select Description from dbo.SMInvoiceHeader where InvoiceNo = '7021'")).TrimEnd());
                 Assert.Equal(3m, Convert.ToDecimal(Scalar("select InvoiceQty from dbo.SMInvoiceDetail where InvoiceNo = '7021'")));

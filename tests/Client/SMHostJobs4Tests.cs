@@ -1,6 +1,6 @@
 // SM 068 against the server host process (ServerHostFixture): a new door sales order on the door sales order bill
 // (page 30002) opened as the door order list (30001) opens it for a new order, saved from the bill's own save button
-// (btnSaveAdd: BLLSMInvoiceHeader.Insert, 1000000, the order number the header's identity), read back from the
+// (AddSubmit: BLLSMInvoiceHeader.Insert, 1000000, the order number the header's identity), read back from the
 // database and reopened by the new number, where a door line is added and saved (BLLSMInvoiceDetail.Insert, 1000104).
 using System;
 using System.Linq;
@@ -32,7 +32,7 @@ namespace Tests.Client
                 // the customer's code typed, then the next editor clicked: the prompt finds the customer
                 Type(page, "CustomerNCodeID", "C-N");
                 Type(page, "Description", "新木门订单");
-                FindButton(page, "btnSaveAdd").PerformClick();
+                FindButton(page, "AddSubmit").PerformClick();
                 Check();
 
                 Assert.Equal(Convert.ToInt32(before) + 1, Convert.ToInt32(Scalar("select count(*) from dbo.SMInvoiceHeader")));
@@ -62,7 +62,7 @@ namespace Tests.Client
                 line["BOMDoorHeaderID"] = 33L;
                 line["InvoiceQty"] = 2m;
                 line["CustomBrand"] = "A-1";
-                FindButton(reopened, "btnSaveEdit").PerformClick();
+                FindButton(reopened, "EditSubmit").PerformClick();
                 Check();
                 var saved = Sql("select CustomBrand, InvoiceQty, ItemNCodeID from dbo.SMInvoiceDetail where InvoiceNo = " + invoiceNo);
                 Assert.Equal(1, saved.Count);

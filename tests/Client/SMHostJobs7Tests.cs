@@ -79,7 +79,7 @@ namespace Tests.Client
 
                 FindEditor(page, "Description").Text = "预收定金加收";
                 FindEditor(page, "OriginalReceiveAmount").Text = "800";
-                FindButton(page, "btnSaveEdit").PerformClick();
+                FindButton(page, "EditSubmit").PerformClick();
                 Check();
                 Assert.Equal("预收定金加收", Convert.ToString(Scalar("select Description from dbo.RPReceiveHeader where ReceiveNo = " + receiveNo)).TrimEnd());
                 Assert.Equal(800m, Convert.ToDecimal(Scalar("select OriginalReceiveAmount from dbo.RPReceiveHeader where ReceiveNo = " + receiveNo)));
@@ -235,7 +235,7 @@ namespace Tests.Client
                 FindEditor(page, "BillDate").Text = "2026-12-09";
                 FindEditor(page, "OriginalReceiveAmount").Text = "600";
                 FindEditor(page, "Description").Text = "新单预收";
-                FindButton(page, "btnSaveAdd").PerformClick();
+                FindButton(page, "AddSubmit").PerformClick();
                 Check();
 
                 var saved = Sql("select ReceiveType, OriginalReceiveAmount, ReceiveName from dbo.RPReceiveHeader where CustomerNCodeID = (select NCodeItemID from dbo.BDNCode where NCode = N'C713')");

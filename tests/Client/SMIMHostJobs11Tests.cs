@@ -60,7 +60,7 @@ namespace Tests.Client
             DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
             FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
             lines.CurrentCell = lines.Rows[0].Cells["PureQty"];
-            FindButton(bill, "btnSaveAdd").PerformClick();
+            FindButton(bill, "AddSubmit").PerformClick();
             Check();
         }
 

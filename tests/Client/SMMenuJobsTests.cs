@@ -75,7 +75,7 @@ namespace Tests.Client
                     TypeKeys(FindEditor(bill, "BillDate"), "2026-12-11");
                     TypeKeys(FindEditor(bill, "Description"), "新木门订单");
                     // saved without its customer: the bill's check says so and nothing is written
-                    refused = Answer(() => FindButton(bill, "btnSaveAdd").PerformClick());
+                    refused = Answer(() => FindButton(bill, "AddSubmit").PerformClick());
                     unsaved = Convert.ToInt64(Scalar("select count(*) from dbo.SMInvoiceHeader where Description = N'新木门订单'"));
                     // the customer's code typed into its editor, left with Tab: the prompt finds the customer
                     TypeKeys(FindEditor(bill, "CustomerNCodeID"), "C-M1");
@@ -91,7 +91,7 @@ namespace Tests.Client
                     customers.Controls.OfType<Button>().Single(b => b.Visible && b.Text == "+").PerformClick();
                     added = customerEditor.Text;
                     Pick(customerEditor, "NCode", "C-M1");
-                    FindButton(bill, "btnSaveAdd").PerformClick();
+                    FindButton(bill, "AddSubmit").PerformClick();
                 });
                 FindButton(page, "btnAdd").PerformClick();
                 Check();
@@ -212,7 +212,7 @@ namespace Tests.Client
                     lines = Column(grid, "ItemNCode").Where(c => c != "").ToArray();
                     TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
                     grid.CurrentCell = grid.Rows[0].Cells["PureQty"];
-                    FindButton(bill, "btnSaveAdd").PerformClick();
+                    FindButton(bill, "AddSubmit").PerformClick();
                 });
                 FindButton(page, "btnCreateOutStockOrder").PerformClick();
                 Check();
@@ -266,7 +266,7 @@ namespace Tests.Client
                     Pick(FindEditor(order, "SupplierNCodeID"), "NCode", "SP-M3");
                     TypeKeys(FindEditor(order, "BillDate"), "2026-12-14");
                     grid.CurrentCell = grid.Rows[0].Cells["PurchaseQty"];
-                    FindButton(order, "btnSaveAdd").PerformClick();
+                    FindButton(order, "AddSubmit").PerformClick();
                 });
                 FindButton(bill, "btnCreatePurcharse").PerformClick();
                 Check();
@@ -292,7 +292,7 @@ namespace Tests.Client
                 Control list = OpenMenu(main, "收款单");
                 WhenDialogShows<ZalveZa.SM.SMInvoiceAdvanceReceive_d>(receipt =>
                 {
-                    Assert.Contains("客户 不能为空", Answered(() => FindButton(receipt, "btnSaveAdd").PerformClick()));
+                    Assert.Contains("客户 不能为空", Answered(() => FindButton(receipt, "AddSubmit").PerformClick()));
                     receipt.FindForm().Close();
                 });
                 FindButton(list, "btnAdvanceGathering").PerformClick();

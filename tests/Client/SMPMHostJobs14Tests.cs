@@ -62,7 +62,7 @@ namespace Tests.Client
                 Pick(FindEditor(bill, "SupplierNCodeID"), "NCode", "SP-14");
                 FindEditor(bill, "BillDate").Text = "2026-12-14";
                 grid.CurrentCell = grid.Rows[0].Cells["PurchaseQty"];
-                FindButton(bill, "btnSaveAdd").PerformClick();
+                FindButton(bill, "AddSubmit").PerformClick();
             });
             FindButton(page, button).PerformClick();
             Check();

@@ -103,7 +103,7 @@ namespace Tests.Client
                 UIDefine bill = Assert.IsAssignableFrom<UIDefine>(RequestPage.GetPageByURL("101?_BizObjID=15&_PageStatus=_Add"));
                 RequestPage.ShowMainPage(bill, true);
                 FindEditor(bill, "UserGroup").Text = "质检组";
-                FindButton(bill, "btnSaveAdd").PerformClick();
+                FindButton(bill, "AddSubmit").PerformClick();
                 Check();
                 page.QueryPresentation.PerformQuery4Refresh();
                 DataGridViewRow saved = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["UserGroup"].Value).TrimEnd() == "质检组");

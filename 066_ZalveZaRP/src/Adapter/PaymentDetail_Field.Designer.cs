@@ -253,6 +253,10 @@ namespace ZalveZa.RP.Adapter
         protected override void OnReadFieldsValue(ZalveZa.Presentation.ReadFieldsValueEventArgs e)
         {
             base.OnReadFieldsValue(e);
+            // the record keeps the supplier's name (its TSInitTextColumn), by which the editor shows it when set from the record
+            if (!e.DataRecord.Table.Columns.Contains("SupplierNCodeName"))
+                e.DataRecord.Table.Columns.Add("SupplierNCodeName", typeof(string));
+            e.DataRecord["SupplierNCodeName"] = this.txtSupplierNCodeID.SelectedText;
         }
 
         /// <summary>
