@@ -9705,6 +9705,26 @@ go
 -- 付款单 and left unchanged closes without asking to give up changed input (AdapterFieldBase's change flag)
 update dbo.ERP_BizMaintenance set ReadOnly_Add = 1, ReadOnly_Edit = 1 where BizObjID = 10202 and FieldName = 'SupplierAdvancePayment'
 go
+-- issue 60: the purchase orders' rights, as the users' rights dialog (UserPermission, 用户管理's 权限管理) grants them and
+-- the checks read them (BLLSBPermission.PermissionVerify: SBOperation's name for the refusal, SBPermission's grant). The
+-- menu 采购订单 (SBMenu 6000) is the dialog's menu row M6000.M under M6000, its operation the login's menu check; the
+-- operations (OperationType 2) PurchaseOrderDetail_Bill and PurchaseOrderHeader_q check are in a group under M6000.A under
+-- M6000, which the dialog lists under that menu (UserPermission4PermQ_Result), its operate grid shown for the .A group
+-- whose code less its first and last four characters is the menu's number (UserPermission4Menu_Query).
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M6000', N'采购订单', 'T0' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M6000.M', N'采购订单', 'M6000' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M6000.A', N'采购订单操作', 'M6000' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M6000.A.1', N'采购订单', 'M6000.A' )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'M6000.M', N'采购订单', 'M6000.M', 0 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7400_AddPurchaseBill', N'新增采购订单', 'M6000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7400_EditPurchaseBill', N'修改采购订单', 'M6000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7400_DeletePurchaseBill', N'删除采购订单', 'M6000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7400_ApprovePurchaseBill', N'审核采购订单', 'M6000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7400_UnApprovePurchaseBill', N'反审核采购订单', 'M6000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7400_CompletePurchaseBill', N'完成采购订单', 'M6000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7400_UnCompletePurchaseBill', N'反完成采购订单', 'M6000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7400_CancelPurchaseBill', N'作废采购订单', 'M6000.A.1', 2 )
+go
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

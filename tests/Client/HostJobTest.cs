@@ -32,7 +32,8 @@ namespace Tests.Client
         /// <summary>Starts the client, logs in as admin through FMLogin and shows the main form; from then on a
         /// message box (a server error, a page fault, the grid's data error) that the test does not answer is closed and
         /// fails the test at the next <see cref="Check"/>.</summary>
-        protected FrmMain LogIn()
+        /// <param name="user">another user to log in as, its password empty</param>
+        protected FrmMain LogIn(string user = "admin")
         {
             // the host's object configuration, not one a fake-server test left cached (an object read as not
             // querying by itself opens its page's criteria dialog, which no host test answers)
@@ -55,7 +56,7 @@ namespace Tests.Client
                 box.Close();
             };
             boxes.Start();
-            WhenDialogShows<FMLogin>(login => Assert.True(login.Login("admin", "")));
+            WhenDialogShows<FMLogin>(login => Assert.True(login.Login(user, "")));
             Assert.True(main.LogIn());
             Check();
             // the window as a user sizes it on a 1280x900 screen

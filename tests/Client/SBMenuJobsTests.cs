@@ -294,6 +294,77 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>用户管理's rights dialog grants the purchase orders (issue 60): two users made in 用户管理 are each given the
+        /// menu 采购订单 there, which ticks its operations, the second's 新增采购订单 unticked again, and 更新. Logged in, the first
+        /// adds a glass order from 采购订单 and saves it; the second's 新增 is refused with the operation's name.</summary>
+        [Fact]
+        public void RightsDialogGrantsAUserThePurchaseOrdersAdd()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control coding = Open(main, "编码分类");
+                Control code = AddCode(main, coding, "供应商");
+                TypeKeys(FindEditor(code, "NCodeName"), "PO Supplier");
+                FindButton(code, "AddSubmitOnly").PerformClick();
+                code = AddCode(main, coding, "物料");
+                TypeKeys(FindEditor(code, "NCodeName"), "权限玻璃");
+                Pick(FindEditor(code, "UOMGroupID"), "UOMGroup", "件");
+                FindButton(code, "AddSubmitOnly").PerformClick();
+                Control list = Open(main, "用户管理");
+                foreach (string login in new[] { "pobuyer", "pobarred" })
+                {
+                    FindButton(list, "btnOpenAdd").PerformClick();
+                    UserDefine user = Page<UserDefine>(main);
+                    TypeKeys(FindEditor(user, "LoginNameCurr"), login);
+                    Press(user, "AddSubmit");
+                    Check();
+                    DataGridView users = Grid(list);
+                    int row = Array.IndexOf(Column(users, "LoginNameCurr"), login);
+                    users.CurrentCell = users.Rows[row].Cells["LoginNameCurr"];
+                    users.Rows[row].Selected = true;
+                    WhenDialogShows<UserPermission>(rights =>
+                    {
+                        DataGridView menus = (DataGridView)rights.Controls.Find("grdPerm", true).Single();
+                        Tick(menus, Array.IndexOf(Column(menus, "OperationGroup"), "采购订单"), "PermissionType");
+                        DataGridView operations = (DataGridView)rights.Controls.Find("grdList_A", true).Single();
+                        int add = Array.IndexOf(Column(operations, "OperationName"), "新增采购订单");
+                        Assert.Equal("1", Column(operations, "PermissionType")[add]);
+                        // clicked again for the second: left unticked, which Tick reports
+                        if (login == "pobarred")
+                            Assert.Throws<Xunit.Sdk.TrueException>(() => Tick(operations, add, "PermissionType"));
+                        FindButton(rights, "btnSubmit").PerformClick();
+                    });
+                    FindButton(list, "btnPermissionManage").PerformClick();
+                    Check();
+                }
+                main.Close();
+            }
+            using (FrmMain main = LogIn("pobuyer"))
+            {
+                Control list = Open(main, "采购订单");
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailGlass_b>(bill =>
+                {
+                    TypeKeys(FindEditor(bill, "PurchaseOrderCoding"), "PO-R60");
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    Pick(FindEditor(bill, "SupplierNCodeID"), "NCodeName", "PO Supplier");
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "权限玻璃");
+                    TypeCell(lines, 0, "PurchaseQty", "2");
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                Press(list, "btnAddGlass");
+                Check();
+                Assert.Equal(1, Sql("select 1 from dbo.PMPurchaseOrderHeader where BillCoding = N'PO-R60'").Count);
+                main.Close();
+            }
+            using (FrmMain main = LogIn("pobarred"))
+            {
+                Control list = Open(main, "采购订单");
+                Assert.Contains("该账户没有[新增采购订单]权限，操作被取消", Answer(() => Press(list, "btnAddGlass")));
+                main.Close();
+            }
+        }
+
         /// <summary>Clicks the middle of the shown, enabled link label of that name with the mouse: its link clicked.</summary>
         private static void ClickLink(Control parent, string name)
         {
