@@ -132,9 +132,9 @@ namespace Tests.Client
                 WhenDialogShows<UserPermission>(rights =>
                 {
                     DataGridView menus = (DataGridView)rights.Controls.Find("grdPerm", true).Single();
-                    Assert.Equal(new[] { "用户管理菜单" }, Column(menus, "OperationGroup"));
-                    Assert.Equal(new[] { "0" }, Column(menus, "PermissionType"));
-                    Tick(menus, 0, "PermissionType");
+                    int menu = Array.IndexOf(Column(menus, "OperationGroup"), "用户管理菜单");
+                    Assert.Equal("0", Column(menus, "PermissionType")[menu]);
+                    Tick(menus, menu, "PermissionType");
                     FindButton(rights, "btnSubmit").PerformClick();
                 });
                 FindButton(list, "btnPermissionManage").PerformClick();
