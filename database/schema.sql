@@ -9725,6 +9725,7 @@ insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode,
 insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7400_UnCompletePurchaseBill', N'反完成采购订单', 'M6000.A.1', 2 )
 insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7400_CancelPurchaseBill', N'作废采购订单', 'M6000.A.1', 2 )
 go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them
