@@ -128,14 +128,14 @@ create table dbo.WPDoorStructSeriesFormula (
 go
 -- The code classes the program files its code items under: warehouses (4) and their locations (5), whose inserts
 -- refuse a class without its row (044's DALIMWarehouse, DALIMLocation), employees (9), work procedures (90, PT's
--- t_BDNCodeType.WorkProcedure), the customers' regions (1005), the material series (1009) and the lattice styles
+-- t_BDNCodeType.WorkProcedure), the customers' regions (1005), the material categories (1009) and the lattice styles
 -- (2070, shown as a tree of kind 102).
 insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 4, N'仓库' )
 insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 5, N'仓位' )
 insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 9, N'职员' )
 insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 90, N'工序' )
 insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1005, N'区域' )
-insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1009, N'材料系列' )
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 1009, N'物料类别' )
 insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName, ShowType ) values ( 2070, N'格条款式', 102 )
 go
 
@@ -9655,6 +9655,72 @@ go
 -- lkAdd/lkDelete read SelectedRows), departments (10218), employees (10288) and regions (10290), whose rows are taken
 -- back by the grid's delete, and 单据编码规则's segments (395, BDBillCodingRule_Result), a mistaken one removed so
 update dbo.ERP_BizObj set QueryOption = 1 where BizObjID in ( 10128, 10129, 10218, 10288, 10290, 395 )
+go
+
+-- 原材料 (30029, BDMaterialConfig, as 系统管理菜单's CMSystemSetting opens it): its lists of profiles (068's BDMaterialDetail_q
+-- over 10130, series class 2061), glass (BDGlassDetail_q, 10131, 2068) and fittings (BDPartsDetail_q, 10132, 2067). A series
+-- is made by its tree's add (BDAddNewNCode's 1000301: 043's DALBDNCode.Insert files a code only under a class that exists)
+-- with the class's top node chosen, which the tree (072's BDNCodePage_tv.BuildTreeViewTop: the rows of select type 1006601
+-- without a parent) needs to show anything: the class itself, as 编码分类's tree (BDNCodeClassTreeQuery) shows a class. A
+-- material is typed into the list's empty row (DataGridAllowAdd), the fittings' with its unit group (object 10170), and
+-- saved by the results themselves; a row is chosen for the buttons by its row header (QueryOption). BDMaterialConfig forwards 删除, 禁用 and 取消禁用 to the lists (PerformAction): 删除 checks and asks (the
+-- queries' CustomAction) and deletes each chosen material by MM's 1001903 (BLLMMItemBase.Delete, which clears its
+-- dbo.WPDisconnectItem, as 045's DALMMItemBase writes it); 禁用 forbids it by BD's 1001705 (BLLBDNCode.Forbid, whose
+-- columns dbo.BDNCode is widened by); 取消禁用 opens the forbidden codes (31007 over 375, given the list's ItemType, which
+-- select type 37500 now carries); each lists the series again. 移动's dialog (BDTransferMeterial) lists the series by
+-- select type 30301 and moves by MM's 1001908.
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 2061, N'型材系列' )
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 2068, N'玻璃系列' )
+insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 2067, N'配件系列' )
+update dbo.ERP_BizObj set DataGridAllowAdd = 1, QueryOption = 1 where BizObjID in ( 10130, 10131, 10132 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt,
+	HasPrompt, PromptBizObjID, EditorType, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, TSValueMember, TSGetFocusMember, TSLostFocusMember, TSInitIDColumn )
+values ( 10132, 5, 'UOMGroupID', 'UOMGroupID', N'计量单位', 't_ID', 100, 1, 1, 0, 0, 1, 1, 25, 1, 10170, 13, 'UOMGroupID', 'UOMGroupID', 'UOMGroup', 'UOMGroup', 'UOMGroup', 1, 3, 3, 'UOMGroupID' )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+select b.BizObjID, f.Seq, f.Action, f.Caption, f.ButtonCall, 1, 1, 1, 1, 1, 1
+from ( select 10130 as BizObjID union all select 10131 union all select 10132 ) b cross join (
+	select 1 as Seq, 'btnDelete' as Action, N'删除' as Caption, 'C1&SA-1001903&LP' as ButtonCall union all
+	select 2, 'btnForbid', N'禁用', 'SA-1001705&LP' union all
+	select 3, 'btnUnForbid', N'取消禁用', 'C1&LP' ) f
+alter table dbo.BDNCode add NCodeForbidBy t_nUser null
+alter table dbo.BDNCode add NCodeForbidTime datetime null
+create table dbo.WPDisconnectItem (
+	DisconnectItemID	t_BigID identity(1, 1) primary key,
+	ItemNCodeID		t_BigID null,
+	ChildAItemNCodeID	t_BigID null,
+	ChildBItemNCodeID	t_BigID null,
+	Connect1ItemNCodeID	t_BigID null,
+	Connect2ItemNCodeID	t_BigID null,
+	Connect3ItemNCodeID	t_BigID null,
+	ChildA2ItemNCodeID	t_BigID null,
+	ChildB2ItemNCodeID	t_BigID null,
+	FaceAName		t_nDesc null,
+	FaceBName		t_nDesc null,
+	ChangedBy		t_nUser null,
+	ChangeTime		datetime null,
+	Description		t_nDesc null
+)
+go
+create view dbo.BDNCodeForbiddenItemQuery as
+select n.NCodeItemID, n.NCodeClassID, n.NCode, n.NCodeName, n.NCodeForbidden, n.Description, isnull(n.ParentNCodeItemID, n.NCodeClassID) as fTVParentItemID,
+	i.ItemType
+from dbo.BDNCode n left join dbo.MMItemBase i on i.NCodeItemID = n.NCodeItemID
+go
+create view dbo.BDNCodeSeriesClassTreeQuery as
+select NCodeItemID, NCodeClassID, fTVItemID, fTVParentItemID, fTVItemText, fTVItemName, NCodeNameFull, Description, fTVNCodeClassID,
+	fTVNCodeIsLeaf, NCodeForbidden, ShowSeq, ShowType, ClassIsUserDefine, NCodeLevel
+from dbo.BDNCodeSeriesTreeQuery
+union all
+select -NCodeClassID, NCodeClassID, -NCodeClassID, 0, NCodeClassName, NCodeClassName, NCodeClassName, N'', NCodeClassID, 0, 0, 0, 0, 0, 0
+from dbo.BDNCodeClass
+go
+create view dbo.BDNCodeSeriesQuery as
+select NCodeItemID, NCodeClassID, NCode, NCodeName, NCodeIsLeaf, ParentNCodeItemID, isnull(ParentNCodeItemID, 0) as fTVParentItemID
+from dbo.BDNCode
+go
+update dbo.ERP_SPType set SPName = 'BDNCodeForbiddenItemQuery' where SPType = 37500
+update dbo.ERP_SPType set SPName = 'BDNCodeSeriesClassTreeQuery' where SPType = 1006601
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30301, 'BDNCodeSeriesQuery', 'NCodeItemID' )
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

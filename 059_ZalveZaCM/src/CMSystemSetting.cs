@@ -582,7 +582,7 @@ namespace ZalveZa.CM
                     RequestPage.ShowDialogPage(_IPageApp);
                     break;
                 case 41:
-                    _IPageApp = RequestPage.GetPageByURL("30063");
+                    _IPageApp = RequestPage.GetPageByURL("30029");
                     RequestPage.ShowDialogPage(_IPageApp);
                     break;
                 case 90:

@@ -398,6 +398,65 @@ namespace Tests.Client
             Assert.True(grid.Rows[row].Selected, "row " + row + " of " + grid.Name + " not selected");
         }
 
+        /// <summary>系统管理菜单's 原材料 (BDMaterialConfig, a dialog) opened by its icon, <paramref name="act"/> run on it; closed after.</summary>
+        protected void InMaterials(FrmMain main, Action<ZalveZa.SM.MaterialConfig.BDMaterialConfig> act)
+        {
+            main.MenuMain.Items.OfType<ToolStripMenuItem>().Single(i => i.Text == "系统管理菜单").PerformClick();
+            Check();
+            Control icon = main.TabApp.SelectedTab.Controls[0].Controls.Find("picIco", true).Single(c => ((ZalveZa.CM.Controls.MenuFlowIcon)c.Parent).MenuID == 41);
+            WhenDialogShows(act);
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(icon, new object[] { EventArgs.Empty });
+            Check();
+        }
+
+        /// <summary>原材料's list of the tab (Material profiles, Glass, Parts fittings) chosen by its tab, its series chosen in its
+        /// tree (made first, when not there, by the tree's add with its top node chosen): the list.</summary>
+        protected Control MaterialSeries(Control materials, string tab, string series)
+        {
+            materials.Controls.Find(tab, true).OfType<RadioButton>().Single().PerformClick();
+            Check();
+            Control list = materials.Controls.Find("BD" + (tab == "Material" ? "Material" : tab == "Glass" ? "Glass" : "Parts") + "Detail_q", true).Single();
+            ZalveZa.UIBase_Perm.Controls.BDNCodePage_tv tree = list.Controls.Find("tvList", true).OfType<ZalveZa.UIBase_Perm.Controls.BDNCodePage_tv>().Single();
+            TreeNode node = tree.tvList.Nodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == series);
+            tree.tvList.SelectedNode = node ?? tree.tvList.Nodes[0];
+            if (node == null)
+            {
+                WhenDialogShows<ZalveZa.UIBase_Perm.Controls.BDAddNewNCode>(add =>
+                {
+                    TextBox name = add.Controls.Find("txtName", true).OfType<TextBox>().Single();
+                    name.Focus();
+                    foreach (char key in series)
+                        typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(name, new object[] { Message.Create(name.Handle, 0x102, (IntPtr)key, IntPtr.Zero) });
+                    Press(add, "btnOK");
+                });
+                FindButton(tree, "btnAddChildNode").PerformClick();
+            }
+            Check();
+            Assert.Equal(series, tree.tvList.SelectedNode.Text);
+            return list;
+        }
+
+        /// <summary>A material made in 原材料's list of the tab, in that series: its name typed into the list's empty row (a
+        /// profile's metre weight 1, a fitting's unit 件 chosen), which the list saves by itself.</summary>
+        protected void MakeMaterial(FrmMain main, string tab, string series, string name)
+        {
+            InMaterials(main, materials =>
+            {
+                DataGridView grid = Grid(MaterialSeries(materials, tab, series));
+                int row = grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["NCodeName"].Value) == "").Index;
+                TypeCell(grid, row, "NCodeName", name);
+                if (tab == "Material") TypeCell(grid, row, "ItemSndUOMRate", "1");
+                if (tab == "Parts") ChooseInCell(grid, row, "UOMGroupID", "UOMGroup", "件");
+                for (int i = 0; i < 100 && Convert.ToString(grid.Rows[row].Cells["NCodeItemID"].Value) == ""; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Check();
+            });
+        }
+
         /// <summary>Opens the grid's context menu on its row, as a right click does, and clicks its shown, enabled 删除 (the grid's
         /// _DelLine, which deletes the selected rows).</summary>
         protected static void DeleteByMenu(DataGridView grid, int row)

@@ -51,7 +51,7 @@ namespace Tests.Client
             TreeView tree = page.Controls.Find("tvList", true).OfType<ZalveZa.UIBase_Perm.Controls.BDNCodePage_tv>().Single().tvList;
             tree.SelectedNode = Nodes(tree.Nodes).Single(n => n.Tag is System.Data.DataRow && Convert.ToInt64(((System.Data.DataRow)n.Tag)["fTVItemID"]) == series);
             Check();
-            return Column(Grid(page), "NCode");
+            return Column(Grid(page), "NCode").Where(c => c != "").ToArray();
         }
 
         private static void CloseAll(FrmMain main)
@@ -86,8 +86,8 @@ namespace Tests.Client
                 tree.SelectedNode = Nodes(tree.Nodes).Single(n => n.Tag is System.Data.DataRow && Convert.ToInt64(((System.Data.DataRow)n.Tag)["fTVItemID"]) == series);
                 Check();
                 DataGridView grid = Grid(page);
-                Assert.Equal(new[] { "AL-131" }, Column(grid, "NCode"));
-                Assert.Equal(new[] { "1.25" }, Column(grid, "ItemSndUOMRate"));
+                Assert.Equal(new[] { "AL-131", "" }, Column(grid, "NCode"));
+                Assert.Equal(new[] { "1.25", "" }, Column(grid, "ItemSndUOMRate"));
                 // the settings pane lists the chosen profile's presets (object 10160)
                 grid.CurrentCell = grid.Rows[0].Cells["NCodeName"];
                 Check();

@@ -282,6 +282,87 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>系统管理菜单's 原材料: in each of its lists a series made by its tree's add and a material in it, saved as the
+        /// list's kind (1 profile, 2 glass, 3 fitting) in that series; a profile's weight typed without its name is not saved.</summary>
+        [Fact]
+        public void EachListOfTheMaterialsMakesASeriesAndAMaterialOfItsKind()
+        {
+            using (FrmMain main = LogIn())
+            {
+                MakeMaterial(main, "Material", "S60", "断桥边框");
+                MakeMaterial(main, "Glass", "G5", "白玻5mm");
+                MakeMaterial(main, "Parts", "F1", "执手");
+                Assert.Equal(new[] { "1 S60 断桥边框", "2 G5 白玻5mm", "3 F1 执手" }, Sql("select i.ItemType, s.NCode, c.NCodeName from dbo.MMItemBase i "
+                    + "inner join dbo.BDNCode c on c.NCodeItemID = i.NCodeItemID inner join dbo.BDNCode s on s.NCodeItemID = i.MeterialSeriesNCodeID "
+                    + "where s.NCode in ( N'S60', N'G5', N'F1' ) order by i.ItemType")
+                    .Cast<System.Data.DataRowView>().Select(r => r[0] + " " + Convert.ToString(r[1]).TrimEnd() + " " + Convert.ToString(r[2]).TrimEnd()).ToArray());
+
+                InMaterials(main, materials =>
+                {
+                    DataGridView grid = Grid(MaterialSeries(materials, "Material", "S60"));
+                    TypeCell(grid, grid.Rows.Cast<DataGridViewRow>().First(r => Convert.ToString(r.Cells["NCodeName"].Value) == "").Index, "ItemSndUOMRate", "1.5");
+                    for (int i = 0; i < 20; i++)
+                    {
+                        Application.DoEvents();
+                        System.Threading.Thread.Sleep(50);
+                    }
+                });
+                Assert.Equal(1, Sql("select 1 from dbo.MMItemBase i inner join dbo.BDNCode s on s.NCodeItemID = i.MeterialSeriesNCodeID where s.NCode = N'S60'").Count);
+                main.Close();
+            }
+        }
+
+        /// <summary>原材料's buttons on the chosen material of a list: 禁用 takes a fitting out of its list and 取消禁用's list of
+        /// forbidden codes gives it back; 移动 moves a glass into another series (made first); 删除, answered, deletes a profile.</summary>
+        [Fact]
+        public void TheMaterialsForbidAllowMoveAndDeleteTheChosenMaterial()
+        {
+            using (FrmMain main = LogIn())
+            {
+                MakeMaterial(main, "Parts", "F2", "合页");
+                MakeMaterial(main, "Glass", "G6", "钢化玻璃");
+                MakeMaterial(main, "Material", "S70", "平开扇料");
+                string[] forbidden = null, allowed = null, moved = null;
+                InMaterials(main, materials =>
+                {
+                    DataGridView fittings = Grid(MaterialSeries(materials, "Parts", "F2"));
+                    ClickRowHeader(fittings, 0);
+                    Press(materials, "btnForbidNew");
+                    forbidden = Column(fittings, "NCodeName");
+                    WhenDialogShows<ZalveZa.BD.NCodeForbidden_q>(list =>
+                    {
+                        FindButton(list, "btnSelectAll").PerformClick();
+                        FindButton(list, "btnUnForbid").PerformClick();
+                    });
+                    Press(materials, "btnUnForbidNew");
+                    allowed = Column(fittings, "NCodeName");
+
+                    MaterialSeries(materials, "Glass", "G7");
+                    DataGridView glass = Grid(MaterialSeries(materials, "Glass", "G6"));
+                    ClickRowHeader(glass, 0);
+                    WhenDialogShows<ZalveZa.SM.MaterialConfig.BDTransferMeterial>(move =>
+                    {
+                        TreeView series = move.Controls.Find("tvSeries", true).OfType<TreeView>().Single();
+                        series.SelectedNode = series.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "G7");
+                        Assert.Contains("操作成功", Answer(() => FindButton(move, "btnSubmit").PerformClick()));
+                    });
+                    Press(materials, "btnMove");
+                    moved = Column(glass, "NCodeName");
+
+                    DataGridView profiles = Grid(MaterialSeries(materials, "Material", "S70"));
+                    ClickRowHeader(profiles, 0);
+                    Assert.Contains("确定要删除吗", Answer(() => Press(materials, "btnDeleteNew")));
+                });
+                Assert.DoesNotContain("合页", forbidden);
+                Assert.Contains("合页", allowed);
+                Assert.Equal(0, Convert.ToInt32(Scalar("select NCodeForbidden from dbo.BDNCode where NCodeName = N'合页'")));
+                Assert.DoesNotContain("钢化玻璃", moved);
+                Assert.Equal("G7", Convert.ToString(Scalar("select s.NCodeName from dbo.MMItemBase i inner join dbo.BDNCode s on s.NCodeItemID = i.MeterialSeriesNCodeID where i.NCodeName = N'钢化玻璃'")).TrimEnd());
+                Assert.Equal(0, Sql("select 1 from dbo.BDNCode where NCodeName = N'平开扇料'").Count);
+                main.Close();
+            }
+        }
+
         /// <summary>收款单's 预收款 (30025 over object 10104) saved with nothing filled: its field check says its customer is
         /// needed and no receipt is written.</summary>
         [Fact]

@@ -58,7 +58,7 @@ namespace ZalveZa.SM.MaterialConfig
             //根节点
             TreeNode tvTop = new TreeNode(((NCodeClassID == 2061)
                 ? "型材系列"
-                : (NCodeClassID == 2061)
+                : (NCodeClassID == 2068)
                 ? "玻璃分类"
                 : "配件分类"));
             this.tvSeries.Nodes.Add(tvTop);
