@@ -9708,5 +9708,57 @@ go
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them
+-- issue 60: the stock count's page (38013 over 11040, StockCheckDetail_b) shows the count's lines (child object 11041,
+-- select type 1104100: dbo.IMStockCheckDetail with the items' codes, StockCheckDetail_Result), their counted quantities
+-- typed in the grid; its save submits the changed lines by 42502 (BLLStockCheckDetail.IMStockCheckDetail_Update) with
+-- the header (42403), and its 审核 and 反审核 are StockCheckDetail_Bill's btnApprove (asks to save a changed count, then
+-- 42405, BLLStockCheckHeader.Approve) and btnUnApprove (42406). The approval reads the header's bill states, which a
+-- count (made without a submit step) starts as submitted, its class (4, as the approval passes it to BD's checks) and
+-- the numbers of the bills it generated.
+alter table dbo.IMStockCheckHeader add BillVersionDone t_Bool not null default 1
+alter table dbo.IMStockCheckHeader add IsCompleted t_Bool not null default 0
+alter table dbo.IMStockCheckHeader add IsCanceled t_Bool not null default 0
+alter table dbo.IMStockCheckHeader add SndUOMAdjustStockBillNo t_BigID null
+alter table dbo.IMStockCheckHeader add ToPlusMinusStockBillNo t_BigID null
+alter table dbo.IMStockCheckHeader add BDBillClassID t_ID not null default 4
+-- the least difference of a line of locked rate that the approval's bill takes (BLLStockCheckHeader.GetStockBill)
+insert dbo.SBConfig ( ConfigKey, ConfigCaption, DefaultValue, DefaultConfigSort ) values ( 'TSGenStockBillSndQty', N'盘点换算差异下限', N'0', 0 )
+go
+-- The counts' list (38012 over 424) opens a count by its row's double-click as StockCheckHeader_Result does (by the row's
+-- kind and class), in place of the generic list's edit image column.
+update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID = 424
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 424, 5, 'StockCheckType', 'StockCheckType', N'盘点类型', 't_Status', 60, 0, 0, 1, 1, 1, 1, 25 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 424, 6, 'BDBillClassID', 'BDBillClassID', N'单据类型', 't_ID', 60, 0, 0, 1, 1, 1, 1, 25 )
+go
+create view dbo.IMStockCheckDetail4Count as
+select d.*, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName
+from dbo.IMStockCheckDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1104100, 'IMStockCheckDetail4Count', 'StockCheckDetailID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Update, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, DataGridAllowUpdate )
+values ( 11041, N'库存盘点明细', 'StockCheckDetailID', 'StockCheckDetailID', 1104100, 42502, 'ItemNCodeID', 1, 1, 0, 1, 1 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 11040, 11041 )
+update dbo.ERP_BizObj set HasChildBizObj = 1 where BizObjID = 11040
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+values ( 11041, 1, 'StockCheckNo', 'StockCheckNo', N'盘点单号', 't_BigID', 0, 0, 1, 20, 1, 1 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 11041, ShowSeq, FieldName, FieldName, FieldCaption, DataType, 100, 1, 1, Fixed, Fixed, 1, 1, 25 from (
+	select 1 as ShowSeq, 'ItemNCode' as FieldName, N'物料编码' as FieldCaption, 't_Code' as DataType, 1 as Fixed union all
+	select 2, 'ItemNCodeName', N'物料名称', 't_nDesc', 1 union all
+	select 3, 'ItemAttrib1', N'长度', 't_Qty', 1 union all
+	select 4, 'ItemAttrib4', N'颜色', 't_nDesc', 1 union all
+	select 5, 'StockBookQty', N'账面数量', 't_Qty', 1 union all
+	select 6, 'StockCheckQty', N'盘点数量', 't_Qty', 0 union all
+	select 7, 'SndStockBookQty', N'账面支数', 't_Qty', 1 union all
+	select 8, 'SndStockCheckQty', N'盘点支数', 't_Qty', 0 ) f
+update dbo.ERP_BizMTButton set ButtonCall = 'RF&SMI-42403&EV' where BizObjID = 11040 and MTButtonAction = 'EditSubmit'
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11040, 2, 'btnApprove', N'审核', 'RF&C1&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 11040, 3, 'btnUnApprove', N'反审核', 'RF&SP-42406&C1&EV', 1, 1, 0, 0, 1, 1 )
+go
+
 update dbo.ERP_BizResult set Width_rpt = round(Width / 3.12, 2)
 go

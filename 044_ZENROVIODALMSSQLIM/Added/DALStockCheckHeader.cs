@@ -103,14 +103,18 @@ where StockCheckNo = @StockCheckNo
         {
             TSDbParameterCollection parameters = new TSDbParameterCollection();
             parameters.Add(new TSDbParameter("StockCheckNo", StockCheckNo));
-            return DBHelper.ExecuteQueryUnCommitted(args, "select * from dbo.IMStockCheckHeader where StockCheckNo = @StockCheckNo", parameters);
+            // with its warehouse's name, which the approval's generated bill is typed by
+            return DBHelper.ExecuteQueryUnCommitted(args, "select h.*, w.NCodeName as WarehouseNCodeName from dbo.IMStockCheckHeader h"
+                + " left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID where h.StockCheckNo = @StockCheckNo", parameters);
         }
 
         public DataTable StockCheckDetail_GetByHeader(DALExecuteArgs args, t_BigID StockCheckNo)
         {
             TSDbParameterCollection parameters = new TSDbParameterCollection();
             parameters.Add(new TSDbParameter("StockCheckNo", StockCheckNo));
-            return DBHelper.ExecuteQueryUnCommitted(args, "select * from dbo.IMStockCheckDetail where StockCheckNo = @StockCheckNo order by StockCheckDetailID", parameters);
+            // with each line's differences (counted less book), by which the approval finds the lines a bill takes
+            return DBHelper.ExecuteQueryUnCommitted(args, "select *, StockCheckQty - StockBookQty as StockDiffQty, SndStockCheckQty - SndStockBookQty as SndStockDiffQty"
+                + " from dbo.IMStockCheckDetail where StockCheckNo = @StockCheckNo order by StockCheckDetailID", parameters);
         }
 
         /// <summary>Marks the count approved (2) by the login user.</summary>

@@ -16,6 +16,12 @@ namespace ZalveZa.IM
         {
             get { return typeof(ZalveZa.IM.Presentation.StockCheckHeader_Query); }
         }
+
+        // its rows' double-click opens a count on its kind's page (StockCheckHeader_Result)
+        protected override Type AdapterResultType
+        {
+            get { return typeof(ZalveZa.IM.Adapter.StockCheckHeader_Result); }
+        }
     }
 
     /// <summary>

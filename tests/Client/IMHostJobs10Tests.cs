@@ -1,7 +1,7 @@
 // IM's stock counts against the server host process (started as tests/Host/ServerHostTests.cs starts it): a new count
 // (38011, object 426, as 盘点清单's 新增 opens it, its warehouse chosen from the 仓库 field's list of the warehouses)
 // saved by 42404 (BLLStockCheckHeader.Create), its header named by the warehouse's next count and its lines the
-// warehouse's balances that its filters keep, then listed; a new material count (38023, object 11133) made the same
+// warehouse's balances that its filters keep, then listed, opened (38013), a line changed and the count approved (42405); a new material count (38023, object 11133) made the same
 // way with the colours ticked in its colour list (1113600), then opened in the material count (38022) as the page
 // opens it, its lines by colour.
 using System;
@@ -20,6 +20,30 @@ namespace Tests.Client
         private static System.Windows.Forms.DataGridView Lines(System.Windows.Forms.Control bill)
         {
             return bill.Controls.Find("grdChild", true).OfType<System.Windows.Forms.DataGridView>().First();
+        }
+
+        /// <summary>The texts of the message boxes that <paramref name="act"/> shows, a question answered Yes, others closed.</summary>
+        private static string[] AnsweredYes(Action act)
+        {
+            System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+            System.Windows.Forms.Form last = null;
+            using (System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 10 })
+            {
+                user.Tick += delegate
+                {
+                    System.Windows.Forms.Form box = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>()
+                        .FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox") && f.Visible);
+                    if (box == null || box == last) return;
+                    last = box;
+                    texts.Add(string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))));
+                    System.Windows.Forms.Button yes = box.Controls.OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text == "Yes");
+                    if (yes != null) yes.PerformClick(); else box.Close();
+                };
+                user.Start();
+                act();
+            }
+            return texts.ToArray();
         }
 
         [Fact]
@@ -62,6 +86,25 @@ namespace Tests.Client
                     + "inner join dbo.BDNCode c on c.NCodeItemID = d.ItemNCodeID where d.StockCheckNo = " + count[0]["StockCheckNo"]);
                 Assert.Equal(new[] { "XC-101 白 12" }, lines.Cast<System.Data.DataRowView>()
                     .Select(l => l["NCode"] + " " + l["ItemAttrib4"] + " " + Convert.ToDecimal(l["StockBookQty"]).ToString("0")).ToArray());
+
+                // the count opened from the list by a double click, its line's counted pieces typed, then 审核: asked to save the
+                // changed count, Yes saves the line (the profiles have a length and a colour, attributes 1 and 4, as their balances
+                // and the count's lines hold them) and the count is approved with no difference to book
+                Sql("update dbo.MMItemBase set UseItemAttrib1 = 1, UseItemAttrib4 = 1 where ItemType = 1");
+                string[] asked = null;
+                WhenDialogShows<ZalveZa.IM.StockCheckDetail_b>(opened =>
+                {
+                    TypeCell(Lines(opened), 0, "SndStockCheckQty", "11");
+                    asked = AnsweredYes(() => FindButton(opened, "btnApprove").PerformClick());
+                });
+                System.Windows.Forms.DataGridView counts = Grid(list);
+                typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(counts, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(counts.Columns["StockCheckName"].Index,
+                        Array.IndexOf(Column(counts, "StockCheckName"), "CK-101-1")) });
+                Check();
+                Assert.Equal(new[] { "库存盘点表已被修改，是否进行保存？", "无盈亏单生成" }, asked.Select(t => t.Trim()).ToArray());
+                Assert.Equal("11 2", string.Join(" ", Convert.ToDecimal(Scalar("select SndStockCheckQty from dbo.IMStockCheckDetail where StockCheckNo = " + count[0]["StockCheckNo"])).ToString("0"),
+                    Scalar("select ApproveStatus from dbo.IMStockCheckHeader where StockCheckNo = " + count[0]["StockCheckNo"])));
                 main.Close();
             }
         }

@@ -21,6 +21,7 @@ namespace ZalveZa.IM.Adapter
         public StockCheckDetail_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            dataGrid.CellValueChanged += grdMain_CellValueChanged;
         }
 
 
@@ -140,6 +141,12 @@ namespace ZalveZa.IM.Adapter
                                 WinFunction.DealWithError(ex);
                             }
                             break;
+                    }
+                    // the changed lines read as the multi-input, which the bill's 审核 asks to save
+                    if (!isReadingMultiInput)
+                    {
+                        DataSet dsChanged = new DataSet();
+                        ReadMultiInput(ref dsChanged);
                     }
                 }
             }

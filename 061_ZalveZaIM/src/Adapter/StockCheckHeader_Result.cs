@@ -20,6 +20,7 @@ namespace ZalveZa.IM.Adapter
         public StockCheckHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            Selection_GridView_Result(this, EventArgs.Empty);
         }
 
         /// <summary>
