@@ -9705,16 +9705,13 @@ go
 -- 付款单 and left unchanged closes without asking to give up changed input (AdapterFieldBase's change flag)
 update dbo.ERP_BizMaintenance set ReadOnly_Add = 1, ReadOnly_Edit = 1 where BizObjID = 10202 and FieldName = 'SupplierAdvancePayment'
 go
--- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
--- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
--- from them
 -- issue 60: the stock count's page (38013 over 11040, StockCheckDetail_b) shows the count's lines (child object 11041,
 -- select type 1104100: dbo.IMStockCheckDetail with the items' codes, StockCheckDetail_Result), their counted quantities
 -- typed in the grid; its save submits the changed lines by 42502 (BLLStockCheckDetail.IMStockCheckDetail_Update) with
 -- the header (42403), and its 审核 and 反审核 are StockCheckDetail_Bill's btnApprove (asks to save a changed count, then
--- 42405, BLLStockCheckHeader.Approve) and btnUnApprove (42406). The approval reads the header's bill states, which a
--- count (made without a submit step) starts as submitted, its class (4, as the approval passes it to BD's checks) and
--- the numbers of the bills it generated.
+-- 42405, BLLStockCheckHeader.Approve) and btnUnApprove (42406), shown as the count is edited and viewed. The approval
+-- reads the header's bill states, which a count (made without a submit step) starts as submitted, its class (4, as the
+-- approval passes it to BD's checks) and the numbers of the bills it generated.
 alter table dbo.IMStockCheckHeader add BillVersionDone t_Bool not null default 1
 alter table dbo.IMStockCheckHeader add IsCompleted t_Bool not null default 0
 alter table dbo.IMStockCheckHeader add IsCanceled t_Bool not null default 0
@@ -9754,11 +9751,14 @@ select 11041, ShowSeq, FieldName, FieldName, FieldCaption, DataType, 100, 1, 1, 
 	select 7, 'SndStockBookQty', N'账面支数', 't_Qty', 1 union all
 	select 8, 'SndStockCheckQty', N'盘点支数', 't_Qty', 0 ) f
 update dbo.ERP_BizMTButton set ButtonCall = 'RF&SMI-42403&EV' where BizObjID = 11040 and MTButtonAction = 'EditSubmit'
-insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11040, 2, 'btnApprove', N'审核', 'RF&C1&EV', 1, 1, 0, 0, 1, 1 )
-insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
-values ( 11040, 3, 'btnUnApprove', N'反审核', 'RF&SP-42406&C1&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11040, 2, 'btnApprove', N'审核', 'RF&C1&EV', 1, 1, 0, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11040, 3, 'btnUnApprove', N'反审核', 'RF&SP-42406&C1&EV', 1, 1, 0, 0, 1, 1, 1, 1 )
 go
 
+-- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
+-- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
+-- from them
 update dbo.ERP_BizResult set Width_rpt = round(Width / 3.12, 2)
 go

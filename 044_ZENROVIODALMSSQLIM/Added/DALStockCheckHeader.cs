@@ -235,9 +235,17 @@ where b.WarehouseNCodeID = @WarehouseNCodeID
             throw new NotSupportedException("A count's colour lines from the stock book are not available: the stock book's tables are in no file.");
         }
 
+        /// <summary>The count's generated bills, which its take-back removed, no longer named on it.</summary>
         public void UnApproveCheckHeader(DALExecuteArgs args, t_BigID StockCheckNo)
         {
-            throw new NotSupportedException("Taking back a count's generated bills is not available: no statement for it exists.");
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("StockCheckNo", StockCheckNo));
+            string sql = @"
+update dbo.IMStockCheckHeader
+set ToPlusStockBillNo = null, ToMinusStockBillNo = null, SndUOMAdjustStockBillNo = null, ToPlusMinusStockBillNo = null
+where StockCheckNo = @StockCheckNo
+";
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
         }
 
         public void UpdateGenStockBillNo(DALExecuteArgs args, t_BigID StockCheckNo, t_BigID StockBillNo, t_Status GenType)

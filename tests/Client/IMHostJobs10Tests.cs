@@ -1,9 +1,10 @@
 // IM's stock counts against the server host process (started as tests/Host/ServerHostTests.cs starts it): a new count
 // (38011, object 426, as 盘点清单's 新增 opens it, its warehouse chosen from the 仓库 field's list of the warehouses)
 // saved by 42404 (BLLStockCheckHeader.Create), its header named by the warehouse's next count and its lines the
-// warehouse's balances that its filters keep, then listed, opened (38013), a line changed and the count approved (42405); a new material count (38023, object 11133) made the same
-// way with the colours ticked in its colour list (1113600), then opened in the material count (38022) as the page
-// opens it, its lines by colour.
+// warehouse's balances that its filters keep, then listed; opened from the list (38013), a line changed, the count
+// approved (42405) and taken back (42406); a new material count (38023, object 11133) made the same way with the
+// colours ticked in its colour list (1113600), then opened in the material count (38022) as the page opens it, its
+// lines by colour.
 using System;
 using System.Linq;
 using Tests.Host;
@@ -89,13 +90,16 @@ namespace Tests.Client
 
                 // the count opened from the list by a double click, its line's counted pieces typed, then 审核: asked to save the
                 // changed count, Yes saves the line (the profiles have a length and a colour, attributes 1 and 4, as their balances
-                // and the count's lines hold them) and the count is approved with no difference to book
+                // and the count's lines hold them) and the count is approved with no difference to book; 反审核 takes it back
                 Sql("update dbo.MMItemBase set UseItemAttrib1 = 1, UseItemAttrib4 = 1 where ItemType = 1");
                 string[] asked = null;
+                string approved = null;
                 WhenDialogShows<ZalveZa.IM.StockCheckDetail_b>(opened =>
                 {
                     TypeCell(Lines(opened), 0, "SndStockCheckQty", "11");
                     asked = AnsweredYes(() => FindButton(opened, "btnApprove").PerformClick());
+                    approved = Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockCheckHeader where StockCheckNo = " + count[0]["StockCheckNo"]));
+                    FindButton(opened, "btnUnApprove").PerformClick();
                 });
                 System.Windows.Forms.DataGridView counts = Grid(list);
                 typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
@@ -103,8 +107,8 @@ namespace Tests.Client
                         Array.IndexOf(Column(counts, "StockCheckName"), "CK-101-1")) });
                 Check();
                 Assert.Equal(new[] { "库存盘点表已被修改，是否进行保存？", "无盈亏单生成" }, asked.Select(t => t.Trim()).ToArray());
-                Assert.Equal("11 2", string.Join(" ", Convert.ToDecimal(Scalar("select SndStockCheckQty from dbo.IMStockCheckDetail where StockCheckNo = " + count[0]["StockCheckNo"])).ToString("0"),
-                    Scalar("select ApproveStatus from dbo.IMStockCheckHeader where StockCheckNo = " + count[0]["StockCheckNo"])));
+                Assert.Equal("11 2 0", string.Join(" ", Convert.ToDecimal(Scalar("select SndStockCheckQty from dbo.IMStockCheckDetail where StockCheckNo = " + count[0]["StockCheckNo"])).ToString("0"),
+                    approved, Scalar("select ApproveStatus from dbo.IMStockCheckHeader where StockCheckNo = " + count[0]["StockCheckNo"])));
                 main.Close();
             }
         }
