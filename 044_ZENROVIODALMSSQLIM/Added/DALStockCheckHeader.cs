@@ -103,14 +103,18 @@ where StockCheckNo = @StockCheckNo
         {
             TSDbParameterCollection parameters = new TSDbParameterCollection();
             parameters.Add(new TSDbParameter("StockCheckNo", StockCheckNo));
-            return DBHelper.ExecuteQueryUnCommitted(args, "select * from dbo.IMStockCheckHeader where StockCheckNo = @StockCheckNo", parameters);
+            // with its warehouse's name, which the approval's generated bill is typed by
+            return DBHelper.ExecuteQueryUnCommitted(args, "select h.*, w.NCodeName as WarehouseNCodeName from dbo.IMStockCheckHeader h"
+                + " left join dbo.BDNCode w on w.NCodeItemID = h.WarehouseNCodeID where h.StockCheckNo = @StockCheckNo", parameters);
         }
 
         public DataTable StockCheckDetail_GetByHeader(DALExecuteArgs args, t_BigID StockCheckNo)
         {
             TSDbParameterCollection parameters = new TSDbParameterCollection();
             parameters.Add(new TSDbParameter("StockCheckNo", StockCheckNo));
-            return DBHelper.ExecuteQueryUnCommitted(args, "select * from dbo.IMStockCheckDetail where StockCheckNo = @StockCheckNo order by StockCheckDetailID", parameters);
+            // with each line's differences (counted less book), by which the approval finds the lines a bill takes
+            return DBHelper.ExecuteQueryUnCommitted(args, "select *, StockCheckQty - StockBookQty as StockDiffQty, SndStockCheckQty - SndStockBookQty as SndStockDiffQty"
+                + " from dbo.IMStockCheckDetail where StockCheckNo = @StockCheckNo order by StockCheckDetailID", parameters);
         }
 
         /// <summary>Marks the count approved (2) by the login user.</summary>
@@ -231,9 +235,17 @@ where b.WarehouseNCodeID = @WarehouseNCodeID
             throw new NotSupportedException("A count's colour lines from the stock book are not available: the stock book's tables are in no file.");
         }
 
+        /// <summary>The count's generated bills, which its take-back removed, no longer named on it.</summary>
         public void UnApproveCheckHeader(DALExecuteArgs args, t_BigID StockCheckNo)
         {
-            throw new NotSupportedException("Taking back a count's generated bills is not available: no statement for it exists.");
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("StockCheckNo", StockCheckNo));
+            string sql = @"
+update dbo.IMStockCheckHeader
+set ToPlusStockBillNo = null, ToMinusStockBillNo = null, SndUOMAdjustStockBillNo = null, ToPlusMinusStockBillNo = null
+where StockCheckNo = @StockCheckNo
+";
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
         }
 
         public void UpdateGenStockBillNo(DALExecuteArgs args, t_BigID StockCheckNo, t_BigID StockBillNo, t_Status GenType)
