@@ -9663,7 +9663,12 @@ go
 -- with the class's top node chosen, which the tree (072's BDNCodePage_tv.BuildTreeViewTop: the rows of select type 1006601
 -- without a parent) needs to show anything: the class itself, as 编码分类's tree (BDNCodeClassTreeQuery) shows a class. A
 -- material is typed into the list's empty row (DataGridAllowAdd), the fittings' with its unit group (object 10170), and
--- saved by the results themselves; a row is chosen for the buttons by its row header (QueryOption). BDMaterialConfig forwards 删除, 禁用 and 取消禁用 to the lists (PerformAction): 删除 checks and asks (the
+-- saved by the results themselves, a profile's and a glass's in the unit group 2, its unit 3 and second unit 4 (the
+-- results' numbers, which the fittings' unit list leaves out; MM's BLLMMUOM checks them as an order line takes its
+-- item), and with the attributes its list turns on (BDMaterialDetail_q: 1 and 4, BDGlassDetail_q: 1, 2, 3 and 6), which
+-- an order line of it is to give (BLLMMItemBase.VerifyItemAttrib): the glass order's lines (10172) show them as the
+-- profile order's (10169) do, and a receipt's line of it (select type 1023800) takes its second unit from the order's
+-- line (select type 60101, bill relation 1, as it takes its rate). A row is chosen for the buttons by its row header (QueryOption). BDMaterialConfig forwards 删除, 禁用 and 取消禁用 to the lists (PerformAction): 删除 checks and asks (the
 -- queries' CustomAction) and deletes each chosen material by MM's 1001903 (BLLMMItemBase.Delete, which clears its
 -- dbo.WPDisconnectItem, as 045's DALMMItemBase writes it); 禁用 forbids it by BD's 1001705 (BLLBDNCode.Forbid, whose
 -- columns dbo.BDNCode is widened by); 取消禁用 opens the forbidden codes (31007 over 375, given the list's ItemType, which
@@ -9673,6 +9678,13 @@ insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 2061, N'型材
 insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 2068, N'玻璃系列' )
 insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 2067, N'配件系列' )
 update dbo.ERP_BizObj set DataGridAllowAdd = 1, QueryOption = 1 where BizObjID in ( 10130, 10131, 10132 )
+set identity_insert dbo.MMUOMGroup on
+insert dbo.MMUOMGroup ( UOMGroupID, UOMGroup, UOMGroupBaseUOMID, ApproveStatus, IsSysConfig ) values ( 2, N'原材料', 3, 2, 1 )
+set identity_insert dbo.MMUOMGroup off
+set identity_insert dbo.MMUOM on
+insert dbo.MMUOM ( UOMID, UOMGroupID, UOM, IsBaseUOM ) values ( 3, 2, N'根', 1 )
+insert dbo.MMUOM ( UOMID, UOMGroupID, UOM, IsBaseUOM ) values ( 4, 2, N'公斤', 0 )
+set identity_insert dbo.MMUOM off
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt,
 	HasPrompt, PromptBizObjID, EditorType, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, TSValueMember, TSGetFocusMember, TSLostFocusMember, TSInitIDColumn )
 values ( 10132, 5, 'UOMGroupID', 'UOMGroupID', N'计量单位', 't_ID', 100, 1, 1, 0, 0, 1, 1, 25, 1, 10170, 13, 'UOMGroupID', 'UOMGroupID', 'UOMGroup', 'UOMGroup', 'UOMGroup', 1, 3, 3, 'UOMGroupID' )
@@ -9682,6 +9694,9 @@ from ( select 10130 as BizObjID union all select 10131 union all select 10132 ) 
 	select 1 as Seq, 'btnDelete' as Action, N'删除' as Caption, 'C1&SA-1001903&LP' as ButtonCall union all
 	select 2, 'btnForbid', N'禁用', 'SA-1001705&LP' union all
 	select 3, 'btnUnForbid', N'取消禁用', 'C1&LP' ) f
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10172, ShowSeq + 10, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 10169 and FieldName like 'ItemAttrib_'
 alter table dbo.BDNCode add NCodeForbidBy t_nUser null
 alter table dbo.BDNCode add NCodeForbidTime datetime null
 create table dbo.WPDisconnectItem (
@@ -9718,7 +9733,15 @@ create view dbo.BDNCodeSeriesQuery as
 select NCodeItemID, NCodeClassID, NCode, NCodeName, NCodeIsLeaf, ParentNCodeItemID, isnull(ParentNCodeItemID, 0) as fTVParentItemID
 from dbo.BDNCode
 go
+create view dbo.PMPurchaseOrderDetailToReceiveUOM as
+select v.*, d.SndUOMID from dbo.PMPurchaseOrderDetailToReceive v inner join dbo.PMPurchaseOrderDetail d on d.PurchaseOrderDetailID = v.PurchaseOrderDetailID
+go
+create view dbo.IMStockBillDetailUOMQuery as
+select q.*, d.SndUOMID from dbo.IMStockBillDetailQuery q inner join dbo.IMStockBillDetail d on d.StockBillDetailID = q.StockBillDetailID
+go
 update dbo.ERP_SPType set SPName = 'BDNCodeForbiddenItemQuery' where SPType = 37500
+update dbo.ERP_SPType set SPName = 'PMPurchaseOrderDetailToReceiveUOM' where SPType = 60101
+update dbo.ERP_SPType set SPName = 'IMStockBillDetailUOMQuery' where SPType = 1023800
 update dbo.ERP_SPType set SPName = 'BDNCodeSeriesClassTreeQuery' where SPType = 1006601
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30301, 'BDNCodeSeriesQuery', 'NCodeItemID' )
 go

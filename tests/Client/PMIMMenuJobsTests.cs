@@ -1,6 +1,6 @@
 // The purchase flow by clicks from the main menu (tests/Client/HostJobTest.cs: the login through FMLogin, against the
 // server host), on data entered through the pages only: the profiles' warehouse in 库存编码 (its type picked from its
-// list), a supplier and an item in 编码分类, and an order of that item made on the purchase page (采购订单's material
+// list), a supplier in 编码分类 and a profile in 原材料, and an order of that profile made on the purchase page (采购订单's material
 // order, 原材). The order is approved by the list's toolbar 审核, its line, now in transit, listed by the criteria
 // panel's 在途入库 是, and the list's purchase receipt button (生成采购入库, btnCreateStockBill: bill relation 1, the
 // order lines still to receive of select type 60101) opens IM's profile purchase receipt (38002 over object 10143)
@@ -41,17 +41,14 @@ namespace Tests.Client
                 Check();
                 string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.IMWarehouse where NCodeName = N'型材仓' and WarehouseItemType = 0"));
 
-                // a supplier and an item in 编码分类: a class clicked in the tree, its list's 新增, the code's page saved
+                // a supplier in 编码分类 (a class clicked in the tree, its list's 新增, the code's page saved), a profile of the
+                // series S60 in 系统管理菜单's 原材料
                 Control coding = Open(main, "编码分类");
                 Control supplier = AddCode(main, coding, "供应商");
                 TypeKeys(FindEditor(supplier, "NCodeName"), "供应商甲");
                 FindButton(supplier, "AddSubmitOnly").PerformClick();
                 Check();
-                Control item = AddCode(main, coding, "物料");
-                TypeKeys(FindEditor(item, "NCodeName"), "型材甲");
-                Pick(FindEditor(item, "UOMGroupID"), "UOMGroup", "件");
-                FindButton(item, "AddSubmitOnly").PerformClick();
-                Check();
+                MakeMaterial(main, "Material", "S60", "型材甲");
 
                 // the order of 12 at 25.5 made on the purchase page (its material order), its line's item chosen in the cell's list
                 UIQuery list = Assert.IsType<ZalveZa.PM.PurchaseOrderHeader_q>(Open(main, "采购订单"));
@@ -61,10 +58,15 @@ namespace Tests.Client
                     TypeKeys(FindEditor(bill, "BillDate"), today);
                     DataGridView orderLines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     ChooseInCell(orderLines, 0, "ItemNCode", "ItemNCodeName", "型材甲");
+                    // the profile's length and colour
+                    TypeCell(orderLines, 0, "ItemAttrib1", "6000");
+                    TypeCell(orderLines, 0, "ItemAttrib4", "白色");
                     // the cell's list reads the items' codes and names
                     Assert.Equal(new[] { "物料编码", "物料名称" }, Application.OpenForms.OfType<Controls.BindableListControl>().Last().Controls.OfType<ListView>().Single().Columns.Cast<ColumnHeader>().Select(c => c.Text));
                     TypeCell(orderLines, 0, "PurchaseQty", "12");
                     TypeCell(orderLines, 0, "OriginalBillPrice", "25.5");
+                    // the weight of a piece, no less than its 6 metres of 1 kilogram (as the receipt checks)
+                    TypeCell(orderLines, 0, "SndUOMRate", "6");
                     TypeKeys(FindEditor(bill, "SupplierNCodeID"), "供应商甲");
                     FindButton(bill, "btnSaveAdd").PerformClick();
                     // the saved line's read-only 金额 is its quantity times its price

@@ -25,10 +25,8 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
-                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (20, 'M01', N'型材甲')");
-                Sql("insert dbo.MMUOMGroup (UOMGroup) values (N'支')");
-                Sql("insert dbo.MMUOM (UOMGroupID, UOM, IsBaseUOM) select UOMGroupID, N'支', 1 from dbo.MMUOMGroup where UOMGroup = N'支'");
-                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, UOMGroupID) select n.NCodeItemID, n.NCodeName, g.UOMGroupID from dbo.BDNCode n, dbo.MMUOMGroup g where n.NCode = 'M01' and g.UOMGroup = N'支'");
+                // the profile made in 系统管理菜单's 原材料
+                MakeMaterial(main, "Material", "S60", "型材甲");
 
                 // an order of glass with its line, already in the database
                 Sql("insert dbo.PMPurchaseOrderHeader (BillCoding, PurchaseBillType, BillDate) values (N'PO-0100', 2, '" + DateTime.Today.ToString("yyyy-MM-dd") + "')");
@@ -48,7 +46,10 @@ namespace Tests.Client
                     // the line's item chosen in its cell's list, its quantity typed and Return pressed (on to the blank
                     // 长度, left blank), then a click on the header
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCode", "M01");
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "型材甲");
+                    // the profile's length and colour
+                    TypeCell(lines, 0, "ItemAttrib1", "6000");
+                    TypeCell(lines, 0, "ItemAttrib4", "白色");
                     // its list headed by the items' captions
                     Assert.Equal("物料编码", Application.OpenForms.OfType<Controls.BindableListControl>().Last().Controls.OfType<ListView>().Single().Columns[0].Text);
                     TypeCell(lines, 0, "PurchaseQty", "6");
@@ -134,20 +135,14 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 string today = DateTime.Today.ToString("yyyy-MM-dd");
-                // the supplier and the two items added in 编码分类
+                // the supplier added in 编码分类, the glass and the fitting in 系统管理菜单's 原材料
                 Control coding = Open(main, "编码分类");
                 Control code = AddCode(main, coding, "供应商");
                 TypeKeys(FindEditor(code, "NCodeName"), "Acme Glass");
                 FindButton(code, "AddSubmitOnly").PerformClick();
                 Check();
-                foreach (string name in new[] { "浮法玻璃", "合页" })
-                {
-                    code = AddCode(main, coding, "物料");
-                    TypeKeys(FindEditor(code, "NCodeName"), name);
-                    Pick(FindEditor(code, "UOMGroupID"), "UOMGroup", "件");
-                    FindButton(code, "AddSubmitOnly").PerformClick();
-                    Check();
-                }
+                MakeMaterial(main, "Glass", "G5", "浮法玻璃");
+                MakeMaterial(main, "Parts", "F1", "合页");
 
                 UIQuery list = Assert.IsType<ZalveZa.PM.PurchaseOrderHeader_q>(Open(main, "采购订单"));
                 decimal[] shown = new decimal[2];
@@ -162,8 +157,12 @@ namespace Tests.Client
                     Assert.Equal("Acme Glass", supplier.Text);
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", item);
+                    // the cell's list offers the materials of the order's kind only
+                    Assert.Equal(new[] { item }, Application.OpenForms.OfType<Controls.BindableListControl>().Last().ItemList.Cast<System.Data.DataRowView>().Select(r => Convert.ToString(r["ItemNCodeName"]).TrimEnd()).Where(n => n != ""));
                     // the cell's list headed by the items' captions
                     Assert.Equal(captions, string.Join(",", Application.OpenForms.OfType<Controls.BindableListControl>().Last().Controls.OfType<ListView>().Single().Columns.Cast<ColumnHeader>().Select(c => c.Text)));
+                    // the glass's length, width, height and sixth attribute
+                    if (index == 0) foreach (string attrib in new[] { "ItemAttrib1", "ItemAttrib2", "ItemAttrib3", "ItemAttrib6" }) TypeCell(lines, 0, attrib, "5");
                     TypeCell(lines, 0, "PurchaseQty", "12");
                     TypeCell(lines, 0, "OriginalBillPrice", "25.5");
                     FindButton(bill, "btnSaveAdd").PerformClick();
