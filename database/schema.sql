@@ -9746,6 +9746,20 @@ update dbo.ERP_SPType set SPName = 'BDNCodeSeriesClassTreeQuery' where SPType = 
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30301, 'BDNCodeSeriesQuery', 'NCodeItemID' )
 go
 
+-- IM's new stock count (38011, StockCheckHeader_add over 426): a glass warehouse's 物料编码 lists the glass of object
+-- 11090 (StockCheckHeaderAdd_Field.RefreshEditorState), the items of select type 1001600 as the profiles' list (20014)
+-- gives them, a fittings warehouse's the fittings' list (10132, select type 10130), which carries the item code and name
+-- under the names the field takes them by (ItemNCode, ItemNCodeName); its PromptBizObjCreated filters each by ItemType.
+create view dbo.BDMaterialDetailItemQuery as
+select q.*, q.NCode as ItemNCode, q.NCodeName as ItemNCodeName from dbo.BDMaterialDetailQuery q
+go
+update dbo.ERP_SPType set SPName = 'BDMaterialDetailItemQuery' where SPType = 10130
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 11090, N'玻璃', 'ItemNCodeID', 'ItemNCodeID', 1001600, 1, 1, 0, 'ItemNCodeID', 'ItemNCode', 'ItemNCodeName', 'ItemNCode,ItemNCodeName' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
+select 11090, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay
+from dbo.ERP_BizResult where BizObjID = 20014
+go
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -6,6 +6,7 @@
 // opens it, its lines by colour.
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using Tests.Host;
 using Xunit;
 using ZalveZa.BaseType;
@@ -22,35 +23,44 @@ namespace Tests.Client
             return bill.Controls.Find("grdChild", true).OfType<System.Windows.Forms.DataGridView>().First();
         }
 
+        /// <summary>The profiles of the series S60 (型材101, 型材102) and S70 (型材103), a glass and a fitting made in 原材料: a count of a
+        /// profile warehouse for the series S60, its item list offering the profiles, gets the lines of S60's balances there;
+        /// a glass warehouse's item list offers the glass, a fittings warehouse's the fitting.</summary>
         [Fact]
         public void Page38011CreatesACountOfTheWarehousesBalances()
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'CK-101', N'型材仓101'), (4, 'CK-102', N'型材仓102')");
-                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType) select NCodeItemID, NCode, NCodeName, 0 from dbo.BDNCode where NCode like 'CK-10_'");
-                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (1, 'XC-101', N'型材101'), (1, 'XC-102', N'型材102')");
-                // the profiles of a profile series (class 2061), which the count's item and series lists offer
-                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (2061, 'XL-1', N'系列一')");
-                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType, MeterialSeriesNCodeID) select i.NCodeItemID, i.NCodeName, 1, s.NCodeItemID "
-                    + "from dbo.BDNCode i, dbo.BDNCode s where i.NCode like 'XC-10_' and s.NCode = 'XL-1'");
-                // in CK-101 a balance of XC-101, one of nothing of XC-102 (no occurrence: left out); XC-101 in CK-102 too
+                MakeMaterial(main, "Material", "S60", "型材101");
+                MakeMaterial(main, "Material", "S60", "型材102");
+                MakeMaterial(main, "Material", "S70", "型材103");
+                MakeMaterial(main, "Glass", "G5", "白玻5mm");
+                MakeMaterial(main, "Parts", "F1", "执手");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'CK-101', N'型材仓101'), (4, 'CK-102', N'型材仓102'), (4, 'CK-103', N'玻璃仓103'), (4, 'CK-104', N'配件仓104')");
+                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType) select NCodeItemID, NCode, NCodeName, case NCode when 'CK-103' then 1 when 'CK-104' then 2 else 0 end from dbo.BDNCode where NCode like 'CK-10_'");
+                // in CK-101 a balance of 型材101 and of 型材103, one of nothing of 型材102 (no occurrence: left out); 型材101 in CK-102 too
                 Sql("insert dbo.IMBalWarehouse (WarehouseNCodeID, ItemNCodeID, ItemAttrib1, ItemAttrib4, PureQtyBal) "
-                    + "select w.NCodeItemID, i.NCodeItemID, 6000, N'白', case i.NCode when 'XC-101' then 12 else 0 end "
-                    + "from dbo.BDNCode w, dbo.BDNCode i where w.NCode in ('CK-101', 'CK-102') and i.NCode like 'XC-10_'");
+                    + "select w.NCodeItemID, i.NCodeItemID, 6000, N'白', case i.NCodeName when N'型材102' then 0 else 12 end "
+                    + "from dbo.BDNCode w, dbo.BDNCode i where w.NCode in ('CK-101', 'CK-102') and i.NCodeName like N'型材10_'");
                 string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'CK-101'"));
 
                 ZalveZa.UIBase.UIQuery list = Assert.IsType<ZalveZa.IM.StockCheckHeader_q>(Open(main, "盘点清单"));
+                string[] items = null;
                 WhenDialogShows<ZalveZa.IM.StockCheckHeader_add>(add =>
                 {
                     Pick(FindEditor(add, "WarehouseNCodeID"), "NCodeName", "型材仓101");
-                    Pick(FindEditor(add, "ItemNCode"), "ItemNCode", "XC-101");
-                    Pick(FindEditor(add, "MeterialSeriesNCodeID"), "NCodeName", "系列一");
+                    Pick(FindEditor(add, "ItemNCode"), "ItemNCodeName", "型材102");
+                    items = Application.OpenForms.OfType<Controls.BindableListControl>().Last().ItemList.Cast<System.Data.DataRowView>()
+                        .Select(r => Convert.ToString(r["ItemNCodeName"]).TrimEnd()).Where(n => n != "").ToArray();
+                    // the item taken out again (a backspace over it): the count is of the series
+                    TypeKeys(FindEditor(add, "ItemNCode"), "\b");
+                    Pick(FindEditor(add, "MeterialSeriesNCodeID"), "NCodeName", "S60");
                     TypeKeys(FindEditor(add, "Description"), "年中盘点");
                     FindButton(add, "btnSaveAdd").PerformClick();
                 });
                 FindButton(list, "btnOpenAdd").PerformClick();
                 Check();
+                Assert.Equal(new[] { "型材101", "型材102", "型材103" }, items);
                 Assert.Contains("CK-101-1", Column(Grid(list), "StockCheckName"));
 
                 System.Data.DataView count = Sql("select StockCheckNo, StockCheckName, StockCheckIndex, Description, StockCheckType from dbo.IMStockCheckHeader where WarehouseNCodeID = " + warehouse);
@@ -58,10 +68,25 @@ namespace Tests.Client
                 Assert.Equal("CK-101-1", Convert.ToString(count[0]["StockCheckName"]));
                 Assert.Equal("年中盘点", Convert.ToString(count[0]["Description"]));
                 Assert.Equal("1", Convert.ToString(count[0]["StockCheckType"]));
-                System.Data.DataView lines = Sql("select c.NCode, d.ItemAttrib4, d.StockBookQty from dbo.IMStockCheckDetail d "
+                System.Data.DataView lines = Sql("select c.NCodeName, d.ItemAttrib4, d.StockBookQty from dbo.IMStockCheckDetail d "
                     + "inner join dbo.BDNCode c on c.NCodeItemID = d.ItemNCodeID where d.StockCheckNo = " + count[0]["StockCheckNo"]);
-                Assert.Equal(new[] { "XC-101 白 12" }, lines.Cast<System.Data.DataRowView>()
-                    .Select(l => l["NCode"] + " " + l["ItemAttrib4"] + " " + Convert.ToDecimal(l["StockBookQty"]).ToString("0")).ToArray());
+                Assert.Equal(new[] { "型材101 白 12" }, lines.Cast<System.Data.DataRowView>()
+                    .Select(l => l["NCodeName"] + " " + l["ItemAttrib4"] + " " + Convert.ToDecimal(l["StockBookQty"]).ToString("0")).ToArray());
+
+                // a glass warehouse's item list: its glass; a fittings warehouse's: its fitting
+                foreach (string[] kind in new[] { new[] { "玻璃仓103", "白玻5mm" }, new[] { "配件仓104", "执手" } })
+                {
+                    WhenDialogShows<ZalveZa.IM.StockCheckHeader_add>(add =>
+                    {
+                        Pick(FindEditor(add, "WarehouseNCodeID"), "NCodeName", kind[0]);
+                        Pick(FindEditor(add, "ItemNCode"), "ItemNCodeName", kind[1]);
+                        items = Application.OpenForms.OfType<Controls.BindableListControl>().Last().ItemList.Cast<System.Data.DataRowView>()
+                            .Select(r => Convert.ToString(r["ItemNCodeName"]).TrimEnd()).Where(n => n != "").ToArray();
+                    });
+                    FindButton(list, "btnOpenAdd").PerformClick();
+                    Check();
+                    Assert.Equal(new[] { kind[1] }, items);
+                }
                 main.Close();
             }
         }
