@@ -9668,7 +9668,8 @@ go
 -- item), and with the attributes its list turns on (BDMaterialDetail_q: 1 and 4, BDGlassDetail_q: 1, 2, 3 and 6), which
 -- an order line of it is to give (BLLMMItemBase.VerifyItemAttrib): the glass order's lines (10172) show them as the
 -- profile order's (10169) do, and a receipt's line of it (select type 1023800) takes its second unit from the order's
--- line (select type 60101, bill relation 1, as it takes its rate). A row is chosen for the buttons by its row header (QueryOption). BDMaterialConfig forwards 删除, 禁用 and 取消禁用 to the lists (PerformAction): 删除 checks and asks (the
+-- line (select type 60101, bill relation 1, as it takes its rate). A row is chosen for the buttons by its row header
+-- (QueryOption). BDMaterialConfig forwards 删除, 禁用 and 取消禁用 to the lists (PerformAction): 删除 checks and asks (the
 -- queries' CustomAction) and deletes each chosen material by MM's 1001903 (BLLMMItemBase.Delete, which clears its
 -- dbo.WPDisconnectItem, as 045's DALMMItemBase writes it); 禁用 forbids it by BD's 1001705 (BLLBDNCode.Forbid, whose
 -- columns dbo.BDNCode is widened by); 取消禁用 opens the forbidden codes (31007 over 375, given the list's ItemType, which
@@ -9760,6 +9761,7 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 select 11090, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay
 from dbo.ERP_BizResult where BizObjID = 20014
 go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

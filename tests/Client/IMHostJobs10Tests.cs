@@ -1,9 +1,9 @@
 // IM's stock counts against the server host process (started as tests/Host/ServerHostTests.cs starts it): a new count
-// (38011, object 426, as 盘点清单's 新增 opens it, its warehouse chosen from the 仓库 field's list of the warehouses)
-// saved by 42404 (BLLStockCheckHeader.Create), its header named by the warehouse's next count and its lines the
-// warehouse's balances that its filters keep, then listed; a new material count (38023, object 11133) made the same
-// way with the colours ticked in its colour list (1113600), then opened in the material count (38022) as the page
-// opens it, its lines by colour.
+// (38011, object 426, as 盘点清单's 新增 opens it, its warehouse chosen from the 仓库 field's list of the warehouses, its
+// items and series those of the warehouse's kind made in 原材料) saved by 42404 (BLLStockCheckHeader.Create), its header
+// named by the warehouse's next count and its lines the warehouse's balances that its filters keep, then listed; a new
+// material count (38023, object 11133) made the same way with the colours ticked in its colour list (1113600), then
+// opened in the material count (38022) as the page opens it, its lines by colour.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -23,9 +23,9 @@ namespace Tests.Client
             return bill.Controls.Find("grdChild", true).OfType<System.Windows.Forms.DataGridView>().First();
         }
 
-        /// <summary>The profiles of the series S60 (型材101, 型材102) and S70 (型材103), a glass and a fitting made in 原材料: a count of a
-        /// profile warehouse for the series S60, its item list offering the profiles, gets the lines of S60's balances there;
-        /// a glass warehouse's item list offers the glass, a fittings warehouse's the fitting.</summary>
+        /// <summary>The profiles of the series S60 (型材101, 型材102) and S70 (型材103), a glass and a fitting made in 原材料: a
+        /// count of a profile warehouse for the series S60, its item list offering the profiles, gets the lines of S60's
+        /// balances there; a glass warehouse's item list offers the glass, a fittings warehouse's the fitting.</summary>
         [Fact]
         public void Page38011CreatesACountOfTheWarehousesBalances()
         {

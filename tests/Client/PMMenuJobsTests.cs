@@ -43,11 +43,10 @@ namespace Tests.Client
                     FindEditor(bill, "PurchaseOrderCoding").Text = "PO-0101";
                     FindEditor(bill, "Description").Text = "加急";
                     FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
-                    // the line's item chosen in its cell's list, its quantity typed and Return pressed (on to the blank
-                    // 长度, left blank), then a click on the header
+                    // the line's item chosen in its cell's list, its length and colour typed, its quantity typed and Return
+                    // pressed (on to 长度), then a click on the header
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "型材甲");
-                    // the profile's length and colour
                     TypeCell(lines, 0, "ItemAttrib1", "6000");
                     TypeCell(lines, 0, "ItemAttrib4", "白色");
                     // its list headed by the items' captions
@@ -158,7 +157,8 @@ namespace Tests.Client
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", item);
                     // the cell's list offers the materials of the order's kind only
-                    Assert.Equal(new[] { item }, Application.OpenForms.OfType<Controls.BindableListControl>().Last().ItemList.Cast<System.Data.DataRowView>().Select(r => Convert.ToString(r["ItemNCodeName"]).TrimEnd()).Where(n => n != ""));
+                    Assert.Equal(new[] { item }, Application.OpenForms.OfType<Controls.BindableListControl>().Last().ItemList.Cast<System.Data.DataRowView>()
+                        .Select(r => Convert.ToString(r["ItemNCodeName"]).TrimEnd()).Where(n => n != ""));
                     // the cell's list headed by the items' captions
                     Assert.Equal(captions, string.Join(",", Application.OpenForms.OfType<Controls.BindableListControl>().Last().Controls.OfType<ListView>().Single().Columns.Cast<ColumnHeader>().Select(c => c.Text)));
                     // the glass's length, width, height and sixth attribute

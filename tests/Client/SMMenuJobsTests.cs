@@ -5,7 +5,8 @@
 // order. The sales lists close by their tab header's right-click 关闭. SM to IM: the orders to
 // dispatch (可发货订单, page 30070) make the checked line's profile stock-out bill (IM's 38002), which saves and the list
 // reads back as dispatched. SM to PM: the material orders (型材订单, page 30068) open a direct-shipping order's material
-// bill (30073), whose button makes the purchase order of its profiles (PM's 39003), saved there.
+// bill (30073), whose button makes the purchase order of its profiles (PM's 39003), saved there. 系统管理菜单's 原材料
+// (30029) makes a series and a material of its kind in each of its lists, and forbids, allows, moves and deletes them.
 using System;
 using System.Linq;
 using System.Windows.Forms;
