@@ -2,8 +2,8 @@
 // puts any in): the coding tree (编码分类, page 31011) lists the code classes; a class clicked lists its codes beside
 // the tree (31012), whose 新增 opens the code's page (31002) in that class. A supplier saved there without its name
 // gets the page's own message and nothing is written; saved with it, it shows under its class in the tree. An item
-// is saved with its unit chosen from the unit groups. A purchase order (采购订单) is then made with its line's item
-// chosen in the cell's list and its supplier picked after the line, and saved.
+// is saved with its unit chosen from the unit groups. A purchase order (采购订单) is then made with its line's item, a
+// profile made in 原材料, chosen in the cell's list and its supplier picked after the line, and saved.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -56,13 +56,16 @@ namespace Tests.Client
                 Assert.Equal("件", Convert.ToString(Scalar("select g.UOMGroup from dbo.MMItemBase i inner join dbo.MMUOMGroup g on g.UOMGroupID = i.UOMGroupID where i.NCodeName = N'铝方管'")).TrimEnd());
 
                 // the purchase order: its line first, then its supplier, then saved
+                MakeMaterial(main, "Material", "S1", "方管型材");
                 Control orders = Open(main, "采购订单");
                 WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailMeterial_b>(bill =>
                 {
                     FindEditor(bill, "PurchaseOrderCoding").Text = "PO-0390";
                     FindEditor(bill, "BillDate").Text = DateTime.Today.ToString("yyyy-MM-dd");
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "铝方管");
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "方管型材");
+                    TypeCell(lines, 0, "ItemAttrib1", "6000");
+                    TypeCell(lines, 0, "ItemAttrib4", "白色");
                     TypeCell(lines, 0, "PurchaseQty", "5");
                     // the supplier typed after the line and the box left: the lines read the supplier's own item codes
                     TypeKeys(FindEditor(bill, "SupplierNCodeID"), "供应商乙");
@@ -74,7 +77,7 @@ namespace Tests.Client
                 });
                 Press(orders, "btnAddMeterial");
                 Check();
-                Assert.Equal(new[] { "供应商乙:铝方管:5" }, Sql("select s.NCodeName, i.NCodeName, d.PurchaseQty from dbo.PMPurchaseOrderHeader h "
+                Assert.Equal(new[] { "供应商乙:方管型材:5" }, Sql("select s.NCodeName, i.NCodeName, d.PurchaseQty from dbo.PMPurchaseOrderHeader h "
                     + "inner join dbo.PMPurchaseOrderDetail d on d.PurchaseOrderNo = h.PurchaseOrderNo inner join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID "
                     + "inner join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID where h.BillCoding = N'PO-0390'").Cast<System.Data.DataRowView>()
                     .Select(r => Convert.ToString(r[0]).TrimEnd() + ":" + Convert.ToString(r[1]).TrimEnd() + ":" + Convert.ToDecimal(r[2]).ToString("0")).ToArray());

@@ -306,10 +306,7 @@ namespace Tests.Client
                 Control code = AddCode(main, coding, "供应商");
                 TypeKeys(FindEditor(code, "NCodeName"), "PO Supplier");
                 FindButton(code, "AddSubmitOnly").PerformClick();
-                code = AddCode(main, coding, "物料");
-                TypeKeys(FindEditor(code, "NCodeName"), "权限玻璃");
-                Pick(FindEditor(code, "UOMGroupID"), "UOMGroup", "件");
-                FindButton(code, "AddSubmitOnly").PerformClick();
+                MakeMaterial(main, "Glass", "G1", "权限玻璃");
                 Control list = Open(main, "用户管理");
                 foreach (string login in new[] { "pobuyer", "pobarred" })
                 {
@@ -349,6 +346,7 @@ namespace Tests.Client
                     Pick(FindEditor(bill, "SupplierNCodeID"), "NCodeName", "PO Supplier");
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "权限玻璃");
+                    foreach (string attrib in new[] { "ItemAttrib1", "ItemAttrib2", "ItemAttrib3", "ItemAttrib6" }) TypeCell(lines, 0, attrib, "5");
                     TypeCell(lines, 0, "PurchaseQty", "2");
                     FindButton(bill, "AddSubmit").PerformClick();
                 });
