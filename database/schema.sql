@@ -9882,6 +9882,12 @@ select 11090, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Vi
 from dbo.ERP_BizResult where BizObjID = 20014
 go
 
+-- The stock count's 审核 (BLLStockCheckHeader.GetStockBill, GenType 4) makes and approves a gains and losses bill of class
+-- 223, its lines the counted less book quantities, which the stock bills' lists show beside the stock-ins and stock-outs
+-- (StockBillHeader_Query); numbered as the other classes, its approval adds its lines to the balances as a stock-in's.
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 223, N'盈亏单', 1, 'YK', 'IMStockBillHeaderQuery' )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

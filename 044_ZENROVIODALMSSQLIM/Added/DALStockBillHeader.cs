@@ -23,7 +23,7 @@ namespace ZENROVIO.DALMSSQLIM
             return GetStockBillHeader(args, StockBillNo);
         }
 
-        /// <summary>Inserts the header; the new bill number comes back.</summary>
+        /// <summary>Inserts the header, its version not done (0, as its deletion reads it); the new bill number comes back.</summary>
         public void IMStockBillHeader_Insert(DALExecuteArgs args, ref t_BigID StockBillNo, t_BigID WarehouseNCodeID, t_ID BDBillClassID,
             t_BigID DepartmentNCodeID, t_BigID SupplierNCodeID, t_BigID CustomerNCodeID, t_nDesc Description, t_BigID EmployeeNCodeID,
             t_nUser StockOutMan, t_BigID StockOutManNCodeID, t_nUser StockInMan, t_BigID StockInManNCodeID, t_nUser MarkUser, t_BigID MarkUserNCodeID,
@@ -43,11 +43,11 @@ insert dbo.IMStockBillHeader
 (	StockBillName, BDBillClassID, WarehouseNCodeID, SupplierNCodeID, DepartmentNCodeID, CustomerNCodeID, Description, BillDate,
 	EmployeeNCodeID, StockOutMan, StockOutManNCodeID, StockInMan, StockInManNCodeID, MarkUser, MarkUserNCodeID, PurchaseMode, SalesMode,
 	ContractNumber, PurchaseTypeNCodeID, DispatchAddress, OrderCustomerAddress, StockBillType, DeliveryNo, SupplyTypeID, ShareQty, OffersType,
-	IsRedBill, CreatedBy, CreateTime, ChangedBy, ChangeTime )
+	IsRedBill, BillVersionDone, CreatedBy, CreateTime, ChangedBy, ChangeTime )
 values(	@StockBillName, @BDBillClassID, @WarehouseNCodeID, @SupplierNCodeID, @DepartmentNCodeID, @CustomerNCodeID, @Description, @BillDate,
 	@EmployeeNCodeID, @StockOutMan, @StockOutManNCodeID, @StockInMan, @StockInManNCodeID, @MarkUser, @MarkUserNCodeID, @PurchaseMode, @SalesMode,
 	@ContractNumber, @PurchaseTypeNCodeID, @DispatchAddress, @OrderCustomerAddress, @StockBillType, @DeliveryNo, @SupplyTypeID, @ShareQty, @OffersType,
-	isnull(@IsRedBill, 0), @LoginName, getdate(), @LoginName, getdate() )
+	isnull(@IsRedBill, 0), 0, @LoginName, getdate(), @LoginName, getdate() )
 
 set	@StockBillNo = scope_identity()
 ";

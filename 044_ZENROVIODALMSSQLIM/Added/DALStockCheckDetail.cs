@@ -78,6 +78,10 @@ set	@StockCheckDetailID = scope_identity()
             StockCheckDetailID.SetValueWithObject(parameters["StockCheckDetailID"].Value);
         }
 
+        /// <summary>
+        /// Rewrites the line; a changed counted quantity (typed on the count's page) takes its difference to book as the
+        /// line's comparison difference, which the count's 审核 makes its bill's line of (BLLStockCheckHeader.GetStockBill).
+        /// </summary>
         public void Update(DALExecuteArgs args, t_BigID StockCheckDetailID, t_BigID StockCheckNo, t_BigID WarehouseNCodeID, t_BigID LocationNCodeID,
             t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3, t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6,
             t_ID UOMID, t_Qty StockBookQty, t_Qty StockCheckQty, t_ID SndUOMID, t_Qty SndStockBookQty, t_Qty SndStockCheckQty,
@@ -97,7 +101,7 @@ set WarehouseNCodeID = @WarehouseNCodeID, LocationNCodeID = @LocationNCodeID, It
 	ItemAttrib5 = @ItemAttrib5, ItemAttrib6 = @ItemAttrib6, UOMID = @UOMID, StockBookQty = @StockBookQty, StockCheckQty = @StockCheckQty,
 	SndUOMID = @SndUOMID, SndStockBookQty = @SndStockBookQty, SndStockCheckQty = @SndStockCheckQty, Description = @Description,
 	IsLockRate = @IsLockRate, StockBillUOMID = @StockBillUOMID, StockBookComQty = @StockBookComQty, StockCheckComQty = @StockCheckComQty,
-	StockDiffComQty = @StockDiffComQty, SndUOMRate = @SndUOMRate, StockBookPrice = @StockBookPrice, StockCheckPrice = @StockCheckPrice,
+	StockDiffComQty = case when @StockCheckQty = StockCheckQty then @StockDiffComQty else @StockCheckQty - @StockBookQty end, SndUOMRate = @SndUOMRate, StockBookPrice = @StockBookPrice, StockCheckPrice = @StockCheckPrice,
 	StockBookAmount = @StockBookAmount, StockCheckAmount = @StockCheckAmount, StockDiffAmount = @StockDiffAmount,
 	ChangedBy = @LoginName, ChangeTime = getdate()
 where StockCheckDetailID = @StockCheckDetailID

@@ -10,7 +10,7 @@ namespace ZENROVIO.DALMSSQLIM
     /// <summary>
     /// 库存盘点表头: a count is one dbo.IMStockCheckHeader row, its lines dbo.IMStockCheckDetail rows made from the
     /// warehouse's balances. The members off the count's creation (its colour lines and colour settings' changes, its
-    /// generated bills, its price and unit look-ups) refuse.
+    /// price look-up) refuse.
     /// </summary>
     public class DALStockCheckHeader : IDALStockCheckHeader
     {
@@ -248,19 +248,38 @@ where StockCheckNo = @StockCheckNo
             DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
         }
 
+        /// <summary>Names the generated bill on the count by its type: 1 the gains', 2 the losses', 3 the second unit's, 4 the gains and losses'.</summary>
         public void UpdateGenStockBillNo(DALExecuteArgs args, t_BigID StockCheckNo, t_BigID StockBillNo, t_Status GenType)
         {
-            throw new NotSupportedException("Recording a count's generated bill is not available: no statement for it exists.");
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("StockCheckNo", StockCheckNo));
+            parameters.Add(new TSDbParameter("StockBillNo", StockBillNo));
+            parameters.Add(new TSDbParameter("GenType", GenType));
+            string sql = @"
+update dbo.IMStockCheckHeader
+set ToPlusStockBillNo = case when @GenType = 1 then @StockBillNo else ToPlusStockBillNo end,
+	ToMinusStockBillNo = case when @GenType = 2 then @StockBillNo else ToMinusStockBillNo end,
+	SndUOMAdjustStockBillNo = case when @GenType = 3 then @StockBillNo else SndUOMAdjustStockBillNo end,
+	ToPlusMinusStockBillNo = case when @GenType = 4 then @StockBillNo else ToPlusMinusStockBillNo end
+where StockCheckNo = @StockCheckNo
+";
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
         }
 
+        /// <summary>The warehouse's row (its default location).</summary>
         public DataTable IMWarehouse_Get(DALExecuteArgs args, t_BigID WarehouseNCodeID)
         {
-            throw new NotSupportedException("The count's warehouse is not available: no query for it exists.");
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("WarehouseNCodeID", WarehouseNCodeID));
+            return DBHelper.ExecuteQueryUnCommitted(args, "select * from dbo.IMWarehouse where NCodeItemID = @WarehouseNCodeID", parameters);
         }
 
+        /// <summary>The unit's row (its conversion's direction).</summary>
         public DataTable MMUOM_Get(DALExecuteArgs args, t_ID UOMID)
         {
-            throw new NotSupportedException("The count's unit is not available: no query for it exists.");
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("UOMID", UOMID));
+            return DBHelper.ExecuteQueryUnCommitted(args, "select * from dbo.MMUOM where UOMID = @UOMID", parameters);
         }
 
         public void GetMeterialPrice(DALExecuteArgs args, t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_nDesc ItemAttrib4, ref t_Price UnitPrice)

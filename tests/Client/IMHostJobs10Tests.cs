@@ -62,7 +62,7 @@ namespace Tests.Client
                 MakeMaterial(main, "Glass", "G5", "白玻5mm");
                 MakeMaterial(main, "Parts", "F1", "执手");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (4, 'CK-101', N'型材仓101'), (4, 'CK-102', N'型材仓102'), (4, 'CK-103', N'玻璃仓103'), (4, 'CK-104', N'配件仓104')");
-                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType) select NCodeItemID, NCode, NCodeName, case NCode when 'CK-103' then 1 when 'CK-104' then 2 else 0 end from dbo.BDNCode where NCode like 'CK-10_'");
+                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) select NCodeItemID, NCode, NCodeName, case NCode when 'CK-103' then 1 when 'CK-104' then 2 else 0 end, 7 from dbo.BDNCode where NCode like 'CK-10_'");
                 // in CK-101 a balance of 型材101 and of 型材103, one of nothing of 型材102 (no occurrence: left out); 型材101 in CK-102 too
                 Sql("insert dbo.IMBalWarehouse (WarehouseNCodeID, ItemNCodeID, ItemAttrib1, ItemAttrib4, PureQtyBal) "
                     + "select w.NCodeItemID, i.NCodeItemID, 6000, N'白', case i.NCodeName when N'型材102' then 0 else 12 end "
@@ -110,14 +110,38 @@ namespace Tests.Client
                     approved = Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockCheckHeader where StockCheckNo = " + count[0]["StockCheckNo"]));
                     FindButton(opened, "btnUnApprove").PerformClick();
                 });
-                System.Windows.Forms.DataGridView counts = Grid(list);
-                typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(counts, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(counts.Columns["StockCheckName"].Index,
-                        Array.IndexOf(Column(counts, "StockCheckName"), "CK-101-1")) });
-                Check();
+                Action openCount = () =>
+                {
+                    System.Windows.Forms.DataGridView counts = Grid(list);
+                    typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(counts, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(counts.Columns["StockCheckName"].Index,
+                            Array.IndexOf(Column(counts, "StockCheckName"), "CK-101-1")) });
+                    Check();
+                };
+                openCount();
                 Assert.Equal(new[] { "库存盘点表已被修改，是否进行保存？", "无盈亏单生成" }, asked.Select(t => t.Trim()).ToArray());
                 Assert.Equal("11 2 0", string.Join(" ", Convert.ToDecimal(Scalar("select SndStockCheckQty from dbo.IMStockCheckDetail where StockCheckNo = " + count[0]["StockCheckNo"])).ToString("0"),
                     approved, Scalar("select ApproveStatus from dbo.IMStockCheckHeader where StockCheckNo = " + count[0]["StockCheckNo"])));
+
+                // opened again, counted 10 of the book's 12: 审核 makes the count's gains and losses bill (class 223) of the
+                // difference, which takes it off the balance; 反审核 takes the bill back and removes its lines
+                System.Data.DataView bill = null;
+                object balance = null;
+                WhenDialogShows<ZalveZa.IM.StockCheckDetail_b>(opened =>
+                {
+                    TypeCell(Lines(opened), 0, "StockCheckQty", "10");
+                    asked = AnsweredYes(() => FindButton(opened, "btnApprove").PerformClick());
+                    bill = Sql("select h.BDBillClassID, d.PureQty from dbo.IMStockBillHeader h inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo "
+                        + "inner join dbo.IMStockCheckHeader c on c.ToPlusMinusStockBillNo = h.StockBillNo where c.StockCheckNo = " + count[0]["StockCheckNo"]);
+                    balance = Scalar("select sum(PureQtyBal) from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse);
+                    FindButton(opened, "btnUnApprove").PerformClick();
+                });
+                openCount();
+                Assert.Equal("库存盘点表已被修改，是否进行保存？", asked[0].Trim());
+                Assert.StartsWith("成功生成盈亏单，编码：[YK", asked[1].Trim());
+                Assert.Equal(new[] { "223 -2" }, bill.Cast<System.Data.DataRowView>().Select(r => r[0] + " " + Convert.ToDecimal(r[1]).ToString("0")).ToArray());
+                Assert.Equal("22 24 0", Convert.ToDecimal(balance).ToString("0") + " " + Scalar("select sum(PureQtyBal) from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse) + " "
+                    + Scalar("select count(*) from dbo.IMStockBillDetail"));
 
                 // a glass warehouse's item list: its glass; a fittings warehouse's: its fitting
                 foreach (string[] kind in new[] { new[] { "玻璃仓103", "白玻5mm" }, new[] { "配件仓104", "执手" } })
