@@ -41,9 +41,6 @@ namespace ZalveZa.Controls
             box.PromptClick += (s, e) => OnPromptClick(e);
             box.PromptReturn += (s, e) => PromptReturn?.Invoke(this, e);
             box.hir().KeyDown += (s, e) => { if (e.KeyCode == Keys.Escape && m_List != null && m_List.Visible) { m_List.Hide(); e.Handled = true; } };
-            // F4 or a double click in the box of a look-up opens its list, as its button does
-            box.hir().KeyDown += (s, e) => { if (e.KeyCode == Keys.F4 && box.PromptButtonType != enPromptButtonType.None) box.FirePromptClick(); };
-            box.hir().DoubleClick += (s, e) => { if (box.PromptButtonType != enPromptButtonType.None) box.FirePromptClick(); };
         }
 
         internal TSTextBox TextBox { get { return m_Box; } }

@@ -129,7 +129,7 @@ namespace ZalveZa.SM.Adapter
             // the rights are read as an edit begins (the page's object is known once the result is opened)
             grdMain.CellBeginEdit += delegate { _isAllowEditSavedItem = _isAllowEditNewItem = MaterialRights.HasSaveRight(PageParms); };
             grdMain.CellBeginEdit += grdMain_CellBeginEdit;
-            UserChange.Join(grdMain, _gridViewDetail_CellValueChanged);
+            grdMain.CellValueChanged += (s, e) => { if (!IsWriteBack(e)) _gridViewDetail_CellValueChanged(s, e); };
             // the current row's settings pane is refreshed by the page's own current-cell handler (SetDataSource)
             tvList.DeleteNCodeEventHandler += _trvMenu_DeleteNCodeEventHandler;
             tvList.AddChildNCodeEventHandler += _trvMenu_AddChildNCodeEventHandler;
@@ -151,7 +151,7 @@ namespace ZalveZa.SM.Adapter
             tvNCodeList = tvList.tvList;
             grdMain.CellPromptBizObjCreated += BDPartsDetail_Result_CellPromptBizObjCreated;
             grdMain.CellBeginEdit += BDPartsDetail_Result_CellBeginEdit;
-            UserChange.Join(grdMain, BDEvaluatePriceModel_Result_CellValueChanged);
+            grdMain.CellValueChanged += (s, e) => { if (!IsWriteBack(e)) BDEvaluatePriceModel_Result_CellValueChanged(s, e); };
             tvList.AddChildNCodeEventHandler += bdnCodePage_tvParent_AddChildNCodeEventHandler;
             tvList.DeleteNCodeEventHandler += bdnCodePage_tvParent_DeleteNCodeEventHandler;
             tvList.tvList.AfterSelect += bdnCodePage_tvParent_AfterSelect;
@@ -167,29 +167,6 @@ namespace ZalveZa.SM.Adapter
         private bool hasAddPermission
         {
             get { return MaterialRights.HasSaveRight(PageParms); }
-        }
-    }
-
-    /// <summary>The lists save a material as a cell of it changes. Mono's CommitEdit (each EndEdit: a click elsewhere, the
-    /// list read again) writes the current cell's edited value back, changed or not, raising CellValueChanged: as the
-    /// framework's grid (AdapterResultGrid.grdMain_CellValidating) tells such a write by CellValidating, raised just
-    /// before, the handler hears only a user's change.</summary>
-    internal static class UserChange
-    {
-        internal static void Join(DataGridView grid, DataGridViewCellEventHandler handler)
-        {
-            DataGridViewCell same = null;
-            object value = null;
-            grid.CellValidating += delegate(object sender, DataGridViewCellValidatingEventArgs e)
-            {
-                same = ZalveZa.UIControl.CommonFuntion.CompareValueObject(grid[e.ColumnIndex, e.RowIndex].Value, e.FormattedValue) ? grid[e.ColumnIndex, e.RowIndex] : null;
-                value = e.FormattedValue;
-            };
-            grid.CellValueChanged += delegate(object sender, DataGridViewCellEventArgs e)
-            {
-                if (e.RowIndex < 0 || e.ColumnIndex < 0 || same != grid[e.ColumnIndex, e.RowIndex] || !ZalveZa.UIControl.CommonFuntion.CompareValueObject(same.Value, value))
-                    handler(sender, e);
-            };
         }
     }
 

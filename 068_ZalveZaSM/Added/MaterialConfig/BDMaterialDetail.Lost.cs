@@ -58,7 +58,7 @@ namespace ZalveZa.SM.Adapter
             mblnCostPriceRight = PerformVerifyPermission.VerifyHasPermissionByOptCode("A4100_QueryMeterialCost");
             grdMain.CellPromptBizObjCreated += grdMain_CellPromptBizObjCreated;
             grdMain.CellBeginEdit += grdMain_CellBeginEdit;
-            UserChange.Join(grdMain, grdMain_CellValueChanged);
+            grdMain.CellValueChanged += (s, e) => { if (!IsWriteBack(e)) grdMain_CellValueChanged(s, e); };
             // the current row's settings pane is refreshed by the page's own current-cell handler (GetItemCostSetting)
             tvList.DeleteNCodeEventHandler += NCodeTreeView_DeleteNCodeEventHandler;
             tvList.AddChildNCodeEventHandler += NCodeTreeView_AddChildNCodeEventHandler;

@@ -516,6 +516,12 @@ namespace ZalveZa.Adapter
             knx = e.FormattedValue;
         }
 
+        /// <summary>Whether the cell's change is such a write of its value back unchanged (a header cell's never is).</summary>
+        protected bool IsWriteBack(DataGridViewCellEventArgs e)
+        {
+            return e.RowIndex >= 0 && e.ColumnIndex >= 0 && knw == grdMain[e.ColumnIndex, e.RowIndex] && CommonFuntion.CompareValueObject(knw.Value, knx);
+        }
+
         void grdMain_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
             // Header cells report index -1. They are ignored here, as are changes made while a
@@ -530,7 +536,7 @@ namespace ZalveZa.Adapter
                 return;
             }
 
-            if (knn == false || (knw == grdMain[e.ColumnIndex, e.RowIndex] && CommonFuntion.CompareValueObject(knw.Value, knx)))
+            if (knn == false || IsWriteBack(e))
             {
                 return;
             }
