@@ -9888,6 +9888,51 @@ go
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 223, N'盈亏单', 1, 'YK', 'IMStockBillHeaderQuery' )
 go
 
+-- issue 66: the profile and glass receipts of 入库清单 (38002 over 10143, 38003 over 10150) take a material made in 原材料:
+-- their lines (10144, 10151) show the attributes of the purchase orders' lines (10169), a profile's 长度 and 颜色 with its
+-- 支数 and rate (SndPureQty, SndUOMRate; the others out of view), a glass's sizes; the item chosen in the cell's list (its
+-- kind only, the results' CellPromptBizObjCreated) gives the line its second unit and its metre weight (the prompt's
+-- relation, type 0, from the list's items: object 20017, 20014's over select type 2001700, the items of 1001600 with
+-- them), which BLLMMItemBase.VerifyItemAttrib and StockBillDetailMeterial_Result.ValidateMultiInput read. The six attributes' captions, types and scales that the check
+-- names and rounds by: 1 to 3 whole numbers (type 2; scale 10, so that the BOM's GetItemAttribScale, which reads the types
+-- and scales of 1 to 3, gives the scales it defaults to), 4 to 6 text (type 0).
+create view dbo.MMItemBaseUOMQuery as
+select q.*, i.SndUOMID, i.ItemSndUOMRate from dbo.MMItemBaseQuery q inner join dbo.MMItemBase i on i.NCodeItemID = q.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 2001700, 'MMItemBaseUOMQuery', 'ItemNCodeID' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+select 20017, BizObjTitle, PKey, RecordLogKeyFieldName, 2001700, AutoQuery, IsSelectAllFields, QueryNeedPaging, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns
+from dbo.ERP_BizObj where BizObjID = 20014
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 20017, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 20014
+update dbo.ERP_BizResult set PromptBizObjID = 20017 where BizObjID in ( 10144, 10151 ) and FieldName = 'ItemNCode'
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, r.ShowSeq, r.FieldName, r.MappingName, r.FieldCaption, r.DataType, r.Width,
+	case when o.BizObjID = 10144 and r.FieldName in ( 'ItemAttrib2', 'ItemAttrib3', 'ItemAttrib5', 'ItemAttrib6' )
+		or o.BizObjID = 10151 and r.FieldName in ( 'ItemAttrib4', 'ItemAttrib5' ) then 0 else 1 end,
+	1, r.ReadOnly, r.TextBoxReadOnly, r.CanBeEmpty, r.PrintDisplay, r.Width_rpt
+from dbo.ERP_BizResult r cross join ( select 10144 as BizObjID union all select 10151 ) o
+where r.BizObjID = 10169 and r.FieldName like 'ItemAttrib_'
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible * o.Visible, 1, 0, 0, 1, 1, 25
+from (	select 11 as ShowSeq, 'SndPureQty' as FieldName, N'支数' as FieldCaption, 't_Qty' as DataType, 1 as Visible union all
+	select 12, 'SndUOMRate', N'换算率', 't_Float', 1 union all
+	select 13, 'ItemSndUOMRate', N'米重', 't_Float', 0 union all
+	select 14, 'SndUOMID', N'辅助单位', 't_ID', 0 ) f
+	cross join ( select 10144 as BizObjID, 1 as Visible union all select 10151, 0 ) o
+insert dbo.ERP_PromptFieldRelation4Result ( BizObjID, FieldName, PromptActionType, PromptOrgField, PromptDstField )
+select o.BizObjID, 'ItemNCode', 0, f.FieldName, f.FieldName
+from ( select 'SndUOMID' as FieldName union all select 'ItemSndUOMRate' ) f cross join ( select 10144 as BizObjID union all select 10151 ) o
+insert dbo.BDItemAttribConfigUser ( ItemAttribFieldName, ItemAttribCaption, ItemAttribDBType, ItemAttribNumScale )
+select 'ItemAttrib1', N'长度', 2, 10 union all
+select 'ItemAttrib2', N'宽度', 2, 10 union all
+select 'ItemAttrib3', N'高度', 2, 10 union all
+select 'ItemAttrib4', N'颜色', 0, null union all
+select 'ItemAttrib5', N'属性五', 0, null union all
+select 'ItemAttrib6', N'属性六', 0, null
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -1,5 +1,6 @@
 // Members of the stock bill detail pages (38002/38003/38005) lost with pieces of their classes (the result's
-// pieces .3/.9/.StockBillVisit stay pending), declared as their callers use them.
+// pieces .3/.9/.StockBillVisit stay pending), declared as their callers use them; the line results' (grid)
+// constructors join each grid's item look-up to its kind (as the purchase orders' line results do).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -177,6 +178,7 @@ namespace ZalveZa.IM.Adapter
         public StockBillDetailFitting_Result(TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            this.grdMain.CellPromptBizObjCreated += new CellPromptBizObjCreatedEventHandler(OnCNCodeSelectCriteria);
         }
     }
 
@@ -189,6 +191,7 @@ namespace ZalveZa.IM.Adapter
         public StockBillDetailGlass_Result(TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            this.grdMain.CellPromptBizObjCreated += new CellPromptBizObjCreatedEventHandler(OnGridCellBizObjCreated);
         }
     }
 
@@ -203,6 +206,7 @@ namespace ZalveZa.IM.Adapter
         public StockBillDetailMeterial_Result(TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            this.grdMain.CellPromptBizObjCreated += new CellPromptBizObjCreatedEventHandler(grdMain_CellPromptBizObjCreated);
         }
     }
 

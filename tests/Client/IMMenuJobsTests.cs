@@ -4,7 +4,9 @@
 // the bill with its line, numbered by its class; the list shows it and a double click opens it again; its btnApprove
 // approves the chosen bill (1014303: its line posted to the warehouse's balance) and btnUnApprove takes the approval
 // back (1014304). Its warehouse is added first in 库存编码 (31057: the class 仓库 of its tree, the warehouses' 新增, its
-// item type picked from its list).
+// item type picked from its list). A profile and a glass made in 原材料 are received directly by the list's btnAddMeterial
+// and btnAddGlass (38002 over 10143, 38003 over 10150): their lines take the attributes and second unit the materials use,
+// their item lists offer their kind only, and the check of the attributes names the one missing (issue 66).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -113,6 +115,97 @@ namespace Tests.Client
                 Assert.Equal(0m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
                 main.Close();
             }
+        }
+
+        [Fact]
+        public void AProfileMadeInMaterialsIsReceivedDirectlyAndApprovedIntoItsWarehousesBalance()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string warehouse = AddWarehouse(main, "型材仓", "型材");
+                MakeMaterial(main, "Material", "S60", "S60-01");
+                UIQuery list = Assert.IsType<ZalveZa.IM.IMStockBillHeader_q>(Open(main, "入库清单"));
+                // 新增型材入库: the profile chosen in its line's list, its length, colour, quantity and piece weight typed
+                WhenDialogShows<ZalveZa.IM.StockBillDetailMeterial_b>(bill =>
+                {
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "S60-01");
+                    TypeCell(lines, 0, "ItemAttrib1", "6000");
+                    TypeCell(lines, 0, "ItemAttrib4", "W");
+                    TypeCell(lines, 0, "PureQty", "12");
+                    TypeCell(lines, 0, "SndUOMRate", "6");
+                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "型材仓");
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                FindButton(list, "btnAddMeterial").PerformClick();
+                Check();
+                // approved from the list: its line in the warehouse's balance
+                DataGridView grid = Grid(list);
+                string name = Convert.ToString(Scalar("select StockBillName from dbo.IMStockBillHeader where WarehouseNCodeID = " + warehouse));
+                grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "StockBillName"), name)].Cells["StockBillName"];
+                FindButton(list, "btnApprove").PerformClick();
+                Check();
+                Assert.Equal(12m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheGlassReceiptsItemListOffersGlassOnlyAndALineWithoutItsLengthIsRefusedByTheAttributesName()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string warehouse = AddWarehouse(main, "玻璃仓", "玻璃");
+                MakeMaterial(main, "Glass", "G5", "G5-01");
+                MakeMaterial(main, "Parts", "F1", "F1-01");
+                UIQuery list = Assert.IsType<ZalveZa.IM.IMStockBillHeader_q>(Open(main, "入库清单"));
+                // 新增玻璃入库: the glass chosen in its line's list, its width and quantity typed, saved without its length
+                // (refused), then with it
+                string[] offered = null;
+                string refused = null;
+                WhenDialogShows<ZalveZa.IM.StockBillDetailGlass_b>(bill =>
+                {
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "G5-01");
+                    offered = Application.OpenForms.OfType<Controls.BindableListControl>().Last().ItemList.Cast<System.Data.DataRowView>()
+                        .Select(r => Convert.ToString(r["ItemNCodeName"]).TrimEnd()).ToArray();
+                    TypeCell(lines, 0, "ItemAttrib2", "500");
+                    TypeCell(lines, 0, "PureQty", "5");
+                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "玻璃仓");
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    refused = Answered(() => FindButton(bill, "AddSubmit").PerformClick());
+                    TypeCell(lines, 0, "ItemAttrib1", "1000");
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                FindButton(list, "btnAddGlass").PerformClick();
+                Check();
+                Assert.Contains("G5-01", offered);
+                Assert.DoesNotContain("F1-01", offered);
+                Assert.Contains("物料[G5-01]的属性[长度]值不能为空！", refused);
+                System.Data.DataView saved = Sql("select d.ItemAttrib1, d.ItemAttrib2, d.PureQty from dbo.IMStockBillDetail d "
+                    + "inner join dbo.IMStockBillHeader h on h.StockBillNo = d.StockBillNo where h.WarehouseNCodeID = " + warehouse);
+                Assert.Equal(new[] { 1000m, 500m, 5m }, new[] { Convert.ToDecimal(saved[0]["ItemAttrib1"]), Convert.ToDecimal(saved[0]["ItemAttrib2"]), Convert.ToDecimal(saved[0]["PureQty"]) });
+                main.Close();
+            }
+        }
+
+        /// <summary>A warehouse of that item type added in 库存编码 (its class 仓库 chosen in the tree, the list's 新增, its name
+        /// typed, its item type picked from its list): its id.</summary>
+        private string AddWarehouse(FrmMain main, string name, string type)
+        {
+            Control codes = Open(main, "库存编码");
+            TreeView classes = codes.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
+            classes.SelectedNode = classes.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "仓库");
+            Check();
+            FindButton(codes, "btnAdd").PerformClick();
+            Check();
+            UIDefine added = Assert.IsAssignableFrom<UIDefine>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
+            TypeKeys(FindEditor(added, "NCodeName"), name);
+            Pick(FindEditor(added, "WarehouseItemType"), "ConstText", type);
+            FindButton(added, "AddSubmit").PerformClick();
+            Check();
+            return Convert.ToString(Scalar("select NCodeItemID from dbo.IMWarehouse where NCodeName = N'" + name + "'"));
         }
 
         /// <summary>The text of the message box that <paramref name="act"/> shows, the box answered (a timer quicker than
