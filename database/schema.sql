@@ -9888,6 +9888,175 @@ go
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 223, N'盈亏单', 1, 'YK', 'IMStockBillHeaderQuery' )
 go
 
+-- issue 67: the rights catalogue, as the users' rights dialog (UserPermission) grants it and the checks read it. Its root T0
+-- (功能), from which the rights page's tree (218, Permission_Result.loadRootNodes), the rights control page's
+-- (PermissionControl_Result) and the rights list's systems (220, DALSBPermissionOperation.GetPermissionList) start; under
+-- it each main menu's group M<MenuID> and in it the group M<MenuID>.M with the menu's operation M<MenuID>.M (OperationType
+-- 0), which the login's menu check asks for (BLLSBPermission.PermissionMainMenuVerify) and the dialog lists as the menu
+-- (UserPermission4Menu_Query, its rights read by DALSBPermission.GetPermission); 采购订单's rows are above.
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'T0', N'功能', null )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode )
+select 'M' + cast( m.MenuID as varchar( 10 ) ) + s.Suffix, m.MenuName,
+	case s.Suffix when '' then 'T0' else 'M' + cast( m.MenuID as varchar( 10 ) ) end
+from dbo.SBMenu m cross join ( select '' as Suffix union all select '.M' ) s
+where not exists ( select 1 from dbo.SBOperationGroup g where g.OperationGroupCode = 'M' + cast( m.MenuID as varchar( 10 ) ) )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType )
+select 'M' + cast( m.MenuID as varchar( 10 ) ) + '.M', m.MenuName, 'M' + cast( m.MenuID as varchar( 10 ) ) + '.M', 0
+from dbo.SBMenu m
+where not exists ( select 1 from dbo.SBOperation o where o.ButtonOperationCode = 'M' + cast( m.MenuID as varchar( 10 ) ) + '.M' )
+go
+-- issue 67: the operations (OperationType 2) that the pages check by name, as 采购订单's A7400 rows: each in the group
+-- M<MenuID>.A.1 under M<MenuID>.A under the menu whose page checks it, which the dialog lists under that menu
+-- (UserPermission4PermQ_Result) and which BLLSBPermission.PermissionVerify names in its refusal. Their readers:
+-- PerformVerifyPermission.GetButtonOperationCode (the pages' toolbars through PresentationQueryPerm, PresentationEditPerm
+-- and AdapterButtonToolStripPerm: Q10000_OpenView the door orders' 查看; D10000_EnterAdd the 新增开启 of the door
+-- order's item page, SMSalesOrderDetailChildItem_b, which nothing opens yet) and VerifyNCodePermissionDirect (a code class's
+-- list: Q10003_Customer the customers', Q10011_Employer the employees', Q10147_Supplier the suppliers'); by name
+-- (VerifyPermissionByOptCode, VerifyHasPermissionByOptCode, an ERPToolButtonPerm's AuthorityKey): 用户管理's User_Button and
+-- User_Field (Q10036), 数据权限设置's CustomerPermission, EmployeePermission and RegionPermission (D10107), the door order's
+-- SMInvoiceDetailDoor_Button (D10000_VersionDone, Q10219, Q10220: 销售订单主管审核's), its formula and parameter panels
+-- (D10001, D10016), 订单变更's SMSalesOrderDetail*_b and ModifyApplyBill (D10099), 订单入库's SN forms (Q10006, Q10007),
+-- the code pages of 编码分类 (BDNCodePage_Result: Q10011, Q10147; frmEditBorderItem: Q10245), 客户's (Q10003), 原材料's
+-- BDMaterialDetail_q of 系统管理菜单 (A4100) and IM's stock pages that 入库清单 opens (IMStockBillManager_q,
+-- StockBillHeader_Result, the stock bills, frmRightInStock and frmRightOutStock: A7300). The dialog takes a menu's number
+-- from its M<MenuID>.A.1 and passes over the one-digit menu's M1.A.
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1.A', N'用户管理操作', 'M1' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1.A.1', N'用户管理', 'M1.A' )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10036_btnPermissionManage', N'权限管理', 'M1.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10036_EditUser', N'保存用户', 'M1.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10036_EditGroup', N'保存用户组', 'M1.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10036_EditUserInfo', N'修改用户信息', 'M1.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10036_EditUserPW', N'修改用户密码', 'M1.A.1', 2 )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M241.A', N'数据权限设置操作', 'M241' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M241.A.1', N'数据权限设置', 'M241.A' )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10107_btnSavePermissionData', N'保存数据权限', 'M241.A.1', 2 )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1000.A', N'门类销售订单操作', 'M1000' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1000.A.1', N'门类销售订单', 'M1000.A' )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10000_OpenView', N'查看门类销售订单', 'M1000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10000_DetailView', N'查看门类销售订单明细', 'M1000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10000_EnterAdd', N'新增门类销售订单明细', 'M1000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10000_VersionDone', N'财务审核门类销售订单', 'M1000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10219_Approve', N'订单审核门类销售订单', 'M1000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10219_UnApprove', N'订单反审门类销售订单', 'M1000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10001_btnAddSubmit', N'保存门类销售订单明细', 'M1000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10001_btnDelete', N'删除门类销售订单明细', 'M1000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10001_btnCalculate', N'计算门类销售订单明细', 'M1000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10001_btnMeterial', N'门类销售订单明细物料', 'M1000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10001_btnSaveMeterial', N'保存门类销售订单明细物料', 'M1000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10001_btnEditParamMode', N'修改门类销售订单明细参数模式', 'M1000.A.1', 2 )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1003.A', N'订单入库操作', 'M1003' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1003.A.1', N'订单入库', 'M1003.A' )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10007_InStock', N'订单入库', 'M1003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10006_SaveSN', N'保存订单入库数量', 'M1003.A.1', 2 )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1005.A', N'参数操作', 'M1005' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1005.A.1', N'参数', 'M1005.A' )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10031_btnOpenAdd', N'新增参数', 'M1005.A.1', 2 )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1006.A', N'下单参数操作', 'M1006' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1006.A.1', N'下单参数', 'M1006.A' )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10033_btnSave', N'保存下单参数', 'M1006.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10033_btnDelete', N'删除下单参数', 'M1006.A.1', 2 )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1007.A', N'收款单操作', 'M1007' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1007.A.1', N'收款单', 'M1007.A' )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10010_OpenView', N'查看收款单', 'M1007.A.1', 2 )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1009.A', N'订单变更操作', 'M1009' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1009.A.1', N'订单变更', 'M1009.A' )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10099_ModifyApply', N'申请订单变更', 'M1009.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10099_CancelApply', N'取消订单变更申请', 'M1009.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10099_BeginModify', N'开始订单变更', 'M1009.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10099_SaveModify', N'保存订单变更', 'M1009.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10099_CancelModify', N'取消订单变更', 'M1009.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10099_ProduceApprove', N'生产审批订单变更', 'M1009.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10099_StockApprove', N'仓库审批订单变更', 'M1009.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10099_FinanceApprove', N'财务审批订单变更', 'M1009.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10099_CloseBill', N'关闭订单', 'M1009.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10099_UnCloseBill', N'反关闭订单', 'M1009.A.1', 2 )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1011.A', N'销售订单主管审核操作', 'M1011' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1011.A.1', N'销售订单主管审核', 'M1011.A' )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10220_Approve', N'主管审核销售订单', 'M1011.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10220_UnApprove', N'主管反审销售订单', 'M1011.A.1', 2 )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M2001.A', N'客户操作', 'M2001' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M2001.A.1', N'客户', 'M2001.A' )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10003_Customer', N'客户', 'M2001.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10003_Region', N'客户区域', 'M2001.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10003_AddCustomer', N'新增客户', 'M2001.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10003_OpenEdit', N'修改客户', 'M2001.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10003_ExportExcel', N'导出客户', 'M2001.A.1', 2 )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M2003.A', N'编码分类操作', 'M2003' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M2003.A.1', N'编码分类', 'M2003.A' )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10011_Employer', N'职员', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10011_btnAdd', N'新增职员', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10011_OpenEdit', N'修改职员', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10147_Supplier', N'供应商', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10147_btnAdd', N'新增供应商', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10147_OpenEdit', N'修改供应商', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10013_DoorBOMStruct', N'门类结构', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10016_ItemProperty', N'产品属性', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10016_btnAdd', N'新增产品', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10016_btnDelete', N'删除产品', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10016_Approve', N'审核产品', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10016_UnApprove', N'反审核产品', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10016_btnEditFormula', N'修改产品公式', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10016_btnEditParm', N'修改产品参数', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10016_btnCopyItem', N'复制产品', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10016_btnSave', N'保存产品', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'D10016_btnCalculate', N'计算产品', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10245_btnAdd', N'计算金额变量', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10245_Copy', N'复制金额变量', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10245_btnDelete', N'删除金额变量', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10245_Approve', N'审核金额变量', 'M2003.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'Q10245_UnApprove', N'反审金额变量', 'M2003.A.1', 2 )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M3001.A', N'系统管理菜单操作', 'M3001' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M3001.A.1', N'系统管理菜单', 'M3001.A' )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A4100_QueryMeterialCost', N'查看原材料成本', 'M3001.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A4100_SetMeterialCost', N'设置原材料成本', 'M3001.A.1', 2 )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M4000.A', N'入库清单操作', 'M4000' )
+insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M4000.A.1', N'入库清单', 'M4000.A' )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_ViewInStockList', N'查看入库清单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_ViewOutStockList', N'查看出库清单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_AddPurchaseInStock', N'新增采购入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_DeletePurchaseInStock', N'删除采购入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_ApprovePurchaseInStock', N'审核采购入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_UnApprovePurchaseInStock', N'反审核采购入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_CompletePurchaseInStock', N'完成采购入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_UnCompletePurchaseInStock', N'反完成采购入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_CancelPurchaseInStock', N'作废采购入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_AddProduceStock', N'新增生产入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_DeleteProduceStock', N'删除生产入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_ApproveProduceStock', N'审核生产入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_UnApproveProduceStock', N'反审核生产入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_CompleteProduceStock', N'完成生产入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_UnCompleteProduceStock', N'反完成生产入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_CancelProduceStock', N'作废生产入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_AddOtherInStock', N'新增其他入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_DeleteOtherInStock', N'删除其他入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_ApproveOtherInStock', N'审核其他入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_UnApproveOtherInStock', N'反审核其他入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_CompleteOtherInStock', N'完成其他入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_UnCompleteOtherInStock', N'反完成其他入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_CancelOtherInStock', N'作废其他入库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_AddSaleOutStock', N'新增销售出库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_DeleteSaleOutStock', N'删除销售出库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_ApproveSaleOutStock', N'审核销售出库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_UnApproveSaleOutStock', N'反审核销售出库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_CompleteSaleOutStock', N'完成销售出库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_UnCompleteSaleOutStock', N'反完成销售出库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_CancelSaleOutStock', N'作废销售出库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_AddOtherOutStock', N'新增其他出库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_DeleteOtherOutStock', N'删除其他出库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_ApproveOtherOutStock', N'审核其他出库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_UnApproveOtherOutStock', N'反审核其他出库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_CompleteOtherOutStock', N'完成其他出库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_UnCompleteOtherOutStock', N'反完成其他出库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_CancelOtherOutStock', N'作废其他出库单', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_CheckInOutStockAmountRecord', N'查看出入库记录金额', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_QueryCostPrice', N'查看成本价', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_StockBook', N'库存台账', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_BalStockValue', N'库存结存金额', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_InOutStockCollection', N'收发存汇总表', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_ItemInOutDailyReport', N'物品收发日报表', 'M4000.A.1', 2 )
+insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType ) values ( 'A7300_FiscalPeriodOperation', N'会计期间', 'M4000.A.1', 2 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

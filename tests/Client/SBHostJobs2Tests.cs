@@ -23,8 +23,6 @@ namespace Tests.Client
             {
                 // pclerk may add users (M2.A.Add) but not delete them (M2.A.Del); another group's operation stays out of the list
                 Sql("insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'pclerk', 0 ) "
-                    + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'T0', N'功能', null ) "
-                    + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M2', N'用户组', 'T0' ) "
                     + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M2.A', N'用户操作', 'M2' ) "
                     + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M2.Q', N'用户查询', 'M2' ) "
                     + "insert dbo.SBOperation ( ButtonOperationCode, OperationGroupCode, OperationType, OperationName, OperationContent ) values ( 'M2.A.Add', 'M2.A', 0, N'新增用户', 'btnAddUser' ) "

@@ -24,8 +24,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'T0', N'功能', null ) "
-                    + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'C6', N'销售', 'T0' ) "
+                Sql("insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'C6', N'销售', 'T0' ) "
                     + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'C6O', N'订单', 'C6' ) "
                     + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'C6.A', N'订单操作', 'C6' )");
                 PermissionControl page = Assert.IsType<PermissionControl>(RequestPage.GetPageByURLParams(new[] { "221", "_BizObjID", "33" }));

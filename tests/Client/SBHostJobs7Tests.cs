@@ -22,8 +22,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'T0', N'功能', null ) "
-                    + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'C7', N'采购', 'T0' ) "
+                Sql("insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'C7', N'采购', 'T0' ) "
                     + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'C7O', N'采购单', 'C7' ) "
                     + "insert dbo.SBOperation ( ButtonOperationCode, OperationGroupCode, OperationBizObjID ) values ( 'C7O_btnSave', 'C7O', 10036 ) "
                     + "insert dbo.ERP_FieldEntity ( FieldName, FieldCaption ) values ( 'PurPrice7', N'采购价' ) "

@@ -118,11 +118,8 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                // the user, the users' menu and its menu operation (M1.M, as the login's menu check names it)
-                Sql("insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'rclerk', 0 ) "
-                    + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1', N'用户管理', null ) "
-                    + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'M1.M', N'用户管理菜单', 'M1' ) "
-                    + "insert dbo.SBOperation ( ButtonOperationCode, OperationGroupCode, OperationType, OperationName ) values ( 'M1.M', 'M1.M', 0, N'用户管理' )");
+                // the user; the users' menu is the schema's M1.M, as the login's menu check names it
+                Sql("insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'rclerk', 0 )");
                 string userID = Convert.ToString(Scalar("select UserID from dbo.SBUser where LoginName = N'rclerk'"));
                 Control list = Open(main, "用户管理");
                 DataGridView users = Grid(list);
@@ -132,7 +129,7 @@ namespace Tests.Client
                 WhenDialogShows<UserPermission>(rights =>
                 {
                     DataGridView menus = (DataGridView)rights.Controls.Find("grdPerm", true).Single();
-                    int menu = Array.IndexOf(Column(menus, "OperationGroup"), "用户管理菜单");
+                    int menu = Array.IndexOf(Column(menus, "OperationGroup"), "用户管理");
                     Assert.Equal("0", Column(menus, "PermissionType")[menu]);
                     Tick(menus, menu, "PermissionType");
                     FindButton(rights, "btnSubmit").PerformClick();
@@ -308,32 +305,8 @@ namespace Tests.Client
                 FindButton(code, "AddSubmitOnly").PerformClick();
                 MakeMaterial(main, "Glass", "G1", "权限玻璃");
                 Control list = Open(main, "用户管理");
-                foreach (string login in new[] { "pobuyer", "pobarred" })
-                {
-                    FindButton(list, "btnOpenAdd").PerformClick();
-                    UserDefine user = Page<UserDefine>(main);
-                    TypeKeys(FindEditor(user, "LoginNameCurr"), login);
-                    Press(user, "AddSubmit");
-                    Check();
-                    DataGridView users = Grid(list);
-                    int row = Array.IndexOf(Column(users, "LoginNameCurr"), login);
-                    users.CurrentCell = users.Rows[row].Cells["LoginNameCurr"];
-                    users.Rows[row].Selected = true;
-                    WhenDialogShows<UserPermission>(rights =>
-                    {
-                        DataGridView menus = (DataGridView)rights.Controls.Find("grdPerm", true).Single();
-                        Tick(menus, Array.IndexOf(Column(menus, "OperationGroup"), "采购订单"), "PermissionType");
-                        DataGridView operations = (DataGridView)rights.Controls.Find("grdList_A", true).Single();
-                        int add = Array.IndexOf(Column(operations, "OperationName"), "新增采购订单");
-                        Assert.Equal("1", Column(operations, "PermissionType")[add]);
-                        // clicked again for the second: left unticked, which Tick reports
-                        if (login == "pobarred")
-                            Assert.Throws<Xunit.Sdk.TrueException>(() => Tick(operations, add, "PermissionType"));
-                        FindButton(rights, "btnSubmit").PerformClick();
-                    });
-                    FindButton(list, "btnPermissionManage").PerformClick();
-                    Check();
-                }
+                GiveMenus(main, list, "pobuyer", null, "采购订单");
+                GiveMenus(main, list, "pobarred", "新增采购订单", "采购订单");
                 main.Close();
             }
             using (FrmMain main = LogIn("pobuyer"))
@@ -361,6 +334,82 @@ namespace Tests.Client
                 Assert.Contains("该账户没有[新增采购订单]权限，操作被取消", Answer(() => Press(list, "btnAddGlass")));
                 main.Close();
             }
+        }
+
+        /// <summary>The schema's rights catalogue (issue 67): two users made in 用户管理 are given 客户 and 门类销售订单 in the
+        /// rights dialog, which ticks their operations, the second's 查看门类销售订单 (Q10000_OpenView) unticked again. Logged in,
+        /// the first sees those menus only and saves a door order for a customer chosen from the bill's list; the second's 查看
+        /// of that order is refused with the operation's name.</summary>
+        [Fact]
+        public void RightsDialogGrantsAUserTheDoorOrdersAndTheCustomers()
+        {
+            using (FrmMain main = LogIn())
+            {
+                FindButton(Open(main, "客户"), "btnOpenAdd").PerformClick();
+                Control customer = Page<ZalveZa.BD.NCode_d>(main);
+                TypeKeys(FindEditor(customer, "NCodeName"), "Cust One");
+                FindButton(customer, "AddSubmitOnly").PerformClick();
+                Control list = Open(main, "用户管理");
+                GiveMenus(main, list, "doorclerk", null, "客户", "门类销售订单");
+                GiveMenus(main, list, "doorbarred", "查看门类销售订单", "客户", "门类销售订单");
+                main.Close();
+            }
+            using (FrmMain main = LogIn("doorclerk"))
+            {
+                Assert.Equal(new[] { "门类销售订单", "客户" }, main.MenuMain.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => Press(criteria, "btnConfirm"));
+                Control orders = Open(main, "门类销售订单");
+                WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill =>
+                {
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    TypeKeys(FindEditor(bill, "Description"), "权限木门订单");
+                    Pick(FindEditor(bill, "CustomerNCodeID"), "NCodeName", "Cust One");
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                FindButton(orders, "btnAdd").PerformClick();
+                Check();
+                Assert.Equal("Cust One", Convert.ToString(Scalar("select c.NCodeName from dbo.SMInvoiceHeader h inner join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID where h.Description = N'权限木门订单'")).TrimEnd());
+                main.Close();
+            }
+            using (FrmMain main = LogIn("doorbarred"))
+            {
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => Press(criteria, "btnConfirm"));
+                Control orders = Open(main, "门类销售订单");
+                Tick(Grid(orders), Array.IndexOf(Column(Grid(orders), "Description"), "权限木门订单"), "Z_Select");
+                Assert.Contains("该账户没有[查看门类销售订单]权限，操作被取消", Answer(() => FindButton(orders, "OpenView").PerformClick()));
+                main.Close();
+            }
+        }
+
+        /// <summary>Adds the user in 用户管理 and gives it the menus in its rights dialog, which ticks each menu's operations;
+        /// the last menu's operation named barred, ticked with it, is clicked again and left unticked (which Tick reports).</summary>
+        private void GiveMenus(FrmMain main, Control list, string login, string barred, params string[] menus)
+        {
+            FindButton(list, "btnOpenAdd").PerformClick();
+            UserDefine user = Page<UserDefine>(main);
+            TypeKeys(FindEditor(user, "LoginNameCurr"), login);
+            Press(user, "AddSubmit");
+            Check();
+            DataGridView users = Grid(list);
+            int row = Array.IndexOf(Column(users, "LoginNameCurr"), login);
+            users.CurrentCell = users.Rows[row].Cells["LoginNameCurr"];
+            users.Rows[row].Selected = true;
+            WhenDialogShows<UserPermission>(rights =>
+            {
+                DataGridView grid = (DataGridView)rights.Controls.Find("grdPerm", true).Single();
+                foreach (string menu in menus)
+                    Tick(grid, Array.IndexOf(Column(grid, "OperationGroup"), menu), "PermissionType");
+                DataGridView operations = (DataGridView)rights.Controls.Find("grdList_A", true).Single();
+                if (barred != null)
+                {
+                    int add = Array.IndexOf(Column(operations, "OperationName"), barred);
+                    Assert.Equal("1", Column(operations, "PermissionType")[add]);
+                    Assert.Throws<Xunit.Sdk.TrueException>(() => Tick(operations, add, "PermissionType"));
+                }
+                FindButton(rights, "btnSubmit").PerformClick();
+            });
+            FindButton(list, "btnPermissionManage").PerformClick();
+            Check();
         }
 
         /// <summary>Clicks the middle of the shown, enabled link label of that name with the mouse: its link clicked.</summary>

@@ -51,11 +51,11 @@ namespace ZalveZa.SBBase.Presentation
                 {
                     OperationGroupFBTable.ImportRow(drvOperationGroup.Row);
                 }
-                if (Key.Contains(".A"))
+                if (Key.Contains(".A") && Key.Length >= 5)
                 {
-                    // This drops the first character and the last four, so the code must be at
-                    // least 5 characters long or Substring throws. For an 8-character code it
-                    // keeps characters 2 to 4.
+                    // This drops the first character and the last four (M6000.A.1 gives 6000), so
+                    // a shorter code, a one-digit menu's M1.A, names no menu and is passed over.
+                    // For an 8-character code it keeps characters 2 to 4.
                     KeyList.Add(Key.Substring(1, Key.Length - 5));
                 }
                 if (Key.Contains(".Q"))
