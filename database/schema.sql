@@ -9888,6 +9888,27 @@ go
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 223, N'盈亏单', 1, 'YK', 'IMStockBillHeaderQuery' )
 go
 
+-- 原材料's profile settings pane (068's ItemCompanyQuery over object 10160, its grid's result BDItemSetting_Result): a
+-- preset typed on a profile's line takes the profile's units from select type 30800 (Set_UOM: ConvertRateDirect,
+-- ConvertRateFormula, ConvertRateType, IsLockRate from ItemIsLockRate, ItemSndUOMRate and SndUOMRate, UOM, UOMGroupID,
+-- SndUOMID, UseItemAttrib1-6) and is saved on change by CalColor (MM's 1016000 inserts, 1016001 updates, BLLMMItemCompany),
+-- which with CalChargeAmount reads ChargeAmount and writes TotalChargeAmount: 10160's rows carry those columns (the
+-- conversion of the profile's second unit, MMUOM), and 30800 the item's units and attribute flags.
+create view dbo.MMItemCompanySettingUnitQuery as
+select q.*, i.ItemSndUOMRate, i.UOMGroupID, i.SndUOMID, i.UOM, i.ChargeAmount, cast(null as decimal(18, 6)) as TotalChargeAmount,
+	u.ConvertRateDirect, u.ConvertRateFormula, u.ConvertRateType, i.UseItemAttrib1, i.UseItemAttrib2, i.UseItemAttrib3,
+	i.UseItemAttrib4, i.UseItemAttrib5, i.UseItemAttrib6
+from dbo.MMItemCompanySettingQuery q left join dbo.MMItemBase i on i.NCodeItemID = q.ItemNCodeID left join dbo.MMUOM u on u.UOMID = i.SndUOMID
+go
+create view dbo.BDNCodeItemUOMQuery as
+select q.*, u.ConvertRateDirect, u.ConvertRateFormula, u.ConvertRateType, i.ItemIsLockRate, i.ItemSndUOMRate, i.UOM,
+	i.UseItemAttrib1, i.UseItemAttrib2, i.UseItemAttrib3, i.UseItemAttrib4, i.UseItemAttrib5, i.UseItemAttrib6
+from dbo.BDNCodeItemUnitQuery q left join dbo.MMItemBase i on i.NCodeItemID = q.NCodeItemID left join dbo.MMUOM u on u.UOMID = q.SndUOMID
+go
+update dbo.ERP_SPType set SPName = 'MMItemCompanySettingUnitQuery' where SPType = 10160
+update dbo.ERP_SPType set SPName = 'BDNCodeItemUOMQuery' where SPType = 30800
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

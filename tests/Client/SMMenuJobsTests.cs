@@ -6,7 +6,8 @@
 // dispatch (可发货订单, page 30070) make the checked line's profile stock-out bill (IM's 38002), which saves and the list
 // reads back as dispatched. SM to PM: the material orders (型材订单, page 30068) open a direct-shipping order's material
 // bill (30073), whose button makes the purchase order of its profiles (PM's 39003), saved there. 系统管理菜单's 原材料
-// (30029) makes a series and a material of its kind in each of its lists, and forbids, allows, moves and deletes them.
+// (30029) makes a series and a material of its kind in each of its lists, and forbids, allows, moves and deletes them;
+// its profile list reloads under its settings pane, which saves a profile's preset (length, colour).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -360,6 +361,57 @@ namespace Tests.Client
                 Assert.DoesNotContain("钢化玻璃", moved);
                 Assert.Equal("G7", Convert.ToString(Scalar("select s.NCodeName from dbo.MMItemBase i inner join dbo.BDNCode s on s.NCodeItemID = i.MeterialSeriesNCodeID where i.NCodeName = N'钢化玻璃'")).TrimEnd());
                 Assert.Equal(0, Sql("select 1 from dbo.BDNCode where NCodeName = N'平开扇料'").Count);
+                main.Close();
+            }
+        }
+
+        /// <summary>原材料's profile list reloads under its settings pane: with a profile's row current, 刷新 and 禁用 show no
+        /// box as the pane is painted again.</summary>
+        [Fact]
+        public void TheProfileListReloadsUnderItsSettingsPane()
+        {
+            using (FrmMain main = LogIn())
+            {
+                MakeMaterial(main, "Material", "S61", "断桥中梃");
+                InMaterials(main, materials =>
+                {
+                    DataGridView profiles = Grid(MaterialSeries(materials, "Material", "S61"));
+                    foreach (string button in new[] { "btnRefreshNew", "btnForbidNew" })
+                    {
+                        ClickRowHeader(profiles, 0);
+                        Press(materials, button);
+                        for (int i = 0; i < 10; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                        Check();
+                    }
+                });
+                Assert.Equal(1, Convert.ToInt32(Scalar("select NCodeForbidden from dbo.BDNCode where NCodeName = N'断桥中梃'")));
+                main.Close();
+            }
+        }
+
+        /// <summary>原材料's profile settings pane (物料设置): a length and colour typed on the chosen profile's empty line are
+        /// saved as its preset in dbo.MMItemCompany, with the profile's metre weight, which the pane shows again.</summary>
+        [Fact]
+        public void AProfilesPresetIsSavedFromItsSettingsPane()
+        {
+            using (FrmMain main = LogIn())
+            {
+                MakeMaterial(main, "Material", "S62", "S62-01");
+                InMaterials(main, materials =>
+                {
+                    ClickRowHeader(Grid(MaterialSeries(materials, "Material", "S62")), 0);
+                    DataGridView presets = materials.Controls.Find("grdItemSet", true).OfType<DataGridView>().Single();
+                    TypeCell(presets, 0, "ItemAttrib1", "6000");
+                    TypeCell(presets, 0, "ItemAttrib4", "W");
+                    for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+                });
+                Assert.Equal("6000 W 1", string.Join(" ", Sql("select convert(int, m.ItemAttrib1), m.ItemAttrib4, convert(int, m.SndUOMRate) from dbo.MMItemCompany m "
+                    + "inner join dbo.BDNCode c on c.NCodeItemID = m.ItemNCodeID where c.NCodeName = N'S62-01'")[0].Row.ItemArray));
+                InMaterials(main, materials =>
+                {
+                    ClickRowHeader(Grid(MaterialSeries(materials, "Material", "S62")), 0);
+                    Assert.Equal("W", Column(materials.Controls.Find("grdItemSet", true).OfType<DataGridView>().Single(), "ItemAttrib4")[0]);
+                });
                 main.Close();
             }
         }

@@ -453,6 +453,11 @@ namespace ZalveZa.SM.Adapter
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
+            // The list's rows are new after each load (刷新, 禁用, a series chosen or added, 移动, 删除), and the grid
+            // raises no current-cell change for them: the settings pane takes the current row, or none, in place of
+            // the row it had, which is no longer in the grid.
+            mioldRow = -1;
+            grdMain_CurrentCellChanged(grdMain, EventArgs.Empty);
         }
         #endregion
 
