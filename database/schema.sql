@@ -9888,6 +9888,87 @@ go
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 223, N'盈亏单', 1, 'YK', 'IMStockBillHeaderQuery' )
 go
 
+-- issue 66, the stock-outs: the stock-out bills' list (出库清单, 38004 over 20069, as 库存管理's button opens it) adds, besides
+-- the production issue of profiles (btnAddOutMeterial: 38002 over 10148), those of glass (btnAddOutGlass: 38003 over
+-- 10154, its lines 10155) and of fittings (btnAddOutFitting: 38005 over 10166, its lines 10167), StockBillHeader_Query's
+-- custom actions; the three are of class 121 (生产领料, a stock-out), as the list's OnUICreateEdit opens them again. The
+-- glass and fitting bills are the profile one's fields, their lines the receipts' (10151, 10165), whose item columns'
+-- prompt their queries point at objects 20015 and 20016. Each bill's kind (StockBillType 1, 2, 3) is its hidden field's
+-- default, by which a bill saved without a warehouse takes the first warehouse of that kind (044's GetDefaultWarehouse);
+-- the warehouse is picked from the warehouses' list (304) as the receipts' is, each field two columns wide.
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20069, 4, 'btnAddOutGlass', N'新增玻璃出库', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20069, 5, 'btnAddOutFitting', N'新增配件出库', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, BDBillClassID, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+select o.BizObjID, o.BizObjTitle, 'StockBillNo', 'StockBillNo', 1014320, 1014320, 121, 1, 0, 1, 0
+from ( select 10154 as BizObjID, N'玻璃生产领料单' as BizObjTitle union all select 10166, N'配件生产领料单' ) o
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update, DataGridAllowAdd, DataGridAllowUpdate, DataGridAllowDelete )
+select o.BizObjID, N'生产领料明细', 'StockBillDetailID', 'StockBillDetailID', 1023800, 'ItemNCodeID', 1, 1, 0, 1, 1014400, 1014401, 1, 1, 1
+from ( select 10155 as BizObjID union all select 10167 ) o
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10154, 10155 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 10166, 10167 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select case BizObjID when 10151 then 10155 else 10167 end, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight
+from dbo.ERP_BizCriteria where BizObjID in ( 10151, 10165 )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt,
+	HasPrompt, PromptBizObjID, EditorType, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, TSValueMember, TSGetFocusMember, TSLostFocusMember, TSInitIDColumn, TSInitTextColumn )
+select case BizObjID when 10151 then 10155 else 10167 end, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt,
+	HasPrompt, PromptBizObjID, EditorType, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, TSValueMember, TSGetFocusMember, TSLostFocusMember, TSInitIDColumn, TSInitTextColumn
+from dbo.ERP_BizResult where BizObjID in ( 10151, 10165 )
+-- and the item's name, whose prompt their queries point at the items' list as they do the code's
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, 4, 'ItemNCodeName', 'ItemNCodeName', N'物料名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25
+from ( select 10155 as BizObjID union all select 10167 ) o
+where not exists ( select 1 from dbo.ERP_BizResult r where r.BizObjID = o.BizObjID and r.FieldName = 'ItemNCodeName' )
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select o.BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight
+from dbo.ERP_BizMaintenance, ( select 10154 as BizObjID union all select 10166 ) o where dbo.ERP_BizMaintenance.BizObjID = 10237
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10154, 0, N'领料单' )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 10166, 0, N'领料单' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+select o.BizObjID, b.Seq, b.Action, N'保存', b.ButtonCall, 1, 1, b.AddState, b.AddState, 1 - b.AddState, 1 - b.AddState
+from ( select 10154 as BizObjID union all select 10166 ) o cross join (
+	select 1 as Seq, 'AddSubmit' as Action, 'RF&SMI-1014300&EV' as ButtonCall, 1 as AddState union all
+	select 2, 'EditSubmit', 'RF&SMI-1014301&EV', 0 ) b
+update dbo.ERP_BizMaintenance set ColumnWidth = case FieldName when 'Description' then 4 else 2 end, EditorColumn = 2 * EditorColumn
+where BizObjID in ( 10148, 10154, 10166 )
+update dbo.ERP_BizMaintenance set Visible_Add = 0, Visible_Edit = 0, Visible_View = 0,
+	DefaultValue = case BizObjID when 10148 then '1' when 10154 then '2' else '3' end
+where BizObjID in ( 10148, 10154, 10166 ) and FieldName = 'StockBillType'
+update dbo.ERP_BizMaintenance set FieldCaption = N'仓库', HasPrompt = 1, PromptBizObjID = 304, NCodeClassID = 4, PromptReturnField = 'NCodeItemID',
+	TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName', TSInitTextColumn = 'WarehouseNCodeName'
+where BizObjID in ( 10148, 10154, 10166 ) and FieldName = 'WarehouseNCodeID'
+-- The profile issue's lines (10149) taken, changed and removed in the grid: the item chosen in its cell's list (the
+-- profiles of object 20014, as StockBillDetailMeterial_Query points it), the chosen item's second unit (SndUOMID, which
+-- the line's save checks against the item's, BLLMMItemBase.VerifyItemAttrib) copied into the line by the result's prompt
+-- relation (select type 1001600 now with the items' second unit), its length, colour and pieces typed.
+go
+create view dbo.MMItemBaseUOMQuery as
+select q.*, i.SndUOMID from dbo.MMItemBaseQuery q inner join dbo.MMItemBase i on i.NCodeItemID = q.ItemNCodeID
+go
+update dbo.ERP_SPType set SPName = 'MMItemBaseUOMQuery' where SPType = 1001600
+update dbo.ERP_BizObj set DataGridAllowAdd = 1, DataGridAllowUpdate = 1, DataGridAllowDelete = 1 where BizObjID = 10149
+update dbo.ERP_BizResult set ReadOnly = 0, HasPrompt = 1, PromptBizObjID = 20014, EditorType = 13, PromptReturnField = 'ItemNCode',
+	TSIDColumnName = 'ItemNCodeID', TSCodeColumnName = 'ItemNCode', TSTextColumnName = 'ItemNCodeName', TSListColumns = 'ItemNCode,ItemNCodeName',
+	TSValueMember = 2, TSGetFocusMember = 2, TSLostFocusMember = 2, TSInitIDColumn = 'ItemNCodeID', TSInitTextColumn = 'ItemNCodeName'
+where BizObjID = 10149 and FieldName = 'ItemNCode'
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10149, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 0, 0, 1, 1, 25
+from (	select 7 as ShowSeq, 'ItemAttrib1' as FieldName, N'长度' as FieldCaption, 't_Qty' as DataType, 1 as Visible union all
+	select 8, 'ItemAttrib4', N'颜色', 't_nDesc', 1 union all
+	select 9, 'SndUOMID', N'辅助单位', 't_ID', 0 ) f
+-- the glass issue's lines (10155) so too: a glass's length and width typed (its other sizes the check leaves to it)
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 10155, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, f.Visible, f.Visible, 0, 0, 1, 1, 25
+from (	select 7 as ShowSeq, 'ItemAttrib1' as FieldName, N'长度' as FieldCaption, 't_Qty' as DataType, 1 as Visible union all
+	select 8, 'ItemAttrib2', N'宽度', 't_Qty', 1 union all
+	select 9, 'SndUOMID', N'辅助单位', 't_ID', 0 ) f
+where not exists ( select 1 from dbo.ERP_BizResult r where r.BizObjID = 10155 and r.FieldName = f.FieldName )
+insert dbo.ERP_PromptFieldRelation4Result ( BizObjID, FieldName, PromptActionType, PromptOrgField, PromptDstField, DataType )
+select BizObjID, 'ItemNCode', 0, 'SndUOMID', 'SndUOMID', 't_ID' from ( select 10149 as BizObjID union all select 10155 ) o
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -7,9 +7,9 @@ namespace ZENROVIO.DALMSSQLIM
 {
     /// <summary>
     /// 库存单据表头: a stock bill is one dbo.IMStockBillHeader row, its lines dbo.IMStockBillDetail rows
-    /// (DALStockBillDetail); an approved bill's lines are posted to the warehouses' balances. Costing, the
-    /// default warehouses and the purchase, sales, receivable and outer-order look-ups read tables and rules
-    /// no file shows; those members refuse.
+    /// (DALStockBillDetail); an approved bill's lines are posted to the warehouses' balances. Costing and the
+    /// purchase, sales, receivable and outer-order look-ups read tables and rules no file shows; those members
+    /// refuse.
     /// </summary>
     public class DALStockBillHeader : IDALStockBillHeader
     {
@@ -184,9 +184,22 @@ where StockBillNo = @StockBillNo
             SetStatus(args, StockBillNo, "IsCanceled = 0");
         }
 
+        /// <summary>
+        /// The warehouses of the bill's kind (StockBillType 1 profiles, 2 glass, 3 fittings: WarehouseItemType 0, 1, 2), the
+        /// system default first; the callers take the first row's NCodeItemID.
+        /// </summary>
         public DataTable GetDefaultWarehouse(DALExecuteArgs args, t_Status StockStatus)
         {
-            throw new NotSupportedException("The default warehouses of a stock status are not available: no query for them exists.");
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("StockStatus", StockStatus));
+            string sql = @"
+select w.NCodeItemID
+from dbo.IMWarehouse w
+	inner join dbo.BDNCode n on n.NCodeItemID = w.NCodeItemID
+where w.WarehouseItemType = @StockStatus - 1 and isnull(n.NCodeForbidden, 0) = 0
+order by isnull(w.IsSystemDefault, 0) desc, w.NCodeItemID
+";
+            return DBHelper.ExecuteQueryUnCommitted(args, sql, parameters);
         }
 
         public DataSet GetHeaderDetailByCriterial(DALExecuteArgs args, t_nDesc Criterial)

@@ -6,6 +6,8 @@
 // order lines still to receive of select type 60101) opens IM's profile purchase receipt (38002 over object 10143)
 // with that line, whose save, its warehouse picked and its date typed, writes the receipt with the line's quantity
 // still to receive, the saved receipt showing its supplier by name; IM's stock-in bills (入库清单) list it and approve it.
+// The stock-out bills (出库清单, a dialog that 库存管理's button opens) add production issues of profiles (38002 over
+// 10148) and of fittings (38005 over 10166), whose approval takes their lines off the warehouse's balance.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -26,20 +28,7 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 string today = DateTime.Today.ToString("yyyy-MM-dd");
-                // the profiles' warehouse added in 库存编码: its class 仓库 chosen in the tree, the list's 新增, its name typed
-                // and its item type picked from its list
-                Control codes = Open(main, "库存编码");
-                TreeView classes = codes.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
-                classes.SelectedNode = classes.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "仓库");
-                Check();
-                FindButton(codes, "btnAdd").PerformClick();
-                Check();
-                UIDefine warehousePage = Assert.IsAssignableFrom<UIDefine>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
-                TypeKeys(FindEditor(warehousePage, "NCodeName"), "型材仓");
-                Pick(FindEditor(warehousePage, "WarehouseItemType"), "ConstText", "型材");
-                FindButton(warehousePage, "AddSubmit").PerformClick();
-                Check();
-                string warehouse = Convert.ToString(Scalar("select NCodeItemID from dbo.IMWarehouse where NCodeName = N'型材仓' and WarehouseItemType = 0"));
+                string warehouse = Warehouse(main, "型材仓", "型材");
 
                 // a supplier in 编码分类 (a class clicked in the tree, its list's 新增, the code's page saved), a profile of the
                 // series S60 in 系统管理菜单's 原材料
@@ -121,15 +110,105 @@ namespace Tests.Client
                     Convert.ToString(saved[0]["NCodeName"]).TrimEnd(), Convert.ToDecimal(saved[0]["PureQty"]).ToString("0") });
 
                 // IM's stock-in bills list the receipt and approve it: its line in the warehouse's balance
-                UIQuery bills = Assert.IsType<ZalveZa.IM.IMStockBillHeader_q>(Open(main, "入库清单"));
-                grid = Grid(bills);
-                grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "StockBillName"), name)].Cells["StockBillName"];
-                FindButton(bills, "btnApprove").PerformClick();
-                Check();
+                Approve(Assert.IsType<ZalveZa.IM.IMStockBillHeader_q>(Open(main, "入库清单")), 102);
                 Assert.Equal("2", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = " + no)));
                 Assert.Equal(12m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
+
+                // 3 of them issued by 出库清单's 新增型材出库: its warehouse picked from the list, the line's profile chosen in its
+                // cell's list, its length, colour and quantity typed; approved, the balance is 9
+                OutBills(main, outBills =>
+                {
+                    WhenDialogShows<ZalveZa.IM.StockBillDetailMeterial_b>(bill =>
+                    {
+                        DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                        Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "型材仓");
+                        TypeKeys(FindEditor(bill, "BillDate"), today);
+                        ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "型材甲");
+                        TypeCell(lines, 0, "ItemAttrib1", "6000");
+                        TypeCell(lines, 0, "ItemAttrib4", "白色");
+                        TypeCell(lines, 0, "PureQty", "3");
+                        FindButton(bill, "AddSubmit").PerformClick();
+                    });
+                    FindButton(outBills, "btnAddOutMeterial").PerformClick();
+                    Check();
+                    Approve(outBills, 121);
+                });
+                Assert.Equal(9m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
                 main.Close();
             }
+        }
+
+        /// <summary>A fitting made in 原材料, 20 of it received into the fittings' warehouse by 入库清单's 新增配件入库 and approved,
+        /// then 5 issued by 出库清单's 新增配件出库 and approved: 15 left in the warehouse's balance.</summary>
+        [Fact]
+        public void AFittingReceivedAndIssuedByTheStockBillListsLeavesItsBalance()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string warehouse = Warehouse(main, "配件仓", "配件");
+                MakeMaterial(main, "Parts", "F1", "合页甲");
+                string today = DateTime.Today.ToString("yyyy-MM-dd");
+                Action<UIBill, string> enter = (bill, qty) =>
+                {
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "配件仓");
+                    TypeKeys(FindEditor(bill, "BillDate"), today);
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "合页甲");
+                    TypeCell(lines, 0, "PureQty", qty);
+                    FindButton(bill, "AddSubmit").PerformClick();
+                };
+                UIQuery inBills = Assert.IsType<ZalveZa.IM.IMStockBillHeader_q>(Open(main, "入库清单"));
+                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill => enter(bill, "20"));
+                FindButton(inBills, "btnAddFitting").PerformClick();
+                Check();
+                Approve(inBills, 102);
+                OutBills(main, outBills =>
+                {
+                    WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill => enter(bill, "5"));
+                    FindButton(outBills, "btnAddOutFitting").PerformClick();
+                    Check();
+                    Approve(outBills, 121);
+                });
+                Assert.Equal(15m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
+                main.Close();
+            }
+        }
+
+        /// <summary>A warehouse added in 库存编码: its class 仓库 chosen in the tree, the list's 新增, its name typed and its item
+        /// type picked from its list; its id.</summary>
+        private string Warehouse(FrmMain main, string name, string itemType)
+        {
+            Control codes = Open(main, "库存编码");
+            TreeView classes = codes.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
+            classes.SelectedNode = classes.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "仓库");
+            Check();
+            FindButton(codes, "btnAdd").PerformClick();
+            Check();
+            UIDefine page = Assert.IsAssignableFrom<UIDefine>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
+            TypeKeys(FindEditor(page, "NCodeName"), name);
+            Pick(FindEditor(page, "WarehouseItemType"), "ConstText", itemType);
+            FindButton(page, "AddSubmit").PerformClick();
+            Check();
+            return Convert.ToString(Scalar("select NCodeItemID from dbo.IMWarehouse where NCodeName = N'" + name + "'"));
+        }
+
+        /// <summary>The stock-out bills' list (出库清单), a dialog as 库存管理's button opens it, <paramref name="act"/> run on it.</summary>
+        private void OutBills(FrmMain main, Action<UIQuery> act)
+        {
+            WhenDialogShows<ZalveZa.IM.IMStockBillHeader_q>(act);
+            FindButton(Open(main, "库存管理"), "btnProduceOutStockList").PerformClick();
+            Check();
+        }
+
+        /// <summary>The last bill of the class (102 receipts, 121 issues) chosen in the stock bills' list and approved by the
+        /// list's 审核.</summary>
+        private void Approve(UIQuery bills, int billClass)
+        {
+            string name = Convert.ToString(Scalar("select max(StockBillName) from dbo.IMStockBillHeader where BDBillClassID = " + billClass)).TrimEnd();
+            DataGridView grid = Grid(bills);
+            grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "StockBillName"), name)].Cells["StockBillName"];
+            FindButton(bills, "btnApprove").PerformClick();
+            Check();
         }
     }
 }
