@@ -399,6 +399,24 @@ namespace Tests.Client
             Assert.True(grid.Rows[row].Selected, "row " + row + " of " + grid.Name + " not selected");
         }
 
+        /// <summary>A warehouse of that item type added in 库存编码 (its class 仓库 chosen in the tree, the list's 新增, its name
+        /// typed, its item type picked from its list): its id.</summary>
+        protected string AddWarehouse(FrmMain main, string name, string type)
+        {
+            Control codes = Open(main, "库存编码");
+            TreeView classes = codes.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
+            classes.SelectedNode = classes.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "仓库");
+            Check();
+            FindButton(codes, "btnAdd").PerformClick();
+            Check();
+            ZalveZa.UIBase.UIDefine added = Assert.IsAssignableFrom<ZalveZa.UIBase.UIDefine>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
+            TypeKeys(FindEditor(added, "NCodeName"), name);
+            Pick(FindEditor(added, "WarehouseItemType"), "ConstText", type);
+            FindButton(added, "AddSubmit").PerformClick();
+            Check();
+            return Convert.ToString(Scalar("select NCodeItemID from dbo.IMWarehouse where NCodeName = N'" + name + "'"));
+        }
+
         /// <summary>系统管理菜单's 原材料 (BDMaterialConfig, a dialog) opened by its icon, <paramref name="act"/> run on it; closed after.</summary>
         protected void InMaterials(FrmMain main, Action<ZalveZa.SM.MaterialConfig.BDMaterialConfig> act)
         {

@@ -190,23 +190,6 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>A warehouse of that item type added in 库存编码 (its class 仓库 chosen in the tree, the list's 新增, its name
-        /// typed, its item type picked from its list): its id.</summary>
-        private string AddWarehouse(FrmMain main, string name, string type)
-        {
-            Control codes = Open(main, "库存编码");
-            TreeView classes = codes.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
-            classes.SelectedNode = classes.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "仓库");
-            Check();
-            FindButton(codes, "btnAdd").PerformClick();
-            Check();
-            UIDefine added = Assert.IsAssignableFrom<UIDefine>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
-            TypeKeys(FindEditor(added, "NCodeName"), name);
-            Pick(FindEditor(added, "WarehouseItemType"), "ConstText", type);
-            FindButton(added, "AddSubmit").PerformClick();
-            Check();
-            return Convert.ToString(Scalar("select NCodeItemID from dbo.IMWarehouse where NCodeName = N'" + name + "'"));
-        }
 
         /// <summary>The text of the message box that <paramref name="act"/> shows, the box answered (a timer quicker than
         /// the base class's, which would fail the test on it; the base's ticks first, so that its next comes after ours).</summary>

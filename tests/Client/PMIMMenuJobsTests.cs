@@ -28,7 +28,7 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 string today = DateTime.Today.ToString("yyyy-MM-dd");
-                string warehouse = Warehouse(main, "型材仓", "型材");
+                string warehouse = AddWarehouse(main, "型材仓", "型材");
 
                 // a supplier in 编码分类 (a class clicked in the tree, its list's 新增, the code's page saved), a profile of the
                 // series S60 in 系统管理菜单's 原材料
@@ -145,7 +145,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                string warehouse = Warehouse(main, "配件仓", "配件");
+                string warehouse = AddWarehouse(main, "配件仓", "配件");
                 MakeMaterial(main, "Parts", "F1", "合页甲");
                 string today = DateTime.Today.ToString("yyyy-MM-dd");
                 Action<UIBill, string> enter = (bill, qty) =>
@@ -174,23 +174,6 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>A warehouse added in 库存编码: its class 仓库 chosen in the tree, the list's 新增, its name typed and its item
-        /// type picked from its list; its id.</summary>
-        private string Warehouse(FrmMain main, string name, string itemType)
-        {
-            Control codes = Open(main, "库存编码");
-            TreeView classes = codes.Controls.Find("tvNCode", true).OfType<TreeView>().Single();
-            classes.SelectedNode = classes.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "仓库");
-            Check();
-            FindButton(codes, "btnAdd").PerformClick();
-            Check();
-            UIDefine page = Assert.IsAssignableFrom<UIDefine>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
-            TypeKeys(FindEditor(page, "NCodeName"), name);
-            Pick(FindEditor(page, "WarehouseItemType"), "ConstText", itemType);
-            FindButton(page, "AddSubmit").PerformClick();
-            Check();
-            return Convert.ToString(Scalar("select NCodeItemID from dbo.IMWarehouse where NCodeName = N'" + name + "'"));
-        }
 
         /// <summary>The stock-out bills' list (出库清单), a dialog as 库存管理's button opens it, <paramref name="act"/> run on it.</summary>
         private void OutBills(FrmMain main, Action<UIQuery> act)
