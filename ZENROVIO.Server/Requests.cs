@@ -194,7 +194,8 @@ set	@SessionID = scope_identity()", ps);
         /// <summary>
         /// MultiSubmit: the record table "IN" runs through the call's SP code, then every multi-input table holding rows (named
         /// BizObjID_SPType_NCodeClassID_Custom_Kind) through its own code, in one transaction; a value a row
-        /// leaves empty, or the record's key as the record was sent (a new record's 0), is taken from the record's output of that name. The answer holds each table's output
+        /// leaves empty, or the record's key as the record was sent (a new record's 0), is taken from the record's output of that name, and
+        /// a key it leaves empty that no output gives (an updated record's) from the record. The answer holds each table's output
         /// under its name. A second code (MultiInputTransaction) runs over "IN" last, its rows as "ResultSnd".
         /// </summary>
         private DataSet Submit(int spTypeSnd)
@@ -221,6 +222,10 @@ set	@SessionID = scope_identity()", ps);
                                 foreach (DataRow r in t.Rows)
                                     if (r.RowState != DataRowState.Deleted && (r[c] == DBNull.Value || c.ColumnName == key && main.Columns.Contains(key)
                                         && Convert.ToString(r[c]) == Convert.ToString(main.Rows[0][key]))) r[c] = mainOut.Rows[0]["@" + c.ColumnName];
+                    // a record updated gives no key back: the key a new row leaves empty is the record's own
+                    if (main != null && main.Rows.Count > 0 && main.Columns.Contains(key) && t.Columns.Contains(key))
+                        foreach (DataRow r in t.Rows)
+                            if (r.RowState != DataRowState.Deleted && r[key] == DBNull.Value) r[key] = main.Rows[0][key];
                     args.SelectResult = null;
                     DataTable tOut = Run(MultiInputSPType(t), t).Tables[0].Copy();
                     tOut.TableName = t.TableName;

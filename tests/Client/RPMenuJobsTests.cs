@@ -479,6 +479,57 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>A 其他付款单 saved with no line, opened with 修改 from its list (issue 70): a line added (Rent, 250) is saved
+        /// under the bill's key with its header's update (1109701, the line by 1109800), and the list shows the bill at 250.00.</summary>
+        [Fact]
+        public void AnOtherPaymentOpenedWithEditTakesANewLineAndIsListedWithItsAmount()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control coding = Open(main, "编码分类");
+                foreach (string[] code in new[] { new[] { "收支项目", "Rent" }, new[] { "供应商", "Acme Glass" } })
+                {
+                    Control added = AddCode(main, coding, code[0]);
+                    TypeKeys(FindEditor(added, "NCodeName"), code[1]);
+                    FindButton(added, "AddSubmitOnly").PerformClick();
+                    Application.DoEvents();
+                    Check();
+                }
+                // saved with no line; its list's 修改 opens it in a tab, which takes a line once the list is closed
+                RPOtherPaymentHeader_b reopened = null;
+                WhenDialogShows<RPOtherPaymentHeaderDetail_q>(list =>
+                {
+                    WhenDialogShows<RPOtherPaymentHeader_b>(bill =>
+                    {
+                        TypeKeys(FindEditor(bill, "InvoiceName"), "QF-0070");
+                        TypeKeys(FindEditor(bill, "SupplierNCodeID"), "Acme Glass");
+                        FindButton(bill, "AddSubmit").PerformClick();
+                    });
+                    FindButton(list, "btnAdd").PerformClick();
+                    Check();
+                    FindButton(list, "btnRefresh").PerformClick();
+                    reopened = OpenChosen<RPOtherPaymentHeader_b>(main, list, "QF-0070");
+                });
+                Item(main, "其他付款单").PerformClick();
+                Check();
+                DataGridView lines = reopened.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                ChooseInCell(lines, 0, "OtherPaymentNCode", "NCodeName", "Rent");
+                TypeCell(lines, 0, "OtherPaymentAmount", "250");
+                FindButton(reopened, "EditSubmit").PerformClick();
+                Check();
+                string listed = null;
+                WhenDialogShows<RPOtherPaymentHeaderDetail_q>(list =>
+                {
+                    DataGridView grid = Grid(list);
+                    listed = Convert.ToString(grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QF-0070")].Cells["OriginalInvoiceAmount"].FormattedValue);
+                });
+                Item(main, "其他付款单").PerformClick();
+                Check();
+                Assert.Equal("250.00", listed);
+                main.Close();
+            }
+        }
+
         /// <summary>应付管理 (41002), whose own 关闭 closes only the form within its tab, clicked into (its pane's grid) closes by
         /// its tab's header's 关闭.</summary>
         [Fact]
