@@ -3382,7 +3382,8 @@ go
 -- IM (061): the fitting stock bill's detail page (38005, object 10237) saved from its own save button: its lines
 -- object 10238 (a child of 10237 in ERP_BizObjRelation, select type 1023800: IM's section's dbo.IMStockBillDetail with
 -- the items' codes, the ItemNCode column the fitting lines' grid lists, and the items' names, the lines' attributes,
--- second quantities and rates and the items' own rate, which the profile and glass lines' results, 061's
+-- second quantities and rates and the items' own rate and model (规格型号, which the fitting lines' stock check reads as
+-- a bill is taken back), which the profile and glass lines' results, 061's
 -- StockBillDetailMeterial_Result and StockBillDetailGlass_Result, read as their lines are saved), its bill class (103:
 -- the page sends the object's class with the record, and a class's object first reads its approval steps,
 -- dbo.BDBillMultiApproveConfig and its users, none in use), the type and warehouse fields, and the save buttons sending
@@ -3402,7 +3403,7 @@ create table dbo.BDBillMultiApproveUserConfig (
 go
 create view dbo.IMStockBillDetailQuery as
 select d.StockBillDetailID, d.StockBillNo, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, d.ItemAttrib1, d.ItemAttrib2,
-	d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.PureQty, d.SndPureQty, d.SndUOMRate, m.ItemSndUOMRate, d.PurchaseOrderNo,
+	d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.PureQty, d.SndPureQty, d.SndUOMRate, m.ItemSndUOMRate, m.ItemModel, d.PurchaseOrderNo,
 	d.PurchaseOrderDetailID
 from dbo.IMStockBillDetail d left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
 go
@@ -8181,7 +8182,8 @@ go
 -- IM (061): the stock-in bills' list (38004 over 20054, a main menu) adds, approves and takes back its bills by its
 -- toolbar: btnAddFitting (StockBillHeader_Query's custom action) opens a new fitting purchase receipt (38005 over
 -- object 10164, class 102, as the list's OnUICreateEdit opens a fitting bill of that class), btnApprove and btnUnApprove
--- (the actions its result checks the rights of) send the chosen bills to 1014303 and 1014304; its edit page (a double
+-- (the actions its result checks the rights of, VCV first: the operation of each chosen bill's class, refused by its
+-- name) send the chosen bills to 1014303 and 1014304; its edit page (a double
 -- click on a bill) the fitting bill page. The receipt's fields and lines (object 10165) are the stock count's fitting
 -- bill's (10237, 10238), its save, approve and take-back buttons theirs; a new number's prefix comes from its class
 -- (102, the purchase receipts; the other classes are in the section of RP's tables).
@@ -8190,9 +8192,9 @@ update dbo.ERP_BizObj set EditPageType = 38005 where BizObjID = 20054
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 20054, 1, 'btnAddFitting', N'新增配件入库', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 20054, 2, 'btnApprove', N'审核', 'SA-1014303&RG', 1, 1, 1, 1, 1, 1 )
+values ( 20054, 2, 'btnApprove', N'审核', 'VCV&SA-1014303&RG', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 20054, 3, 'btnUnApprove', N'反审核', 'SA-1014304&RG', 1, 1, 1, 1, 1, 1 )
+values ( 20054, 3, 'btnUnApprove', N'反审核', 'VCV&SA-1014304&RG', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, BDBillClassID, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 10164, N'配件采购入库单', 'StockBillNo', 'StockBillNo', 1014320, 1014320, 102, 1, 0, 1, 0 )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
@@ -8285,9 +8287,9 @@ update dbo.ERP_BizObj set EditPageType = 38005 where BizObjID = 20069
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 20069, 1, 'btnAddOutMeterial', N'新增型材出库', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 20069, 2, 'btnApprove', N'审核', 'SA-1014303&RG', 1, 1, 1, 1, 1, 1 )
+values ( 20069, 2, 'btnApprove', N'审核', 'VCV&SA-1014303&RG', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
-values ( 20069, 3, 'btnUnApprove', N'反审核', 'SA-1014304&RG', 1, 1, 1, 1, 1, 1 )
+values ( 20069, 3, 'btnUnApprove', N'反审核', 'VCV&SA-1014304&RG', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11139, 3, 'btnPurchaseInStockList', N'入库清单', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )

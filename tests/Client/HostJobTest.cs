@@ -487,5 +487,44 @@ namespace Tests.Client
             delete.PerformClick();
             grid.ContextMenuStrip.Close();
         }
+
+        /// <summary>Adds the user in 用户管理 and gives it the menus in its rights dialog, which ticks each menu's operations;
+        /// the last menu's operation named barred, ticked with it, is clicked again and left unticked (which Tick reports).</summary>
+        protected void GiveMenus(FrmMain main, Control list, string login, string barred, params string[] menus)
+        {
+            FindButton(list, "btnOpenAdd").PerformClick();
+            UserDefine user = Page<UserDefine>(main);
+            TypeKeys(FindEditor(user, "LoginNameCurr"), login);
+            Press(user, "AddSubmit");
+            Check();
+            DataGridView users = Grid(list);
+            int row = Array.IndexOf(Column(users, "LoginNameCurr"), login);
+            users.CurrentCell = users.Rows[row].Cells["LoginNameCurr"];
+            users.Rows[row].Selected = true;
+            WhenDialogShows<UserPermission>(rights =>
+            {
+                DataGridView grid = (DataGridView)rights.Controls.Find("grdPerm", true).Single();
+                foreach (string menu in menus)
+                    Tick(grid, Array.IndexOf(Column(grid, "OperationGroup"), menu), "PermissionType");
+                DataGridView operations = (DataGridView)rights.Controls.Find("grdList_A", true).Single();
+                if (barred != null)
+                {
+                    int add = Array.IndexOf(Column(operations, "OperationName"), barred);
+                    Assert.Equal("1", Column(operations, "PermissionType")[add]);
+                    Assert.Throws<Xunit.Sdk.TrueException>(() => Tick(operations, add, "PermissionType"));
+                }
+                FindButton(rights, "btnSubmit").PerformClick();
+            });
+            FindButton(list, "btnPermissionManage").PerformClick();
+            Check();
+        }
+
+        /// <summary>The page of the selected tab, as the last click opened it.</summary>
+        protected T Page<T>(FrmMain main) where T : Control
+        {
+            Application.DoEvents();
+            Check();
+            return Assert.IsType<T>(main.TabApp.SelectedTab.Controls[0]);
+        }
     }
 }

@@ -47,7 +47,7 @@ namespace Tests.Client
                 main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().Single(t => t.Controls[0] == codes);
                 FindButton(codes, "btnRefresh").PerformClick();
                 Check();
-                Assert.Equal(new[] { "PJC" }, Column(Grid(codes), "NCode"));
+                Assert.Contains("PJC", Column(Grid(codes), "NCode"));
                 // a supplier, a fitting, and a receipt already in the database
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S01', N'供应商甲')");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-1201', N'合页1201')");
@@ -76,13 +76,14 @@ namespace Tests.Client
                     supplierShown = FindEditor(bill, "SupplierNCodeID").Text;
                     warehouseShown = FindEditor(bill, "WarehouseNCodeID").Text;
                     Assert.Contains("单据日期", Answered(() => FindButton(bill, "AddSubmit").PerformClick()));
-                    Assert.Equal(1, Sql("select StockBillNo from dbo.IMStockBillHeader").Count);
+                    Assert.Equal(0, Sql("select StockBillNo from dbo.IMStockBillHeader where Description = N'采购到货'").Count);
                     TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
                     FindButton(bill, "AddSubmit").PerformClick();
                 });
                 FindButton(list, "btnAddFitting").PerformClick();
                 Check();
-                string name = "CG" + DateTime.Today.ToString("yyMMdd") + "_001";
+                string name = Convert.ToString(Scalar("select StockBillName from dbo.IMStockBillHeader where Description = N'采购到货'"));
+                Assert.StartsWith("CG" + DateTime.Today.ToString("yyMMdd") + "_00", name);
                 string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'" + name + "'"));
                 Assert.Equal(new[] { "供应商甲", "配件仓" }, new[] { supplierShown, warehouseShown });
                 System.Data.DataView saved = Sql("select SupplierNCodeID, WarehouseNCodeID from dbo.IMStockBillHeader where StockBillNo = " + no);
@@ -188,6 +189,86 @@ namespace Tests.Client
                 Assert.Equal(new[] { 1000m, 500m, 5m }, new[] { Convert.ToDecimal(saved[0]["ItemAttrib1"]), Convert.ToDecimal(saved[0]["ItemAttrib2"]), Convert.ToDecimal(saved[0]["PureQty"]) });
                 main.Close();
             }
+        }
+
+        /// <summary>Issue 70: a user given 入库清单 without 审核采购入库单 is refused the list's 审核 of a fitting receipt by the
+        /// operation's name (the list's checks run first), and nothing is approved.</summary>
+        [Fact]
+        public void TheStockInBillsApproveIsRefusedToAUserWithoutItsOperation()
+        {
+            string warehouse, no;
+            using (FrmMain main = LogIn())
+            {
+                warehouse = AddWarehouse(main, "配件二仓", "配件");
+                MakeMaterial(main, "Parts", "F7", "F7-01");
+                GiveMenus(main, Open(main, "用户管理"), "clerk2", "审核采购入库单", "入库清单");
+                no = AddFittingReceipt(Open(main, "入库清单"), "配件二仓", "F7-01");
+                main.Close();
+            }
+            using (FrmMain main = LogIn("clerk2"))
+            {
+                Control list = Open(main, "入库清单");
+                Choose(Grid(list), no);
+                Assert.Contains("该账户没有[审核采购入库单]权限，操作被取消", Answered(() => FindButton(list, "btnApprove").PerformClick()));
+                Check();
+                Assert.Equal("0", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = " + no)));
+                Assert.Equal(0m, Convert.ToDecimal(Scalar("select coalesce(sum(PureQtyBal), 0) from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 70: an approved fitting receipt opened from 入库清单 by a double click is taken back by its page's
+        /// 反审核 (its lines carry the item's 规格型号, which the page's stock check reads), its balance back to nothing.</summary>
+        [Fact]
+        public void AnApprovedFittingReceiptIsTakenBackFromItsPage()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string warehouse = AddWarehouse(main, "配件三仓", "配件");
+                MakeMaterial(main, "Parts", "F8", "F8-01");
+                Control list = Open(main, "入库清单");
+                string no = AddFittingReceipt(list, "配件三仓", "F8-01");
+                DataGridView grid = Grid(list);
+                Choose(grid, no);
+                FindButton(list, "btnApprove").PerformClick();
+                Check();
+                Assert.Equal(20m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
+                grid = Grid(list);
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["StockBillName"].Index, Choose(grid, no)) });
+                Check();
+                UIBill opened = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
+                FindButton(opened, "UnApprove").PerformClick();
+                Check();
+                Assert.Equal("0", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = " + no)));
+                Assert.Equal(0m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
+                main.Close();
+            }
+        }
+
+        /// <summary>A fitting receipt of 20 of the item into the warehouse added by the list's 新增配件入库 and saved: its number.</summary>
+        private string AddFittingReceipt(Control list, string warehouse, string item)
+        {
+            WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+            {
+                DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", item);
+                TypeCell(lines, 0, "PureQty", "20");
+                Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", warehouse);
+                TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                FindButton(bill, "AddSubmit").PerformClick();
+            });
+            FindButton(list, "btnAddFitting").PerformClick();
+            Check();
+            return Convert.ToString(Scalar("select max(StockBillNo) from dbo.IMStockBillHeader"));
+        }
+
+        /// <summary>The list's row of the bill made its current row: its index.</summary>
+        private static int Choose(DataGridView grid, string no)
+        {
+            int row = Array.IndexOf(Column(grid, "StockBillNo"), no);
+            grid.CurrentCell = grid.Rows[row].Cells["StockBillName"];
+            return row;
         }
 
 
