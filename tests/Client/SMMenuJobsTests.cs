@@ -435,5 +435,56 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>原材料 (a dialog of FrmMain's) the active form: its tree's root clicked and a series added by the add-series
+        /// dialog's OK leave no query's progress box open, and the dialog closes.</summary>
+        [Fact]
+        public void TheActiveMaterialsLeaveNoProgressBox()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Form add = null;
+                InMaterials(main, materials =>
+                {
+                    ActivateAsAWindowManager(materials.FindForm());
+                    ZalveZa.UIBase_Perm.Controls.BDNCodePage_tv tree = materials.Controls.Find("tvList", true).OfType<ZalveZa.UIBase_Perm.Controls.BDNCodePage_tv>().First(t => t.Visible);
+                    tree.tvList.SelectedNode = tree.tvList.Nodes[0];
+                    WhenDialogShows<ZalveZa.UIBase_Perm.Controls.BDAddNewNCode>(page =>
+                    {
+                        add = page.FindForm();
+                        ActivateAsAWindowManager(add);
+                        TextBox name = page.Controls.Find("txtName", true).OfType<TextBox>().Single();
+                        name.Focus();
+                        foreach (char key in "S63")
+                            typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                                .Invoke(name, new object[] { Message.Create(name.Handle, 0x102, (IntPtr)key, IntPtr.Zero) });
+                        Press(page, "btnOK");
+                    });
+                    FindButton(tree, "btnAddChildNode").PerformClick();
+                    Check();
+                    Assert.Equal("S63", tree.tvList.SelectedNode.Text);
+                });
+                Assert.False(add.Visible);
+                Assert.Empty(Application.OpenForms.OfType<ZalveZa.UIBase.frmProcess>());
+                main.Close();
+            }
+        }
+
+        /// <summary>The form's window given the keyboard focus, as a window manager does to the window it makes active: the test
+        /// display has none (Form.Activate only asks one), and Mono then takes the focused window's form as the active form.</summary>
+        private static void ActivateAsAWindowManager(Form form)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            XSetInputFocus(display, form.Handle, 2, IntPtr.Zero);
+            XCloseDisplay(display);
+            Assert.Same(form, Form.ActiveForm);
+        }
+
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern IntPtr XOpenDisplay(IntPtr name);
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+        [System.Runtime.InteropServices.DllImport("libX11")]
+        private static extern int XCloseDisplay(IntPtr display);
     }
 }

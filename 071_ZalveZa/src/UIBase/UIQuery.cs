@@ -559,7 +559,7 @@ namespace ZalveZa.UIBase
         {
             try
             {
-                this._fmTSProcess.Close();
+                this._fmTSProcess.Dispose();
             }
             catch
             {
