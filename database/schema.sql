@@ -4594,11 +4594,13 @@ go
 -- SMInvoiceHeader4Gathering_q, object 10008). Each page adds its stage's filter (QueryFilterString.Filter4...) to the
 -- query of its object's select type (10005 / 10007 / 10008): the order headers with their customer's name and their
 -- lines' totals (the quantity, planned when every line is, the least stock-in status) and the share received, which
--- the collection list shows as its progress column (GathingStatusProcess, a share of 1).
+-- the collection list shows as its progress column (GathingStatusProcess, a share of 1); the order's PreferenceBill and
+-- the other receipt's number (none: the lists hold orders only), which the collection list's double-click reads.
 create view dbo.SMInvoiceHeader4List as
 select h.InvoiceNo, h.InvoiceName, h.BillDate, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, h.Description, h.BDBillClassID,
 	h.BillVersionDone, h.ApproveStatus, h.IsClosed, h.IsCompleted, h.IsCanceled, h.IsAllowProduce, h.ProduceMode, h.IsAllowOutStock,
 	h.GatheringStatus, h.OriginalInvoiceAmount, h.OriginalReceivedAmount, h.OriginalGenReceivedAmount, h.CustomerRequireDate,
+	h.PreferenceBill, cast(null as bigint) as OtherReceiveNo,
 	(select sum(d.InvoiceQty) from dbo.SMInvoiceDetail d where d.InvoiceNo = h.InvoiceNo) as InvoiceQty,
 	(select min(case when d.IsPlanned = 1 then 1 else 0 end) from dbo.SMInvoiceDetail d where d.InvoiceNo = h.InvoiceNo) as IsPlanned,
 	(select min(isnull(d.InStockStatus, 0)) from dbo.SMInvoiceDetail d where d.InvoiceNo = h.InvoiceNo) as InStockStatus,
@@ -10202,6 +10204,29 @@ from (	select 7 as ShowSeq, 'ItemAttrib1' as FieldName, N'长度' as FieldCaptio
 where not exists ( select 1 from dbo.ERP_BizResult r where r.BizObjID = 10155 and r.FieldName = f.FieldName )
 insert dbo.ERP_PromptFieldRelation4Result ( BizObjID, FieldName, PromptActionType, PromptOrgField, PromptDstField, DataType )
 select BizObjID, 'ItemNCode', 0, 'SndUOMID', 'SndUOMID', 't_ID' from ( select 10149 as BizObjID union all select 10155 ) o
+go
+
+-- SM's lists that open the double-clicked row's bill by their results' own handlers (issue 71): the door orders
+-- (30001 and 30036 over 10000), the sales orders (30003, 10004), the orders to stock in (30006, 10007) and to collect
+-- (30007, 10008), the receipts (30015 / 30064 / 30102, 10010), the orders to change (30023, 10099), the production
+-- progress (30027, 10123) and the stock-outs (30038, 10222): no edit image column of the generic list. The reservation
+-- orders' result (30004, 10005) answers a double-click on the require date only; its order opens by the generic list's
+-- edit page, the door order bill (30002) over 10000 as the query's OnUICreateEdit names it.
+update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID in ( 10000, 10004, 10007, 10008, 10010, 10099, 10123, 10222 )
+update dbo.ERP_BizObj set EditPageType = 30002 where BizObjID = 10005
+-- The door order bill (30002) opens an order in its state (PresentationEdit.OnChangeBillStatus: _Approved,
+-- _VersionDone, _Completed, _Canceled), whose fields' visibility and read-only columns the field adapter reads
+-- (AdapterFieldBase.ResetPageStatus / Reset4Confirm): shown as in view, read-only.
+alter table dbo.ERP_BizMaintenance add Visible_Approved t_ID not null default 0
+alter table dbo.ERP_BizMaintenance add Visible_VersionDone t_ID not null default 0
+alter table dbo.ERP_BizMaintenance add Visible_Completed t_ID not null default 0
+alter table dbo.ERP_BizMaintenance add Visible_Canceled t_ID not null default 0
+alter table dbo.ERP_BizMaintenance add ReadOnly_Approved t_ID not null default 1
+alter table dbo.ERP_BizMaintenance add ReadOnly_VersionDone t_ID not null default 1
+alter table dbo.ERP_BizMaintenance add ReadOnly_Completed t_ID not null default 1
+alter table dbo.ERP_BizMaintenance add ReadOnly_Canceled t_ID not null default 1
+go
+update dbo.ERP_BizMaintenance set Visible_Approved = Visible_View, Visible_VersionDone = Visible_View, Visible_Completed = Visible_View, Visible_Canceled = Visible_View
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

@@ -52,6 +52,7 @@ namespace ZalveZa.SM.Adapter
         public SMInvoiceHeader4PriceApprove_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid, SMInvoiceHeader4PriceApprove_Criteria criteria, SMInvoiceHeader4PriceApprove_q page)
             : base(dataGrid)
         {
+            grdMain.CellDoubleClick += grdMain_CellDoubleClick;
             // The page's designer piece that set up its customer list is lost: the list gets the price-approval search
             // area (Bill4PriceApprove), which its filter string is read from.
             customerListView.BeginInitEditor(Controls.CustomerListViewModel.CustomerListViewType.Bill4PriceApprove);

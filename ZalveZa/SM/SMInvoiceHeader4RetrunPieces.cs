@@ -19,6 +19,7 @@ namespace ZalveZa.SM.Adapter
         public SMInvoiceHeader4Retrun_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid, CustomerListView customerListView)
             : base(dataGrid)
         {
+            grdMain.CellDoubleClick += grdMain_CellDoubleClick;
             cus = customerListView;
             cus.BeginInitEditor(Controls.CustomerListViewModel.CustomerListViewType.Return);
             cus.QueryFilterEvent += new Controls.CustomerListViewModel.QueryFilterEventHandle(cus_QueryFilterEvent);

@@ -30,6 +30,7 @@ namespace ZalveZa.SM.Adapter
         public SMInvoiceHeaderDoor_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            grdMain.CellDoubleClick += grdMain_CellDoubleClick;
         }
 
         public SMInvoiceHeaderDoor_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid, Controls.CustomerListView customerListView, SMInvoiceHeaderDoor_q page)

@@ -187,6 +187,30 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>A double-click on an order's row opens that order's bill (30002) by the list's own handler, its number
+        /// shown: one page, with no box (the list's generic edit page, which the order object has none of, not opened).</summary>
+        [Fact]
+        public void DoorOrderListOpensTheDoubleClickedOrder()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, BillDate, CustomerNCodeID, Description ) values ( 8705, N'SO-M5', '2026-12-10', 55, N'双击订单' )");
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => Press(criteria, "btnConfirm"));
+                Control page = OpenMenu(main, "门类销售订单");
+                DataGridView list = Grid(page);
+                int row = Array.IndexOf(Column(list, "Description"), "双击订单"), tabs = main.TabApp.TabPages.Count;
+                string number = null;
+                WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill => number = FindEditor(bill, "InvoiceName").Text.TrimEnd());
+                list.CurrentCell = list.Rows[row].Cells["Description"];
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(list, new object[] { new DataGridViewCellEventArgs(list.Columns["Description"].Index, row) });
+                Check();
+                Assert.Equal("SO-M5", number);
+                Assert.Equal(tabs, main.TabApp.TabPages.Count);
+                main.Close();
+            }
+        }
+
         /// <summary>An approved order of a customer allowed out of stock with a profile line: 可发货订单, the line's "all"
         /// checked and 生成型材出库单 pressed, opens the profile stock-out bill as a dialog with the line; saved there, the bill
         /// holds the order's customer and line, and the list reads the line's quantity back as dispatched.</summary>

@@ -26,6 +26,7 @@ namespace ZalveZa.SM.Adapter
         public ModifyBillCenter_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            grdMain.CellDoubleClick += grdMain_CellDoubleClick;
         }
         void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {

@@ -38,6 +38,7 @@ namespace ZalveZa.SM.Adapter
         public SMInvoiceHeader4Gathering_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
 		{
+            grdMain.CellDoubleClick += grdMain_CellDoubleClick;
 		}
 
         #region 窗体属性

@@ -19,6 +19,7 @@ namespace ZalveZa.SM.Adapter
         public SMInvoiceHeader4InStock_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            grdMain.CellDoubleClick += grdMain_CellDoubleClick;
         }
         #region 下拉框数据
 

@@ -19,6 +19,7 @@ namespace ZalveZa.SM.Adapter
         public SMInvoiceHeader4PrintHeaderNo_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            grdMain.CellDoubleClick += grdMain_CellDoubleClick;
         }
         #region 私有自定义的方法
 

@@ -29,6 +29,7 @@ namespace ZalveZa.SM.Adapter
         public SMInvoiceHeader4Subscription_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            grdMain.CellDoubleClick += grdMain_CellDoubleClick;
         }
         private bool m_IsSOControllInvoice = true;
 

@@ -28,6 +28,7 @@ namespace ZalveZa.SM.Adapter
         public SMInvoiceHeader4WorkProcess_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            grdMain.CellDoubleClick += grdMain_CellDoubleClick;
         }
 
         private bool hadUpdated

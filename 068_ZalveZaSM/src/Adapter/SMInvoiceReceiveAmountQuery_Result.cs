@@ -20,6 +20,7 @@ namespace ZalveZa.SM.Adapter
         public SMInvoiceReceiveAmountQuery_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            grdMain.CellDoubleClick += grdMain_CellDoubleClick;
         }
         private void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {

@@ -52,11 +52,11 @@ InvoiceNo = " + invoiceKey.ToString();
                     int isAllowProduce = 0;
                     int approveStatus = 0;
                     int billVersionDone = 0;
-                    // A null or blank flag counts as 0. Any other text must be an integer, or
-                    // int.Parse throws.
+                    // A null or blank flag counts as 0. IsAllowProduce is a bit (read as a bool); any other
+                    // text must be an integer, or int.Parse throws.
                     if (masterDrCurrent["IsAllowProduce"] != DBNull.Value && masterDrCurrent["IsAllowProduce"].ToString().Trim() != "")
                     {
-                        isAllowProduce = int.Parse(masterDrCurrent["IsAllowProduce"].ToString().Trim() + "");
+                        isAllowProduce = Convert.ToInt32(masterDrCurrent["IsAllowProduce"]);
                     }
                     if (masterDrCurrent["ApproveStatus"] != DBNull.Value && masterDrCurrent["ApproveStatus"].ToString().Trim() != "")
                     {

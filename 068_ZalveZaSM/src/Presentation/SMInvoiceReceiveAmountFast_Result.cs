@@ -19,6 +19,7 @@ namespace ZalveZa.SM.Presentation
         public SMInvoiceReceiveAmountFast_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            grdMain.CellDoubleClick += grdMain_CellDoubleClick;
         }
         private void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
