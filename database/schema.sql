@@ -8174,8 +8174,7 @@ go
 -- header's IsBalanced, BalanceStatus and TicketHeaderID (the bill's settlement and the summary bill it was made from).
 -- The approval leaves the page in view (EV: the fields read-only), where the take-back is offered; the take-back
 -- puts it back to edit (SE), as a bill opened for edit offers both. (The page never takes the _Approved state: the
--- bill's record carries no BillVersionDone, and that state's field columns, Visible_/ReadOnly_Approved, which the field
--- adapter reads, are not in ERP_BizMaintenance.)
+-- bill's record carries no BillVersionDone.)
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10237, 3, 'btnApprove', N'审核', 'RF&SP-1014303&EV', 1, 1, 0, 0, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
