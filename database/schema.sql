@@ -4516,7 +4516,7 @@ create view dbo.ST_v_StockTradeCollectionDetail as
 select d.StockBillDetailID, d.StockBillNo, h.StockBillName as BillCoding, h.BillDate, y.FiscalYear, p.FiscalPeriod, p.DateFrom, p.DateTo,
 	h.BDBillClassID, t.BDBillClassName, t.StockInOutMode, h.IsRedBill, c.NCode as ItemNCode, c.NCodeName as ItemNCodeName, i.ItemType, i.ItemModel,
 	d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.ItemBatch, d.PureQty, d.SndPureQty, d.CostPrice,
-	d.TotalAmount, u.UOM as SndUOM, w.NCode as WarehouseNCode, l.NCode as LocationNCode, 0 as StockWarehouseType
+	d.TotalAmount, u.UOM as SndUOM, w.NCode as WarehouseNCode, l.NCode as LocationNCode, 0 as StockWarehouseType, h.StockBillType
 from dbo.IMStockBillDetail d inner join dbo.IMStockBillHeader h on h.StockBillNo = d.StockBillNo
 	left join dbo.MMUOM u on u.UOMID = d.SndUOMID
 	inner join dbo.BDBillClass t on t.BDBillClassID = h.BDBillClassID
@@ -10202,6 +10202,19 @@ from (	select 7 as ShowSeq, 'ItemAttrib1' as FieldName, N'长度' as FieldCaptio
 where not exists ( select 1 from dbo.ERP_BizResult r where r.BizObjID = 10155 and r.FieldName = f.FieldName )
 insert dbo.ERP_PromptFieldRelation4Result ( BizObjID, FieldName, PromptActionType, PromptOrgField, PromptDstField, DataType )
 select BizObjID, 'ItemNCode', 0, 'SndUOMID', 'SndUOMID', 't_ID' from ( select 10149 as BizObjID union all select 10155 ) o
+go
+
+-- issue 71: lists whose result opens the double-clicked row by its own handler (hooked in its constructor): the stock-in
+-- and stock-out bills (20054, 20069: StockBillHeader_Result, the bill on its kind's page), the in/out collection (492:
+-- ItemInOutCollectionNew_Result, the row's item's stock book), the stock book (420: StockDeskBook_Result, the row's bill)
+-- and the payment manager's invoices (10206: RPInvoiceHeader_Result, nothing); no edit image column of the generic list,
+-- whose open would give a second page or, where the object names no edit page, an error box.
+update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID in ( 20054, 20069, 492, 420, 10206 )
+-- The stock book's lines (dbo.ST_v_StockTradeCollectionDetail) carry their bill's kind (StockBillType), by which the
+-- row's bill opens. The stock book that the in/out collection's row opens (FromPage_HiddenCriteria) hides its 过滤
+-- (StockDeskBook_Button): the button, the criteria dialog (OF).
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 420, 1, 'btnFilter', N'过滤', 'OF', 1, 1, 1, 1, 1, 1 )
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

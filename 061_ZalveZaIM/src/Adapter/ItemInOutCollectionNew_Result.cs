@@ -19,6 +19,7 @@ namespace ZalveZa.IM.Adapter
         public ItemInOutCollectionNew_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            this.grdMain.CellDoubleClick += new DataGridViewCellEventHandler(grdMain_CellDoubleClick);
         }
 
         private ItemInOutCollectionNew_Criteria criteria;
@@ -97,10 +98,10 @@ namespace ZalveZa.IM.Adapter
                     // not throw.
                     string strItemBatch = Convert.ToString(grdMain["ItemBatch", e.RowIndex].Value).TrimEnd();
 
-                    // FiscalYearPeriod is split on '.', and the first segment is taken as the year
+                    // FiscalYearPeriod is split on '-', and the first segment is taken as the year
                     // and the second as the period; the period goes through Convert.ToInt32 so a
-                    // value such as "2.05" passes "05" on as "5".
-                    strSegments = strTemp.Split(new char[] { '.' });
+                    // value such as "2026-05" passes "05" on as "5".
+                    strSegments = strTemp.Split(new char[] { '-' });
 
                     // The detail page gets the same item code and the same year and period as both
                     // the range start and the range end, so it opens on exactly this row's item
@@ -113,8 +114,8 @@ namespace ZalveZa.IM.Adapter
                                                         "ItemNCodeTO", strItemNCode,
                                                         "FiscalYear", strSegments[0],
                                                         "FiscalPeriod", Convert.ToInt32(strSegments[1]).ToString(),
-                                                        "FiscalYearTO", strSegments[0],
-                                                        "FiscalPeriodTO", Convert.ToInt32(strSegments[1]).ToString(),
+                                                        "FiscalYearTo", strSegments[0],
+                                                        "FiscalPeriodTo", Convert.ToInt32(strSegments[1]).ToString(),
                                                         "IMBookDivideAttribute", iDisplayShareBookBatch.ToString().TrimEnd(),
                                                         "IMBookDivideBatch", iDisplayShareBookDivideBatch.ToString().TrimEnd(),
                                                         "DisplaySndQty", iDisplaySndQty.ToString().TrimEnd(),

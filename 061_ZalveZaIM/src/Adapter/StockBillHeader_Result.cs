@@ -23,6 +23,7 @@ namespace ZalveZa.IM.Adapter
 	     public StockBillHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
 	         : base(dataGrid)
 	     {
+	         this.grdMain.CellDoubleClick += new DataGridViewCellEventHandler(grdMain_CellDoubleClick);
 	     }
 
             /// <summary>

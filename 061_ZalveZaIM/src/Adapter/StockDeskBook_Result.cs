@@ -22,6 +22,7 @@ namespace ZalveZa.IM.Adapter
 	    public StockDeskBook_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
 	        : base(dataGrid)
 	    {
+	        this.grdMain.CellDoubleClick += new DataGridViewCellEventHandler(grdMain_CellDoubleClick);
 	    }
 
 		/// <summary>

@@ -9,6 +9,7 @@ namespace ZalveZa.RP.Adapter
         public RPInvoiceHeader_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            this.grdMain.CellDoubleClick += new DataGridViewCellEventHandler(grdMain_CellDoubleClick);
         }
 
         private void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
