@@ -95,15 +95,15 @@ namespace Tests.Client
                 int row = Array.IndexOf(Column(grid, "StockBillName"), name);
                 Assert.True(row >= 0);
                 grid.CurrentCell = grid.Rows[row].Cells["StockBillName"];
-                // read back: a double click on the bill opens it in the fitting bill page
+                // read back: a double click on the bill opens it in the fitting bill page (a dialog, as the list's result opens it)
+                string[] readBack = null;
+                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(opened => readBack = new[] { FindEditor(opened, "Description").Text.TrimEnd(),
+                    FindEditor(opened, "SupplierNCodeID").Text, FindEditor(opened, "WarehouseNCodeID").Text }
+                    .Concat(Column(opened.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCode").Where(c => c != "")).ToArray());
                 typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["StockBillName"].Index, row) });
                 Check();
-                UIBill opened = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
-                Assert.Equal("采购到货", FindEditor(opened, "Description").Text.TrimEnd());
-                Assert.Equal(new[] { "供应商甲", "配件仓" }, new[] { FindEditor(opened, "SupplierNCodeID").Text, FindEditor(opened, "WarehouseNCodeID").Text });
-                Assert.Equal(new[] { "F-1201" }, Column(opened.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCode").Where(c => c != "").ToArray());
-                main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().Single(t => t.Controls[0] == list);
+                Assert.Equal(new[] { "采购到货", "供应商甲", "配件仓", "F-1201" }, readBack);
                 FindButton(list, "btnApprove").PerformClick();
                 Check();
                 Assert.Equal("2", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = " + no)));
@@ -234,11 +234,10 @@ namespace Tests.Client
                 Check();
                 Assert.Equal(20m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
                 grid = Grid(list);
+                // the bill opens as a dialog (the list's result opens it on its kind's page)
+                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(opened => FindButton(opened, "UnApprove").PerformClick());
                 typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["StockBillName"].Index, Choose(grid, no)) });
-                Check();
-                UIBill opened = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
-                FindButton(opened, "UnApprove").PerformClick();
                 Check();
                 Assert.Equal("0", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = " + no)));
                 Assert.Equal(0m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
