@@ -7096,14 +7096,15 @@ go
 
 -- IM (061): the item in/out collection (page 38009, ItemInOutCollectionNew_q, object 492 as the new stock manager's
 -- btnItemInOutStock opens it): the framework's summary query (ERPBizObjBase.BuildAggregateParms, WS_Aggregate) over
--- select type 1014525, the stock book's periods (dbo.IMStockBook) with their dates, the in as SumIn*, the out as SumOut*
+-- select type 1014525, the stock book's periods (dbo.IMStockBook; FiscalYearPeriod as year.period, which the result's
+-- double-click splits) with their dates, the in as SumIn*, the out as SumOut*
 -- and the closing as End* (the book keeps no count differences: ProfitAndLoss* read as empty). The criteria's hidden
 -- rows are the ones its PrepareCriteria configures as the summary's groups (the period, the item, the prices) and sums
 -- (the quantities and amounts); its editors take ColumnWidth 2 (the criteria panel spans half of it: 1 would span none and
 -- its layout divide by zero). The result's rows are the columns its grid sets up, the item code the one its totals' text
 -- shows in, its groups' subtotal texts in the group's own column.
 create view dbo.IMItemInOutCollectionQuery as
-select convert(nvarchar(10), b.FiscalYear) + N'-' + convert(nvarchar(10), b.FiscalPeriod) as FiscalYearPeriod, p.DateFrom, p.LessThanDate,
+select convert(nvarchar(10), b.FiscalYear) + N'.' + convert(nvarchar(10), b.FiscalPeriod) as FiscalYearPeriod, p.DateFrom, p.LessThanDate,
 	b.WarehouseNCodeID, w.NCode as WarehouseNCode, w.NCodeName as WarehouseNCodeName, b.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName,
 	b.ItemAttrib1, b.ItemAttrib2, b.ItemAttrib3, b.ItemAttrib4, b.ItemAttrib5, b.ItemAttrib6, b.ItemBatch,
 	b.StartPureQty, b.StartSndPureQty, b.StartTotalAmount, b.InPureQty as SumInPureQty, b.InSndPureQty as SumInSndPureQty,

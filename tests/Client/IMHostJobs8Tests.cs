@@ -75,7 +75,7 @@ namespace Tests.Client
                 finally { ZalveZa.PageCommon.CommonHelper.ResetItemAttribConfig(); }
                 Check();
                 // the item's period over both warehouses (opening, in, out, closing), the period's subtotal and the total
-                Assert.Equal(new[] { "2026-5 框料91 163 10 6 167", "2026-5合计  163 10 6 167", "  163 10 6 167" }, ((DataView)Grid((Control)page).DataSource).Cast<DataRowView>().Select(r => r["FiscalYearPeriod"] + " " + r["ItemNCodeName"] + " "
+                Assert.Equal(new[] { "2026.5 框料91 163 10 6 167", "2026.5合计  163 10 6 167", "  163 10 6 167" }, ((DataView)Grid((Control)page).DataSource).Cast<DataRowView>().Select(r => r["FiscalYearPeriod"] + " " + r["ItemNCodeName"] + " "
                     + string.Join(" ", new[] { "StartPureQty", "SumInPureQty", "SumOutPureQty", "EndPureQty" }.Select(c => Convert.ToDecimal(r[c]).ToString("0")))).ToArray());
                 main.Close();
             }

@@ -98,10 +98,10 @@ namespace ZalveZa.IM.Adapter
                     // not throw.
                     string strItemBatch = Convert.ToString(grdMain["ItemBatch", e.RowIndex].Value).TrimEnd();
 
-                    // FiscalYearPeriod is split on '-', and the first segment is taken as the year
+                    // FiscalYearPeriod is split on '.', and the first segment is taken as the year
                     // and the second as the period; the period goes through Convert.ToInt32 so a
-                    // value such as "2026-05" passes "05" on as "5".
-                    strSegments = strTemp.Split(new char[] { '-' });
+                    // value such as "2.05" passes "05" on as "5".
+                    strSegments = strTemp.Split(new char[] { '.' });
 
                     // The detail page gets the same item code and the same year and period as both
                     // the range start and the range end, so it opens on exactly this row's item
