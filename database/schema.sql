@@ -8185,8 +8185,8 @@ go
 -- toolbar: btnAddFitting (StockBillHeader_Query's custom action) opens a new fitting purchase receipt (38005 over
 -- object 10164, class 102, as the list's OnUICreateEdit opens a fitting bill of that class), btnApprove and btnUnApprove
 -- (the actions its result checks the rights of, VCV first: the operation of each chosen bill's class, refused by its
--- name) send the chosen bills to 1014303 and 1014304; its edit page (a double
--- click on a bill) the fitting bill page. The receipt's fields and lines (object 10165) are the stock count's fitting
+-- name) send the chosen bills to 1014303 and 1014304; its edit page the fitting bill page (a double click on a bill
+-- opens it on its kind's page by the result's own handler). The receipt's fields and lines (object 10165) are the stock count's fitting
 -- bill's (10237, 10238), its save, approve and take-back buttons theirs; a new number's prefix comes from its class
 -- (102, the purchase receipts; the other classes are in the section of RP's tables).
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 102, N'采购入库', 1, 'CG', 'IMStockBillHeaderQuery' )
