@@ -10244,6 +10244,16 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 420, 1, 'btnFilter', N'过滤', 'OF', 1, 1, 1, 1, 1, 1 )
 go
 
+-- issue 77: an advance receipt (30025 over object 10104) reopened from 收款单 names its customer: its record (select type
+-- 10104, which the receipts' list and bills read too) is the receipt's header with its customer's name, the column its
+-- customer field shows (TSInitTextColumn), as the payment bill's record names its supplier (RPPaymentBillQuery).
+create view dbo.RPReceiveHeaderQuery as
+select h.*, c.NCodeName as CustomerNCodeName from dbo.RPReceiveHeader h left join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID
+go
+update dbo.ERP_SPType set SPName = 'RPReceiveHeaderQuery' where SPType = 10104
+update dbo.ERP_BizMaintenance set TSInitTextColumn = 'CustomerNCodeName' where BizObjID = 10104 and FieldName = 'CustomerNCodeID'
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

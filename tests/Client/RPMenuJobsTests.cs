@@ -545,5 +545,38 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>收款单 (the first menu row, 30015 over object 10010): a 预收款 (30025 over 10104) of 100 for Cust One, chosen
+        /// from its customer list, saved and closed, is reopened by its row's double-click naming its customer.</summary>
+        [Fact]
+        public void AnAdvanceReceiptReopenedFromTheReceiptsNamesItsCustomer()
+        {
+            using (FrmMain main = LogIn())
+            {
+                FindButton(Open(main, "客户"), "btnOpenAdd").PerformClick();
+                Control customer = Page<ZalveZa.BD.NCode_d>(main);
+                TypeKeys(FindEditor(customer, "NCodeName"), "Cust One");
+                FindButton(customer, "AddSubmitOnly").PerformClick();
+                main.MenuMain.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "收款单").PerformClick();
+                Control list = Page<ZalveZa.SM.SMInvoiceReceiveAmount_q>(main);
+                WhenDialogShows<ZalveZa.SM.SMInvoiceAdvanceReceive_d>(receipt =>
+                {
+                    Pick(FindEditor(receipt, "CustomerNCodeID"), "NCodeName", "Cust One");
+                    TypeKeys(FindEditor(receipt, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    TypeKeys(FindEditor(receipt, "OriginalReceiveAmount"), "100");
+                    FindButton(receipt, "AddSubmit").PerformClick();
+                });
+                FindButton(list, "btnAdvanceGathering").PerformClick();
+                Check();
+                string shown = null;
+                WhenDialogShows<ZalveZa.SM.SMInvoiceAdvanceReceive_d>(receipt => shown = FindEditor(receipt, "CustomerNCodeID").Text);
+                DataGridView grid = Grid(list);
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["ReceiveName"].Index, Array.FindIndex(Column(grid, "ReceiveName"), n => n.StartsWith("BILL"))) });
+                Check();
+                Assert.Equal("Cust One", shown);
+                main.Close();
+            }
+        }
     }
 }
