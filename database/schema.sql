@@ -10244,6 +10244,39 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 420, 1, 'btnFilter', N'过滤', 'OF', 1, 1, 1, 1, 1, 1 )
 go
 
+-- issue 77: the lists of 订单变更 (30023 over object 10099, select type 80300), 生产进度 (30027 over 10123) and 出库单 (30038
+-- over 10222) show the columns their select types give, as the door orders' list (10000) shows them; the rows' keys their
+-- results read (InvoiceNo, InvoiceDetailID, OutStockHeaderNo) are the lists' hidden columns. The order that 订单变更's result
+-- opens on the door order bill (30002 over 10099, ModifyBillCenter_Result) has the bill buttons of 10000 that the bill's
+-- button adapter reads (SMInvoiceDetailDoor_Button: 取消生产 unguarded) and 10000's fields, the order's header that its
+-- 保存 (EditSubmit, SM's 1000001) saves as 10000's does.
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select f.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, f.Width, 1, 1, 1, 1, 1, 1, 0
+from (	select 10099 as BizObjID, 1 as ShowSeq, 'InvoiceName' as FieldName, N'订单编号' as FieldCaption, 't_nDesc' as DataType, 100 as Width union all
+	select 10099, 2, 'BillDate', N'订单日期', 't_DTSmall', 100 union all
+	select 10099, 3, 'CustomerNCodeName', N'客户', 't_nDesc', 120 union all
+	select 10099, 4, 'Description', N'说明', 't_nDesc', 200 union all
+	select 10123, 1, 'InvoiceName', N'订单编号', 't_nDesc', 100 union all
+	select 10123, 2, 'CustomerNCodeName', N'客户', 't_nDesc', 120 union all
+	select 10123, 3, 'ItemNCodeName', N'产品', 't_nDesc', 120 union all
+	select 10123, 4, 'CustomBrand', N'品牌', 't_nDesc', 100 union all
+	select 10123, 5, 'InvoiceQty', N'数量', 't_Qty', 80 union all
+	select 10222, 1, 'BillCoding', N'出库单号', 't_nDesc', 100 union all
+	select 10222, 2, 'BillDate', N'出库日期', 't_DTSmall', 100 union all
+	select 10222, 3, 'Description', N'备注', 't_nDesc', 200 ) f
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10099, 1, 'CancelAllowProduce', N'取消生产', null, 1, 1, 0, 0, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10099, 2, 'btnRENVATORConfirm', N'确认', null, 1, 1, 0, 0, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10099, 3, 'btnRENVATORUnConfirm', N'反确认', null, 1, 1, 0, 0, 0, 0 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+values ( 10099, 4, 'EditSubmit', N'保存', 'VF&RF&SMI-1000001&EV', 1, 1, 0, 0, 1, 1 )
+insert dbo.ERP_BizMaintenance ( BizObjID, FieldName, FieldCaption, DataType, DefaultValue, FieldExpression, ExpRelateFields, FormatString, MaxValue, MinValue, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, ShowSeq, ControlType, EditorType, EditorRow, EditorColumn, ColumnWidth, RowHeight, Visible, Visibility, ReadOnly, ReadOnly_Add, ReadOnly_Edit, TextBoxReadOnly, CanBeEmpty, NeedClear, GroupSeq, IsRedBill, ShowEditorTo, MaxLength, HasPrompt, PromptBizObjID, NCodeClassID, PromptStepAllowNotExists, TextAlign, TSValueMember, TSGetFocusMember, TSLostFocusMember, TSInitIDColumn, TSInitCodeColumn, Visible_Add, Visible_Edit, Visible_View, TSInitTextColumn, Visible_Approved, Visible_VersionDone, Visible_Completed, Visible_Canceled, ReadOnly_Approved, ReadOnly_VersionDone, ReadOnly_Completed, ReadOnly_Canceled )
+select 10099, FieldName, FieldCaption, DataType, DefaultValue, FieldExpression, ExpRelateFields, FormatString, MaxValue, MinValue, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, ShowSeq, ControlType, EditorType, EditorRow, EditorColumn, ColumnWidth, RowHeight, Visible, Visibility, ReadOnly, ReadOnly_Add, ReadOnly_Edit, TextBoxReadOnly, CanBeEmpty, NeedClear, GroupSeq, IsRedBill, ShowEditorTo, MaxLength, HasPrompt, PromptBizObjID, NCodeClassID, PromptStepAllowNotExists, TextAlign, TSValueMember, TSGetFocusMember, TSLostFocusMember, TSInitIDColumn, TSInitCodeColumn, Visible_Add, Visible_Edit, Visible_View, TSInitTextColumn, Visible_Approved, Visible_VersionDone, Visible_Completed, Visible_Canceled, ReadOnly_Approved, ReadOnly_VersionDone, ReadOnly_Completed, ReadOnly_Canceled
+from dbo.ERP_BizMaintenance where BizObjID = 10000
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -494,6 +494,54 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>订单变更 (30023 over object 10099) lists an order saved from 门类销售订单 under 订单编号; a double-click on that
+        /// cell opens the order (30002 over 10099) once, with no box, its number shown; its 说明 changed there is saved by 保存.</summary>
+        [Fact]
+        public void OrderChangeOpensTheDoubleClickedOrder()
+        {
+            using (FrmMain main = LogIn())
+            {
+                FindButton(Open(main, "客户"), "btnOpenAdd").PerformClick();
+                Control customer = Page<ZalveZa.BD.NCode_d>(main);
+                TypeKeys(FindEditor(customer, "NCodeName"), "Cust Change");
+                FindButton(customer, "AddSubmitOnly").PerformClick();
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => Press(criteria, "btnConfirm"));
+                Control orders = OpenMenu(main, "门类销售订单");
+                WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill =>
+                {
+                    TypeKeys(FindEditor(bill, "BillDate"), "2026-12-12");
+                    TypeKeys(FindEditor(bill, "Description"), "变更木门订单");
+                    Pick(FindEditor(bill, "CustomerNCodeID"), "NCodeName", "Cust Change");
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                FindButton(orders, "btnAdd").PerformClick();
+                Check();
+                string coding = Convert.ToString(Scalar("select BillCoding from dbo.SMInvoiceHeader where Description = N'变更木门订单'")).TrimEnd();
+
+                DataGridView list = Grid(OpenMenu(main, "订单变更"));
+                DataGridViewColumn number = list.Columns.Cast<DataGridViewColumn>().Single(c => c.Visible && c.HeaderText == "订单编号");
+                int row = Array.IndexOf(Column(list, number.Name), coding), tabs = main.TabApp.TabPages.Count, opened = 0;
+                Assert.Equal("Cust Change", Column(list, "CustomerNCodeName")[row]);
+                string shown = null;
+                WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill =>
+                {
+                    opened = Application.OpenForms.Cast<Form>().Count(f => f.Modal && f.Controls.OfType<ZalveZa.SM.SMInvoiceDetailDoor_b>().Any());
+                    shown = FindEditor(bill, "InvoiceName").Text.TrimEnd();
+                    TypeKeys(FindEditor(bill, "Description"), "已变更订单");
+                    FindButton(bill, "EditSubmit").PerformClick();
+                });
+                list.CurrentCell = list.Rows[row].Cells[number.Index];
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(list, new object[] { new DataGridViewCellEventArgs(number.Index, row) });
+                Check();
+                Assert.Equal(1, opened);
+                Assert.Equal(coding, shown);
+                Assert.Equal(tabs, main.TabApp.TabPages.Count);
+                Assert.Equal("已变更订单", Convert.ToString(Scalar("select Description from dbo.SMInvoiceHeader where BillCoding = N'" + coding + "'")).TrimEnd());
+                main.Close();
+            }
+        }
+
         /// <summary>The form's window given the keyboard focus, as a window manager does to the window it makes active: the test
         /// display has none (Form.Activate only asks one), and Mono then takes the focused window's form as the active form.</summary>
         private static void ActivateAsAWindowManager(Form form)
