@@ -7050,11 +7050,12 @@ values ( 10099, N'订单变更', 'InvoiceNo', 'InvoiceNo', 80300, 80300, 1, 1, 0
 go
 -- SM 068, the orders' work-process progress (page 30027, SMInvoiceHeader4WorkProcess_q, over object 10123, as the
 -- stock-in list's btnWorkProcess opens it: "_BizObjID=10123&CustomCriteria=CustomBrand in (..)"): select type 10123 lists
--- the order lines with their orders, customers and items (the columns the page's filters name); scroll-paged, as the
+-- the order lines with their orders, customers and items (the columns the page's filters name) and the order's type
+-- (PreferenceBill, which its result's double-click hands on); scroll-paged, as the
 -- page lays its columns out by the work procedures when the query's schema is read.
 create view dbo.SMInvoiceDetail4WorkProcess as
 select d.InvoiceDetailID, d.InvoiceNo, h.InvoiceName, h.CustomerNCodeID, c.NCodeName as CustomerNCodeName, d.ItemNCodeID,
-	i.NCodeName as ItemNCodeName, d.CustomBrand, d.InvoiceQty, d.IsPlanned, d.IsClosed, d.InStockStatus, h.IsCompleted
+	i.NCodeName as ItemNCodeName, d.CustomBrand, d.InvoiceQty, d.IsPlanned, d.IsClosed, d.InStockStatus, h.IsCompleted, h.PreferenceBill
 from dbo.SMInvoiceDetail d inner join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
 	left join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID
 	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID
