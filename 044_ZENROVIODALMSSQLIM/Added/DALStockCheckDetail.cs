@@ -80,7 +80,9 @@ set	@StockCheckDetailID = scope_identity()
 
         /// <summary>
         /// Rewrites the line; a changed counted quantity (typed on the count's page) takes its difference to book as the
-        /// line's comparison difference, which the count's 审核 makes its bill's line of (BLLStockCheckHeader.GetStockBill).
+        /// line's comparison difference, which the count's 审核 makes its bill's line of (BLLStockCheckHeader.GetStockBill);
+        /// an unchanged one keeps the line's difference, whatever the page sends again, but for a changed count in the
+        /// second unit (a colour's pieces, whose difference the material count's colour update works out and sends).
         /// </summary>
         public void Update(DALExecuteArgs args, t_BigID StockCheckDetailID, t_BigID StockCheckNo, t_BigID WarehouseNCodeID, t_BigID LocationNCodeID,
             t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3, t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6,
@@ -101,7 +103,7 @@ set WarehouseNCodeID = @WarehouseNCodeID, LocationNCodeID = @LocationNCodeID, It
 	ItemAttrib5 = @ItemAttrib5, ItemAttrib6 = @ItemAttrib6, UOMID = @UOMID, StockBookQty = @StockBookQty, StockCheckQty = @StockCheckQty,
 	SndUOMID = @SndUOMID, SndStockBookQty = @SndStockBookQty, SndStockCheckQty = @SndStockCheckQty, Description = @Description,
 	IsLockRate = @IsLockRate, StockBillUOMID = @StockBillUOMID, StockBookComQty = @StockBookComQty, StockCheckComQty = @StockCheckComQty,
-	StockDiffComQty = case when @StockCheckQty = StockCheckQty then @StockDiffComQty else @StockCheckQty - @StockBookQty end, SndUOMRate = @SndUOMRate, StockBookPrice = @StockBookPrice, StockCheckPrice = @StockCheckPrice,
+	StockDiffComQty = case when @StockCheckQty = StockCheckQty then case when @SndStockCheckQty <> SndStockCheckQty then @StockDiffComQty else StockDiffComQty end else @StockCheckQty - @StockBookQty end, SndUOMRate = @SndUOMRate, StockBookPrice = @StockBookPrice, StockCheckPrice = @StockCheckPrice,
 	StockBookAmount = @StockBookAmount, StockCheckAmount = @StockCheckAmount, StockDiffAmount = @StockDiffAmount,
 	ChangedBy = @LoginName, ChangeTime = getdate()
 where StockCheckDetailID = @StockCheckDetailID

@@ -293,5 +293,137 @@ namespace Tests.Client
             }
             return said ?? "";
         }
+
+        /// <summary>Issue 76: a count whose line is typed as 8 (book 10), saved by its page's 保存 and then approved on the same
+        /// page (Yes to its question, which sends the lines again) makes the gains and losses bill of the count as saved.</summary>
+        [Fact]
+        public void ACountSavedAndThenApprovedOnItsPageMakesTheGainAndLossOfTheSavedCount()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string warehouse = AddWarehouse(main, "盘点仓", "型材");
+                MakeMaterial(main, "Material", "S66", "S66-01");
+                Control bills = Open(main, "入库清单");
+                WhenDialogShows<ZalveZa.IM.StockBillDetailMeterial_b>(bill =>
+                {
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "S66-01");
+                    TypeCell(lines, 0, "ItemAttrib1", "6000");
+                    TypeCell(lines, 0, "ItemAttrib4", "W");
+                    TypeCell(lines, 0, "PureQty", "10");
+                    TypeCell(lines, 0, "SndUOMRate", "6");
+                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "盘点仓");
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                FindButton(bills, "btnAddMeterial").PerformClick();
+                Check();
+                Choose(Grid(bills), Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where WarehouseNCodeID = " + warehouse)));
+                FindButton(bills, "btnApprove").PerformClick();
+                Check();
+
+                // the warehouse's count made in 盘点清单, opened by a double click, its line counted 8 and saved; then 审核
+                Control counts = Open(main, "盘点清单");
+                WhenDialogShows<ZalveZa.IM.StockCheckHeader_add>(add =>
+                {
+                    Pick(FindEditor(add, "WarehouseNCodeID"), "NCodeName", "盘点仓");
+                    FindButton(add, "AddSubmit").PerformClick();
+                });
+                FindButton(counts, "btnOpenAdd").PerformClick();
+                Check();
+                string[] asked = null;
+                System.Data.DataView gain = null;
+                object balance = null;
+                WhenDialogShows<ZalveZa.IM.StockCheckDetail_b>(count =>
+                {
+                    TypeCell(count.Controls.Find("grdChild", true).OfType<DataGridView>().First(), 0, "StockCheckQty", "8");
+                    FindButton(count, "EditSubmit").PerformClick();
+                    asked = AnsweredYes(() => FindButton(count, "btnApprove").PerformClick());
+                    gain = Sql("select d.PureQty from dbo.IMStockBillDetail d inner join dbo.IMStockCheckHeader c on c.ToPlusMinusStockBillNo = d.StockBillNo "
+                        + "where c.WarehouseNCodeID = " + warehouse);
+                    balance = Scalar("select sum(PureQtyBal) from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse);
+                });
+                DataGridView grid = Grid(counts);
+                int row = Array.IndexOf(Column(grid, "StockCheckName"), Convert.ToString(Scalar("select StockCheckName from dbo.IMStockCheckHeader where WarehouseNCodeID = " + warehouse)).TrimEnd());
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["StockCheckName"].Index, row) });
+                Check();
+                Assert.StartsWith("成功生成盈亏单，编码：[YK", asked.Last().Trim());
+                Assert.Equal(new[] { "-2" }, gain.Cast<System.Data.DataRowView>().Select(r => Convert.ToDecimal(r[0]).ToString("0")).ToArray());
+                Assert.Equal(8m, Convert.ToDecimal(balance));
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 76: January of a fitting receipt closed by 结账, a double click on the item's row of 收发存汇总表 (its
+        /// criteria January to January) opens the item's stock book with no error box.</summary>
+        [Fact]
+        public void ADoubleClickInTheInOutCollectionOpensTheItemsStockBook()
+        {
+            using (FrmMain main = LogIn())
+            {
+                AddWarehouse(main, "台账仓", "配件");
+                MakeMaterial(main, "Parts", "F9", "F9-01");
+                string january = DateTime.Today.Year + "-01-15";
+                Control bills = Open(main, "入库清单");
+                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                {
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "F9-01");
+                    TypeCell(lines, 0, "PureQty", "20");
+                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "台账仓");
+                    TypeKeys(FindEditor(bill, "BillDate"), january);
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                FindButton(bills, "btnAddFitting").PerformClick();
+                Check();
+                Choose(Grid(bills), Convert.ToString(Scalar("select max(StockBillNo) from dbo.IMStockBillHeader")));
+                FindButton(bills, "btnApprove").PerformClick();
+                Check();
+                Control close = Open(main, "结账");
+                Assert.Contains("结账操作成功", AnsweredYes(() => FindButton(close, "btnOperation").PerformClick()).Last());
+
+                WhenDialogShows<UICriteria>(criteria =>
+                {
+                    foreach (string field in new[] { "FiscalYear", "FiscalYearTo" }) TypeKeys(FindEditor(criteria, field), DateTime.Today.Year.ToString());
+                    foreach (string field in new[] { "FiscalPeriod", "FiscalPeriodTo" }) TypeKeys(FindEditor(criteria, field), "1");
+                    Press(criteria, "btnConfirm");
+                });
+                Control collection = Open(main, "收发存汇总表");
+                string[] booked = null;
+                WhenDialogShows<ZalveZa.IM.StockDeskBook_q>(book => booked = Column(Grid(book), "InPureQty"));
+                DataGridView grid = Grid(collection);
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["ItemNCode"].Index, Array.IndexOf(Column(grid, "ItemNCodeName"), "F9-01")) });
+                Check();
+                Assert.Contains("20", booked);
+                main.Close();
+            }
+        }
+
+        /// <summary>The texts of the message boxes that <paramref name="act"/> shows, a question answered Yes, others closed.</summary>
+        private static string[] AnsweredYes(Action act)
+        {
+            System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+            Form last = null;
+            System.Threading.Thread.Sleep(150);
+            Application.DoEvents();
+            using (Timer user = new Timer { Interval = 10 })
+            {
+                user.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox") && f.Visible);
+                    if (box == null || box == last) return;
+                    last = box;
+                    texts.Add(string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))));
+                    Button yes = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                    if (yes != null) yes.PerformClick(); else box.Close();
+                };
+                user.Start();
+                act();
+            }
+            return texts.ToArray();
+        }
     }
 }

@@ -534,6 +534,17 @@ namespace ZalveZa.IM.Adapter
 
 			try
 			{
+				// Mono raises BeforeExpand for an expand before the tree's window exists (the book opened from another
+				// page queries before it is shown), which nothing could invoke on: the node is expanded once the window
+				// is made, as Windows expands it
+				if (!treeView.IsHandleCreated)
+				{
+					e.Cancel = true;
+					EventHandler created = null;
+					created = delegate { treeView.HandleCreated -= created; e.Node.Expand(); };
+					treeView.HandleCreated += created;
+					return;
+				}
 				// BeginInvoke defers loading until this handler has returned, so the expand goes
 				// ahead and the children are filled in afterwards; setting e.Cancel inside
 				// BeforeExpandInvoke would have no effect.
