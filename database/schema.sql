@@ -8170,7 +8170,7 @@ go
 -- approve button (btnApprove, as StockBillDetailFitting_b names it) sends the page's record, read from the fields (RF),
 -- to IM's 1014303 (BLLStockBillHeader.IMStockBillHeader_Approve, its StockBillNo the record's column), which marks the
 -- bill approved and posts its lines to the warehouses' balances. A bill's number is in the record the page reads for a
--- bill it opens by its number, not in the record of a bill just added there (only its fields), so the button is offered
+-- bill it opens by its number, and in that of a bill just added there (its hidden field: issue 75); the button is offered
 -- on a bill opened for edit. Its UnApprove (the page's action name) takes the approval back by 1014304, which reads the
 -- header's IsBalanced, BalanceStatus and TicketHeaderID (the bill's settlement and the summary bill it was made from).
 -- The approval leaves the page in view (EV: the fields read-only), where the take-back is offered; the take-back
@@ -10242,6 +10242,13 @@ update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID in ( 20054, 200
 -- (StockDeskBook_Button): the button, the criteria dialog (OF).
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 420, 1, 'btnFilter', N'过滤', 'OF', 1, 1, 1, 1, 1, 1 )
+go
+
+-- issue 75: a stock bill's page carries the bill's number (StockBillNo, its hidden field) in its record (AdapterFieldBase
+-- reads a field without an editor into the record when its Visibility is set), so that a bill just added there, whose
+-- number its save gives back (@StockBillNo) into the record, is taken back (1014304) by its number: a bill not approved
+-- is refused by its status check (BLLBDBill.Bill_UnApproveVerify), with nothing changed.
+update dbo.ERP_BizMaintenance set Visibility = 1 where FieldName = 'StockBillNo' and BizObjID in ( 10237, 10164, 10143, 10150 )
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

@@ -8,8 +8,7 @@ namespace ZENROVIO.DALMSSQLIM
     /// <summary>
     /// 库存单据表头: a stock bill is one dbo.IMStockBillHeader row, its lines dbo.IMStockBillDetail rows
     /// (DALStockBillDetail); an approved bill's lines are posted to the warehouses' balances. Costing and the
-    /// purchase, sales, receivable and outer-order look-ups read tables and rules no file shows; those members
-    /// refuse.
+    /// purchase and outer-order look-ups read tables and rules no file shows; those members refuse.
     /// </summary>
     public class DALStockBillHeader : IDALStockBillHeader
     {
@@ -212,14 +211,21 @@ order by isnull(w.IsSystemDefault, 0) desc, w.NCodeItemID
             throw new NotSupportedException("The bill's purchase lines are not available: no query for them exists.");
         }
 
+        /// <summary>The sales orders the bill's lines come from (their InvoiceNo): their kind, preference and approval.</summary>
         public DataTable GetSmInvoiceHeaderInfo(DALExecuteArgs args, t_BigID StockBillNo)
         {
-            throw new NotSupportedException("The bill's sales orders are not available: no query for them exists.");
+            string sql = @"
+select h.InvoiceNo, h.InvoiceName, h.PreferenceBill, h.InvoiceHeaderType, h.ApproveStatus
+from dbo.SMInvoiceHeader h
+where h.InvoiceNo in ( select d.InvoiceNo from dbo.IMStockBillDetail d where d.StockBillNo = @StockBillNo )
+";
+            return DBHelper.ExecuteQueryUnCommitted(args, sql, BillNo(StockBillNo));
         }
 
+        /// <summary>The other receivables (挂账) made from the bill.</summary>
         public DataTable GetRpOtherReceiveHeaderByStockBillNo(DALExecuteArgs args, t_BigID StockBillNo)
         {
-            throw new NotSupportedException("The bill's other receivables are not available: no query for them exists.");
+            return DBHelper.ExecuteQueryUnCommitted(args, "select * from dbo.RPOtherReceiveHeader where RefStockBillNo = @StockBillNo", BillNo(StockBillNo));
         }
 
         public DataTable GetPTOuterOrderHeader_OrderInStockStatus(DALExecuteArgs args, t_BigID StockBillNo)

@@ -293,5 +293,82 @@ namespace Tests.Client
             }
             return said ?? "";
         }
+
+        /// <summary>Issue 75: a fitting stock-out made in 出库清单 (a dialog as 库存管理's button opens it) and approved there is
+        /// taken back by its 反审核 (the take-back reads the sales orders the bill's lines come from: none), its balance back.</summary>
+        [Fact]
+        public void AFittingStockOutApprovedFromTheStockOutBillsIsTakenBackThere()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string warehouse = AddWarehouse(main, "配件五仓", "配件");
+                MakeMaterial(main, "Parts", "F10", "F10-01");
+                Control list = Open(main, "入库清单");
+                Choose(Grid(list), AddFittingReceipt(list, "配件五仓", "F10-01"));
+                FindButton(list, "btnApprove").PerformClick();
+                Check();
+                string balance = "select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse, no = null;
+                decimal approved = 0m;
+                WhenDialogShows<ZalveZa.IM.IMStockBillHeader_q>(outBills =>
+                {
+                    WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                    {
+                        DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                        ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "F10-01");
+                        TypeCell(lines, 0, "PureQty", "2");
+                        Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "配件五仓");
+                        TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                        FindButton(bill, "AddSubmit").PerformClick();
+                    });
+                    FindButton(outBills, "btnAddOutFitting").PerformClick();
+                    Check();
+                    no = Convert.ToString(Scalar("select max(StockBillNo) from dbo.IMStockBillHeader"));
+                    Choose(Grid(outBills), no);
+                    FindButton(outBills, "btnApprove").PerformClick();
+                    Check();
+                    approved = Convert.ToDecimal(Scalar(balance));
+                    Choose(Grid(outBills), no);
+                    FindButton(outBills, "btnUnApprove").PerformClick();
+                    Check();
+                });
+                FindButton(Open(main, "库存管理"), "btnProduceOutStockList").PerformClick();
+                Check();
+                Assert.Equal(new[] { 18m, 20m }, new[] { approved, Convert.ToDecimal(Scalar(balance)) });
+                Assert.Equal("0", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = " + no)));
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 75: 反审核 on a fitting receipt's page right after its first save (the bill not approved; the item's
+        /// stock, of an approved receipt, enough for its line) is refused by the bill's status check (whose message, 63039,
+        /// the client has no text for), with no box and nothing changed.</summary>
+        [Fact]
+        public void TheTakeBackOnAReceiptsPageRightAfterItsFirstSaveIsRefusedByItsStatusCheck()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string warehouse = AddWarehouse(main, "配件四仓", "配件");
+                MakeMaterial(main, "Parts", "F9", "F9-01");
+                Control list = Open(main, "入库清单");
+                Choose(Grid(list), AddFittingReceipt(list, "配件四仓", "F9-01"));
+                FindButton(list, "btnApprove").PerformClick();
+                Check();
+                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                {
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "F9-01");
+                    TypeCell(lines, 0, "PureQty", "1");
+                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "配件四仓");
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    FindButton(bill, "AddSubmit").PerformClick();
+                    FindButton(bill, "UnApprove").PerformClick();
+                });
+                FindButton(list, "btnAddFitting").PerformClick();
+                Check();
+                Assert.Equal("0", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = (select max(StockBillNo) from dbo.IMStockBillHeader)")));
+                Assert.Equal(20m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
+                main.Close();
+            }
+        }
     }
 }
