@@ -8171,7 +8171,7 @@ go
 -- approve button (btnApprove, as StockBillDetailFitting_b names it) sends the page's record, read from the fields (RF),
 -- to IM's 1014303 (BLLStockBillHeader.IMStockBillHeader_Approve, its StockBillNo the record's column), which marks the
 -- bill approved and posts its lines to the warehouses' balances. A bill's number is in the record the page reads for a
--- bill it opens by its number, not in the record of a bill just added there (only its fields), so the button is offered
+-- bill it opens by its number, and in that of a bill just added there (its hidden field: issue 75); the button is offered
 -- on a bill opened for edit. Its UnApprove (the page's action name) takes the approval back by 1014304, which reads the
 -- header's IsBalanced, BalanceStatus and TicketHeaderID (the bill's settlement and the summary bill it was made from).
 -- The approval leaves the page in view (EV: the fields read-only), where the take-back is offered; the take-back
@@ -10286,6 +10286,13 @@ values ( 10099, 4, 'EditSubmit', N'保存', 'VF&RF&SMI-1000001&EV', 1, 1, 0, 0, 
 insert dbo.ERP_BizMaintenance ( BizObjID, FieldName, FieldCaption, DataType, DefaultValue, FieldExpression, ExpRelateFields, FormatString, MaxValue, MinValue, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, ShowSeq, ControlType, EditorType, EditorRow, EditorColumn, ColumnWidth, RowHeight, Visible, Visibility, ReadOnly, ReadOnly_Add, ReadOnly_Edit, TextBoxReadOnly, CanBeEmpty, NeedClear, GroupSeq, IsRedBill, ShowEditorTo, MaxLength, HasPrompt, PromptBizObjID, NCodeClassID, PromptStepAllowNotExists, TextAlign, TSValueMember, TSGetFocusMember, TSLostFocusMember, TSInitIDColumn, TSInitCodeColumn, Visible_Add, Visible_Edit, Visible_View, TSInitTextColumn, Visible_Approved, Visible_VersionDone, Visible_Completed, Visible_Canceled, ReadOnly_Approved, ReadOnly_VersionDone, ReadOnly_Completed, ReadOnly_Canceled )
 select 10099, FieldName, FieldCaption, DataType, DefaultValue, FieldExpression, ExpRelateFields, FormatString, MaxValue, MinValue, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, ShowSeq, ControlType, EditorType, EditorRow, EditorColumn, ColumnWidth, RowHeight, Visible, Visibility, ReadOnly, ReadOnly_Add, ReadOnly_Edit, TextBoxReadOnly, CanBeEmpty, NeedClear, GroupSeq, IsRedBill, ShowEditorTo, MaxLength, HasPrompt, PromptBizObjID, NCodeClassID, PromptStepAllowNotExists, TextAlign, TSValueMember, TSGetFocusMember, TSLostFocusMember, TSInitIDColumn, TSInitCodeColumn, Visible_Add, Visible_Edit, Visible_View, TSInitTextColumn, Visible_Approved, Visible_VersionDone, Visible_Completed, Visible_Canceled, ReadOnly_Approved, ReadOnly_VersionDone, ReadOnly_Completed, ReadOnly_Canceled
 from dbo.ERP_BizMaintenance where BizObjID = 10000
+go
+
+-- issue 75: a stock bill's page carries the bill's number (StockBillNo, its hidden field) in its record (AdapterFieldBase
+-- reads a field without an editor into the record when its Visibility is set), so that a bill just added there, whose
+-- number its save gives back (@StockBillNo) into the record, is taken back (1014304) by its number: a bill not approved
+-- is refused by its status check (BLLBDBill.Bill_UnApproveVerify), with nothing changed.
+update dbo.ERP_BizMaintenance set Visibility = 1 where FieldName = 'StockBillNo' and BizObjID in ( 10237, 10164, 10143, 10150 )
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
