@@ -211,11 +211,11 @@ order by isnull(w.IsSystemDefault, 0) desc, w.NCodeItemID
             throw new NotSupportedException("The bill's purchase lines are not available: no query for them exists.");
         }
 
-        /// <summary>The sales orders the bill's lines come from (their InvoiceNo): their kind, preference and approval.</summary>
+        /// <summary>The sales orders the bill's lines come from (their InvoiceNo): their preference, kind and approval.</summary>
         public DataTable GetSmInvoiceHeaderInfo(DALExecuteArgs args, t_BigID StockBillNo)
         {
             string sql = @"
-select h.InvoiceNo, h.InvoiceName, h.PreferenceBill, h.InvoiceHeaderType, h.ApproveStatus
+select h.PreferenceBill, h.InvoiceHeaderType, h.ApproveStatus
 from dbo.SMInvoiceHeader h
 where h.InvoiceNo in ( select d.InvoiceNo from dbo.IMStockBillDetail d where d.StockBillNo = @StockBillNo )
 ";
