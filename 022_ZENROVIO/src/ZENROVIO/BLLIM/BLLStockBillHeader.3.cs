@@ -125,6 +125,7 @@ namespace ZENROVIO.BLLIM
                 delegate(DALExecuteArgs transArgs)
                 {
                     mStockBillDetail.DeleteByHeader(transArgs, StockBillNo);
+                    mIMStockBillHeader.Delete(transArgs, StockBillNo);
                 });
         }
 
