@@ -10295,6 +10295,27 @@ go
 update dbo.ERP_BizMaintenance set Visibility = 1 where FieldName = 'StockBillNo' and BizObjID in ( 10237, 10164, 10143, 10150 )
 go
 
+-- issue 81: the stock-in and stock-out bills' lists (20054, 20069) delete (btnDelete: 1014302), cancel (btnCancel: 1014308),
+-- complete (btnComplete: 1014306) and uncomplete (btnUnComplete: 1014307) the chosen bills as they approve them: VCV first
+-- (StockBillHeader_Result checks the operation of each chosen bill's class, refused by its name), then the server action.
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20054, 6, 'btnDelete', N'删除', 'VCV&SA-1014302&RG', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20054, 7, 'btnCancel', N'作废', 'VCV&SA-1014308&RG', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20054, 8, 'btnComplete', N'完成', 'VCV&SA-1014306&RG', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20054, 9, 'btnUnComplete', N'反完成', 'VCV&SA-1014307&RG', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20069, 6, 'btnDelete', N'删除', 'VCV&SA-1014302&RG', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20069, 7, 'btnCancel', N'作废', 'VCV&SA-1014308&RG', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20069, 8, 'btnComplete', N'完成', 'VCV&SA-1014306&RG', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 20069, 9, 'btnUnComplete', N'反完成', 'VCV&SA-1014307&RG', 1, 1, 1, 1, 1, 1 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -1,8 +1,13 @@
 // IM's stock bill approved against the server host process (started as tests/Host/ServerHostTests.cs starts it): a saved
 // fitting stock-in bill (38005 over object 10237, class 103) approved from its page (its approve button: 1014303,
 // BLLStockBillHeader.IMStockBillHeader_Approve, which posts the line to the warehouse's balance), then taken back
-// (UnApprove: 1014304, the line taken off the balance again).
+// (UnApprove: 1014304, the line taken off the balance again). The stock lists' 删除 and 作废 (issue 81: 1014302, 1014308,
+// BLLStockBillHeader.IMStockBillHeader_Delete and Cancel, after the list's check of the operation of the bill's class): an
+// unapproved receipt deleted from 入库清单, an empty stock-out saved by mistake cancelled from 出库清单, after which 结账
+// of its period is no longer refused for it.
 using System;
+using System.Linq;
+using System.Windows.Forms;
 using Tests.Host;
 using Xunit;
 using ZalveZa.BaseType;
@@ -45,6 +50,101 @@ namespace Tests.Client
                     + "where b.WarehouseNCodeID = 1 and i.NCode = 'F-1201'")));
                 main.Close();
             }
+        }
+
+        /// <summary>Issue 81: an unapproved fitting receipt chosen on 入库清单 is deleted by its 删除: the bill and its line are
+        /// gone, and the list no longer shows it.</summary>
+        [Fact]
+        public void DeleteOnTheStockInBillsRemovesAnUnapprovedReceipt()
+        {
+            using (FrmMain main = LogIn())
+            {
+                AddWarehouse(main, "删除仓", "配件");
+                MakeMaterial(main, "Parts", "F12", "F12-01");
+                Control list = Open(main, "入库清单");
+                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                {
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "F12-01");
+                    TypeCell(lines, 0, "PureQty", "3");
+                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "删除仓");
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                FindButton(list, "btnAddFitting").PerformClick();
+                Check();
+                string no = Convert.ToString(Scalar("select max(StockBillNo) from dbo.IMStockBillHeader"));
+                Choose(Grid(list), no);
+                FindButton(list, "btnDelete").PerformClick();
+                Check();
+                Assert.Equal(0, Sql("select StockBillNo from dbo.IMStockBillHeader where StockBillNo = " + no + " union all select StockBillNo from dbo.IMStockBillDetail where StockBillNo = " + no).Count);
+                Assert.DoesNotContain(no, Column(Grid(list), "StockBillNo"));
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 81: a fitting stock-out of January saved by mistake with no line, on 出库清单 (a dialog as 库存管理's button
+        /// opens it), is cancelled there by its 作废; 结账 of January then succeeds.</summary>
+        [Fact]
+        public void AnEmptyStockOutCancelledOnTheStockOutBillsNoLongerStopsTheClose()
+        {
+            using (FrmMain main = LogIn())
+            {
+                AddWarehouse(main, "作废仓", "配件");
+                string no = null;
+                WhenDialogShows<ZalveZa.IM.IMStockBillHeader_q>(outBills =>
+                {
+                    WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                    {
+                        Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "作废仓");
+                        TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.Year + "-01-20");
+                        FindButton(bill, "AddSubmit").PerformClick();
+                    });
+                    FindButton(outBills, "btnAddOutFitting").PerformClick();
+                    Check();
+                    no = Convert.ToString(Scalar("select max(StockBillNo) from dbo.IMStockBillHeader"));
+                    Choose(Grid(outBills), no);
+                    FindButton(outBills, "btnCancel").PerformClick();
+                    Check();
+                });
+                FindButton(Open(main, "库存管理"), "btnProduceOutStockList").PerformClick();
+                Check();
+                Assert.True(Convert.ToBoolean(Scalar("select IsCanceled from dbo.IMStockBillHeader where StockBillNo = " + no)));
+                Control close = Open(main, "结账");
+                Assert.Contains("结账操作成功", AnsweredYes(() => FindButton(close, "btnOperation").PerformClick()).Last());
+                main.Close();
+            }
+        }
+
+        /// <summary>The list's row of the bill made its current row.</summary>
+        private static void Choose(DataGridView grid, string no)
+        {
+            grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "StockBillNo"), no)].Cells["StockBillName"];
+        }
+
+        /// <summary>The texts of the message boxes that <paramref name="act"/> shows, a question answered Yes, others closed.</summary>
+        private static string[] AnsweredYes(Action act)
+        {
+            System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+            Form last = null;
+            System.Threading.Thread.Sleep(150);
+            Application.DoEvents();
+            using (Timer user = new Timer { Interval = 10 })
+            {
+                user.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox") && f.Visible);
+                    if (box == null || box == last) return;
+                    last = box;
+                    texts.Add(string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))));
+                    Button yes = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                    if (yes != null) yes.PerformClick(); else box.Close();
+                };
+                user.Start();
+                act();
+            }
+            return texts.ToArray();
         }
     }
 }
