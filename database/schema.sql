@@ -10295,6 +10295,45 @@ go
 update dbo.ERP_BizMaintenance set Visibility = 1 where FieldName = 'StockBillNo' and BizObjID in ( 10237, 10164, 10143, 10150 )
 go
 
+-- issue 81: the glass and fitting counts (StockCheckType 2 and 3), which the counts' list (StockCheckHeader_Result) opens
+-- on the count's page (38013) over objects 11042 and 11044: the profile count's (11040) header fields, 保存, 审核 and
+-- 反审核; their lines (children 11043 and 11045, the count's lines of select type 1104100 saved by 42502 as 11041's) show
+-- a glass line's sizes (长度, 宽度) and a fitting line its item only, as their stock bills' lines do (10151, 10165). A
+-- count's line opens nothing by its double click: no edit image column of the generic list (issue 71), in the three.
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj )
+select o.BizObjID, o.BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj
+from dbo.ERP_BizObj b cross join ( select 11042 as BizObjID, N'玻璃盘点' as BizObjTitle union all select 11044, N'配件盘点' ) o where b.BizObjID = 11040
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, Visible_Approved, Visible_VersionDone, Visible_Completed, Visible_Canceled )
+select o.BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, Visible_Approved, Visible_VersionDone, Visible_Completed, Visible_Canceled
+from dbo.ERP_BizMaintenance b cross join ( select 11042 as BizObjID union all select 11044 ) o where b.BizObjID = 11040
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11042, 0, N'玻璃盘点' )
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 11044, 0, N'配件盘点' )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+select o.BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View
+from dbo.ERP_BizMTButton b cross join ( select 11042 as BizObjID union all select 11044 ) o where b.BizObjID = 11040
+update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID = 11041
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Update, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, DataGridAllowUpdate, HideEditImageColumn )
+select o.BizObjID, o.BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MISPType_Update, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, DataGridAllowUpdate, HideEditImageColumn
+from dbo.ERP_BizObj b cross join ( select 11043 as BizObjID, N'玻璃盘点明细' as BizObjTitle union all select 11045, N'配件盘点明细' ) o where b.BizObjID = 11041
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 11042, 11043 )
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID ) values ( 11044, 11045 )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select o.BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight
+from dbo.ERP_BizCriteria b cross join ( select 11043 as BizObjID union all select 11045 ) o where b.BizObjID = 11041
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select BizObjID, ShowSeq, FieldName, FieldName, FieldCaption, DataType, 100, 1, 1, Fixed, Fixed, 1, 1, 25 from (
+	select 11043 as BizObjID, 1 as ShowSeq, 'ItemNCode' as FieldName, N'玻璃编码' as FieldCaption, 't_Code' as DataType, 1 as Fixed union all
+	select 11043, 2, 'ItemNCodeName', N'玻璃名称', 't_nDesc', 1 union all
+	select 11043, 3, 'ItemAttrib1', N'长度', 't_Qty', 1 union all
+	select 11043, 4, 'ItemAttrib2', N'宽度', 't_Qty', 1 union all
+	select 11043, 5, 'StockBookQty', N'账面数量', 't_Qty', 1 union all
+	select 11043, 6, 'StockCheckQty', N'盘点数量', 't_Qty', 0 union all
+	select 11045, 1, 'ItemNCode', N'配件编码', 't_Code', 1 union all
+	select 11045, 2, 'ItemNCodeName', N'配件名称', 't_nDesc', 1 union all
+	select 11045, 3, 'StockBookQty', N'账面数量', 't_Qty', 1 union all
+	select 11045, 4, 'StockCheckQty', N'盘点数量', 't_Qty', 0 ) f
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -4,7 +4,8 @@
 // named by the warehouse's next count and its lines the warehouse's balances that its filters keep, then listed; opened
 // from the list (38013), a line changed, the count approved (42405) and taken back (42406); a new material count (38023,
 // object 11133) made the same way with the colours ticked in its colour list (1113600), then opened in the material
-// count (38022) as the page opens it, its lines by colour.
+// count (38022) as the page opens it, its lines by colour; a fitting count (object 11044, issue 81) of a receipt made in
+// 入库清单, counted, approved and taken back on its page, after which 结账 closes its period.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -141,10 +142,10 @@ namespace Tests.Client
                 Assert.StartsWith("成功生成盈亏单，编码：[YK", asked[1].Trim());
                 Assert.Equal(new[] { "223 -2" }, bill.Cast<System.Data.DataRowView>().Select(r => r[0] + " " + Convert.ToDecimal(r[1]).ToString("0")).ToArray());
                 Assert.Equal("22 24 0", Convert.ToDecimal(balance).ToString("0") + " " + Scalar("select sum(PureQtyBal) from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse) + " "
-                    + Scalar("select count(*) from dbo.IMStockBillDetail"));
+                    + Scalar("select count(*) from dbo.IMStockBillDetail d inner join dbo.IMStockBillHeader h on h.StockBillNo = d.StockBillNo where h.WarehouseNCodeID = " + warehouse));
 
                 // a glass warehouse's item list: its glass; a fittings warehouse's: its fitting
-                foreach (string[] kind in new[] { new[] { "玻璃仓103", "白玻5mm" }, new[] { "配件仓104", "执手" } })
+                foreach (string[] kind in new[] { new[] { "玻璃仓103", "白玻5mm", "执手" }, new[] { "配件仓104", "执手", "白玻5mm" } })
                 {
                     WhenDialogShows<ZalveZa.IM.StockCheckHeader_add>(add =>
                     {
@@ -155,7 +156,8 @@ namespace Tests.Client
                     });
                     FindButton(list, "btnOpenAdd").PerformClick();
                     Check();
-                    Assert.Equal(new[] { kind[1] }, items);
+                    Assert.Contains(kind[1], items);
+                    Assert.DoesNotContain(kind[2], items);
                 }
                 main.Close();
             }
@@ -191,6 +193,109 @@ namespace Tests.Client
                 string no = Convert.ToString(Scalar("select StockCheckNo from dbo.IMStockCheckHeader where WarehouseNCodeID = " + warehouse));
                 Assert.Equal("香槟", Convert.ToString(Scalar("select ColorName from dbo.IMStockCheckColorConfig where StockCheckNo = " + no)));
                 Assert.Equal(new[] { "6" }, shown.Select(q => Convert.ToDecimal(q).ToString("0")).ToArray());
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 81: 20 of the fitting received into the fittings warehouse on the day and approved in 入库清单.</summary>
+        private void ReceiveTwenty(FrmMain main, string warehouse, string item, DateTime day)
+        {
+            Control bills = Open(main, "入库清单");
+            WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+            {
+                ChooseInCell(Lines(bill), 0, "ItemNCode", "ItemNCodeName", item);
+                TypeCell(Lines(bill), 0, "PureQty", "20");
+                Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", warehouse);
+                TypeKeys(FindEditor(bill, "BillDate"), day.ToString("yyyy-MM-dd"));
+                FindButton(bill, "AddSubmit").PerformClick();
+            });
+            FindButton(bills, "btnAddFitting").PerformClick();
+            Check();
+            string no = Convert.ToString(Scalar("select max(StockBillNo) from dbo.IMStockBillHeader"));
+            DataGridView grid = Grid(bills);
+            grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "StockBillNo"), no)].Cells["StockBillName"];
+            FindButton(bills, "btnApprove").PerformClick();
+            Check();
+        }
+
+        /// <summary>Issue 81: a count of the warehouse to the end date made in 盘点清单 (its 新增) and opened by a double click on
+        /// its row, <paramref name="act"/> run on the count's page.</summary>
+        private void InNewCount(FrmMain main, string warehouse, DateTime end, Action<ZalveZa.IM.StockCheckDetail_b> act)
+        {
+            Control list = Open(main, "盘点清单");
+            WhenDialogShows<ZalveZa.IM.StockCheckHeader_add>(add =>
+            {
+                Pick(FindEditor(add, "WarehouseNCodeID"), "NCodeName", warehouse);
+                TypeKeys(FindEditor(add, "EndDate"), end.ToString("yyyy-MM-dd"));
+                FindButton(add, "AddSubmit").PerformClick();
+            });
+            FindButton(list, "btnOpenAdd").PerformClick();
+            Check();
+            WhenDialogShows(act);
+            DataGridView counts = Grid(list);
+            string name = Convert.ToString(Scalar("select max(StockCheckName) from dbo.IMStockCheckHeader where WarehouseNCodeID = "
+                + Scalar("select NCodeItemID from dbo.IMWarehouse where NCodeName = N'" + warehouse + "'"))).TrimEnd();
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(counts, new object[] { new DataGridViewCellEventArgs(counts.Columns["StockCheckName"].Index, Array.IndexOf(Column(counts, "StockCheckName"), name)) });
+            Check();
+        }
+
+        /// <summary>Issue 81: a fitting count (object 11044) of F1-01, book 20, opened from 盘点清单: its line counted 18 and saved
+        /// (a double click on the line then opens nothing), approved (its gains and losses bill posts -2: balance 18) and taken back (20,
+        /// no bill left).</summary>
+        [Fact]
+        public void AFittingCountIsCountedApprovedAndTakenBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string warehouse = AddWarehouse(main, "FW", "配件");
+                MakeMaterial(main, "Parts", "F1", "F1-01");
+                ReceiveTwenty(main, "FW", "F1-01", DateTime.Today);
+                string balance = "select sum(PureQtyBal) from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse;
+                string[] asked = null;
+                object approved = null;
+                InNewCount(main, "FW", DateTime.Today, count =>
+                {
+                    DataGridView lines = Lines(count);
+                    Assert.Equal("20", Convert.ToDecimal(lines.Rows[0].Cells["StockBookQty"].Value).ToString("0"));
+                    TypeCell(lines, 0, "StockCheckQty", "18");
+                    FindButton(count, "EditSubmit").PerformClick();
+                    lines = Lines(count);
+                    lines.CurrentCell = lines.Rows[0].Cells["ItemNCode"];
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(lines, new object[] { new DataGridViewCellEventArgs(lines.Columns["ItemNCode"].Index, 0) });
+                    asked = AnsweredYes(() => FindButton(count, "btnApprove").PerformClick());
+                    approved = Scalar(balance);
+                    FindButton(count, "btnUnApprove").PerformClick();
+                });
+                Assert.StartsWith("成功生成盈亏单，编码：[YK", asked.Last().Trim());
+                Assert.Equal("18 20 0", Convert.ToDecimal(approved).ToString("0") + " " + Convert.ToDecimal(Scalar(balance)).ToString("0") + " "
+                    + Scalar("select count(*) from dbo.IMStockBillHeader where BDBillClassID = 223"));
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 81: a fitting count of January (20 received on the 10th, counted 18 to the 20th) approved and taken back
+        /// leaves no bill: 结账 of January succeeds.</summary>
+        [Fact]
+        public void AfterACountIsApprovedAndTakenBackItsPeriodCloses()
+        {
+            using (FrmMain main = LogIn())
+            {
+                AddWarehouse(main, "FW2", "配件");
+                MakeMaterial(main, "Parts", "F2", "F2-01");
+                DateTime january = new DateTime(DateTime.Today.Year, 1, 10);
+                ReceiveTwenty(main, "FW2", "F2-01", january);
+                string[] asked = null;
+                InNewCount(main, "FW2", january.AddDays(10), count =>
+                {
+                    TypeCell(Lines(count), 0, "StockCheckQty", "18");
+                    asked = AnsweredYes(() => FindButton(count, "btnApprove").PerformClick());
+                    FindButton(count, "btnUnApprove").PerformClick();
+                });
+                Assert.StartsWith("成功生成盈亏单，编码：[YK", asked.Last().Trim());
+                Control close = Open(main, "结账");
+                Assert.Contains("结账操作成功", AnsweredYes(() => FindButton(close, "btnOperation").PerformClick()).Last());
                 main.Close();
             }
         }
