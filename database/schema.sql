@@ -10295,6 +10295,68 @@ go
 update dbo.ERP_BizMaintenance set Visibility = 1 where FieldName = 'StockBillNo' and BizObjID in ( 10237, 10164, 10143, 10150 )
 go
 
+-- issue 82: 库存管理's (38029 over 11139) toolbar offers the actions of its query's CustomAction besides its bills: the
+-- stock book (38006 over 420), the ticked items' in and out records (38004 over the records of profiles, glass and
+-- fittings: 10158, 11064, 11065 in; 10159, 11066, 11067 out) and purchase orders (39007 over 20055), the delete of
+-- ticked lines of no stock (41001), the clear of the balances of no bill or count (1014314), the ticked profiles'
+-- settings (1016003) and the count template, read from the templates of select type 1103400 (dbo.BDExportFile, BD's
+-- export files: none here). The records list the stock bills' lines (select type 1014324: a line with its bill, its
+-- item's type and its class's StockInOutMode) of the items the page hands on, and open a line's bill as 入库清单 does.
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 17, 'btnStockBookDesk', N'库存台账', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 18, 'btnInStockRecord', N'入库记录', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 19, 'btnOutStockRecord', N'出库记录', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 20, 'btnPurchaseRecord', N'采购记录', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 21, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 22, 'btnClearZero', N'清零', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 23, 'btnMaterialInstall', N'物料设置', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 24, 'btnExportExcel', N'盘点模板', 'C1', 1, 1, 1, 1, 1, 1 )
+go
+create table dbo.BDExportFile (
+	BDExportID		t_BigID identity(1, 1) primary key,
+	BDExportData		t_nText null,
+	Description		t_nDesc null
+)
+go
+create view dbo.IMStockBillRecordQuery as
+select h.StockBillNo, h.StockBillName, h.BillDate, h.BDBillClassID, h.StockBillType, h.ApproveStatus, c.StockInOutMode, w.NCodeName as WarehouseNCodeName,
+	d.StockBillDetailID, d.ItemNCodeID, i.NCode as ItemNCode, i.NCodeName as ItemNCodeName, m.ItemType, d.PureQty
+from dbo.IMStockBillDetail d inner join dbo.IMStockBillHeader h on h.StockBillNo = d.StockBillNo
+	left join dbo.BDBillClass c on c.BDBillClassID = h.BDBillClassID left join dbo.BDNCode w on w.NCodeItemID = isnull(d.WarehouseNCodeID, h.WarehouseNCodeID)
+	left join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID left join dbo.MMItemBase m on m.NCodeItemID = d.ItemNCodeID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1103400, 'BDExportFile', 'BDExportID' )
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1014324, 'IMStockBillRecordQuery', 'StockBillNo' )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, EditPageType, HideEditImageColumn )
+select o.BizObjID, o.BizObjTitle, 'StockBillNo', 'StockBillNo', 1014324, 1, 1, 0, 38005, 1
+from (	select 10158 as BizObjID, N'型材入库记录' as BizObjTitle union all
+	select 11064, N'玻璃入库记录' union all
+	select 11065, N'配件入库记录' union all
+	select 10159, N'型材出库记录' union all
+	select 11066, N'玻璃出库记录' union all
+	select 11067, N'配件出库记录' ) o
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select o.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, 1, 1, 1, 1, 25
+from dbo.ERP_BizObj o cross join (
+	select 1 as ShowSeq, 'StockBillName' as FieldName, N'单据编号' as FieldCaption, 't_nDesc' as DataType union all
+	select 2, 'BillDate', N'单据日期', 't_DTSmall' union all
+	select 3, 'WarehouseNCodeName', N'仓库', 't_nDesc' union all
+	select 4, 'ItemNCode', N'物料编码', 't_NumCode' union all
+	select 5, 'ItemNCodeName', N'物料名称', 't_nDesc' union all
+	select 6, 'PureQty', N'数量', 't_Qty' ) f
+where o.BizObjID in ( 10158, 11064, 11065, 10159, 11066, 11067 )
+-- the records' filter button, which the page hides when opened from a list (FromViewDown, StockBillHeader_Button)
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+select BizObjID, 1, 'btnFilter', N'过滤', 'OF', 1, 1, 1, 1, 1, 1 from dbo.ERP_BizObj where BizObjID in ( 10158, 11064, 11065, 10159, 11066, 11067 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -8,8 +8,8 @@ namespace ZENROVIO.DALMSSQLIM
     /// <summary>
     /// 库存期初 (BLLBalWarehouse's data access, created by name by DALFactoryIM): the new stock manager hides an item of
     /// given attributes by marking its preset row (dbo.MMItemCompany.IsHidden), making one when the item has none; its
-    /// hide list (dbo.IMHiddenItemQuery) reads the marked rows. The balance list, colours and the balance deletes read
-    /// queries no file shows; those members refuse.
+    /// hide list (dbo.IMHiddenItemQuery) reads the marked rows. The new stock manager's delete (41001) removes a
+    /// balance of no stock. The balance list and colours read queries no file shows; those members refuse.
     /// </summary>
     public class DALBalWarehouse : IDALBalWarehouse
     {
@@ -136,22 +136,29 @@ where ( @ItemType is null or ItemType = @ItemType )
             throw new NotSupportedException("A balance's bill check is not available: no query for it exists.");
         }
 
+        /// <summary>The new stock manager's delete (41001): the item's balance row in the warehouse.</summary>
         public void IMBalWarehouse_Delete(DALExecuteArgs args, t_BigID WarehouseNCodeID, t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2,
             t_Qty ItemAttrib3, t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6)
         {
-            throw new NotSupportedException("Deleting a balance is not available: no statement for it exists.");
+            TSDbParameterCollection parameters = ItemParameters(args, ItemNCodeID, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6);
+            parameters.Add(new TSDbParameter("WarehouseNCodeID", WarehouseNCodeID));
+            Execute(args, "delete dbo.IMBalWarehouse where WarehouseNCodeID = @WarehouseNCodeID and " + ItemMatch + " set @counts = @@rowcount", parameters);
         }
 
+        /// <summary>With the balance row, the item's location balances of no stock (dbo.IMBalLocation).</summary>
         public void IMBalWarehouse_DeleteLocation(DALExecuteArgs args, t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3,
             t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6)
         {
-            throw new NotSupportedException("Deleting a balance is not available: no statement for it exists.");
+            Execute(args, "delete dbo.IMBalLocation where isnull(PureQtyBal, 0) = 0 and " + ItemMatch + " set @counts = @@rowcount",
+                ItemParameters(args, ItemNCodeID, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6));
         }
 
+        /// <summary>With the balance row, the item's total balance (dbo.IMBalItem) when it holds no stock.</summary>
         public void IMBalWarehouse_DeleteItem(DALExecuteArgs args, t_BigID ItemNCodeID, t_Qty ItemAttrib1, t_Qty ItemAttrib2, t_Qty ItemAttrib3,
             t_nDesc ItemAttrib4, t_nDesc ItemAttrib5, t_nDesc ItemAttrib6)
         {
-            throw new NotSupportedException("Deleting a balance is not available: no statement for it exists.");
+            Execute(args, "delete dbo.IMBalItem where isnull(PureQtyBal, 0) = 0 and " + ItemMatch + " set @counts = @@rowcount",
+                ItemParameters(args, ItemNCodeID, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6));
         }
 
         public void IMBalWarehouse_GetItemNCode(DALExecuteArgs args, t_BigID ItemNCodeID, ref t_NumCode ItemNCode)
@@ -172,7 +179,19 @@ where ( @ItemType is null or ItemType = @ItemType )
             t_nDesc ItemBatch, ref t_Qty PureQtyBal, ref t_Qty SndPureQtyBal, ref t_Qty TotalLockQty, ref t_Qty SndTotalLockQty,
             ref t_Bool IsLockRate)
         {
-            throw new NotSupportedException("A balance is not available: no query for it exists.");
+            // the delete's check (41001): the row's stock in both units; no file holds locked quantities, and the item's
+            // locked rate says which unit counts
+            TSDbParameterCollection parameters = ItemParameters(args, ItemNCodeID, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6);
+            parameters.Add(new TSDbParameter("WarehouseNCodeID", WarehouseNCodeID));
+            parameters.Add(new TSDbParameter("ItemBatch", ItemBatch));
+            DataTable found = DBHelper.ExecuteQueryUnCommitted(args, @"
+select PureQtyBal, SndPureQtyBal, ( select ItemIsLockRate from dbo.MMItemBase where NCodeItemID = @ItemNCodeID ) as IsLockRate
+from dbo.IMBalWarehouse
+where WarehouseNCodeID = @WarehouseNCodeID and isnull(ItemBatch, '') = isnull(@ItemBatch, '') and " + ItemMatch, parameters);
+            if (found.Rows.Count == 0) return;
+            PureQtyBal.SetValueWithObject(found.Rows[0]["PureQtyBal"]);
+            SndPureQtyBal.SetValueWithObject(found.Rows[0]["SndPureQtyBal"]);
+            IsLockRate.SetValueWithObject(found.Rows[0]["IsLockRate"]);
         }
     }
 }

@@ -292,9 +292,24 @@ from dbo.IMBalWarehouse b
 	and isnull(b.ItemAttrib5, '') = isnull(l.ItemAttrib5, '') and isnull(b.ItemAttrib6, '') = isnull(l.ItemAttrib6, '')
 	and isnull(b.ItemBatch, '') = isnull(l.ItemBatch, '')";
 
+        /// <summary>库存管理's 清零 (1014314), for the items of the type: the warehouses' balances of no approved stock bill's
+        /// line and no stock count's line of the item, its attributes and batch in that warehouse.</summary>
         public void ClearStockZero(DALExecuteArgs args, t_Status ItemType)
         {
-            throw new NotSupportedException("Clearing the stock is not available: the stock book's tables are in no file.");
+            TSDbParameterCollection parameters = new TSDbParameterCollection();
+            parameters.Add(new TSDbParameter("ItemType", ItemType));
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, @"
+delete dbo.IMBalWarehouse where BalStockWarehouseID in ( select b.BalStockWarehouseID from dbo.IMBalWarehouse b
+	inner join dbo.MMItemBase i on i.NCodeItemID = b.ItemNCodeID
+where i.ItemType = @ItemType
+	and not exists ( select 1 from ( select isnull(d.WarehouseNCodeID, h.WarehouseNCodeID) as WarehouseNCodeID, d.ItemNCodeID, d.ItemAttrib1, d.ItemAttrib2,
+			d.ItemAttrib3, d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, d.ItemBatch
+		from dbo.IMStockBillDetail d inner join dbo.IMStockBillHeader h on h.StockBillNo = d.StockBillNo where h.ApproveStatus = 2
+		union all
+		select isnull(d.WarehouseNCodeID, h.WarehouseNCodeID), d.ItemNCodeID, d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3, d.ItemAttrib4,
+			d.ItemAttrib5, d.ItemAttrib6, null
+		from dbo.IMStockCheckDetail d inner join dbo.IMStockCheckHeader h on h.StockCheckNo = d.StockCheckNo ) l
+		where " + SameBalance + " ) )", parameters, true);
         }
 
         public void GetLastPeriodStatusIM(DALExecuteArgs args, ref t_DTSmall LastPeriod, out t_BigID StockBookNCodeID)

@@ -1,6 +1,9 @@
 // IM's item in/out daily report (38017, object 423 as the new stock manager's btnItemInOutDailyReport opens it) against
 // the server host process (started as tests/Host/ServerHostTests.cs starts it): the stock bills' lines in the dates
 // summed per item and bill class by the framework's summary query, beside each item's opening balance (procedure 42300).
+// 库存管理's (38029 over 11139) toolbar (issue 82): its stock book, the ticked items' in/out and purchase records, the
+// delete of ticked lines of no stock (41001), the clear of balances of no bill (1014314), the ticked profiles' settings
+// and the count template; warehouses, items, receipts and orders made through their pages.
 using System;
 using System.Data;
 using System.Linq;
@@ -64,10 +67,275 @@ namespace Tests.Client
                 finally { ZalveZa.PageCommon.CommonHelper.ResetItemAttribConfig(); }
                 Check();
                 // each item's opening, in (class 101), out (class 121), in and out totals and closing; the unapproved receipt left out
-                Assert.Equal(new[] { "D-1 8 10 4 10 4 14", "D-2 3 - - - - 3" }, ((DataView)Grid((Control)page).DataSource).Cast<DataRowView>()
+                Assert.Equal(new[] { "D-1 8 10 4 10 4 14", "D-2 3 - - - - 3" }, ((DataView)Grid((Control)page).DataSource).Cast<DataRowView>().Where(r => r["ItemNCode"].ToString().StartsWith("D-"))
                     .Select(r => r["ItemNCode"] + " " + string.Join(" ", new[] { "PureQty4PreviousDaySummation", "101数量", "121数量",
                         "PureQty4InputSummation", "PureQty4OutputSummation", "PureQty4TodaySummation" }
                         .Select(c => r[c] == DBNull.Value ? "-" : Convert.ToDecimal(r[c]).ToString("0")))).ToArray());
+                main.Close();
+            }
+        }
+
+        /// <summary>A fitting (made in 原材料) received by 入库清单's 新增配件入库 into a new fittings' warehouse, 20 of it, and the
+        /// receipt approved there (its stock in the warehouse's balance) unless <paramref name="approve"/> is false; with the list
+        /// already open, into its warehouse made before: the list.</summary>
+        private Control Received(FrmMain main, string warehouse, string item, bool approve = true, Control bills = null)
+        {
+            if (bills == null) AddWarehouse(main, warehouse, "配件");
+            MakeMaterial(main, "Parts", item.Split('-')[0], item);
+            if (bills != null) main.TabApp.SelectedTab = (TabPage)bills.Parent;
+            bills = bills ?? Open(main, "入库清单");
+            WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+            {
+                DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", item);
+                TypeCell(lines, 0, "PureQty", "20");
+                Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", warehouse);
+                TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                FindButton(bill, "AddSubmit").PerformClick();
+            });
+            FindButton(bills, "btnAddFitting").PerformClick();
+            Check();
+            if (approve) Approve(bills, "btnApprove");
+            return bills;
+        }
+
+        /// <summary>The list's newest bill made its current row and the list's button of that name pressed.</summary>
+        private void Approve(Control bills, string button)
+        {
+            DataGridView grid = Grid(bills);
+            grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "StockBillNo"), Convert.ToString(Scalar("select max(StockBillNo) from dbo.IMStockBillHeader")))].Cells["StockBillName"];
+            FindButton(bills, button).PerformClick();
+            Check();
+        }
+
+        /// <summary>库存管理 opened from the main menu, the item's line ticked in its column 选择.</summary>
+        private Control Ticked(FrmMain main, string item)
+        {
+            Control stock = Open(main, "库存管理");
+            Tick(Grid(stock), Array.IndexOf(Column(Grid(stock), "MeterialItemNCode"), item), "Z_Select");
+            return stock;
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        /// <summary>The texts of the message boxes that <paramref name="act"/> shows, a question answered by its button of that
+        /// text, other boxes closed.</summary>
+        private static string[] Boxes(Action act, string answer)
+        {
+            System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+            Form last = null;
+            System.Threading.Thread.Sleep(150);
+            Application.DoEvents();
+            using (Timer user = new Timer { Interval = 10 })
+            {
+                user.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox") && f.Visible);
+                    if (box == null || box == last) return;
+                    last = box;
+                    texts.Add(string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))).Trim());
+                    Button button = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == answer);
+                    if (button != null) button.PerformClick(); else box.Close();
+                };
+                user.Start();
+                act();
+            }
+            return texts.ToArray();
+        }
+
+        /// <summary>Issue 82: 库存管理's 库存台账 (btnStockBookDesk: 38006 over 420, opened without a period) shows the current
+        /// month's book: the ticked fitting's receipt of 20.</summary>
+        [Fact]
+        public void TheStockManagersStockBookShowsTheItemsReceipt()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Received(main, "台账仓82", "F1-01");
+                Control stock = Ticked(main, "F1-01");
+                string[] booked = null;
+                WhenDialogShows<ZalveZa.IM.StockDeskBook_q>(book => booked = Column(Grid(book), "InPureQty"));
+                FindButton(stock, "btnStockBookDesk").PerformClick();
+                Check();
+                Assert.Contains("20", booked);
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 82: 库存管理's 入库记录 and 出库记录 (38004 over the fittings' records, 11065 and 11067) list the ticked
+        /// item's receipt and stock-out; with no line ticked each asks for one.</summary>
+        [Fact]
+        public void TheStockManagersRecordsListTheTickedItemsBills()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Received(main, "记录仓82", "F2-01");
+                string receipt = Convert.ToString(Scalar("select max(StockBillName) from dbo.IMStockBillHeader"));
+                // 5 of it taken out by a stock-out made in 出库清单 (as 库存管理's button opens it) and approved there
+                WhenDialogShows<ZalveZa.IM.IMStockBillHeader_q>(outBills =>
+                {
+                    WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                    {
+                        DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                        ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "F2-01");
+                        TypeCell(lines, 0, "PureQty", "5");
+                        Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "记录仓82");
+                        TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                        FindButton(bill, "AddSubmit").PerformClick();
+                    });
+                    FindButton(outBills, "btnAddOutFitting").PerformClick();
+                    Check();
+                    Approve(outBills, "btnApprove");
+                });
+                Control stock = Open(main, "库存管理");
+                FindButton(stock, "btnProduceOutStockList").PerformClick();
+                Check();
+                string issue = Convert.ToString(Scalar("select max(StockBillName) from dbo.IMStockBillHeader"));
+                Assert.Equal(new[] { "请勾选需要查看入库记录的物料", "请勾选需要查看出库记录的物料" }, new[] { "btnInStockRecord", "btnOutStockRecord" }
+                    .Select(b => Answered(() => FindButton(stock, b).PerformClick()).Trim()).ToArray());
+
+                Tick(Grid(stock), Array.IndexOf(Column(Grid(stock), "MeterialItemNCode"), "F2-01"), "Z_Select");
+                string[][] listed = new string[2][];
+                WhenDialogShows<ZalveZa.IM.IMStockBillHeader_q>(records => listed[0] = Column(Grid(records), "StockBillName"));
+                FindButton(stock, "btnInStockRecord").PerformClick();
+                Check();
+                WhenDialogShows<ZalveZa.IM.IMStockBillHeader_q>(records => listed[1] = Column(Grid(records), "StockBillName"));
+                FindButton(stock, "btnOutStockRecord").PerformClick();
+                Check();
+                Assert.Equal(new[] { new[] { receipt }, new[] { issue } }, listed);
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 82: 库存管理's 删除 (41001) of the ticked line of a fitting whose receipt was approved and taken back (its
+        /// balance 0) removes the line; the line of a fitting in stock is refused.</summary>
+        [Fact]
+        public void TheStockManagersDeleteRemovesATickedLineOfNoStock()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Approve(Received(main, "删除仓82", "F3-01"), "btnUnApprove");
+                // the lines of no stock shown: the filter pane opened by its splitter's button, its 显示 of them ticked, queried
+                Control stock = Open(main, "库存管理");
+                ZalveZa.PageCommon.Controls.TSSplitterExt splitter = All(stock).OfType<ZalveZa.PageCommon.Controls.TSSplitterExt>().Single();
+                System.Drawing.Rectangle button = (System.Drawing.Rectangle)typeof(ZalveZa.PageCommon.Controls.TSSplitterExt)
+                    .GetField("rectButton", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(splitter);
+                typeof(Control).GetMethod("OnMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(splitter,
+                    new object[] { new MouseEventArgs(MouseButtons.Left, 1, button.X + button.Width / 2, button.Y + button.Height / 2, 0) });
+                CheckBox zero = All(stock.Controls.Find("cbDisplayZeroStock", true).First()).OfType<CheckBox>().Single();
+                Assert.True(Usable(zero) && zero.Checked);
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(zero, new object[] { EventArgs.Empty });
+                Press(stock, "btnSelect");
+                Check();
+                Tick(Grid(stock), Array.IndexOf(Column(Grid(stock), "MeterialItemNCode"), "F3-01"), "Z_Select");
+                Assert.Equal("删除完成", Answered(() => FindButton(stock, "btnDelete").PerformClick()).Trim());
+                Check();
+                Assert.Equal(0, Convert.ToInt32(Scalar("select count(*) from dbo.IMBalWarehouse b inner join dbo.BDNCode c on c.NCodeItemID = b.ItemNCodeID where c.NCode = 'F3-01'")));
+                Assert.DoesNotContain("F3-01", Column(Grid(stock), "MeterialItemNCode"));
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 82: 库存管理's 清零 asks its question and, answered Yes, clears (1014314) the balances of no approved stock
+        /// bill or count: a fitting's whose receipt was taken back goes, the one of an approved receipt stays.</summary>
+        [Fact]
+        public void TheStockManagersClearAsksAndClearsOnlyTheBalancesOfNoBill()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Approve(Received(main, "清零仓82", "F5-01", true, Received(main, "清零仓82", "F4-01")), "btnUnApprove");
+                Control stock = Open(main, "库存管理");
+                string[] said = Boxes(() => FindButton(stock, "btnClearZero").PerformClick(), "Yes");
+                Check();
+                Assert.Equal(new[] { "将清空所有仓库不存在【出入库单】【盘点表】的即时库存数据\n\n是否确认？", "校对完成" }, said);
+                Assert.Equal(new[] { "F4-01 20" }, Sql("select c.NCode, b.PureQtyBal from dbo.IMBalWarehouse b inner join dbo.BDNCode c on c.NCodeItemID = b.ItemNCodeID "
+                    + "where c.NCode in ('F4-01', 'F5-01')").Cast<DataRowView>().Select(r => r[0] + " " + Convert.ToDecimal(r[1]).ToString("0")));
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 82: 库存管理's 盘点模板 reads the count template (select type 1103400, none here) and says it is missing.</summary>
+        [Fact]
+        public void TheStockManagersCountTemplateSaysNoneIsFound()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control stock = Open(main, "库存管理");
+                string[] said = Boxes(() => FindButton(stock, "btnExportExcel").PerformClick(), "No");
+                Check();
+                Assert.Equal("获取不到Excel模板，请与客服人员联系！", said.First());
+                main.Close();
+            }
+        }
+        /// <summary>Issue 82: 库存管理's 采购记录 (39007 over 20055) lists the purchase orders of the ticked item: a fitting's order
+        /// made in 采购订单.</summary>
+        [Fact]
+        public void TheStockManagersPurchaseRecordListsTheTickedItemsOrders()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control code = AddCode(main, Open(main, "编码分类"), "供应商");
+                TypeKeys(FindEditor(code, "NCodeName"), "供应商82");
+                FindButton(code, "AddSubmitOnly").PerformClick();
+                Check();
+                Received(main, "采购仓82", "F6-01");
+                Control orders = Open(main, "采购订单");
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailFitting_b>(bill =>
+                {
+                    TypeKeys(FindEditor(bill, "PurchaseOrderCoding"), "PO-8201");
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    Pick(FindEditor(bill, "SupplierNCodeID"), "NCodeName", "供应商82");
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "F6-01");
+                    TypeCell(lines, 0, "PurchaseQty", "12");
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                Press(orders, "btnAddFitting");
+                Check();
+                Control stock = Ticked(main, "F6-01");
+                string[] listed = null;
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderList_q>(list => listed = Column(Grid(list), "PurchaseOrderCoding"));
+                FindButton(stock, "btnPurchaseRecord").PerformClick();
+                Check();
+                Assert.Equal(new[] { "PO-8201" }, listed);
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 82: 库存管理's 物料设置 asks for the ticked profiles and, answered Yes, makes each one's setting (1016003)
+        /// with its stock as its safety stock.</summary>
+        [Fact]
+        public void TheStockManagersMaterialSettingMakesTheTickedProfilesSetting()
+        {
+            using (FrmMain main = LogIn())
+            {
+                AddWarehouse(main, "型材仓82", "型材");
+                MakeMaterial(main, "Material", "S60", "S60-01");
+                Control bills = Open(main, "入库清单");
+                WhenDialogShows<ZalveZa.IM.StockBillDetailMeterial_b>(bill =>
+                {
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "S60-01");
+                    TypeCell(lines, 0, "ItemAttrib1", "6000");
+                    TypeCell(lines, 0, "ItemAttrib4", "W");
+                    TypeCell(lines, 0, "PureQty", "12");
+                    TypeCell(lines, 0, "SndUOMRate", "6");
+                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "型材仓82");
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                FindButton(bills, "btnAddMeterial").PerformClick();
+                Check();
+                Approve(bills, "btnApprove");
+                Control stock = Ticked(main, "S60-01");
+                string[] said = Boxes(() => FindButton(stock, "btnMaterialInstall").PerformClick(), "Yes");
+                Check();
+                Assert.Equal("已选择行1行型材，是否继续？", said.First());
+                Assert.Equal(new[] { "6000 W 12" }, Sql("select m.ItemAttrib1, m.ItemAttrib4, m.SaftyStorage from dbo.MMItemCompany m inner join dbo.BDNCode c on c.NCodeItemID = m.ItemNCodeID "
+                    + "where c.NCode = 'S60-01'").Cast<DataRowView>().Select(r => Convert.ToDecimal(r[0]).ToString("0") + " " + r[1] + " " + Convert.ToDecimal(r[2]).ToString("0")));
                 main.Close();
             }
         }

@@ -292,6 +292,12 @@ namespace ZalveZa.IM.Adapter
                 this.m_FiscalYearTo = SqlNumber( this.FiscalYearEnd.Text.Trim() );
                 this.m_FiscalPeriodFrom = SqlNumber( this.FiscalPeriodStart.Text.Trim() );
                 this.m_FiscalPeriodTo = SqlNumber( this.FiscalPeriodEnd.Text.Trim() );
+                // opened with no period (库存管理's 库存台账): the current month's, as the bills' 库存台账 give it
+                if ( this.m_FiscalYearFrom == "" )
+                {
+                    this.m_FiscalYearFrom = this.m_FiscalYearTo = DateTime.Now.Year.ToString();
+                    this.m_FiscalPeriodFrom = this.m_FiscalPeriodTo = DateTime.Now.Month.ToString();
+                }
 
                 this.m_WarehouseFrom = this.WarehouseNCode == null ? "" : this.WarehouseNCode.Value4DB.ToString().Trim();
                 this.m_WarehouseTo = this.WarehouseNCodeTo == null ? "" : this.WarehouseNCodeTo.Value4DB.ToString().Trim();

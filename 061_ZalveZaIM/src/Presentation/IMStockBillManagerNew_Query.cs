@@ -623,7 +623,7 @@ namespace ZalveZa.IM.Presentation
                 }
 
                 //按仓库类型分组
-                var ReadSelectedCheckBoxResultGroup = ReadSelectedCheckBoxResult.GroupBy(p => p.Field<byte?>("ItemType")).Select(g => g.Key).ToList();
+                var ReadSelectedCheckBoxResultGroup = ReadSelectedCheckBoxResult.GroupBy(p => p["ItemType"] == DBNull.Value ? (byte?)null : Convert.ToByte(p["ItemType"])).Select(g => g.Key).ToList();
 
                 //没有物料导出模板
                 if (ReadSelectedCheckBoxResultGroup.Count == 0)
@@ -651,7 +651,7 @@ namespace ZalveZa.IM.Presentation
                                 break;
                         }
 
-                        List<DataRow> rowlist = ReadSelectedCheckBoxResult.Where(p => p.Field<byte?>("ItemType") == ItemType).ToList();
+                        List<DataRow> rowlist = ReadSelectedCheckBoxResult.Where(p => p["ItemType"] != DBNull.Value && Convert.ToByte(p["ItemType"]) == ItemType).ToList();
                         if (rowlist.Count == 0)
                         {
                             return;
@@ -1292,7 +1292,7 @@ namespace ZalveZa.IM.Presentation
             string WarehouseItemType = string.Empty;
             try
             {
-                if (ReadSelectedCheckBoxResult.GroupBy(p => p.Field<byte?>("WarehouseItemType")).Count() > 1)
+                if (ReadSelectedCheckBoxResult.GroupBy(p => p["WarehouseItemType"]).Count() > 1)
                 {
                     WinFunction.ShowNormalMessage("勾选了多个仓库的物料,请选择同一仓库的物料进行操作！");
                     return string.Empty;
