@@ -10355,6 +10355,14 @@ select BizObjID, ShowSeq, FieldName, FieldName, FieldCaption, DataType, 100, 1, 
 	select 11045, 4, 'StockCheckQty', N'盘点数量', 't_Qty', 0 ) f
 go
 
+-- issue 81: a new stock count's 保存 (38011 over 426, its presentation 061's StockCheckPage) opens the saved count's page
+-- (38013) over the object of its kind: after 42404 its C1 reads the count's number (the save's @StockCheckNo) from its
+-- StockCheckNo editor, shown read-only as 11133's.
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+values ( 426, 8, 'StockCheckNo', N'盘点单号', 't_BigID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 5, 0, 1, 1 )
+update dbo.ERP_BizMTButton set ButtonCall = 'RF&SP-42404&C1&EV' where BizObjID = 426 and MTButtonAction = 'AddSubmit'
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

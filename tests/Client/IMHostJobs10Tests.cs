@@ -5,7 +5,8 @@
 // from the list (38013), a line changed, the count approved (42405) and taken back (42406); a new material count (38023,
 // object 11133) made the same way with the colours ticked in its colour list (1113600), then opened in the material
 // count (38022) as the page opens it, its lines by colour; a fitting count (object 11044, issue 81) of a receipt made in
-// 入库清单, counted, approved and taken back on its page, after which 结账 closes its period.
+// 入库清单, counted, approved and taken back on its page, after which 结账 closes its period; a new count's save opens its
+// page on it (issue 81).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -82,6 +83,7 @@ namespace Tests.Client
                     TypeKeys(FindEditor(add, "ItemNCode"), "\b");
                     Pick(FindEditor(add, "MeterialSeriesNCodeID"), "NCodeName", "S60");
                     TypeKeys(FindEditor(add, "Description"), "年中盘点");
+                    WhenDialogShows<ZalveZa.IM.StockCheckDetail_b>(opened => { });
                     FindButton(add, "AddSubmit").PerformClick();
                 });
                 FindButton(list, "btnOpenAdd").PerformClick();
@@ -99,9 +101,10 @@ namespace Tests.Client
                 Assert.Equal(new[] { "型材101 白 12" }, lines.Cast<System.Data.DataRowView>()
                     .Select(l => l["NCodeName"] + " " + l["ItemAttrib4"] + " " + Convert.ToDecimal(l["StockBookQty"]).ToString("0")).ToArray());
 
-                // the count opened from the list by a double click, its line's counted pieces typed, then 审核: asked to save the
-                // changed count, Yes saves the line (the profiles have a length and a colour, attributes 1 and 4, as their balances
-                // and the count's lines hold them) and the count is approved with no difference to book; 反审核 takes it back
+                // the count (the page its save opens closed) opened from the list by a double click, its line's counted pieces typed,
+                // then 审核: asked to save the changed count, Yes saves the line (the profiles have a length and a colour, attributes
+                // 1 and 4, as their balances and the count's lines hold them) and the count is approved with no difference to book;
+                // 反审核 takes it back
                 string[] asked = null;
                 string approved = null;
                 WhenDialogShows<ZalveZa.IM.StockCheckDetail_b>(opened =>
@@ -218,19 +221,22 @@ namespace Tests.Client
             Check();
         }
 
-        /// <summary>Issue 81: a count of the warehouse to the end date made in 盘点清单 (its 新增) and opened by a double click on
-        /// its row, <paramref name="act"/> run on the count's page.</summary>
-        private void InNewCount(FrmMain main, string warehouse, DateTime end, Action<ZalveZa.IM.StockCheckDetail_b> act)
+        /// <summary>Issue 81: a count of the warehouse to the end date made in 盘点清单 (its 新增), whose save opens the count's
+        /// page (<paramref name="saved"/> run on it, then closed), and with an <paramref name="act"/> opened by a double click on
+        /// its row, the act run on the count's page.</summary>
+        private void InNewCount(FrmMain main, string warehouse, DateTime end, Action<ZalveZa.IM.StockCheckDetail_b> act, Action<ZalveZa.IM.StockCheckDetail_b> saved = null)
         {
             Control list = Open(main, "盘点清单");
             WhenDialogShows<ZalveZa.IM.StockCheckHeader_add>(add =>
             {
                 Pick(FindEditor(add, "WarehouseNCodeID"), "NCodeName", warehouse);
                 TypeKeys(FindEditor(add, "EndDate"), end.ToString("yyyy-MM-dd"));
+                WhenDialogShows(saved ?? (count => { }));
                 FindButton(add, "AddSubmit").PerformClick();
             });
             FindButton(list, "btnOpenAdd").PerformClick();
             Check();
+            if (act == null) return;
             WhenDialogShows(act);
             DataGridView counts = Grid(list);
             string name = Convert.ToString(Scalar("select max(StockCheckName) from dbo.IMStockCheckHeader where WarehouseNCodeID = "
@@ -296,6 +302,29 @@ namespace Tests.Client
                 Assert.StartsWith("成功生成盈亏单，编码：[YK", asked.Last().Trim());
                 Control close = Open(main, "结账");
                 Assert.Contains("结账操作成功", AnsweredYes(() => FindButton(close, "btnOperation").PerformClick()).Last());
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 81: a new fitting count's 保存 opens the count's page (38013 over object 11044) on that count: its line
+        /// shows the book's 20 and is counted 18 there and saved.</summary>
+        [Fact]
+        public void ANewCountsSaveOpensItsPageOnIt()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string warehouse = AddWarehouse(main, "FW3", "配件");
+                MakeMaterial(main, "Parts", "F3", "F3-01");
+                ReceiveTwenty(main, "FW3", "F3-01", DateTime.Today);
+                string shown = null;
+                InNewCount(main, "FW3", DateTime.Today, null, count =>
+                {
+                    shown = FindEditor(count, "StockCheckName").Text.TrimEnd() + " " + Convert.ToDecimal(Lines(count).Rows[0].Cells["StockBookQty"].Value).ToString("0");
+                    TypeCell(Lines(count), 0, "StockCheckQty", "18");
+                    FindButton(count, "EditSubmit").PerformClick();
+                });
+                Assert.Equal("FW3-1 20 18", shown + " " + Convert.ToDecimal(Scalar("select d.StockCheckQty from dbo.IMStockCheckDetail d "
+                    + "inner join dbo.IMStockCheckHeader h on h.StockCheckNo = d.StockCheckNo where h.WarehouseNCodeID = " + warehouse)).ToString("0"));
                 main.Close();
             }
         }

@@ -322,11 +322,13 @@ namespace Tests.Client
                 FindButton(bills, "btnApprove").PerformClick();
                 Check();
 
-                // the warehouse's count made in 盘点清单, opened by a double click, its line counted 8 and saved; then 审核
+                // the warehouse's count made in 盘点清单 (the page its save opens closed), opened by a double click, its line counted 8
+                // and saved; then 审核
                 Control counts = Open(main, "盘点清单");
                 WhenDialogShows<ZalveZa.IM.StockCheckHeader_add>(add =>
                 {
                     Pick(FindEditor(add, "WarehouseNCodeID"), "NCodeName", "盘点仓");
+                    WhenDialogShows<ZalveZa.IM.StockCheckDetail_b>(opened => { });
                     FindButton(add, "AddSubmit").PerformClick();
                 });
                 FindButton(counts, "btnOpenAdd").PerformClick();
