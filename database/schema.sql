@@ -10295,6 +10295,92 @@ go
 update dbo.ERP_BizMaintenance set Visibility = 1 where FieldName = 'StockBillNo' and BizObjID in ( 10237, 10164, 10143, 10150 )
 go
 
+-- issue 82: 库存管理 (38029 over 11139) makes bills of its ticked lines (IMStockBillManagerNew_Query's custom actions)
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 11, 'btnPurchaseBill', N'采购订单', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 12, 'btnPurchaseInStock', N'采购入库', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 13, 'btnOtherInStock', N'其他入库', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 14, 'btnProduceOutStock', N'生产领料', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 15, 'btnOtherOutStock', N'其他出库', 'C1', 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11139, 16, 'btnSaleOutStock', N'销售出库', 'C1', 1, 1, 1, 1, 1, 1 )
+update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID = 11139
+-- Its bills' pages (38002, 38003, 38005 by the lines' warehouse kind) take the ticked lines (ImportItemInfo) into their
+-- lines when their first query comes back empty, the lines' results filling the columns of the bill lines the import
+-- reads (SM's material lists' import): select types 1023800 and 1110200 give them. The other stock-ins (class 109,
+-- objects 10177, 10179, 10181) are the purchase receipts' (10143, 10150, 10164), the other stock-outs (class 129, 10183,
+-- 10185, 10187) and the glass sale stock-out (11103) the production issues' (10148, 10154, 10166; 11101's header), each
+-- line object the next number, its title the one the bill pages' rights checks name.
+go
+create view dbo.IMStockBillDetailImportUOMQuery as
+select q.*, d.UOMID, d.CommonQty, d.CostPrice, d.TotalAmount, d.Description, d.InvoiceNo, d.InvoiceDetailID, d.BOMCustomerAutoID, d.IsLockRate,
+	d.SMDetailCustomBrand, d.StockBillUOMID, d.ItemBatch, d.SalePriceType, null as InvoiceName, null as MaterialClassType,
+	null as BOMDoorStructNCodeName, null as ItemDescription, null as CustomerNCodeName, null as CustomBrand
+from dbo.IMStockBillDetailUOMQuery q inner join dbo.IMStockBillDetail d on d.StockBillDetailID = q.StockBillDetailID
+go
+create view dbo.IMStockBillDetailOutImportQuery as
+select q.*, d.BOMCustomerAutoID, d.SMDetailCustomBrand, d.ItemBatch, d.SalePriceType, null as InvoiceName, null as MaterialClassType,
+	null as BOMDoorStructNCodeName, null as ItemDescription, null as CustomerNCodeName, null as CustomBrand
+from dbo.IMStockBillDetailOutQuery q inner join dbo.IMStockBillDetail d on d.StockBillDetailID = q.StockBillDetailID
+go
+create view dbo.PMPurchaseOrderDetailGlassImportQuery as
+select q.*, d.SMDetailCustomBrand, d.BOMCustomerAutoID, null as AreaQty, null as MinComputePriceArea, null as MaterialClassType,
+	null as BOMDoorStructNCodeName, null as ItemDescription, null as CustomerNCodeName
+from dbo.PMPurchaseOrderDetailInvoiceQuery q inner join dbo.PMPurchaseOrderDetail d on d.PurchaseOrderDetailID = q.PurchaseOrderDetailID
+go
+insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1016905, 'PMPurchaseOrderDetailGlassImportQuery', 'PurchaseOrderDetailID' )
+update dbo.ERP_BizObj set QuerySelectType = 1016905 where BizObjID = 10172
+update dbo.ERP_SPType set SPName = 'IMStockBillDetailImportUOMQuery' where SPType = 1023800
+update dbo.ERP_SPType set SPName = 'IMStockBillDetailOutImportQuery' where SPType = 1110200
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 109, N'其他入库', 1, 'QR', 'IMStockBillHeaderQuery' )
+insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 129, N'其他出库', 2, 'QC', 'IMStockBillHeaderQuery' )
+create table #IM82 ( ID int, Src int, Title nvarchar(50), BillClass int, Lines int )
+insert #IM82 values ( 10177, 10143, N'型材其他入库单', 109, 0 )
+insert #IM82 values ( 10179, 10150, N'玻璃其他入库单', 109, 0 )
+insert #IM82 values ( 10181, 10164, N'配件其他入库单', 109, 0 )
+insert #IM82 values ( 10183, 10148, N'型材其他出库单', 129, 0 )
+insert #IM82 values ( 10185, 10154, N'玻璃其他出库单', 129, 0 )
+insert #IM82 values ( 10187, 10166, N'配件其他出库单', 129, 0 )
+insert #IM82 values ( 11103, 11101, N'玻璃出库单', 122, 0 )
+insert #IM82 values ( 10178, 10144, N'型材其他入库明细', null, 1 )
+insert #IM82 values ( 10180, 10151, N'玻璃其他入库明细', null, 1 )
+insert #IM82 values ( 10182, 10165, N'配件及辅件其他入库明细', null, 1 )
+insert #IM82 values ( 10184, 10149, N'其他出库明细', null, 1 )
+insert #IM82 values ( 10186, 10155, N'其他出库明细', null, 1 )
+insert #IM82 values ( 10188, 10167, N'其他出库明细', null, 1 )
+insert #IM82 values ( 11104, 10155, N'玻璃出库明细', null, 1 )
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, BDBillClassID, HasChildBizObj, AutoQuery, IsSelectAllFields, QueryNeedPaging )
+select n.ID, n.Title, o.PKey, o.RecordLogKeyFieldName, o.QuerySelectType, o.MTSelectType, n.BillClass, o.HasChildBizObj, o.AutoQuery, o.IsSelectAllFields, o.QueryNeedPaging
+from #IM82 n inner join dbo.ERP_BizObj o on o.BizObjID = n.Src where n.Lines = 0
+insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update, DataGridAllowAdd, DataGridAllowUpdate, DataGridAllowDelete )
+select n.ID, n.Title, o.PKey, o.RecordLogKeyFieldName, o.QuerySelectType, o.DGInputValidateField, o.AutoQuery, o.IsSelectAllFields, o.QueryNeedPaging, o.IsChildBizObj, o.MISPType_Insert, o.MISPType_Update, 1, 1, 1
+from #IM82 n inner join dbo.ERP_BizObj o on o.BizObjID = n.Src where n.Lines = 1
+insert dbo.ERP_BizObjRelation ( ParentBizObjID, BizObjID )
+select h.ID, l.ID from #IM82 h inner join #IM82 l on l.ID = case h.ID when 11103 then 11104 else h.ID + 1 end where h.Lines = 0
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, FieldExpression, ExpRelateFields, FormatString, MaxValue, MinValue, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, ControlType, EditorType, EditorRow, EditorColumn, ColumnWidth, RowHeight, Visible, Visibility, ReadOnly, ReadOnly_Add, ReadOnly_Edit, TextBoxReadOnly, CanBeEmpty, NeedClear, GroupSeq, IsRedBill, ShowEditorTo, MaxLength, HasPrompt, PromptBizObjID, NCodeClassID, PromptStepAllowNotExists, TextAlign, TSValueMember, TSGetFocusMember, TSLostFocusMember, TSInitIDColumn, TSInitCodeColumn, Visible_Add, Visible_Edit, Visible_View, TSInitTextColumn, Visible_Approved, Visible_VersionDone, Visible_Completed, Visible_Canceled, ReadOnly_Approved, ReadOnly_VersionDone, ReadOnly_Completed, ReadOnly_Canceled )
+select n.ID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, FieldExpression, ExpRelateFields, FormatString, MaxValue, MinValue, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, ControlType, EditorType, EditorRow, EditorColumn, ColumnWidth, RowHeight, Visible, Visibility, ReadOnly, ReadOnly_Add, ReadOnly_Edit, TextBoxReadOnly, CanBeEmpty, NeedClear, GroupSeq, IsRedBill, ShowEditorTo, MaxLength, HasPrompt, PromptBizObjID, NCodeClassID, PromptStepAllowNotExists, TextAlign, TSValueMember, TSGetFocusMember, TSLostFocusMember, TSInitIDColumn, TSInitCodeColumn, Visible_Add, Visible_Edit, Visible_View, TSInitTextColumn, Visible_Approved, Visible_VersionDone, Visible_Completed, Visible_Canceled, ReadOnly_Approved, ReadOnly_VersionDone, ReadOnly_Completed, ReadOnly_Canceled
+from #IM82 n inner join dbo.ERP_BizMaintenance on BizObjID = n.Src
+insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) select n.ID, GroupSeq, GroupName from #IM82 n inner join dbo.ERP_BizMTGroup on BizObjID = n.Src
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+select n.ID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View
+from #IM82 n inner join dbo.ERP_BizMTButton on BizObjID = n.Src
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select n.ID, ShowSeq, FieldName, ToQueryFieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight
+from #IM82 n inner join dbo.ERP_BizCriteria on BizObjID = n.Src where n.Lines = 1
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt,
+	HasPrompt, PromptBizObjID, EditorType, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, TSValueMember, TSGetFocusMember, TSLostFocusMember, TSInitIDColumn, TSInitTextColumn )
+select n.ID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt,
+	HasPrompt, PromptBizObjID, EditorType, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, TSValueMember, TSGetFocusMember, TSLostFocusMember, TSInitIDColumn, TSInitTextColumn
+from #IM82 n inner join dbo.ERP_BizResult on BizObjID = n.Src where n.Lines = 1
+insert dbo.ERP_PromptFieldRelation4Result ( BizObjID, FieldName, PromptActionType, PromptOrgField, PromptDstField, DataType )
+select n.ID, FieldName, PromptActionType, PromptOrgField, PromptDstField, DataType from #IM82 n inner join dbo.ERP_PromptFieldRelation4Result on BizObjID = n.Src
+drop table #IM82
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

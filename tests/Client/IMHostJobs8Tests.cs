@@ -80,5 +80,120 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>Issue 82: 库存管理's 采购订单 asks for a ticked line when none is, and opens a fittings' purchase order
+        /// (39005 over 10173) with the ticked fitting as its line.</summary>
+        [Fact]
+        public void Page38029sPurchaseOrderTakesTheTickedItem()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control stock = Stocked(main, "配件八二仓", "F82-1");
+                Assert.Contains("请勾选需要采购的物料或者过滤仓库类型！", Answered(() => FindButton(stock, "btnPurchaseBill").PerformClick()));
+                string[] lines = null;
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailFitting_b>(order => lines = Column(order.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "ItemNCode"));
+                DataGridView grid = Grid(stock);
+                Tick(grid, Array.IndexOf(Column(grid, "MeterialItemNCode"), "F82-1"), "Z_Select");
+                FindButton(stock, "btnPurchaseBill").PerformClick();
+                Check();
+                Assert.Equal(new[] { "F82-1" }, lines.Where(c => c != "").ToArray());
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 82: 库存管理's 其他入库 opens a fittings' other stock-in (38005 over 10181, class 109) with the ticked
+        /// fitting as its line; its quantity typed, its warehouse picked, saved and approved in 入库清单, the balance rises.</summary>
+        [Fact]
+        public void Page38029sOtherStockInReceivesTheTickedItem()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control stock = Stocked(main, "配件八三仓", "F82-2");
+                DataGridView grid = Grid(stock);
+                Tick(grid, Array.IndexOf(Column(grid, "MeterialItemNCode"), "F82-2"), "Z_Select");
+                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill => Save(bill, "3", "配件八三仓"));
+                FindButton(stock, "btnOtherInStock").PerformClick();
+                Check();
+                WhenDialogShows<ZalveZa.IM.IMStockBillHeader_q>(inBills => Approve(inBills, 109));
+                FindButton(stock, "btnPurchaseInStockList").PerformClick();
+                Check();
+                Assert.Equal(23m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 82: 库存管理's 其他出库 opens a fittings' other stock-out (38005 over 10187, class 129) with the ticked
+        /// fitting as its line; its quantity typed, its warehouse picked, saved and approved in 出库清单, the balance falls.</summary>
+        [Fact]
+        public void Page38029sOtherStockOutIssuesTheTickedItem()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control stock = Stocked(main, "配件八四仓", "F82-3");
+                DataGridView grid = Grid(stock);
+                Tick(grid, Array.IndexOf(Column(grid, "MeterialItemNCode"), "F82-3"), "Z_Select");
+                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill => Save(bill, "2", "配件八四仓"));
+                FindButton(stock, "btnOtherOutStock").PerformClick();
+                Check();
+                WhenDialogShows<ZalveZa.IM.IMStockBillHeader_q>(outBills => Approve(outBills, 129));
+                FindButton(stock, "btnProduceOutStockList").PerformClick();
+                Check();
+                Assert.Equal(18m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 82: a double click on a stock line of 库存管理 (its result has no handler) gives no box.</summary>
+        [Fact]
+        public void Page38029sStockLineDoubleClickGivesNoBox()
+        {
+            using (FrmMain main = LogIn())
+            {
+                DataGridView grid = Grid(Stocked(main, "配件八五仓", "F82-4"));
+                Assert.Null(Answered(() => typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["MeterialItemNCode"].Index, Array.IndexOf(Column(grid, "MeterialItemNCode"), "F82-4")) })));
+                Check();
+                main.Close();
+            }
+        }
+
+        private string warehouse;
+
+        /// <summary>A fittings' warehouse and a fitting of the series F1 made, 20 of it received by 入库清单's 新增配件入库 and
+        /// approved: 库存管理 opened.</summary>
+        private Control Stocked(FrmMain main, string name, string item)
+        {
+            warehouse = AddWarehouse(main, name, "配件");
+            MakeMaterial(main, "Parts", "F1", item);
+            Control bills = Open(main, "入库清单");
+            WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+            {
+                ChooseInCell(bill.Controls.Find("grdChild", true).OfType<DataGridView>().First(), 0, "ItemNCode", "ItemNCodeName", item);
+                Save(bill, "20", name);
+            });
+            FindButton(bills, "btnAddFitting").PerformClick();
+            Check();
+            Approve(bills, 102);
+            return Open(main, "库存管理");
+        }
+
+        /// <summary>The bill's first line's quantity typed, its warehouse picked and its date typed, saved.</summary>
+        private static void Save(Control bill, string qty, string name)
+        {
+            TypeCell(bill.Controls.Find("grdChild", true).OfType<DataGridView>().First(), 0, "PureQty", qty);
+            Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", name);
+            TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+            FindButton(bill, "AddSubmit").PerformClick();
+        }
+
+        /// <summary>The last bill of the class chosen in the stock bills' list and approved by its 审核.</summary>
+        private void Approve(Control bills, int billClass)
+        {
+            DataGridView grid = Grid(bills);
+            string name = Convert.ToString(Scalar("select max(StockBillName) from dbo.IMStockBillHeader where BDBillClassID = " + billClass)).TrimEnd();
+            grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "StockBillName"), name)].Cells["StockBillName"];
+            FindButton(bills, "btnApprove").PerformClick();
+            Check();
+        }
     }
 }

@@ -1238,7 +1238,7 @@ namespace ZalveZa.IM.Presentation
             string WarehouseItemType = string.Empty;
             try
             {
-                if (ReadSelectedCheckBoxResult.GroupBy(p => p.Field<byte?>("WarehouseItemType")).Count() > 1)
+                if (ReadSelectedCheckBoxResult.GroupBy(p => p["WarehouseItemType"]).Count() > 1)
                 {
                     WinFunction.ShowNormalMessage("勾选了多个仓库的物料,请选择同一仓库的物料进行操作！");
                     throw new Exception();
