@@ -10311,10 +10311,11 @@ values ( 11139, 16, 'btnSaleOutStock', N'销售出库', 'C1', 1, 1, 1, 1, 1, 1 )
 update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID = 11139
 -- Its bills' pages (38002, 38003, 38005 by the lines' warehouse kind) take the ticked lines (ImportItemInfo) into their
 -- lines when their first query comes back empty, the lines' results filling the columns of the bill lines the import
--- reads (SM's material lists' import): select types 1023800 and 1110200 give them. The other stock-ins (class 109,
--- objects 10177, 10179, 10181) are the purchase receipts' (10143, 10150, 10164), the other stock-outs (class 129, 10183,
--- 10185, 10187) and the glass sale stock-out (11103) the production issues' (10148, 10154, 10166; 11101's header), each
--- line object the next number, its title the one the bill pages' rights checks name.
+-- reads (SM's material lists' import): select types 1023800 and 1110200 give them, and the glass purchase order's lines
+-- (10172) a select type of their own. The other stock-ins (class 109, objects 10177, 10179, 10181) are the purchase
+-- receipts' (10143, 10150, 10164), the other stock-outs (class 129, 10183, 10185, 10187) the production issues' (10148,
+-- 10154, 10166) and the glass sale stock-out (11103) the profile one's (11101) with the glass issue's lines; each line
+-- object the next number, its title the one the bill pages' rights checks name.
 go
 create view dbo.IMStockBillDetailImportUOMQuery as
 select q.*, d.UOMID, d.CommonQty, d.CostPrice, d.TotalAmount, d.Description, d.InvoiceNo, d.InvoiceDetailID, d.BOMCustomerAutoID, d.IsLockRate,
@@ -10328,8 +10329,8 @@ select q.*, d.BOMCustomerAutoID, d.SMDetailCustomBrand, d.ItemBatch, d.SalePrice
 from dbo.IMStockBillDetailOutQuery q inner join dbo.IMStockBillDetail d on d.StockBillDetailID = q.StockBillDetailID
 go
 create view dbo.PMPurchaseOrderDetailGlassImportQuery as
-select q.*, d.SMDetailCustomBrand, d.BOMCustomerAutoID, null as AreaQty, null as MinComputePriceArea, null as MaterialClassType,
-	null as BOMDoorStructNCodeName, null as ItemDescription, null as CustomerNCodeName
+select q.*, d.SMDetailCustomBrand, d.BOMCustomerAutoID, cast(null as int) as MaterialClassType, cast(null as nvarchar(50)) as BOMDoorStructNCodeName,
+	cast(null as nvarchar(255)) as ItemDescription, cast(null as nvarchar(50)) as CustomerNCodeName
 from dbo.PMPurchaseOrderDetailInvoiceQuery q inner join dbo.PMPurchaseOrderDetail d on d.PurchaseOrderDetailID = q.PurchaseOrderDetailID
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1016905, 'PMPurchaseOrderDetailGlassImportQuery', 'PurchaseOrderDetailID' )

@@ -1,7 +1,10 @@
 // IM's pages against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests logs in: the new
 // stock manager (38029, object 11139) hides a checked item (BLLBalWarehouse's 1014503 over 044's DALBalWarehouse) and its
 // hide list (38020, object 20053) lists it from the database; the item in/out collection (38009, object 492) sums the
-// stock book's periods through the framework's summary query.
+// stock book's periods through the framework's summary query. Issue 82: 库存管理's 采购订单, 其他入库 and 其他出库 open a
+// purchase order (39005 over 10173) and other stock bills (38005 over 10181, class 109; 10187, class 129) with the ticked
+// fitting as their line, the stock bills saved and approved by the page's 入库清单 / 出库清单; a stock line's double click
+// gives no box.
 using System;
 using System.Data;
 using System.Linq;
