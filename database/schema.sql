@@ -10380,6 +10380,10 @@ from #IM82 n inner join dbo.ERP_BizResult on BizObjID = n.Src where n.Lines = 1
 insert dbo.ERP_PromptFieldRelation4Result ( BizObjID, FieldName, PromptActionType, PromptOrgField, PromptDstField, DataType )
 select n.ID, FieldName, PromptActionType, PromptOrgField, PromptDstField, DataType from #IM82 n inner join dbo.ERP_PromptFieldRelation4Result on BizObjID = n.Src
 drop table #IM82
+-- the sale stock-outs' warehouse picked from the warehouses' list (304) as the production issues' is
+update dbo.ERP_BizMaintenance set FieldCaption = N'仓库', HasPrompt = 1, PromptBizObjID = 304, NCodeClassID = 4, PromptReturnField = 'NCodeItemID',
+	TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName', TSInitTextColumn = 'WarehouseNCodeName'
+where BizObjID in ( 11101, 11103, 11105 ) and FieldName = 'WarehouseNCodeID'
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
