@@ -25,11 +25,12 @@ create type dbo.t_DT from datetime
 create type dbo.t_DTSmall from smalldatetime
 go
 
--- The messages that the DAL raises by number: 80000 carries a message code, 80001 a code and a text.
-exec sp_addmessage 80000, 11, N'%d'
-exec sp_addmessage 80001, 11, N'%d: %s'
-exec sp_addmessage 80002, 11, N'%d'
-exec sp_addmessage 80003, 11, N'%d'
+-- The messages that the DAL raises by number: a message code and its arguments (80000 and 80001 one, 80002 two, 80003
+-- three), as the client splits them ('|') to format the code's text.
+exec sp_addmessage 80000, 11, N'%d|%s'
+exec sp_addmessage 80001, 11, N'%d|%s'
+exec sp_addmessage 80002, 11, N'%d|%s|%s'
+exec sp_addmessage 80003, 11, N'%d|%s|%s|%s'
 go
 
 create table dbo.MMUOMGroup (

@@ -3,6 +3,7 @@
 // member its argument and result show (the readable helpers of PresentationQuery.4/.5 where one is meant).
 using System;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using ZalveZa.BaseType;
@@ -102,7 +103,7 @@ namespace ZalveZa.Presentation
         /// <summary>
         /// Opens the object's edit page in the given status for the key values: OnUICreateEdit makes it (a handler
         /// or the default URL page, the object's EditPageType); it is shown unless the caller keeps it hidden (the bill page printing reuses),
-        /// to UIShowEdit first (the list hears the page's saves and its close).
+        /// to UIShowEdit first (the list hears the page's saves and its close), as a dialog where UIShowEdit asks for one over a list in a dialog.
         /// </summary>
         private IPageApp dqr(string pageStatus, string pkeyValues, bool keepHidden)
         {
@@ -114,8 +115,13 @@ namespace ZalveZa.Presentation
             this.OnUICreateEdit(args);
             if (args.EditPage != null && !keepHidden)
             {
-                this.OnUIShowEdit(new UIShowEditEventArgs(args.BizObjID, args.PageType, args.PageParms, args.PageStatus, null, args.EditPage, false));
-                RequestPage.ShowMainPage(args.EditPage);
+                UIShowEditEventArgs show = new UIShowEditEventArgs(args.BizObjID, args.PageType, args.PageParms, args.PageStatus, null, args.EditPage, false);
+                this.OnUIShowEdit(show);
+                // asked from a list in a dialog (UIQuery asks there), over it: a tab could not be used until the list closes
+                if (show.ShowInDialog && Application.OpenForms.Cast<Form>().Any(f => f.Modal))
+                    RequestPage.ShowDialogPage(args.EditPage);
+                else
+                    RequestPage.ShowMainPage(args.EditPage);
             }
             return args.EditPage;
         }

@@ -6,7 +6,8 @@
 // back (1014304). Its warehouse is added first in 库存编码 (31057: the class 仓库 of its tree, the warehouses' 新增, its
 // item type picked from its list). A profile and a glass made in 原材料 are received directly by the list's btnAddMeterial
 // and btnAddGlass (38002 over 10143, 38003 over 10150): their lines take the attributes and second unit the materials use,
-// their item lists offer their kind only, and the check of the attributes names the one missing (issue 66).
+// their item lists offer their kind only, and the check of the attributes names the one missing (issue 66). The server's
+// refusals by number (a take-back of a bill not approved, a save of an approved stock-out) show their texts (issue 80).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -472,8 +473,8 @@ namespace Tests.Client
         }
 
         /// <summary>Issue 75: 反审核 on a fitting receipt's page right after its first save (the bill not approved; the item's
-        /// stock, of an approved receipt, enough for its line) is refused by the bill's status check (whose message, 63039,
-        /// the client has no text for), with no box and nothing changed.</summary>
+        /// stock, of an approved receipt, enough for its line) is refused by the bill's status check, whose message (63039)
+        /// shows its text (issue 80), and nothing changed.</summary>
         [Fact]
         public void TheTakeBackOnAReceiptsPageRightAfterItsFirstSaveIsRefusedByItsStatusCheck()
         {
@@ -485,6 +486,7 @@ namespace Tests.Client
                 Choose(Grid(list), AddFittingReceipt(list, "配件四仓", "F9-01"));
                 FindButton(list, "btnApprove").PerformClick();
                 Check();
+                string refused = null;
                 WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
                 {
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
@@ -493,12 +495,62 @@ namespace Tests.Client
                     Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "配件四仓");
                     TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
                     FindButton(bill, "AddSubmit").PerformClick();
-                    FindButton(bill, "UnApprove").PerformClick();
+                    refused = Answered(() => FindButton(bill, "UnApprove").PerformClick());
                 });
                 FindButton(list, "btnAddFitting").PerformClick();
                 Check();
+                Assert.Contains("单据当前状态不允许更改，操作被取消。", refused);
                 Assert.Equal("0", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = (select max(StockBillNo) from dbo.IMStockBillHeader)")));
                 Assert.Equal(20m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 80: an approved fitting stock-out of 出库清单, opened by a double click and changed, is refused by
+        /// its 保存 with the server's text (60004 and its argument), not a failure to read it.</summary>
+        [Fact]
+        public void TheSaveOfAChangedApprovedStockOutShowsItsRefusal()
+        {
+            using (FrmMain main = LogIn())
+            {
+                AddWarehouse(main, "配件六仓", "配件");
+                MakeMaterial(main, "Parts", "F11", "F11-01");
+                Control list = Open(main, "入库清单");
+                Choose(Grid(list), AddFittingReceipt(list, "配件六仓", "F11-01"));
+                FindButton(list, "btnApprove").PerformClick();
+                Check();
+                string refused = null;
+                WhenDialogShows<ZalveZa.IM.IMStockBillHeader_q>(outBills =>
+                {
+                    WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                    {
+                        DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                        ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "F11-01");
+                        TypeCell(lines, 0, "PureQty", "2");
+                        Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "配件六仓");
+                        TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                        FindButton(bill, "AddSubmit").PerformClick();
+                    });
+                    FindButton(outBills, "btnAddOutFitting").PerformClick();
+                    Check();
+                    string no = Convert.ToString(Scalar("select max(StockBillNo) from dbo.IMStockBillHeader"));
+                    Choose(Grid(outBills), no);
+                    FindButton(outBills, "btnApprove").PerformClick();
+                    Check();
+                    DataGridView grid = Grid(outBills);
+                    WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                    {
+                        TypeKeys(FindEditor(bill, "Description"), "改");
+                        refused = Answered(() => FindButton(bill, "EditSubmit").PerformClick());
+                    });
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["StockBillName"].Index, Choose(grid, no)) });
+                    Check();
+                });
+                FindButton(Open(main, "库存管理"), "btnProduceOutStockList").PerformClick();
+                Check();
+                Assert.Contains("该库存单已审核，无法修改。", refused);
+                Assert.DoesNotContain("解释错误信息失败", refused);
                 main.Close();
             }
         }

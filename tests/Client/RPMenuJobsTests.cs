@@ -1,5 +1,6 @@
 // RP's jobs as a user does them, against the server host process (tests/Host/ServerHostTests.cs): logged in through
-// FMLogin, the list opened by its main menu item's click, a record added, saved and opened again by the list's toolbar.
+// FMLogin, the list opened by its main menu item's click, a record added, saved and opened again by the list's toolbar
+// (over the list, as a dialog, where the list is one: issue 80).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -180,9 +181,9 @@ namespace Tests.Client
                     Assert.Equal(new[] { "QF-0001", "QF-0002" }, Column(grid, "InvoiceName").OrderBy(c => c).ToArray());
                     Assert.Contains("供应商甲", Column(grid, "SupplierNCodeName"));
 
-                    RPOtherPaymentHeader_b reopened = OpenChosen<RPOtherPaymentHeader_b>(main, list, "QF-0002");
-                    Assert.Equal("运费", FindEditor(reopened, "Description").Text.TrimEnd());
-                    Check();
+                    string description = null;
+                    EditChosen(list, "QF-0002", reopened => description = FindEditor(reopened, "Description").Text.TrimEnd());
+                    Assert.Equal("运费", description);
 
                     grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QF-0002")].Selected = true;
                     FindButton(list, "btnApprove").PerformClick();
@@ -366,6 +367,17 @@ namespace Tests.Client
             return Assert.IsType<T>(main.TabApp.TabPages.Cast<TabPage>().Last().Controls[0]);
         }
 
+        /// <summary>The list's row of <paramref name="invoiceName"/> made current, its edit button opens its 其他付款单 as a dialog
+        /// (the list being one), where <paramref name="act"/> runs.</summary>
+        private void EditChosen(Control list, string invoiceName, Action<RPOtherPaymentHeader_b> act)
+        {
+            DataGridView grid = Grid(list);
+            grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToString(r.Cells["InvoiceName"].Value).TrimEnd() == invoiceName).Cells["InvoiceName"];
+            WhenDialogShows(act);
+            FindButton(list, "btnEdit").PerformClick();
+            Check();
+        }
+
         /// <summary>其他付款单 with its date, its line and its amount (issue 48): its payment item (class 收支项目) and its supplier
         /// entered in 编码分类; the bill (41008) takes its date, its supplier and a line (its item chosen in the cell's list, its
         /// amount typed), saved together (RP's 1109700, the line by 1109800); the list (41009) shows it with the lines' amount,
@@ -409,16 +421,17 @@ namespace Tests.Client
                     DataGridView grid = Grid(list);
                     int row = Array.IndexOf(Column(grid, "InvoiceName"), "QF-0048");
                     listed = new[] { Column(grid, "SupplierNCodeName")[row], Convert.ToDecimal(grid.Rows[row].Cells["OriginalInvoiceAmount"].Value).ToString("0") };
-                    grid.Rows[row].Selected = true;
+                    // its row chosen alone, as a click does (a bill of another test chosen with it is refused the 反审核)
+                    grid.CurrentCell = grid.Rows[row].Cells["InvoiceName"];
                     FindButton(list, "btnApprove").PerformClick();
                     Check();
                     approved = Convert.ToInt32(Scalar("select ApproveStatus from dbo.RPOtherPaymentHeader where BillCoding = N'QF-0048'"));
-                    grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QF-0048")].Selected = true;
+                    grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QF-0048")].Cells["InvoiceName"];
                     FindButton(list, "btnUnApprove").PerformClick();
                     Check();
                     unapproved = Convert.ToInt32(Scalar("select ApproveStatus from dbo.RPOtherPaymentHeader where BillCoding = N'QF-0048'"));
                     // approved again, to be paid
-                    grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QF-0048")].Selected = true;
+                    grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QF-0048")].Cells["InvoiceName"];
                     FindButton(list, "btnApprove").PerformClick();
                     Check();
                 });
@@ -479,8 +492,9 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>A 其他付款单 saved with no line, opened with 修改 from its list (issue 70): a line added (Rent, 250) is saved
-        /// under the bill's key with its header's update (1109701, the line by 1109800), and the list shows the bill at 250.00.</summary>
+        /// <summary>A 其他付款单 saved with no line, opened with 修改 from its list (issue 70; over the list, issue 80): a line added
+        /// (Rent, 250) is saved under the bill's key with its header's update (1109701, the line by 1109800), and the list shows
+        /// the bill at 250.00.</summary>
         [Fact]
         public void AnOtherPaymentOpenedWithEditTakesANewLineAndIsListedWithItsAmount()
         {
@@ -495,8 +509,7 @@ namespace Tests.Client
                     Application.DoEvents();
                     Check();
                 }
-                // saved with no line; its list's 修改 opens it in a tab, which takes a line once the list is closed
-                RPOtherPaymentHeader_b reopened = null;
+                // saved with no line; its list's 修改 opens it over the list, where it takes a line
                 WhenDialogShows<RPOtherPaymentHeaderDetail_q>(list =>
                 {
                     WhenDialogShows<RPOtherPaymentHeader_b>(bill =>
@@ -508,14 +521,15 @@ namespace Tests.Client
                     FindButton(list, "btnAdd").PerformClick();
                     Check();
                     FindButton(list, "btnRefresh").PerformClick();
-                    reopened = OpenChosen<RPOtherPaymentHeader_b>(main, list, "QF-0070");
+                    EditChosen(list, "QF-0070", reopened =>
+                    {
+                        DataGridView lines = reopened.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                        ChooseInCell(lines, 0, "OtherPaymentNCode", "NCodeName", "Rent");
+                        TypeCell(lines, 0, "OtherPaymentAmount", "250");
+                        FindButton(reopened, "EditSubmit").PerformClick();
+                    });
                 });
                 Item(main, "其他付款单").PerformClick();
-                Check();
-                DataGridView lines = reopened.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                ChooseInCell(lines, 0, "OtherPaymentNCode", "NCodeName", "Rent");
-                TypeCell(lines, 0, "OtherPaymentAmount", "250");
-                FindButton(reopened, "EditSubmit").PerformClick();
                 Check();
                 string listed = null;
                 WhenDialogShows<RPOtherPaymentHeaderDetail_q>(list =>
@@ -575,6 +589,58 @@ namespace Tests.Client
                     .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["ReceiveName"].Index, Array.FindIndex(Column(grid, "ReceiveName"), n => n.StartsWith("BILL"))) });
                 Check();
                 Assert.Equal("Cust One", shown);
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 80: 修改 on 其他付款单's list (a dialog, as its menu opens it) opens the chosen bill (Lease, 250) over the
+        /// list as a dialog; a second line added there (Lease, 30) is saved, the list read again shows 280.00, and it closes.</summary>
+        [Fact]
+        public void OtherPaymentsEditOpensTheBillAsADialogOverItsList()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control coding = Open(main, "编码分类");
+                foreach (string[] code in new[] { new[] { "收支项目", "Lease" }, new[] { "供应商", "Beta Glass" } })
+                {
+                    Control added = AddCode(main, coding, code[0]);
+                    TypeKeys(FindEditor(added, "NCodeName"), code[1]);
+                    FindButton(added, "AddSubmitOnly").PerformClick();
+                    Application.DoEvents();
+                    Check();
+                }
+                bool overList = false;
+                string listed = null;
+                WhenDialogShows<RPOtherPaymentHeaderDetail_q>(list =>
+                {
+                    WhenDialogShows<RPOtherPaymentHeader_b>(bill =>
+                    {
+                        TypeKeys(FindEditor(bill, "InvoiceName"), "QF-0080");
+                        TypeKeys(FindEditor(bill, "SupplierNCodeID"), "Beta Glass");
+                        DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                        ChooseInCell(lines, 0, "OtherPaymentNCode", "NCodeName", "Lease");
+                        TypeCell(lines, 0, "OtherPaymentAmount", "250");
+                        FindButton(bill, "AddSubmit").PerformClick();
+                    });
+                    FindButton(list, "btnAdd").PerformClick();
+                    Check();
+                    FindButton(list, "btnRefresh").PerformClick();
+                    EditChosen(list, "QF-0080", bill =>
+                    {
+                        overList = list.FindForm().Visible;
+                        DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                        ChooseInCell(lines, 1, "OtherPaymentNCode", "NCodeName", "Lease");
+                        TypeCell(lines, 1, "OtherPaymentAmount", "30");
+                        FindButton(bill, "EditSubmit").PerformClick();
+                    });
+                    FindButton(list, "btnRefresh").PerformClick();
+                    DataGridView grid = Grid(list);
+                    listed = Convert.ToString(grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QF-0080")].Cells["OriginalInvoiceAmount"].FormattedValue);
+                });
+                Item(main, "其他付款单").PerformClick();
+                Check();
+                Assert.True(overList);
+                Assert.Equal("280.00", listed);
                 main.Close();
             }
         }
