@@ -101,12 +101,12 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>The list's payment FK-0601 ticked, then the list's button of that name pressed.</summary>
+        /// <summary>The list's payment FK-0601 chosen by its row header, then the list's button of that name pressed.</summary>
         private void Tick(UIQuery list, string button)
         {
             DataGridView grid = Grid(list);
             int row = Array.IndexOf(Column(grid, "BillCoding"), "FK-0601");
-            grid.Rows[row].Selected = true;
+            ClickRowHeader(grid, row);
             FindButton(list, button).PerformClick();
             Check();
         }
