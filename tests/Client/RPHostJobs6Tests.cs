@@ -101,12 +101,12 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>The list's payment FK-0601 chosen by its row header, then the list's button of that name pressed.</summary>
+        /// <summary>The list's payment FK-0601 chosen alone by a click in its cell, then the list's button of that name pressed.</summary>
         private void Tick(UIQuery list, string button)
         {
             DataGridView grid = Grid(list);
             int row = Array.IndexOf(Column(grid, "BillCoding"), "FK-0601");
-            ClickRowHeader(grid, row);
+            grid.CurrentCell = grid.Rows[row].Cells["BillCoding"];
             FindButton(list, button).PerformClick();
             Check();
         }
