@@ -135,6 +135,32 @@ namespace Tests.Client
             return text;
         }
 
+        /// <summary>The texts of the message boxes that <paramref name="act"/> shows, a question answered by its button of that
+        /// text, other boxes closed.</summary>
+        protected static string[] Boxes(Action act, string answer)
+        {
+            System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
+            Form last = null;
+            System.Threading.Thread.Sleep(150);
+            Application.DoEvents();
+            using (Timer user = new Timer { Interval = 10 })
+            {
+                user.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox") && f.Visible);
+                    if (box == null || box == last) return;
+                    last = box;
+                    texts.Add(string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))).Trim());
+                    Button button = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == answer);
+                    if (button != null) button.PerformClick(); else box.Close();
+                };
+                user.Start();
+                act();
+            }
+            return texts.ToArray();
+        }
+
         /// <summary>The page that a main menu item opens by its click, in a new tab of the main form.</summary>
         protected Control Open(FrmMain main, string menu)
         {

@@ -26,30 +26,6 @@ namespace Tests.Client
             return bill.Controls.Find("grdChild", true).OfType<System.Windows.Forms.DataGridView>().First();
         }
 
-        /// <summary>The texts of the message boxes that <paramref name="act"/> shows, a question answered Yes, others closed.</summary>
-        private static string[] AnsweredYes(Action act)
-        {
-            System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
-            System.Windows.Forms.Form last = null;
-            using (System.Windows.Forms.Timer user = new System.Windows.Forms.Timer { Interval = 10 })
-            {
-                user.Tick += delegate
-                {
-                    System.Windows.Forms.Form box = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>()
-                        .FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox") && f.Visible);
-                    if (box == null || box == last) return;
-                    last = box;
-                    texts.Add(string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))));
-                    System.Windows.Forms.Button yes = box.Controls.OfType<System.Windows.Forms.Button>().FirstOrDefault(b => b.Text == "Yes");
-                    if (yes != null) yes.PerformClick(); else box.Close();
-                };
-                user.Start();
-                act();
-            }
-            return texts.ToArray();
-        }
-
         /// <summary>The profiles of the series S60 (型材101, 型材102) and S70 (型材103), a glass and a fitting made in 原材料: a
         /// count of a profile warehouse for the series S60, its item list offering the profiles, gets the lines of S60's
         /// balances there; a glass warehouse's item list offers the glass, a fittings warehouse's the fitting.</summary>
@@ -110,7 +86,7 @@ namespace Tests.Client
                 WhenDialogShows<ZalveZa.IM.StockCheckDetail_b>(opened =>
                 {
                     TypeCell(Lines(opened), 0, "SndStockCheckQty", "11");
-                    asked = AnsweredYes(() => FindButton(opened, "btnApprove").PerformClick());
+                    asked = Boxes(() => FindButton(opened, "btnApprove").PerformClick(), "Yes");
                     approved = Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockCheckHeader where StockCheckNo = " + count[0]["StockCheckNo"]));
                     FindButton(opened, "btnUnApprove").PerformClick();
                 });
@@ -134,7 +110,7 @@ namespace Tests.Client
                 WhenDialogShows<ZalveZa.IM.StockCheckDetail_b>(opened =>
                 {
                     TypeCell(Lines(opened), 0, "StockCheckQty", "10");
-                    asked = AnsweredYes(() => FindButton(opened, "btnApprove").PerformClick());
+                    asked = Boxes(() => FindButton(opened, "btnApprove").PerformClick(), "Yes");
                     bill = Sql("select h.BDBillClassID, d.PureQty from dbo.IMStockBillHeader h inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo "
                         + "inner join dbo.IMStockCheckHeader c on c.ToPlusMinusStockBillNo = h.StockBillNo where c.StockCheckNo = " + count[0]["StockCheckNo"]);
                     balance = Scalar("select sum(PureQtyBal) from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse);
@@ -270,7 +246,7 @@ namespace Tests.Client
                     lines.CurrentCell = lines.Rows[0].Cells["ItemNCode"];
                     typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                         .Invoke(lines, new object[] { new DataGridViewCellEventArgs(lines.Columns["ItemNCode"].Index, 0) });
-                    asked = AnsweredYes(() => FindButton(count, "btnApprove").PerformClick());
+                    asked = Boxes(() => FindButton(count, "btnApprove").PerformClick(), "Yes");
                     approved = Scalar(balance);
                     FindButton(count, "btnUnApprove").PerformClick();
                 });
@@ -296,12 +272,12 @@ namespace Tests.Client
                 InNewCount(main, "FW2", january.AddDays(10), count =>
                 {
                     TypeCell(Lines(count), 0, "StockCheckQty", "18");
-                    asked = AnsweredYes(() => FindButton(count, "btnApprove").PerformClick());
+                    asked = Boxes(() => FindButton(count, "btnApprove").PerformClick(), "Yes");
                     FindButton(count, "btnUnApprove").PerformClick();
                 });
                 Assert.StartsWith("成功生成盈亏单，编码：[YK", asked.Last().Trim());
                 Control close = Open(main, "结账");
-                Assert.Contains("结账操作成功", AnsweredYes(() => FindButton(close, "btnOperation").PerformClick()).Last());
+                Assert.Contains("结账操作成功", Boxes(() => FindButton(close, "btnOperation").PerformClick(), "Yes").Last());
                 main.Close();
             }
         }

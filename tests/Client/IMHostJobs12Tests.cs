@@ -111,7 +111,7 @@ namespace Tests.Client
                 Check();
                 Assert.True(Convert.ToBoolean(Scalar("select IsCanceled from dbo.IMStockBillHeader where StockBillNo = " + no)));
                 Control close = Open(main, "结账");
-                Assert.Contains("结账操作成功", AnsweredYes(() => FindButton(close, "btnOperation").PerformClick()).Last());
+                Assert.Contains("结账操作成功", Boxes(() => FindButton(close, "btnOperation").PerformClick(), "Yes").Last());
                 main.Close();
             }
         }
@@ -122,29 +122,5 @@ namespace Tests.Client
             grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "StockBillNo"), no)].Cells["StockBillName"];
         }
 
-        /// <summary>The texts of the message boxes that <paramref name="act"/> shows, a question answered Yes, others closed.</summary>
-        private static string[] AnsweredYes(Action act)
-        {
-            System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
-            Form last = null;
-            System.Threading.Thread.Sleep(150);
-            Application.DoEvents();
-            using (Timer user = new Timer { Interval = 10 })
-            {
-                user.Tick += delegate
-                {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox") && f.Visible);
-                    if (box == null || box == last) return;
-                    last = box;
-                    texts.Add(string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))));
-                    Button yes = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
-                    if (yes != null) yes.PerformClick(); else box.Close();
-                };
-                user.Start();
-                act();
-            }
-            return texts.ToArray();
-        }
     }
 }

@@ -121,32 +121,6 @@ namespace Tests.Client
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
-        /// <summary>The texts of the message boxes that <paramref name="act"/> shows, a question answered by its button of that
-        /// text, other boxes closed.</summary>
-        private static string[] Boxes(Action act, string answer)
-        {
-            System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
-            Form last = null;
-            System.Threading.Thread.Sleep(150);
-            Application.DoEvents();
-            using (Timer user = new Timer { Interval = 10 })
-            {
-                user.Tick += delegate
-                {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox") && f.Visible);
-                    if (box == null || box == last) return;
-                    last = box;
-                    texts.Add(string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))).Trim());
-                    Button button = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == answer);
-                    if (button != null) button.PerformClick(); else box.Close();
-                };
-                user.Start();
-                act();
-            }
-            return texts.ToArray();
-        }
-
         /// <summary>Issue 82: 库存管理's 库存台账 (btnStockBookDesk: 38006 over 420, opened without a period) shows the current
         /// month's book: the ticked fitting's receipt of 20.</summary>
         [Fact]

@@ -271,7 +271,6 @@ namespace Tests.Client
             return row;
         }
 
-
         /// <summary>The text of the message box that <paramref name="act"/> shows, the box answered (a timer quicker than
         /// the base class's, which would fail the test on it; the base's ticks first, so that its next comes after ours).</summary>
         private static new string Answered(Action act)
@@ -341,7 +340,7 @@ namespace Tests.Client
                 {
                     TypeCell(count.Controls.Find("grdChild", true).OfType<DataGridView>().First(), 0, "StockCheckQty", "8");
                     FindButton(count, "EditSubmit").PerformClick();
-                    asked = AnsweredYes(() => FindButton(count, "btnApprove").PerformClick());
+                    asked = Boxes(() => FindButton(count, "btnApprove").PerformClick(), "Yes");
                     gain = Sql("select d.PureQty from dbo.IMStockBillDetail d inner join dbo.IMStockCheckHeader c on c.ToPlusMinusStockBillNo = d.StockBillNo "
                         + "where c.WarehouseNCodeID = " + warehouse);
                     balance = Scalar("select sum(PureQtyBal) from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse);
@@ -384,7 +383,7 @@ namespace Tests.Client
                 FindButton(bills, "btnApprove").PerformClick();
                 Check();
                 Control close = Open(main, "结账");
-                Assert.Contains("结账操作成功", AnsweredYes(() => FindButton(close, "btnOperation").PerformClick()).Last());
+                Assert.Contains("结账操作成功", Boxes(() => FindButton(close, "btnOperation").PerformClick(), "Yes").Last());
 
                 WhenDialogShows<UICriteria>(criteria =>
                 {
@@ -402,31 +401,6 @@ namespace Tests.Client
                 Assert.Contains("20", booked);
                 main.Close();
             }
-        }
-
-        /// <summary>The texts of the message boxes that <paramref name="act"/> shows, a question answered Yes, others closed.</summary>
-        private static string[] AnsweredYes(Action act)
-        {
-            System.Collections.Generic.List<string> texts = new System.Collections.Generic.List<string>();
-            Form last = null;
-            System.Threading.Thread.Sleep(150);
-            Application.DoEvents();
-            using (Timer user = new Timer { Interval = 10 })
-            {
-                user.Tick += delegate
-                {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox") && f.Visible);
-                    if (box == null || box == last) return;
-                    last = box;
-                    texts.Add(string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box))));
-                    Button yes = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
-                    if (yes != null) yes.PerformClick(); else box.Close();
-                };
-                user.Start();
-                act();
-            }
-            return texts.ToArray();
         }
 
         /// <summary>Issue 75: a fitting stock-out made in 出库清单 (a dialog as 库存管理's button opens it) and approved there is
