@@ -161,6 +161,16 @@ namespace Tests.Client
             return texts.ToArray();
         }
 
+        /// <summary>The stock bills' list's latest bill of the class chosen by a click in its cell, then the list's approve pressed.</summary>
+        protected void Approve(Control bills, int billClass)
+        {
+            DataGridView grid = Grid(bills);
+            string name = Convert.ToString(Scalar("select max(StockBillName) from dbo.IMStockBillHeader where BDBillClassID = " + billClass)).TrimEnd();
+            grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "StockBillName"), name)].Cells["StockBillName"];
+            FindButton(bills, "btnApprove").PerformClick();
+            Check();
+        }
+
         /// <summary>The page that a main menu item opens by its click, in a new tab of the main form.</summary>
         protected Control Open(FrmMain main, string menu)
         {

@@ -189,14 +189,5 @@ namespace Tests.Client
             FindButton(bill, "AddSubmit").PerformClick();
         }
 
-        /// <summary>The last bill of the class chosen in the stock bills' list and approved by its 审核.</summary>
-        private void Approve(Control bills, int billClass)
-        {
-            DataGridView grid = Grid(bills);
-            string name = Convert.ToString(Scalar("select max(StockBillName) from dbo.IMStockBillHeader where BDBillClassID = " + billClass)).TrimEnd();
-            grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "StockBillName"), name)].Cells["StockBillName"];
-            FindButton(bills, "btnApprove").PerformClick();
-            Check();
-        }
     }
 }

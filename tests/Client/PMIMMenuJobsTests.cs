@@ -174,7 +174,6 @@ namespace Tests.Client
             }
         }
 
-
         /// <summary>The stock-out bills' list (出库清单), a dialog as 库存管理's button opens it, <paramref name="act"/> run on it.</summary>
         private void OutBills(FrmMain main, Action<UIQuery> act)
         {
@@ -183,15 +182,5 @@ namespace Tests.Client
             Check();
         }
 
-        /// <summary>The last bill of the class (102 receipts, 121 issues) chosen in the stock bills' list and approved by the
-        /// list's 审核.</summary>
-        private void Approve(UIQuery bills, int billClass)
-        {
-            string name = Convert.ToString(Scalar("select max(StockBillName) from dbo.IMStockBillHeader where BDBillClassID = " + billClass)).TrimEnd();
-            DataGridView grid = Grid(bills);
-            grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "StockBillName"), name)].Cells["StockBillName"];
-            FindButton(bills, "btnApprove").PerformClick();
-            Check();
-        }
     }
 }
