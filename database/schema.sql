@@ -10423,7 +10423,7 @@ go
 -- StockCheckNo editor, shown read-only as 11133's.
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 426, 8, 'StockCheckNo', N'盘点单号', 't_BigID', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, 5, 0, 1, 1 )
-update dbo.ERP_BizMTButton set ButtonCall = 'RF&SP-42404&C1&EV' where BizObjID = 426 and MTButtonAction = 'AddSubmit'
+update dbo.ERP_BizMTButton set ButtonCall = 'VF&RF&SP-42404&C1&EV' where BizObjID = 426 and MTButtonAction = 'AddSubmit'
 go
 
 -- issue 82: 库存管理 (38029 over 11139) makes bills of its ticked lines (IMStockBillManagerNew_Query's custom actions)

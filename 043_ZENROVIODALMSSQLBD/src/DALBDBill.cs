@@ -113,10 +113,10 @@ end
 			VerifyStatus(args, "@BillVersionDone = 0 or @ApproveStatus > 0 or @IsCompleted <> 0 or @IsCanceled <> 0", BillVersionDone, ApproveStatus, IsCompleted, IsCanceled);
 		}
 
-		/// <summary>作废前校验: neither completed nor already canceled.</summary>
+		/// <summary>作废前校验: not approved, neither completed nor already canceled.</summary>
 		public void Bill_CancelVerify(DALExecuteArgs args, t_BigID SessionID, t_nUser LoginName, t_ID BDBillClassID, t_Bool BillVersionDone, t_Status ApproveStatus, t_Bool IsCompleted, t_Bool IsCanceled)
 		{
-			VerifyStatus(args, "@IsCompleted <> 0 or @IsCanceled <> 0", BillVersionDone, ApproveStatus, IsCompleted, IsCanceled);
+			VerifyStatus(args, "@ApproveStatus > 0 or @IsCompleted <> 0 or @IsCanceled <> 0", BillVersionDone, ApproveStatus, IsCompleted, IsCanceled);
 		}
 
 		/// <summary>关闭前校验: approved, neither completed nor canceled.</summary>

@@ -21,11 +21,10 @@ namespace ZalveZa.UIControl
             this.logFolder = logFolder ?? "";
         }
 
-        /// <summary>Shows the error; with bShowDetail the stack trace is shown too.</summary>
-        public void ShowDialog(bool bShowDetail)
+        /// <summary>Shows the error's message; the exception with its stack goes to the day's log (WriteLogByDateTime).</summary>
+        public void ShowDialog(bool bShowOpenFileDialog)
         {
-            string text = error.Message + (bShowDetail ? Environment.NewLine + Environment.NewLine + error : "");
-            MessageBox.Show(text, (company + " " + product).Trim(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show(error.Message, (company + " " + product).Trim(), MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         /// <summary>Appends the error to the log of the day (yyyyMMdd.log in the log folder, the program folder when none is set).</summary>
