@@ -10517,6 +10517,10 @@ update dbo.ERP_BizMaintenance set FieldCaption = N'仓库', HasPrompt = 1, Promp
 where BizObjID in ( 11101, 11103, 11105 ) and FieldName = 'WarehouseNCodeID'
 go
 
+-- issue 86: 39007's list (20055) opens a row's order by its own result (PurchaseOrderList_Result), its edit column hidden
+update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID = 20055
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -1,7 +1,6 @@
 // Page 39007 (purchase order list), which IM's stock bill manager opens by its URL with _BizObjID, _ModuleLog and
 // NCodeItemIDstr: a query page of PurchaseOrderList_Query, built as the other query pages are. Its result adapter
-// PurchaseOrderList_Result rests on 063's ItemAttribQueryPage_Result, not built yet: until it is, the page keeps
-// the framework's result grid.
+// PurchaseOrderList_Result opens a row's order by its type (39003/39004/39005) on a double click.
 using System;
 using ZalveZa.BaseType;
 using ZalveZa.PM.Presentation;
@@ -19,6 +18,11 @@ namespace ZalveZa.PM
         protected override Type PresentationQueryType
         {
             get { return typeof(PurchaseOrderList_Query); }
+        }
+
+        protected override Type AdapterResultType
+        {
+            get { return typeof(ZalveZa.PM.Adapter.PurchaseOrderList_Result); }
         }
     }
 }

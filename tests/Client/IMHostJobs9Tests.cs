@@ -251,24 +251,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Control code = AddCode(main, Open(main, "编码分类"), "供应商");
-                TypeKeys(FindEditor(code, "NCodeName"), "供应商82");
-                FindButton(code, "AddSubmitOnly").PerformClick();
-                Check();
-                Received(main, "采购仓82", "F6-01");
-                Control orders = Open(main, "采购订单");
-                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailFitting_b>(bill =>
-                {
-                    TypeKeys(FindEditor(bill, "PurchaseOrderCoding"), "PO-8201");
-                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
-                    Pick(FindEditor(bill, "SupplierNCodeID"), "NCodeName", "供应商82");
-                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "F6-01");
-                    TypeCell(lines, 0, "PurchaseQty", "12");
-                    FindButton(bill, "AddSubmit").PerformClick();
-                });
-                Press(orders, "btnAddFitting");
-                Check();
+                Ordered(main, "82", "F6-01");
                 Control stock = Ticked(main, "F6-01");
                 string[] listed = null;
                 WhenDialogShows<ZalveZa.PM.PurchaseOrderList_q>(list => listed = Column(Grid(list), "PurchaseOrderCoding"));
@@ -277,6 +260,30 @@ namespace Tests.Client
                 Assert.Equal(new[] { "PO-8201" }, listed);
                 main.Close();
             }
+        }
+
+        /// <summary>A supplier 供应商<paramref name="n"/> made in 编码分类, the fitting received into 采购仓<paramref name="n"/>, and
+        /// its order PO-<paramref name="n"/>01 of 12 saved by 采购订单's 新增配件采购单.</summary>
+        private void Ordered(FrmMain main, string n, string item)
+        {
+            Control code = AddCode(main, Open(main, "编码分类"), "供应商");
+            TypeKeys(FindEditor(code, "NCodeName"), "供应商" + n);
+            FindButton(code, "AddSubmitOnly").PerformClick();
+            Check();
+            Received(main, "采购仓" + n, item);
+            Control orders = Open(main, "采购订单");
+            WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailFitting_b>(bill =>
+            {
+                TypeKeys(FindEditor(bill, "PurchaseOrderCoding"), "PO-" + n + "01");
+                TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                Pick(FindEditor(bill, "SupplierNCodeID"), "NCodeName", "供应商" + n);
+                DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", item);
+                TypeCell(lines, 0, "PurchaseQty", "12");
+                FindButton(bill, "AddSubmit").PerformClick();
+            });
+            Press(orders, "btnAddFitting");
+            Check();
         }
 
         /// <summary>Issue 82: 库存管理's 物料设置 asks for the ticked profiles and, answered Yes, makes each one's setting (1016003)
@@ -310,6 +317,30 @@ namespace Tests.Client
                 Assert.Equal("已选择行1行型材，是否继续？", said.First());
                 Assert.Equal(new[] { "6000 W 12" }, Sql("select m.ItemAttrib1, m.ItemAttrib4, m.SaftyStorage from dbo.MMItemCompany m inner join dbo.BDNCode c on c.NCodeItemID = m.ItemNCodeID "
                     + "where c.NCode = 'S60-01'").Cast<DataRowView>().Select(r => Convert.ToDecimal(r[0]).ToString("0") + " " + r[1] + " " + Convert.ToDecimal(r[2]).ToString("0")));
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 86: a double click on 采购记录's row (39007's PurchaseOrderList_Result) opens its order's page, with no box.</summary>
+        [Fact]
+        public void TheStockManagersPurchaseRecordsRowOpensItsOrder()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Ordered(main, "86", "F7-01");
+                Control stock = Ticked(main, "F7-01");
+                string opened = null, asked = "";
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderList_q>(list =>
+                {
+                    DataGridView grid = Grid(list);
+                    WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailFitting_b>(order => opened = FindEditor(order, "PurchaseOrderCoding").Text.Trim());
+                    asked = Answered(() => typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["PurchaseOrderCoding"].Index, Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-8601")) }));
+                });
+                FindButton(stock, "btnPurchaseRecord").PerformClick();
+                Check();
+                Assert.Null(asked);
+                Assert.Equal("PO-8601", opened);
                 main.Close();
             }
         }

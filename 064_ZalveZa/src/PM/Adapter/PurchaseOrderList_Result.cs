@@ -19,6 +19,7 @@ namespace ZalveZa.PM.Adapter
         public PurchaseOrderList_Result(ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            this.grdMain.CellDoubleClick += new DataGridViewCellEventHandler(grdMain_CellDoubleClick);
         }
 
         /// <summary>
