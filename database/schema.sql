@@ -10517,6 +10517,25 @@ update dbo.ERP_BizMaintenance set FieldCaption = N'仓库', HasPrompt = 1, Promp
 where BizObjID in ( 11101, 11103, 11105 ) and FieldName = 'WarehouseNCodeID'
 go
 
+-- issue 86: a purchase receipt made from an order's lines (061's StockBillDetail_Result.SetDownLoadDataSourceData, bill
+-- relation 1) takes each order line's price: select type 60101 gives the order line's BillPrice, which the relation's
+-- line fields (select type 18000) carry as the receipt line's CostPrice; the receipts' line grids (10144, 10151, 10165)
+-- show it as 单价 and its 金额 (TotalAmount, read-only), PureQty times CostPrice, worked out as the price arrives
+-- (CalColumnExpressionAllRows("CostPrice")) or a line's quantity or price is typed; the save writes both (1014400/1014401)
+-- and the header's HeaderTotalAmount is their sum (dbo.IMStockBillDetail_Total).
+create view dbo.PMPurchaseOrderDetailToReceivePrice as
+select v.*, d.BillPrice from dbo.PMPurchaseOrderDetailToReceiveUOM v inner join dbo.PMPurchaseOrderDetail d on d.PurchaseOrderDetailID = v.PurchaseOrderDetailID
+go
+update dbo.ERP_SPType set SPName = 'PMPurchaseOrderDetailToReceivePrice' where SPType = 60101
+insert dbo.BDBillRelationTrgDetail ( BillRelationID, SourceFieldName, TargetFieldName ) values ( 1, 'BillPrice', 'CostPrice' )
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, FieldExpression, ExpRelateFields )
+select o.BizObjID, f.ShowSeq, f.FieldName, f.FieldName, f.FieldCaption, f.DataType, 100, 1, 1, f.ReadOnly, f.ReadOnly, 1, 1, f.FieldExpression, f.ExpRelateFields
+from (	select 10144 as BizObjID union all select 10151 union all select 10165 ) o,
+	(	select 15 as ShowSeq, 'CostPrice' as FieldName, N'单价' as FieldCaption, 't_Price' as DataType, 0 as ReadOnly,
+		null as FieldExpression, null as ExpRelateFields union all
+	select 16, 'TotalAmount', N'金额', 't_Amount', 1, 'Cal,B*C:PureQty,CostPrice', 'PureQty,CostPrice' ) f
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -186,6 +186,18 @@ namespace ZalveZa.IM.Adapter
         }
 
         /// <summary>
+        /// 计算值写入行: the run over all the lines (CalColumnExpressionAllRows) goes on to the row after the last one, a new
+        /// row, which the bill's line grid (its rows the table's, no new row) does not have; no value is written there.
+        /// </summary>
+        protected override void OnCalSetFieldValue(ZalveZa.Presentation.CalSetFieldValueEventArgs e)
+        {
+            if (Convert.ToInt32(e.Data2) < grdMain.Rows.Count)
+            {
+                base.OnCalSetFieldValue(e);
+            }
+        }
+
+        /// <summary>
         /// 下垂生成单据处理
         /// </summary>
         /// <param name="e">DataView</param>
