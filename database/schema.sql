@@ -10519,6 +10519,8 @@ go
 
 -- issue 86: 39007's list (20055) opens a row's order by its own result (PurchaseOrderList_Result), its edit column hidden
 update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID = 20055
+go
+
 -- issue 86: a purchase receipt made from an order's lines (061's StockBillDetail_Result.SetDownLoadDataSourceData, bill
 -- relation 1) takes each order line's price: select type 60101 gives the order line's BillPrice, which the relation's
 -- line fields (select type 18000) carry as the receipt line's CostPrice; the receipts' line grids (10144, 10151, 10165)
