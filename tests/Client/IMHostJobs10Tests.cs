@@ -304,5 +304,31 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>Issue 85: a new count's 保存 with no warehouse is refused by its field check ("仓库 不能为空") and writes no
+        /// count; with the warehouse chosen the save makes the count.</summary>
+        [Fact]
+        public void ANewCountWithNoWarehouseIsRefused()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string warehouse = AddWarehouse(main, "FW4", "配件");
+                Control list = Open(main, "盘点清单");
+                object before = Scalar("select count(*) from dbo.IMStockCheckHeader");
+                WhenDialogShows<ZalveZa.IM.StockCheckDetail_b>(count => { });
+                WhenDialogShows<ZalveZa.IM.StockCheckHeader_add>(add =>
+                {
+                    TypeKeys(FindEditor(add, "EndDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    Assert.Contains("仓库 不能为空", Answered(() => FindButton(add, "AddSubmit").PerformClick()));
+                    Assert.Equal(before, Scalar("select count(*) from dbo.IMStockCheckHeader"));
+                    Pick(FindEditor(add, "WarehouseNCodeID"), "NCodeName", "FW4");
+                    FindButton(add, "AddSubmit").PerformClick();
+                });
+                FindButton(list, "btnOpenAdd").PerformClick();
+                Check();
+                Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from dbo.IMStockCheckHeader where WarehouseNCodeID = " + warehouse)));
+                main.Close();
+            }
+        }
     }
 }

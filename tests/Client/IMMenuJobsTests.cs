@@ -476,6 +476,7 @@ namespace Tests.Client
                 FindButton(list, "btnAddFitting").PerformClick();
                 Check();
                 Assert.Contains("单据当前状态不允许更改，操作被取消。", refused);
+                Assert.DoesNotContain("  at ", refused);
                 Assert.Equal("0", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = (select max(StockBillNo) from dbo.IMStockBillHeader)")));
                 Assert.Equal(20m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
                 main.Close();
@@ -527,6 +528,28 @@ namespace Tests.Client
                 Check();
                 Assert.Contains("该库存单已审核，无法修改。", refused);
                 Assert.DoesNotContain("解释错误信息失败", refused);
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 85: 作废 of an approved receipt on 入库清单 is refused by the bill's status check; the bill stays
+        /// uncancelled, and its stock stays.</summary>
+        [Fact]
+        public void CancelOfAnApprovedReceiptIsRefused()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string warehouse = AddWarehouse(main, "配件八仓", "配件");
+                MakeMaterial(main, "Parts", "F13", "F13-01");
+                Control list = Open(main, "入库清单");
+                string no = AddFittingReceipt(list, "配件八仓", "F13-01");
+                Choose(Grid(list), no);
+                FindButton(list, "btnApprove").PerformClick();
+                Check();
+                Choose(Grid(list), no);
+                Assert.Contains("单据当前状态不允许更改，操作被取消。", Answered(() => FindButton(list, "btnCancel").PerformClick()));
+                Assert.False(Convert.ToBoolean(Scalar("select IsCanceled from dbo.IMStockBillHeader where StockBillNo = " + no)));
+                Assert.Equal(20m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse where WarehouseNCodeID = " + warehouse)));
                 main.Close();
             }
         }
