@@ -10540,6 +10540,19 @@ from (	select 10144 as BizObjID union all select 10151 union all select 10165 ) 
 	select 16, 'TotalAmount', N'金额', 't_Amount', 1, 'Cal,B*C:PureQty,CostPrice', 'PureQty,CostPrice' ) f
 go
 
+-- issue 86: a purchase receipt's price confirmed on its page (38002/38003/38005 over 10143/10150/10164), which 应付管理's pay
+-- needs (RPPaymentInStock_Query leaves a bill out whose IsApprovePrice is 0): 确认单价 (btnApprovePrice) first runs the
+-- page's custom action (StockBillDetail_Bill: its lines' check then asks on a line of no price or amount), sends the
+-- record to 1014309 (BLLStockBillHeader.ApprovePrice: refused on a bill not approved, completed or confirmed) and leaves
+-- the page in view; 取消确认 (btnUnApprovePrice) takes it back by 1014310 (UnApprovePrice). Both as its 反审核 is offered.
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+select b.BizObjID, b.MTButtonSeq + f.Seq, f.Action, f.Text, f.ButtonCall, b.Visible, b.Visibility, b.Visible_Add, b.Enabled_Add, b.Visible_Edit, b.Enabled_Edit, b.Visible_View, b.Enabled_View
+from dbo.ERP_BizMTButton b,
+	(	select 1 as Seq, 'btnApprovePrice' as Action, N'确认单价' as Text, 'C1&VCV&RF&SP-1014309&EV' as ButtonCall union all
+	select 2, 'btnUnApprovePrice', N'取消确认', 'RF&SP-1014310&EV' ) f
+where b.BizObjID in ( 10143, 10150, 10164 ) and b.MTButtonAction = 'UnApprove'
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them
