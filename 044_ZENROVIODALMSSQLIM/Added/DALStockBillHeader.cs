@@ -238,14 +238,15 @@ where h.InvoiceNo in ( select d.InvoiceNo from dbo.IMStockBillDetail d where d.S
             throw new NotSupportedException("The purchase lines' stock-in quantities are not available: no statement for them exists.");
         }
 
+        /// <summary>Marks the bill's prices confirmed (确认单价), which 应付管理's pay reads.</summary>
         public void ApprovePrice(DALExecuteArgs args, t_BigID StockBillNo)
         {
-            throw new NotSupportedException("Approving a bill's prices is not available: no statement for it exists.");
+            SetStatus(args, StockBillNo, "IsApprovePrice = 1");
         }
 
         public void UnApprovePrice(DALExecuteArgs args, t_BigID StockBillNo)
         {
-            throw new NotSupportedException("Taking back a bill's prices is not available: no statement for it exists.");
+            SetStatus(args, StockBillNo, "IsApprovePrice = 0");
         }
 
         /// <summary>

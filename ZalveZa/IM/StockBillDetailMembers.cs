@@ -219,15 +219,16 @@ namespace ZalveZa.IM.Adapter
         // Set around the price-approval button's action.
         internal bool IsApprovePriceAction;
 
-        /// <summary>The number of the bill's detail records the filter selects, as the server counts them.</summary>
+        /// <summary>The number of the bill's detail records (its lines' select type) the filter selects.</summary>
         internal int ReadRecordCount(string filter)
         {
-            int count = 0;
+            int errorDataBase = 0;
             CYSAREX.Data.Contants.enDataProxyError error = CYSAREX.Data.Contants.enDataProxyError.None;
             string message = "";
-            ZalveZa.Data.WSSynCaller.GetOnePage(false, ((PresentationEdit)this.Presentation).PresentationChildren[0].BizObjID, filter, ref count, ref error, ref message);
-            ZalveZa.Helper.WinFunction.ParseDBReturn(0, error, message);
-            return count;
+            ZalveZa.BizObj.ERPBizObjBase lines = (ZalveZa.BizObj.ERPBizObjBase)((PresentationEdit)this.Presentation).PresentationChildren[0].BizObj;
+            DataView found = ZalveZa.Data.WSSynCaller.GetOnePage(false, lines.QuerySelectType, filter, ref errorDataBase, ref error, ref message);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(errorDataBase, error, message);
+            return found == null ? 0 : found.Count;
         }
 
         // The header values the batch-number rules read (CreateItemBatch) that no property holds: the bill
