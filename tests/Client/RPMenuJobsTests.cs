@@ -644,5 +644,114 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>Issue 86: a receipt made from an approved order (F86-01 × 10 at 20) by 生成采购入库: 确认单价 on its page is
+        /// refused while it is not approved (BLLStockBillHeader.ApprovePrice); approved in 入库清单, its 确认单价 confirms the price,
+        /// 取消确认 takes it back, confirmed again 应付管理 lists it at 200, and its pay saves a payment of 200 for it.</summary>
+        [Fact]
+        public void AReceiptOfAnOrderWithItsPriceConfirmedIsPaidFromTheManager()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string today = DateTime.Today.ToString("yyyy-MM-dd");
+                AddWarehouse(main, "应付仓86", "配件");
+                Control code = AddCode(main, Open(main, "编码分类"), "供应商");
+                TypeKeys(FindEditor(code, "NCodeName"), "供应商86");
+                FindButton(code, "AddSubmitOnly").PerformClick();
+                Check();
+                MakeMaterial(main, "Parts", "F86", "F86-01");
+                Control orders = Open(main, "采购订单");
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailFitting_b>(bill =>
+                {
+                    TypeKeys(FindEditor(bill, "PurchaseOrderCoding"), "PO-8602");
+                    TypeKeys(FindEditor(bill, "BillDate"), today);
+                    Pick(FindEditor(bill, "SupplierNCodeID"), "NCodeName", "供应商86");
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "F86-01");
+                    TypeCell(lines, 0, "PurchaseQty", "10");
+                    TypeCell(lines, 0, "OriginalBillPrice", "20");
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                Press(orders, "btnAddFitting");
+                Check();
+                DataGridView grid = Grid(orders);
+                grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-8602")].Cells["PurchaseOrderCoding"];
+                FindButton(orders, "btnApprove").PerformClick();
+                Check();
+                Pick(FindEditor(orders, "txtIsInTransit"), "ConstText", "是");
+                Press(orders, "btnFilter");
+                Check();
+                grid = Grid(orders);
+                grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-8602")].Cells["PurchaseOrderCoding"];
+                grid.CurrentRow.Selected = true;
+                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                {
+                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "应付仓86");
+                    TypeKeys(FindEditor(bill, "BillDate"), today);
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                FindButton(orders, "btnCreateStockBill").PerformClick();
+                Check();
+                System.Data.DataRowView receipt = Sql("select h.StockBillNo, h.StockBillName from dbo.IMStockBillHeader h inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo "
+                    + "inner join dbo.PMPurchaseOrderHeader o on o.PurchaseOrderNo = d.PurchaseOrderNo where o.BillCoding = N'PO-8602'")[0];
+                string no = Convert.ToString(receipt["StockBillNo"]), name = Convert.ToString(receipt["StockBillName"]).TrimEnd();
+                Func<object> confirmed = () => Scalar("select IsApprovePrice from dbo.IMStockBillHeader where StockBillNo = " + no);
+
+                // the receipt opened from 入库清单 by a double click: 确认单价 before its 审核 is refused; approved, it is confirmed,
+                // taken back and confirmed again
+                Control bills = Open(main, "入库清单");
+                Action<Action<ZalveZa.IM.StockBillDetailFitting_b>> opened = act =>
+                {
+                    WhenDialogShows(act);
+                    DataGridView list = Grid(bills);
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(list, new object[] { new DataGridViewCellEventArgs(list.Columns["StockBillName"].Index, Array.IndexOf(Column(list, "StockBillNo"), no)) });
+                    Check();
+                };
+                string refused = null;
+                opened(bill => refused = Answered(() => FindButton(bill, "btnApprovePrice").PerformClick()));
+                grid = Grid(bills);
+                grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "StockBillNo"), no)].Cells["StockBillName"];
+                FindButton(bills, "btnApprove").PerformClick();
+                Check();
+                object[] steps = new object[3];
+                opened(bill =>
+                {
+                    FindButton(bill, "btnApprovePrice").PerformClick();
+                    steps[0] = confirmed();
+                    FindButton(bill, "btnUnApprovePrice").PerformClick();
+                    steps[1] = confirmed();
+                    FindButton(bill, "btnApprovePrice").PerformClick();
+                    steps[2] = confirmed();
+                });
+                Assert.Contains("该库存单未审核，无法确认单价，请先审核该入库单。", refused);
+                Assert.Equal("1 0 1", string.Join(" ", steps.Select(Convert.ToInt32)));
+
+                // 应付管理 lists it at 200; ticked, its pay opens the payment with it, 200 apportioned and saved
+                WhenDialogShows<Control>(dialog => { });
+                RPPaymentManagerHeader manager = Open<RPPaymentManagerHeader>(main, "应付管理");
+                Press(manager, "btnFilter");
+                Check();
+                DataGridView pane = manager.Controls.Find("grdMain", true).OfType<DataGridView>().Single(g => Column(g, "BillName").Contains(name));
+                int row = Array.IndexOf(Column(pane, "BillName"), name);
+                Assert.Equal(200m, decimal.Parse(Column(pane, "HeaderTotalAmount")[row]));
+                Tick(pane, row, "Z_Select");
+                string[] offered = null;
+                WhenDialogShows<PaymentDetail_b>(page =>
+                {
+                    offered = Column(page.Controls.Find("grdChild", true).OfType<DataGridView>().First(), "InvoiceName").Where(n => n != "").ToArray();
+                    Pick(FindEditor(page, "PaymentType"), "ConstText", "付款单");
+                    TypeKeys(FindEditor(page, "OriginalPaymentAmount"), "200");
+                    FindButton(page, "Apportion").PerformClick();
+                    FindButton(page, "AddSubmit").PerformClick();
+                });
+                Press(manager, "btnAddPayment");
+                Check();
+                Assert.Equal(new[] { name }, offered);
+                Assert.Equal("200 200", string.Join(" ", Convert.ToDecimal(Scalar("select RealPaymentAmount from dbo.RPPaymentDetail where PaymentDetailType = 8 and InvoiceNo = " + no)).ToString("0"),
+                    Convert.ToDecimal(Scalar("select AddPaymentTotalAmount from dbo.IMStockBillHeader where StockBillNo = " + no)).ToString("0")));
+                main.Close();
+            }
+        }
     }
 }
