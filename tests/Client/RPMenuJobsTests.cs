@@ -290,7 +290,7 @@ namespace Tests.Client
                 Press(manager, "btnFilter");
                 Check();
                 DataGridView pane = manager.Controls.Find("grdMain", true).OfType<DataGridView>().Single(g => Column(g, "BillName").Contains("CGRK-11"));
-                Tick(pane, 0, "Z_Select");
+                Tick(pane, Array.IndexOf(Column(pane, "BillName"), "CGRK-11"), "Z_Select");
                 WhenDialogShows<ZalveZa.RP.PaymentDetail_b>(page =>
                 {
                     DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
