@@ -171,6 +171,51 @@ namespace Tests.Client
             Check();
         }
 
+        /// <summary>A fitting order from a new supplier of <paramref name="item"/> (a material made before), 10 at 20, saved on
+        /// 采购订单 as <paramref name="coding"/> and approved, then received into <paramref name="warehouse"/> by its 生成采购入库;
+        /// the receipt's page is handed to <paramref name="saved"/> after its 保存.</summary>
+        protected void ReceiveOrder(FrmMain main, string supplier, string item, string coding, string warehouse, Action<Control> saved = null)
+        {
+            string today = DateTime.Today.ToString("yyyy-MM-dd");
+            Control code = AddCode(main, Open(main, "编码分类"), "供应商");
+            TypeKeys(FindEditor(code, "NCodeName"), supplier);
+            FindButton(code, "AddSubmitOnly").PerformClick();
+            Check();
+            Control orders = Open(main, "采购订单");
+            WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailFitting_b>(bill =>
+            {
+                TypeKeys(FindEditor(bill, "PurchaseOrderCoding"), coding);
+                TypeKeys(FindEditor(bill, "BillDate"), today);
+                Pick(FindEditor(bill, "SupplierNCodeID"), "NCodeName", supplier);
+                DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", item);
+                TypeCell(lines, 0, "PurchaseQty", "10");
+                TypeCell(lines, 0, "OriginalBillPrice", "20");
+                FindButton(bill, "AddSubmit").PerformClick();
+            });
+            Press(orders, "btnAddFitting");
+            Check();
+            DataGridView grid = Grid(orders);
+            grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "PurchaseOrderCoding"), coding)].Cells["PurchaseOrderCoding"];
+            FindButton(orders, "btnApprove").PerformClick();
+            Check();
+            Pick(FindEditor(orders, "txtIsInTransit"), "ConstText", "是");
+            Press(orders, "btnFilter");
+            Check();
+            grid = Grid(orders);
+            grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "PurchaseOrderCoding"), coding)].Cells["PurchaseOrderCoding"];
+            grid.CurrentRow.Selected = true;
+            WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+            {
+                Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", warehouse);
+                TypeKeys(FindEditor(bill, "BillDate"), today);
+                FindButton(bill, "AddSubmit").PerformClick();
+                if (saved != null) saved(bill);
+            });
+            FindButton(orders, "btnCreateStockBill").PerformClick();
+            Check();
+        }
+
         /// <summary>The page that a main menu item opens by its click, in a new tab of the main form.</summary>
         protected Control Open(FrmMain main, string menu)
         {

@@ -189,49 +189,14 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                string today = DateTime.Today.ToString("yyyy-MM-dd");
                 AddWarehouse(main, "FW", "配件");
-                Control code = AddCode(main, Open(main, "编码分类"), "供应商");
-                TypeKeys(FindEditor(code, "NCodeName"), "Acme Fittings");
-                FindButton(code, "AddSubmitOnly").PerformClick();
-                Check();
                 MakeMaterial(main, "Parts", "F1", "F1-01");
-                UIQuery list = Assert.IsType<ZalveZa.PM.PurchaseOrderHeader_q>(Open(main, "采购订单"));
-                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailFitting_b>(bill =>
-                {
-                    TypeKeys(FindEditor(bill, "PurchaseOrderCoding"), "PO-8601");
-                    TypeKeys(FindEditor(bill, "BillDate"), today);
-                    Pick(FindEditor(bill, "SupplierNCodeID"), "NCodeName", "Acme Fittings");
-                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "F1-01");
-                    TypeCell(lines, 0, "PurchaseQty", "10");
-                    TypeCell(lines, 0, "OriginalBillPrice", "20");
-                    FindButton(bill, "AddSubmit").PerformClick();
-                });
-                Press(list, "btnAddFitting");
-                Check();
-                DataGridView grid = Grid(list);
-                grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-8601")].Cells["PurchaseOrderCoding"];
-                FindButton(list, "btnApprove").PerformClick();
-                Check();
-                Pick(FindEditor(list, "txtIsInTransit"), "ConstText", "是");
-                Press(list, "btnFilter");
-                Check();
-                grid = Grid(list);
-                int row = Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-8601");
-                grid.CurrentCell = grid.Rows[row].Cells["PurchaseOrderCoding"];
-                grid.Rows[row].Selected = true;
                 string[] shown = null;
-                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                ReceiveOrder(main, "Acme Fittings", "F1-01", "PO-8601", "FW", bill =>
                 {
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "FW");
-                    TypeKeys(FindEditor(bill, "BillDate"), today);
-                    FindButton(bill, "AddSubmit").PerformClick();
                     shown = new[] { "CostPrice", "TotalAmount" }.Select(c => lines.Columns[c].HeaderText + " " + Convert.ToDecimal(lines.Rows[0].Cells[c].Value).ToString("0")).ToArray();
                 });
-                FindButton(list, "btnCreateStockBill").PerformClick();
-                Check();
                 Approve(Assert.IsType<ZalveZa.IM.IMStockBillHeader_q>(Open(main, "入库清单")), 102);
                 Assert.Equal(new[] { "单价 20", "金额 200" }, shown);
                 System.Data.DataView saved = Sql("select d.CostPrice, d.TotalAmount, h.HeaderTotalAmount, h.ApproveStatus from dbo.IMStockBillDetail d inner join dbo.IMStockBillHeader h "

@@ -653,45 +653,9 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                string today = DateTime.Today.ToString("yyyy-MM-dd");
                 AddWarehouse(main, "应付仓86", "配件");
-                Control code = AddCode(main, Open(main, "编码分类"), "供应商");
-                TypeKeys(FindEditor(code, "NCodeName"), "供应商86");
-                FindButton(code, "AddSubmitOnly").PerformClick();
-                Check();
                 MakeMaterial(main, "Parts", "F86", "F86-01");
-                Control orders = Open(main, "采购订单");
-                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailFitting_b>(bill =>
-                {
-                    TypeKeys(FindEditor(bill, "PurchaseOrderCoding"), "PO-8602");
-                    TypeKeys(FindEditor(bill, "BillDate"), today);
-                    Pick(FindEditor(bill, "SupplierNCodeID"), "NCodeName", "供应商86");
-                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "F86-01");
-                    TypeCell(lines, 0, "PurchaseQty", "10");
-                    TypeCell(lines, 0, "OriginalBillPrice", "20");
-                    FindButton(bill, "AddSubmit").PerformClick();
-                });
-                Press(orders, "btnAddFitting");
-                Check();
-                DataGridView grid = Grid(orders);
-                grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-8602")].Cells["PurchaseOrderCoding"];
-                FindButton(orders, "btnApprove").PerformClick();
-                Check();
-                Pick(FindEditor(orders, "txtIsInTransit"), "ConstText", "是");
-                Press(orders, "btnFilter");
-                Check();
-                grid = Grid(orders);
-                grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-8602")].Cells["PurchaseOrderCoding"];
-                grid.CurrentRow.Selected = true;
-                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
-                {
-                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "应付仓86");
-                    TypeKeys(FindEditor(bill, "BillDate"), today);
-                    FindButton(bill, "AddSubmit").PerformClick();
-                });
-                FindButton(orders, "btnCreateStockBill").PerformClick();
-                Check();
+                ReceiveOrder(main, "供应商86", "F86-01", "PO-8602", "应付仓86");
                 System.Data.DataRowView receipt = Sql("select h.StockBillNo, h.StockBillName from dbo.IMStockBillHeader h inner join dbo.IMStockBillDetail d on d.StockBillNo = h.StockBillNo "
                     + "inner join dbo.PMPurchaseOrderHeader o on o.PurchaseOrderNo = d.PurchaseOrderNo where o.BillCoding = N'PO-8602'")[0];
                 string no = Convert.ToString(receipt["StockBillNo"]), name = Convert.ToString(receipt["StockBillName"]).TrimEnd();
@@ -710,7 +674,7 @@ namespace Tests.Client
                 };
                 string refused = null;
                 opened(bill => refused = Answered(() => FindButton(bill, "btnApprovePrice").PerformClick()));
-                grid = Grid(bills);
+                DataGridView grid = Grid(bills);
                 grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "StockBillNo"), no)].Cells["StockBillName"];
                 FindButton(bills, "btnApprove").PerformClick();
                 Check();
