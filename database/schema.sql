@@ -3258,7 +3258,7 @@ go
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10202, 1, 'SupplierNCodeID', N'供应商', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 0, 0, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10202, 2, 'OriginalPaymentAmount', N'应付款金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 0, 2, 2, 1 )
+values ( 10202, 2, 'OriginalPaymentAmount', N'付款金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 0, 20, 0, 2, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10202, 3, 'Description', N'说明', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 200, 1, 0, 6, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -3266,9 +3266,9 @@ values ( 10202, 4, 'PaymentType', N'单据类型', 't_Status', 0, 1, 1, 1, 1, 1,
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10202, 5, 'DiscountRate', N'折扣率', 't_Float', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 2, 2, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10202, 6, 'DiscountAmount', N'折扣金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 2, 4, 2, 1 )
+values ( 10202, 6, 'DiscountAmount', N'折扣金额（本位币）', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 2, 4, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10202, 7, 'OriginalDiscountAmount', N'折前金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 0, 2, 1 )
+values ( 10202, 7, 'OriginalDiscountAmount', N'折扣金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 0, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10202, 8, 'SupplierAdvancePayment', N'供应商预付款', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 3, 2, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -3276,9 +3276,9 @@ values ( 10202, 9, 'CurrentAdvancePayment', N'当前预付款', 't_Amount', 0, 1
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
 values ( 10202, 10, 'CurrentShouldPayAmount', N'当前应付款', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 0, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10202, 11, 'PaymentAmount', N'付款金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 2, 2, 1 )
+values ( 10202, 11, 'PaymentAmount', N'付款金额（本位币）', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 2, 2, 1 )
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
-values ( 10202, 12, 'OriginalAmount4Discount', N'折扣基数', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 4, 2, 1 )
+values ( 10202, 12, 'OriginalAmount4Discount', N'折后金额', 't_Amount', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 4, 2, 1 )
 go
 -- Select type 31200 is the suppliers (class 7) with the columns its callers read: BD's supplier page checks a typed name
 -- among them (NCode_Field), BD's push to the web shop reads their WebURL, BD's supplier items and PT's put-material
@@ -4416,7 +4416,8 @@ go
 -- RP: the payment manager's (41002) purchase pane (RPPaymentInStock_q over business object 10200, as the manager opens
 -- it; its criteria asked for first): select type 1020000, the purchase stock-in bills (the classes 102 and 108 the pane
 -- opens as stock bills) and the other payments, each with its supplier and the columns the pane and the manager's
--- filter read (BillName, HeaderTotalAmount the amount payable, GenPaymentTotalAmount paid, IsApprovePrice,
+-- filter read (BillName, HeaderTotalAmount the amount payable, GenPaymentTotalAmount paid (a stock bill's
+-- AddPaymentTotalAmount, which its payment lines add to), IsApprovePrice,
 -- AdvancePaymentNo; dbo.IMStockBillHeader widened in place with them as 048's DALRPPaymentDetail writes them, an other
 -- payment's as dbo.RPOtherPaymentHeader holds them, its IsApprovePrice 1: it has no price to confirm, and the pay action
 -- leaves a bill whose price is unconfirmed out). Its supplier list is RP's 1020205 (BLLRPPaymentHeader
@@ -4427,7 +4428,7 @@ go
 create view dbo.RPPaymentInStockQuery as
 select h.StockBillNo, cast(null as bigint) as OtherPaymentNo, h.StockBillName as BillName, h.BDBillClassID, h.StockBillType, h.BillDate,
 	h.ApproveStatus, h.ApproveTime, h.SupplierNCodeID, s.NCodeName as SupplierNCodeName, isnull(h.HeaderTotalAmount, 0) as HeaderTotalAmount,
-	isnull(h.GenPaymentTotalAmount, 0) as GenPaymentTotalAmount, isnull(h.IsApprovePrice, 0) as IsApprovePrice, h.AdvancePaymentNo
+	isnull(h.AddPaymentTotalAmount, 0) as GenPaymentTotalAmount, isnull(h.IsApprovePrice, 0) as IsApprovePrice, h.AdvancePaymentNo
 from dbo.IMStockBillHeader h left join dbo.BDNCode s on s.NCodeItemID = h.SupplierNCodeID
 where h.BDBillClassID in ( 102, 108 ) and h.IsCanceled = 0
 union all

@@ -647,7 +647,8 @@ namespace Tests.Client
 
         /// <summary>Issue 86: a receipt made from an approved order (F86-01 × 10 at 20) by 生成采购入库: 确认单价 on its page is
         /// refused while it is not approved (BLLStockBillHeader.ApprovePrice); approved in 入库清单, its 确认单价 confirms the price,
-        /// 取消确认 takes it back, confirmed again 应付管理 lists it at 200, and its pay saves a payment of 200 for it.</summary>
+        /// 取消确认 takes it back, confirmed again 应付管理 lists it at 200, and its pay saves a payment of 200 for it, after which
+        /// 应付管理's 刷新 no longer lists it (issue 89: its 已付金额 is what the payment's lines write).</summary>
         [Fact]
         public void AReceiptOfAnOrderWithItsPriceConfirmedIsPaidFromTheManager()
         {
@@ -714,6 +715,10 @@ namespace Tests.Client
                 Assert.Equal(new[] { name }, offered);
                 Assert.Equal("200 200", string.Join(" ", Convert.ToDecimal(Scalar("select RealPaymentAmount from dbo.RPPaymentDetail where PaymentDetailType = 8 and InvoiceNo = " + no)).ToString("0"),
                     Convert.ToDecimal(Scalar("select AddPaymentTotalAmount from dbo.IMStockBillHeader where StockBillNo = " + no)).ToString("0")));
+                // paid in full, the pane queried again (刷新) no longer lists it (issue 89)
+                Press(manager, "btnRefreshNew");
+                Check();
+                Assert.DoesNotContain(name, Column(pane, "BillName"));
                 main.Close();
             }
         }
