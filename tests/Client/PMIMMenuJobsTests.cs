@@ -206,5 +206,36 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>Issue 90: a fitting receipt of 60 at 20 (金额 shown 1,200.00), saved by 保存 with its 金额 cell current, shows
+        /// no box and saves 1200: the cell's shown value reads back as its value.</summary>
+        [Fact]
+        public void AReceiptSavedWithItsAmountCellCurrentReadsTheAmountBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                string warehouse = AddWarehouse(main, "FW90", "配件");
+                MakeMaterial(main, "Parts", "F1", "F1-90");
+                string[] boxes = null;
+                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                {
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "FW90");
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "F1-90");
+                    TypeCell(lines, 0, "PureQty", "60");
+                    TypeCell(lines, 0, "CostPrice", "20");
+                    lines.CurrentCell = lines.Rows[0].Cells["TotalAmount"];
+                    Assert.Equal("1,200.00", lines.CurrentCell.FormattedValue);
+                    boxes = Boxes(() => FindButton(bill, "AddSubmit").PerformClick(), "OK");
+                });
+                FindButton(Open(main, "入库清单"), "btnAddFitting").PerformClick();
+                Check();
+                Assert.Empty(boxes);
+                Assert.Equal(1200m, Convert.ToDecimal(Scalar("select sum(d.TotalAmount) from dbo.IMStockBillDetail d inner join dbo.IMStockBillHeader h "
+                    + "on h.StockBillNo = d.StockBillNo where h.WarehouseNCodeID = " + warehouse)));
+                main.Close();
+            }
+        }
     }
 }

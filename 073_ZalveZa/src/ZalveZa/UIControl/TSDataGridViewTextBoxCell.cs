@@ -466,6 +466,15 @@ namespace ZalveZa.UIControl
 				}
 			}
 			
+			// The base parse (Mono's) reads no group separator: a decimal value shown as "1,200.00" (#,##0.00) is read
+			// back with the style's provider, as it was shown; text that does not read so is left to the base parse.
+			decimal shownDecimal;
+			if (formattedValue is string && this.Value is decimal
+			    && decimal.TryParse((string)formattedValue, System.Globalization.NumberStyles.Number, cellStyle.FormatProvider, out shownDecimal))
+			{
+				return shownDecimal;
+			}
+			
 			return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
 		}
 		
