@@ -9039,15 +9039,17 @@ values ( 305, 3, 'btnUnForbid', N'反禁用', 'C1', 1, 1, 1, 1, 1, 1, 1, 1, 1 )
 -- The home currency, which no page enters: the bills' default currency (IsNatural, as PM's and RP's
 -- GetDefaultCurrency read it; the purchase order's field takes CurrencyID 1 as the home one).
 insert dbo.FDCurrency ( CurrencyID, Currency, ExchangeRate, IsNatural ) values ( 1, N'人民币', 1, 1 )
--- The fiscal year and its periods, which no page enters (会计期间, 38008, lists, closes and reopens them): the calendar
--- year the database is made in, as year 1, and its 12 months, each from its first day (DateFrom) to its last (DateTo),
--- LessThanDate the next month's first day; all open, so the first, January, is the current one (GetCurrent).
+-- The fiscal years and their periods, which no page enters (会计期间, 38008, lists, closes and reopens them): the calendar
+-- year the database is made in, as year 1, and the year that follows, as year 2 (the period December's close makes
+-- current, DALFDFiscalPeriodClose.PeriodClose), and their 12 months each, each from its first day (DateFrom) to its last
+-- (DateTo), LessThanDate the next month's first day; all open, so the first, January, is the current one (GetCurrent).
 declare @d datetime = dateadd(year, year(getdate()) - 2000, '20000101'), @p int = 1
 insert dbo.FDFiscalYear ( FiscalYearID, FiscalYear ) values ( 1, year(@d) )
-while @p <= 12
+insert dbo.FDFiscalYear ( FiscalYearID, FiscalYear ) values ( 2, year(@d) + 1 )
+while @p <= 24
 begin
 	insert dbo.FDFiscalPeriod ( FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate )
-	values ( 1, @p, @d, dateadd(day, -1, dateadd(month, 1, @d)), dateadd(month, 1, @d) )
+	values ( year(@d) - year(getdate()) + 1, month(@d), @d, dateadd(day, -1, dateadd(month, 1, @d)), dateadd(month, 1, @d) )
 	select @d = dateadd(month, 1, @d), @p = @p + 1
 end
 go
@@ -10551,6 +10553,11 @@ from dbo.ERP_BizMTButton b,
 	(	select 1 as Seq, 'btnApprovePrice' as Action, N'确认单价' as Text, 'C1&VCV&RF&SP-1014309&EV' as ButtonCall union all
 	select 2, 'btnUnApprovePrice', N'取消确认', 'RF&SP-1014310&EV' ) f
 where b.BizObjID in ( 10143, 10150, 10164 ) and b.MTButtonAction = 'UnApprove'
+go
+
+-- issue 90: 单据编码规则's classes (page 31026 over object 394) show a class's rule by the row's selection
+-- (BDBillCodingRuleSetting_q.grdBillClass_SelectionChanged); 394 names no edit page: its edit column hidden
+update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID = 394
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

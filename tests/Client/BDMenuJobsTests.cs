@@ -285,5 +285,24 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>Issue 90: 单据编码规则's double-click on the row 销售订单 (object 394, whose list has no edit page) gives no box;
+        /// the row's selection shows its rule.</summary>
+        [Fact]
+        public void BillCodingRuleClassDoubleClickGivesNoBox()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control page = Open(main, "单据编码规则");
+                DataGridView classes = page.Controls.Find("grdBillClass", true).OfType<DataGridView>().Single();
+                int row = Array.IndexOf(Column(classes, "BDBillClassName"), "销售订单");
+                classes.CurrentCell = classes.Rows[row].Cells["BDBillClassName"];
+                Application.DoEvents();
+                Assert.Null(Answered(() => typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(classes, new object[] { new DataGridViewCellEventArgs(classes.Columns["BDBillClassName"].Index, row) })));
+                Assert.True(Usable((Control)FindEditor(Rule(page), "UseBillCodingRule")));
+                main.Close();
+            }
+        }
     }
 }

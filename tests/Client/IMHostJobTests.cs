@@ -1,7 +1,8 @@
 // IM's warehouse locations (page 38032, business object 305) against the server host process (started as
 // tests/Host/ServerHostTests.cs starts it), logged in as StartTests logs in: the page, opened as BD's stock coding
 // page opens it for code class 5, lists the locations the host reads from the database (select type 30503); a
-// location saved from the object's edit page (101, IM's 30500) is listed by the requery and read back by its key.
+// location saved from the object's edit page (101, IM's 30500) is listed by the requery and read back by its key. The
+// year's twelve periods closed by 结账 (38007), then 会计期间 (38008) and 反结账.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -58,6 +59,27 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("B2", FindEditor(reopened, "NCode").Text.TrimEnd());
                 Assert.Equal("二号架", FindEditor(reopened, "NCodeName").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 90: 结账 of the year's twelve periods makes the next year's January current: 会计期间 opens with no box,
+        /// on the next year, and 结账's 反结账 reopens December.</summary>
+        [Fact]
+        public void AfterTheYearsTwelveClosesTheFiscalYearPageOpensAndDecemberIsReopened()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control close = Open(main, "结账");
+                for (int month = 1; month <= 12; month++)
+                    Assert.Contains("结账操作成功", Boxes(() => FindButton(close, "btnOperation").PerformClick(), "Yes").Last());
+                Control periods = Open(main, "会计期间");
+                Assert.Equal((DateTime.Today.Year + 1).ToString(), periods.Controls.Find("cbFiscalYear", true).Single().Text);
+                main.TabApp.SelectedTab = (TabPage)close.Parent;
+                Press(close, "radUnClose");
+                Assert.Contains("反结账操作成功", Boxes(() => FindButton(close, "btnOperation").PerformClick(), "Yes").Last());
+                Assert.Equal("0", Convert.ToString(Scalar("select PeriodStatusIM from dbo.FDFiscalPeriod where FiscalPeriod = 12 and FiscalYearID = "
+                    + "(select FiscalYearID from dbo.FDFiscalYear where FiscalYear = " + DateTime.Today.Year + ")")));
                 main.Close();
             }
         }
