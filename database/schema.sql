@@ -10553,6 +10553,18 @@ from dbo.ERP_BizMTButton b,
 where b.BizObjID in ( 10143, 10150, 10164 ) and b.MTButtonAction = 'UnApprove'
 go
 
+-- issue 90: the sale stock-outs (11101 profiles, 11103 glass, 11105 fittings, as 库存管理's 销售出库 opens them) as the
+-- production issues: the bill's kind (StockBillType 1, 2, 3) a hidden field given by its default, by which 出库清单 and
+-- 出库记录 open the bill again on its own page; the date and the warehouse needed, a save checking the fields (VF) first;
+-- the fitting lines' item column 配件编码.
+update dbo.ERP_BizMaintenance set Visible_Add = 0, Visible_Edit = 0, Visible_View = 0,
+	DefaultValue = case BizObjID when 11101 then '1' when 11103 then '2' else '3' end
+where BizObjID in ( 11101, 11103, 11105 ) and FieldName = 'StockBillType'
+update dbo.ERP_BizMaintenance set CanBeEmpty = 0 where BizObjID in ( 11101, 11103, 11105 ) and FieldName in ( 'BillDate', 'WarehouseNCodeID' )
+update dbo.ERP_BizMTButton set ButtonCall = 'VF&' + ButtonCall where BizObjID in ( 11101, 11103, 11105 ) and MTButtonAction = 'AddSubmit'
+update dbo.ERP_BizResult set FieldCaption = N'配件编码' where BizObjID = 11106 and FieldName = 'ItemNCode'
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

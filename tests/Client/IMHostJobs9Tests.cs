@@ -344,5 +344,48 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>Issue 90: a fitting sale stock-out made by 库存管理's 销售出库 (38005 over 11105, its lines 配件编码) from the
+        /// ticked fitting, its warehouse picked: its 保存 with no date is refused by its field check and writes no bill; with the
+        /// date it saves a bill of kind 3 (fittings), which 出库清单's double click opens again on 11105.</summary>
+        [Fact]
+        public void TheStockManagersSaleStockOutChecksItsDateAndOpensAgainOnItsPage()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Received(main, "销售仓90", "F8-01");
+                Control stock = Ticked(main, "F8-01");
+                object before = Scalar("select count(*) from dbo.IMStockBillHeader");
+                string caption = null, refused = null;
+                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                {
+                    caption = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First().Columns["ItemNCode"].HeaderText;
+                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "销售仓90");
+                    refused = Answered(() => FindButton(bill, "AddSubmit").PerformClick());
+                    Assert.Equal(before, Scalar("select count(*) from dbo.IMStockBillHeader"));
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                FindButton(stock, "btnSaleOutStock").PerformClick();
+                Check();
+                Assert.Equal("配件编码", caption);
+                Assert.Contains("单据日期 不能为空", refused);
+                string no = Convert.ToString(Scalar("select max(StockBillNo) from dbo.IMStockBillHeader"));
+                Assert.Equal("122 3", Convert.ToString(Scalar("select convert(nvarchar, BDBillClassID) + ' ' + convert(nvarchar, StockBillType) from dbo.IMStockBillHeader where StockBillNo = " + no)));
+                int opened = 0;
+                WhenDialogShows<ZalveZa.IM.IMStockBillHeader_q>(outBills =>
+                {
+                    DataGridView grid = Grid(outBills);
+                    WhenDialogShows<ZalveZa.UIBase.UIBill>(page => opened = page.EditPresentation.BizObjID);
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["StockBillName"].Index, Array.IndexOf(Column(grid, "StockBillNo"), no)) });
+                    Check();
+                });
+                FindButton(stock, "btnProduceOutStockList").PerformClick();
+                Check();
+                Assert.Equal(11105, opened);
+                main.Close();
+            }
+        }
     }
 }
