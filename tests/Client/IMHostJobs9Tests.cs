@@ -368,8 +368,8 @@ namespace Tests.Client
                 });
                 FindButton(stock, "btnSaleOutStock").PerformClick();
                 Check();
-                Assert.Equal("配件编码", caption);
                 Assert.Contains("单据日期 不能为空", refused);
+                Assert.Equal("配件编码", caption);
                 string no = Convert.ToString(Scalar("select max(StockBillNo) from dbo.IMStockBillHeader"));
                 Assert.Equal("122 3", Convert.ToString(Scalar("select convert(nvarchar, BDBillClassID) + ' ' + convert(nvarchar, StockBillType) from dbo.IMStockBillHeader where StockBillNo = " + no)));
                 int opened = 0;
