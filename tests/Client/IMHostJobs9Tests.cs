@@ -347,7 +347,8 @@ namespace Tests.Client
 
         /// <summary>Issue 90: a fitting sale stock-out made by 库存管理's 销售出库 (38005 over 11105, its lines 配件编码) from the
         /// ticked fitting, its warehouse picked: its 保存 with no date is refused by its field check and writes no bill; with the
-        /// date it saves a bill of kind 3 (fittings), which 出库清单's double click opens again on 11105.</summary>
+        /// date it saves a bill of kind 3 (fittings), which 出库清单's double click opens again on 11105, and whose 审核 there takes
+        /// its line out of the 20.</summary>
         [Fact]
         public void TheStockManagersSaleStockOutChecksItsDateAndOpensAgainOnItsPage()
         {
@@ -380,10 +381,13 @@ namespace Tests.Client
                     typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                         .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["StockBillName"].Index, Array.IndexOf(Column(grid, "StockBillNo"), no)) });
                     Check();
+                    Approve(outBills, "btnApprove");
                 });
                 FindButton(stock, "btnProduceOutStockList").PerformClick();
                 Check();
                 Assert.Equal(11105, opened);
+                Assert.Equal(20m - Convert.ToDecimal(Scalar("select sum(PureQty) from dbo.IMStockBillDetail where StockBillNo = " + no)),
+                    Convert.ToDecimal(Scalar("select sum(PureQtyBal) from dbo.IMBalWarehouse b join dbo.BDNCode w on w.NCodeItemID = b.WarehouseNCodeID where w.NCodeName = N'销售仓90'")));
                 main.Close();
             }
         }
