@@ -136,9 +136,9 @@ namespace Tests.Client
                     + "insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (9, 'PS-R', N'华南') "
                     + "insert dbo.BDSupplier (NCodeItemID, SupplierRegionNCodeID) select s.NCodeItemID, r.NCodeItemID from dbo.BDNCode s, dbo.BDNCode r where s.NCode = 'PS-1' and r.NCode = 'PS-R'");
                 // paid in part, paid in full, unapproved, and an other payment
-                Sql("insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, StockBillType, ApproveStatus, ApproveTime, SupplierNCodeID, HeaderTotalAmount, GenPaymentTotalAmount) "
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, StockBillType, ApproveStatus, ApproveTime, SupplierNCodeID, HeaderTotalAmount, AddPaymentTotalAmount) "
                     + "select N'CGRK-01', getdate(), 102, 3, 2, getdate(), NCodeItemID, 300, 100 from dbo.BDNCode where NCode = 'PS-1' "
-                    + "insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, StockBillType, ApproveStatus, ApproveTime, SupplierNCodeID, HeaderTotalAmount, GenPaymentTotalAmount) "
+                    + "insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, StockBillType, ApproveStatus, ApproveTime, SupplierNCodeID, HeaderTotalAmount, AddPaymentTotalAmount) "
                     + "select N'CGRK-02', getdate(), 102, 3, 2, getdate(), NCodeItemID, 200, 200 from dbo.BDNCode where NCode = 'PS-1' "
                     + "insert dbo.IMStockBillHeader (StockBillName, BillDate, BDBillClassID, StockBillType, ApproveStatus, SupplierNCodeID, HeaderTotalAmount) "
                     + "select N'CGRK-03', getdate(), 102, 3, 0, NCodeItemID, 50 from dbo.BDNCode where NCode = 'PS-1' "
