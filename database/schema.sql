@@ -10573,6 +10573,12 @@ update dbo.ERP_BizMTButton set ButtonCall = 'VF&' + ButtonCall where BizObjID in
 update dbo.ERP_BizResult set FieldCaption = N'配件编码' where BizObjID = 11106 and FieldName = 'ItemNCode'
 go
 
+-- issue 93: the profile and fitting sale stock-outs' lines (11102, 11106) taken, changed and removed in the grid, as the
+-- production issue's (10149) and the glass sale stock-out's (11104) are: 库存管理's 销售出库 gives each ticked line the
+-- quantity 1, which the user types over on the bill
+update dbo.ERP_BizObj set DataGridAllowAdd = 1, DataGridAllowUpdate = 1, DataGridAllowDelete = 1 where BizObjID in ( 11102, 11106 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

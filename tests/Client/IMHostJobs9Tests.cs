@@ -391,5 +391,32 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>Issue 93: the fitting sale stock-out's 出库数量 (11106's line, 1 as 库存管理 gives it) typed 5: the bill saves 5,
+        /// and its 审核 in 出库清单 takes 5 out of the 20.</summary>
+        [Fact]
+        public void TheStockManagersSaleStockOutTakesItsTypedQuantity()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Received(main, "销售仓93", "F9-01");
+                Control stock = Ticked(main, "F9-01");
+                WhenDialogShows<ZalveZa.IM.StockBillDetailFitting_b>(bill =>
+                {
+                    TypeCell(bill.Controls.Find("grdChild", true).OfType<DataGridView>().First(), 0, "PureQty", "5");
+                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "销售仓93");
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                FindButton(stock, "btnSaleOutStock").PerformClick();
+                Check();
+                Assert.Equal(5m, Convert.ToDecimal(Scalar("select sum(PureQty) from dbo.IMStockBillDetail where StockBillNo = (select max(StockBillNo) from dbo.IMStockBillHeader)")));
+                WhenDialogShows<ZalveZa.IM.IMStockBillHeader_q>(outBills => Approve(outBills, "btnApprove"));
+                FindButton(stock, "btnProduceOutStockList").PerformClick();
+                Check();
+                Assert.Equal(15m, Convert.ToDecimal(Scalar("select sum(PureQtyBal) from dbo.IMBalWarehouse b join dbo.BDNCode w on w.NCodeItemID = b.WarehouseNCodeID where w.NCodeName = N'销售仓93'")));
+                main.Close();
+            }
+        }
     }
 }
