@@ -6456,11 +6456,14 @@ go
 -- and each line by 1002601 (BLLSMReceiveAmountDetail.Update, the order's received amount moved by the line's change);
 -- a new receipt by 1001001 with its lines by 1002600. The lines' source details (the bill's second child, object 10267 as
 -- the bill names it: RP's dbo.RPReceiveDetailSourceDetail as 050's DALSMReceiveAmountDetailSourceDetail writes it) by
--- 1026600-1026602.
+-- 1026600-1026602. A line against an other receivable (OtherReceiveNo) takes its name and amount from
+-- dbo.RPOtherReceiveHeader (BillCoding, OriginalInvoiceAmount), as the bill shows them while receiving (issue 93).
 create view dbo.RPReceiveDetail4Receipt as
-select d.ReceiveDetailID, d.ReceiveNo, d.InvoiceNo, h.InvoiceName, d.OtherReceiveNo, d.ReceiveType as ReceiveDetailType,
-	h.OriginalInvoiceAmount, d.OriginalDetailReceivedAmount, d.OriginalRealReceiveAmount, d.OriginalDiscountAmount, d.Description
+select d.ReceiveDetailID, d.ReceiveNo, d.InvoiceNo, coalesce(h.InvoiceName, o.BillCoding) as InvoiceName, d.OtherReceiveNo,
+	d.ReceiveType as ReceiveDetailType, coalesce(h.OriginalInvoiceAmount, o.OriginalInvoiceAmount) as OriginalInvoiceAmount,
+	d.OriginalDetailReceivedAmount, d.OriginalRealReceiveAmount, d.OriginalDiscountAmount, d.Description
 from dbo.RPReceiveDetail d left join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
+	left join dbo.RPOtherReceiveHeader o on o.OtherReceiveNo = d.OtherReceiveNo
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 10012, 'RPReceiveDetail4Receipt', 'ReceiveDetailID' )
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, DGInputValidateField, AutoQuery, IsSelectAllFields, QueryNeedPaging, IsChildBizObj, MISPType_Insert, MISPType_Update )
@@ -10571,6 +10574,12 @@ where BizObjID in ( 11101, 11103, 11105 ) and FieldName = 'StockBillType'
 update dbo.ERP_BizMaintenance set CanBeEmpty = 0 where BizObjID in ( 11101, 11103, 11105 ) and FieldName in ( 'BillDate', 'WarehouseNCodeID' )
 update dbo.ERP_BizMTButton set ButtonCall = 'VF&' + ButtonCall where BizObjID in ( 11101, 11103, 11105 ) and MTButtonAction = 'AddSubmit'
 update dbo.ERP_BizResult set FieldCaption = N'配件编码' where BizObjID = 11106 and FieldName = 'ItemNCode'
+go
+
+-- issue 93: a receipt (30009 over object 10010, 30024 over 10102) reopened from 收款单 names its customer: its record
+-- (select type 10104, dbo.RPReceiveHeaderQuery) gives the customer's name, the column its customer field shows
+-- (TSInitTextColumn), as the advance receipt's (10104) does.
+update dbo.ERP_BizMaintenance set TSInitTextColumn = 'CustomerNCodeName' where BizObjID in ( 10010, 10102 ) and FieldName = 'CustomerNCodeID'
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);

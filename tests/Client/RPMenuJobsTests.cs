@@ -722,5 +722,62 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>Issue 93: a receipt of 300 made by 收款 on a 其他收款单 of 370 (QS-0093, for Cust 93), reopened from 收款单 by its
+        /// row's double-click, names its customer and shows its line's 订单编码 and 订单金额 (the other receipt's), as saved.</summary>
+        [Fact]
+        public void AReceiptOfAnOtherReceiptReopenedFromTheReceiptsShowsItsCustomerAndLine()
+        {
+            using (FrmMain main = LogIn())
+            {
+                FindButton(Open(main, "客户"), "btnOpenAdd").PerformClick();
+                Control customer = Page<ZalveZa.BD.NCode_d>(main);
+                TypeKeys(FindEditor(customer, "NCodeName"), "Cust 93");
+                FindButton(customer, "AddSubmitOnly").PerformClick();
+                Control item = AddCode(main, Open(main, "编码分类"), "收支项目");
+                TypeKeys(FindEditor(item, "NCodeName"), "Rent93");
+                FindButton(item, "AddSubmitOnly").PerformClick();
+                Application.DoEvents();
+                Check();
+                RPOtherReceiveHeaderDetail_q list = Open<RPOtherReceiveHeaderDetail_q>(main, "其他收款单");
+                WhenDialogShows<RPOtherReceiveHeader_b>(bill =>
+                {
+                    TypeKeys(FindEditor(bill, "InvoiceName"), "QS-0093");
+                    TypeKeys(FindEditor(bill, "CustomerNCodeID"), "Cust 93");
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "OtherReceiveNCode", "NCodeName", "Rent93");
+                    TypeCell(lines, 0, "OtherReceiveAmount", "370");
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                FindButton(list, "btnAdd").PerformClick();
+                Check();
+                RPOtherReceiveHeader_b other = OpenChosen<RPOtherReceiveHeader_b>(main, list, "QS-0093");
+                WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt =>
+                {
+                    TypeKeys(FindEditor(receipt, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    TypeCell(receipt.Controls.Find("pnlChild", true).OfType<DataGridView>().Single(), 0, "RealReceiveAmount", "300");
+                    TypeKeys(FindEditor(receipt, "OriginalReceiveAmount"), "300");
+                    FindButton(receipt, "AddSubmit").PerformClick();
+                });
+                FindButton(other, "btnReveiceAmount").PerformClick();
+                Check();
+                main.MenuMain.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "收款单").PerformClick();
+                Control receipts = Page<ZalveZa.SM.SMInvoiceReceiveAmount_q>(main);
+                string[] shown = null;
+                WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt =>
+                {
+                    DataGridView lines = receipt.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    shown = new[] { FindEditor(receipt, "CustomerNCodeID").Text.TrimEnd() }.Concat(lines.Rows.Cast<DataGridViewRow>().Where(r => Convert.ToString(r.Cells["OriginalRealReceiveAmount"].Value) != "")
+                        .Select(r => string.Join(" ", new[] { "InvoiceName", "OriginalInvoiceAmount", "OriginalDetailReceivedAmount", "OriginalRealReceiveAmount" }
+                            .Select(c => Convert.ToString(r.Cells[c].FormattedValue).TrimEnd())))).ToArray();
+                });
+                DataGridView grid = Grid(receipts);
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["ReceiveName"].Index, Array.IndexOf(Column(grid, "CustomerNCodeName"), "Cust 93")) });
+                Check();
+                Assert.Equal(new[] { "Cust 93", "QS-0093 370.00 0.00 300.00" }, shown);
+                main.Close();
+            }
+        }
     }
 }
