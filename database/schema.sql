@@ -10588,6 +10588,18 @@ go
 update dbo.ERP_BizMaintenance set TSInitTextColumn = 'CustomerNCodeName' where BizObjID in ( 10010, 10102 ) and FieldName = 'CustomerNCodeID'
 go
 
+-- issue 96: the profile and fitting sale stock-outs' lines (11102, 11106) take a line added in the grid with its item:
+-- the item chosen in its cell's list (object 20014; the results' own criteria keep the item's kind), as the production
+-- issue's lines (10149, 10167) have it; and the profile lines' 支数 (SndPureQty) typed beside 出库数量, as 10149's is
+update dbo.ERP_BizResult set ReadOnly = 0, HasPrompt = 1, PromptBizObjID = 20014, EditorType = 13, PromptReturnField = 'ItemNCode',
+	TSIDColumnName = 'ItemNCodeID', TSCodeColumnName = 'ItemNCode', TSTextColumnName = 'ItemNCodeName', TSListColumns = 'ItemNCode,ItemNCodeName',
+	TSValueMember = 2, TSGetFocusMember = 2, TSLostFocusMember = 2, TSInitIDColumn = 'ItemNCodeID', TSInitTextColumn = 'ItemNCodeName'
+where BizObjID in ( 11102, 11106 ) and FieldName = 'ItemNCode'
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+select 11102, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt
+from dbo.ERP_BizResult where BizObjID = 10149 and FieldName = 'SndPureQty'
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them
