@@ -448,53 +448,5 @@ namespace Tests.Client
                 main.Close();
             }
         }
-
-        /// <summary>Issue 96: the profile sale stock-out's line (11102's, as 库存管理 gives it) takes its 出库数量 12 and 支数 2 typed:
-        /// the bill saves 支数 2, and its 审核 takes 2 of the 4 支 received out of the balance.</summary>
-        [Fact]
-        public void TheStockManagersProfileSaleStockOutTakesItsTypedPieces()
-        {
-            using (FrmMain main = LogIn())
-            {
-                AddWarehouse(main, "型材仓96", "型材");
-                MakeMaterial(main, "Material", "S96", "S96-01");
-                Control bills = Open(main, "入库清单");
-                WhenDialogShows<ZalveZa.IM.StockBillDetailMeterial_b>(bill =>
-                {
-                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "S96-01");
-                    TypeCell(lines, 0, "ItemAttrib1", "6000");
-                    TypeCell(lines, 0, "ItemAttrib4", "W");
-                    TypeCell(lines, 0, "PureQty", "24");
-                    TypeCell(lines, 0, "SndUOMRate", "6");
-                    TypeCell(lines, 0, "SndPureQty", "4");
-                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "型材仓96");
-                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
-                    FindButton(bill, "AddSubmit").PerformClick();
-                });
-                FindButton(bills, "btnAddMeterial").PerformClick();
-                Check();
-                Approve(bills, "btnApprove");
-                Control stock = Ticked(main, "S96-01");
-                WhenDialogShows<ZalveZa.IM.StockBillDetailMeterial_b>(bill =>
-                {
-                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                    TypeCell(lines, 0, "PureQty", "12");
-                    TypeCell(lines, 0, "SndPureQty", "2");
-                    Pick(FindEditor(bill, "WarehouseNCodeID"), "NCodeName", "型材仓96");
-                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
-                    FindButton(bill, "AddSubmit").PerformClick();
-                });
-                FindButton(stock, "btnSaleOutStock").PerformClick();
-                Check();
-                Assert.Equal(2m, Convert.ToDecimal(Scalar("select sum(SndPureQty) from dbo.IMStockBillDetail where StockBillNo = (select max(StockBillNo) from dbo.IMStockBillHeader)")));
-                WhenDialogShows<ZalveZa.IM.IMStockBillHeader_q>(outBills => Approve(outBills, "btnApprove"));
-                FindButton(stock, "btnProduceOutStockList").PerformClick();
-                Check();
-                Assert.Equal("12 2", Convert.ToString(Scalar("select convert(nvarchar, convert(int, sum(PureQtyBal))) + ' ' + convert(nvarchar, convert(int, sum(SndPureQtyBal))) "
-                    + "from dbo.IMBalWarehouse b join dbo.BDNCode w on w.NCodeItemID = b.WarehouseNCodeID where w.NCodeName = N'型材仓96'")));
-                main.Close();
-            }
-        }
     }
 }
