@@ -10588,6 +10588,43 @@ go
 update dbo.ERP_BizMaintenance set TSInitTextColumn = 'CustomerNCodeName' where BizObjID in ( 10010, 10102 ) and FieldName = 'CustomerNCodeID'
 go
 
+-- issue 97: the receipts' 合计 (AddUp: the amount summed from the lines) and 分摊 (Apportion: the amount spread over the
+-- lines), which the receipt (30009 over object 10010) and the advance-gathering receipt (30024 over 10102) answer and their
+-- save checks name, as the payment bill (10202) has them. 分摊 reads the receipt's 应收金额, 应退金额 and 本次应收金额
+-- (OriginalShouldReceiveAmount, OriginalRefundAmount, OriginalCurrencyReceiveAmount: the editors its field adapter takes,
+-- filled from the page's parameters of the same names as 收款 opens it, a receipt reopened from its record, select type
+-- 10104, whose 本次应收金额 is its amount due less refunded). The receipt's 审核 (btnApprove) and 反审核 (UnApprove) send its
+-- record (RF, its ReceiveNo) to SM's 1001005 and 1001002 (BLLSMReceiveAmount.Approve / UnApprove), then its custom action
+-- shows or clears its 已审核 image, as the stock bills' (10237) are offered; a receipt read as approved takes the page's
+-- _Approved state (SMInvoiceReceiveAmount_Bill.OnChangeBillStatus), which offers both. The columns that 050's
+-- DALSMReceiveAmount writes as it submits, approves and takes back a receipt.
+alter table dbo.RPReceiveHeader add VersionDoneBy t_nUser null
+alter table dbo.RPReceiveHeader add VersionDoneTime datetime null
+alter table dbo.RPReceiveHeader add ApproveBy t_nUser null
+alter table dbo.RPReceiveHeader add ApproveTime datetime null
+alter table dbo.RPReceiveHeader add FundBookID t_BigID null
+alter table dbo.RPReceiveDetail add AdvancedPaymentAmount t_Amount null
+go
+create view dbo.RPReceiveBillQuery as
+select h.*, isnull(h.OriginalShouldReceiveAmount, 0) - isnull(h.OriginalRefundAmount, 0) as OriginalCurrencyReceiveAmount from dbo.RPReceiveHeaderQuery h
+go
+update dbo.ERP_SPType set SPName = 'RPReceiveBillQuery' where SPType = 10104
+insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
+select o.BizObjID, o.Seq + f.Seq, f.FieldName, f.Caption, 't_Amount', 0, 1, 1, 1, 1, 1, 1, 1, 1, 20, o.EditorRow + f.EditorRow, f.EditorColumn, 1, 1
+from (	select 10010 as BizObjID, 9 as Seq, 4 as EditorRow union all select 10102, 11, 6 ) o,
+	(	select 1 as Seq, 'OriginalShouldReceiveAmount' as FieldName, N'应收金额' as Caption, 0 as EditorRow, 1 as EditorColumn union all
+	select 2, 'OriginalRefundAmount', N'应退金额', 1, 0 union all
+	select 3, 'OriginalCurrencyReceiveAmount', N'本次应收金额', 1, 1 ) f
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
+select o.BizObjID, f.Seq, f.Action, f.Text, 'C1', 1, 1, 1, 1, 1, 1
+from (	select 10010 as BizObjID union all select 10102 ) o,
+	(	select 3 as Seq, 'AddUp' as Action, N'合计' as Text union all select 4, 'Apportion', N'分摊' ) f
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_Approved, Enabled_Approved )
+values ( 10010, 5, 'btnApprove', N'审核', 'RF&SP-1001005&C1&EV', 1, 1, 0, 0, 1, 1, 1, 1 )
+insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View, Visible_Approved, Enabled_Approved )
+values ( 10010, 6, 'UnApprove', N'反审核', 'RF&SP-1001002&C1&SE', 1, 1, 0, 0, 1, 1, 1, 1, 1, 1 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

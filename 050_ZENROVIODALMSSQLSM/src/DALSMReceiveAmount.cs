@@ -430,9 +430,10 @@ end
             // updates SMInvoiceHeader, and one linked only by OtherReceiveNo updates
             // RPOtherReceiveHeader. Type 1 details add to the received amounts and are rejected if
             // that would exceed the document total. All other detail types subtract abs() of the
-            // amount, so the sign stored on a refund detail makes no difference. A raiserror or a
-            // nonzero return from RPInvoiceDetail_UpdateReceiveAmount stops the batch, and details
-            // already handled stay updated unless the caller's transaction rolls back.
+            // amount, so the sign stored on a refund detail makes no difference. A raiserror stops
+            // the batch, and details already handled stay updated unless the caller's transaction
+            // rolls back. The call of RPInvoiceDetail_UpdateReceiveAmount, a procedure in no file,
+            // stands commented out.
             string strSQL = @"
 declare	@ReceiveType		t_Status
 declare	@OriginalReceiveAmount	t_Amount
@@ -519,19 +520,19 @@ begin
 				where	OtherReceiveNo = @OtherReceiveNo
             end
 
-            exec    @Return = dbo.RPInvoiceDetail_UpdateReceiveAmount
-                        @SessionID,
-	                    @LoginName,
-	                    null,   --@LockerID	t_BigID,
-	                    @ReceiveNo,
-	                    @InvoiceNo,
-                        @OtherReceiveNo,
-	                    @ReceiveType,
-	                    1,  --@IsApprove	t_Bool,
-	                    1,   --@NeedUpdate	t_Bool,
-                        @ReceiveDetailType
-            if  @Return <> 0
-                return
+--            exec    @Return = dbo.RPInvoiceDetail_UpdateReceiveAmount
+--                        @SessionID,
+--	                    @LoginName,
+--	                    null,   --@LockerID	t_BigID,
+--	                    @ReceiveNo,
+--	                    @InvoiceNo,
+--                        @OtherReceiveNo,
+--	                    @ReceiveType,
+--	                    1,  --@IsApprove	t_Bool,
+--	                    1,   --@NeedUpdate	t_Bool,
+--                        @ReceiveDetailType
+--            if  @Return <> 0
+--                return
 	end	
 	else			 --收款退款
 	begin
@@ -549,19 +550,19 @@ begin
 		        where	OtherReceiveNo = @OtherReceiveNo
             end
 
-        exec    @Return = dbo.RPInvoiceDetail_UpdateReceiveAmount
-                        @SessionID,
-	                    @LoginName,
-	                    null,   --@LockerID	t_BigID,
-	                    @ReceiveNo,
-	                    @InvoiceNo,
-                        @OtherReceiveNo,
-	                    9,  --@ReceiveType	t_Status,
-	                    1,  --@IsApprove	t_Bool,
-	                    1,   --@NeedUpdate	t_Bool
-                        @ReceiveDetailType
-        if  @Return <> 0
-            return
+--        exec    @Return = dbo.RPInvoiceDetail_UpdateReceiveAmount
+--                        @SessionID,
+--	                    @LoginName,
+--	                    null,   --@LockerID	t_BigID,
+--	                    @ReceiveNo,
+--	                    @InvoiceNo,
+--                        @OtherReceiveNo,
+--	                    9,  --@ReceiveType	t_Status,
+--	                    1,  --@IsApprove	t_Bool,
+--	                    1,   --@NeedUpdate	t_Bool
+--                        @ReceiveDetailType
+--        if  @Return <> 0
+--            return
 	end
 end
 close Detail_Cursor
@@ -612,9 +613,9 @@ where ReceiveDetailID = @ReceiveDetailID
 
             // Reversal of HeaderApprove, detail by detail. Type 1 details take their amounts back
             // off the source. Refund details put abs() of their amounts back on, and are rejected
-            // with 69012 if the received total would then exceed the document total. Both paths
-            // call RPInvoiceDetail_UpdateReceiveAmount with IsApprove = 0 so it undoes what
-            // approval recorded.
+            // with 69012 if the received total would then exceed the document total. The call of
+            // RPInvoiceDetail_UpdateReceiveAmount (IsApprove = 0), a procedure in no file, stands
+            // commented out as in HeaderApprove.
             string strSQL = @"
 -- 读取对应的公用单号
 declare	@Return			t_ID
@@ -678,19 +679,19 @@ begin
 		    where	OtherReceiveNo = @OtherReceiveNo
         end
 
-        exec    @Return = dbo.RPInvoiceDetail_UpdateReceiveAmount
-                        @SessionID,
-	                    @LoginName,
-	                    null,   --@LockerID	t_BigID,
-	                    @ReceiveNo,
-	                    @InvoiceNo,
-                        @OtherReceiveNo,
-	                    @ReceiveType,
-	                    0,  --@IsApprove	t_Bool,
-	                    1,   --@NeedUpdate	t_Bool,
-                        @ReceiveDetailType
-        if  @Return <> 0
-                return
+--        exec    @Return = dbo.RPInvoiceDetail_UpdateReceiveAmount
+--                        @SessionID,
+--	                    @LoginName,
+--	                    null,   --@LockerID	t_BigID,
+--	                    @ReceiveNo,
+--	                    @InvoiceNo,
+--                        @OtherReceiveNo,
+--	                    @ReceiveType,
+--	                    0,  --@IsApprove	t_Bool,
+--	                    1,   --@NeedUpdate	t_Bool,
+--                        @ReceiveDetailType
+--        if  @Return <> 0
+--                return
 
 	end
 	else	-- 收款退款
@@ -730,19 +731,19 @@ begin
 				where	OtherReceiveNo = @OtherReceiveNo
             end
 
-            exec    @Return = dbo.RPInvoiceDetail_UpdateReceiveAmount
-                       @SessionID,
-	                   @LoginName,
-	                   null,   --@LockerID	t_BigID,
-	                   @ReceiveNo,
-	                   @InvoiceNo,
-                       @OtherReceiveNo,
-	                   9,  --@ReceiveType	t_Status,
-	                   0,  --@IsApprove	t_Bool,
-	                   1,   --@NeedUpdate	t_Bool
-                       @ReceiveDetailType
-            if  @Return <> 0
-                return
+--            exec    @Return = dbo.RPInvoiceDetail_UpdateReceiveAmount
+--                       @SessionID,
+--	                   @LoginName,
+--	                   null,   --@LockerID	t_BigID,
+--	                   @ReceiveNo,
+--	                   @InvoiceNo,
+--                       @OtherReceiveNo,
+--	                   9,  --@ReceiveType	t_Status,
+--	                   0,  --@IsApprove	t_Bool,
+--	                   1,   --@NeedUpdate	t_Bool
+--                       @ReceiveDetailType
+--            if  @Return <> 0
+--                return
 
 	end
 end	

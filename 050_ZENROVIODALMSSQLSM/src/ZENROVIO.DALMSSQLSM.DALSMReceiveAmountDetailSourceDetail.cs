@@ -120,8 +120,8 @@ end
         /// <summary>
         /// The caller reads Return to tell outcomes apart. A value of -1 means the stored row
         /// belongs to a different receipt than ReceiveNO, or the row was not found, because the
-        /// comparison with a null old key is not true and the check then passes. A positive value
-        /// comes from the lock check and means nothing was changed.
+        /// comparison with a null old key is not true and the check then passes. The record lock
+        /// check (dbo.SBLocker_CheckNotZero, a procedure in no file) stands commented out.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Update(DALExecuteArgs args,
@@ -172,11 +172,11 @@ end
 
 -- ***********************************
 -- 校验记录锁
-exec	@Return = dbo.SBLocker_CheckNotZero
-		@LockerID, @SessionID, @LoginName, 'RPReceiveDetailSourceDetail'
+--exec	@Return = dbo.SBLocker_CheckNotZero
+--		@LockerID, @SessionID, @LoginName, 'RPReceiveDetailSourceDetail'
 
-if	@Return > 0
-	return
+--if	@Return > 0
+--	return
 -- ***********************************
 
 update	dbo.RPReceiveDetailSourceDetail

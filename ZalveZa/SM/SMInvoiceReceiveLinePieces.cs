@@ -7,6 +7,8 @@ namespace ZalveZa.SM.Adapter
         public SMInvoiceReceiveAmount_Result(global::ZalveZa.Controls.TSDataGridViewExt dataGrid)
             : base(dataGrid)
         {
+            // a line's 实收金额 changed (typed, or by 分摊) is spread over its source details, as the advance result's is
+            this.grdMain.CellValueChanged += new System.Windows.Forms.DataGridViewCellEventHandler(this.grdMain_CurrentCellDirtyStateChanged_1);
         }
     }
 

@@ -779,5 +779,110 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>Issue 97: a receipt of 300 made by 收款 on a 其他收款单 of 370 (QS-0971, Rent971 300 + 70, for Cust 971): its amount
+        /// typed 300 and 分摊 spread over its line (实收金额 300.00, its source details following), saved with no box.</summary>
+        [Fact]
+        public void AReceiptOf300OfAnOtherReceiptIsSpreadOverItsLineByApportionAndSaved()
+        {
+            using (FrmMain main = LogIn())
+            {
+                RPOtherReceiveHeader_b other = OtherReceipt(main, "Cust 971", "Rent971", "QS-0971");
+                string line = null, saved = "not saved";
+                WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt =>
+                {
+                    TypeKeys(FindEditor(receipt, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    TypeKeys(FindEditor(receipt, "OriginalReceiveAmount"), "300");
+                    FindButton(receipt, "Apportion").PerformClick();
+                    line = Convert.ToString(receipt.Controls.Find("grdChild", true).OfType<DataGridView>().First().Rows[0].Cells["OriginalRealReceiveAmount"].FormattedValue);
+                    saved = Answered(() => FindButton(receipt, "AddSubmit").PerformClick());
+                });
+                FindButton(other, "btnReveiceAmount").PerformClick();
+                Check();
+                Assert.Equal("300.00", line);
+                Assert.Null(saved);
+                Assert.Equal(300m, Convert.ToDecimal(Scalar("select d.OriginalRealReceiveAmount from dbo.RPReceiveDetail d "
+                    + "join dbo.RPOtherReceiveHeader o on o.OtherReceiveNo = d.OtherReceiveNo where o.BillCoding = N'QS-0971'")));
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 97: a receipt of a 其他收款单 (QS-0972, for Cust 972) reopened from 收款单 is approved by 审核 (ApproveStatus 2,
+        /// the page's 已审核 image shown); reopened, 审核 again is refused with the bill check's text alone and 反审核 takes it back.</summary>
+        [Fact]
+        public void AReceiptReopenedFromTheReceiptsIsApprovedAndTakenBack()
+        {
+            using (FrmMain main = LogIn())
+            {
+                RPOtherReceiveHeader_b other = OtherReceipt(main, "Cust 972", "Rent972", "QS-0972");
+                WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt =>
+                {
+                    TypeKeys(FindEditor(receipt, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    FindButton(receipt, "AddSubmit").PerformClick();
+                });
+                FindButton(other, "btnReveiceAmount").PerformClick();
+                Check();
+                main.MenuMain.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "收款单").PerformClick();
+                DataGridView grid = Grid(Page<ZalveZa.SM.SMInvoiceReceiveAmount_q>(main));
+                string status = "select h.ApproveStatus from dbo.RPReceiveHeader h join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID where c.NCodeName = N'Cust 972'";
+                bool stamped = false;
+                string again = null;
+                WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt =>
+                {
+                    FindButton(receipt, "btnApprove").PerformClick();
+                    stamped = receipt.Controls.Find("picStatus", true).Single().Visible;
+                });
+                OpenReceipt(grid, "Cust 972");
+                Assert.Equal(2, Convert.ToInt32(Scalar(status)));
+                Assert.True(stamped);
+                WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt =>
+                {
+                    again = Answered(() => FindButton(receipt, "btnApprove").PerformClick());
+                    FindButton(receipt, "UnApprove").PerformClick();
+                });
+                OpenReceipt(grid, "Cust 972");
+                Assert.Equal("单据当前状态不允许更改，操作被取消。", again.Trim());
+                Assert.Equal(0, Convert.ToInt32(Scalar(status)));
+                main.Close();
+            }
+        }
+
+        /// <summary>A customer added on 客户, an item of 收支项目, and an 其他收款单 of 370 for them (the item's lines of 300 and 70),
+        /// opened from its list.</summary>
+        private RPOtherReceiveHeader_b OtherReceipt(FrmMain main, string customerName, string itemName, string coding)
+        {
+            FindButton(Open(main, "客户"), "btnOpenAdd").PerformClick();
+            Control customer = Page<ZalveZa.BD.NCode_d>(main);
+            TypeKeys(FindEditor(customer, "NCodeName"), customerName);
+            FindButton(customer, "AddSubmitOnly").PerformClick();
+            Control item = AddCode(main, Open(main, "编码分类"), "收支项目");
+            TypeKeys(FindEditor(item, "NCodeName"), itemName);
+            FindButton(item, "AddSubmitOnly").PerformClick();
+            Application.DoEvents();
+            Check();
+            RPOtherReceiveHeaderDetail_q list = Open<RPOtherReceiveHeaderDetail_q>(main, "其他收款单");
+            WhenDialogShows<RPOtherReceiveHeader_b>(bill =>
+            {
+                TypeKeys(FindEditor(bill, "InvoiceName"), coding);
+                TypeKeys(FindEditor(bill, "CustomerNCodeID"), customerName);
+                DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                ChooseInCell(lines, 0, "OtherReceiveNCode", "NCodeName", itemName);
+                TypeCell(lines, 0, "OtherReceiveAmount", "300");
+                ChooseInCell(lines, 1, "OtherReceiveNCode", "NCodeName", itemName);
+                TypeCell(lines, 1, "OtherReceiveAmount", "70");
+                FindButton(bill, "AddSubmit").PerformClick();
+            });
+            FindButton(list, "btnAdd").PerformClick();
+            Check();
+            return OpenChosen<RPOtherReceiveHeader_b>(main, list, coding);
+        }
+
+        /// <summary>The receipt of that customer opened from 收款单 by its row's double-click.</summary>
+        private void OpenReceipt(DataGridView grid, string customerName)
+        {
+            typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["ReceiveName"].Index, Array.IndexOf(Column(grid, "CustomerNCodeName"), customerName)) });
+            Check();
+        }
     }
 }
