@@ -11,8 +11,8 @@ namespace ZENROVIO.DALMSSQLAM
     /// <summary>
     /// 往来对账 (BLLRPCurrent's ledger queries). The customers' ledger reads the sales orders (dbo.SMInvoiceHeader, their
     /// amounts summed from dbo.SMInvoiceDetail) and the receipts (dbo.RPReceiveHeader, their orders named by their lines
-    /// in dbo.RPReceiveDetail: ReceiveType 9 a receipt of no order, an advance where AdvancedPaymentAmount is set and no
-    /// order is named); the customers are the code items of dbo.BDNCode with dbo.BDCustomer's region. The order headers
+    /// in dbo.RPReceiveDetail, or the other receivables (dbo.RPOtherReceiveHeader) that their lines name: ReceiveType 9 a
+    /// receipt of neither, an advance where AdvancedPaymentAmount is set and neither is named); the customers are the code items of dbo.BDNCode with dbo.BDCustomer's region. The order headers
     /// hold no department, salesman, approval or production time, so those filters and columns stay empty and the dates
     /// are the bill dates. The suppliers' ledger reads the suppliers' in-stock bills (dbo.IMStockBillHeader) and the
     /// payments (dbo.RPPaymentHeader, IsAdvance an advance payment). The fund book and purchase in-stock ledgers
@@ -60,16 +60,16 @@ namespace ZENROVIO.DALMSSQLAM
         {
             TSDbParameterCollection paramList = CustomerParameters(BillDate, BillDateTo, ApproveStatus0, ApproveStatus1, ApproveStatus2, CustomerNCode, CustomerNCodeTo, CustomerNCodeID, CustomerNCodeName, CustomerRegionNCode);
             string strValue = @"
-select  h.ReceiveNo as BillNo, o.InvoiceNo, case when o.InvoiceNo is null then h.ReceiveNo else null end as OtherReceiveNo,
+select  h.ReceiveNo as BillNo, o.InvoiceNo, coalesce(o.OtherReceiveNo, case when o.InvoiceNo is null then h.ReceiveNo end) as OtherReceiveNo,
     h.BillDate, h.ReceiveType as AccountBillType, N'收款单' as BillCoding, h.AccountNCodeID, h.Description,
-    h.OriginalRealReceiveAmount, h.OriginalDiscountAmount, h.AdvancedPaymentAmount, h.AdvancedPaymentAmount as AdvanceAmount,
+    h.OriginalReceiveAmount as OriginalRealReceiveAmount, h.OriginalDiscountAmount, h.AdvancedPaymentAmount, h.AdvancedPaymentAmount as AdvanceAmount,
     cast(null as decimal(18, 2)) as OriginalShouldReceiveBal,
-    h.OriginalRealReceiveAmount as ActualReceivedAmount, h.OriginalDiscountAmount as DiscountAmount,
+    h.OriginalReceiveAmount as ActualReceivedAmount, h.OriginalDiscountAmount as DiscountAmount,
     cast(null as decimal(18, 2)) as ShouldReceiveBal, cast(null as decimal(18, 2)) as BalancedAmount, cast(null as decimal(18, 2)) as UnBalanceAmount,
     cast(null as decimal(18, 2)) as OriginalBalancedAmount, cast(null as decimal(18, 2)) as OriginalUnBalanceAmount,
     cast(null as datetime) as ReceiveDeadline, " + CustomerColumns + @"
 from    dbo.RPReceiveHeader h
-    left outer join ( select ReceiveNo, min(InvoiceNo) as InvoiceNo from dbo.RPReceiveDetail group by ReceiveNo ) o on o.ReceiveNo = h.ReceiveNo
+    left outer join ( select ReceiveNo, min(InvoiceNo) as InvoiceNo, min(OtherReceiveNo) as OtherReceiveNo from dbo.RPReceiveDetail group by ReceiveNo ) o on o.ReceiveNo = h.ReceiveNo
     left outer join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID
 where   h.ApproveStatus in ( @ApproveStatus0, @ApproveStatus1, @ApproveStatus2 ) and
         ( @BillDate is null or h.BillDate >= @BillDate ) and ( @BillDateTo is null or h.BillDate < @BillDateTo ) and
@@ -104,17 +104,17 @@ where   h.ApproveStatus in ( @ApproveStatus0, @ApproveStatus1, @ApproveStatus2 )
 
         public DataTable GetReceiveDetail(DALExecuteArgs args, t_DTSmall BillDate, t_DTSmall BillDateTo, t_Status ApproveStatus0, t_Status ApproveStatus1, t_Status ApproveStatus2, t_nDesc CustomerNCode, t_nDesc CustomerNCodeTo, t_BigID CustomerNCodeID, t_nDesc DepartmentNCode, t_nDesc DepartmentNCodeTo, t_nDesc MarkUserNCode, t_nDesc MarkUserNCodeTo, t_nDesc CustomerNCodeName, t_nDesc CustomerRegionNCode, t_DTSmall ApproveTime, t_DTSmall ApproveTimeTo, t_Status StatisticsDateBy, t_DTSmall AllowProduceTime, t_DTSmall AllowProduceTimeTo)
         {
-            return GetReceives(args, "o.InvoiceNo is not null", BillDate, BillDateTo, ApproveStatus0, ApproveStatus1, ApproveStatus2, CustomerNCode, CustomerNCodeTo, CustomerNCodeID, CustomerNCodeName, CustomerRegionNCode);
+            return GetReceives(args, "( o.InvoiceNo is not null or o.OtherReceiveNo is not null )", BillDate, BillDateTo, ApproveStatus0, ApproveStatus1, ApproveStatus2, CustomerNCode, CustomerNCodeTo, CustomerNCodeID, CustomerNCodeName, CustomerRegionNCode);
         }
 
         public DataTable GetReceiveHeaderReceiveType9(DALExecuteArgs args, t_DTSmall BillDate, t_DTSmall BillDateTo, t_Status ApproveStatus0, t_Status ApproveStatus1, t_Status ApproveStatus2, t_nDesc CustomerNCode, t_nDesc CustomerNCodeTo, t_BigID CustomerNCodeID, t_nDesc DepartmentNCode, t_nDesc DepartmentNCodeTo, t_nDesc MarkUserNCode, t_nDesc MarkUserNCodeTo, t_nDesc CustomerNCodeName, t_nDesc CustomerRegionNCode, t_DTSmall ApproveTime, t_DTSmall ApproveTimeTo, t_Status StatisticsDateBy, t_DTSmall AllowProduceTime, t_DTSmall AllowProduceTimeTo)
         {
-            return GetReceives(args, "o.InvoiceNo is null and h.ReceiveType = 9", BillDate, BillDateTo, ApproveStatus0, ApproveStatus1, ApproveStatus2, CustomerNCode, CustomerNCodeTo, CustomerNCodeID, CustomerNCodeName, CustomerRegionNCode);
+            return GetReceives(args, "o.InvoiceNo is null and o.OtherReceiveNo is null and h.ReceiveType = 9", BillDate, BillDateTo, ApproveStatus0, ApproveStatus1, ApproveStatus2, CustomerNCode, CustomerNCodeTo, CustomerNCodeID, CustomerNCodeName, CustomerRegionNCode);
         }
 
         public DataTable GetAdvancedReceiveAmount(DALExecuteArgs args, t_DTSmall BillDate, t_DTSmall BillDateTo, t_Status ApproveStatus0, t_Status ApproveStatus1, t_Status ApproveStatus2, t_nDesc CustomerNCode, t_nDesc CustomerNCodeTo, t_BigID CustomerNCodeID, t_nDesc DepartmentNCode, t_nDesc DepartmentNCodeTo, t_nDesc MarkUserNCode, t_nDesc MarkUserNCodeTo, t_nDesc CustomerNCodeName, t_nDesc CustomerRegionNCode, t_DTSmall ApproveTime, t_DTSmall ApproveTimeTo, t_Status StatisticsDateBy, t_DTSmall AllowProduceTime, t_DTSmall AllowProduceTimeTo)
         {
-            return GetReceives(args, "o.InvoiceNo is null and h.ReceiveType <> 9 and isnull(h.AdvancedPaymentAmount, 0) <> 0", BillDate, BillDateTo, ApproveStatus0, ApproveStatus1, ApproveStatus2, CustomerNCode, CustomerNCodeTo, CustomerNCodeID, CustomerNCodeName, CustomerRegionNCode);
+            return GetReceives(args, "o.InvoiceNo is null and o.OtherReceiveNo is null and h.ReceiveType <> 9 and isnull(h.AdvancedPaymentAmount, 0) <> 0", BillDate, BillDateTo, ApproveStatus0, ApproveStatus1, ApproveStatus2, CustomerNCode, CustomerNCodeTo, CustomerNCodeID, CustomerNCodeName, CustomerRegionNCode);
         }
 
         /// <summary>Each customer's balance before the range: the orders' amounts less the receipts, and the advances.</summary>
@@ -131,7 +131,7 @@ from (
     from dbo.SMInvoiceDetail d inner join dbo.SMInvoiceHeader i on i.InvoiceNo = d.InvoiceNo
     where i.ApproveStatus >= @ApproveStatus0 and i.BillDate < @BillDate
     union all
-    select r.CustomerNCodeID, - isnull(r.OriginalRealReceiveAmount, 0) - isnull(r.OriginalDiscountAmount, 0), isnull(r.AdvancedPaymentAmount, 0)
+    select r.CustomerNCodeID, - isnull(r.OriginalReceiveAmount, 0) - isnull(r.OriginalDiscountAmount, 0), isnull(r.AdvancedPaymentAmount, 0)
     from dbo.RPReceiveHeader r
     where r.ApproveStatus >= @ApproveStatus0 and r.BillDate < @BillDate ) h
     left outer join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID

@@ -116,7 +116,7 @@ namespace Tests.Client
                     + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( '7001', 100 ) "
                     + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( '7001', 50 ) "
                     + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( '7002', 70 ) "
-                    + "insert dbo.RPReceiveHeader ( BillDate, ApproveStatus, CustomerNCodeID, OriginalRealReceiveAmount ) select '2026-11-08', 2, NCodeItemID, 40 from dbo.BDNCode where NCode = N'RC-A' "
+                    + "insert dbo.RPReceiveHeader ( BillDate, ApproveStatus, CustomerNCodeID, OriginalReceiveAmount ) select '2026-11-08', 2, NCodeItemID, 40 from dbo.BDNCode where NCode = N'RC-A' "
                     + "insert dbo.RPReceiveDetail ( ReceiveNo, InvoiceNo, ReceiveDetailType, OriginalRealReceiveAmount ) select max(ReceiveNo), '7001', 1, 40 from dbo.RPReceiveHeader");
 
                 IPageApp page = Open<ZalveZa.AM.RPCurrentAccount4AM_q>(main, "客户往来对账单");

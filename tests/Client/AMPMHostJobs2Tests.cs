@@ -64,7 +64,7 @@ namespace Tests.Client
                     + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'RS-C', N'汇总客户' ) "
                     + "insert dbo.SMInvoiceHeader ( InvoiceNo, BillDate, CustomerNCodeID, ApproveStatus ) select '7101', '2026-11-05', NCodeItemID, 2 from dbo.BDNCode where NCode = N'RS-C' "
                     + "insert dbo.SMInvoiceDetail ( InvoiceNo, OriginalTotalAmount ) values ( '7101', 150 ) "
-                    + "insert dbo.RPReceiveHeader ( BillDate, ApproveStatus, CustomerNCodeID, OriginalRealReceiveAmount ) select '2026-11-08', 2, NCodeItemID, 40 from dbo.BDNCode where NCode = N'RS-C' "
+                    + "insert dbo.RPReceiveHeader ( BillDate, ApproveStatus, CustomerNCodeID, OriginalReceiveAmount ) select '2026-11-08', 2, NCodeItemID, 40 from dbo.BDNCode where NCode = N'RS-C' "
                     + "insert dbo.RPReceiveDetail ( ReceiveNo, InvoiceNo, ReceiveDetailType, OriginalRealReceiveAmount ) select max(ReceiveNo), '7101', 1, 40 from dbo.RPReceiveHeader");
 
                 IPageApp page = Assert.IsType<ZalveZa.AM.RPCustomerReceiveSummary_q>(RequestPage.GetPageByURL("32007?_BizObjID=10049"));

@@ -808,7 +808,7 @@ namespace Tests.Client
         }
 
         /// <summary>Issue 97: a receipt of a 其他收款单 (QS-0972, for Cust 972) reopened from 收款单 is approved by 审核 (ApproveStatus 2,
-        /// the page's 已审核 image shown); reopened, 审核 again is refused with the bill check's text alone and 反审核 takes it back.</summary>
+        /// the page's 已审核 image shown, listed on 客户往来对账单); reopened, 审核 again is refused with the bill check's text alone and 反审核 takes it back.</summary>
         [Fact]
         public void AReceiptReopenedFromTheReceiptsIsApprovedAndTakenBack()
         {
@@ -835,6 +835,10 @@ namespace Tests.Client
                 OpenReceipt(grid, "Cust 972");
                 Assert.Equal(2, Convert.ToInt32(Scalar(status)));
                 Assert.True(stamped);
+                // approved, it is listed on 客户往来对账单 (which lists the approved bills as it opens) with what it received
+                System.Data.DataView ledger = (System.Data.DataView)Grid(Open<ZalveZa.AM.RPCurrentAccount4AM_q>(main, "客户往来对账单")).DataSource;
+                Assert.Contains("收款单 370", ledger.Cast<System.Data.DataRowView>().Where(r => Convert.ToString(r["CustomerNCodeName"]).Trim() == "Cust 972")
+                    .Select(r => r["BillName"] + " " + r["OriginalActualReceivedAmount"]));
                 WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt =>
                 {
                     again = Answered(() => FindButton(receipt, "btnApprove").PerformClick());
