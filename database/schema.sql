@@ -6461,7 +6461,8 @@ go
 create view dbo.RPReceiveDetail4Receipt as
 select d.ReceiveDetailID, d.ReceiveNo, d.InvoiceNo, coalesce(h.InvoiceName, o.BillCoding) as InvoiceName, d.OtherReceiveNo,
 	d.ReceiveType as ReceiveDetailType, coalesce(h.OriginalInvoiceAmount, o.OriginalInvoiceAmount) as OriginalInvoiceAmount,
-	d.OriginalDetailReceivedAmount, d.OriginalRealReceiveAmount, d.OriginalDiscountAmount, d.Description
+	d.OriginalDetailReceivedAmount, d.OriginalRealReceiveAmount, d.OriginalDiscountAmount, d.Description,
+	d.OriginalRealReceiveAmount - isnull(d.OriginalDiscountAmount, 0) as OriginalAmount4Discount
 from dbo.RPReceiveDetail d left join dbo.SMInvoiceHeader h on h.InvoiceNo = d.InvoiceNo
 	left join dbo.RPOtherReceiveHeader o on o.OtherReceiveNo = d.OtherReceiveNo
 go
@@ -10635,6 +10636,10 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 10010, 5, 'btnApprove', N'审核', 'RF&SP-1001005&C1&EV', 1, 1, 0, 0, 1, 1, 1, 1 )
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View, Visible_Approved, Enabled_Approved )
 values ( 10010, 6, 'UnApprove', N'反审核', 'RF&SP-1001002&C1&SE', 1, 1, 0, 0, 1, 1, 1, 1, 1, 1 )
+-- the lines' 折后金额 (their record's OriginalAmount4Discount: 实收金额 less 折扣金额), where the advance-gathering
+-- receipt's 分摊 spreads the receipt's discount (SMInvoiceReceiveAdvance_Result.DistributeDiscountAmount)
+insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
+values ( 10012, 9, 'OriginalAmount4Discount', 'OriginalAmount4Discount', N'折后金额', 't_Amount', 60, 0, 0, 1, 1, 1, 1, 25 )
 go
 
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
