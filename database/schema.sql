@@ -10588,6 +10588,19 @@ go
 update dbo.ERP_BizMaintenance set TSInitTextColumn = 'CustomerNCodeName' where BizObjID in ( 10010, 10102 ) and FieldName = 'CustomerNCodeID'
 go
 
+-- issue 96: the bills' lines objects whose lines may be removed (IsChildBizObj, DataGridAllowDelete) show row headers
+-- (QueryOption 1, as 395: AdapterResultGrid.Init), by which a line is selected for the grid's 删除 (HandleDeleteClick
+-- removes the selected rows); a line removed from a saved bill is deleted with its save, as 11093's and 11096's are: the
+-- purchase orders' lines by PM's 1016902 (BLLPurchaseOrderDetail.Delete; 10169's changed lines by 1016901, Update, as
+-- 10172's and 10174's), the stock bills' lines by IM's 1014402 (BLLStockBillDetail.Delete)
+update dbo.ERP_BizObj set QueryOption = 1 where BizObjID in ( 10144, 10149, 10151, 10155, 10165, 10167, 10169, 10172, 10174, 10175,
+	10178, 10180, 10182, 10184, 10186, 10188, 11093, 11096, 11102, 11104, 11106 )
+update dbo.ERP_BizObj set MISPType_Update = 1016901 where BizObjID = 10169
+update dbo.ERP_BizObj set MISPType_Delete = 1016902 where BizObjID in ( 10169, 10172, 10174 )
+update dbo.ERP_BizObj set MISPType_Delete = 1014402 where BizObjID in ( 10144, 10149, 10151, 10155, 10165, 10167, 10178, 10180, 10182,
+	10184, 10186, 10188, 11102, 11104, 11106 )
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

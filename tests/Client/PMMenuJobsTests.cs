@@ -211,5 +211,60 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>Issue 96: a saved fitting order of two lines reopened from the list, its second line chosen by its row
+        /// header and removed by the grid's 删除, then saved: the order keeps its first line, in the database and reopened.</summary>
+        [Fact]
+        public void ZLineRemovedFromASavedFittingOrderIsGone()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control code = AddCode(main, Open(main, "编码分类"), "供应商");
+                TypeKeys(FindEditor(code, "NCodeName"), "Acme Parts");
+                FindButton(code, "AddSubmitOnly").PerformClick();
+                Check();
+                MakeMaterial(main, "Parts", "F96", "F96-01");
+                MakeMaterial(main, "Parts", "F96", "F96-02");
+                UIQuery list = Assert.IsType<ZalveZa.PM.PurchaseOrderHeader_q>(Open(main, "采购订单"));
+                WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailFitting_b>(bill =>
+                {
+                    TypeKeys(FindEditor(bill, "PurchaseOrderCoding"), "PO-0961");
+                    TypeKeys(FindEditor(bill, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    Pick(FindEditor(bill, "SupplierNCodeID"), "NCodeName", "Acme Parts");
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", "F96-01");
+                    TypeCell(lines, 0, "PurchaseQty", "10");
+                    ChooseInCell(lines, 1, "ItemNCode", "ItemNCodeName", "F96-02");
+                    TypeCell(lines, 1, "PurchaseQty", "5");
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                Press(list, "btnAddFitting");
+                Check();
+                string[] items = null;
+                foreach (bool remove in new[] { true, false })
+                {
+                    WhenDialogShows<ZalveZa.PM.PurchaseOrderDetailFitting_b>(bill =>
+                    {
+                        DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                        items = Column(lines, "ItemNCodeName").Where(n => n != "").ToArray();
+                        if (!remove) return;
+                        ClickRowHeader(lines, 1);
+                        DeleteByMenu(lines, 1);
+                        FindButton(bill, "EditSubmit").PerformClick();
+                    });
+                    DataGridView grid = Grid(list);
+                    int row = Array.IndexOf(Column(grid, "PurchaseOrderCoding"), "PO-0961");
+                    grid.CurrentCell = grid.Rows[row].Cells["PurchaseOrderCoding"];
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["PurchaseOrderCoding"].Index, row) });
+                    Check();
+                }
+                Assert.Equal(new[] { "F96-01" }, items);
+                Assert.Equal(new[] { "F96-01 10" }, Sql("select i.NCodeName, d.PurchaseQty from dbo.PMPurchaseOrderHeader h inner join dbo.PMPurchaseOrderDetail d "
+                    + "on d.PurchaseOrderNo = h.PurchaseOrderNo inner join dbo.BDNCode i on i.NCodeItemID = d.ItemNCodeID where h.BillCoding = N'PO-0961'")
+                    .Cast<System.Data.DataRowView>().Select(r => r[0] + " " + Convert.ToDecimal(r[1]).ToString("0")));
+                main.Close();
+            }
+        }
     }
 }
