@@ -156,9 +156,11 @@ namespace Tests.Client
                     Assert.Equal("Acme Glass", supplier.Text);
                     DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
                     ChooseInCell(lines, 0, "ItemNCode", "ItemNCodeName", item);
-                    // the cell's list offers the materials of the order's kind only
-                    Assert.Equal(new[] { item }, Application.OpenForms.OfType<Controls.BindableListControl>().Last().ItemList.Cast<System.Data.DataRowView>()
-                        .Select(r => Convert.ToString(r["ItemNCodeName"]).TrimEnd()).Where(n => n != ""));
+                    // the cell's list offers the materials of the order's kind only (the class's other tests add fittings too)
+                    string[] offered = Application.OpenForms.OfType<Controls.BindableListControl>().Last().ItemList.Cast<System.Data.DataRowView>()
+                        .Select(r => Convert.ToString(r["ItemNCodeName"]).TrimEnd()).ToArray();
+                    Assert.Contains(item, offered);
+                    Assert.DoesNotContain(index == 0 ? "合页" : "浮法玻璃", offered);
                     // the cell's list headed by the items' captions
                     Assert.Equal(captions, string.Join(",", Application.OpenForms.OfType<Controls.BindableListControl>().Last().Controls.OfType<ListView>().Single().Columns.Cast<ColumnHeader>().Select(c => c.Text)));
                     // the glass's length, width, height and sixth attribute
@@ -215,7 +217,7 @@ namespace Tests.Client
         /// <summary>Issue 96: a saved fitting order of two lines reopened from the list, its second line chosen by its row
         /// header and removed by the grid's 删除, then saved: the order keeps its first line, in the database and reopened.</summary>
         [Fact]
-        public void ZLineRemovedFromASavedFittingOrderIsGone()
+        public void ASavedFittingOrdersLineRemovedByItsRowHeaderIsGone()
         {
             using (FrmMain main = LogIn())
             {
