@@ -10,12 +10,13 @@ namespace ZENROVIO.DALMSSQLAM
 {
     /// <summary>
     /// 往来对账 (BLLRPCurrent's ledger queries). The customers' ledger reads the sales orders (dbo.SMInvoiceHeader, their
-    /// amounts summed from dbo.SMInvoiceDetail) and the receipts (dbo.RPReceiveHeader, their orders named by their lines
-    /// in dbo.RPReceiveDetail, or the other receivables (dbo.RPOtherReceiveHeader) that their lines name: ReceiveType 9 a
-    /// receipt of neither, an advance where AdvancedPaymentAmount is set and neither is named); the customers are the code items of dbo.BDNCode with dbo.BDCustomer's region. The order headers
-    /// hold no department, salesman, approval or production time, so those filters and columns stay empty and the dates
-    /// are the bill dates. The suppliers' ledger reads the suppliers' in-stock bills (dbo.IMStockBillHeader) and the
-    /// payments (dbo.RPPaymentHeader, IsAdvance an advance payment). The fund book and purchase in-stock ledgers
+    /// amounts summed from dbo.SMInvoiceDetail) and the receipts (dbo.RPReceiveHeader, their orders named by their
+    /// lines in dbo.RPReceiveDetail, or the other receivables (dbo.RPOtherReceiveHeader) that their lines name:
+    /// ReceiveType 9 a receipt of neither, an advance where AdvancedPaymentAmount is set and neither is named); the
+    /// customers are the code items of dbo.BDNCode with dbo.BDCustomer's region. The order headers hold no department,
+    /// salesman, approval or production time, so those filters and columns stay empty and the dates are the bill dates.
+    /// The suppliers' ledger reads the suppliers' in-stock bills (dbo.IMStockBillHeader) and the payments
+    /// (dbo.RPPaymentHeader, IsAdvance an advance payment). The fund book and purchase in-stock ledgers
     /// (1110001-1110003) are not served: no page asks for them, and what they select (the fund book's bank and
     /// forbidden-flag choice, the in-stock bills' purchase/payment/return/other amounts) is in no file.
     /// </summary>
