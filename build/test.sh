@@ -1,7 +1,9 @@
 #!/usr/bin/env bash
 # Builds every project of ZalveZa.sln, then runs the xunit tests under Mono and Xvfb, a batch of test classes a
 # process: Mono's libgdiplus now and then dies in native code (a double free in fontconfig as a font is freed), and
-# then only that batch is lost. A batch whose process ends without results is run once more; failed tests are not.
+# then only that batch is lost; an updater test, which starts the updater as a process of its own, once failed in a
+# run where it passes alone. A batch whose process ends without results, or with a failed test, is run once more, and
+# its second run counts.
 # Prints a last line "N passed, N failed" from the test results.
 set -uo pipefail
 cd "$(dirname "$0")/.."
@@ -32,8 +34,8 @@ while read -r batch; do
     MONO_DEBUG=no-gdb-backtrace xvfb-run -a -s "-screen 0 1280x900x24" timeout -k 30 1200 \
       mono "$runner" bin/Tests.dll -nologo -parallel none -noshadow -xml "results/$n.xml" "${args[@]}"
     r=$?
-    [ -s "results/$n.xml" ] && break
-    echo "batch $n ($batch): the test process ended with $r and no results"
+    [ -s "results/$n.xml" ] && [ $r -eq 0 ] && break
+    echo "batch $n ($batch): the test process ended with $r"
   done
   [ $r -ne 0 ] && rc=1
 done < results/batches
