@@ -10655,6 +10655,17 @@ update dbo.ERP_BizObj set MISPType_Delete = 1014402 where BizObjID in ( 10144, 1
 	10184, 10186, 10188, 11102, 11104, 11106 )
 go
 
+-- issue 100: the other receipts' list (41007 over object 11095) approves and takes back the ticked other receivable
+-- (RP's 1109503 / 1109504: BLLRPOtherReceiveHeader.Approve / UnApprove), as the other payments' list (11097) does; the
+-- customers' ledger (32002 over object 10048) shows each row's number (BillName: an order's, other receivable's or
+-- receipt's BillCoding) as its 单号, not its internal key (BillNo)
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11095, 3, 'btnApprove', N'审核', 'SA-1109503&C1&RG', 1, 1, 1, 1, 1, 1, 1 )
+insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Enabled, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
+values ( 11095, 4, 'btnUnApprove', N'反审核', 'SA-1109504&C1&RG', 1, 1, 1, 1, 1, 1, 1 )
+update dbo.ERP_BizResult set FieldName = 'BillName', MappingName = 'BillName', DataType = 't_nDesc' where BizObjID = 10048 and FieldName = 'BillNo'
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

@@ -10,7 +10,8 @@ namespace ZENROVIO.DALMSSQLAM
 {
     /// <summary>
     /// 往来对账 (BLLRPCurrent's ledger queries). The customers' ledger reads the sales orders (dbo.SMInvoiceHeader, their
-    /// amounts summed from dbo.SMInvoiceDetail) and the receipts (dbo.RPReceiveHeader, their orders named by their
+    /// amounts summed from dbo.SMInvoiceDetail), the other receivables (dbo.RPOtherReceiveHeader with a customer, each owing
+    /// its OriginalInvoiceAmount) and the receipts (dbo.RPReceiveHeader, their orders named by their
     /// lines in dbo.RPReceiveDetail, or the other receivables (dbo.RPOtherReceiveHeader) that their lines name:
     /// ReceiveType 9 a receipt of neither, an advance where AdvancedPaymentAmount is set and neither is named); the
     /// customers are the code items of dbo.BDNCode with dbo.BDCustomer's region. The order headers hold no department,
@@ -61,8 +62,8 @@ namespace ZENROVIO.DALMSSQLAM
         {
             TSDbParameterCollection paramList = CustomerParameters(BillDate, BillDateTo, ApproveStatus0, ApproveStatus1, ApproveStatus2, CustomerNCode, CustomerNCodeTo, CustomerNCodeID, CustomerNCodeName, CustomerRegionNCode);
             string strValue = @"
-select  h.ReceiveNo as BillNo, o.InvoiceNo, coalesce(o.OtherReceiveNo, case when o.InvoiceNo is null then h.ReceiveNo end) as OtherReceiveNo,
-    h.BillDate, h.ReceiveType as AccountBillType, N'收款单' as BillCoding, h.AccountNCodeID, h.Description,
+select  h.ReceiveNo as BillNo, o.InvoiceNo, coalesce(o.OtherReceiveNo, case when o.InvoiceNo is null then - h.ReceiveNo end) as OtherReceiveNo,
+    h.BillDate, h.ReceiveType as AccountBillType, h.BillCoding, h.AccountNCodeID, h.Description,
     h.OriginalReceiveAmount as OriginalRealReceiveAmount, h.OriginalDiscountAmount, h.AdvancedPaymentAmount, h.AdvancedPaymentAmount as AdvanceAmount,
     cast(null as decimal(18, 2)) as OriginalShouldReceiveBal,
     h.OriginalReceiveAmount as ActualReceivedAmount, h.OriginalDiscountAmount as DiscountAmount,
@@ -75,6 +76,7 @@ from    dbo.RPReceiveHeader h
 where   h.ApproveStatus in ( @ApproveStatus0, @ApproveStatus1, @ApproveStatus2 ) and
         ( @BillDate is null or h.BillDate >= @BillDate ) and ( @BillDateTo is null or h.BillDate < @BillDateTo ) and
         " + strKindWhere + " and " + CustomerWhere;
+            // a receipt of neither an order nor an other receivable is keyed by its negated number, which names no other receivable;
             // the ledger keeps an order's receipts in its DTReceive cell: a table is sent only under a name
             DataTable dtReceive = (DataTable)DBHelper.ExecuteQueryUnCommitted(args, strValue, paramList);
             dtReceive.TableName = "RPReceiveHeader";
@@ -99,6 +101,21 @@ from    dbo.SMInvoiceHeader h
         inner join dbo.RPReceiveHeader rh on rh.ReceiveNo = d.ReceiveNo
         where rh.ApproveStatus in ( @ApproveStatus0, @ApproveStatus1, @ApproveStatus2 ) group by d.InvoiceNo ) r on r.InvoiceNo = h.InvoiceNo
 where   h.ApproveStatus in ( @ApproveStatus0, @ApproveStatus1, @ApproveStatus2 ) and
+        ( @BillDate is null or h.BillDate >= @BillDate ) and ( @BillDateTo is null or h.BillDate < @BillDateTo ) and " + CustomerWhere + @"
+union all
+select  cast(null as bigint) as InvoiceNo, h.OtherReceiveNo, h.BillDate, 32 as AccountBillType, h.BillCoding,
+    h.Description, cast(null as datetime) as ReceiveDeadline,
+    h.OriginalInvoiceAmount as InvoiceAmount, r.Amount as ReceivedAmount, h.OriginalInvoiceAmount - isnull(r.Amount, 0) as UnReceivedAmount,
+    h.OriginalInvoiceAmount as OriginalInvoiceAmount, r.Amount as OriginalReceivedAmount, h.OriginalInvoiceAmount - isnull(r.Amount, 0) as UnOriginalReceivedAmount,
+    r.Amount as ActualReceivedAmount, r.Amount as OriginalActualReceivedAmount, r.Discount as DiscountAmount, r.Discount as OriginalDiscountAmount,
+    cast(null as bigint) as MakeOutManNCodeID, cast(null as nvarchar(50)) as MakeOutManNCode, cast(null as nvarchar(50)) as MakeOutManNCodeName,
+    cast(null as int) as InvoiceDispatchStatus, cast(null as nvarchar(50)) as EngineeringAddress, " + CustomerColumns + @"
+from    dbo.RPOtherReceiveHeader h
+    left outer join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID
+    left outer join ( select d.OtherReceiveNo, sum(d.OriginalRealReceiveAmount) as Amount, sum(d.OriginalDiscountAmount) as Discount from dbo.RPReceiveDetail d
+        inner join dbo.RPReceiveHeader rh on rh.ReceiveNo = d.ReceiveNo
+        where rh.ApproveStatus in ( @ApproveStatus0, @ApproveStatus1, @ApproveStatus2 ) group by d.OtherReceiveNo ) r on r.OtherReceiveNo = h.OtherReceiveNo
+where   h.ApproveStatus in ( @ApproveStatus0, @ApproveStatus1, @ApproveStatus2 ) and h.CustomerNCodeID is not null and
         ( @BillDate is null or h.BillDate >= @BillDate ) and ( @BillDateTo is null or h.BillDate < @BillDateTo ) and " + CustomerWhere;
             return (DataTable)DBHelper.ExecuteQueryUnCommitted(args, strValue, paramList);
         }
@@ -118,7 +135,7 @@ where   h.ApproveStatus in ( @ApproveStatus0, @ApproveStatus1, @ApproveStatus2 )
             return GetReceives(args, "o.InvoiceNo is null and o.OtherReceiveNo is null and h.ReceiveType <> 9 and isnull(h.AdvancedPaymentAmount, 0) <> 0", BillDate, BillDateTo, ApproveStatus0, ApproveStatus1, ApproveStatus2, CustomerNCode, CustomerNCodeTo, CustomerNCodeID, CustomerNCodeName, CustomerRegionNCode);
         }
 
-        /// <summary>Each customer's balance before the range: the orders' amounts less the receipts, and the advances.</summary>
+        /// <summary>Each customer's balance before the range: the orders' and other receivables' amounts less the receipts, and the advances.</summary>
         public DataTable GetAccountForCustomerGetBalInit(DALExecuteArgs args, t_BigID SessionID, t_DTSmall BillDate, t_DTSmall BillDateTo, t_nDesc CustomerNCode, t_nDesc CustomerNCodeTo, t_BigID CustomerNCodeID, t_nDesc CustomerRegionNCode, t_nDesc DepartmentNCode, t_nDesc DepartmentNCodeTo, t_nDesc MarkUserNCode, t_nDesc MarkUserNCodeTo, t_Bool IncludeUnApprove, t_nDesc CustomerNCodeName, t_DTSmall ApproveTime, t_DTSmall ApproveTimeTo, t_Status StatisticsDateBy, t_DTSmall AllowProduceTime, t_DTSmall AllowProduceTimeTo)
         {
             IncludeUnApprove.IsNullToZero();
@@ -131,6 +148,10 @@ from (
     select i.CustomerNCodeID, d.OriginalTotalAmount as Amount, cast(0 as decimal(18, 2)) as Advance
     from dbo.SMInvoiceDetail d inner join dbo.SMInvoiceHeader i on i.InvoiceNo = d.InvoiceNo
     where i.ApproveStatus >= @ApproveStatus0 and i.BillDate < @BillDate
+    union all
+    select o.CustomerNCodeID, isnull(o.OriginalInvoiceAmount, 0), cast(0 as decimal(18, 2))
+    from dbo.RPOtherReceiveHeader o
+    where o.ApproveStatus >= @ApproveStatus0 and o.BillDate < @BillDate and o.CustomerNCodeID is not null
     union all
     select r.CustomerNCodeID, - isnull(r.OriginalReceiveAmount, 0) - isnull(r.OriginalDiscountAmount, 0), isnull(r.AdvancedPaymentAmount, 0)
     from dbo.RPReceiveHeader r

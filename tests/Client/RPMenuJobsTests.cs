@@ -837,7 +837,7 @@ namespace Tests.Client
                 Assert.True(stamped);
                 // approved, it is listed on 客户往来对账单 (which lists the approved bills as it opens) with what it received
                 System.Data.DataView ledger = (System.Data.DataView)Grid(Open<ZalveZa.AM.RPCurrentAccount4AM_q>(main, "客户往来对账单")).DataSource;
-                Assert.Contains("收款单 370", ledger.Cast<System.Data.DataRowView>().Where(r => Convert.ToString(r["CustomerNCodeName"]).Trim() == "Cust 972")
+                Assert.Contains(Scalar(status.Replace("h.ApproveStatus", "h.BillCoding")) + " 370", ledger.Cast<System.Data.DataRowView>().Where(r => Convert.ToString(r["CustomerNCodeName"]).Trim() == "Cust 972")
                     .Select(r => r["BillName"] + " " + r["OriginalActualReceivedAmount"]));
                 WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt =>
                 {
@@ -847,6 +847,54 @@ namespace Tests.Client
                 OpenReceipt(grid, "Cust 972");
                 Assert.Equal("单据当前状态不允许更改，操作被取消。", again.Trim());
                 Assert.Equal(0, Convert.ToInt32(Scalar(status)));
+                main.Close();
+            }
+        }
+
+        /// <summary>Issue 100: a 其他收款单 of 370 (QS-1001, for Cust 1001) is approved by its list's 审核 (ApproveStatus 2), refused a
+        /// second 审核 with the bill check's text, taken back by 反审核 (0) and approved again; a receipt of 280 made by its 收款 (分摊,
+        /// 保存) and approved from 收款单: 客户往来对账单 lists it under its number (单号, BillName) with 370.00 owed and 280.00
+        /// received, and (期末) 90.00.</summary>
+        [Fact]
+        public void AnOtherReceiptApprovedFromItsListIsOwedOnTheCustomersLedger()
+        {
+            using (FrmMain main = LogIn())
+            {
+                RPOtherReceiveHeader_b other = OtherReceipt(main, "Cust 1001", "Rent1001", "QS-1001");
+                Item(main, "其他收款单").PerformClick();
+                Control list = Page<RPOtherReceiveHeaderDetail_q>(main);
+                DataGridView grid = Grid(list);
+                // its row chosen by a click, the button pressed: the other receivable's ApproveStatus
+                Func<string, int> press = button =>
+                {
+                    grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QS-1001")].Cells["InvoiceName"];
+                    FindButton(list, button).PerformClick();
+                    Check();
+                    return Convert.ToInt32(Scalar("select ApproveStatus from dbo.RPOtherReceiveHeader where BillCoding = N'QS-1001'"));
+                };
+                Assert.Equal(2, press("btnApprove"));
+                Assert.Equal("单据当前状态不允许更改，操作被取消。", (Answered(() => press("btnApprove")) ?? "").Trim());
+                Assert.Equal(0, press("btnUnApprove"));
+                Assert.Equal(2, press("btnApprove"));
+                WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt =>
+                {
+                    TypeKeys(FindEditor(receipt, "BillDate"), DateTime.Today.ToString("yyyy-MM-dd"));
+                    TypeKeys(FindEditor(receipt, "OriginalReceiveAmount"), "280");
+                    FindButton(receipt, "Apportion").PerformClick();
+                    FindButton(receipt, "AddSubmit").PerformClick();
+                });
+                main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().Single(t => t.Controls[0] == other);
+                FindButton(other, "btnReveiceAmount").PerformClick();
+                Check();
+                main.MenuMain.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "收款单").PerformClick();
+                WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt => FindButton(receipt, "btnApprove").PerformClick());
+                OpenReceipt(Grid(Page<ZalveZa.SM.SMInvoiceReceiveAmount_q>(main)), "Cust 1001");
+                DataGridView ledger = Grid(Open<ZalveZa.AM.RPCurrentAccount4AM_q>(main, "客户往来对账单"));
+                Assert.Equal("BillName", ledger.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == "单号").DataPropertyName);
+                Assert.Equal(new[] { "Cust 1001 QS-1001 370.00 280.00 90.00", "Cust 1001(期末)    90.00" }, ((System.Data.DataView)ledger.DataSource).Cast<System.Data.DataRowView>()
+                    .Where(r => Convert.ToString(r["CustomerNCodeName"]).StartsWith("Cust 1001") && (r["BillName"] != DBNull.Value || Convert.ToString(r["CustomerNCodeName"]).EndsWith("(期末)")))
+                    .Select(r => string.Join(" ", new[] { "CustomerNCodeName", "BillName", "OriginalShouldReceiveBal", "OriginalActualReceivedAmount", "OriginalEndDateShouldReceiveBal" }
+                        .Select(c => r[c] == DBNull.Value ? "" : r[c] is decimal ? ((decimal)r[c]).ToString("0.00") : Convert.ToString(r[c]).TrimEnd()))));
                 main.Close();
             }
         }
