@@ -553,5 +553,69 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>Issue 102: a saved 其他收款单 (Cust 102, Service102 50) reopened from its list: 60 typed in its line's 金额, the
+        /// grid's last shown column, and left by Tab (under Mono the grid is then left with no current row, the row's edit still
+        /// pending), its 保存 stores 60, and the bill closed and reopened shows 60.00.</summary>
+        [Fact]
+        public void AnAmountLeftByTabInTheLastColumnOfASavedOtherReceiptIsSaved()
+        {
+            using (FrmMain main = LogIn())
+            {
+                FindButton(Open(main, "客户"), "btnOpenAdd").PerformClick();
+                Control customer = Page<ZalveZa.BD.NCode_d>(main);
+                TypeKeys(FindEditor(customer, "NCodeName"), "Cust 102");
+                FindButton(customer, "AddSubmitOnly").PerformClick();
+                Control item = AddCode(main, Open(main, "编码分类"), "收支项目");
+                TypeKeys(FindEditor(item, "NCodeName"), "Service102");
+                FindButton(item, "AddSubmitOnly").PerformClick();
+                Application.DoEvents();
+                Check();
+                Control list = Open(main, "其他收款单");
+                WhenDialogShows<ZalveZa.RP.RPOtherReceiveHeader_b>(bill =>
+                {
+                    TypeKeys(FindEditor(bill, "InvoiceName"), "QS-0102");
+                    TypeKeys(FindEditor(bill, "CustomerNCodeID"), "Cust 102");
+                    DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "OtherReceiveNCode", "NCodeName", "Service102");
+                    TypeCell(lines, 0, "OtherReceiveAmount", "50");
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                FindButton(list, "btnAdd").PerformClick();
+                Check();
+                // the list's row chosen, its 修改 opens the bill in a tab
+                Func<Control> reopen = () =>
+                {
+                    main.TabApp.SelectedTab = (TabPage)list.Parent;
+                    DataGridView grid = Grid(list);
+                    grid.CurrentCell = grid.Rows[Array.IndexOf(Column(grid, "InvoiceName"), "QS-0102")].Cells["InvoiceName"];
+                    FindButton(list, "btnEdit").PerformClick();
+                    return Page<ZalveZa.RP.RPOtherReceiveHeader_b>(main);
+                };
+                Control page = reopen();
+                TypeCellAndTab(page.Controls.Find("grdChild", true).OfType<DataGridView>().First(), 0, "OtherReceiveAmount", "60");
+                FindButton(page, "EditSubmit").PerformClick();
+                Check();
+                Assert.Equal(60m, Convert.ToDecimal(Scalar("select d.OtherReceiveAmount from dbo.RPOtherReceiveDetail d "
+                    + "join dbo.RPOtherReceiveHeader h on h.OtherReceiveNo = d.OtherReceiveNo where h.BillCoding = N'QS-0102'")));
+                CloseByTabMenu(main, (TabPage)page.Parent);
+                Assert.Equal("60.00", Convert.ToString(reopen().Controls.Find("grdChild", true).OfType<DataGridView>().First().Rows[0].Cells["OtherReceiveAmount"].FormattedValue));
+                main.Close();
+            }
+        }
+
+        /// <summary>Enters the grid's cell of its last shown column, types the text into it and presses Tab, as a user leaves
+        /// the column: the grid takes the text and leaves the cell.</summary>
+        private static void TypeCellAndTab(DataGridView grid, int row, string column, string text)
+        {
+            DataGridViewCell cell = grid.Rows[row].Cells[column];
+            Assert.True(cell.OwningColumn == grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).Last(), column + " is not the last shown column");
+            grid.CurrentCell = cell;
+            Assert.True((grid.IsCurrentCellInEditMode || grid.BeginEdit(true)) && grid.EditingControl != null, "cell " + column + " takes no text");
+            grid.EditingControl.Text = text;
+            Message tab = Message.Create(grid.EditingControl.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);
+            grid.EditingControl.PreProcessMessage(ref tab);
+            Assert.True(grid.CurrentCell != cell && Convert.ToString(cell.Value).TrimEnd() == text, "Tab left cell " + column + " at " + grid.CurrentCell + ", value " + cell.Value);
+        }
     }
 }

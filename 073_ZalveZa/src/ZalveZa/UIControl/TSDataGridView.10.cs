@@ -68,6 +68,12 @@ namespace ZalveZa.UIControl
                     drvCurrent.EndEdit();
                 }
             }
+            else if (this.DataSource != null)
+            {
+                // Under Mono, Tab out of the last shown column leaves the grid no current row; the row edited is still
+                // the current item of the grid's currency manager, whose pending edit is ended there.
+                this.BindingContext[this.DataSource].EndCurrentEdit();
+            }
 
             // An empty table name skips that kind of change. A table name already in dsParams is
             // left untouched and does not count as data.
