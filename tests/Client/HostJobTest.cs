@@ -363,18 +363,18 @@ namespace Tests.Client
             list.OnSelected(index);
         }
 
-        /// <summary>Enters the grid's shown, editable cell of that column, types the text into it and presses Return, as a user
-        /// edits a cell: the grid takes the text and moves on to its next cell.</summary>
-        protected static void TypeCell(DataGridView grid, int row, string column, string text)
+        /// <summary>Enters the grid's shown, editable cell of that column, types the text into it and presses Return (or the key
+        /// given), as a user edits a cell: the grid takes the text and leaves the cell.</summary>
+        protected static void TypeCell(DataGridView grid, int row, string column, string text, Keys key = Keys.Return)
         {
             DataGridViewCell cell = ShownCell(grid, row, column);
             grid.CurrentCell = cell;
             // a grid that edits a cell on entering it is already in edit mode
             Assert.True((grid.IsCurrentCellInEditMode || grid.BeginEdit(true)) && grid.EditingControl != null, "cell " + column + " takes no text");
             grid.EditingControl.Text = text;
-            Message enter = Message.Create(grid.EditingControl.Handle, 0x100, (IntPtr)Keys.Return, IntPtr.Zero);
+            Message enter = Message.Create(grid.EditingControl.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
             grid.EditingControl.PreProcessMessage(ref enter);
-            Assert.True(grid.CurrentCell != cell && Convert.ToString(cell.Value).TrimEnd() == text, "Return left cell " + column + " at " + grid.CurrentCell + ", value " + cell.Value);
+            Assert.True(grid.CurrentCell != cell && Convert.ToString(cell.Value).TrimEnd() == text, key + " left cell " + column + " at " + grid.CurrentCell + ", value " + cell.Value);
         }
 
         /// <summary>Clicks into the editor's box, as a user leaves a grid for a bill's header.</summary>

@@ -593,7 +593,9 @@ namespace Tests.Client
                     return Page<ZalveZa.RP.RPOtherReceiveHeader_b>(main);
                 };
                 Control page = reopen();
-                TypeCellAndTab(page.Controls.Find("grdChild", true).OfType<DataGridView>().First(), 0, "OtherReceiveAmount", "60");
+                DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                Assert.Equal("OtherReceiveAmount", lines.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).Last().Name);
+                TypeCell(lines, 0, "OtherReceiveAmount", "60", Keys.Tab);
                 FindButton(page, "EditSubmit").PerformClick();
                 Check();
                 Assert.Equal(60m, Convert.ToDecimal(Scalar("select d.OtherReceiveAmount from dbo.RPOtherReceiveDetail d "
@@ -602,20 +604,6 @@ namespace Tests.Client
                 Assert.Equal("60.00", Convert.ToString(reopen().Controls.Find("grdChild", true).OfType<DataGridView>().First().Rows[0].Cells["OtherReceiveAmount"].FormattedValue));
                 main.Close();
             }
-        }
-
-        /// <summary>Enters the grid's cell of its last shown column, types the text into it and presses Tab, as a user leaves
-        /// the column: the grid takes the text and leaves the cell.</summary>
-        private static void TypeCellAndTab(DataGridView grid, int row, string column, string text)
-        {
-            DataGridViewCell cell = grid.Rows[row].Cells[column];
-            Assert.True(cell.OwningColumn == grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).Last(), column + " is not the last shown column");
-            grid.CurrentCell = cell;
-            Assert.True((grid.IsCurrentCellInEditMode || grid.BeginEdit(true)) && grid.EditingControl != null, "cell " + column + " takes no text");
-            grid.EditingControl.Text = text;
-            Message tab = Message.Create(grid.EditingControl.Handle, 0x100, (IntPtr)Keys.Tab, IntPtr.Zero);
-            grid.EditingControl.PreProcessMessage(ref tab);
-            Assert.True(grid.CurrentCell != cell && Convert.ToString(cell.Value).TrimEnd() == text, "Tab left cell " + column + " at " + grid.CurrentCell + ", value " + cell.Value);
         }
     }
 }
