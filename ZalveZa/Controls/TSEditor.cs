@@ -41,6 +41,7 @@ namespace ZalveZa.Controls
             box.PromptClick += (s, e) => OnPromptClick(e);
             box.PromptReturn += (s, e) => PromptReturn?.Invoke(this, e);
             box.hir().KeyDown += (s, e) => { if (e.KeyCode == Keys.Escape && m_List != null && m_List.Visible) { m_List.Hide(); e.Handled = true; } };
+            box.hir().KeyPress += (s, e) => OnKeyPress(e);
         }
 
         internal TSTextBox TextBox { get { return m_Box; } }

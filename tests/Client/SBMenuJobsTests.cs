@@ -381,6 +381,44 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>用户管理's user double-clicked (issue 101): its page (216) in edit, 说明 and the password changed; 另存 with
+        /// a different 确认密码 is refused with the page's message and writes nothing; with the same, it saves them over the
+        /// user's row of dbo.SBUser (SB's 1003601 finds it by the page's UserID): the user logs in with the new password and
+        /// not the old.</summary>
+        [Fact]
+        public void UsersPageSavesAnExistingUsersDescriptionAndPassword()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control list = Open(main, "用户管理");
+                FindButton(list, "btnOpenAdd").PerformClick();
+                UserDefine user = Page<UserDefine>(main);
+                TypeKeys(FindEditor(user, "LoginNameCurr"), "eclerk");
+                TypeKeys(FindEditor(user, "Description"), "Clerk user");
+                Press(user, "AddSubmit");
+                Check();
+                DataGridView users = Grid(list);
+                int row = Array.IndexOf(Column(users, "LoginNameCurr"), "eclerk");
+                users.CurrentCell = users.Rows[row].Cells["LoginNameCurr"];
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(users, new object[] { new DataGridViewCellEventArgs(users.Columns["LoginNameCurr"].Index, row) });
+                user = Page<UserDefine>(main);
+                TypeKeys(FindEditor(user, "Description"), "Clerk user 2");
+                TypeKeys(FindEditor(user, "UserPassword"), "pw9");
+                Assert.Contains("密码确认与密码不相符", Answer(() => TypeKeys(FindEditor(user, "UserPasswordSnd"), "pw8")));
+                Assert.Contains("密码确认与密码不相符", Answer(() => Press(user, "EditSubmit")));
+                Assert.Equal("Clerk user", Convert.ToString(Scalar("select Description from dbo.SBUser where LoginName = N'eclerk'")));
+                TypeKeys(FindEditor(user, "UserPasswordSnd"), "pw9");
+                Press(user, "EditSubmit");
+                Check();
+                Assert.Equal("Clerk user 2", Convert.ToString(Scalar("select Description from dbo.SBUser where LoginName = N'eclerk'")));
+                main.Close();
+            }
+            FMLogin login = new FMLogin(new ZalveZa.BaseType.StringDict());
+            Assert.False(login.Login("eclerk", ""));
+            Assert.True(login.Login("eclerk", "pw9"));
+        }
+
         /// <summary>Clicks the middle of the shown, enabled link label of that name with the mouse: its link clicked.</summary>
         private static void ClickLink(Control parent, string name)
         {

@@ -140,7 +140,7 @@ namespace ZENROVIO.BLLSBBase
 			{
 				if ( dtUserUpper.Rows.Count > 0 )
 				{
-					iUpperManagePer = dtUserUpper.Rows[0]["HaveUserManagePermission"] == System.DBNull.Value || "".Equals( dtUserUpper.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd() ) ? 0 : int.Parse( dtUserUpper.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd() );
+					iUpperManagePer = dtUserUpper.Rows[0]["HaveUserManagePermission"] == System.DBNull.Value || "".Equals( dtUserUpper.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd() ) ? 0 : Convert.ToInt32( dtUserUpper.Rows[0]["HaveUserManagePermission"] );
 					iUpperUserID = dtUserUpper.Rows[0]["UserID"] == System.DBNull.Value || "".Equals( dtUserUpper.Rows[0]["UserID"].ToString().TrimEnd() ) ? 0 : int.Parse( dtUserUpper.Rows[0]["UserID"].ToString().TrimEnd() );
 				}
 			}
@@ -183,14 +183,14 @@ namespace ZENROVIO.BLLSBBase
 						sLoginName = drUser["LoginName"].ToString().TrimEnd();
 						int iSysDefine = drUser["IsSysDefine"] == System.DBNull.Value || "".Equals( drUser["IsSysDefine"].ToString().TrimEnd( ) ) ? 0 : int.Parse( drUser["IsSysDefine"].ToString().TrimEnd() );
 						string strPassword = drUser["UserPassword"].ToString().TrimEnd();
-						int iForbit = drUser["IsForbidLogin"] == System.DBNull.Value || "".Equals( drUser["IsForbidLogin"].ToString().TrimEnd( ) ) ? 0 : int.Parse( drUser["IsForbidLogin"].ToString().TrimEnd() );
+						int iForbit = drUser["IsForbidLogin"] == System.DBNull.Value || "".Equals( drUser["IsForbidLogin"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt32( drUser["IsForbidLogin"] );
 						string strDesc = drUser["Description"].ToString().TrimEnd();
-						int iManagePer = drUser["HaveUserManagePermission"] == System.DBNull.Value || "".Equals( drUser["HaveUserManagePermission"].ToString().TrimEnd( ) ) ? 0 : int.Parse( drUser["HaveUserManagePermission"].ToString().TrimEnd() );
-						int iOtherPer = drUser["BrowseOtherUserPermission"] == System.DBNull.Value || "".Equals( drUser["BrowseOtherUserPermission"].ToString().TrimEnd( ) ) ? 0 : int.Parse( drUser["BrowseOtherUserPermission"].ToString().TrimEnd() );
-						int iDefaultCrt = drUser["PermitSysDefaultCriteria"] == System.DBNull.Value || "".Equals( drUser["PermitSysDefaultCriteria"].ToString().TrimEnd( ) ) ? 0 : int.Parse( drUser["PermitSysDefaultCriteria"].ToString().TrimEnd() );
+						int iManagePer = drUser["HaveUserManagePermission"] == System.DBNull.Value || "".Equals( drUser["HaveUserManagePermission"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt32( drUser["HaveUserManagePermission"] );
+						int iOtherPer = drUser["BrowseOtherUserPermission"] == System.DBNull.Value || "".Equals( drUser["BrowseOtherUserPermission"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt32( drUser["BrowseOtherUserPermission"] );
+						int iDefaultCrt = drUser["PermitSysDefaultCriteria"] == System.DBNull.Value || "".Equals( drUser["PermitSysDefaultCriteria"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt32( drUser["PermitSysDefaultCriteria"] );
 						int iUserID = drUser["UserID"] == System.DBNull.Value || "".Equals( drUser["UserID"].ToString().TrimEnd( ) ) ? 0 : int.Parse( drUser["UserID"].ToString().TrimEnd() );
 
-						bool bIsAdmin = mSBUser.IsAdminGroup( argsx, SessionID, new t_ID( iUserID ) );
+						bool bIsAdmin = mSBUser.IsAdminGroup( argsx, SessionID, new t_ID( iUpperUserID ) );
 						if ( UserPasswordChanged.Value == 0 )
 							UserPassword.Value = strPassword;
 
@@ -277,7 +277,7 @@ namespace ZENROVIO.BLLSBBase
 											{
 												if( dtAdmin.Rows.Count > 0 )
 												{
-													iAdminCount = dtAdmin.Rows[0]["IsAdminGroup"] == System.DBNull.Value || "".Equals( dtAdmin.Rows[0]["IsAdminGroup"].ToString().TrimEnd( ) ) ? 0 : int.Parse( dtAdmin.Rows[0]["IsAdminGroup"].ToString().TrimEnd() );
+													iAdminCount = dtAdmin.Rows[0]["IsAdminGroup"] == System.DBNull.Value || "".Equals( dtAdmin.Rows[0]["IsAdminGroup"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt32( dtAdmin.Rows[0]["IsAdminGroup"] );
 												}
 											}
 										}

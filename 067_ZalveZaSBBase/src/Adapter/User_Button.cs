@@ -78,8 +78,8 @@ namespace ZalveZa.SBBase.Adapter
                 PerformVerifyPermission.VerifyPermissionDirect(10036, "btnUserSave");      //权限添加
 
                 // Unlike the other buttons, save-and-send ignores args.Click and runs
-                // SaveSnd_Click, which checks the operation code before submitting the edit form
-                // through the presentation.
+                // SaveSnd_Click, which checks the operation code and the password's repeat before
+                // submitting the edit form through the presentation.
                 m_buttonSaveSnd.Click += new EventHandler(SaveSnd_Click);
 
                 return m_buttonSaveSnd;
@@ -105,6 +105,8 @@ namespace ZalveZa.SBBase.Adapter
                 // The permission is checked again on every click, not only when the button is
                 // created, so a check that fails stops the submit and goes to the catch below.
                 PerformVerifyPermission.VerifyPermissionByOptCode("Q10036_EditUserInfo");      //权限添加
+                //密码确认与密码不相符时不保存
+                ((User_Field)((User_Edit)this.Presentation).AdapterField).ValidateControls();
 
                 ((User_Edit)this.Presentation).PerformAction("EditSubmit");
             }

@@ -699,9 +699,12 @@ namespace ZalveZa.SBBase.Adapter
         /// <param name="e">包含事件数据的 ReadFieldsValueEventArgs。</param>
         protected override void OnReadFieldsValue(ZalveZa.Presentation.ReadFieldsValueEventArgs e)
         {
+            //操作员编号没有编辑器，基类会以其默认值0覆盖记录中的编号，已有操作员保留自己的编号
+            object userID = e.DataRecord == null ? DBNull.Value : e.DataRecord["UserID"];
             base.OnReadFieldsValue(e);
 
             DataRow currRow = (DataRow)e.DataRecord;
+            if (userID != DBNull.Value) currRow["UserID"] = userID;
             DataTable UserGroupDataTable = (DataTable)currRow.Table;
             string aStr = "";        //定义字符串变量
 
