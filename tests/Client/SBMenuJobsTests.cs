@@ -381,7 +381,8 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>用户管理's user double-clicked (issue 101): its page (216) in edit, 说明 and the password changed; 另存 with
+        /// <summary>用户管理's user double-clicked (issue 101): its page (216) in edit; 另存 with only 说明 changed saves it and
+        /// keeps the password (issue 105: the two password boxes show the same placeholder); with 说明 and the password changed,
         /// a different 确认密码 is refused with the page's message and writes nothing; with the same, it saves them over the
         /// user's row of dbo.SBUser (SB's 1003601 finds it by the page's UserID): the user logs in with the new password and
         /// not the old.</summary>
@@ -398,20 +399,32 @@ namespace Tests.Client
                 Press(user, "AddSubmit");
                 Check();
                 DataGridView users = Grid(list);
-                int row = Array.IndexOf(Column(users, "LoginNameCurr"), "eclerk");
-                users.CurrentCell = users.Rows[row].Cells["LoginNameCurr"];
-                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(users, new object[] { new DataGridViewCellEventArgs(users.Columns["LoginNameCurr"].Index, row) });
-                user = Page<UserDefine>(main);
+                Action reopen = () =>
+                {
+                    int row = Array.IndexOf(Column(users, "LoginNameCurr"), "eclerk");
+                    users.CurrentCell = users.Rows[row].Cells["LoginNameCurr"];
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(users, new object[] { new DataGridViewCellEventArgs(users.Columns["LoginNameCurr"].Index, row) });
+                    user = Page<UserDefine>(main);
+                };
+                reopen();
+                object password = Scalar("select UserPassword from dbo.SBUser where LoginName = N'eclerk'");
                 TypeKeys(FindEditor(user, "Description"), "Clerk user 2");
-                TypeKeys(FindEditor(user, "UserPassword"), "pw9");
-                Assert.Contains("密码确认与密码不相符", Answer(() => TypeKeys(FindEditor(user, "UserPasswordSnd"), "pw8")));
-                Assert.Contains("密码确认与密码不相符", Answer(() => Press(user, "EditSubmit")));
-                Assert.Equal("Clerk user", Convert.ToString(Scalar("select Description from dbo.SBUser where LoginName = N'eclerk'")));
-                TypeKeys(FindEditor(user, "UserPasswordSnd"), "pw9");
                 Press(user, "EditSubmit");
                 Check();
                 Assert.Equal("Clerk user 2", Convert.ToString(Scalar("select Description from dbo.SBUser where LoginName = N'eclerk'")));
+                Assert.Equal(password, Scalar("select UserPassword from dbo.SBUser where LoginName = N'eclerk'"));
+                Press(user, "btnClose");
+                reopen();
+                TypeKeys(FindEditor(user, "Description"), "Clerk user 3");
+                TypeKeys(FindEditor(user, "UserPassword"), "pw9");
+                Assert.Contains("密码确认与密码不相符", Answer(() => TypeKeys(FindEditor(user, "UserPasswordSnd"), "pw8")));
+                Assert.Contains("密码确认与密码不相符", Answer(() => Press(user, "EditSubmit")));
+                Assert.Equal("Clerk user 2", Convert.ToString(Scalar("select Description from dbo.SBUser where LoginName = N'eclerk'")));
+                TypeKeys(FindEditor(user, "UserPasswordSnd"), "pw9");
+                Press(user, "EditSubmit");
+                Check();
+                Assert.Equal("Clerk user 3", Convert.ToString(Scalar("select Description from dbo.SBUser where LoginName = N'eclerk'")));
                 main.Close();
             }
             FMLogin login = new FMLogin(new ZalveZa.BaseType.StringDict());

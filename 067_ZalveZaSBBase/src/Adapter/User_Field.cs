@@ -127,13 +127,13 @@ namespace ZalveZa.SBBase.Adapter
         {
             DataRow aRow = (DataRow)e.DataRecord;
 
-            //加载时密码控件显示占位字符
+            base.OnSetFieldsValue(e);
+
+            //加载时密码控件显示占位字符（在基类写入记录中的密码之后）
             bExceptItem = true;
             ceUserPWord1.Text = "***************";
             bExceptItem = true;
             ceUserPWord2.Text = "***************";
-
-            base.OnSetFieldsValue(e);
 
             if (currEditPresentation == null)
             {
