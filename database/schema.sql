@@ -10666,6 +10666,25 @@ values ( 11095, 4, 'btnUnApprove', N'反审核', 'SA-1109504&C1&RG', 1, 1, 1, 1,
 update dbo.ERP_BizResult set FieldName = 'BillName', MappingName = 'BillName', DataType = 't_nDesc' where BizObjID = 10048 and FieldName = 'BillNo'
 go
 
+-- issue 106: the customers' and the suppliers' ledgers (32002 over object 10048, 32006 over 11100) narrowed by their
+-- filter (过滤) to a period and a customer or supplier, chosen through its prompt (SM's customers, object 10009, class 6;
+-- PM's suppliers, object 10176, class 7): their criteria are BLLRPCurrent.AccountForCustomer's and AccountForSupplier's
+-- parameters of those names. The ledgers' date basis (StatisticsDateBy) is the bill date (1), as the BLL checks and
+-- widens the bill dates' range for it alone; no editor of it is shown, so the criteria adapters' basis handler, which
+-- would switch the approval and production dates, is not wired
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select o.BizObjID, f.Seq, f.FieldName, f.Caption, 't_DTSmall', 1, 1, 1, 10, 2, 1
+from (	select 10048 as BizObjID union all select 11100 ) o,
+	(	select 1 as Seq, 'BillDate' as FieldName, N'起始日期' as Caption union all select 2, 'BillDateTo', N'截至日期' ) f
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, NCodeClassID, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 10048, 3, 'CustomerNCodeID', N'客户', 't_BigID', 1, 1, 1, 20, 2, 1, 1, 10009, 6, 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName' )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, NCodeClassID, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns )
+values ( 11100, 3, 'SupplierNCodeID', N'供应商', 't_BigID', 1, 1, 1, 20, 2, 1, 1, 10176, 7, 'NCodeItemID', 'NCode', 'NCodeName', 'NCode,NCodeName' )
+insert dbo.ERP_BizCriteria ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, DefaultValue, Visible, Visibility, CanBeEmpty, MaxLength, ColumnWidth, RowHeight )
+select BizObjID, 4, 'StatisticsDateBy', N'统计日期依据', 't_Status', '1', 0, 1, 1, 10, 2, 1
+from (	select 10048 as BizObjID union all select 11100 ) o
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

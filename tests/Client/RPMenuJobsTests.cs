@@ -936,5 +936,90 @@ namespace Tests.Client
                 .Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["ReceiveName"].Index, Array.IndexOf(Column(grid, "CustomerNCodeName"), customerName)) });
             Check();
         }
+
+        /// <summary>Issue 106: 客户往来对账单's 过滤 narrows it to a period and a customer. Cust 1061 owes an approved 其他收款单 of 100
+        /// (2026-11-20) and one of 370 (2026-12-17) with an approved receipt of 280, Cust 1062 one of 150 (2026-12-17); 起始日期
+        /// 2026-12-01, 截至日期 2026-12-31 and 客户 Cust 1061 confirmed, the ledger shows Cust 1061 alone: (期初) 100.00 (the bill
+        /// before the period), the bill of 370 with 280 received, (期末) 190.00. A 起始日期 after the 截至日期 is refused.</summary>
+        [Fact]
+        public void TheCustomersLedgerFilteredToAPeriodAndACustomerShowsItsOpeningAndClosingBalances()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control customers = Open(main, "客户");
+                foreach (string name in new[] { "Cust 1061", "Cust 1062" })
+                {
+                    main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().Single(t => t.Controls[0] == customers);
+                    FindButton(customers, "btnOpenAdd").PerformClick();
+                    Control customer = Page<ZalveZa.BD.NCode_d>(main);
+                    TypeKeys(FindEditor(customer, "NCodeName"), name);
+                    FindButton(customer, "AddSubmitOnly").PerformClick();
+                }
+                Control item = AddCode(main, Open(main, "编码分类"), "收支项目");
+                TypeKeys(FindEditor(item, "NCodeName"), "Rent1061");
+                FindButton(item, "AddSubmitOnly").PerformClick();
+                Application.DoEvents();
+                RPOtherReceiveHeaderDetail_q list = Open<RPOtherReceiveHeaderDetail_q>(main, "其他收款单");
+                foreach (string[] bill in new[] { new[] { "QS-10611", "Cust 1061", "2026-11-20", "100" }, new[] { "QS-10612", "Cust 1061", "2026-12-17", "370" },
+                    new[] { "QS-10621", "Cust 1062", "2026-12-17", "150" } })
+                {
+                    WhenDialogShows<RPOtherReceiveHeader_b>(page =>
+                    {
+                        TypeKeys(FindEditor(page, "InvoiceName"), bill[0]);
+                        TypeKeys(FindEditor(page, "CustomerNCodeID"), bill[1]);
+                        TypeKeys(FindEditor(page, "BillDate"), bill[2]);
+                        DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                        ChooseInCell(lines, 0, "OtherReceiveNCode", "NCodeName", "Rent1061");
+                        TypeCell(lines, 0, "OtherReceiveAmount", bill[3]);
+                        FindButton(page, "AddSubmit").PerformClick();
+                    });
+                    FindButton(list, "btnAdd").PerformClick();
+                    Check();
+                    Grid(list).CurrentCell = Grid(list).Rows[Array.IndexOf(Column(Grid(list), "InvoiceName"), bill[0])].Cells["InvoiceName"];
+                    FindButton(list, "btnApprove").PerformClick();
+                    Check();
+                }
+                WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt =>
+                {
+                    TypeKeys(FindEditor(receipt, "BillDate"), "2026-12-17");
+                    TypeKeys(FindEditor(receipt, "OriginalReceiveAmount"), "280");
+                    FindButton(receipt, "Apportion").PerformClick();
+                    FindButton(receipt, "AddSubmit").PerformClick();
+                });
+                FindButton(OpenChosen<RPOtherReceiveHeader_b>(main, list, "QS-10612"), "btnReveiceAmount").PerformClick();
+                Check();
+                main.MenuMain.Items.OfType<ToolStripMenuItem>().First(i => i.Text == "收款单").PerformClick();
+                WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt => FindButton(receipt, "btnApprove").PerformClick());
+                OpenReceipt(Grid(Page<ZalveZa.SM.SMInvoiceReceiveAmount_q>(main)), "Cust 1061");
+
+                Control ledger = Open<ZalveZa.AM.RPCurrentAccount4AM_q>(main, "客户往来对账单");
+                // the page's 过滤: the criteria dialog's dates typed and its customer picked from its list, 确定
+                Action<string, string, string> filter = (from, to, customer) =>
+                {
+                    WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria =>
+                    {
+                        TypeKeys(FindEditor(criteria, "BillDate"), from);
+                        TypeKeys(FindEditor(criteria, "BillDateTo"), to);
+                        if (customer != null) Pick(FindEditor(criteria, "CustomerNCodeID"), "NCodeName", customer);
+                        else TypeKeys(FindEditor(criteria, "CustomerNCodeID"), "\b");
+                        Press(criteria, "btnConfirm");
+                    });
+                    FindButton(ledger, "btnFilter").PerformClick();
+                };
+                filter("2026-12-01", "2026-12-31", "Cust 1061");
+                Check();
+                System.Data.DataRowView[] rows = ((System.Data.DataView)Grid(ledger).DataSource).Cast<System.Data.DataRowView>().Where(r => Convert.ToString(r["CustomerNCodeName"]) != "合计").ToArray();
+                Assert.All(rows, r => Assert.StartsWith("Cust 1061", Convert.ToString(r["CustomerNCodeName"])));
+                Assert.Equal(new[] { "Cust 1061(期初)    100.00", "Cust 1061 QS-10612 370.00 280.00 190.00", "Cust 1061(期末)    190.00" }, rows
+                    .Where(r => r["BillName"] != DBNull.Value || Convert.ToString(r["CustomerNCodeName"]).EndsWith(")") && !Convert.ToString(r["CustomerNCodeName"]).EndsWith("(合计)"))
+                    .Select(r => string.Join(" ", new[] { "CustomerNCodeName", "BillName", "OriginalShouldReceiveBal", "OriginalActualReceivedAmount", "OriginalEndDateShouldReceiveBal" }
+                        .Select(c => r[c] == DBNull.Value ? "" : r[c] is decimal ? ((decimal)r[c]).ToString("0.00") : Convert.ToString(r[c]).TrimEnd()))));
+                // a 起始日期 after the 截至日期 is refused; the filter is then cleared, as the next user of the page finds it
+                Assert.Contains("起始日期不能大于截至日期！", Answered(() => filter("2026-12-31", "2026-12-01", "Cust 1061")) ?? "");
+                filter("\b", "\b", null);
+                Check();
+                main.Close();
+            }
+        }
     }
 }
