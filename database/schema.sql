@@ -10666,6 +10666,11 @@ values ( 11095, 4, 'btnUnApprove', N'反审核', 'SA-1109504&C1&RG', 1, 1, 1, 1,
 update dbo.ERP_BizResult set FieldName = 'BillName', MappingName = 'BillName', DataType = 't_nDesc' where BizObjID = 10048 and FieldName = 'BillNo'
 go
 
+-- issue 108: 用户管理's 设置权限 cells (the TSButton columns of the users' and the groups' lists, page 210's result
+-- UserManageNew_Result makes them buttons) are pressed: their cells take the click as the grid's cell button click
+update dbo.ERP_BizResult set ReadOnly = 0 where BizObjID in ( 10036, 15 ) and FieldName = 'TSButton'
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

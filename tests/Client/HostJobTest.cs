@@ -420,6 +420,19 @@ namespace Tests.Client
             return cell;
         }
 
+        /// <summary>Presses and releases the mouse in the middle of the grid's shown button cell of that column, as a user clicks
+        /// the cell's button (its text shown): the grid's cell button click.</summary>
+        protected static void ClickCellButton(DataGridView grid, int row, string column)
+        {
+            ZalveZa.UIControl.TSDataGridViewTextBoxCell cell = (ZalveZa.UIControl.TSDataGridViewTextBoxCell)ShownCell(grid, row, column, false);
+            Assert.True(cell.PromptButtonType == ZalveZa.UIControl.enPromptButtonType.GridCellButton && cell.CellButtonText != "" && !cell.ReadOnly,
+                "cell " + column + " shows no usable button: " + cell.PromptButtonType + ", text " + cell.CellButtonText + ", read-only " + cell.ReadOnly);
+            System.Drawing.Rectangle r = grid.GetCellDisplayRectangle(cell.ColumnIndex, row, false);
+            foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
+                typeof(Control).GetMethod(raise, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, r.X + r.Width / 2, r.Y + r.Height / 2, 0) });
+        }
+
         /// <summary>The coding tree's class of that name clicked, its codes' list's 新增: the code's page it opens in a new tab.</summary>
         protected Control AddCode(FrmMain main, Control coding, string codeClass)
         {

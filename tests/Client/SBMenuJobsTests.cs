@@ -419,6 +419,51 @@ namespace Tests.Client
             Assert.True(login.Login("eclerk", "pw9"));
         }
 
+        /// <summary>用户管理's groups' list (issue 108): the group Clerks' 设置权限 cell opens the rights dialog on the group, whose
+        /// 门类销售订单 and 其他收款单 ticked and 更新 save the group's rights; the admin group's is refused. gclerk, a member of
+        /// Clerks with no rights of its own, logs in to exactly those menus.</summary>
+        [Fact]
+        public void UsersPageGrantsAGroupMenusFromItsRightsCell()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control list = Open(main, "用户管理");
+                FindButton(list, "btnOpenAdd").PerformClick();
+                UserDefine user = Page<UserDefine>(main);
+                TypeKeys(FindEditor(user, "LoginNameCurr"), "gclerk");
+                Press(user, "AddSubmit");
+                Check();
+                WhenDialogShows<UserGroupDefine>(group =>
+                {
+                    ListBox others = (ListBox)group.Controls.Find("lstRight", true).Single();
+                    others.SelectedItem = others.Items.Cast<System.Data.DataRowView>().Single(r => r["LoginNameCurr"].ToString().TrimEnd() == "gclerk");
+                    Press(group, "btnToLeft");
+                    TypeKeys(FindEditor(group, "UserGroup"), "Clerks");
+                    Press(group, "AddSubmit");
+                });
+                FindButton(list, "btnOpenAddUserGroup").PerformClick();
+                Check();
+                DataGridView groups = (DataGridView)list.Controls.Find("grdGroup", true).Single();
+                Assert.Contains("系统预设用户组不需要授权!", Answer(() => ClickCellButton(groups, Array.IndexOf(Column(groups, "UserGroup"), "系统管理员"), "TSButton")));
+                WhenDialogShows<UserPermission>(rights =>
+                {
+                    DataGridView menus = (DataGridView)rights.Controls.Find("grdPerm", true).Single();
+                    foreach (string menu in new[] { "门类销售订单", "其他收款单" })
+                        Tick(menus, Array.IndexOf(Column(menus, "OperationGroup"), menu), "PermissionType");
+                    FindButton(rights, "btnSubmit").PerformClick();
+                });
+                ClickCellButton(groups, Array.IndexOf(Column(groups, "UserGroup"), "Clerks"), "TSButton");
+                Check();
+                Assert.NotEmpty(Sql("select 1 from dbo.SBPermission p, dbo.SBUserGroup g where p.UserGroupID = g.UserGroupID and g.UserGroup = N'Clerks'"));
+                main.Close();
+            }
+            using (FrmMain main = LogIn("gclerk"))
+            {
+                Assert.Equal(new[] { "门类销售订单", "其他收款单" }, main.MenuMain.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
+                main.Close();
+            }
+        }
+
         /// <summary>Clicks the middle of the shown, enabled link label of that name with the mouse: its link clicked.</summary>
         private static void ClickLink(Control parent, string name)
         {

@@ -45,6 +45,7 @@ namespace ZalveZa.SBBase.Adapter
                 for (int i = 0; i < grdUser.RowCount; i++)
                 {
                     TSDataGridViewTextBoxCell c = grdUser.Rows[i].Cells["TSButton"] as TSDataGridViewTextBoxCell;
+                    c.PromptButtonType = enPromptButtonType.GridCellButton;
                     c.CellButtonText = "设置权限";
                 }
 
@@ -125,6 +126,7 @@ namespace ZalveZa.SBBase.Adapter
                 for (int i = 0; i < grdMain.RowCount; i++)
                 {
                     TSDataGridViewTextBoxCell c = grdMain.Rows[i].Cells["TSButton"] as TSDataGridViewTextBoxCell;
+                    c.PromptButtonType = enPromptButtonType.GridCellButton;
                     c.CellButtonText = "设置权限";
                 }
 
