@@ -10666,6 +10666,13 @@ values ( 11095, 4, 'btnUnApprove', N'反审核', 'SA-1109504&C1&RG', 1, 1, 1, 1,
 update dbo.ERP_BizResult set FieldName = 'BillName', MappingName = 'BillName', DataType = 't_nDesc' where BizObjID = 10048 and FieldName = 'BillNo'
 go
 
+-- issue 107: a group of 用户管理's groups' grid and of 用户组's list (object 15) opens in edit on the group's page (217,
+-- UserGroupDefine), whose 确定 saves it by SB's 1005001 (BLLSBUserGroup.Update); 新增用户组's 确定 (object 12's AddSubmit)
+-- saves the new group and closes the dialog, as the user's page's 保存&关闭 does
+update dbo.ERP_BizObj set EditPageType = 217 where BizObjID = 15
+update dbo.ERP_BizMTButton set ButtonCall = 'VF&RF&SP-1005000&CS' where BizObjID = 12 and MTButtonAction = 'AddSubmit'
+go
+
 -- The result columns' report widths as the client derives them from their screen widths (WinFunction: Width / 3.12);
 -- a list laid out by its result configuration (AdapterResultGrid.ChangeGridByUserConfig) takes its columns' widths back
 -- from them

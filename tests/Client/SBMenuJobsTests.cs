@@ -419,6 +419,73 @@ namespace Tests.Client
             Assert.True(login.Login("eclerk", "pw9"));
         }
 
+        /// <summary>用户管理's group double-clicked in its groups' grid (issue 107): the group's page (217) in edit with its name,
+        /// description and members; its 确定 refuses an empty 用户组 and writes nothing, and else saves the changed 说明 and the
+        /// user moved in (SB's 1005001), which the group reopened shows. The group is made by 新增用户组, whose 确定 closes it.</summary>
+        [Fact]
+        public void UsersPageSavesAGroupOpenedFromItsGroupsGrid()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control list = Open(main, "用户管理");
+                foreach (string login in new[] { "clerk1", "clerk2" })
+                {
+                    FindButton(list, "btnOpenAdd").PerformClick();
+                    UserDefine user = Page<UserDefine>(main);
+                    TypeKeys(FindEditor(user, "LoginNameCurr"), login);
+                    Press(user, "AddSubmit");
+                    Check();
+                }
+                Action<UserGroupDefine, string> moveIn = (group, login) =>
+                {
+                    ListBox others = (ListBox)group.Controls.Find("lstRight", true).Single();
+                    others.SelectedItem = others.Items.Cast<System.Data.DataRowView>().Single(r => r["LoginNameCurr"].ToString().TrimEnd() == login);
+                    Press(group, "btnToLeft");
+                };
+                WhenDialogShows<UserGroupDefine>(group =>
+                {
+                    moveIn(group, "clerk1");
+                    TypeKeys(FindEditor(group, "UserGroup"), "Clerks");
+                    TypeKeys(FindEditor(group, "Description"), "Clerk group");
+                    Press(group, "AddSubmit");
+                    Assert.False(group.FindForm().Visible, "新增用户组's 确定 left the dialog open");
+                });
+                FindButton(list, "btnOpenAddUserGroup").PerformClick();
+                Check();
+                DataGridView groups = (DataGridView)list.Controls.Find("grdGroup", true).Single();
+                Func<UserGroupDefine> open = () =>
+                {
+                    int row = Array.IndexOf(Column(groups, "UserGroup"), "Clerks");
+                    groups.CurrentCell = groups.Rows[row].Cells["UserGroup"];
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(groups, new object[] { new DataGridViewCellEventArgs(groups.Columns["UserGroup"].Index, row) });
+                    return Page<UserGroupDefine>(main);
+                };
+                Func<UserGroupDefine, string> members = group => string.Join(" ", ((ListBox)group.Controls.Find("lstLeft", true).Single()).Items
+                    .Cast<System.Data.DataRowView>().Select(r => r["LoginNameCurr"].ToString().TrimEnd()));
+                UserGroupDefine page = open();
+                Assert.Equal("Clerks", FindEditor(page, "UserGroup").Text.TrimEnd());
+                Assert.Equal("Clerk group", FindEditor(page, "Description").Text.TrimEnd());
+                Assert.Equal("clerk1", members(page));
+                TypeKeys(FindEditor(page, "Description"), "Clerk group 2");
+                moveIn(page, "clerk2");
+                // 确定 with the name emptied: the page's own check says so and nothing is written
+                TypeKeys(FindEditor(page, "UserGroup"), "\b");
+                Assert.Contains("用户组 不能为空", Answer(() => Press(page, "EditSubmit")));
+                Assert.Equal("Clerk group", Convert.ToString(Scalar("select Description from dbo.SBUserGroup where UserGroup = N'Clerks'")));
+                TypeKeys(FindEditor(page, "UserGroup"), "Clerks");
+                Press(page, "EditSubmit");
+                Check();
+                Assert.Equal("Clerk group 2", Convert.ToString(Scalar("select Description from dbo.SBUserGroup where UserGroup = N'Clerks'")));
+                Assert.Equal(new[] { "clerk1", "clerk2" }, Sql("select u.LoginName from dbo.SBUserRelation r, dbo.SBUser u, dbo.SBUserGroup g where u.UserID = r.UserID "
+                    + "and g.UserGroupID = r.UserGroupID and g.UserGroup = N'Clerks' order by u.LoginName").Cast<System.Data.DataRowView>().Select(r => r[0].ToString().TrimEnd()));
+                page = open();
+                Assert.Equal("Clerk group 2", FindEditor(page, "Description").Text.TrimEnd());
+                Assert.Equal("clerk1 clerk2", members(page));
+                main.Close();
+            }
+        }
+
         /// <summary>Clicks the middle of the shown, enabled link label of that name with the mouse: its link clicked.</summary>
         private static void ClickLink(Control parent, string name)
         {

@@ -276,6 +276,9 @@ namespace ZENROVIO.BLLSBBase
                         }
                     }
 
+                    //修改用户组的名称、说明
+                    this.mSBUserGroup.Update(e, SessionID, UserGroupID, UserGroup, IsAdminGroup, Description);
+
                     //重新为用户分配用户组
                     int iIsSysDefine = 0;
 

@@ -204,6 +204,9 @@ namespace ZalveZa.SBBase.Adapter
         /// </summary>
         protected override void OnReadFieldsValue(ReadFieldsValueEventArgs e)
         {
+            //管理员组标志没有编辑器，基类以画面参数或其默认值0写入记录，而已有用户组记录的布尔列存不进0：已有用户组以画面参数保留自己的标志
+            object isAdminGroup = e.DataRecord == null ? DBNull.Value : e.DataRecord["IsAdminGroup"];
+            if (isAdminGroup != DBNull.Value) this.PageParms["IsAdminGroup"] = isAdminGroup.ToString();
             base.OnReadFieldsValue(e);
 
             DataRow drData = e.DataRecord;
