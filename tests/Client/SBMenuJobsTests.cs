@@ -432,11 +432,6 @@ namespace Tests.Client
             Assert.True(login.Login("eclerk", "pw9"));
         }
 
-        /// <summary>用户管理's groups' list (issue 108): the group Clerks' 设置权限 cell opens the rights dialog on the group, whose
-        /// 门类销售订单 and 其他收款单 ticked and 更新 save the group's rights; the admin group's is refused. gclerk, a member of
-        /// Clerks with no rights of its own, logs in to exactly those menus.</summary>
-        [Fact]
-        public void UsersPageGrantsAGroupMenusFromItsRightsCell()
         /// <summary>用户管理's group double-clicked in its groups' grid (issue 107): the group's page (217) in edit with its name,
         /// description and members; its 确定 refuses an empty 用户组 and writes nothing, and else saves the changed 说明 and the
         /// user moved in (SB's 1005001), which the group reopened shows. The group is made by 新增用户组, whose 确定 closes it.</summary>
@@ -446,18 +441,6 @@ namespace Tests.Client
             using (FrmMain main = LogIn())
             {
                 Control list = Open(main, "用户管理");
-                FindButton(list, "btnOpenAdd").PerformClick();
-                UserDefine user = Page<UserDefine>(main);
-                TypeKeys(FindEditor(user, "LoginNameCurr"), "gclerk");
-                Press(user, "AddSubmit");
-                Check();
-                WhenDialogShows<UserGroupDefine>(group =>
-                {
-                    ListBox others = (ListBox)group.Controls.Find("lstRight", true).Single();
-                    others.SelectedItem = others.Items.Cast<System.Data.DataRowView>().Single(r => r["LoginNameCurr"].ToString().TrimEnd() == "gclerk");
-                    Press(group, "btnToLeft");
-                    TypeKeys(FindEditor(group, "UserGroup"), "Clerks");
-                    Press(group, "AddSubmit");
                 foreach (string login in new[] { "clerk1", "clerk2" })
                 {
                     FindButton(list, "btnOpenAdd").PerformClick();
@@ -483,22 +466,6 @@ namespace Tests.Client
                 FindButton(list, "btnOpenAddUserGroup").PerformClick();
                 Check();
                 DataGridView groups = (DataGridView)list.Controls.Find("grdGroup", true).Single();
-                Assert.Contains("系统预设用户组不需要授权!", Answer(() => ClickCellButton(groups, Array.IndexOf(Column(groups, "UserGroup"), "系统管理员"), "TSButton")));
-                WhenDialogShows<UserPermission>(rights =>
-                {
-                    DataGridView menus = (DataGridView)rights.Controls.Find("grdPerm", true).Single();
-                    foreach (string menu in new[] { "门类销售订单", "其他收款单" })
-                        Tick(menus, Array.IndexOf(Column(menus, "OperationGroup"), menu), "PermissionType");
-                    FindButton(rights, "btnSubmit").PerformClick();
-                });
-                ClickCellButton(groups, Array.IndexOf(Column(groups, "UserGroup"), "Clerks"), "TSButton");
-                Check();
-                Assert.NotEmpty(Sql("select 1 from dbo.SBPermission p, dbo.SBUserGroup g where p.UserGroupID = g.UserGroupID and g.UserGroup = N'Clerks'"));
-                main.Close();
-            }
-            using (FrmMain main = LogIn("gclerk"))
-            {
-                Assert.Equal(new[] { "门类销售订单", "其他收款单" }, main.MenuMain.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
                 Func<UserGroupDefine> open = () =>
                 {
                     int row = Array.IndexOf(Column(groups, "UserGroup"), "Clerks");
@@ -528,6 +495,51 @@ namespace Tests.Client
                 page = open();
                 Assert.Equal("Clerk group 2", FindEditor(page, "Description").Text.TrimEnd());
                 Assert.Equal("clerk1 clerk2", members(page));
+                main.Close();
+            }
+        }
+
+        /// <summary>用户管理's groups' list (issue 108): the group Clerks' 设置权限 cell opens the rights dialog on the group, whose
+        /// 门类销售订单 and 其他收款单 ticked and 更新 save the group's rights; the admin group's is refused. gclerk, a member of
+        /// Clerks with no rights of its own, logs in to exactly those menus.</summary>
+        [Fact]
+        public void UsersPageGrantsAGroupMenusFromItsRightsCell()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control list = Open(main, "用户管理");
+                FindButton(list, "btnOpenAdd").PerformClick();
+                UserDefine user = Page<UserDefine>(main);
+                TypeKeys(FindEditor(user, "LoginNameCurr"), "gclerk");
+                Press(user, "AddSubmit");
+                Check();
+                WhenDialogShows<UserGroupDefine>(group =>
+                {
+                    ListBox others = (ListBox)group.Controls.Find("lstRight", true).Single();
+                    others.SelectedItem = others.Items.Cast<System.Data.DataRowView>().Single(r => r["LoginNameCurr"].ToString().TrimEnd() == "gclerk");
+                    Press(group, "btnToLeft");
+                    TypeKeys(FindEditor(group, "UserGroup"), "Clerks");
+                    Press(group, "AddSubmit");
+                });
+                FindButton(list, "btnOpenAddUserGroup").PerformClick();
+                Check();
+                DataGridView groups = (DataGridView)list.Controls.Find("grdGroup", true).Single();
+                Assert.Contains("系统预设用户组不需要授权!", Answer(() => ClickCellButton(groups, Array.IndexOf(Column(groups, "UserGroup"), "系统管理员"), "TSButton")));
+                WhenDialogShows<UserPermission>(rights =>
+                {
+                    DataGridView menus = (DataGridView)rights.Controls.Find("grdPerm", true).Single();
+                    foreach (string menu in new[] { "门类销售订单", "其他收款单" })
+                        Tick(menus, Array.IndexOf(Column(menus, "OperationGroup"), menu), "PermissionType");
+                    FindButton(rights, "btnSubmit").PerformClick();
+                });
+                ClickCellButton(groups, Array.IndexOf(Column(groups, "UserGroup"), "Clerks"), "TSButton");
+                Check();
+                Assert.NotEmpty(Sql("select 1 from dbo.SBPermission p, dbo.SBUserGroup g where p.UserGroupID = g.UserGroupID and g.UserGroup = N'Clerks'"));
+                main.Close();
+            }
+            using (FrmMain main = LogIn("gclerk"))
+            {
+                Assert.Equal(new[] { "门类销售订单", "其他收款单" }, main.MenuMain.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
                 main.Close();
             }
         }
