@@ -458,7 +458,7 @@ namespace Tests.Client
                 WhenDialogShows<UserGroupDefine>(group =>
                 {
                     moveIn(group, "clerk1");
-                    TypeKeys(FindEditor(group, "UserGroup"), "Clerks");
+                    TypeKeys(FindEditor(group, "UserGroup"), "Counter");
                     TypeKeys(FindEditor(group, "Description"), "Clerk group");
                     Press(group, "AddSubmit");
                     Assert.False(group.FindForm().Visible, "新增用户组's 确定 left the dialog open");
@@ -468,7 +468,7 @@ namespace Tests.Client
                 DataGridView groups = (DataGridView)list.Controls.Find("grdGroup", true).Single();
                 Func<UserGroupDefine> open = () =>
                 {
-                    int row = Array.IndexOf(Column(groups, "UserGroup"), "Clerks");
+                    int row = Array.IndexOf(Column(groups, "UserGroup"), "Counter");
                     groups.CurrentCell = groups.Rows[row].Cells["UserGroup"];
                     typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                         .Invoke(groups, new object[] { new DataGridViewCellEventArgs(groups.Columns["UserGroup"].Index, row) });
@@ -477,7 +477,7 @@ namespace Tests.Client
                 Func<UserGroupDefine, string> members = group => string.Join(" ", ((ListBox)group.Controls.Find("lstLeft", true).Single()).Items
                     .Cast<System.Data.DataRowView>().Select(r => r["LoginNameCurr"].ToString().TrimEnd()));
                 UserGroupDefine page = open();
-                Assert.Equal("Clerks", FindEditor(page, "UserGroup").Text.TrimEnd());
+                Assert.Equal("Counter", FindEditor(page, "UserGroup").Text.TrimEnd());
                 Assert.Equal("Clerk group", FindEditor(page, "Description").Text.TrimEnd());
                 Assert.Equal("clerk1", members(page));
                 TypeKeys(FindEditor(page, "Description"), "Clerk group 2");
@@ -485,13 +485,13 @@ namespace Tests.Client
                 // 确定 with the name emptied: the page's own check says so and nothing is written
                 TypeKeys(FindEditor(page, "UserGroup"), "\b");
                 Assert.Contains("用户组 不能为空", Answer(() => Press(page, "EditSubmit")));
-                Assert.Equal("Clerk group", Convert.ToString(Scalar("select Description from dbo.SBUserGroup where UserGroup = N'Clerks'")));
-                TypeKeys(FindEditor(page, "UserGroup"), "Clerks");
+                Assert.Equal("Clerk group", Convert.ToString(Scalar("select Description from dbo.SBUserGroup where UserGroup = N'Counter'")));
+                TypeKeys(FindEditor(page, "UserGroup"), "Counter");
                 Press(page, "EditSubmit");
                 Check();
-                Assert.Equal("Clerk group 2", Convert.ToString(Scalar("select Description from dbo.SBUserGroup where UserGroup = N'Clerks'")));
+                Assert.Equal("Clerk group 2", Convert.ToString(Scalar("select Description from dbo.SBUserGroup where UserGroup = N'Counter'")));
                 Assert.Equal(new[] { "clerk1", "clerk2" }, Sql("select u.LoginName from dbo.SBUserRelation r, dbo.SBUser u, dbo.SBUserGroup g where u.UserID = r.UserID "
-                    + "and g.UserGroupID = r.UserGroupID and g.UserGroup = N'Clerks' order by u.LoginName").Cast<System.Data.DataRowView>().Select(r => r[0].ToString().TrimEnd()));
+                    + "and g.UserGroupID = r.UserGroupID and g.UserGroup = N'Counter' order by u.LoginName").Cast<System.Data.DataRowView>().Select(r => r[0].ToString().TrimEnd()));
                 page = open();
                 Assert.Equal("Clerk group 2", FindEditor(page, "Description").Text.TrimEnd());
                 Assert.Equal("clerk1 clerk2", members(page));
