@@ -94,9 +94,7 @@ namespace Tests.Client
                 Control list = Open(main, "用户管理");
                 WhenDialogShows<UserGroupDefine>(group =>
                 {
-                    ListBox others = (ListBox)group.Controls.Find("lstRight", true).Single();
-                    others.SelectedItem = others.Items.Cast<System.Data.DataRowView>().Single(r => r["LoginNameCurr"].ToString().TrimEnd() == "gmember");
-                    Press(group, "btnToLeft");
+                    MoveIn(group, "gmember");
                     FindEditor(group, "UserGroup").Text = "仓管组";
                     Press(group, "AddSubmit");
                 });
@@ -449,15 +447,9 @@ namespace Tests.Client
                     Press(user, "AddSubmit");
                     Check();
                 }
-                Action<UserGroupDefine, string> moveIn = (group, login) =>
-                {
-                    ListBox others = (ListBox)group.Controls.Find("lstRight", true).Single();
-                    others.SelectedItem = others.Items.Cast<System.Data.DataRowView>().Single(r => r["LoginNameCurr"].ToString().TrimEnd() == login);
-                    Press(group, "btnToLeft");
-                };
                 WhenDialogShows<UserGroupDefine>(group =>
                 {
-                    moveIn(group, "clerk1");
+                    MoveIn(group, "clerk1");
                     TypeKeys(FindEditor(group, "UserGroup"), "Counter");
                     TypeKeys(FindEditor(group, "Description"), "Clerk group");
                     Press(group, "AddSubmit");
@@ -481,7 +473,7 @@ namespace Tests.Client
                 Assert.Equal("Clerk group", FindEditor(page, "Description").Text.TrimEnd());
                 Assert.Equal("clerk1", members(page));
                 TypeKeys(FindEditor(page, "Description"), "Clerk group 2");
-                moveIn(page, "clerk2");
+                MoveIn(page, "clerk2");
                 // 确定 with the name emptied: the page's own check says so and nothing is written
                 TypeKeys(FindEditor(page, "UserGroup"), "\b");
                 Assert.Contains("用户组 不能为空", Answer(() => Press(page, "EditSubmit")));
@@ -515,9 +507,7 @@ namespace Tests.Client
                 Check();
                 WhenDialogShows<UserGroupDefine>(group =>
                 {
-                    ListBox others = (ListBox)group.Controls.Find("lstRight", true).Single();
-                    others.SelectedItem = others.Items.Cast<System.Data.DataRowView>().Single(r => r["LoginNameCurr"].ToString().TrimEnd() == "gclerk");
-                    Press(group, "btnToLeft");
+                    MoveIn(group, "gclerk");
                     TypeKeys(FindEditor(group, "UserGroup"), "Clerks");
                     Press(group, "AddSubmit");
                 });
@@ -542,6 +532,14 @@ namespace Tests.Client
                 Assert.Equal(new[] { "门类销售订单", "其他收款单" }, main.MenuMain.Items.OfType<ToolStripMenuItem>().Select(i => i.Text));
                 main.Close();
             }
+        }
+
+        /// <summary>The user of that login chosen in the group's page's list of other users and moved into the group by its button.</summary>
+        private static void MoveIn(UserGroupDefine group, string login)
+        {
+            ListBox others = (ListBox)group.Controls.Find("lstRight", true).Single();
+            others.SelectedItem = others.Items.Cast<System.Data.DataRowView>().Single(r => r["LoginNameCurr"].ToString().TrimEnd() == login);
+            Press(group, "btnToLeft");
         }
 
         /// <summary>Clicks the middle of the shown, enabled link label of that name with the mouse: its link clicked.</summary>
