@@ -64,7 +64,7 @@ namespace ZalveZa.MainForm
             RequestPage.ShowStatusMessageEvent += ShowStatusMessage;
             RequestPage.AppReLogInEvent += ReLogIn;
             RequestPage.SystemLogoutEvent += Logout;
-            RequestPage.SystemExitEvent += Close;
+            RequestPage.SystemExitEvent += Exit;
             RequestReport.ShowReportEvent += ShowReportPage;
         }
 
@@ -76,7 +76,7 @@ namespace ZalveZa.MainForm
             RequestPage.ShowStatusMessageEvent -= ShowStatusMessage;
             RequestPage.AppReLogInEvent -= ReLogIn;
             RequestPage.SystemLogoutEvent -= Logout;
-            RequestPage.SystemExitEvent -= Close;
+            RequestPage.SystemExitEvent -= Exit;
             RequestReport.ShowReportEvent -= ShowReportPage;
             menuTab.Dispose();
             if (RequestPage.AppMainForm == this)
@@ -124,6 +124,7 @@ namespace ZalveZa.MainForm
 
         private void Logout()
         {
+            EndSession();
             while (tabApp.TabPages.Count > 0)
                 ClosePage((MainTabPage)tabApp.TabPages[0]);
             Hide();
@@ -131,6 +132,27 @@ namespace ZalveZa.MainForm
                 Show();
             else
                 Close();
+        }
+
+        private void Exit()
+        {
+            EndSession();
+            Close();
+        }
+
+        /// <summary>The client's own session ends on the server (SB's 1006500 deletes it and its locks).</summary>
+        private static void EndSession()
+        {
+            DataTable dtIN = new DataTable("IN");
+            dtIN.Columns.Add("SessionIDActive", typeof(long));
+            dtIN.Rows.Add(Settings.SessionID);
+            DataView dvOutParm = null;
+            DataSet dsResult = null;
+            int errorDataBase = 0, errorRowIndex = 0;
+            CYSAREX.Data.Contants.enDataProxyError errorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
+            string errorDescription = "";
+            ZalveZa.Data.WSSynCaller.Execute(1006500, dtIN, "", ref dvOutParm, ref dsResult,
+                ref errorDataBase, ref errorDataProxy, ref errorDescription, ref errorRowIndex);
         }
 
         private void BuildMenu(DataView dvMenu)

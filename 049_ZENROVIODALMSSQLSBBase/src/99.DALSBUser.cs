@@ -370,22 +370,22 @@ where	UserID = @UserID
 		{
 			TSDbParameterCollection paramCollection;
 
-			// The lock check runs first. If dbo.SBLocker_CheckNotZero returns a value above zero,
-			// the batch returns before any delete runs.
+			// The record lock check (dbo.SBLocker_CheckNotZero, a procedure in no file) and the delete of
+			// SBProfile, a table in no file, stand commented out.
 			string sql = @"
 -- ***********************************
 -- 校验记录锁
-declare	@Return		t_ID
+--declare	@Return		t_ID
 
-exec	@Return = dbo.SBLocker_CheckNotZero
-		@LockerID, @SessionID, @LoginName, 'SBUser'
+--exec	@Return = dbo.SBLocker_CheckNotZero
+--		@LockerID, @SessionID, @LoginName, 'SBUser'
 
-if	@Return > 0
-	return	
+--if	@Return > 0
+--	return	
 -- ***********************************
 
-delete SBProfile
-where	UserID = @UserID
+--delete SBProfile
+--where	UserID = @UserID
 
 delete	SBUserRelation
 where	UserID = @UserID

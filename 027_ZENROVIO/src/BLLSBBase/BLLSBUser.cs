@@ -346,18 +346,20 @@ namespace ZENROVIO.BLLSBBase
 				}
 			}
 
-			// 检查当前登录用户是否有用户管理权限，是否有权删除用户
+			// 检查当前登录用户是否有用户管理权限或属于系统管理员组，是否有权删除用户
 			int iManagePer = 0;
+			bool bIsAdminGroup = false;
 
 			using( DataTable dtUser1 = mSBUser.GetSBUserByLoginName( args, SessionID, new t_nUser( args.LoginName ) ) )
 			{
 				if ( dtUser1.Rows.Count > 0 )
 				{
 					iManagePer = dtUser1.Rows[0]["HaveUserManagePermission"] == System.DBNull.Value || "".Equals( dtUser1.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd( ) ) ? 0 : int.Parse( dtUser1.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd() );
+					bIsAdminGroup = mSBUser.IsAdminGroup( args, SessionID, new t_ID( Convert.ToInt32( dtUser1.Rows[0]["UserID"] ) ) );
 				}
 			}
 
-			if ( iManagePer == 0 ) //仅用户管理员才允许删除用户。
+			if ( iManagePer == 0 && bIsAdminGroup == false ) //仅用户管理员或系统管理员组的用户才允许删除用户。
 			{
 				throw new Exception ("当前登录用户不属于系统管理员组并且没有用户管理权限，无权执行删除用户的操作。");
 			}
