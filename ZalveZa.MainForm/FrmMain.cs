@@ -64,7 +64,9 @@ namespace ZalveZa.MainForm
             RequestPage.ShowStatusMessageEvent += ShowStatusMessage;
             RequestPage.AppReLogInEvent += ReLogIn;
             RequestPage.SystemLogoutEvent += Logout;
-            RequestPage.SystemExitEvent += Exit;
+            RequestPage.SystemExitEvent += Close;
+            // the client's end (its window closed, exit, or a logout's login cancelled) ends its session
+            FormClosed += delegate { EndSession(); };
             RequestReport.ShowReportEvent += ShowReportPage;
         }
 
@@ -76,7 +78,7 @@ namespace ZalveZa.MainForm
             RequestPage.ShowStatusMessageEvent -= ShowStatusMessage;
             RequestPage.AppReLogInEvent -= ReLogIn;
             RequestPage.SystemLogoutEvent -= Logout;
-            RequestPage.SystemExitEvent -= Exit;
+            RequestPage.SystemExitEvent -= Close;
             RequestReport.ShowReportEvent -= ShowReportPage;
             menuTab.Dispose();
             if (RequestPage.AppMainForm == this)
@@ -132,12 +134,6 @@ namespace ZalveZa.MainForm
                 Show();
             else
                 Close();
-        }
-
-        private void Exit()
-        {
-            EndSession();
-            Close();
         }
 
         /// <summary>The client's own session ends on the server (SB's 1006500 deletes it and its locks).</summary>

@@ -610,8 +610,8 @@ namespace Tests.Client
             return main.TabApp.SelectedTab.Controls[0];
         }
 
-        /// <summary>用户管理's 删除 on a user (issue 111): delu, made there, logs in and its client exits as the program ends it (its
-        /// session ended by SB's 1006500); admin, in the admin group, then deletes delu by 删除 answered 是: it leaves the list and
+        /// <summary>用户管理's 删除 on a user (issue 111): delu, made there, logs in and closes its client (its session
+        /// ended by SB's 1006500); admin, in the admin group, then deletes delu by 删除 answered 是: it leaves the list and
         /// dbo.SBUser.</summary>
         [Fact]
         public void UsersPageDeletesAUserWhoseClientExited()
@@ -626,7 +626,7 @@ namespace Tests.Client
                 main.Close();
             }
             using (FrmMain main = LogIn("delu"))
-                ZalveZa.BaseType.RequestPage.SystemExit();
+                main.Close();
             using (FrmMain main = LogIn())
             {
                 Control list = Open(main, "用户管理");
