@@ -534,6 +534,59 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>用户管理's 新增用户 under a taken name (issue 112): its 保存&关闭 refused by the server's message; renamed, the user
+        /// is added with the password typed before the refusal, not the page's placeholder, and logs in with it.</summary>
+        [Fact]
+        public void UsersPageAddsAUserRenamedAfterItsNameWasRefused()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'refu2', 0 )");
+                Control list = Open(main, "用户管理");
+                FindButton(list, "btnOpenAdd").PerformClick();
+                UserDefine user = Page<UserDefine>(main);
+                TypeKeys(FindEditor(user, "LoginNameCurr"), "refu2");
+                TypeKeys(FindEditor(user, "UserPassword"), "pw3");
+                TypeKeys(FindEditor(user, "UserPasswordSnd"), "pw3");
+                Assert.Contains("输入的用户名已存在", Answer(() => Press(user, "AddSubmit")));
+                TypeKeys(FindEditor(user, "LoginNameCurr"), "refu3");
+                Press(user, "AddSubmit");
+                Check();
+                main.Close();
+            }
+            FMLogin login = new FMLogin(new ZalveZa.BaseType.StringDict());
+            Assert.False(login.Login("refu3", "***************"));
+            Assert.True(login.Login("refu3", "pw3"));
+        }
+
+        /// <summary>用户管理's 新增用户组 under a taken name (issue 112): its 确定 refused by the server's message, the lists show each
+        /// user once; the user moved in and the group renamed, 确定 saves it with one row of the user in dbo.SBUserRelation.</summary>
+        [Fact]
+        public void UsersPageAddsAGroupRenamedAfterItsNameWasRefused()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'refu4', 0 ) insert dbo.SBUserGroup ( UserGroup, IsAdminGroup ) values ( N'RefGroup2', 0 )");
+                Control list = Open(main, "用户管理");
+                WhenDialogShows<UserGroupDefine>(group =>
+                {
+                    MoveIn(group, "refu4");
+                    TypeKeys(FindEditor(group, "UserGroup"), "RefGroup2");
+                    Assert.Contains("输入的用户组已存在", Answer(() => Press(group, "AddSubmit")));
+                    string[] shown = new[] { "lstLeft", "lstRight" }.SelectMany(name => ((ListBox)group.Controls.Find(name, true).Single()).Items
+                        .Cast<System.Data.DataRowView>().Select(r => r["LoginNameCurr"].ToString().TrimEnd())).ToArray();
+                    Assert.Equal(shown.Distinct().Count(), shown.Length);
+                    MoveIn(group, "refu4");
+                    TypeKeys(FindEditor(group, "UserGroup"), "RefGroup3");
+                    Press(group, "AddSubmit");
+                });
+                FindButton(list, "btnOpenAddUserGroup").PerformClick();
+                Check();
+                Assert.Single(Sql("select r.UserID from dbo.SBUserRelation r, dbo.SBUserGroup g where g.UserGroupID = r.UserGroupID and g.UserGroup = N'RefGroup3'").Cast<object>());
+                main.Close();
+            }
+        }
+
         /// <summary>The user of that login chosen in the group's page's list of other users and moved into the group by its button.</summary>
         private static void MoveIn(UserGroupDefine group, string login)
         {

@@ -160,6 +160,10 @@ namespace ZalveZa.SBBase.Adapter
                 lstString += dvUserIDData[i]["UserID"].ToString().TrimEnd();
             }
 
+            // Refilled, not added to: a new group's save (also a refused one) binds them again after
+            // OnEditorCreated.
+            listBoxLeft.Items.Clear();
+            listBoxRight.Items.Clear();
             listBoxLeft.DisplayMember = "LoginNameCurr";
             listBoxLeft.ValueMember = "UserID";
 
@@ -190,8 +194,8 @@ namespace ZalveZa.SBBase.Adapter
         {
             base.OnEditorCreated();
 
-            // In add mode no record is set, so OnSetFieldsValue never binds the lists. They are
-            // filled here with no members instead.
+            // In add mode no record is set when the page opens, so OnSetFieldsValue binds the lists
+            // only when a save reads the record back. They are filled here with no members first.
             if (this.PageStatus == "_Add")
             {
                 this.PageFormBindEditor(null);

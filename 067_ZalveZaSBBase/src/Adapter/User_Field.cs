@@ -126,14 +126,15 @@ namespace ZalveZa.SBBase.Adapter
         protected override void OnSetFieldsValue(ZalveZa.Presentation.SetFieldsValueEventArgs e)
         {
             DataRow aRow = (DataRow)e.DataRecord;
+            string[] typedPWords = { ceUserPWord1.Text, ceUserPWord2.Text };
 
             base.OnSetFieldsValue(e);
 
-            //加载时密码控件显示占位字符（在基类写入记录中的密码之后）
+            //加载时密码控件显示占位字符（在基类写入记录中的密码之后）；新增操作员的保存读回记录时（如用户名被拒后），记录中的密码已加密，两控件保留输入的密码
             bExceptItem = true;
-            ceUserPWord1.Text = "***************";
+            ceUserPWord1.Text = this.PageStatus == "_Add" ? typedPWords[0] : "***************";
             bExceptItem = true;
-            ceUserPWord2.Text = "***************";
+            ceUserPWord2.Text = this.PageStatus == "_Add" ? typedPWords[1] : "***************";
 
             if (currEditPresentation == null)
             {
