@@ -534,21 +534,21 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>用户管理's 新增用户 under a taken name (issue 112): its 保存&关闭 refused by the server's message; renamed, the user
-        /// is added with the password typed before the refusal, not the page's placeholder, and logs in with it.</summary>
+        /// <summary>用户管理's 新增用户 under a taken name (issue 112): its 保存&关闭 refused by the server's message, the lists show each
+        /// group once; renamed, the user is added with the password typed before the refusal, not the page's placeholder, and logs in with it.</summary>
         [Fact]
         public void UsersPageAddsAUserRenamedAfterItsNameWasRefused()
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'refu2', 0 )");
-                Control list = Open(main, "用户管理");
-                FindButton(list, "btnOpenAdd").PerformClick();
+                FindButton(Open(main, "用户管理"), "btnOpenAdd").PerformClick();
                 UserDefine user = Page<UserDefine>(main);
-                TypeKeys(FindEditor(user, "LoginNameCurr"), "refu2");
+                TypeKeys(FindEditor(user, "LoginNameCurr"), "admin");
                 TypeKeys(FindEditor(user, "UserPassword"), "pw3");
                 TypeKeys(FindEditor(user, "UserPasswordSnd"), "pw3");
                 Assert.Contains("输入的用户名已存在", Answer(() => Press(user, "AddSubmit")));
+                string[] groups = Listed(user, "UserGroup");
+                Assert.Equal(groups.Distinct().Count(), groups.Length);
                 TypeKeys(FindEditor(user, "LoginNameCurr"), "refu3");
                 Press(user, "AddSubmit");
                 Check();
@@ -566,17 +566,15 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'refu4', 0 ) insert dbo.SBUserGroup ( UserGroup, IsAdminGroup ) values ( N'RefGroup2', 0 )");
                 Control list = Open(main, "用户管理");
                 WhenDialogShows<UserGroupDefine>(group =>
                 {
-                    MoveIn(group, "refu4");
-                    TypeKeys(FindEditor(group, "UserGroup"), "RefGroup2");
+                    MoveIn(group, "admin");
+                    TypeKeys(FindEditor(group, "UserGroup"), "系统管理员");
                     Assert.Contains("输入的用户组已存在", Answer(() => Press(group, "AddSubmit")));
-                    string[] shown = new[] { "lstLeft", "lstRight" }.SelectMany(name => ((ListBox)group.Controls.Find(name, true).Single()).Items
-                        .Cast<System.Data.DataRowView>().Select(r => r["LoginNameCurr"].ToString().TrimEnd())).ToArray();
+                    string[] shown = Listed(group, "LoginNameCurr");
                     Assert.Equal(shown.Distinct().Count(), shown.Length);
-                    MoveIn(group, "refu4");
+                    MoveIn(group, "admin");
                     TypeKeys(FindEditor(group, "UserGroup"), "RefGroup3");
                     Press(group, "AddSubmit");
                 });
@@ -593,6 +591,13 @@ namespace Tests.Client
             ListBox others = (ListBox)group.Controls.Find("lstRight", true).Single();
             others.SelectedItem = others.Items.Cast<System.Data.DataRowView>().Single(r => r["LoginNameCurr"].ToString().TrimEnd() == login);
             Press(group, "btnToLeft");
+        }
+
+        /// <summary>The values of that column of the items in a page's two lists (lstLeft and lstRight).</summary>
+        private static string[] Listed(Control page, string column)
+        {
+            return new[] { "lstLeft", "lstRight" }.SelectMany(name => ((ListBox)page.Controls.Find(name, true).Single()).Items
+                .Cast<System.Data.DataRowView>().Select(r => r[column].ToString().TrimEnd())).ToArray();
         }
 
         /// <summary>Clicks the middle of the shown, enabled link label of that name with the mouse: its link clicked.</summary>

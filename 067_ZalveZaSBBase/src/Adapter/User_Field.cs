@@ -186,6 +186,9 @@ namespace ZalveZa.SBBase.Adapter
                 strCriteria = strCriteria + Grpdataview[i]["UserGroupID"].ToString().TrimEnd();
             }
 
+            // 重新加载而非追加（新增操作员的保存读回记录时再次加载）
+            lbUserGroupIDLeft.Items.Clear();
+            lbUserGroupIDRight.Items.Clear();
             lbUserGroupIDLeft.DisplayMember = "UserGroup";
             lbUserGroupIDLeft.ValueMember = "UserGroupID";
 
