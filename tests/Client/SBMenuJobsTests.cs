@@ -585,6 +585,38 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>用户管理's 删除 on a user (issue 111): delu, made there, logs in and closes its client (its session
+        /// ended by SB's 1006500); admin, in the admin group, then deletes delu by 删除 answered 是: it leaves the list and
+        /// dbo.SBUser.</summary>
+        [Fact]
+        public void UsersPageDeletesAUserWhoseClientWasClosed()
+        {
+            using (FrmMain main = LogIn())
+            {
+                FindButton(Open(main, "用户管理"), "btnOpenAdd").PerformClick();
+                UserDefine user = Page<UserDefine>(main);
+                TypeKeys(FindEditor(user, "LoginNameCurr"), "delu");
+                Press(user, "AddSubmit");
+                Check();
+                main.Close();
+            }
+            using (FrmMain main = LogIn("delu"))
+                main.Close();
+            using (FrmMain main = LogIn())
+            {
+                Control list = Open(main, "用户管理");
+                DataGridView users = Grid(list);
+                int row = Array.IndexOf(Column(users, "LoginNameCurr"), "delu");
+                users.CurrentCell = users.Rows[row].Cells["LoginNameCurr"];
+                users.Rows[row].Selected = true;
+                Assert.Equal("是否确认删除该用户", Assert.Single(Boxes(() => FindButton(list, "btnDelete").PerformClick(), "Yes")));
+                Check();
+                Assert.DoesNotContain("delu", Column(Grid(list), "LoginNameCurr"));
+                Assert.Empty(Sql("select UserID from dbo.SBUser where LoginName = N'delu'").Cast<object>());
+                main.Close();
+            }
+        }
+
         /// <summary>The user of that login chosen in the group's page's list of other users and moved into the group by its button.</summary>
         private static void MoveIn(UserGroupDefine group, string login)
         {
@@ -666,38 +698,6 @@ namespace Tests.Client
             Application.DoEvents();
             Check();
             return main.TabApp.SelectedTab.Controls[0];
-        }
-
-        /// <summary>用户管理's 删除 on a user (issue 111): delu, made there, logs in and closes its client (its session
-        /// ended by SB's 1006500); admin, in the admin group, then deletes delu by 删除 answered 是: it leaves the list and
-        /// dbo.SBUser.</summary>
-        [Fact]
-        public void UsersPageDeletesAUserWhoseClientExited()
-        {
-            using (FrmMain main = LogIn())
-            {
-                FindButton(Open(main, "用户管理"), "btnOpenAdd").PerformClick();
-                UserDefine user = Page<UserDefine>(main);
-                TypeKeys(FindEditor(user, "LoginNameCurr"), "delu");
-                Press(user, "AddSubmit");
-                Check();
-                main.Close();
-            }
-            using (FrmMain main = LogIn("delu"))
-                main.Close();
-            using (FrmMain main = LogIn())
-            {
-                Control list = Open(main, "用户管理");
-                DataGridView users = Grid(list);
-                int row = Array.IndexOf(Column(users, "LoginNameCurr"), "delu");
-                users.CurrentCell = users.Rows[row].Cells["LoginNameCurr"];
-                users.Rows[row].Selected = true;
-                Assert.Equal("是否确认删除该用户", Assert.Single(Boxes(() => FindButton(list, "btnDelete").PerformClick(), "Yes")));
-                Check();
-                Assert.DoesNotContain("delu", Column(Grid(list), "LoginNameCurr"));
-                Assert.Empty(Sql("select UserID from dbo.SBUser where LoginName = N'delu'").Cast<object>());
-                main.Close();
-            }
         }
     }
 }
