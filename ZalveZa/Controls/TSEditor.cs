@@ -241,6 +241,9 @@ namespace ZalveZa.Controls
                 m_List.PromptReturn += (s, e) => ChooseListRow(e.SelectedDataRow);
                 m_List.AddClicked += (s, e) => OnListButtonClick(PopupAddClicked);
                 m_List.ManageClicked += (s, e) => OnListButtonClick(PopupManageClicked);
+                // closed with the box's form: a page's criteria editors are shown again in a new 过滤 dialog, and a list made
+                // before that modal dialog was disabled by it; the next prompt makes the list anew
+                m_Box.FindForm().FormClosed += (s, e) => { m_List?.Dispose(); m_List = null; };
             }
             if (PromptConstData != null)
             {

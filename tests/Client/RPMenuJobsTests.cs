@@ -1021,5 +1021,74 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>Issue 113: 客户往来对账单's 过滤 used again, each time in a new dialog: its 客户 prompt's list, shown enabled as a user
+        /// finds it, takes the click on Cust 1131 in the first 过滤 and on Cust 1132 in the second, and the ledger shows that customer
+        /// alone; no list stays on screen after its dialog closes (the filter then cleared, the list left open).</summary>
+        [Fact]
+        public void TheCustomersLedgerFilteredAgainTakesTheCustomerPickedInItsPromptsList()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control customers = Open(main, "客户");
+                foreach (string name in new[] { "Cust 1131", "Cust 1132" })
+                {
+                    main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().Single(t => t.Controls[0] == customers);
+                    FindButton(customers, "btnOpenAdd").PerformClick();
+                    Control customer = Page<ZalveZa.BD.NCode_d>(main);
+                    TypeKeys(FindEditor(customer, "NCodeName"), name);
+                    FindButton(customer, "AddSubmitOnly").PerformClick();
+                }
+                Control item = AddCode(main, Open(main, "编码分类"), "收支项目");
+                TypeKeys(FindEditor(item, "NCodeName"), "Rent1131");
+                FindButton(item, "AddSubmitOnly").PerformClick();
+                Application.DoEvents();
+                RPOtherReceiveHeaderDetail_q list = Open<RPOtherReceiveHeaderDetail_q>(main, "其他收款单");
+                foreach (string customer in new[] { "Cust 1131", "Cust 1132" })
+                {
+                    WhenDialogShows<RPOtherReceiveHeader_b>(page =>
+                    {
+                        TypeKeys(FindEditor(page, "InvoiceName"), "QS-" + customer.Substring(5));
+                        TypeKeys(FindEditor(page, "CustomerNCodeID"), customer);
+                        DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                        ChooseInCell(lines, 0, "OtherReceiveNCode", "NCodeName", "Rent1131");
+                        TypeCell(lines, 0, "OtherReceiveAmount", "100");
+                        FindButton(page, "AddSubmit").PerformClick();
+                    });
+                    FindButton(list, "btnAdd").PerformClick();
+                    Check();
+                    Grid(list).CurrentCell = Grid(list).Rows[Array.IndexOf(Column(Grid(list), "InvoiceName"), "QS-" + customer.Substring(5))].Cells["InvoiceName"];
+                    FindButton(list, "btnApprove").PerformClick();
+                    Check();
+                }
+                Control ledger = Open<ZalveZa.AM.RPCurrentAccount4AM_q>(main, "客户往来对账单");
+                // the page's 过滤: the 客户 prompt's list opened by its button, the customer clicked in it (none: the box emptied), 确定
+                Action<string> filter = customer =>
+                {
+                    WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria =>
+                    {
+                        Control editor = (Control)FindEditor(criteria, "CustomerNCodeID");
+                        editor.Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single().PerformClick();
+                        Controls.BindableListControl shown = Application.OpenForms.OfType<Controls.BindableListControl>().LastOrDefault(f => f.Visible);
+                        Assert.True(shown != null, "the 客户 prompt opened no list");
+                        // a user's click reaches the list only where it is enabled
+                        if (customer == null) TypeKeys((ZalveZa.UIControl.ITSEditor)editor, "\b");
+                        else if (shown.Enabled) shown.OnSelected(shown.ItemList.Cast<System.Data.DataRowView>().ToList().FindIndex(r => r["NCodeName"].ToString().TrimEnd() == customer));
+                        Press(criteria, "btnConfirm");
+                    });
+                    FindButton(ledger, "btnFilter").PerformClick();
+                    Check();
+                    Assert.DoesNotContain(Application.OpenForms.OfType<Controls.BindableListControl>(), f => f.Visible);
+                };
+                foreach (string customer in new[] { "Cust 1131", "Cust 1132" })
+                {
+                    filter(customer);
+                    Assert.Equal(new[] { customer + " QS-" + customer.Substring(5) }, ((System.Data.DataView)Grid(ledger).DataSource).Cast<System.Data.DataRowView>()
+                        .Where(r => r["BillName"] != DBNull.Value).Select(r => Convert.ToString(r["CustomerNCodeName"]).TrimEnd() + " " + Convert.ToString(r["BillName"]).TrimEnd()));
+                }
+                filter(null);
+                main.Close();
+            }
+        }
     }
 }
