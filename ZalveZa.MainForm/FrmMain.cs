@@ -126,9 +126,9 @@ namespace ZalveZa.MainForm
 
         private void Logout()
         {
-            EndSession();
             while (tabApp.TabPages.Count > 0)
                 ClosePage((MainTabPage)tabApp.TabPages[0]);
+            EndSession();
             Hide();
             if (LogIn())
                 Show();

@@ -159,13 +159,13 @@ namespace Tests.Client
                     System.Data.DataView rows = (System.Data.DataView)GridNamed((Control)page, "grdMain").DataSource;
                     Assert.Equal(new[] { "上日结余", "生产入库", "采购退货", "今日结余" }, rows.Cast<System.Data.DataRowView>().Select(r => (string)r["TransactionType"]));
                     Assert.Equal(new[] { 5m, 15m, 12m, 12m }, rows.Cast<System.Data.DataRowView>().Select(r => Convert.ToDecimal(r["BalPureQty"])));
-                    main.Close();
                 }
                 finally
                 {
                     System.Threading.Thread.CurrentThread.CurrentCulture = culture;
                     Sql("delete dbo.FDFiscalPeriod where FiscalPeriodID = 30");
                     Sql("delete dbo.FDFiscalYear where FiscalYearID = 30");
+                    main.Close();
                 }
             }
         }
