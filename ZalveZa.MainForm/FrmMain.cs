@@ -139,16 +139,13 @@ namespace ZalveZa.MainForm
         /// <summary>The client's own session ends on the server (SB's 1006500 deletes it and its locks).</summary>
         private static void EndSession()
         {
-            DataTable dtIN = new DataTable("IN");
+            DataTable dtIN = new DataTable();
             dtIN.Columns.Add("SessionIDActive", typeof(long));
             dtIN.Rows.Add(Settings.SessionID);
-            DataView dvOutParm = null;
+            DataView dvResult = null;
             DataSet dsResult = null;
-            int errorDataBase = 0, errorRowIndex = 0;
-            CYSAREX.Data.Contants.enDataProxyError errorDataProxy = CYSAREX.Data.Contants.enDataProxyError.None;
-            string errorDescription = "";
-            ZalveZa.Data.WSSynCaller.Execute(1006500, dtIN, "", ref dvOutParm, ref dsResult,
-                ref errorDataBase, ref errorDataProxy, ref errorDescription, ref errorRowIndex);
+            string error = "";
+            ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1006500, dtIN, ref dvResult, ref dsResult, ref error);
         }
 
         private void BuildMenu(DataView dvMenu)

@@ -334,7 +334,7 @@ namespace Tests.Client
         }
 
         /// <summary>Clicks the editor's shown, enabled "..." button and chooses, in the list it shows, the row whose column holds
-        /// that value.</summary>
+        /// that value (a disabled list takes no click).</summary>
         protected static void Pick(ZalveZa.UIControl.ITSEditor editor, string column, string value)
         {
             Button button = ((Control)editor).Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single();
@@ -344,7 +344,8 @@ namespace Tests.Client
             Assert.True(list != null, "the prompt button of " + editor.JFieldName + " opened no list");
             int row = list.ItemList.Cast<System.Data.DataRowView>().ToList().FindIndex(r => r[column].ToString().TrimEnd() == value);
             Assert.True(row >= 0, value + " is not in the list of " + editor.JFieldName);
-            list.OnSelected(row);
+            // a user's click reaches the list only where it is enabled
+            if (list.Enabled) list.OnSelected(row);
         }
 
         /// <summary>Clicks the button of the grid's shown cell of that column and chooses, in the list it opens, the row

@@ -946,39 +946,9 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Control customers = Open(main, "客户");
-                foreach (string name in new[] { "Cust 1061", "Cust 1062" })
-                {
-                    main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().Single(t => t.Controls[0] == customers);
-                    FindButton(customers, "btnOpenAdd").PerformClick();
-                    Control customer = Page<ZalveZa.BD.NCode_d>(main);
-                    TypeKeys(FindEditor(customer, "NCodeName"), name);
-                    FindButton(customer, "AddSubmitOnly").PerformClick();
-                }
-                Control item = AddCode(main, Open(main, "编码分类"), "收支项目");
-                TypeKeys(FindEditor(item, "NCodeName"), "Rent1061");
-                FindButton(item, "AddSubmitOnly").PerformClick();
-                Application.DoEvents();
-                RPOtherReceiveHeaderDetail_q list = Open<RPOtherReceiveHeaderDetail_q>(main, "其他收款单");
-                foreach (string[] bill in new[] { new[] { "QS-10611", "Cust 1061", "2026-11-20", "100" }, new[] { "QS-10612", "Cust 1061", "2026-12-17", "370" },
-                    new[] { "QS-10621", "Cust 1062", "2026-12-17", "150" } })
-                {
-                    WhenDialogShows<RPOtherReceiveHeader_b>(page =>
-                    {
-                        TypeKeys(FindEditor(page, "InvoiceName"), bill[0]);
-                        TypeKeys(FindEditor(page, "CustomerNCodeID"), bill[1]);
-                        TypeKeys(FindEditor(page, "BillDate"), bill[2]);
-                        DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                        ChooseInCell(lines, 0, "OtherReceiveNCode", "NCodeName", "Rent1061");
-                        TypeCell(lines, 0, "OtherReceiveAmount", bill[3]);
-                        FindButton(page, "AddSubmit").PerformClick();
-                    });
-                    FindButton(list, "btnAdd").PerformClick();
-                    Check();
-                    Grid(list).CurrentCell = Grid(list).Rows[Array.IndexOf(Column(Grid(list), "InvoiceName"), bill[0])].Cells["InvoiceName"];
-                    FindButton(list, "btnApprove").PerformClick();
-                    Check();
-                }
+                RPOtherReceiveHeaderDetail_q list = ApprovedOtherReceipts(main, new[] { "Cust 1061", "Cust 1062" }, "Rent1061",
+                    new[] { "QS-10611", "Cust 1061", "2026-11-20", "100" }, new[] { "QS-10612", "Cust 1061", "2026-12-17", "370" },
+                    new[] { "QS-10621", "Cust 1062", "2026-12-17", "150" });
                 WhenDialogShows<ZalveZa.SM.SMInvoiceReceiveAmount_b>(receipt =>
                 {
                     TypeKeys(FindEditor(receipt, "BillDate"), "2026-12-17");
@@ -1022,58 +992,24 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 113: 客户往来对账单's 过滤 used again, each time in a new dialog: its 客户 prompt's list, shown enabled as a user
-        /// finds it, takes the click on Cust 1131 in the first 过滤 and on Cust 1132 in the second, and the ledger shows that customer
-        /// alone; no list stays on screen after its dialog closes (the filter then cleared, the list left open).</summary>
+        /// <summary>Issue 113: 客户往来对账单's 过滤 used again, each time in a new dialog: its 客户 prompt's list takes the click on
+        /// Cust 1131 in the first 过滤 and on Cust 1132 in the second, and the ledger shows that customer alone; no list stays on
+        /// screen after its dialog closes (the filter then cleared).</summary>
         [Fact]
         public void TheCustomersLedgerFilteredAgainTakesTheCustomerPickedInItsPromptsList()
         {
             using (FrmMain main = LogIn())
             {
-                Control customers = Open(main, "客户");
-                foreach (string name in new[] { "Cust 1131", "Cust 1132" })
-                {
-                    main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().Single(t => t.Controls[0] == customers);
-                    FindButton(customers, "btnOpenAdd").PerformClick();
-                    Control customer = Page<ZalveZa.BD.NCode_d>(main);
-                    TypeKeys(FindEditor(customer, "NCodeName"), name);
-                    FindButton(customer, "AddSubmitOnly").PerformClick();
-                }
-                Control item = AddCode(main, Open(main, "编码分类"), "收支项目");
-                TypeKeys(FindEditor(item, "NCodeName"), "Rent1131");
-                FindButton(item, "AddSubmitOnly").PerformClick();
-                Application.DoEvents();
-                RPOtherReceiveHeaderDetail_q list = Open<RPOtherReceiveHeaderDetail_q>(main, "其他收款单");
-                foreach (string customer in new[] { "Cust 1131", "Cust 1132" })
-                {
-                    WhenDialogShows<RPOtherReceiveHeader_b>(page =>
-                    {
-                        TypeKeys(FindEditor(page, "InvoiceName"), "QS-" + customer.Substring(5));
-                        TypeKeys(FindEditor(page, "CustomerNCodeID"), customer);
-                        DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
-                        ChooseInCell(lines, 0, "OtherReceiveNCode", "NCodeName", "Rent1131");
-                        TypeCell(lines, 0, "OtherReceiveAmount", "100");
-                        FindButton(page, "AddSubmit").PerformClick();
-                    });
-                    FindButton(list, "btnAdd").PerformClick();
-                    Check();
-                    Grid(list).CurrentCell = Grid(list).Rows[Array.IndexOf(Column(Grid(list), "InvoiceName"), "QS-" + customer.Substring(5))].Cells["InvoiceName"];
-                    FindButton(list, "btnApprove").PerformClick();
-                    Check();
-                }
+                ApprovedOtherReceipts(main, new[] { "Cust 1131", "Cust 1132" }, "Rent1131",
+                    new[] { "QS-1131", "Cust 1131", "2026-12-17", "100" }, new[] { "QS-1132", "Cust 1132", "2026-12-17", "100" });
                 Control ledger = Open<ZalveZa.AM.RPCurrentAccount4AM_q>(main, "客户往来对账单");
-                // the page's 过滤: the 客户 prompt's list opened by its button, the customer clicked in it (none: the box emptied), 确定
+                // the page's 过滤: the customer picked in the 客户 prompt's list (none: the box emptied), 确定
                 Action<string> filter = customer =>
                 {
                     WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria =>
                     {
-                        Control editor = (Control)FindEditor(criteria, "CustomerNCodeID");
-                        editor.Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single().PerformClick();
-                        Controls.BindableListControl shown = Application.OpenForms.OfType<Controls.BindableListControl>().LastOrDefault(f => f.Visible);
-                        Assert.True(shown != null, "the 客户 prompt opened no list");
-                        // a user's click reaches the list only where it is enabled
-                        if (customer == null) TypeKeys((ZalveZa.UIControl.ITSEditor)editor, "\b");
-                        else if (shown.Enabled) shown.OnSelected(shown.ItemList.Cast<System.Data.DataRowView>().ToList().FindIndex(r => r["NCodeName"].ToString().TrimEnd() == customer));
+                        if (customer != null) Pick(FindEditor(criteria, "CustomerNCodeID"), "NCodeName", customer);
+                        else TypeKeys(FindEditor(criteria, "CustomerNCodeID"), "\b");
                         Press(criteria, "btnConfirm");
                     });
                     FindButton(ledger, "btnFilter").PerformClick();
@@ -1089,6 +1025,45 @@ namespace Tests.Client
                 filter(null);
                 main.Close();
             }
+        }
+
+        /// <summary>Customers added on 客户, an item of 收支项目, and for each bill (单号, customer, 单据日期, amount) an 其他收款单 of
+        /// one line of that item, added and approved from its list, which is returned.</summary>
+        private RPOtherReceiveHeaderDetail_q ApprovedOtherReceipts(FrmMain main, string[] customerNames, string itemName, params string[][] bills)
+        {
+            Control customers = Open(main, "客户");
+            foreach (string name in customerNames)
+            {
+                main.TabApp.SelectedTab = main.TabApp.TabPages.Cast<TabPage>().Single(t => t.Controls[0] == customers);
+                FindButton(customers, "btnOpenAdd").PerformClick();
+                Control customer = Page<ZalveZa.BD.NCode_d>(main);
+                TypeKeys(FindEditor(customer, "NCodeName"), name);
+                FindButton(customer, "AddSubmitOnly").PerformClick();
+            }
+            Control item = AddCode(main, Open(main, "编码分类"), "收支项目");
+            TypeKeys(FindEditor(item, "NCodeName"), itemName);
+            FindButton(item, "AddSubmitOnly").PerformClick();
+            Application.DoEvents();
+            RPOtherReceiveHeaderDetail_q list = Open<RPOtherReceiveHeaderDetail_q>(main, "其他收款单");
+            foreach (string[] bill in bills)
+            {
+                WhenDialogShows<RPOtherReceiveHeader_b>(page =>
+                {
+                    TypeKeys(FindEditor(page, "InvoiceName"), bill[0]);
+                    TypeKeys(FindEditor(page, "CustomerNCodeID"), bill[1]);
+                    TypeKeys(FindEditor(page, "BillDate"), bill[2]);
+                    DataGridView lines = page.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                    ChooseInCell(lines, 0, "OtherReceiveNCode", "NCodeName", itemName);
+                    TypeCell(lines, 0, "OtherReceiveAmount", bill[3]);
+                    FindButton(page, "AddSubmit").PerformClick();
+                });
+                FindButton(list, "btnAdd").PerformClick();
+                Check();
+                Grid(list).CurrentCell = Grid(list).Rows[Array.IndexOf(Column(Grid(list), "InvoiceName"), bill[0])].Cells["InvoiceName"];
+                FindButton(list, "btnApprove").PerformClick();
+                Check();
+            }
+            return list;
         }
     }
 }
