@@ -348,10 +348,11 @@ create table dbo.SBPermissionField (
 )
 go
 
--- The first administrator: admin, empty password (stored as the client hashes it: MD5, upper-case hex).
+-- The first administrator: admin, empty password (stored as the client hashes it: MD5, upper-case hex), the system's
+-- preset user (IsSysDefine) that the admin group must hold, with the user-management rights SB keeps it from losing.
 insert dbo.SBUserGroup ( UserGroup, IsAdminGroup ) values ( N'系统管理员', 1 )
-insert dbo.SBUser ( LoginName, UserPassword, IsForbidLogin, Description, ChangedBy, ChangeTime )
-values ( N'admin', 'D41D8CD98F00B204E9800998ECF8427E', 0, N'系统管理员', N'admin', getdate() )
+insert dbo.SBUser ( LoginName, UserPassword, IsForbidLogin, Description, HaveUserManagePermission, BrowseOtherUserPermission, PermitSysDefaultCriteria, IsSysDefine, ChangedBy, ChangeTime )
+values ( N'admin', 'D41D8CD98F00B204E9800998ECF8427E', 0, N'系统管理员', 1, 1, 1, 1, N'admin', getdate() )
 insert dbo.SBUserRelation ( UserID, UserGroupID ) values ( 1, 1 )
 -- The administrator's main menus: pages of the SB module (067's PageFactory: 210 users, 211 user groups,
 -- 221 the rights control, 232 the password change in a dialog; the rights page 218 opens only on the user or group

@@ -617,6 +617,33 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>用户管理's admin group 系统管理员 opened from its groups' grid (issue 116): with sysu moved in, its 确定 saves it
+        /// (SB's 1005001 finds the seeded admin, the system's preset user, among its members), and dbo.SBUserRelation holds sysu in it.</summary>
+        [Fact]
+        public void UsersPageMovesAUserIntoTheAdminGroup()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control list = Open(main, "用户管理");
+                FindButton(list, "btnOpenAdd").PerformClick();
+                UserDefine user = Page<UserDefine>(main);
+                TypeKeys(FindEditor(user, "LoginNameCurr"), "sysu");
+                Press(user, "AddSubmit");
+                Check();
+                DataGridView groups = (DataGridView)list.Controls.Find("grdGroup", true).Single();
+                int row = Array.IndexOf(Column(groups, "UserGroup"), "系统管理员");
+                groups.CurrentCell = groups.Rows[row].Cells["UserGroup"];
+                typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(groups, new object[] { new DataGridViewCellEventArgs(groups.Columns["UserGroup"].Index, row) });
+                UserGroupDefine page = Page<UserGroupDefine>(main);
+                MoveIn(page, "sysu");
+                Press(page, "EditSubmit");
+                Check();
+                Assert.Single(Sql("select r.UserID from dbo.SBUserRelation r, dbo.SBUser u where u.UserID = r.UserID and r.UserGroupID = 1 and u.LoginName = N'sysu'").Cast<object>());
+                main.Close();
+            }
+        }
+
         /// <summary>The user of that login chosen in the group's page's list of other users and moved into the group by its button.</summary>
         private static void MoveIn(UserGroupDefine group, string login)
         {

@@ -85,7 +85,7 @@ namespace ZENROVIO.BLLSBBase
 			{
 				if ( dtUser.Rows.Count > 0 )
 				{
-					int iManagePer = dtUser.Rows[0]["HaveUserManagePermission"] == System.DBNull.Value || "".Equals( dtUser.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd( ) ) ? 0 : int.Parse( dtUser.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd() );
+					int iManagePer = dtUser.Rows[0]["HaveUserManagePermission"] == System.DBNull.Value || "".Equals( dtUser.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt32( dtUser.Rows[0]["HaveUserManagePermission"] );
 					int iUserID = dtUser.Rows[0]["UserID"] == System.DBNull.Value || "".Equals( dtUser.Rows[0]["UserID"].ToString().TrimEnd( ) ) ? 0 : int.Parse( dtUser.Rows[0]["UserID"].ToString().TrimEnd() );
 					bool bIsAdminGroup = mSBUser.IsAdminGroup( args, SessionID, new t_ID( iUserID ) );
 					if( iManagePer == 0 && bIsAdminGroup == false )
@@ -354,7 +354,7 @@ namespace ZENROVIO.BLLSBBase
 			{
 				if ( dtUser1.Rows.Count > 0 )
 				{
-					iManagePer = dtUser1.Rows[0]["HaveUserManagePermission"] == System.DBNull.Value || "".Equals( dtUser1.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd( ) ) ? 0 : int.Parse( dtUser1.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd() );
+					iManagePer = dtUser1.Rows[0]["HaveUserManagePermission"] == System.DBNull.Value || "".Equals( dtUser1.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt32( dtUser1.Rows[0]["HaveUserManagePermission"] );
 					bIsAdminGroup = mSBUser.IsAdminGroup( args, SessionID, new t_ID( Convert.ToInt32( dtUser1.Rows[0]["UserID"] ) ) );
 				}
 			}

@@ -108,7 +108,7 @@ namespace ZENROVIO.BLLSBBase
                             int iHaveUserManagePermission =
                                 (dt.Rows[0]["HaveUserManagePermission"] != DBNull.Value
                                 && dt.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd() != "")
-                                ? Convert.ToInt32(dt.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd())
+                                ? Convert.ToInt32(dt.Rows[0]["HaveUserManagePermission"])
                                 : 0;
                             // A missing UserID becomes 0, and the admin-group test then runs for
                             // ID 0.
@@ -226,7 +226,7 @@ namespace ZENROVIO.BLLSBBase
                             int iHaveUserManagePermission =
                                 (dt5Current.Rows[0]["HaveUserManagePermission"] != DBNull.Value
                                 && dt5Current.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd() != "")
-                                ? Convert.ToInt32(dt5Current.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd())
+                                ? Convert.ToInt32(dt5Current.Rows[0]["HaveUserManagePermission"])
                                 : 0;
                             int iCurrentUserID =
                                 (dt5Current.Rows[0]["UserID"] != DBNull.Value
@@ -383,7 +383,7 @@ namespace ZENROVIO.BLLSBBase
                     int iHaveUserManagePermission =
                         (dt5User.Rows[0]["HaveUserManagePermission"] != DBNull.Value
                         && dt5User.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd() != "")
-                        ? Convert.ToInt32(dt5User.Rows[0]["HaveUserManagePermission"].ToString().TrimEnd())
+                        ? Convert.ToInt32(dt5User.Rows[0]["HaveUserManagePermission"])
                         : 0;
                     int iCurrentUserID =
                         (dt5User.Rows[0]["UserID"] != DBNull.Value
