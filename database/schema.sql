@@ -3078,8 +3078,8 @@ go
 -- (FieldName AccountBillType, CM's section's table), as 049's DALERPConstConfig writes them.
 -- The suppliers' current account (page 32006, RPCurrentAccount4Supplier_q, business object 11100: SP code 1110000,
 -- BLLRPCurrent.AccountForSupplier) lists each supplier's opening balance and advances, approved in-stock bills (IM's
--- dbo.IMStockBillHeader with a supplier), payments and advance payments (RP's dbo.RPPaymentHeader, IsAdvance), totals and
--- closing balance.
+-- dbo.IMStockBillHeader with a supplier) and other payables (dbo.RPOtherPaymentHeader with a supplier), payments and
+-- advance payments (RP's dbo.RPPaymentHeader, IsAdvance), totals and closing balance.
 create table dbo.RPReceiveHeader (
 	ReceiveNo		t_BigID identity(1, 1) primary key,
 	ReceiveType		t_Status not null default 1,

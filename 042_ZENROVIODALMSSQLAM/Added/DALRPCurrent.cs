@@ -16,7 +16,8 @@ namespace ZENROVIO.DALMSSQLAM
     /// ReceiveType 9 a receipt of neither, an advance where AdvancedPaymentAmount is set and neither is named); the
     /// customers are the code items of dbo.BDNCode with dbo.BDCustomer's region. The order headers hold no department,
     /// salesman, approval or production time, so those filters and columns stay empty and the dates are the bill dates.
-    /// The suppliers' ledger reads the suppliers' in-stock bills (dbo.IMStockBillHeader) and the payments
+    /// The suppliers' ledger reads the suppliers' in-stock bills (dbo.IMStockBillHeader), their other payables
+    /// (dbo.RPOtherPaymentHeader with a supplier, each owing its OriginalInvoiceAmount) and the payments
     /// (dbo.RPPaymentHeader, IsAdvance an advance payment). The fund book and purchase in-stock ledgers
     /// (1110001-1110003) are not served: no page asks for them, and what they select (the fund book's bank and
     /// forbidden-flag choice, the in-stock bills' purchase/payment/return/other amounts) is in no file.
@@ -267,11 +268,18 @@ where   h.ApproveStatus = 2 and h.SupplierNCodeID is not null and
             return (DataTable)DBHelper.ExecuteQueryUnCommitted(args, strValue, paramList);
         }
 
-        /// <summary>The suppliers' in-stock bills (dbo.IMStockBillHeader with a supplier), each owing its total.</summary>
+        /// <summary>The suppliers' in-stock bills (dbo.IMStockBillHeader with a supplier), each owing its total, and their
+        /// other payables (dbo.RPOtherPaymentHeader with a supplier, under its number), each owing its OriginalInvoiceAmount.</summary>
         public DataTable GetStockBillHeader(DALExecuteArgs args, t_DTSmall BillDate, t_DTSmall BillDateTo, t_nDesc SupplierNCode, t_nDesc SupplierNCodeTo, t_nDesc SupplierNCodeName, t_nDesc SupplierRegionNCode, t_nDesc DepartmentNCode, t_nDesc DepartmentNCodeTo, t_nDesc MarkUserNCode, t_nDesc MarkUserNCodeTo, t_DTSmall ApproveTime, t_DTSmall ApproveTimeTo, t_Status StatisticsDateBy, t_BigID SupplierNCodeID)
         {
-            return GetSupplierBills(args, @"h.StockBillNo, cast(null as bigint) as OtherPaymentNo, h.BillDate, h.ApproveTime, 10 as AccountBillType,
-    h.StockBillName as BillName, h.TotalAmount as HeaderTotalAmount, h.Description", "dbo.IMStockBillHeader h",
+            return GetSupplierBills(args, @"h.StockBillNo, h.OtherPaymentNo, h.BillDate, h.ApproveTime, h.AccountBillType,
+    h.BillName, h.HeaderTotalAmount, h.Description", @"(
+    select StockBillNo, cast(null as bigint) as OtherPaymentNo, BillDate, ApproveTime, 10 as AccountBillType, StockBillName as BillName,
+        TotalAmount as HeaderTotalAmount, Description, SupplierNCodeID, DepartmentNCodeID, ApproveStatus
+    from dbo.IMStockBillHeader
+    union all
+    select cast(null as bigint), OtherPaymentNo, BillDate, ApproveTime, 11, BillCoding, OriginalInvoiceAmount, Description, SupplierNCodeID, DepartmentNCodeID, ApproveStatus
+    from dbo.RPOtherPaymentHeader ) h",
                 BillDate, BillDateTo, SupplierNCode, SupplierNCodeTo, SupplierNCodeName, DepartmentNCode, DepartmentNCodeTo, ApproveTime, ApproveTimeTo, StatisticsDateBy, SupplierNCodeID);
         }
 
@@ -291,8 +299,8 @@ where   h.ApproveStatus = 2 and h.SupplierNCodeID is not null and
                 BillDate, BillDateTo, SupplierNCode, SupplierNCodeTo, SupplierNCodeName, DepartmentNCode, DepartmentNCodeTo, ApproveTime, ApproveTimeTo, StatisticsDateBy, SupplierNCodeID, "h.IsAdvance = 1");
         }
 
-        /// <summary>Each supplier's balance before the range: the bills owed, the payments made, the advances paid and
-        /// the advance parts of the payments (used advances, negative).</summary>
+        /// <summary>Each supplier's balance before the range: the bills and other payables owed, the payments made, the
+        /// advances paid and the advance parts of the payments (used advances, negative).</summary>
         public DataTable GetAccountForSupplierGetBalInit(DALExecuteArgs args, t_DTSmall BillDate, t_DTSmall BillDateTo, t_nDesc SupplierNCode, t_nDesc SupplierNCodeTo, t_nDesc SupplierNCodeName, t_nDesc SupplierRegionNCode, t_nDesc DepartmentNCode, t_nDesc DepartmentNCodeTo, t_nDesc MarkUserNCode, t_nDesc MarkUserNCodeTo, t_DTSmall ApproveTime, t_DTSmall ApproveTimeTo, t_Status StatisticsDateBy, t_BigID SupplierNCodeID)
         {
             bool byBillDate = StatisticsDateBy.Value == 1;
@@ -307,6 +315,9 @@ select  h.SupplierNCodeID, s.NCode as SupplierNCode, s.NCodeName as SupplierNCod
 from (
     select SupplierNCodeID, isnull(TotalAmount, 0) as ShouldPay, cast(0 as decimal(18, 2)) as Paid, cast(0 as decimal(18, 2)) as Advance, cast(0 as decimal(18, 2)) as UsedAdvance
     from dbo.IMStockBillHeader where ApproveStatus = 2 and SupplierNCodeID is not null and " + strDate + @" < @DateFrom
+    union all
+    select SupplierNCodeID, isnull(OriginalInvoiceAmount, 0), 0, 0, 0
+    from dbo.RPOtherPaymentHeader where ApproveStatus = 2 and SupplierNCodeID is not null and " + strDate + @" < @DateFrom
     union all
     select SupplierNCodeID, 0, case when IsAdvance = 0 then isnull(OriginalPaymentAmount, 0) + isnull(OriginalAmount4Discount, 0) else 0 end,
         case when IsAdvance = 1 then isnull(OriginalPaymentAmount, 0) else 0 end, - isnull(CurrentAdvancePayment, 0)

@@ -1065,5 +1065,77 @@ namespace Tests.Client
             }
             return list;
         }
+
+        /// <summary>Issue 119: a 其他付款单 of 200 for Supp 1191, approved from its list and paid 150 from 应付管理 (the payment
+        /// approved from 付款单), is owed on 供应商往来对账单 under its number: 200.00 owed, the payment's 150.00 paid, 50.00 left.</summary>
+        [Fact]
+        public void AnOtherPaymentPaidInPartIsOwedOnTheSuppliersLedger()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control coding = Open(main, "编码分类");
+                foreach (string[] code in new[] { new[] { "收支项目", "Lease1191" }, new[] { "供应商", "Supp 1191" } })
+                {
+                    Control added = AddCode(main, coding, code[0]);
+                    TypeKeys(FindEditor(added, "NCodeName"), code[1]);
+                    FindButton(added, "AddSubmitOnly").PerformClick();
+                    Application.DoEvents();
+                    Check();
+                }
+                string today = DateTime.Today.ToString("yyyy-MM-dd");
+                WhenDialogShows<RPOtherPaymentHeaderDetail_q>(list =>
+                {
+                    WhenDialogShows<RPOtherPaymentHeader_b>(bill =>
+                    {
+                        TypeKeys(FindEditor(bill, "InvoiceName"), "QF-1191");
+                        TypeKeys(FindEditor(bill, "BillDate"), today);
+                        TypeKeys(FindEditor(bill, "SupplierNCodeID"), "Supp 1191");
+                        DataGridView lines = bill.Controls.Find("grdChild", true).OfType<DataGridView>().First();
+                        ChooseInCell(lines, 0, "OtherPaymentNCode", "NCodeName", "Lease1191");
+                        TypeCell(lines, 0, "OtherPaymentAmount", "200");
+                        FindButton(bill, "AddSubmit").PerformClick();
+                    });
+                    FindButton(list, "btnAdd").PerformClick();
+                    Check();
+                    FindButton(list, "btnRefresh").PerformClick();
+                    Grid(list).CurrentCell = Grid(list).Rows[Array.IndexOf(Column(Grid(list), "InvoiceName"), "QF-1191")].Cells["InvoiceName"];
+                    FindButton(list, "btnApprove").PerformClick();
+                    Check();
+                });
+                Item(main, "其他付款单").PerformClick();
+                Check();
+
+                WhenDialogShows<Control>(dialog => { });
+                RPPaymentManagerHeader manager = Open<RPPaymentManagerHeader>(main, "应付管理");
+                Press(manager, "btnFilter");
+                Check();
+                DataGridView pane = manager.Controls.Find("grdMain", true).OfType<DataGridView>().Single(g => Column(g, "BillName").Contains("QF-1191"));
+                Tick(pane, Array.IndexOf(Column(pane, "BillName"), "QF-1191"), "Z_Select");
+                WhenDialogShows<PaymentDetail_b>(page =>
+                {
+                    Pick(FindEditor(page, "PaymentType"), "ConstText", "付款单");
+                    TypeKeys(FindEditor(page, "OriginalPaymentAmount"), "150");
+                    FindButton(page, "Apportion").PerformClick();
+                    FindButton(page, "AddSubmit").PerformClick();
+                });
+                Press(manager, "btnAddPayment");
+                Check();
+                WhenDialogShows<RPPaymentHeader_q>(list =>
+                {
+                    Grid(list).Rows[Array.IndexOf(Column(Grid(list), "SupplierNCodeName"), "Supp 1191")].Selected = true;
+                    FindButton(list, "btnApprove").PerformClick();
+                    Check();
+                });
+                Item(main, "付款单").PerformClick();
+                Check();
+
+                System.Data.DataView rows = (System.Data.DataView)Grid(Open<ZalveZa.AM.RPCurrentAccount4Supplier_q>(main, "供应商往来对账单")).DataSource;
+                Assert.Equal(new[] { "Supp 1191(期初)    0.00", "Supp 1191 QF-1191 200.00  200.00", "Supp 1191 付款单  150.00 50.00", "Supp 1191  200.00 150.00 ", "Supp 1191    50.00" },
+                    rows.Cast<System.Data.DataRowView>().Where(r => Convert.ToString(r["SupplierNCodeName"]).StartsWith("Supp 1191")).Skip(2)
+                    .Select(r => string.Join(" ", new[] { "SupplierNCodeName", "BillName", "OriginalShouldPayment", "OriginalRealPayment", "OriginalEndDateShouldPayment" }
+                        .Select(c => r[c] == DBNull.Value ? "" : r[c] is decimal ? ((decimal)r[c]).ToString("0.00") : Convert.ToString(r[c]).TrimEnd()))));
+                main.Close();
+            }
+        }
     }
 }
