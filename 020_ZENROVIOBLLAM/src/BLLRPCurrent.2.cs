@@ -343,7 +343,7 @@ namespace ZENROVIO.BLLAM
                     drlc99["AccountBillType"] = 99;
                     drlc99["SupplierNCodeID"] = lcid;
                     drlc99["SupplierNCode"] = RPCurrenTemp.Rows[RPCurrenTemp.Rows.Count - 1]["SupplierNCode"];
-                    drlc99["SupplierNCodeName"] = RPCurrenTemp.Rows[RPCurrenTemp.Rows.Count - 1]["SupplierNCodeName"];
+                    drlc99["SupplierNCodeName"] = RPCurrenTemp.Rows[RPCurrenTemp.Rows.Count - 1]["SupplierNCodeName"].ToString() + "(合计)";
                     drlc99["SupplierRegionNCodeID"] = RPCurrenTemp.Rows[RPCurrenTemp.Rows.Count - 1]["SupplierRegionNCodeID"];
                     drlc99["SupplierRegionNCode"] = RPCurrenTemp.Rows[RPCurrenTemp.Rows.Count - 1]["SupplierRegionNCode"];
                     drlc99["SupplierRegionNCodeName"] = RPCurrenTemp.Rows[RPCurrenTemp.Rows.Count - 1]["SupplierRegionNCodeName"];
@@ -359,7 +359,7 @@ namespace ZENROVIO.BLLAM
                     drlc100["AccountBillType"] = 100;
                     drlc100["SupplierNCodeID"] = lcid;
                     drlc100["SupplierNCode"] = RPCurrenTemp.Rows[RPCurrenTemp.Rows.Count - 1]["SupplierNCode"];
-                    drlc100["SupplierNCodeName"] = RPCurrenTemp.Rows[RPCurrenTemp.Rows.Count - 1]["SupplierNCodeName"];
+                    drlc100["SupplierNCodeName"] = RPCurrenTemp.Rows[RPCurrenTemp.Rows.Count - 1]["SupplierNCodeName"].ToString() + "(期末)";
                     drlc100["SupplierRegionNCodeID"] = RPCurrenTemp.Rows[RPCurrenTemp.Rows.Count - 1]["SupplierRegionNCodeID"];
                     drlc100["SupplierRegionNCode"] = RPCurrenTemp.Rows[RPCurrenTemp.Rows.Count - 1]["SupplierRegionNCode"];
                     drlc100["SupplierRegionNCodeName"] = RPCurrenTemp.Rows[RPCurrenTemp.Rows.Count - 1]["SupplierRegionNCodeName"];

@@ -1130,7 +1130,7 @@ namespace Tests.Client
                 Check();
 
                 System.Data.DataView rows = (System.Data.DataView)Grid(Open<ZalveZa.AM.RPCurrentAccount4Supplier_q>(main, "供应商往来对账单")).DataSource;
-                Assert.Equal(new[] { "Supp 1191(期初)    0.00", "Supp 1191 QF-1191 200.00  200.00", "Supp 1191 付款单  150.00 50.00", "Supp 1191  200.00 150.00 ", "Supp 1191    50.00" },
+                Assert.Equal(new[] { "Supp 1191(期初)    0.00", "Supp 1191 QF-1191 200.00  200.00", "Supp 1191 付款单  150.00 50.00", "Supp 1191(合计)  200.00 150.00 ", "Supp 1191(期末)    50.00" },
                     rows.Cast<System.Data.DataRowView>().Where(r => Convert.ToString(r["SupplierNCodeName"]).StartsWith("Supp 1191")).Skip(2)
                     .Select(r => string.Join(" ", new[] { "SupplierNCodeName", "BillName", "OriginalShouldPayment", "OriginalRealPayment", "OriginalEndDateShouldPayment" }
                         .Select(c => r[c] == DBNull.Value ? "" : r[c] is decimal ? ((decimal)r[c]).ToString("0.00") : Convert.ToString(r[c]).TrimEnd()))));
