@@ -144,7 +144,7 @@ namespace Tests.Client
                 IPageApp page = Open<ZalveZa.AM.RPCurrentAccount4Supplier_q>(main, "供应商往来对账单");
                 DataView rows = Assert.IsAssignableFrom<DataView>(Grid((Control)page).DataSource);
                 // after the two advance rows (none paid): the opening balance, the bills (not the unapproved one), the totals and the
-                // closing balance (the page shows the last two under the bare name)
+                // closing balance
                 Assert.Equal(new[] { "戊供应商(期初)    0.00", "戊供应商 采购入库 500.00  500.00", "戊供应商 付款单  200.00 300.00", "戊供应商(合计)  500.00 200.00 ", "戊供应商(期末)    300.00" }, rows.Cast<DataRowView>()
                     .Where(r => Convert.ToString(r["SupplierNCodeName"]).StartsWith("戊供应商")).Skip(2)
                     .Select(r => r["SupplierNCodeName"] + " " + r["BillName"] + " " + Amount(r["OriginalShouldPayment"]) + " " + Amount(r["OriginalRealPayment"]) + " " + Amount(r["OriginalEndDateShouldPayment"])));
