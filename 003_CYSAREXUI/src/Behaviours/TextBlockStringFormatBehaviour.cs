@@ -27,8 +27,8 @@ namespace CYSAREX.UI.Behaviours
 
 
         /// <summary>
-        /// Each entry is a property name on the DataContext; on load it is replaced in place by
-        /// that property's value as a string.
+        /// Each entry is a property name on the DataContext; on load a copy of the array gets
+        /// that property's value as a string in its place.
         /// </summary>
         public string[] Values
         {
@@ -56,21 +56,21 @@ namespace CYSAREX.UI.Behaviours
             if (this.Values != null && dataContext != null)
             {
                 //try to get the actual values
-                for (var i = 0; i < this.Values.Length; i++)
+                var values = (string[]) this.Values.Clone();
+                for (var i = 0; i < values.Length; i++)
                 {
                     try
                     {
                         // A name with no matching public property stays as the literal name, and a
                         // failed read is swallowed, so one bad entry never stops the others.
-                        var p = dataContext.GetType().GetProperty(this.Values[i]);
+                        var p = dataContext.GetType().GetProperty(values[i]);
                         if (null == p)
                         {
                             continue;
                         }
                         var v = p.GetValue(dataContext,null);
-                        // Overwriting the entry means a second Loaded looks up the value itself as
-                        // a property name, which usually finds nothing and keeps the old text.
-                        this.Values[i] = Convert.ToString(v);
+                        // Only the copy is overwritten, so the names stay for the next Loaded.
+                        values[i] = Convert.ToString(v);
                     }
                     catch (Exception)
                     {
@@ -78,7 +78,7 @@ namespace CYSAREX.UI.Behaviours
                 }
 
                 //format with this values
-                strFormat = string.Format(TextFormat, this.Values);
+                strFormat = string.Format(TextFormat, values);
             }
             
             // BBCodeBlock gets the result through its BBCode property instead of Text.
