@@ -69,7 +69,7 @@ namespace CYSAREX.UI.Contracts
             }
             catch (Exception)
             {
-                return null;
+                throw;
             }
         }
     }
