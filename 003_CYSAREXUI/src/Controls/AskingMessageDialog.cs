@@ -140,6 +140,7 @@ namespace CYSAREX.UI.Controls
             // dialog is exposed while the dialog is open and set back to null after it closes, so
             // callers cannot hold on to a closed window through it.
             dialog = messageDialog;
+            messageDialog.Owner = owner;
             messageDialog.ShowDialog();
             dialog = null;
             return messageDialog.MessageBoxResult;

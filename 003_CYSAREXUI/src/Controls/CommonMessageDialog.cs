@@ -148,6 +148,7 @@ namespace CYSAREX.UI.Controls
                 }
             }
 
+            messageDialog.Owner = owner;
             messageDialog.ShowDialog();
             return messageDialog.MessageBoxResult;
         }
