@@ -129,7 +129,7 @@ namespace CYSAREX.Service
             // A null stack trace prints as "Null" here.
             var smsg = $"Message:{ex.Message},\nStackTrace:{GetNullorEmptyString(ex.StackTrace)}";
             var msg = GetLogString("{0},{1}", exceptionTitle, smsg);
-            this.WriteLog(msg);
+            this.WriteLog("{0}", msg);
         }
 
         public void WriteErrorLog(string format, params object[] args)
