@@ -107,14 +107,19 @@ namespace CYSAREX.Service.Backup
             FileStream stream = null;
             try
             {
-                // FileMode.Create truncates an existing file; failures are logged and not
-                // rethrown, so the caller gets no signal.
+                // FileMode.Create truncates an existing file; failures are logged and
+                // rethrown to the caller.
                 stream = new FileStream(localPath, FileMode.Create, FileAccess.Write, FileShare.None);
                 PList.Save(node, stream, PListFormat.Xml);
             }
             catch (Exception ex)
             {
                 objApplicationContext.WriteLog("BackupConstructService : Manifest File Create Failed. Exception : {0}", ex.Message);
+                if (stream != null)
+                {
+                    stream.Dispose();
+                }
+                throw;
             }
             if (stream != null)
             {
