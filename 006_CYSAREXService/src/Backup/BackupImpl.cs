@@ -28,8 +28,8 @@ namespace CYSAREX.Service.Backup
         private CYSAREX.Foundation.IEventAggregator objEventAggregator;
 
         /// <summary>
-        /// Meant to say whether contacts and bookmarks are reported through the iTunesBackuper
-        /// result; Init() resets them to false and nothing shown sets them.
+        /// Say whether contacts and bookmarks are reported through the iTunesBackuper result;
+        /// Init() resets them to false and CheckOptions sets them from the requested options.
         /// </summary>
         private bool iTunesContacts;
 
@@ -194,7 +194,7 @@ namespace CYSAREX.Service.Backup
 
                             foreach (IProcessor pro in this.Processors)
                             {
-                                if (this.OnProgressCancelled())
+                                if (this.Interrupted || this.OnProgressCancelled())
                                 {
                                     iResult = -10;
                                     break;
@@ -368,6 +368,7 @@ namespace CYSAREX.Service.Backup
             #region Contacts
             if ((2 & options) != 0)
             {
+                this.iTunesContacts = true;
                 iTunesOptions |= 8;
                 iTunesOptions |= 32;
             }
@@ -392,6 +393,7 @@ namespace CYSAREX.Service.Backup
             #region Bookmarks
             if ((8 & options) != 0)
             {
+                this.iTunesBookmarks = true;
                 iTunesOptions |= 256;
             }
             #endregion
