@@ -20,9 +20,10 @@ namespace CYSAREX.Service.Backup
             BackupTypeEventArgs e = new BackupTypeEventArgs();
             e.Type = type;
 
-            if (BackupAnalysisBeginEvent != null)
+            BackupAnalysisBeginEventHandler handler = BackupAnalysisBeginEvent;
+            if (handler != null)
             {
-                BackupAnalysisBeginEvent(this, e);
+                handler(this, e);
             }
         }
 
@@ -30,9 +31,10 @@ namespace CYSAREX.Service.Backup
 
         public void OnBackupAnalysisDone()
         {
-            if (BackupAnalysisDoneEvent != null)
+            BackupAnalysisDoneEventHandler handler = BackupAnalysisDoneEvent;
+            if (handler != null)
             {
-                BackupAnalysisDoneEvent(this, null);
+                handler(this, System.EventArgs.Empty);
             }
         }
 
@@ -40,7 +42,8 @@ namespace CYSAREX.Service.Backup
 
         public void OnBackupAnalysisProgressChanged(RestoreOptionType type, object data, uint process, uint total, double totalProcess)
         {
-            if (BackupAnalysisProgressEvent != null)
+            BackupAnalysisProgressEventHandler handler = BackupAnalysisProgressEvent;
+            if (handler != null)
             {
                 BackupAnalysisEventArgs e = new BackupAnalysisEventArgs();
                 e.Data = data;
@@ -48,7 +51,7 @@ namespace CYSAREX.Service.Backup
                 e.ItemCurrentProgress = process;
                 e.ItemTotalProgress = total;
                 e.TotalProgress = totalProcess;
-                BackupAnalysisProgressEvent(this, e);
+                handler(this, e);
             }
         }
 
