@@ -69,7 +69,7 @@ namespace CYSAREX.Service.Device {
 		{
 			if (v1.Type != v2.Type)
 				return false;
-			if (v1 < v2)
+			if (!(v2 < v1))
 				return false;
 			else
 				return true;
