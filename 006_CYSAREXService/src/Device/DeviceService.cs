@@ -37,9 +37,10 @@ namespace CYSAREX.Service.Device
         Dictionary<string, IDeviceContext> _dicDevices = new Dictionary<string, IDeviceContext>();
         /// <summary>
         /// Devices still waiting to be seen unlocked. It is read and changed by the polling task
-        /// and by callers without a lock, so adding and removing can interleave.
+        /// and by callers under _UnlockDevicesLock.
         /// </summary>
         List<IDeviceContext> _UnlockDevicesList = new List<IDeviceContext>();
+        readonly object _UnlockDevicesLock = new object();
         //检测ios设备是否已经解锁的task
         Task _UnlockTask = null;
         /// <summary>
@@ -248,7 +249,8 @@ namespace CYSAREX.Service.Device
                 }
                 else
                 {
-                    if (objContext.Mode == DeviceMode.Recovery)
+                    IDeviceContext objCurrent = GetDevice(strDeviceID);
+                    if (objContext.Mode == DeviceMode.Recovery || (objCurrent != null && objCurrent.Mode == DeviceMode.Recovery))
                     {
                         callback?.Invoke(true, null);
                         break;
@@ -394,26 +396,32 @@ namespace CYSAREX.Service.Device
             {
                 return;
             }
+            lock (_UnlockDevicesLock)
+            {
             if (!_UnlockDevicesList.Contains(objContext))
             {
                 this._UnlockDevicesList.Add(objContext);
             }
-            // A task that is still scheduled but not yet running (WaitingToRun) fails this check,
-            // so a second task can be started.
-            if (_UnlockTask != null && _UnlockTask.Status == TaskStatus.Running)
+            // A task that has not completed, whether scheduled or running, still polls the list,
+            // so no second task is started.
+            if (_UnlockTask != null && !_UnlockTask.IsCompleted)
             {
                 return;
             }
             _UnlockTask = Task.Factory.StartNew(() =>
             {
-                while (_UnlockDevicesList.Count > 0 && !_UnlockTaskCancellationTokenSource.IsCancellationRequested)
+                while (!_UnlockTaskCancellationTokenSource.IsCancellationRequested && HasUnlockDevices())
                 {
                     // Walks backwards so that removing an item does not shift the indices still to
                     // be visited.
                     for (int i = _UnlockDevicesList.Count - 1; i >= 0; i--)
                     {
                         bool blnIsRemove = false;
-                        DeviceContext objDeviceContext = _UnlockDevicesList[i] as DeviceContext;
+                        DeviceContext objDeviceContext;
+                        lock (_UnlockDevicesLock)
+                        {
+                            objDeviceContext = _UnlockDevicesList[i] as DeviceContext;
+                        }
                         if (objDeviceContext == null)
                             blnIsRemove = true;
                         else
@@ -442,6 +450,8 @@ namespace CYSAREX.Service.Device
                         // The one-second sleep comes after each device, so a full pass takes about
                         // one second per listed device.
                         Thread.Sleep(1000);
+                        lock (_UnlockDevicesLock)
+                        {
                         if (blnIsRemove && _UnlockDevicesList.Contains(objDeviceContext))
                         {
                             _UnlockDevicesList.Remove(objDeviceContext);
@@ -449,11 +459,30 @@ namespace CYSAREX.Service.Device
                             // list, because the while condition is evaluated again.
                             break;
                         }
+                        }
                     }
 
                 }
 
             }, _UnlockTaskCancellationTokenSource.Token);
+            }
+        }
+
+        /// <summary>
+        /// Returns true while devices are queued. When the list is empty it clears _UnlockTask
+        /// under the lock, so the next queued device starts a new task.
+        /// </summary>
+        private bool HasUnlockDevices()
+        {
+            lock (_UnlockDevicesLock)
+            {
+                if (_UnlockDevicesList.Count > 0)
+                {
+                    return true;
+                }
+                _UnlockTask = null;
+                return false;
+            }
         }
 
         /// <summary>
@@ -708,10 +737,13 @@ namespace CYSAREX.Service.Device
                             if (this.RefreshDataEvent != null)
                             {
                                 // BeginInvoke runs the handlers on the thread pool, so the lock
-                                // only serializes starting them, not the handlers themselves. It
-                                // throws if more than one handler is subscribed.
-                                this.RefreshDataEvent.BeginInvoke(this,
-                                    new RefreshDataEventArgs() { DeviceContext = objChangedMessage.Context }, null, null);
+                                // only serializes starting them, not the handlers themselves. Each
+                                // handler is started on its own, as BeginInvoke needs a single target.
+                                foreach (RefreshDataEventHandler objHandler in this.RefreshDataEvent.GetInvocationList())
+                                {
+                                    objHandler.BeginInvoke(this,
+                                        new RefreshDataEventArgs() { DeviceContext = objChangedMessage.Context }, null, null);
+                                }
                             }
 
                         }
