@@ -539,6 +539,8 @@ namespace CYSAREX.Service.Device
             {
                 objEventAggregator.Unsubscribe(this);
             }
+
+            _DeviceUpdateEvent.Close();
         }
         #endregion
 
