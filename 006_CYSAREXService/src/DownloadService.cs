@@ -113,6 +113,7 @@ namespace CYSAREX.Service
             objAppContext.WriteLog("DownloadService 开始下载.");
             // Progress is pushed once per second from the timer thread, not on every client
             // callback. Handlers must marshal to the UI thread themselves.
+            CloseTimer();
             downloadTimer = new Timer(1000);
             downloadTimer.Elapsed += new ElapsedEventHandler(DownloadTimer_Elapsed);
             downloadTimer.Enabled = true;
