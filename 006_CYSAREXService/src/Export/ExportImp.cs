@@ -116,7 +116,7 @@ namespace CYSAREX.Service.Export
 
                 foreach (var processor in objProcessors)
                 {
-                    if (OnProgressCancelled())
+                    if (Interrupted || OnProgressCancelled())
                     {
                         break;
                     }
