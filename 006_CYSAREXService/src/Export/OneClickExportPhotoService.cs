@@ -182,7 +182,8 @@ namespace CYSAREX.Service.Export
         public readonly int ERROR_CODE_DATA_ALBUM = -3;
         public readonly int ERROR_CODE_DATA_PHOTO = -4;
         public readonly int ERROR_CODE_DEVICEID_EMPTY = -5;
-        private bool _isStop;
+        private volatile bool _isStop;
+        private readonly object _stopLock = new object();
 
         public OneClickExportPhotoService(ApplicationContext application)
         {
@@ -196,6 +197,7 @@ namespace CYSAREX.Service.Export
         /// </summary>
         public void StartExport(IDeviceContext device, string path, IOneClickExportPhotoCallback callback)
         {
+            _isStop = false;
             callback.OnOneClickExportStarted();
             
             if (null == context)
@@ -249,14 +251,22 @@ namespace CYSAREX.Service.Export
 
                 // A stop during traversal ends the export without either the completed or the
                 // failed callback.
+                lock (_stopLock)
+                {
+                    if (_isStop)
+                    {
+                        return;
+                    }
+
+                    photoExportProcessor = new PhotoExportProcessor(this.application, deviceID, path);
+                }
+
+                photoExportProcessor.SetCallback(callback).SetDevice(device).Process(dataSource.ToDataSource());
+
                 if (_isStop)
                 {
                     return;
                 }
-
-                photoExportProcessor = new PhotoExportProcessor(this.application, deviceID, path);
-
-                photoExportProcessor.SetCallback(callback).SetDevice(device).Process(dataSource.ToDataSource());
 
                 callback.OnOneClickExportCompleted();
             });
@@ -264,9 +274,12 @@ namespace CYSAREX.Service.Export
 
         public void StopExport()
         {
-            // StopExport can run from another thread; _isStop is not volatile, so the flag is only
-            // seen at the check after traversal.
-            _isStop = true;
+            // StopExport can run from another thread; the flag is set under the same lock that
+            // guards assigning the processor.
+            lock (_stopLock)
+            {
+                _isStop = true;
+            }
 
             if (photoExportProcessor != null)
             {
