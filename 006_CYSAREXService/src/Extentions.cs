@@ -169,7 +169,7 @@ namespace CYSAREX.Service
 
         /// <summary>
         /// Any exception, such as an unresolvable host, is reported as false. The Ping object is
-        /// not disposed.
+        /// disposed after each call.
         /// </summary>
         public static bool NetworkPing(string url)
         {
@@ -186,6 +186,10 @@ namespace CYSAREX.Service
             }
             catch
             {
+            }
+            finally
+            {
+                ping.Dispose();
             }
 
             return ret;
