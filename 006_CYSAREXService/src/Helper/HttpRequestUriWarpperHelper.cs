@@ -34,6 +34,7 @@ namespace CYSAREX.Service.Helper
             {
                 // Any failure, including a non-success status from EnsureSuccessStatusCode,
                 // switches to the fallback; with no fallback client the result stays empty.
+                LoggerHelper.Info("HttpClient request failed : {0}", ex.ToString());
                 isNeedAlternate = true;
             }
 
