@@ -15,8 +15,8 @@ namespace CYSAREX.Service.Helper
             if (string.IsNullOrWhiteSpace(oldName))
                 return bRes;
 
-            // Empty parts are dropped when rejoining, and parts are always rejoined with "_"
-            // whatever separator was given.
+            // Empty parts are dropped when rejoining, and parts are rejoined with the given
+            // separator.
             string[] oldNames = oldName.Split(separator);
             if (null == oldNames || oldNames.Length < 1)
                 return bRes;
@@ -38,7 +38,7 @@ namespace CYSAREX.Service.Helper
                         }
                         else
                         {
-                            newName = $@"{newName + "_" + oldNames[i]}";
+                            newName = $@"{newName + separator + oldNames[i]}";
                         }
                     }
                    
@@ -47,7 +47,7 @@ namespace CYSAREX.Service.Helper
                 // If every part before the number is blank, as in "_5", newName stays empty.
                 if (!string.IsNullOrWhiteSpace(newName))
                 {
-                    newName = $@"{string.Format("{0}_{1}",newName,number)}";
+                    newName = $@"{string.Format("{0}{1}{2}",newName,separator,number)}";
                 }
 
                 
@@ -66,7 +66,7 @@ namespace CYSAREX.Service.Helper
                         }
                         else
                         {
-                            newName = $@"{newName + "_" + oldNames[i]}";
+                            newName = $@"{newName + separator + oldNames[i]}";
                         }
                     }
                    
@@ -74,7 +74,7 @@ namespace CYSAREX.Service.Helper
 
                 if (!string.IsNullOrWhiteSpace(newName))
                 {
-                    newName = $@"{newName + "_" + 1}";
+                    newName = $@"{newName + separator + 1}";
                 }
 
 
