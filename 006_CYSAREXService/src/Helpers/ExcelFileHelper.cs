@@ -200,7 +200,7 @@ namespace CYSAREX.Service.Helpers
                             case MessageContentType.Mixed:
                                 try
                                 {
-                                    string fileName = curMsgContent.Title;
+                                    string fileName = Path.GetFileName(curMsgContent.Title);
                                     if (string.IsNullOrEmpty(fileName))
                                     {
                                         fileName = Path.GetFileName(curMsgContent.Content);
@@ -240,6 +240,17 @@ namespace CYSAREX.Service.Helpers
                             catch (Exception ex)
                             {
                                 LoggerHelper.Error("ExcelFileHelper.AddDataRow Call SetCellValue:", ex);
+                                // Text too long for one cell: the first part stays in Content and the
+                                // rest goes into cells after the State column.
+                                var maxLen = 32766;
+                                objCell.SetCellValue(contentStr.Substring(0, Math.Min(maxLen, contentStr.Length)));
+                                var extraColumn = nColumnNum + 1;
+                                for (var offset = maxLen; offset < contentStr.Length; offset += maxLen)
+                                {
+                                    ICell extraCell = objRow.CreateCell(extraColumn++);
+                                    extraCell.CellStyle = objRow.RowStyle;
+                                    extraCell.SetCellValue(contentStr.Substring(offset, Math.Min(maxLen, contentStr.Length - offset)));
+                                }
                             }
                         }
 
@@ -338,7 +349,7 @@ namespace CYSAREX.Service.Helpers
                             case NoteContentType.Mixed:
                                 try
                                 {
-                                    string fileName = curNoteContent.Title;
+                                    string fileName = Path.GetFileName(curNoteContent.Title);
                                     if (string.IsNullOrEmpty(fileName))
                                     {
                                         fileName = Path.GetFileName(curNoteContent.Content);
