@@ -144,6 +144,7 @@ namespace CYSAREX.Service.Helpers
                     continue;
                 }
             }
+            ping.Dispose();
             return IsConnected;
         }
     }
