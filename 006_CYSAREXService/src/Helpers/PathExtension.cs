@@ -20,10 +20,12 @@ namespace CYSAREX.Service.Helpers
             string mimeType = "application/unknown";
             string ext = Path.GetExtension(fileName)?.ToLower();
 
-            var regkey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(ext);
-            if (regkey != null && regkey.GetValue("Content Type") != null)
+            using (var regkey = Microsoft.Win32.Registry.ClassesRoot.OpenSubKey(ext))
             {
-                mimeType = regkey.GetValue("Content Type").ToString();
+                if (regkey != null && regkey.GetValue("Content Type") != null)
+                {
+                    mimeType = regkey.GetValue("Content Type").ToString();
+                }
             }
             return mimeType;
         }
