@@ -88,15 +88,15 @@ namespace CYSAREX.Service
                     //在没有系统语言配置的情况下
                     var sysLanguage = CultureInfo.InstalledUICulture.Name;
                     // A language folder whose culture did not resolve has a null Info, and this
-                    // lookup then throws.
-                    var result = _LanguageInfos.Find(p => p.Info.Name.Equals(sysLanguage));
+                    // lookup skips it.
+                    var result = _LanguageInfos.Find(p => p.Info != null && p.Info.Name.Equals(sysLanguage));
                     if (result != null)
                     {
                         _CurrentLanguage = result;
                     }
                     else
                     {
-                        _CurrentLanguage = _LanguageInfos.Find(p => p.Info.Name.Equals("en-US"));
+                        _CurrentLanguage = _LanguageInfos.Find(p => p.Info != null && p.Info.Name.Equals("en-US"));
                     }
                 }
                 ChangeLanguage(_CurrentLanguage);
