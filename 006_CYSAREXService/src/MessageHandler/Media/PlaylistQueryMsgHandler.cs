@@ -59,7 +59,7 @@ namespace CYSAREX.Service.MessageHandler.Media
         /// </summary>
         public void Handle(QueryDevicePlaylistNextMessage message)
         {
-            if (objProgressor == null || message == null)
+            if (message == null)
             {
                 return;
             }
@@ -80,7 +80,10 @@ namespace CYSAREX.Service.MessageHandler.Media
             objArgs.Obj = item;
             // With 5 of 20 playlists the fraction is 0.25. A total of 0 reports 1 rather than
             // dividing by zero.
-            objProgressor.OnProgressUpdated(objArgs.Total == 0 ? 1 : (double)objArgs.Current / objArgs.Total, objArgs);
+            if (objProgressor != null)
+            {
+                objProgressor.OnProgressUpdated(objArgs.Total == 0 ? 1 : (double)objArgs.Current / objArgs.Total, objArgs);
+            }
         }
 
         public void Handle(QueryDevicePlaylistFailureMessage message)

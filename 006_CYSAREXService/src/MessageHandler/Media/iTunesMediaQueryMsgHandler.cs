@@ -62,7 +62,7 @@ namespace CYSAREX.Service.MessageHandler.Media
 
         public void Handle(QueryLocalItemNextMessage message)
         {
-            if (objProgressor == null || message == null || message.Item == null)
+            if (message == null || message.Item == null)
             {
                 return;
             }
@@ -100,7 +100,10 @@ namespace CYSAREX.Service.MessageHandler.Media
             objArgs.Obj = item;
             // With 40 unique items out of 200 the fraction is 0.2. When the total is 0, it reports
             // 1 so there is no divide by zero.
-            objProgressor.OnProgressUpdated(objArgs.Total == 0 ? 1 : (double)objArgs.Current / objArgs.Total, objArgs);
+            if (objProgressor != null)
+            {
+                objProgressor.OnProgressUpdated(objArgs.Total == 0 ? 1 : (double)objArgs.Current / objArgs.Total, objArgs);
+            }
         }
 
         public void Handle(QueryLocalItemFailureMessage message)

@@ -55,7 +55,7 @@ namespace CYSAREX.Service.MessageHandler.Media
         /// </summary>
         public void Handle(QueryLocalPlaylistNextMessage message)
         {
-            if (objProgressor == null || message == null)
+            if (message == null)
             {
                 return;
             }
@@ -75,7 +75,10 @@ namespace CYSAREX.Service.MessageHandler.Media
             objArgs.Obj = item;
             // With 3 of 12 playlists the fraction is 0.25. A total of 0 reports 1 rather than
             // dividing by zero.
-            objProgressor.OnProgressUpdated(objArgs.Total == 0 ? 1 : (double)objArgs.Current / objArgs.Total, objArgs);
+            if (objProgressor != null)
+            {
+                objProgressor.OnProgressUpdated(objArgs.Total == 0 ? 1 : (double)objArgs.Current / objArgs.Total, objArgs);
+            }
         }
 
         public void Handle(QueryLocalPlaylistFailureMessage message)
