@@ -87,7 +87,6 @@ namespace CYSAREX.Service.MessageHandler.Photo
         public void Handle(PhotoExportSuccessMessage message)
         {
             Succeed++;
-            if (objProgressor != null)
             {
                 var path = message.FileName;
                 if (_dicPhotoDate != null)
@@ -107,10 +106,13 @@ namespace CYSAREX.Service.MessageHandler.Photo
                     }
                 }
 
-                ProgressMsgArgs objArgs = new ProgressMsgArgs();
-                objArgs.Current = message.CurrentIndex;
-                objArgs.Obj = path;
-                objProgressor.OnProgressSucceed(objArgs);
+                if (objProgressor != null)
+                {
+                    ProgressMsgArgs objArgs = new ProgressMsgArgs();
+                    objArgs.Current = message.CurrentIndex;
+                    objArgs.Obj = path;
+                    objProgressor.OnProgressSucceed(objArgs);
+                }
             }
         }
 
