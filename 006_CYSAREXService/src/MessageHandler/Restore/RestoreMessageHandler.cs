@@ -66,6 +66,10 @@ namespace CYSAREX.Service.MessageHandler.Restore
 
         public void Handle(DeviceRestoreBeginMessage message)
         {
+            if (objProgressor != null)
+            {
+                objProgressor.OnProgressStarted(null);
+            }
             // Runs on a background task so the handler returns at once. The loop stops when
             // Prepared turns true or the ticks run out.
             Task.Factory.StartNew(new System.Action(() =>
@@ -76,18 +80,15 @@ namespace CYSAREX.Service.MessageHandler.Restore
                     {
                         break;
                     }
-                    // Climbs linearly from 0.00005 up to 0.05, TOREADY_WEIGHT. Unlike the other
-                    // calls, this one does not check objProgressor for null.
-                    objProgressor.OnProgressUpdated((TOREADY_WEIGHT * (i + 1) / TICK_TOTAL), null);
+                    // Climbs linearly from 0.00005 up to 0.05, TOREADY_WEIGHT.
+                    if (objProgressor != null)
+                    {
+                        objProgressor.OnProgressUpdated((TOREADY_WEIGHT * (i + 1) / TICK_TOTAL), null);
+                    }
                     System.Threading.Thread.Sleep(TIMER_INTERVAL);
                 }
                 return;
             }));
-
-            if (objProgressor != null)
-            {
-                objProgressor.OnProgressStarted(null);
-            }
         }
 
         /// <summary>
@@ -125,12 +126,20 @@ namespace CYSAREX.Service.MessageHandler.Restore
         {
             Prepared = true;
             ValueProcessed = TOREADY_WEIGHT;
+            if (objProgressor != null)
+            {
+                objProgressor.OnProgressUpdated(ValueProcessed, null);
+            }
         }
 
         public void Handle(DeviceRestoreReadyCompleteMessage message)
         {
             Prepared = true;
             ValueProcessed = (TOREADY_WEIGHT + TOREADY_COMPLETE_WEIGHT);
+            if (objProgressor != null)
+            {
+                objProgressor.OnProgressUpdated(ValueProcessed, null);
+            }
         }
 
         /// <summary>
