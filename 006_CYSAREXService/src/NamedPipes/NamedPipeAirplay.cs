@@ -560,6 +560,9 @@ namespace CYSAREX.Service.NamedPipes
                         }
                         VideoDataChangedEvent?.Invoke(SerializableHelper.ProtoBufDerialize<AirplayVideoFrameData>(bytes));
                     }
+                    catch (Exception)
+                    {
+                    }
                     finally
                     {
                         try
