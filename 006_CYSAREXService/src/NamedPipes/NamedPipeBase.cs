@@ -131,6 +131,8 @@ namespace CYSAREX.Service.NamedPipes
             {
                 return true;
             }
+            _writePipe?.Dispose();
+            _readPipe?.Dispose();
             _writePipe = new NamedPipeClientStream(".", WritePipeName, PipeDirection.InOut);
             _readPipe = new NamedPipeClientStream(".", ReadPipeName, PipeDirection.InOut);
             return ConnectPipe(_writePipe, TimeOut) && ConnectPipe(_readPipe, TimeOut);
@@ -306,6 +308,8 @@ namespace CYSAREX.Service.NamedPipes
                         // Message read mode is set only after connecting, and SendMsg depends on
                         // it to detect where a reply ends.
                         client.ReadMode = PipeTransmissionMode.Message;
+                        result = true;
+                        break;
                     }
                     catch (Exception)
                     {
