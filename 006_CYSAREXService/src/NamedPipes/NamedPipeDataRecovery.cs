@@ -140,14 +140,14 @@ namespace CYSAREX.Service.NamedPipes
             // service must be running before this call.
             _mappedFile = MemoryMappedFile.OpenExisting(ServicePrefix + "_shared_mem_" + Win32Helper.CurrentProcessPid, MemoryMappedFileRights.ReadWriteExecute);
             _mappedStream = _mappedFile?.CreateViewStream(0, ShareMemorySize, MemoryMappedFileAccess.ReadWriteExecute);
-            if (_mappedFile == null || _mappedStream == null) return -1;
+            if (_mappedFile == null || _mappedStream == null) { Dispose(); return -1; }
             var readerEvent = new StringBuilder($"{ServicePrefix}_shared_mem_{Win32Helper.CurrentProcessPid}_event_r");
             var writerEvent = new StringBuilder($"{ServicePrefix}_shared_mem_{Win32Helper.CurrentProcessPid}_event_w");
             _readEvent = Win32Helper.OpenEvent(2031619u, 0, readerEvent);
             _writeEvent = Win32Helper.OpenEvent(2031619u, 0, writerEvent);      //由进程端进行创建
             // A zero handle means the named event does not exist, so analysis stops before the
             // reader task or the start command.
-            if (_readEvent == IntPtr.Zero || _writeEvent == IntPtr.Zero) return -1;
+            if (_readEvent == IntPtr.Zero || _writeEvent == IntPtr.Zero) { Dispose(); return -1; }
             _cancelToken = new CancellationTokenSource();
             //开启任务监听消息
             Task.Factory.StartNew(() =>
