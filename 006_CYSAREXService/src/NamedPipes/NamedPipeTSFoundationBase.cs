@@ -65,6 +65,8 @@ namespace CYSAREX.Service.NamedPipes
             {
                 return true;
             }
+            if (info.WritePipe != null) info.WritePipe.Dispose();
+            if (info.ReadPipe != null) info.ReadPipe.Dispose();
             info.WritePipe = new NamedPipeClientStream(".", info.WritePipeName, PipeDirection.InOut);
             info.ReadPipe = new NamedPipeClientStream(".", info.ReadPipeName, PipeDirection.InOut);
             // The read pipe is tried only after the write pipe connects.
