@@ -163,13 +163,18 @@ namespace CYSAREX.Service.NamedPipes
                 #endregion
 
                 //共享内存
+                ReleaseSharedMemory();
                 _mappedFile = MemoryMappedFile.OpenExisting($"{ServicePrefix}_shared_mem_{Win32Helper.CurrentProcessPid}",
                     MemoryMappedFileRights.ReadWriteExecute);
                 // The view spans ShareMemorySize from offset 0, which is 10 × 1024 × 1024 =
                 // 10,485,760 bytes. OnReadData relies on frames starting at offset 0 of this view.
                 _mappedStream = _mappedFile?.CreateViewStream(0,
                     ShareMemorySize, MemoryMappedFileAccess.ReadWriteExecute);
-                if (_mappedFile == null || _mappedStream == null) return false;
+                if (_mappedFile == null || _mappedStream == null)
+                {
+                    ReleaseSharedMemory();
+                    return false;
+                }
                 // Event names follow the mapping name with _event_r and _event_w. The helper
                 // signals _r when a frame is ready, and this side signals _w when the frame has
                 // been consumed.
@@ -187,7 +192,11 @@ namespace CYSAREX.Service.NamedPipes
                     0x1F0003u,
                     0,
                     writeEventName);
-                if (_readEvent == IntPtr.Zero || _writeEvent == IntPtr.Zero) return false;
+                if (_readEvent == IntPtr.Zero || _writeEvent == IntPtr.Zero)
+                {
+                    ReleaseSharedMemory();
+                    return false;
+                }
 
                 _cancelToken = new CancellationTokenSource();
                 // The reader is a background thread, so it does not keep the process alive at
@@ -203,6 +212,11 @@ namespace CYSAREX.Service.NamedPipes
             catch (Exception ex)
             {
                 LoggerHelper.Info($"{ProcessName} init failed", ex);
+                try
+                {
+                    ReleaseSharedMemory();
+                }
+                catch { }
             }
 
             return false;
@@ -210,6 +224,28 @@ namespace CYSAREX.Service.NamedPipes
         #endregion
 
         #region 私有方法 - 共享内存交互
+
+        /// <summary>
+        /// Stops the reader thread and releases the shared memory view, mapping and event handles.
+        /// </summary>
+        private void ReleaseSharedMemory()
+        {
+            lock (_tokenLock)
+            {
+                _cancelToken?.Cancel();
+            }
+            if (_readEvent != IntPtr.Zero) Win32Helper.SetEvent(_readEvent);
+            if (_thread != null && _thread != Thread.CurrentThread) _thread.Join();
+            _thread = null;
+            _mappedStream?.Dispose();
+            _mappedStream = null;
+            _mappedFile?.Dispose();
+            _mappedFile = null;
+            if (_writeEvent != IntPtr.Zero) Win32Helper.CloseHandle(_writeEvent);
+            _writeEvent = IntPtr.Zero;
+            if (_readEvent != IntPtr.Zero) Win32Helper.CloseHandle(_readEvent);
+            _readEvent = IntPtr.Zero;
+        }
 
         /// <summary>
         /// Runs on the background reader thread for the lifetime of the connection. Each pass waits
@@ -260,7 +296,10 @@ namespace CYSAREX.Service.NamedPipes
                         if (Enum.IsDefined(typeof(MessageCallbackType), cmd))
                             OnMsgCallback((MessageCallbackType)cmd, buf);
                     }
-                    catch (Exception) { }
+                    catch (Exception ex)
+                    {
+                        LoggerHelper.Info($"{ProcessName} callback read failed", ex);
+                    }
                     finally
                     {
                         // This runs even if parsing or dispatch threw. The read event is reset so
