@@ -218,21 +218,34 @@ namespace CYSAREX.Service.NamedPipes
         {
             try
             {
+                IntPtr handle;
                 lock (this._processLock)
                 {
-                    // False here means already exited or never started, not a timeout, so callers
-                    // cannot tell these cases apart.
-                    if (this._inforrmation == null || this.HasExited)
+                    // True when the exit was already recorded; false here means never started,
+                    // not a timeout.
+                    if (this.HasExited)
+                    {
+                        return true;
+                    }
+
+                    if (this._inforrmation == null)
                     {
                         return false;
                     }
+
+                    handle = this._inforrmation.hProcess;
                 }
 
                 // The wait runs outside the lock so Kill and Dispose are not held up while it
                 // blocks.
-                var retval = Win32Helper.WaitForSingleObject(this._inforrmation.hProcess, milliseconds);
+                var retval = Win32Helper.WaitForSingleObject(handle, milliseconds);
                 lock (this._processLock)
                 {
+                    if (this.HasExited)
+                    {
+                        return true;
+                    }
+
                     // A return of 0 is WAIT_OBJECT_0, meaning the process handle was signaled. The
                     // null check covers Kill or Dispose running during the wait.
                     if (retval == 0 && this._inforrmation != null)
