@@ -39,11 +39,19 @@ namespace CYSAREX.Service.NamedPipes
                 _msgQueue.Enqueue(message);
             }
 
-            if (_autoResetEvent!=null)
+            var resetEvent = _autoResetEvent;
+            if (resetEvent!=null)
             {
                 // Wakes the delivery thread, which blocks on this event whenever the queue is
                 // empty.
-                _autoResetEvent.Set();
+                try
+                {
+                    resetEvent.Set();
+                }
+                catch (ObjectDisposedException)
+                {
+                    // Delivery has already ended; the message is dropped like any other still queued.
+                }
             }
         }
 
