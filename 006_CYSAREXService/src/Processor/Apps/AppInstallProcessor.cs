@@ -100,7 +100,7 @@ namespace CYSAREX.Service.Processor.Apps
             }
 
             // INSTALLATION APPS
-            for( int iRecordInstall = 0 ; iRecordInstall < InsatllPath.Count; ++iRecordInstall)
+            for( int iRecordInstall = 0 ; iRecordInstall < InsatllPath.Count && !this.Interrupted; ++iRecordInstall)
             {
                 bool bIsCancel = false;
                 // Set before the install so progress callbacks during it carry this item's index.
@@ -117,7 +117,7 @@ namespace CYSAREX.Service.Processor.Apps
                 }
                 if(bIsCancel)
                 {
-                    break;
+                    continue;
                 }
                 
                 // Install Apps
