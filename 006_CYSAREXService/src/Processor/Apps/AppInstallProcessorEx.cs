@@ -131,11 +131,11 @@ namespace CYSAREX.Service.Processor.Apps
                     {
                         LoggerHelper.Info("AppInstallProcessorEx.Process, start Call InstallApp");
                         AppInstallMsgHandler objappInstallMsgHandler = new AppInstallMsgHandler(this.objEventAggregator, this);
-                        // A missing package file is only logged. resultStatus stays 0 and no
-                        // failure or completed event is raised, so the caller sees neither success
-                        // nor failure from this path.
+                        // A missing package file is treated as a bad target path. resultStatus is
+                        // set to -1, so the failed and completed events are raised below.
                         if (!System.IO.File.Exists(this.objProcessorInfo?.TargetPath))
                         {
+                            resultStatus = -1;
                             LoggerHelper.Info("AppInstallProcessorEx.Process install error: " + this.objProcessorInfo?.TargetPath + " not exist.");
                         }
                         else
