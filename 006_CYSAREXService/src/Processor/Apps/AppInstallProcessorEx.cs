@@ -274,11 +274,12 @@ namespace CYSAREX.Service.Processor.Apps
         /// <param name="args">Process information.<see cref="Core.ProgressMsgArgs"/></param>
         public void OnProgressUpdated(double dblProgress, Core.ProgressMsgArgs args)
         {
-            // Progress events carry no percentage, only the track. StartPutIpa is set once, when
-            // upload progress is at or below zero.
+            // Progress events carry the progress value and the track. StartPutIpa is set once,
+            // when upload progress is at or below zero.
             ProcessorProgressEventArgs progressEventArgs = new ProcessorProgressEventArgs()
             {
                 TrackId = this.objProcessorInfo,
+                Progress = dblProgress,
             };
             if (args?.Obj is Foundation.Message.App.AppInstallPutFileMessage)
             {

@@ -148,7 +148,7 @@ namespace CYSAREX.Service.Processor.Apps
 
         public void OnProgressUpdated(double dblProgress, ProgressMsgArgs args)
         {
-            var pa = new ProcessorProgressEventArgs { TrackId = objProcessorInfo };
+            var pa = new ProcessorProgressEventArgs { TrackId = objProcessorInfo, Progress = dblProgress };
             ProcessorProgressEvent?.Invoke(pa);
         }
 
@@ -164,9 +164,8 @@ namespace CYSAREX.Service.Processor.Apps
 
         public void OnProgressFailured(int iError, object obj)
         {
-            // Failure reported through the handler also carries status 0. Listeners must rely on
-            // which event fired, since iError is not passed on.
-            ProcessorFailedEvent?.Invoke(new ProcessorEventArgs { TrackId = objProcessorInfo, Processor = this, ResultStatus = 0 });
+            // Failure reported through the handler carries the error code given in iError.
+            ProcessorFailedEvent?.Invoke(new ProcessorEventArgs { TrackId = objProcessorInfo, Processor = this, ResultStatus = iError });
         }
 
         public bool OnProgressCancelled()
