@@ -48,6 +48,14 @@ namespace CYSAREX.Service.Processor.Book
         private double ProcessedProgress { get; set; }
         private List<BookInfoWrapper> BooksToExport { get; set; }
         private List<string> BookNames { get; set; }
+        private int BooksTotal { get; set; }
+
+        private static string SanitizeFileName(string name)
+        {
+            foreach (var invalidChar in Path.GetInvalidFileNameChars())
+                name = name.Replace(invalidChar.ToString(), "_");
+            return name;
+        }
 
         /// <summary>
         /// Replaces invalid path characters in the destination folder with '_'. Because the field
@@ -119,6 +127,7 @@ namespace CYSAREX.Service.Processor.Book
                 }
                 else
                 {
+                    BooksTotal = BooksToExport.Count;
                     // Walks the list backwards so that removing a group of same-titled books does
                     // not shift the indexes still to be visited.
                     for (var i = BooksToExport.Count; i > 0; i--)
@@ -141,10 +150,9 @@ namespace CYSAREX.Service.Processor.Book
                         var ext = Path.GetExtension(path);
                         var baseName = convertName;
 
-                        // Matches on the raw title, before '_' replacement. Titles that differ
-                        // only in invalid characters therefore get separate groups but end up with
-                        // the same file name.
-                        var booksWithSameName = BooksToExport.FindAll(p =>  p.Name == fileName);
+                        // Matches on the title after '_' replacement, so titles that differ only
+                        // in invalid characters fall into the same group.
+                        var booksWithSameName = BooksToExport.FindAll(p =>  SanitizeFileName(p.Name) == baseName);
                         if (booksWithSameName.Count > 1)
                         {
                             // For example, three books titled "A" with extension ".txt" are
@@ -152,10 +160,11 @@ namespace CYSAREX.Service.Processor.Book
                             for (var j = booksWithSameName.Count; j > 0; j--)
                             {
                                 BooksProcessed++;
+                                var memberExt = Path.GetExtension(SanitizeFileName(booksWithSameName[j-1].Path));
                                 if (j == 1)
-                                    convertName = baseName + ext;
+                                    convertName = baseName + memberExt;
                                 else
-                                    convertName = baseName + "(" + (j-1) + ")" + ext;
+                                    convertName = baseName + "(" + (j-1) + ")" + memberExt;
                                 // Names are added in the order the books are processed, so
                                 // BookNames[BooksProcessed-1] gives the file currently being
                                 // written.
@@ -173,7 +182,7 @@ namespace CYSAREX.Service.Processor.Book
                             }
                             // The whole group is exported in a single pass, so all its members are
                             // removed to keep them from being exported again.
-                            BooksToExport.RemoveAll(p => p.Name == fileName);
+                            BooksToExport.RemoveAll(p => SanitizeFileName(p.Name) == baseName);
                             // Lowers i by the group size minus one; the loop's own i-- then steps
                             // past the rest of the group.
                             i = i - booksWithSameName.Count + 1;
@@ -232,9 +241,9 @@ namespace CYSAREX.Service.Processor.Book
             if (OnProgressCancelled()) _bookManager.CancelOperation();
             if (Progressor != null)
             {
-                // Total is read from the list after same-titled groups have been removed from it,
-                // so it can be smaller than Current.
-                args.Total = BooksToExport.Count;
+                // Total is the number of books in the list before any same-titled group was
+                // removed from it.
+                args.Total = BooksTotal;
                 args.Current = BooksProcessed;
                 args.TotalSpace = (ulong) TotalSize;
                 args.TotalProcessed += (ulong) ProcessedSize;
