@@ -45,13 +45,15 @@ namespace CYSAREX.Service.Processor.Book
         private List<FileInfo> _localPathList { get; set; }
 
         /// <summary>
-        /// Unlike the other counters, TotalSize, ProcessedSize and BooksProcessed are not reset
-        /// here, so a second run keeps adding to the first run's values.
+        /// TotalSize is kept from Weight, while ProcessedSize and BooksProcessed are reset
+        /// here, so each run starts counting from zero.
         /// </summary>
         private void Initializer()
         {
             Progressor = null;
             Interrupted = false;
+            ProcessedSize = 0;
+            BooksProcessed = 0;
         }
 
         // Implements IProcessor
@@ -119,8 +121,15 @@ namespace CYSAREX.Service.Processor.Book
                         // imported.
                         var bookOperateHandler = new BookOperateMsgHandler(_eventAggregator, this);
                         bookOperateHandler.Subscribe();
-                        var retImport = _bookManager.ImportBook(strDeviceID, _localPathList[i].FullName);
-                        bookOperateHandler.Unsubscribe();
+                        int retImport;
+                        try
+                        {
+                            retImport = _bookManager.ImportBook(strDeviceID, _localPathList[i].FullName);
+                        }
+                        finally
+                        {
+                            bookOperateHandler.Unsubscribe();
+                        }
 
                         // A failed file is reported by name and the loop moves on to the next
                         // file. The overall return value stays 0.
