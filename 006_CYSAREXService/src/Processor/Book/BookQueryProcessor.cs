@@ -70,7 +70,8 @@ namespace CYSAREX.Service.Processor.Book
 
         /// <summary>
         /// Returns 0 on success; -1 to -4 mark a missing book manager, device service, active
-        /// device or device ID, in that order. Any other value comes from GetBookInfo.
+        /// device or device ID, in that order; -5 marks an exception from GetBookInfo. Any other
+        /// value comes from GetBookInfo.
         /// </summary>
         public int Process(IProgressor progressor)
         {
@@ -111,12 +112,13 @@ namespace CYSAREX.Service.Processor.Book
                     bookQueryMsgHandler.Subscribe();
                     try
                     {
-                        // If GetBookInfo throws, ret keeps its value of 0, so the failure is only
-                        // logged and is not reported through OnProgressFailured.
+                        // If GetBookInfo throws, ret is set to -5, so the failure is logged and
+                        // reported through OnProgressFailured.
                         ret = _bookManager.GetBookInfo(strDeviceID);
                     }
                     catch (Exception)
                     {
+                        ret = -5;
                         _ApplicationContext.WriteLog(
                             string.Format("BookQueryProcessor.Process Failed! (GetBookInfo Failed)"));
                     }
