@@ -298,8 +298,11 @@ namespace CYSAREX.Service.Processor.Bookmark
 
                     objCell = objRow.CreateCell(iCellCount++);
                     objCell.CellStyle = objRow.RowStyle;
-                    // Only five cells are filled per row, so the fifth column, headed Position,
-                    // receives IsFolder and the sixth stays empty.
+                    // Six cells are filled per row, matching the six header columns.
+                    objCell.SetCellValue(objBookmark.Position);
+
+                    objCell = objRow.CreateCell(iCellCount++);
+                    objCell.CellStyle = objRow.RowStyle;
                     objCell.SetCellValue(objBookmark.IsFolder);
                 }
                 #endregion
