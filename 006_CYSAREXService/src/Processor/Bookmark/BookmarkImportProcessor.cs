@@ -66,7 +66,7 @@ namespace CYSAREX.Service.Processor.Bookmark
             try
             {
                 // -1 null list, -2 empty list, -3 no bookmark manager, -4 no device service, -5 no
-                // active device, -6 no device id; any other code comes from FuncProcess.
+                // active device, -6 no device id, -7 exception; any other code comes from FuncProcess.
                 if (this.Bookmarks == null)
                 {
                     iReturn = -1;
@@ -100,8 +100,7 @@ namespace CYSAREX.Service.Processor.Bookmark
                         else
                         {
                             // When FuncProcess is null, iResult has no value and .Value throws.
-                            // That exception is caught below with iReturn still 0, so no failure
-                            // is reported.
+                            // That exception is caught below and reported as a failure.
                             int? iResult = this.FuncProcess?.Invoke(strDeviceId, this.Bookmarks, this);
                             iReturn = iResult.Value;
                             if (iReturn == 0)
@@ -114,9 +113,9 @@ namespace CYSAREX.Service.Processor.Bookmark
             }
             catch (Exception ex)
             {
-                // Exceptions go to log4net and not to WriteLog; iReturn keeps the value it had
-                // when the exception was thrown.
+                // Exceptions go to log4net and not to WriteLog; iReturn is set to -7.
                 log4net.LogManager.GetLogger("BookmarkImportProcessor").Error(string.Format("BookmarkImportProcessor Bookmark Import exception:{0}", ex));
+                iReturn = -7;
             }
             
 
