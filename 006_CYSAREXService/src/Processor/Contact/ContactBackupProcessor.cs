@@ -261,7 +261,7 @@ namespace CYSAREX.Service.Processor.Contact
             catch (Exception e)
             {
                 // Failed.
-                iErrorCode = -7;
+                iErrorCode = -8;
                 objApplicationContext.WriteLog("Device Contact Backup Processor : Serialize Failed. {0}", e.Message);
             }
 
