@@ -119,7 +119,8 @@ namespace CYSAREX.Service.Processor.Contact
         /// <summary>
         /// Reports started, then either succeeded or failed, and always completed, in that order.
         /// Error codes: -1 null list, -2 empty list, -3 no contact manager, -4 no device service,
-        /// -5 no active device, -6 no device ID. Other non-zero values come from FuncProcess.
+        /// -5 no active device, -6 no device ID, -7 an exception during the import. Other non-zero
+        /// values come from FuncProcess.
         /// </summary>
         public int Process(IProgressor progressor)
         {
@@ -188,6 +189,7 @@ namespace CYSAREX.Service.Processor.Contact
             {
                 LogManager.GetLogger("ContactImportProcessor")
                     .Error(string.Format("ContactImportProcessor Contact Import exception:{0}", ex));
+                nRet = -7;
             }
 
             // Every early exit jumps here, so failure and completion are reported on every path.
@@ -481,6 +483,14 @@ namespace CYSAREX.Service.Processor.Contact
                                 }
                                 else if (curLine.StartsWith("PHOTO:") || curLine.StartsWith("PHOTO;"))
                                 {
+                                    // Folded continuation lines start with a space or tab and are
+                                    // joined to the value.
+                                    var nextLine = sr.ReadLine();
+                                    while (nextLine != null && (nextLine.StartsWith(" ") || nextLine.StartsWith("\t")))
+                                    {
+                                        curLine += nextLine.Trim();
+                                        nextLine = sr.ReadLine();
+                                    }
                                     var nCount = curLine.IndexOf(':');
                                     if (nCount >= 0 && nCount <= curLine.Length - 2)
                                     {
@@ -494,6 +504,12 @@ namespace CYSAREX.Service.Processor.Contact
                                         {
                                             //Do nothing.
                                         }
+                                    }
+                                    // The first line after the photo is replayed on the next pass.
+                                    if (!string.IsNullOrEmpty(nextLine))
+                                    {
+                                        curLine = nextLine;
+                                        bNextReadEnabled = false;
                                     }
                                 }
                                 else if (curLine.ToUpper().StartsWith("TEL:") || curLine.ToUpper().StartsWith("TEL;"))
