@@ -143,13 +143,17 @@ namespace CYSAREX.Service.Processor.Contact
                             // query runs.
                             objContactQueryMsgHandler.Subscribe();
 
-                            // Query Group & Contact
-                            iErrorCode = objContactManager.QueryContactAndGroup(strDeviceID, ref lstGroup, ref lstContact);
-                            
-                            // Unsubscribe is not in a finally block, so an exception thrown by
-                            // QueryContactAndGroup leaves the handler subscribed and also skips
-                            // OnCompleted.
-                            objContactQueryMsgHandler.Unsubscribe();
+                            try
+                            {
+                                // Query Group & Contact
+                                iErrorCode = objContactManager.QueryContactAndGroup(strDeviceID, ref lstGroup, ref lstContact);
+                            }
+                            finally
+                            {
+                                // Also runs if QueryContactAndGroup throws, so the handler does
+                                // not stay subscribed; OnCompleted is still skipped then.
+                                objContactQueryMsgHandler.Unsubscribe();
+                            }
 
                             // Cancellation is checked only after the query returns. A stop during
                             // the query still waits for it to finish and then discards the result

@@ -128,17 +128,22 @@ namespace CYSAREX.Service.Processor.Contact
                         List<GroupInfoWrapper> lstGroup = null;
                         List<ContactInfoWrapper> lstContact = null;
 
-                        // As in the backup processor, Unsubscribe and the setting of the finished
-                        // flag are skipped if the query throws, and the ticker then runs its full
-                        // 50 ticks.
+                        // Unsubscribe and the setting of the finished flag also run if the query
+                        // throws, so the ticker stops early.
                         objContactQueryMsgHandler.Subscribe();
 
-                        // Get contact.
-                        iErrorCode = objContactManager.QueryContactAndGroup(strDeviceID, 
-                                                                            ref lstGroup, 
-                                                                            ref lstContact);
-
-                        objContactQueryMsgHandler.Unsubscribe();
+                        try
+                        {
+                            // Get contact.
+                            iErrorCode = objContactManager.QueryContactAndGroup(strDeviceID, 
+                                                                                ref lstGroup, 
+                                                                                ref lstContact);
+                        }
+                        finally
+                        {
+                            objContactQueryMsgHandler.Unsubscribe();
+                            bIsFinished = true;
+                        }
 
                         // Results are stored only on a zero code. Stop is never checked here, so a
                         // stopped query that succeeds still reports success.
