@@ -58,11 +58,16 @@ namespace CYSAREX.Service.Processor.DecreaseSqlite
             DecreaseSqliteMsgHandler msgHandler = new DecreaseSqliteMsgHandler(_eventAggregator, this);
             msgHandler.Subscribe();
 
-            var result = _photoManager.DecreaseGetSqlite(devUdId, folderPath, _decreasedDbType);
+            try
+            {
+                var result = _photoManager.DecreaseGetSqlite(devUdId, folderPath, _decreasedDbType);
 
-            msgHandler.Unsubscribe();
-
-            return (int)result;
+                return (int)result;
+            }
+            finally
+            {
+                msgHandler.Unsubscribe();
+            }
         }
 
 

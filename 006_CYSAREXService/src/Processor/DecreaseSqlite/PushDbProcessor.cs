@@ -63,12 +63,17 @@ namespace CYSAREX.Service.Processor.DecreaseSqlite
             DecreaseSqliteMsgHandler msgHandler = new DecreaseSqliteMsgHandler(_eventAggregator, this);
             msgHandler.Subscribe();
 
-            var result = _photoManager.DecreasePutSqlite(devUdId, dbFilePath, dbShmFilePath, dbWalFilePath
-                , 1, _decreasedDbType);
+            try
+            {
+                var result = _photoManager.DecreasePutSqlite(devUdId, dbFilePath, dbShmFilePath, dbWalFilePath
+                    , 1, _decreasedDbType);
 
-            msgHandler.Unsubscribe();
-
-            return (int)result;
+                return (int)result;
+            }
+            finally
+            {
+                msgHandler.Unsubscribe();
+            }
         }
 
 
