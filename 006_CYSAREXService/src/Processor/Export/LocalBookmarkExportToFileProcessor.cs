@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Text;
 using System.Collections.Generic;
 using CYSAREX.Service.Core;
@@ -91,7 +92,7 @@ namespace CYSAREX.Service.Processor.Export
             {
                 iRet = -3;
             }
-            else if (File.Exists(this.ExportPath) == false)
+            else if (File.Exists(this.ExportPath) == false && CanCreateFile(this.ExportPath) == false)
             {
                 objApplicationContext.WriteLog("Local Bookmark Export Processor : File is Incorrect.");
                 iRet = -4;
@@ -114,6 +115,18 @@ namespace CYSAREX.Service.Processor.Export
         public void Stop()
         {
             this.Interrupted = true;
+        }
+
+        private static bool CanCreateFile(string path)
+        {
+            try
+            {
+                return Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(path)));
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         public void OnProgressStarted(object obj)
@@ -230,7 +243,7 @@ namespace CYSAREX.Service.Processor.Export
 
                 if (!string.IsNullOrEmpty(bookmarkWrapper.Url) && !string.IsNullOrEmpty(bookmarkWrapper.Name))
                 {
-                    string strBookmark = string.Format("        <DT><A HREF=\"{0}\">{1}</A>\r\n", bookmarkWrapper.Url, bookmarkWrapper.Name);
+                    string strBookmark = string.Format("        <DT><A HREF=\"{0}\">{1}</A>\r\n", WebUtility.HtmlEncode(bookmarkWrapper.Url), WebUtility.HtmlEncode(bookmarkWrapper.Name));
                     sbBookmarks.Append(strBookmark);
                 }
             }
