@@ -350,8 +350,9 @@ namespace CYSAREX.Service.Processor.Export
                 style.IsHidden = false;
                 foreach (NoteInfoWrapper note in notes)
                 {
-                    // Only the local Stop flag is checked here; cancelling through the progressor
-                    // does not stop the sheet.
+                    // Both the local Stop flag and cancelling through the progressor stop the
+                    // sheet.
+                    Interrupted = OnProgressCancelled();
                     if (Interrupted)
                     {
                         break;
@@ -359,18 +360,19 @@ namespace CYSAREX.Service.Processor.Export
 
                     if (note.Contents != null && note.Contents.Count > 0)
                     {
-                        // These per-note values are reported as space, so TotalProcessed restarts
-                        // for every note while TotalSpace covers all notes.
+                        // TotalProcessed is the share of TotalSpace matching the content items
+                        // handled so far across all notes.
                         ulong allSpaces = Weight();
                         ulong processedSpaces = 0;
                         foreach (NoteContentInfo content in note.Contents)
                         {
+                            Interrupted = OnProgressCancelled();
                             if (Interrupted)
                             {
                                 break;
                             }
                             iCurrCount++;
-                            processedSpaces += 1024;
+                            processedSpaces = allSpaces * (ulong)iCurrCount / (ulong)iAllCount;
 
                             CYSAREX.Service.Core.ProgressMsgArgs args = new CYSAREX.Service.Core.ProgressMsgArgs();
                             args.Total = iAllCount;
