@@ -223,9 +223,9 @@ namespace CYSAREX.Service.Processor.Export
             UInt64 ulTotalSpaceProcessed = 0;
             foreach (BookmarkInfoWrapper bookmarkWrapper in bookmarks)
             {
-                if (this.Interrupted == true)
+                if (OnProgressCancelled())
                 {
-                    break;
+                    return -6;
                 }
 
                 iCurrent++;

@@ -254,10 +254,12 @@ namespace CYSAREX.Service.Processor.Export
 
             UInt64 total = Weight();
             UInt64 currentProcessed = 0;
+            bool bCancelled = false;
             foreach (SafariHistoryExportInfo item in safariHistorys)
             {
-                if (Interrupted)
+                if (OnProgressCancelled())
                 {
+                    bCancelled = true;
                     break;
                 }
                 ++iCount;
@@ -278,6 +280,11 @@ namespace CYSAREX.Service.Processor.Export
                     string strLile = string.Format("        <DT><A HREF=\"{0}\">{1}</A>\r\n", WebUtility.HtmlEncode(item.Url), WebUtility.HtmlEncode(item.Title));
                     safariHistoryListEncoded.Append(strLile);
                 }
+            }
+
+            if (bCancelled)
+            {
+                return -6;
             }
 
             safariHistoryListEncoded.Append("    </DL><p>\r\n");
