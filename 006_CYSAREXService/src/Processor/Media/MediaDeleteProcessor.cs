@@ -227,7 +227,7 @@ namespace CYSAREX.Service.Processor.Media
                 OnProgressFailured(iResult, TypeOfProcessor);
             }
 
-            OnProgressCompleted(TypeOfProcessor);
+            OnCompleted();
             objApplicationContext.WriteLog("MediaDeleteProcessor : Delete {0} Ended.", Enum.GetName(typeof(ProcessorType), TypeOfProcessor));
             return iResult;
         }
