@@ -136,9 +136,11 @@ namespace CYSAREX.Service.Processor.Media
             for (int i = 0; i < Medias.Length; i++)
             {
                 FileInfo objFileInfo = null;
+                long lLength = 0;
                 try
                 {
                     objFileInfo = new FileInfo(Medias[i]);
+                    lLength = objFileInfo.Length;
                 }
                 catch
                 {
@@ -146,7 +148,7 @@ namespace CYSAREX.Service.Processor.Media
                 }
                 if (objFileInfo != null)
                 {
-                    Spaces[i] = (ulong)(objFileInfo.Length);
+                    Spaces[i] = (ulong)(lLength);
                 }
                 else
                 {
