@@ -264,10 +264,15 @@ namespace CYSAREX.Service.Processor.Photo
             AlbumOperatorMsgHandler msgHandler = new AlbumOperatorMsgHandler(_EventAggregator, this);
             msgHandler.Subscribe();
 
-            iResult = AlbumOperatorExecute();
-
-            // Not reached if AlbumOperatorExecute throws, which leaves the handler subscribed.
-            msgHandler.Unsubscribe();
+            try
+            {
+                iResult = AlbumOperatorExecute();
+            }
+            finally
+            {
+                // Runs even if AlbumOperatorExecute throws, so the handler does not stay subscribed.
+                msgHandler.Unsubscribe();
+            }
             return iResult;
         }
 
