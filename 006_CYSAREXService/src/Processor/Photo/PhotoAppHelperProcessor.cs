@@ -50,6 +50,7 @@ namespace CYSAREX.Service.Processor.Photo
             Progressor              = null;
             Interrupted             = false;
             Installed               = false;
+            State                   = AppHelperState.None;
 
             TotalSpaceProcessed     = 0;
         }
@@ -79,7 +80,7 @@ namespace CYSAREX.Service.Processor.Photo
 
         /// <summary>
         /// Returns 1 if the app is not installed, 2 if it is opened (open result 0), and 3
-        /// otherwise. The negative codes are overwritten by the later checks rather than returned.
+        /// otherwise. The negative codes are returned as soon as a check fails.
         /// </summary>
         public int CheckAppHelper()
         {
@@ -87,23 +88,23 @@ namespace CYSAREX.Service.Processor.Photo
 
             if ( _PhotoManager == null )
             {
-                iRetVal = -3;
+                return -3;
             }
 
             if ( _DeviceService == null )
             {
-                iRetVal = -4;
+                return -4;
             }
 
             if ( _DeviceService.ActiveDevice == null )
             {
-                iRetVal = -5;
+                return -5;
             }
 
             var strDevice = _DeviceService.GetDeviceID(_DeviceService.ActiveDevice);
             if(string.IsNullOrEmpty(strDevice) == true)
             {
-                iRetVal = -6;
+                return -6;
             }
 
             if(_PhotoManager.IsAppInstalled(strDevice) == false)
@@ -136,8 +137,8 @@ namespace CYSAREX.Service.Processor.Photo
             int iRetVal                     = 0;
 
             // Installed is cleared here, so an install request made before Process starts is
-            // dropped. State is not reset, so a repeat of the last state is not reported again on
-            // the next run.
+            // dropped. State is reset as well, so the current state is reported again on the next
+            // run.
             Initializer();
             this.Progressor                 = progressor;
 
