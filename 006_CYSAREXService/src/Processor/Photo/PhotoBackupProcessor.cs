@@ -222,8 +222,8 @@ namespace CYSAREX.Service.Processor.Photo
                     if (OnProgressCancelled())
                     {
                         _AppContext.WriteLog("PhotoBackupProcessor : Photot Backup Interrupted.");
-                        // iResult is still 0 here, so a cancel at this point is neither reported
-                        // as a failure nor as a success.
+                        // A cancel at this point is reported as a failure.
+                        iResult = -7;
                         break;
                     }
 
@@ -263,6 +263,7 @@ namespace CYSAREX.Service.Processor.Photo
                             if (OnProgressCancelled())
                             {
                                 _AppContext.WriteLog("PhotoBackupProcessor : Photot Backup Interrupted.");
+                                iResult = -7;
                                 break;
                             }
 
