@@ -77,19 +77,26 @@ namespace CYSAREX.Service.Processor.Photo
 
             OnProgressStarted(TypeOfProcessor);
 
-            // These early returns skip the Failured and Completed notices even though Started has
+            // These early returns still send the Failured and Completed notices, since Started has
             // been sent.
             if (_HeicConverter == null)
             {
+                OnProgressFailured(-1, TypeOfProcessor);
+                OnProgressCompleted(TypeOfProcessor);
                 return -1;
             }
             if (_MediaConverter == null)
             {
+                OnProgressFailured(-2, TypeOfProcessor);
+                OnProgressCompleted(TypeOfProcessor);
                 return -2;
             }
 
             for (int i = 0; i < PhotoPaths.Count; i++)
             {
+                if (OnProgressCancelled())
+                    break;
+
                 ProgressMsgArgs args = new ProgressMsgArgs();
                 args.Total = PhotoPaths.Count;
                 args.Current = (i + 1);
