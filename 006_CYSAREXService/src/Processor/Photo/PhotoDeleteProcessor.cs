@@ -147,8 +147,8 @@ namespace CYSAREX.Service.Processor.Photo
                     List<string> ids = new List<string>();
 
                     string album = string.Empty;
-                    // Reuses an album UUID already picked for the same folded type, so groups that
-                    // fold together share one key and their IDs are merged.
+                    // Reuses an album UUID already picked for the same folded type, so Burst or
+                    // IMBTGroup groups that fold together share one key and their IDs are merged.
                     foreach (var obj in dict.Keys)
                     {
                         if (obj.Key == albumType)
@@ -160,6 +160,19 @@ namespace CYSAREX.Service.Processor.Photo
 
                     foreach (var item in group)
                     {
+                        // User-album photos are keyed by their own album UUID.
+                        if (albumType == PhotoAlbumType.UserAlbum)
+                        {
+                            var userAlbum = item.Albums.Find(x => x.AlbumType == albumType);
+                            KeyValuePair<PhotoAlbumType, string> userKey = new KeyValuePair<PhotoAlbumType, string>(albumType, userAlbum != null ? userAlbum.AlbumUUID : string.Empty);
+                            if (!dict.ContainsKey(userKey))
+                            {
+                                dict.Add(userKey, new List<string>());
+                            }
+                            dict[userKey].Add(item.PhotoID.ToString());
+                            continue;
+                        }
+
                         ids.Add(item.PhotoID.ToString());
 
                         // The first album of the photo with a matching type gives the UUID; if
@@ -175,11 +188,11 @@ namespace CYSAREX.Service.Processor.Photo
                     }
 
                     KeyValuePair<PhotoAlbumType, string> key = new KeyValuePair<PhotoAlbumType, string>(albumType, album);
-                    if (!dict.ContainsKey(key))
+                    if (ids.Count > 0 && !dict.ContainsKey(key))
                     {
                         dict.Add(key, ids);
                     }
-                    else
+                    else if (ids.Count > 0)
                     {
                         List<string> exitIds;
                         dict.TryGetValue(key, out exitIds);
@@ -189,6 +202,9 @@ namespace CYSAREX.Service.Processor.Photo
 
                 foreach (var pair in dict)
                 {
+                    if (Interrupted)
+                        break;
+
                     PhotoDeleteMsgHandler photoDeleteHandler = new PhotoDeleteMsgHandler(_EventAggregator, this);
                     photoDeleteHandler.Subscribe();
                     // The album type is sent as its integer value with the album UUID, so each
