@@ -252,7 +252,10 @@ namespace CYSAREX.Service.Processor.Photo
                         int index = Photos[i].Path.LastIndexOf(".");
                         string filePath = Photos[i].Path.Substring(0, index);
                         string LiveVideoPath = string.Format("{0}.{1}", filePath, "MOV");
-                        fileListDest.Add(Path.Combine(strDir, Path.GetFileName(LiveVideoPath)));
+                        string liveDest = Path.Combine(strDir, Path.GetFileName(LiveVideoPath));
+                        for (int m = 1; m <= 100 && fileListDest.Contains(liveDest); m++)
+                            liveDest = Path.Combine(strDir, String.Format("{0}({1}).MOV", Path.GetFileNameWithoutExtension(LiveVideoPath), m));
+                        fileListDest.Add(liveDest);
                         fileListSrc.Add(LiveVideoPath);
                     }
                 }
@@ -291,7 +294,8 @@ namespace CYSAREX.Service.Processor.Photo
             if (iResult != 0)
             {
                 objAppContext.WriteLog("PhotoExportProcessor : Photo Export Failed. Error Code : {0:D}", iResult);
-                OnProgressFailured(iResult, this.TypeOfProcessor);
+                if (this.Progressor != null)
+                    this.Progressor.OnProgressFailured(iResult, this.TypeOfProcessor);
             }
             OnCompleted();
             objAppContext.WriteLog("PhotoExportProcessor : Photo Export Ended.");
@@ -351,8 +355,9 @@ namespace CYSAREX.Service.Processor.Photo
                 // 1 = 2 maps to the second photo.
                 if(LiveVideoNeeded && LivePhotos.Contains(args.Current-1))
                     LiveProcessed ++;
+                else
+                    SpaceProcessed += Photos[Current].ImageSize;
                 args.Current = args.Current - LiveProcessed;
-                SpaceProcessed += Photos[Current].ImageSize;
                 Current = args.Current - 1;
             }
             else
