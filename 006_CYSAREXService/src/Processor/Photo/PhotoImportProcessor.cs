@@ -92,8 +92,8 @@ namespace CYSAREX.Service.Processor.Photo
                 }
 
                 // A file that cannot be opened as FileInfo is weighted as 50 MB. A missing file
-                // still throws on Length, and that exception is not caught.
-                Spaces[i] = (ulong)(file == null ? 50 * 1024 * 1024 : file.Length);
+                // is weighted the same way.
+                Spaces[i] = (ulong)(file == null || !file.Exists ? 50 * 1024 * 1024 : file.Length);
                 nSpace += Spaces[i];
             }
 
@@ -229,12 +229,12 @@ namespace CYSAREX.Service.Processor.Photo
                 return;
             }
 
-            // Progress moving forward adds the finished file's size, keeping SpaceProcessed as the
+            // Progress moving forward adds the finished files' sizes, keeping SpaceProcessed as the
             // bytes of all files before the current one.
-            if (args.Current - 1 > CurrentIndex)
+            while (args.Current - 1 > CurrentIndex)
             {
                 SpaceProcessed += Spaces[CurrentIndex];
-                CurrentIndex = args.Current - 1;
+                CurrentIndex++;
             }
 
             // The device's byte fraction for the current file is applied to the file's local size,
