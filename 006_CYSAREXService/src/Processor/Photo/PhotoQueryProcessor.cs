@@ -255,10 +255,6 @@ namespace CYSAREX.Service.Processor.Photo
 
             if (iResult != 0)
                 goto PROC_END;
-
-            // Success is reported before albums and photos are linked, so a listener that reads
-            // results right away may see albums with no photos yet.
-            OnProgressSucceed(TypeOfProcessor);
             
             // Links each photo to the album objects collected here: the album's Photos list gets
             // the photo, and the photo's album entry is replaced by the shared instance. Entries
@@ -288,6 +284,9 @@ namespace CYSAREX.Service.Processor.Photo
                 }
             }
                         
+            // Success is reported after albums and photos are linked.
+            OnProgressSucceed(TypeOfProcessor);
+
         // Every early exit comes here, so completion is always reported and counts are always
         // logged, even on failure or cancel.
         PROC_END:
@@ -377,8 +376,8 @@ namespace CYSAREX.Service.Processor.Photo
             switch (Step)
             {
                 case WorkStep.Refresh:
-                    if (dblProgress > REFRESH_WEIGHT)
-                        dblProgress = REFRESH_WEIGHT;
+                    if (dblProgress > REFRESH_WEIGHT - ValueProcessed)
+                        dblProgress = REFRESH_WEIGHT - ValueProcessed;
                     break;
                 case WorkStep.Album:
                     {
