@@ -37,7 +37,7 @@ namespace CYSAREX.Service.Processor.Restore
     }
 
     /// <summary>
-    /// Resets per-run state at the start of each Process call. CurrentStep and Messages are not
+    /// Resets per-run state at the start of each Process call. Messages is not
     /// reset here.
     /// </summary>
     private void Initializer()
@@ -46,6 +46,7 @@ namespace CYSAREX.Service.Processor.Restore
       this.Interrupted = false;
       this.backupProcessor = null;
       this.restoreProcessor = null;
+      this.CurrentStep = RestoreWhatsAppStep.Backup;
     }
 
     private CYSAREX.Service.Data.ProcessorType TypeOfProcessor { get; set; }
@@ -162,9 +163,12 @@ namespace CYSAREX.Service.Processor.Restore
                 // processor reports, not the path created above.
                 backupDir = this.backupProcessor.Folder;
 
-                if (this.Interrupted)
+                if (rt != 0 || this.Interrupted)
                 {
-                  rt = -16;
+                  if (rt == 0)
+                  {
+                    rt = -16;
+                  }
                 }
                 else
                 {
@@ -233,6 +237,12 @@ namespace CYSAREX.Service.Processor.Restore
                       if (this.Interrupted)
                       {
                         rt = -16;
+                        pRestoreService.RestoreProgressEvent_Start -=
+                            this.RestoreProgressStartEventHandle;
+                        pRestoreService.RestoreProgressEvent_Changed -=
+                            this.RestoreProgressChangedEventHandle;
+                        pRestoreService.RestoreProgressEvent_End -=
+                            this.RestoreProgressEndEventHandle;
                       }
                       else
                       {
@@ -364,7 +374,11 @@ namespace CYSAREX.Service.Processor.Restore
       // the temp and backup folders can be deleted.
       try
       {
-        objApplicationContext.GetAppDataRestore().CloseDBFiles();
+        var cleanupRestoreService = objApplicationContext.GetAppDataRestore();
+        if (cleanupRestoreService != null)
+        {
+          cleanupRestoreService.CloseDBFiles();
+        }
         if (Directory.Exists(backupDir))
         {
           Directory.Delete(backupDir, true);
@@ -376,6 +390,8 @@ namespace CYSAREX.Service.Processor.Restore
       }
       catch (System.Exception ex)
       {
+        this.objApplicationContext.WriteLog(
+          "AppDataRestoreProcessor : Cleanup Failed. {0}", ex.Message);
       }
 
 
@@ -617,8 +633,8 @@ namespace CYSAREX.Service.Processor.Restore
         return;
       }
       // Forwards the start only while CurrentStep is Backup. On a new instance that is the enum's
-      // default value. Initializer does not reset CurrentStep, so a later run starts with whatever
-      // step the previous run ended on.
+      // default value. Initializer resets CurrentStep to Backup, so every run starts from that
+      // step.
       if (this.CurrentStep == RestoreWhatsAppStep.Backup)
       {
         this.Progressor.OnProgressStarted(null);
