@@ -127,7 +127,6 @@ namespace CYSAREX.Service.Processor.Restore
             {
                 this._ApplicationContext.WriteLog("_AndroidBackupAndRestoreService.CheckWhatsAppActived return WhatsApp is not Avtived! ");
                 result = -7;
-                OnProgressFailured(result);
                 goto end;
             }
 
