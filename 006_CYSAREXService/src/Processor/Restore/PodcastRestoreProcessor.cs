@@ -149,10 +149,15 @@ namespace CYSAREX.Service.Processor.Restore
                         // Titled items are imported under a copy named after the title, so the
                         // device shows the episode name rather than the backup file name.
                         filepath = FileHelper.ChangeFileName(audioPodcasts[i].FilePath, audioPodcasts[i].Title);
-                        // An existing file with the target name is reused as it is and is not put
-                        // on the delete list, so a file this processor did not create is never
-                        // removed.
-                        if (!System.IO.File.Exists(filepath))
+                        // A copy already made for an earlier item is not reused; the item's own
+                        // file is imported instead. Any other existing file with the target name
+                        // is reused as it is and is not put on the delete list, so a file this
+                        // processor did not create is never removed.
+                        if (renamedPodcastList.Exists(p => string.Equals(p, filepath, StringComparison.OrdinalIgnoreCase)))
+                        {
+                            filepath = audioPodcasts[i].FilePath;
+                        }
+                        else if (!System.IO.File.Exists(filepath))
                         {
                             System.IO.File.Copy(audioPodcasts[i].FilePath, filepath, true);
                             renamedPodcastList.Add(filepath);
@@ -189,7 +194,11 @@ namespace CYSAREX.Service.Processor.Restore
                     if (!string.IsNullOrWhiteSpace(videoPodcasts[i].Title))
                     {
                         filepath = FileHelper.ChangeFileName(videoPodcasts[i].FilePath, videoPodcasts[i].Title);
-                        if (!System.IO.File.Exists(filepath))
+                        if (renamedPodcastList.Exists(p => string.Equals(p, filepath, StringComparison.OrdinalIgnoreCase)))
+                        {
+                            filepath = videoPodcasts[i].FilePath;
+                        }
+                        else if (!System.IO.File.Exists(filepath))
                         {
                             System.IO.File.Copy(videoPodcasts[i].FilePath, filepath, true);
                             renamedPodcastList.Add(filepath);
