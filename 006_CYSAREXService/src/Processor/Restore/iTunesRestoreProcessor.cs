@@ -134,9 +134,15 @@ namespace CYSAREX.Service.Processor.Restore
             // object as its IProgressor while the call blocks.
             var objMessageHandler = new RestoreMessageHandler(this.objEventAggregator, this);
             objMessageHandler.Subscribe();
-            iResult = this.objDeviceManager.DeviceRestore(handle, this.BackupPath, this.BackupFilePassword, this.RestoreTypeOptions);
-            // Not reached if DeviceRestore throws, so the handler would stay subscribed.
-            objMessageHandler.Unsubscribe();
+            try
+            {
+                iResult = this.objDeviceManager.DeviceRestore(handle, this.BackupPath, this.BackupFilePassword, this.RestoreTypeOptions);
+            }
+            finally
+            {
+                // Runs even if DeviceRestore throws, so the subscription is always removed.
+                objMessageHandler.Unsubscribe();
+            }
 
             // The success callback here is a no-op; a caller learns of success only from the zero
             // return and the absent failure callback.

@@ -141,9 +141,15 @@ namespace CYSAREX.Service.Processor.Restore
             // cancelling through this object.
             var objMessageHandler = new RestoreMessageHandler(this.objEventAggregator, this);
             objMessageHandler.Subscribe();
-            iResult = this.objDeviceManager.DeviceRestore(handle, this.BackupPath, this.BackupFilePassword, this.RestoreTypeOptions);
-            // Skipped if DeviceRestore throws, leaving the subscription in place.
-            objMessageHandler.Unsubscribe();
+            try
+            {
+                iResult = this.objDeviceManager.DeviceRestore(handle, this.BackupPath, this.BackupFilePassword, this.RestoreTypeOptions);
+            }
+            finally
+            {
+                // Runs even if DeviceRestore throws, so the subscription is always removed.
+                objMessageHandler.Unsubscribe();
+            }
 
             if (0 == iResult)
             {
