@@ -296,7 +296,7 @@ namespace CYSAREX.Service.Restore
                 ret = Progressor.OnProgressCancelled();
             }
 
-            return ret;
+            return ret || Interrupted;
         }
 
 

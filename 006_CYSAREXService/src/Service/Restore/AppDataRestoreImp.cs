@@ -109,8 +109,8 @@ namespace CYSAREX.Service.Service.Restore
 
         public void Stop()
         {
-            // Stop only sets the flag and forwards to the processors; the restore loop itself
-            // watches for cancellation through the progressor.
+            // Stop sets the flag, which OnProgressCancelled reports to the restore loop, and
+            // forwards to the processors.
             Interrupted = true;
             if (Processors != null && Processors.Count > 0)
             {
@@ -201,7 +201,7 @@ namespace CYSAREX.Service.Service.Restore
                 bCancelled = Progressor.OnProgressCancelled();
             }
 
-            return bCancelled;
+            return bCancelled || Interrupted;
         }
 
         #endregion
