@@ -36,9 +36,9 @@ namespace CYSAREX.Service.SQLite
         public static int GetMaxID(string FieldName, string TableName)
         {
             // On an empty table max() is NULL and GetSingle returns null, which gives 1. A SQLite
-            // error also makes GetSingle return null, which also gives 1. For example, a largest
+            // error is rethrown by this GetSingle overload. For example, a largest
             // value of 41 yields 42.
-            object obj = DbHelperSQLite.GetSingle("select max(" + FieldName + ")+1 from " + TableName);
+            object obj = DbHelperSQLite.GetSingle("select max(" + FieldName + ")+1 from " + TableName, new SQLiteParameter[0]);
             if (obj == null)
             {
                 return 1;
@@ -116,7 +116,7 @@ namespace CYSAREX.Service.SQLite
         /// <returns></returns>
         public static int ExecuteSql(string SQLString)
         {
-            // A SQLite error returns 0, the same value as a statement that changed no rows.
+            // A SQLite error is rethrown as a plain Exception carrying only the message.
             using (SQLiteConnection connection = new SQLiteConnection(connectionString))
             {
                 using (SQLiteCommand cmd = new SQLiteCommand(SQLString, connection))
@@ -128,9 +128,10 @@ namespace CYSAREX.Service.SQLite
                         connection.Close();
                         return rows;
                     }
-                    catch (SQLiteException)
+                    catch (SQLiteException ex)
                     {
                         connection.Close();
+                        throw new Exception(ex.Message);
                     }
                 }
             }
@@ -293,11 +294,13 @@ namespace CYSAREX.Service.SQLite
             {
                 // The connection is opened here and is still open when the reader is returned.
                 connection.Open();
-                SQLiteDataReader myReader = cmd.ExecuteReader();
+                SQLiteDataReader myReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                 return myReader;
             }
             catch (SQLiteException ex)
             {
+                cmd.Dispose();
+                connection.Close();
                 throw new Exception(ex.Message);
             }
         }
@@ -442,12 +445,14 @@ namespace CYSAREX.Service.SQLite
             try
             {
                 PrepareCommand(cmd, connection, null, SQLString, cmdParms);
-                SQLiteDataReader myReader = cmd.ExecuteReader();
+                SQLiteDataReader myReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                 cmd.Parameters.Clear();
                 return myReader;
             }
             catch (SQLiteException e)
             {
+                cmd.Dispose();
+                connection.Close();
                 throw new Exception(e.Message);
             }
         }
