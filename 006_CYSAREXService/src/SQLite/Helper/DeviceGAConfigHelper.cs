@@ -84,7 +84,7 @@ namespace CYSAREX.Service.SQLite.Helper {
 					objCommand.CommandText = sql;
 					objCommand.Parameters.AddWithValue("@type", type ?? string.Empty);
 					objCommand.Connection = objConnection;
-					objCommand.ExecuteNonQuery();
+					nRet = objCommand.ExecuteNonQuery();
 				}
 			}
 			catch (Exception) {
