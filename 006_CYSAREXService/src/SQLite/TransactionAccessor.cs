@@ -289,13 +289,14 @@ namespace CYSAREX.Service.SQLite
                 return;
             }
 
-            // Errors are swallowed, so the caller gets no sign that the transaction did not start.
+            // Errors are passed on to the caller, so a transaction that did not start is reported.
             try
             {
                 objTransactionHelper.BeginTransaction();
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -306,13 +307,14 @@ namespace CYSAREX.Service.SQLite
                 return;
             }
 
-            // Errors are swallowed, so a failed commit is not reported to the caller.
+            // Errors are passed on to the caller, so a failed commit is reported.
             try
             {
                 objTransactionHelper.Commit();
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
