@@ -95,16 +95,19 @@ namespace CYSAREX.Service.Service.DecreaseDb
                 if (_pullProcessorQueue.IsEmpty || !_pullProcessorQueue.TryDequeue(out processor))
                     break;
 
-                // Reads the flag without its lock, unlike the clean and push loops.
-                if (_interrupted)
+                // Reads the flag and records the active processor under the same lock as StopPullDb.
+                lock (_interruptedSyncLock)
                 {
-                    // Keeps any error already collected and uses -1 only when nothing has failed
-                    // yet.
-                    iProcessResult = iProcessResult == 0 ? -1 : iProcessResult;
-                    break;
-                }
+                    if (_interrupted)
+                    {
+                        // Keeps any error already collected and uses -1 only when nothing has
+                        // failed yet.
+                        iProcessResult = iProcessResult == 0 ? -1 : iProcessResult;
+                        break;
+                    }
 
-                _activePullProcessor = processor;
+                    _activePullProcessor = processor;
+                }
                 // Results are OR-ed together, so the returned code is a bit mix of all processor
                 // results rather than a single code.
                 iProcessResult |= processor.Process(this);
@@ -143,13 +146,16 @@ namespace CYSAREX.Service.Service.DecreaseDb
                     break;
 
                 // The clean stage keeps going after a failure and returns the OR of all results.
-                if (GetInterrupted())
+                lock (_interruptedSyncLock)
                 {
-                    iProcessResult = iProcessResult == 0 ? -1 : iProcessResult;
-                    break;
-                }
+                    if (GetInterrupted())
+                    {
+                        iProcessResult = iProcessResult == 0 ? -1 : iProcessResult;
+                        break;
+                    }
 
-                _activeDecreaseProcessor = processor;
+                    _activeDecreaseProcessor = processor;
+                }
                 iProcessResult |= processor.Process(this);
                 _activeDecreaseProcessor = null;
             }
@@ -206,6 +212,8 @@ namespace CYSAREX.Service.Service.DecreaseDb
         {
             bool retFlag = false;
             DirectoryInfo dir = new DirectoryInfo(_sqlFolderPath);
+            if (!dir.Exists)
+                return false;
             // GetFiles throws if the folder is missing; it does not return null.
             FileInfo[] fileList = dir.GetFiles();
             if (fileList == null)
