@@ -207,16 +207,24 @@ namespace CYSAREX.Service.Service.Device
         /// </summary>
         private void DeviceHandleValidListen()
         {
-            // A second start while the loop is running does nothing; a task that is still queued
-            // but not running yet does not block this.
-            if (deviceHandleListenTask != null && deviceHandleListenTask.Status == TaskStatus.Running)
-            {
-                return;
-            }
-
+            bool wasInterrupted;
             lock (serviceInterruptedLock)
             {
+                wasInterrupted = serviceInterrupted;
                 serviceInterrupted = false;
+            }
+
+            // A second start while the loop task is running and not stopped does nothing. A loop
+            // still winding down after Stop is cancelled through its own token source instead,
+            // and a new loop is started.
+            if (deviceHandleListenTask != null && !deviceHandleListenTask.IsCompleted)
+            {
+                if (!wasInterrupted && deviceHandleListenTaskCTS != null && !deviceHandleListenTaskCTS.IsCancellationRequested)
+                {
+                    return;
+                }
+                deviceHandleListenTaskCTS?.Cancel();
+                deviceHandleListenTaskCTS = null;
             }
 
             if (deviceHandleListenTaskCTS == null)
@@ -224,7 +232,9 @@ namespace CYSAREX.Service.Service.Device
                 deviceHandleListenTaskCTS = new CancellationTokenSource();
             }
 
-            deviceHandleListenTask = Task.Run(() =>
+            CancellationTokenSource listenCTS = deviceHandleListenTaskCTS;
+            Task listenTask = null;
+            listenTask = Task.Run(() =>
             {
                 try
                 {
@@ -233,7 +243,7 @@ namespace CYSAREX.Service.Service.Device
                     while (true)
                     {
                         // serviceInterrupted is read here without its lock.
-                        if (serviceInterrupted || (deviceHandleListenTaskCTS != null && deviceHandleListenTaskCTS.IsCancellationRequested))
+                        if (serviceInterrupted || listenCTS.IsCancellationRequested)
                         {
                             break;
                         }
@@ -253,9 +263,13 @@ namespace CYSAREX.Service.Service.Device
                         #region 获取句柄次数
                         bool? bIsValid = null;
 
+                        string deviceId;
                         lock (curDeviceIdLock)
                         {
-                            if (!string.IsNullOrWhiteSpace(curDeviceId))
+                            deviceId = curDeviceId;
+                        }
+
+                            if (!string.IsNullOrWhiteSpace(deviceId))
                             {
                                 if (_DeviceManager == null)
                                 {
@@ -264,7 +278,7 @@ namespace CYSAREX.Service.Service.Device
 
                                 if (_DeviceManager != null)
                                 {
-                                    var deviceContext = _AppContext?.GetDeviceService()?.GetDevice(curDeviceId);
+                                    var deviceContext = _AppContext?.GetDeviceService()?.GetDevice(deviceId);
                                     if (CanQueryDevice(deviceContext))
                                     {
                                         // When this file exists in the working directory the
@@ -280,7 +294,7 @@ namespace CYSAREX.Service.Service.Device
                                                 Thread.Sleep(1000);
                                             }
 
-                                            if (serviceInterrupted || (deviceHandleListenTaskCTS != null && deviceHandleListenTaskCTS.IsCancellationRequested))
+                                            if (serviceInterrupted || listenCTS.IsCancellationRequested)
                                             {
                                                 break;
                                             }
@@ -291,7 +305,7 @@ namespace CYSAREX.Service.Service.Device
                                             }
                                             else
                                             {
-                                                bIsValid = _DeviceManager.IsDeviceHandleValid(curDeviceId);
+                                                bIsValid = _DeviceManager.IsDeviceHandleValid(deviceId);
                                             }
 
                                             // A true result ends the retries at once; only a false
@@ -309,37 +323,44 @@ namespace CYSAREX.Service.Service.Device
                                     }
                                 }
                             }
-                        }
 
                         // This stays null when no device is selected or the device cannot be
                         // queried, and then no event is raised for that pass.
                         if (bIsValid != null)
                         {
-                            // curDeviceId and the dictionary are read here outside
-                            // curDeviceIdLock, so another thread may have changed them since the
-                            // check.
-                            if (dicDeviceIdHandle.ContainsKey(curDeviceId))
+                            // The result is recorded under curDeviceIdLock only if the checked
+                            // device is still the one being listened to.
+                            DeviceHandleValidNotifyArgs objArgs = null;
+                            lock (curDeviceIdLock)
                             {
-                                if (dicDeviceIdHandle[curDeviceId] != bIsValid.Value)
+                                if (curDeviceId == deviceId)
                                 {
-                                    dicDeviceIdHandle[curDeviceId] = bIsValid.Value;
-                                    DeviceHandleValidNotifyArgs objArgs = new DeviceHandleValidNotifyArgs(curDeviceId, bIsValid.Value);
-                                    DeviceHandleValidListenServiceValidChangedEvent?.Invoke(this, objArgs);
+                                    if (dicDeviceIdHandle.ContainsKey(deviceId))
+                                    {
+                                        if (dicDeviceIdHandle[deviceId] != bIsValid.Value)
+                                        {
+                                            dicDeviceIdHandle[deviceId] = bIsValid.Value;
+                                            objArgs = new DeviceHandleValidNotifyArgs(deviceId, bIsValid.Value);
+                                        }
+                                    }
+                                    else
+                                    {
+                                        // On the first sighting of a device the event always reports true,
+                                        // even when the check found it invalid.
+                                        bIsValid = true;
+                                        dicDeviceIdHandle.Add(deviceId, bIsValid.Value);
+                                        objArgs = new DeviceHandleValidNotifyArgs(deviceId, bIsValid.Value);
+                                    }
                                 }
                             }
-                            else
+                            if (objArgs != null)
                             {
-                                // On the first sighting of a device the event always reports true,
-                                // even when the check found it invalid.
-                                bIsValid = true;
-                                dicDeviceIdHandle.Add(curDeviceId, bIsValid.Value);
-                                DeviceHandleValidNotifyArgs objArgs = new DeviceHandleValidNotifyArgs(curDeviceId, bIsValid.Value);
                                 DeviceHandleValidListenServiceValidChangedEvent?.Invoke(this, objArgs);
                             }
                         }
                         #endregion
 
-                        if (serviceInterrupted || (deviceHandleListenTaskCTS != null && deviceHandleListenTaskCTS.IsCancellationRequested))
+                        if (serviceInterrupted || listenCTS.IsCancellationRequested)
                         {
                             break;
                         }
@@ -357,13 +378,14 @@ namespace CYSAREX.Service.Service.Device
                     // exception, which is swallowed.
                     DeviceHandleValidListenServiceCompleteEvent?.Invoke(this, null);
                 }
-            }, deviceHandleListenTaskCTS.Token).ContinueWith(p =>
+            }, listenCTS.Token).ContinueWith(p =>
             {
-                // Clears both fields after the task ends so that the next start builds a new task
-                // and a new token source.
-                deviceHandleListenTask = null;
-                deviceHandleListenTaskCTS = null;
+                // Clears both fields after the task ends, if they still belong to this run, so
+                // that the next start builds a new task and a new token source.
+                Interlocked.CompareExchange(ref deviceHandleListenTask, null, listenTask);
+                Interlocked.CompareExchange(ref deviceHandleListenTaskCTS, null, listenCTS);
             });
+            deviceHandleListenTask = listenTask;
         }
 
         /// <summary>
