@@ -38,10 +38,10 @@ namespace CYSAREX.Service.Service.LiveScreen
                 return;
             }
 
-            // A null version (no property or no ProductVersion) passes this check, leaves
-            // _fileName unchanged and still goes on to the download.
+            // A null version (no property or no ProductVersion) is rejected like a version with
+            // fewer than two parts.
             var speVersion = curDevice.Property?.ProductVersion?.Split('.');
-            if (speVersion != null && speVersion.Count() < 2)
+            if (speVersion == null || speVersion.Count() < 2)
             {
                 OnDownloadFailed((int)ErrorCode.ProductVersion);
                 return;
@@ -215,6 +215,7 @@ namespace CYSAREX.Service.Service.LiveScreen
                 if (_appContext == null)
                 {
                     OnInstallFailed((int)ErrorCode.FileNotExist);
+                    OnInstallEnd();
                     return;
                 }
 
@@ -223,6 +224,7 @@ namespace CYSAREX.Service.Service.LiveScreen
                 if (string.IsNullOrEmpty(deviceId))
                 {
                     OnInstallFailed((int)ErrorCode.FileNotExist);
+                    OnInstallEnd();
                     return;
                 }
                 else
@@ -240,14 +242,16 @@ namespace CYSAREX.Service.Service.LiveScreen
                         OnInstallFailed(iRet);
                     }
                 }
-                // Not reached when an exception is thrown, so the temp file is kept and the
-                // observer gets no install end.
+                // Not reached when an exception is thrown; the catch below then reports the
+                // failure and ends the install.
                 OnInstallEnd();
             }
             catch (System.Exception ex)
             {
-                // Exceptions are only logged here; the observer is not told about them.
+                // Exceptions are logged here and reported to the observer as a failed install.
                 LoggerHelper.Info("DeveloperPluginService.StartInstall ex {0}", ex.Message.ToString());
+                OnInstallFailed((int)ErrorCode.FileNotExist);
+                OnInstallEnd();
             }
         }
     }
