@@ -176,9 +176,8 @@ namespace CYSAREX.Service.Service.Manager.App
         }
 
         /// <summary>
-        /// A kind counts as idle when its queue is empty. The OR with the busy-list check also
-        /// makes the result true when no job of any kind is running, even if this kind's queue
-        /// still holds work.
+        /// A kind counts as idle when its queue is empty. The AND with the busy-list check also
+        /// requires that no job of any kind is running.
         /// </summary>
         public bool IsIdle(ProcessorType processorType)
         {
@@ -208,7 +207,7 @@ namespace CYSAREX.Service.Service.Manager.App
 
             lock (busyProcessorListSyncLock)
             {
-                isIdle |= busyProcessorList?.Count > 0 ? false : true;
+                isIdle &= busyProcessorList?.Count > 0 ? false : true;
             }
 
             return isIdle;
