@@ -6,16 +6,22 @@ namespace CYSAREX.Service.Service.Manager
     {
         protected AppFileManageService() { }
         /// <summary>
-        /// Hides the base GetInstance but uses the same static field, so the first caller of either
-        /// method decides which type every caller gets.
+        /// Hides the base GetInstance and keeps its own App instance, which it shares with the base
+        /// field when that field is still empty.
         /// </summary>
+        private static AppFileManageService appFMServInstance;
+
         public new static IDeviceFileManageService GetInstance()
         {
-            if (deviceFMServInstance == null)
+            if (appFMServInstance == null)
             {
-                deviceFMServInstance = new AppFileManageService();
+                appFMServInstance = deviceFMServInstance as AppFileManageService ?? new AppFileManageService();
+                if (deviceFMServInstance == null)
+                {
+                    deviceFMServInstance = appFMServInstance;
+                }
             }
-            return deviceFMServInstance;
+            return appFMServInstance;
         }
     }
 }

@@ -41,8 +41,8 @@ namespace CYSAREX.Service.Service.Manager
 
         #region private members
         /// <summary>
-        /// Shared with AppFileManageService: whichever GetInstance runs first fills this field, and
-        /// the other GetInstance then returns that same object.
+        /// Also filled by AppFileManageService.GetInstance when that runs first, so this GetInstance
+        /// then returns the App instance; AppFileManageService keeps an App instance of its own.
         /// </summary>
         protected static IDeviceFileManageService deviceFMServInstance;
         protected ApplicationContext _appContext = Common.Helper.IoC.Get<ApplicationContext>();
