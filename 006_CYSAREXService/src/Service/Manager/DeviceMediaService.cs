@@ -207,6 +207,7 @@ namespace CYSAREX.Service.Service.Manager
                         outFileDic.Add(localFilePath, files[i]);
                     }
                 }
+                isMultipleFile = false;
                 if (LoadDeviceMediaFileEndEvent != null)
                 {
                     LoadDeviceMediaFileEndEvent(this, null);
