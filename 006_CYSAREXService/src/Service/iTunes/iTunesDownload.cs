@@ -140,7 +140,7 @@ namespace CYSAREX.Service.Service.iTunes
         }
 
         /// <summary>
-        /// FileSavedCompletedEvent is not detached here.
+        /// Detaches all downloader events and disposes the download service.
         /// </summary>
         void IDisposable.Dispose()
         {
@@ -149,6 +149,12 @@ namespace CYSAREX.Service.Service.iTunes
             _downloadService.DownloadProgressEvent -= OnDownloadProgress;
             _downloadService.DownloadCompletedEvent -= OnDownloadCompleted;
             _downloadService.DownloadCancelledEvent -= OnDownloadCancelled;
+            _downloadService.FileSavedCompletedEvent -= OnFileSavedCompleted;
+            IDisposable disposableService = _downloadService as IDisposable;
+            if (disposableService != null)
+            {
+                disposableService.Dispose();
+            }
         }
     }
 }
