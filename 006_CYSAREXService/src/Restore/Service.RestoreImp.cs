@@ -104,7 +104,7 @@ namespace CYSAREX.Service.Restore
                         break;
                     }
 
-                    this.OptionProportion = ((double)objProcessor.Weight() / (double)uint64TotalSpace);
+                    this.OptionProportion = (uint64TotalSpace == 0) ? (1.0 / objProcessors.Count) : ((double)objProcessor.Weight() / (double)uint64TotalSpace);
                     this.ProcessorTypeOfCurrent = objProcessor.Type();
                     // Each processor gets its own Started and Completed, tagged with its Type(),
                     // inside the overall pair sent with null.
@@ -141,7 +141,7 @@ namespace CYSAREX.Service.Restore
                             break;
                         }
 
-                        this.OptionProportion = ((double)objProcessor.Weight() / (double)uint64TotalSpace);
+                        this.OptionProportion = (uint64TotalSpace == 0) ? (1.0 / objProcessors.Count) : ((double)objProcessor.Weight() / (double)uint64TotalSpace);
                         this.ProcessorTypeOfCurrent = objProcessor.Type();
                         this.OnStarted(objProcessor.Type());
                         // Unlike the first loop, an exception here is not caught and leaves

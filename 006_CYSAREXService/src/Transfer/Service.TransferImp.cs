@@ -109,14 +109,14 @@ namespace CYSAREX.Service.Transfer
                 {
                     // Cancellation is checked only between processors; a processor that has
                     // started runs to its end.
-                    if (OnProgressCancelled())
+                    if (Interrupted || OnProgressCancelled())
                     {
                         break;
                     }
 
-                    // If every weight is 0, this is 0/0 and gives NaN. Example: weights 30 and 70
+                    // If every weight is 0, each processor gets an equal share. Example: weights 30 and 70
                     // give proportions 0.3 and 0.7.
-                    this.Proportion = ((double)objProcessor.Weight() / (double)uint64TotalSpace);
+                    this.Proportion = (uint64TotalSpace == 0) ? (1.0 / objProcessors.Count) : ((double)objProcessor.Weight() / (double)uint64TotalSpace);
 
                     int errorCode = objProcessor.Process(this);
                     if (errorCode != 0)
