@@ -112,17 +112,23 @@ namespace CYSAREX.Service.Transfer
         }
 
         /// <summary>
-        /// Unlike the failure and cancel callbacks, this one does not check Progressor, so it
-        /// throws if no progressor was given to Query.
+        /// Like the failure and cancel callbacks, this one checks Progressor, so it does
+        /// nothing if no progressor was given to Query.
         /// </summary>
         public void OnProgressStarted(object obj)
         {
-            Progressor.OnProgressStarted(obj);
+            if (Progressor != null)
+            {
+                Progressor.OnProgressStarted(obj);
+            }
         }
 
         public void OnProgressCompleted(object obj)
         {
-            Progressor.OnProgressCompleted(obj);
+            if (Progressor != null)
+            {
+                Progressor.OnProgressCompleted(obj);
+            }
         }
 
         /// <summary>
@@ -159,11 +165,14 @@ namespace CYSAREX.Service.Transfer
         }
 
         /// <summary>
-        /// No null check on Progressor here either.
+        /// Checks Progressor here as well.
         /// </summary>
         public void OnProgressSucceed(object obj)
         {
-            Progressor.OnProgressSucceed(obj);
+            if (Progressor != null)
+            {
+                Progressor.OnProgressSucceed(obj);
+            }
         }
 
         public void OnProgressFailured(int iError, object obj)
