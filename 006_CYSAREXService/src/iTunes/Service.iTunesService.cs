@@ -26,8 +26,8 @@ namespace CYSAREX.Service.iTunes
         public iTunesInstallError InstallError { get; set; }
         public iTunesService(IiTunesInstallProcessor objProcessor)
         {
-            // Any exception here is swallowed, and then the fields stay null; later calls would
-            // throw a NullReferenceException.
+            // Any exception here is logged when possible and passed on to the caller, so no
+            // half-built service is returned.
             try
             {
                 objAppContext = IoC.Get<ApplicationContext>();
@@ -45,6 +45,11 @@ namespace CYSAREX.Service.iTunes
             }
             catch (Exception ex)
             {
+                if (objAppContext != null)
+                {
+                    objAppContext.WriteLog("iTunesService : constructor exception: {0}", ex.ToString());
+                }
+                throw;
             }
         }
 
