@@ -391,19 +391,21 @@ namespace UpdateCom.Helpers
             {
                 return;
             }
-            var reader = XmlReader.Create(stream);
+            var reader = XmlReader.Create(stream, new XmlReaderSettings { CloseInput = true });
             if (reader == null)
             {
+                stream.Dispose();
                 return;
             }
             if (Application.Current == null)
             {
+                reader.Dispose();
                 return;
             }
 
             try
             {
-                while (reader.Read())
+                while ((reader.NodeType == XmlNodeType.Element && reader.Name.Equals("item")) || reader.Read())
                 {
                     if (XmlNodeType.Element == reader.NodeType)
                     {
