@@ -39,6 +39,8 @@ namespace CYSAREX.ControlLibV2.Adorners
                 }
                 else
                 {
+                    if (_child != null)
+                        RemoveVisualChild(_child);
                     AddVisualChild(value);
                     _child = value;
                 }
