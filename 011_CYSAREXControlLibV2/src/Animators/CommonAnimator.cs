@@ -45,12 +45,15 @@ namespace CYSAREX.ControlLibV2.Animators
             }
             if ((bool)e.NewValue)
             {
-                // Already loaded: the storyboard plays once now and no handlers are hooked. Later
-                // reloads or visibility changes will not replay it.
+                // Already loaded: the storyboard plays now and the handlers are hooked so later
+                // reloads or visibility changes replay it.
                 if (sender.IsLoaded)
                 {
                     var storyboard1 = GetStoryboard(sender);
                     storyboard1?.Begin();
+                    sender.Loaded += Element_Loaded;
+                    sender.Unloaded += Element_Unloaded;
+                    sender.IsVisibleChanged += Element_IsVisibleChanged;
                 }
                 else
                 {
@@ -61,8 +64,8 @@ namespace CYSAREX.ControlLibV2.Animators
             }
             else
             {
-                // Removing handlers that were never added does nothing. This covers the case where
-                // IsOpen was set after loading.
+                // Removes the handlers added when IsOpen turned true, whether or not it was
+                // already loaded then.
                 sender.Loaded -= Element_Loaded;
                 sender.Unloaded -= Element_Unloaded;
                 sender.IsVisibleChanged -= Element_IsVisibleChanged;
