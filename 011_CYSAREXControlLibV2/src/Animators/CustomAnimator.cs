@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -53,19 +54,25 @@ namespace CYSAREX.ControlLibV2.Animators
                 // template is applied. An element that is already loaded is built straight away.
                 if (element.IsLoaded)
                 {
+                    element.ClearValue(StoryboardsPropertyKey);
                     GetLocationsStoryboard(element, GetLocations(element));
                     GetColorsStoryboard(element, GetBackgrounds(element), "Background.(SolidColorBrush.Color)");
                     GetColorsStoryboard(element, GetBorderBrushs(element), "BorderBrush.(SolidColorBrush.Color)");
                     GetColorsStoryboard(element, GetForegrounds(element), "Foreground.(SolidColorBrush.Color)");
                     GetOpacitysStoryboard(element, GetOpacitys(element));
                     GetSizesStoryboard(element, GetSizes(element));
+                    if (!element.IsEnabled)
+                        Element_IsEnabledChanged(element, new DependencyPropertyChangedEventArgs(UIElement.IsEnabledProperty, true, false));
                 }
                 else
                 {
                     // This path also applies the disabled look at load time, because
                     // IsEnabledChanged will not fire for an element that starts out disabled.
-                    element.Loaded += (sender, args) =>
+                    RoutedEventHandler onLoaded = null;
+                    onLoaded = (sender, args) =>
                     {
+                        element.Loaded -= onLoaded;
+                        element.ClearValue(StoryboardsPropertyKey);
                         GetLocationsStoryboard(element, GetLocations(element));
                         GetColorsStoryboard(element, GetBackgrounds(element), "Background.(SolidColorBrush.Color)");
                         GetColorsStoryboard(element, GetBorderBrushs(element), "BorderBrush.(SolidColorBrush.Color)");
@@ -98,6 +105,7 @@ namespace CYSAREX.ControlLibV2.Animators
                             }
                         }
                     };
+                    element.Loaded += onLoaded;
                 }
 
                 // Handlers are static methods and take the element from sender, so one set of
@@ -281,7 +289,7 @@ namespace CYSAREX.ControlLibV2.Animators
                     // Empty entries, such as one left by a trailing ';', are ignored rather than
                     // treated as a state.
                     if (string.IsNullOrEmpty(coor)) continue;
-                    points.Add(new Point(Convert.ToDouble(coor.Split(',').First()), Convert.ToDouble(coor.Split(',').Last())));
+                    points.Add(new Point(Convert.ToDouble(coor.Split(',').First(), CultureInfo.InvariantCulture), Convert.ToDouble(coor.Split(',').Last(), CultureInfo.InvariantCulture)));
                 }
 
                 // Only left and top come from the list. Right and bottom are forced to 0, and the
@@ -542,7 +550,7 @@ namespace CYSAREX.ControlLibV2.Animators
             {
                 FrameworkElement child = FindVisualChild(element, item.Split(':').First());
                 if (child == null) continue;
-                List<double> opacitys = item.Split(':').Last().Split(';').Where(x => !string.IsNullOrEmpty(x)).Select(x => Convert.ToDouble(x)).ToList();
+                List<double> opacitys = item.Split(':').Last().Split(';').Where(x => !string.IsNullOrEmpty(x)).Select(x => Convert.ToDouble(x, CultureInfo.InvariantCulture)).ToList();
                 // The starting opacity comes from state 0 and is written straight to the part.
                 child.Opacity = opacitys.First();
                 ConcurrentDictionary<StoryboardType, Storyboard> storyboards = GetStoryboards(element);
@@ -628,7 +636,7 @@ namespace CYSAREX.ControlLibV2.Animators
                 foreach (string s in sizes)
                 {
                     if (string.IsNullOrEmpty(s)) continue;
-                    points.Add(new Point(Convert.ToDouble(s.Split(',').First()), Convert.ToDouble(s.Split(',').Last())));
+                    points.Add(new Point(Convert.ToDouble(s.Split(',').First(), CultureInfo.InvariantCulture), Convert.ToDouble(s.Split(',').Last(), CultureInfo.InvariantCulture)));
                 }
 
                 // The part gets an explicit Width and Height from state 0, replacing any size from
