@@ -92,17 +92,19 @@ namespace CYSAREX.ControlLibV2.Animators
 
             if ((bool)e.NewValue == true)
             {
-                // If the element is already loaded, it starts now and no Loaded, Unloaded or
-                // IsVisibleChanged handlers are attached, so later hide or unload events do not
-                // pause it.
+                // If the element is already loaded, it starts now; Loaded, Unloaded and
+                // IsVisibleChanged handlers are attached either way, so later hide or unload
+                // events pause it.
                 if (element.IsLoaded)
                 {
                     StartAnimator(element);
+                    element.Loaded += Element_Loaded;
+                    element.Unloaded += Element_Unloaded;
+                    element.IsVisibleChanged += Element_IsVisibleChanged;
                 }
                 else
                 {
-                    // Handlers are attached only when IsOpen turns true before load; each such
-                    // change adds another subscription of the same handlers.
+                    // Each change of IsOpen to true adds one subscription of the same handlers.
                     element.Loaded += Element_Loaded;
                     element.Unloaded += Element_Unloaded;
                     element.IsVisibleChanged += Element_IsVisibleChanged;
@@ -110,8 +112,7 @@ namespace CYSAREX.ControlLibV2.Animators
             }
             else
             {
-                // Removing a handler that was never added does nothing, so this is harmless when
-                // the loaded branch was taken.
+                // Removes the subscription added when IsOpen turned true, in either branch.
                 element.Loaded -= Element_Loaded;
                 element.Unloaded -= Element_Unloaded;
                 element.IsVisibleChanged -= Element_IsVisibleChanged;
@@ -180,6 +181,8 @@ namespace CYSAREX.ControlLibV2.Animators
 
         private static void StartAnimator(FrameworkElement element)
         {
+            StopStoryboard(element);
+
             // A new transform on every start resets any offset left by a previous run.
             element.RenderTransform = new TranslateTransform();
 
@@ -211,8 +214,8 @@ namespace CYSAREX.ControlLibV2.Animators
 
             storyboard.Children.Add(animator);
             storyboard.Begin();
-            // Stored after Begin so StopStoryboard can find and stop this storyboard later. Unlike
-            // RevolveAnimator, no earlier storyboard is stopped first.
+            // Stored after Begin so StopStoryboard can find and stop this storyboard later. Any
+            // earlier storyboard is stopped first.
             element.SetValue(StoryboardPropertyKey, storyboard);
         }
     }
