@@ -114,15 +114,18 @@ namespace CYSAREX.ControlLibV2.Animators
 
             if ((bool)e.NewValue == true)
             {
-                // When already loaded it starts at once without subscribing, so later hide or
-                // unload events do not pause it.
+                // When already loaded it starts at once and subscribes, so later hide or
+                // unload events pause it.
                 if (element.IsLoaded)
                 {
                     StartAnimator(element);
+                    element.Loaded += Element_Loaded;
+                    element.Unloaded += Element_Unloaded;
+                    element.IsVisibleChanged += Element_IsVisibleChanged;
                 }
                 else
                 {
-                    // Subscribed only when IsOpen turns true before load; each such change adds
+                    // Subscribed whenever IsOpen turns true; each such change adds
                     // another set of the same handlers.
                     element.Loaded += Element_Loaded;
                     element.Unloaded += Element_Unloaded;
