@@ -526,14 +526,14 @@ namespace CYSAREX.ControlLibV2.Animators
                     exit.Storyboard.Children.Add(GetVectorAnimation(null, exitDuration, $"{setter.Property}", setter.TargetName, easingFunction));
                     break;
 
-                case PathGeometry pathGeometry:
+                case PathGeometry pathGeometry when setter.Property.PropertyType == typeof(Matrix):
                     // Path-based animations take no easing function, so the element's
                     // EasingFunction has no effect on these two cases.
                     enter.Storyboard.Children.Add(GetMatrixAnimationUsingPath(pathGeometry, enterDuration, $"{setter.Property}", setter.TargetName));
                     exit.Storyboard.Children.Add(GetMatrixAnimationUsingPath(null, exitDuration, $"{setter.Property}", setter.TargetName));
                     break;
 
-                case Geometry geometry:
+                case Geometry geometry when setter.Property.PropertyType == typeof(Matrix):
                     // Other geometry types are converted to a PathGeometry, because
                     // MatrixAnimationUsingPath only accepts that type.
                     enter.Storyboard.Children.Add(GetMatrixAnimationUsingPath(PathGeometry.CreateFromGeometry(geometry), enterDuration, $"{setter.Property}", setter.TargetName));
@@ -545,6 +545,14 @@ namespace CYSAREX.ControlLibV2.Animators
                     // or enums still switch instantly.
                     return false;
             }
+
+            // The property object is used directly so attached properties resolve as well as
+            // ordinary ones.
+            var propertyPath = setter.Value is SolidColorBrush
+                ? new PropertyPath("(0).(1)", setter.Property, SolidColorBrush.ColorProperty)
+                : new PropertyPath(setter.Property);
+            Storyboard.SetTargetProperty(enter.Storyboard.Children.Last(), propertyPath);
+            Storyboard.SetTargetProperty(exit.Storyboard.Children.Last(), propertyPath);
 
             return true;
         }
@@ -569,8 +577,8 @@ namespace CYSAREX.ControlLibV2.Animators
             {
                 Storyboard.SetTargetName(animation, targetName);
             }
-            // The path string is parsed as a property path, so an attached or qualified property
-            // name has to produce text that PropertyPath accepts.
+            // CreateAnimation replaces this path with one built from the setter's property, so
+            // attached properties resolve as well.
             Storyboard.SetTargetProperty(animation, new PropertyPath(targetProperty));
 
             return animation;
