@@ -77,6 +77,18 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
             dp.SetValue(MarginProperty, value);
         }
 
+        private static readonly DependencyProperty VisibleHandlerProperty =
+           DependencyProperty.RegisterAttached("VisibleHandler", typeof(DependencyPropertyChangedEventHandler), typeof(ContentAttribute), new PropertyMetadata(null));
+
+        private static void DetachVisibleHandler(FrameworkElement element)
+        {
+            if (element.GetValue(VisibleHandlerProperty) is DependencyPropertyChangedEventHandler handler)
+            {
+                element.IsVisibleChanged -= handler;
+                element.ClearValue(VisibleHandlerProperty);
+            }
+        }
+
         public static readonly DependencyProperty IsOpenProperty =
            DependencyProperty.RegisterAttached("IsOpen", typeof(bool), typeof(ContentAttribute), new PropertyMetadata(false, new PropertyChangedCallback(OnIsOpenChanged)));
 
@@ -116,21 +128,37 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                     }
                     else
                     {
-                        element.Loaded += (s, arg) =>
+                        RoutedEventHandler onLoaded = null;
+                        // Runs on every load while this overlay is open, so it comes back after a
+                        // reload; it detaches once the overlay is closed or replaced.
+                        onLoaded = (s, arg) =>
                         {
-                            var adl = AdornerLayer.GetAdornerLayer(element);
-                            adl?.Add(adorner);
+                            if (!GetIsOpen(element) || GetId(element) != adorner.Id)
+                            {
+                                element.Loaded -= onLoaded;
+                                return;
+                            }
+                            if (GetAdorner(element) == null)
+                            {
+                                var adl = AdornerLayer.GetAdornerLayer(element);
+                                adl?.Add(adorner);
+                            }
                         };
+                        element.Loaded += onLoaded;
                     }
 
                     // Keeps the overlay's visibility in step with the element's Visibility value.
-                    element.IsVisibleChanged += (s, arg) =>
+                    DetachVisibleHandler(element);
+                    DependencyPropertyChangedEventHandler onVisibleChanged = (s, arg) =>
                     {
                         adorner.SetVisible(element.Visibility);
                     };
+                    element.SetValue(VisibleHandlerProperty, onVisibleChanged);
+                    element.IsVisibleChanged += onVisibleChanged;
                 }
                 else
                 {
+                    DetachVisibleHandler(element);
                     var adorner = GetAdorner(element);
                     if (adorner == null)
                     {
