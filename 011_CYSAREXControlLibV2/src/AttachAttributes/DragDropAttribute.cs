@@ -99,7 +99,7 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
             // Later elements only join Elements, which the handler walks on every drop.
             if (_dropers.TryGetValue(hwnd, out var droper))
             {
-                droper.Elements.Add(element);
+                if (!droper.Elements.Contains(element)) droper.Elements.Add(element);
                 return;
             }
 
@@ -107,15 +107,20 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
             droper.HwndSource = System.Windows.Interop.HwndSource.FromHwnd(hwnd);
             droper.AddHook();
             droper.Elements.Add(element);
-            window.Closed += (sender, args) => { droper.RemoveHook(); };
+            window.Closed += (sender, args) => { droper.RemoveHook(); _dropers.TryRemove(hwnd, out _); };
+            var handler = DragDrop(window, droper);
             element.Unloaded += (sender, args) =>
             {
-                droper.DragDrop -= DragDrop(window, droper);
                 droper.Elements.Remove(element);
+                // Like RemoveDrag, the hook is released only when the last element leaves, and
+                // only while this droper is still the window's registered one.
+                if (droper.Elements.Any() || !_dropers.TryGetValue(hwnd, out var current) || current != droper) return;
+                droper.DragDrop -= handler;
+                droper.RemoveHook();
                 _dropers.TryRemove(hwnd, out _);
             };
             _dropers.TryAdd(hwnd, droper);
-            droper.DragDrop += DragDrop(window, droper);
+            droper.DragDrop += handler;
         }
 
         /// <summary>
