@@ -54,6 +54,7 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
             return (int)d.GetValue(ColumnsProperty);
         }
         public static readonly DependencyProperty GroupsProperty = DependencyProperty.RegisterAttached("Groups", typeof(object), typeof(GroupAttribute), new PropertyMetadata(null, OnGroupsChanged));
+        private static readonly DependencyProperty GroupsHandlerProperty = DependencyProperty.RegisterAttached("GroupsHandler", typeof(NotifyCollectionChangedEventHandler), typeof(GroupAttribute), new PropertyMetadata(null));
 
         public static void SetGroups(DependencyObject d, object value)
         {
@@ -164,7 +165,7 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
         {
             // Remove-then-add keeps a single SizeChanged subscription however often this runs.
             itemsControl.SizeChanged -= ItemsControl_SizeChanged;
-            itemsControl.SizeChanged += ItemsControl_SizeChanged;
+            if (GetOrientation(itemsControl) != Orientation.Vertical) { itemsControl.SizeChanged += ItemsControl_SizeChanged; }
             var collection = itemsControl.ItemsSource;
             var newitems = GetItems(itemsControl);
             if (newitems == null)
@@ -208,6 +209,12 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
             // The value must be IEnumerable or this cast throws. A null value still creates Items
             // but adds nothing to it.
             var newvalue = (IEnumerable)e.NewValue;
+            var oldHandler = (NotifyCollectionChangedEventHandler)d.GetValue(GroupsHandlerProperty);
+            if (e.OldValue != null && oldHandler != null)
+            {
+                e.OldValue.GetType().GetEvent("CollectionChanged")?.RemoveEventHandler(e.OldValue, oldHandler);
+                d.ClearValue(GroupsHandlerProperty);
+            }
             var items = GetItems(d);
             if (items == null) { items = new BindableCollection<object>(); SetItems(d, items); }
             if (newvalue == null) { return; }
@@ -235,6 +242,7 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                     }
                 };
                 collectionChangedEvent.AddEventHandler(e.NewValue, action);
+                d.SetValue(GroupsHandlerProperty, action);
             }
             else
             {
