@@ -147,11 +147,11 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                         element.Loaded += onLoaded;
                     }
 
-                    // Keeps the overlay's visibility in step with the element's Visibility value.
+                    // Keeps the overlay's visibility in step with whether the element is visible.
                     DetachVisibleHandler(element);
                     DependencyPropertyChangedEventHandler onVisibleChanged = (s, arg) =>
                     {
-                        adorner.SetVisible(element.Visibility);
+                        adorner.SetVisible(element.IsVisible ? Visibility.Visible : Visibility.Collapsed);
                     };
                     element.SetValue(VisibleHandlerProperty, onVisibleChanged);
                     element.IsVisibleChanged += onVisibleChanged;

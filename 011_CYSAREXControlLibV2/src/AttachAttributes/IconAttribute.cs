@@ -313,7 +313,8 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                 }
 
                 // An adorner is found only once it sits in the adorner layer, so a value set twice
-                // before Loaded creates a second adorner and a second set of handlers.
+                // before Loaded creates a second adorner and Loaded handler; only the adorner whose
+                // id the element holds is added.
                 var iconAdorner = GetAdorner(element);
                 if (iconAdorner == null)
                 {
@@ -328,11 +329,13 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                     else
                     {
                         // Loaded fires each time the element re-enters the tree; the flag makes
-                        // the add happen once, and the handler is never detached.
+                        // the add happen once, and the handler detaches itself on first run.
                         var isLoaded = false;
-                        element.Loaded += (s, arg) =>
+                        RoutedEventHandler onLoaded = null;
+                        onLoaded = (s, arg) =>
                         {
-                            if (isLoaded)
+                            element.Loaded -= onLoaded;
+                            if (isLoaded || GetMark(element) == null || GetMarkId(element) != iconAdorner.Id)
                             {
                                 return;
                             }
@@ -341,14 +344,13 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                             var layer = AdornerLayer.GetAdornerLayer(element);
                             layer?.Add(iconAdorner);
                         };
+                        element.Loaded += onLoaded;
                     }
 
                     // Keeps the badge's visibility in step with the element. The handler is
-                    // attached once per created adorner and is never removed.
-                    element.IsVisibleChanged += (s, arg) =>
-                    {
-                        iconAdorner.SetVisible(element.Visibility);
-                    };
+                    // attached at most once per element.
+                    element.IsVisibleChanged -= OnMarkElementIsVisibleChanged;
+                    element.IsVisibleChanged += OnMarkElementIsVisibleChanged;
 
                     return;
                 }
@@ -358,6 +360,12 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                 // reach an existing adorner.
                 iconAdorner.SetIcon((ImageSource)e.NewValue);
             }
+        }
+
+        private static void OnMarkElementIsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
+        {
+            var element = (FrameworkElement)sender;
+            GetAdorner(element)?.SetVisible(element.IsVisible ? Visibility.Visible : Visibility.Collapsed);
         }
 
         /// <summary>
