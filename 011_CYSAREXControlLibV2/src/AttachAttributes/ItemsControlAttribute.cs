@@ -295,9 +295,8 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                             itemsControl.PreviewKeyDown -= ItemsControl_PreviewKeyDown;
                             itemsControl.PreviewKeyUp -= ItemsControl_PreviewKeyUp;
                             var ad = GetAdorner(d);
-                            if (ad == null) return;
                             var layer = AdornerLayer.GetAdornerLayer(itemsControl);
-                            layer.Remove(ad);
+                            if (ad != null) layer.Remove(ad);
                             #endregion
                             break;
                         case ModeType.MultSelection:
@@ -325,34 +324,20 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                             itemsControl.PreviewKeyUp += ItemsControl_PreviewKeyUp;
 
                             #region 增加ScrollViewer滚动事件,对边框大小进行适应，注意（刷新边框里面控件的isSelected情况）
-                            // A loaded control already has its adorner layer. Without one, no
-                            // rectangle is drawn and GetAdorner returns null, so every SetRect
-                            // call is skipped.
-                            if (itemsControl.IsLoaded)
-                            {
-                                var layer = AdornerLayer.GetAdornerLayer(itemsControl);
-                                if (layer != null)
-                                {
-                                    //ItemsControl的Adorner增加处理
-                                    layer.Add(
-                                        new RectAdorner(
-                                            itemsControl,
-                                            GetRectBackground(d),
-                                             GetRectBorderBrush(d),
-                                             GetRectBorderThickness(d),
-                                             GetRectStrokeDashArray(d),
-                                             GetRectRadius(d)
-                                             ));
-                                }
-                            }
-                            else
-                            {
                                 // Before loading, the adorner layer and the template's
                                 // ScrollViewer may not exist yet, so both are set up once the
-                                // control gets a size.
-                                itemsControl.SizeChanged += (s1, e1) =>
+                                // control gets a size. A loaded control runs the same setup at once.
+                                SizeChangedEventHandler onSizeChanged = null;
+                                onSizeChanged = (s1, e1) =>
                                 {
-                                    var adorner = new RectAdorner(itemsControl,
+                                    var mode = GetMode(itemsControl);
+                                    if (mode != ModeType.BoxSelection && mode != ModeType.BoxAndMult)
+                                    {
+                                        itemsControl.SizeChanged -= onSizeChanged;
+                                        return;
+                                    }
+                                    var existing = GetAdorner(itemsControl);
+                                    var adorner = existing ?? new RectAdorner(itemsControl,
                                           GetRectBackground(d),
                                          GetRectBorderBrush(d),
                                          GetRectBorderThickness(d),
@@ -360,7 +345,9 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                                          GetRectRadius(d)
                                         );
                                     var layer = AdornerLayer.GetAdornerLayer(itemsControl);
-                                    if (layer != null)
+                                    if (layer == null) return;
+                                    itemsControl.SizeChanged -= onSizeChanged;
+                                    if (existing == null)
                                     {
                                         //ItemsControl的Adorner增加处理
                                         layer.Add(adorner);
@@ -368,8 +355,14 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                                     var scrollViewer = FindVisualChild<ScrollViewer>(itemsControl);
                                     if (scrollViewer != null)
                                     {
-                                        scrollViewer.ScrollChanged += (s2, e2) =>
+                                        ScrollChangedEventHandler onScrollChanged = null;
+                                        onScrollChanged = (s2, e2) =>
                                         {
+                                            if (GetAdorner(itemsControl) != adorner)
+                                            {
+                                                scrollViewer.ScrollChanged -= onScrollChanged;
+                                                return;
+                                            }
                                             // Runs only while a box drag is in progress. The
                                             // rectangle and hit set are rebuilt here because
                                             // scrolling moves the items without producing a mouse
@@ -434,8 +427,33 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                                                 GetRectProcess(itemsControl).MouseMove(itemsControl, addItems, subtractItems);
                                             }
                                         };
+                                        scrollViewer.ScrollChanged += onScrollChanged;
                                     }
                                 };
+                            // A loaded control already has its adorner layer. Without one, no
+                            // rectangle is drawn and GetAdorner returns null, so every SetRect
+                            // call is skipped.
+                            if (itemsControl.IsLoaded)
+                            {
+                                var layer = AdornerLayer.GetAdornerLayer(itemsControl);
+                                if (layer != null)
+                                {
+                                    //ItemsControl的Adorner增加处理
+                                    layer.Add(
+                                        new RectAdorner(
+                                            itemsControl,
+                                            GetRectBackground(d),
+                                             GetRectBorderBrush(d),
+                                             GetRectBorderThickness(d),
+                                             GetRectStrokeDashArray(d),
+                                             GetRectRadius(d)
+                                             ));
+                                }
+                                onSizeChanged(itemsControl, null);
+                            }
+                            else
+                            {
+                                itemsControl.SizeChanged += onSizeChanged;
                             }
                             #endregion
                             #endregion
