@@ -57,11 +57,17 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                     // so adding waits for Loaded.
                     if (adornerLayer == null)
                     {
-                        element.Loaded += (s1, e1) =>
+                        RoutedEventHandler onLoaded = null;
+                        // Runs on every load while IsShow stays true, so the adorner comes back
+                        // after a reload; it detaches once IsShow is false.
+                        onLoaded = (s1, e1) =>
                         {
+                            if (!GetIsShow(element)) { element.Loaded -= onLoaded; return; }
+                            if (GetAdorner(element) != null) { return; }
                             adornerLayer = AdornerLayer.GetAdornerLayer(element);
                             adornerLayer.Add(CreateAdorner(element));
                         };
+                        element.Loaded += onLoaded;
                     }
                     else { adornerLayer.Add(CreateAdorner(element)); }
                 }
