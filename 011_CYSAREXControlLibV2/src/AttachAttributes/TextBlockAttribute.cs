@@ -143,8 +143,8 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
         }
 
         /// <summary>
-        /// Shows the full Text as the tooltip when the rendered width, the actual width and the
-        /// measured text width do not agree, and clears it otherwise.
+        /// Shows the full Text as the tooltip when the actual width is narrower than the width the
+        /// text wants, or the measured text width does not agree with it, and clears it otherwise.
         /// </summary>
         private static void UpdateTooltip(TextBlock textBlock)
         {
@@ -159,7 +159,7 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
             // The 1 pixel tolerance keeps rounding between layout and text measurement from
             // showing a tooltip on text that fits. For example a measured width of 120.4 against
             // 120 gives no tooltip, 121.5 against 120 does.
-            if (textBlock.RenderSize.Width > ActualWidth || textBlock.ActualWidth < ActualWidth || Math.Abs(CalcTextWidth(textBlock) - ActualWidth) > 1)
+            if (textBlock.ActualWidth < ActualWidth || Math.Abs(CalcTextWidth(textBlock) + textBlock.Padding.Left + textBlock.Padding.Right - ActualWidth) > 1)
             {
                 ToolTipService.SetToolTip(textBlock, textBlock.Text);
             }
@@ -440,12 +440,18 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                     Text = originalText
                 }
             };
+            // Holds, for each piece in currentList, the item that highlighted it.
+            List<HighlightItem> currentItems = new List<HighlightItem> { default! };
             foreach (HighlightItem item in items)
             {
                 List<HighlightInfo> temp = currentList.ToList();
+                List<HighlightItem> tempItems = currentItems.ToList();
                 currentList.Clear();
+                currentItems.Clear();
+                int index = -1;
                 foreach (HighlightInfo text in temp)
                 {
+                    index++;
                     if (string.IsNullOrEmpty(text.Text))
                     {
                         continue;
@@ -454,16 +460,19 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                     if (text.IsHighlight)
                     {
                         currentList.Add(text);
+                        currentItems.Add(tempItems[index]);
                     }
                     else
                     {
                         // item.Text is used as a regular expression, so special characters in it
                         // act as pattern syntax.
-                        string[] array = Regex.Split(text.Text, item.Text, regexOptions);
+                        List<Match> matches = Regex.Matches(text.Text, item.Text, regexOptions).Cast<Match>().OrderBy(m => m.Index).ToList();
+                        string[] array = SplitAroundMatches(text.Text, matches);
                         // A single part means no match, and the piece is kept whole.
                         if (1.Equals(array.Length))
                         {
                             currentList.Add(text);
+                            currentItems.Add(tempItems[index]);
                         }
                         else
                         {
@@ -476,6 +485,7 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                                 {
                                     Text = array[i]
                                 });
+                                currentItems.Add(default!);
                                 // Stops after the last part so that no extra highlight piece is
                                 // added.
                                 if (i >= array.Length - 1)
@@ -483,13 +493,13 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                                     break;
                                 }
 
-                                // The highlight keeps item.Text as written, not the matched text,
-                                // so a match that differs in case is shown in the item's spelling.
+                                // The highlight keeps the matched text as it stands in the source.
                                 currentList.Add(new HighlightInfo
                                 {
-                                    Text = item.Text,
+                                    Text = matches[i].Value,
                                     IsHighlight = true
                                 });
+                                currentItems.Add(item);
                             }
                         }
                     }
@@ -497,14 +507,15 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
             }
 
             textBlock.Inlines.Clear();
+            int resultIndex = -1;
             foreach (HighlightInfo result in currentList)
             {
+                resultIndex++;
                 if (result.IsHighlight)
                 {
-                    // Finds the matching item by exact text; the highlight pieces always carry
-                    // item.Text, so a match is there.
-                    HighlightItem highlight = items.First(x => x.Text == result.Text);
-                    var run = new Run(highlight.Text)
+                    // Takes the item that produced this highlight piece.
+                    HighlightItem highlight = currentItems[resultIndex];
+                    var run = new Run(result.Text)
                     {
                         Background = highlight.Background ?? textBlock.Background,
                         Foreground = highlight.Foreground ?? textBlock.Foreground,
@@ -521,6 +532,20 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                     textBlock.Inlines.Add(new Run(result.Text));
                 }
             }
+        }
+
+        private static string[] SplitAroundMatches(string input, List<Match> matches)
+        {
+            var parts = new string[matches.Count + 1];
+            int last = 0;
+            for (int m = 0; m < matches.Count; m++)
+            {
+                parts[m] = input.Substring(last, matches[m].Index - last);
+                last = matches[m].Index + matches[m].Length;
+            }
+
+            parts[matches.Count] = input.Substring(last);
+            return parts;
         }
 
         #endregion
