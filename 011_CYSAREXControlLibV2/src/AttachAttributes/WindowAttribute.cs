@@ -143,7 +143,15 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                         WindowResizeAdorner resizeAdorner = CreateAdorner(currentElement);
                         //将装饰器添加到装饰器层
                         AdornerLayer adornerLayer = AdornerLayer.GetAdornerLayer(currentElement);
-                        adornerLayer.Add(resizeAdorner);
+                        if (adornerLayer == null)
+                        {
+                            window.Loaded -= ResizeWindow_Loaded;
+                            window.Loaded += ResizeWindow_Loaded;
+                        }
+                        else
+                        {
+                            adornerLayer.Add(resizeAdorner);
+                        }
                     }
                     else
                     {
@@ -151,18 +159,8 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                         //如果装饰器层没有被加载，则在Loaded时候再处理
                         if (windowAdornerLayer == null)
                         {
-                            window.Loaded += (s1, e1) =>
-                            {
-                                //获取窗体第一个子级，如果是FrameworkElement
-                                if (window.Content is FrameworkElement element)
-                                {
-                                    //创建装饰器
-                                    WindowResizeAdorner resizeAdorner = CreateAdorner(element);
-                                    //将装饰器添加到装饰器层
-                                    var adornerLayer = AdornerLayer.GetAdornerLayer(element);
-                                    adornerLayer.Add(resizeAdorner);
-                                }
-                            };
+                            window.Loaded -= ResizeWindow_Loaded;
+                            window.Loaded += ResizeWindow_Loaded;
 
                         }
                         else
@@ -189,6 +187,21 @@ namespace CYSAREX.ControlLibV2.AttachAttributes
                     }
                     AdornerLayer.GetAdornerLayer(element).Remove(adorner);
                 }
+            }
+        }
+
+        private static void ResizeWindow_Loaded(object sender, RoutedEventArgs e)
+        {
+            Window window = (Window)sender;
+            window.Loaded -= ResizeWindow_Loaded;
+            //获取窗体第一个子级，如果是FrameworkElement
+            if (GetIsResize(window) && window.Content is FrameworkElement element)
+            {
+                //创建装饰器
+                WindowResizeAdorner resizeAdorner = CreateAdorner(element);
+                //将装饰器添加到装饰器层
+                var adornerLayer = AdornerLayer.GetAdornerLayer(element);
+                adornerLayer.Add(resizeAdorner);
             }
         }
 
