@@ -30,10 +30,10 @@ namespace CYSAREX.ControlLibV2.Bases.InterfaceDefaultImplements
                 bmp.DecodePixelHeight = height;
                 bmp.DecodePixelWidth = width;
                 bmp.EndInit();
-                // An existing file completes at once and is frozen so it can be used from other
-                // threads. Any other URI is treated as a download and reports through the bitmap's
-                // events.
-                if (File.Exists(sourceImage))
+                // A source that is not downloading (a local file or resource) completes at once and
+                // is frozen so it can be used from other threads. A download reports through the
+                // bitmap's events.
+                if (!bmp.IsDownloading)
                 {
                     bmp.Freeze();
                     Completed?.Invoke(this, bmp);
