@@ -100,6 +100,11 @@ namespace CYSAREX.ControlLibV2.Controls
         protected override bool IsItemItsOwnContainerOverride(Object item)
         {
             var isType = item is Button ||item is RadioButton ||  item is ToggleButton;
+            if (isType)
+            {
+                ((ButtonBase)item).Click -= Button_Click;
+                ((ButtonBase)item).Click += Button_Click;
+            }
             if (!string.IsNullOrEmpty(DisplayTypePath))
             {
                 try
@@ -142,7 +147,8 @@ namespace CYSAREX.ControlLibV2.Controls
         }
         #endregion
         /// <summary>
-        /// Items are cast directly, so every item must itself be a ButtonBase here. With no
+        /// Only items that are themselves a ButtonBase are styled here; data items get their
+        /// generated container's style from the framework. With no
         /// ItemContainerStyleSelector each Style is set to null.
         /// </summary>
         protected override void OnVisualChildrenChanged(DependencyObject visualAdded, DependencyObject visualRemoved)
@@ -151,7 +157,8 @@ namespace CYSAREX.ControlLibV2.Controls
             int count = Items.Count;
             for (int i = 0; i < count; i++)
             {
-                ButtonBase button = (ButtonBase)Items[i];
+                ButtonBase button = Items[i] as ButtonBase;
+                if (button == null) continue;
                 button.Style = ItemContainerStyleSelector?.SelectStyle(button, this);
             }
         }
