@@ -99,6 +99,7 @@ namespace CYSAREX.ControlLibV2.Controls
         /// Mirrors the Loaded and Unloaded events for subclasses.
         /// </summary>
         protected bool _isLoaded;
+        private BitmapImage _currentBitmap;
         public Image()
         {
             Loaded += Image_Loaded;
@@ -173,11 +174,13 @@ namespace CYSAREX.ControlLibV2.Controls
 
         private void Bmp_DownloadProgress(object sender, DownloadProgressEventArgs e)
         {
+            if (sender != _currentBitmap) return;
             ProgressChanged(e.Progress);
         }
 
         private void Bmp_DecodeFailed(object sender, ExceptionEventArgs e)
         {
+            if (sender != _currentBitmap) return;
             Application.Current.Dispatcher.Invoke(() =>
             {
                 ImageStateChanged(ImageState.Fail);
@@ -186,6 +189,7 @@ namespace CYSAREX.ControlLibV2.Controls
 
         private void Bmp_DownloadFailed(object sender, ExceptionEventArgs e)
         {
+            if (sender != _currentBitmap) return;
             Application.Current.Dispatcher.Invoke(() =>
             {
                 ImageStateChanged(ImageState.Fail);
@@ -197,6 +201,7 @@ namespace CYSAREX.ControlLibV2.Controls
         /// </summary>
         private void Bmp_DownloadCompleted(object sender, EventArgs e)
         {
+            if (sender != _currentBitmap) return;
             if (sender is BitmapImage bmp)
             {
                 Dispatcher.Invoke(() =>
@@ -248,8 +253,8 @@ namespace CYSAREX.ControlLibV2.Controls
         }
 
         /// <summary>
-        /// A path that exists on disk is decoded and completed at once; anything else is treated as
-        /// remote and finished by the download events. A null or relative path makes the Uri
+        /// A path that exists on disk, or any source that is not downloading, is decoded and
+        /// completed at once; a download is finished by the download events. A null or relative path makes the Uri
         /// constructor throw and ends in Fail.
         /// </summary>
         protected virtual void OnLoaded(string sourceImage, int width = 0, int height = 0)
@@ -257,6 +262,7 @@ namespace CYSAREX.ControlLibV2.Controls
             try
             {
                 BitmapImage bmp = new BitmapImage();
+                _currentBitmap = bmp;
                 bmp.BeginInit();
                 bmp.UriSource = new Uri(sourceImage);
                 // Zero for either size keeps the natural dimension.
@@ -264,7 +270,7 @@ namespace CYSAREX.ControlLibV2.Controls
                 bmp.DecodePixelWidth = width;
                 bmp.EndInit();
                 //判断是否为本地图片
-                if (System.IO.File.Exists(sourceImage))
+                if (System.IO.File.Exists(sourceImage) || !bmp.IsDownloading)
                 {
                     // Frozen so the bitmap can be handed across threads.
                     bmp.Freeze();
