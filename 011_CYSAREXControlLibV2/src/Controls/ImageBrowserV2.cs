@@ -202,7 +202,7 @@ namespace CYSAREX.ControlLibV2.Controls
                 {
                     if (File.Exists(Image))
                     {
-                        File.Copy(Image, sfd.FileName);
+                        File.Copy(Image, sfd.FileName, true);
                     }
                 }
                 catch
@@ -224,6 +224,10 @@ namespace CYSAREX.ControlLibV2.Controls
         public void Close()
         {
             _layer.Remove(_adorner);
+            if (_adorner.AdornedElement is FrameworkElement host)
+            {
+                host.SizeChanged -= Child_SizeChanged;
+            }
             RaiseEvent(new RoutedEventArgs(ClosedEvent, this));
         }
 
@@ -255,7 +259,7 @@ namespace CYSAREX.ControlLibV2.Controls
             }
             _images[key] = image;
             Images = _images.Values.ToList();
-            if (_currentKey == key)
+            if (_images.Keys.ToList().IndexOf(key) == _index)
             {
                 Image = image;
             }
@@ -313,7 +317,7 @@ namespace CYSAREX.ControlLibV2.Controls
             {
                 _btnPrev.IsEnabled = false;
             }
-            if (_index == Images.Count - 1)
+            if (_index >= Images.Count - 1)
             {
                 _btnNext.IsEnabled = false;
             }
