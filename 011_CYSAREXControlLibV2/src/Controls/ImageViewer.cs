@@ -238,8 +238,9 @@ namespace CYSAREX.ControlLibV2.Controls
         /// <param name="e"></param>
         private void Reduce_Click(object sender, ExecutedRoutedEventArgs e)
         {
-            // No lower bound is applied; reducing past 1 / ZoomMultiple steps gives a zero or
-            // negative factor and size.
+            // Reducing stops before the factor would reach zero or below.
+            if (_currentMultiple - ZoomMultiple <= 0)
+                return;
             _currentMultiple -= ZoomMultiple;
             Zoom(_currentMultiple);
         }
@@ -322,6 +323,11 @@ namespace CYSAREX.ControlLibV2.Controls
         {
             if (_image == null)
                 return;
+            if (!_isInitSize)
+            {
+                _isInitSize = true;
+                _size = new Size(_image.ActualWidth, _image.ActualHeight);
+            }
             // Fixing Width and Height to the rendered size gives the animation a concrete starting
             // value instead of NaN for auto sizing.
             _image.Width = _image.ActualWidth;
@@ -344,6 +350,14 @@ namespace CYSAREX.ControlLibV2.Controls
             _isInitSize = false;
             _currentMultiple = 1;
             _angle = 0;
+            if (_image == null)
+                return;
+            _image.BeginAnimation(FrameworkElement.WidthProperty, null);
+            _image.BeginAnimation(FrameworkElement.HeightProperty, null);
+            _image.Width = double.NaN;
+            _image.Height = double.NaN;
+            if (_image.RenderTransform is RotateTransform)
+                _image.RenderTransform = new RotateTransform();
         }
 
         #endregion
