@@ -69,9 +69,13 @@ namespace CYSAREX.ControlLibV2.Controls
         {
             double actualHeight = 0;
 
-            // The cast throws if Items holds data objects rather than FrameworkElements.
-            foreach (FrameworkElement item in Items)
+            // Data objects in Items are measured through their generated containers.
+            foreach (object entry in Items)
             {
+                var item = entry as FrameworkElement
+                           ?? ItemContainerGenerator.ContainerFromItem(entry) as FrameworkElement;
+                if (item == null)
+                    continue;
                 actualHeight += item.ActualHeight;
                 // Removing before adding keeps exactly one handler per item despite repeated
                 // recomputation.
