@@ -135,7 +135,7 @@ namespace CYSAREX.ControlLibV2.Controls
                 // password is shown. Otherwise the hidden box holds the value, and the result is
                 // null before the template is applied.
                 if (ShowEyeButton && ShowPassword)
-                    return _textBox.Text;
+                    return _textBox?.Text;
 
                 return _passwordBox?.Password;
             }
@@ -154,6 +154,9 @@ namespace CYSAREX.ControlLibV2.Controls
                         _password.AppendChar(ch);
                     return;
                 }
+
+                if (ShowEyeButton && ShowPassword && _textBox != null && _textBox.Text != value)
+                    _textBox.Text = value;
 
                 // Assigning the inner box raises PasswordChanged, whose handler sets Password
                 // again. This check ends that round trip.
@@ -197,7 +200,7 @@ namespace CYSAREX.ControlLibV2.Controls
                     {
                         valuePtr = Marshal.SecureStringToGlobalAllocUnicode(_password);
                         _passwordBox.Password = (Marshal.PtrToStringUni(valuePtr) ?? throw new InvalidOperationException());
-                        _textBox.Text = Password;
+                        if (_textBox != null) _textBox.Text = _passwordBox.Password;
                     }
                     finally
                     {
@@ -237,7 +240,7 @@ namespace CYSAREX.ControlLibV2.Controls
             if (d is PasswordBox passwordBox)
             {
                 // Without the eye button the text box is never the editor, so nothing is copied.
-                if (!passwordBox.ShowEyeButton)
+                if (!passwordBox.ShowEyeButton || passwordBox._textBox == null || passwordBox._passwordBox == null)
                     return;
                 // Copy the value into the part becoming visible. When revealing, the caret goes to
                 // the end, for example to 5 for a five-character password and to 0 when empty.
@@ -260,8 +263,10 @@ namespace CYSAREX.ControlLibV2.Controls
 
         private void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
+            var before = _passwordBox?.Password;
             Password = _textBox.Text;
-            PasswordChangedCmd?.Execute(Password);
+            if (_passwordBox == null || _passwordBox.Password == before)
+                PasswordChangedCmd?.Execute(Password);
         }
 
         public static readonly DependencyPropertyKey TextPropertyKey = DependencyProperty.RegisterReadOnly(
