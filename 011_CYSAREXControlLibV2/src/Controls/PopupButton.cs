@@ -61,7 +61,7 @@ namespace CYSAREX.ControlLibV2.Controls
                 // With StaysOpen false, a click outside the popup closes it and raises Closed.
                 Popup.StaysOpen = false;
             }
-            IsOpen = false;
+            IsOpen = Popup != null && Popup.IsOpen;
         }
 
         protected override void OnLostFocus(RoutedEventArgs e)
