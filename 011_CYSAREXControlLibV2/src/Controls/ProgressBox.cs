@@ -60,10 +60,13 @@ namespace CYSAREX.ControlLibV2.Controls
                 WindowStartupLocation = WindowStartupLocation.Manual;
                 Owner = owner;
 
-                // Centres on the owner from its Width and Height. Worked example: owner Left 100
+                // Centres on the owner from the laid-out sizes once loaded. Worked example: owner Left 100
                 // and Width 800 with own Width 400 gives Left 300.
-                Left = owner.Left + (owner.Width / 2) - (Width / 2);
-                Top = owner.Top + (owner.Height / 2) - (Height / 2);
+                Loaded += (s, e) =>
+                {
+                    Left = owner.Left + (owner.ActualWidth / 2) - (ActualWidth / 2);
+                    Top = owner.Top + (owner.ActualHeight / 2) - (ActualHeight / 2);
+                };
             }
 
             Message = message;
@@ -227,9 +230,9 @@ namespace CYSAREX.ControlLibV2.Controls
 
         private void Update(double value, string message = null)
         {
-            // Blocks the calling thread, polling every 200 ms, while the canClose check runs, so
-            // no update is queued during that check.
-            while (_isLock)
+            // Blocks a calling thread other than the UI thread, polling every 200 ms, while the
+            // canClose check runs, so such a thread queues no update during that check.
+            while (_isLock && !Application.Current.Dispatcher.CheckAccess())
             {
                 Thread.Sleep(200);   
             }
