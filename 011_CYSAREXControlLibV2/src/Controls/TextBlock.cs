@@ -41,10 +41,22 @@ namespace CYSAREX.ControlLibV2.Controls
 
 
         private bool isBinding;
+        private bool isDetached;
+        private EventHandler textChangedHandler;
         public TextBlock()
         {
             SizeChanged += TextBlock_SizeChanged;
             Loaded += TextBlock_Loaded;
+            Unloaded += TextBlock_Unloaded;
+        }
+
+        private void TextBlock_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if (isBinding && !isDetached)
+            {
+                DependencyPropertyDescriptor.FromProperty(TextProperty, typeof(TextBlock))?.RemoveValueChanged(this, textChangedHandler);
+                isDetached = true;
+            }
         }
 
         private void ExecuteCommandIfNotNull(Binding binding, TextBlock textBlock)
@@ -67,8 +79,9 @@ namespace CYSAREX.ControlLibV2.Controls
         {
             if (sender is TextBlock textBlock)
             {
-                // The text-change handler is attached only on the first Loaded; later Loaded
-                // events, for example after reparenting, only recompute the flag.
+                // The text-change handler is created on the first Loaded; later Loaded events,
+                // for example after reparenting, re-attach it if Unloaded detached it and
+                // recompute the flag.
                 if (!isBinding)
                 {
                     isBinding = true;
@@ -81,11 +94,16 @@ namespace CYSAREX.ControlLibV2.Controls
         DependencyPropertyDescriptor.FromProperty(TextProperty, typeof(TextBlock));
                     // AddValueChanged keeps a strong reference to this handler, so the control
                     // stays referenced as long as the descriptor holds it.
-                    tbTextPropertyDescriptor?.AddValueChanged(textBlock,
-                        new EventHandler((s2, e2) => ExecuteCommandIfNotNull(binding, textBlock)));
+                    textChangedHandler = new EventHandler((s2, e2) => ExecuteCommandIfNotNull(binding, textBlock));
+                    tbTextPropertyDescriptor?.AddValueChanged(textBlock, textChangedHandler);
                 }
                 else
                 {
+                    if (isDetached)
+                    {
+                        DependencyPropertyDescriptor.FromProperty(TextProperty, typeof(TextBlock))?.AddValueChanged(textBlock, textChangedHandler);
+                        isDetached = false;
+                    }
                     if (TextTrimming == TextTrimming.None)
                     {
                         IsTextTrimmed = false;
@@ -144,18 +162,16 @@ namespace CYSAREX.ControlLibV2.Controls
                 {
                     int multiline = 0;
                     // This gives an estimate of the number of wrapped lines. For example, a
-                    // 250-wide string in a 100-wide block gives 2.5, which rounds to 2 lines; a
-                    // fraction below 0.1 leaves the count at 0, so the block is never reported as
-                    // trimmed.
+                    // 250-wide string in a 100-wide block gives 2.5, which rounds up to 3 lines;
+                    // any fractional part counts as one more line.
                     double temp = tempFormatText.Width / ActualWidth;
                     if (temp % 1 >= 0.5)
                     {
-                        multiline = Convert.ToInt32(temp);
+                        multiline = (int)Math.Ceiling(temp);
                     }
-                    else if (temp % 1 >= 0.1)
+                    else
                     {
-                        multiline = Convert.ToInt32(temp);
-                        temp++;
+                        multiline = (int)Math.Ceiling(temp);
                     }
                     // Compares the estimated total height of the wrapped lines against the
                     // available height.
