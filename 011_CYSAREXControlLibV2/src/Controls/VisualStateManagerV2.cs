@@ -11,7 +11,19 @@ namespace CYSAREX.ControlLibV2.Controls
         /// </summary>
         public static void SetVisualStateGroups(DependencyObject dp, IList value)
         {
-            dp.SetValue(VisualStateGroupsProperty, value);
+            IList groups = (IList)dp.GetValue(VisualStateGroupsProperty);
+            if (groups == null || ReferenceEquals(groups, value))
+            {
+                return;
+            }
+            groups.Clear();
+            if (value != null)
+            {
+                foreach (object group in value)
+                {
+                    groups.Add(group);
+                }
+            }
         }
     }
 }
