@@ -11,7 +11,7 @@ namespace CYSAREX.ControlLibV2.Enums
         acTL,
         fcTL,
         fdAT,
-        pLTE,
+        PLTE,
         tRNS,
         IEND
     }
