@@ -43,8 +43,8 @@ namespace CYSAREX.ControlLibV2.Selectors.DataTemplateSelectors {
             // above.
             if (item is GroupColumnItem) {
                 return GroupSubItemType.Last.Equals(((GroupColumnItem)item).Type)
-                           ? ItemVerticalLast
-                           : ItemVerticalDefault;
+                           ? ItemHorizontalLast
+                           : ItemHorizontalDefault;
             }
             // Null means no template is selected for any other item.
             return null;
