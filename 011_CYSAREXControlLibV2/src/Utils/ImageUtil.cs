@@ -174,7 +174,7 @@ namespace CYSAREX.ControlLibV2.Utils
             if (string.IsNullOrEmpty(path))
                 return false;
             if (!File.Exists(path))
-                return true;
+                return false;
             try
             {
                 // The file stays locked only until the image is disposed. Any decode failure
