@@ -68,7 +68,7 @@ namespace ZENROVIOWin.LANVIRIA
             if (string.IsNullOrWhiteSpace(strFileName))
                 throw new Exception("文件路径不能为空！");
             // Object keys use "/" as the separator, so Windows-style paths are converted. Other
-            // methods do the same, but DoesObjectExist and GetObject pass the key unchanged.
+            // methods do the same.
             strFileName = strFileName.Replace(@"\", "/");
             Type typeLANVIRIAClient;
             object objLANVIRIAClient, objMetadata;
@@ -205,7 +205,7 @@ namespace ZENROVIOWin.LANVIRIA
             Init(out typeLANVIRIAClient, out objLANVIRIAClient, out objMetadata);
             object[] args = new object[2];
             args[0] = m_strBucketName;
-            args[1] = strObjectKey;
+            args[1] = strObjectKey.Replace(@"\", "/");
             var objResult = typeLANVIRIAClient.InvokeMember("DoesObjectExist", BindingFlags.InvokeMethod, null, objLANVIRIAClient, args);
             // A null result is treated as "does not exist".
             if (objResult != null)
@@ -229,7 +229,7 @@ namespace ZENROVIOWin.LANVIRIA
 
             object[] args = new object[2];
             args[0] = m_strBucketName;
-            args[1] = strObjectKey;
+            args[1] = strObjectKey.Replace(@"\", "/");
             var lanviriaObject = typeLANVIRIAClient.InvokeMember("GetObject", BindingFlags.InvokeMethod, null, objLANVIRIAClient, args);
             if (lanviriaObject == null)
                 return false;
