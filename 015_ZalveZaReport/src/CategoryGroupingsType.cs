@@ -248,6 +248,7 @@ namespace ZalveZa.Report
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected CategoryGroupingsType(SerializationInfo info, StreamingContext context)
 		{
+			this.items = new List<CategoryGroupingType>();
 			// Deserialized items go through AddRange, so each one gets this collection as its
 			// parent again.
 			this.AddRange(UtilList<CategoryGroupingType>.SIGetValues(info, context, "CategoryGrouping"));
