@@ -118,8 +118,8 @@ namespace ZalveZa.Report
                 item.ParentNode = this;
                 item.Matrix = _Matrix;
             }
-            // The list can be null here because the serialization constructor does not chain to
-            // the default constructor, and AddRange reaches Add before any list exists.
+            // Every constructor creates the list; this only guards against a list that is
+            // still missing.
             if (this.items == null)
                 this.items = new List<ColumnGroupingType>();
             this.items.Add(item);
@@ -189,12 +189,13 @@ namespace ZalveZa.Report
         #region ISerializable Members
 
         /// <summary>
-        /// Does not run the default constructor. The list is created lazily by Add, and ParentNode
-        /// and Matrix stay unset until the owner assigns them.
+        /// Does not run the default constructor. The list is created here before the groupings are
+        /// added, and ParentNode and Matrix stay unset until the owner assigns them.
         /// </summary>
         protected ColumnGroupingsType(SerializationInfo info, StreamingContext context)
         {          
 			EgScreen.TracingTrackingStatistics.Increase();            
+			items = new List<ColumnGroupingType>();
 			AddRange(UtilList<ColumnGroupingType>.SIGetValues(info, context, "ColumnGrouping"));
         }
 
