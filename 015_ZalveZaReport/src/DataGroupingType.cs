@@ -27,8 +27,8 @@ namespace ZalveZa.Report
         }
 
         /// <summary>
-        /// Only Grouping is listed as a child. The translation methods handle Sorting separately,
-        /// while nested DataGroupings and CustomProperties are never translated.
+        /// Grouping and nested DataGroupings are listed as children. The translation methods handle
+        /// Sorting separately, while CustomProperties are never translated.
         /// </summary>
         public List<IReportNode> ChildNodes
         {
@@ -36,6 +36,7 @@ namespace ZalveZa.Report
             {
                 List<IReportNode> list = new List<IReportNode>();
                 if (_Grouping != null) list.Add(_Grouping);
+                if (_DataGroupings != null) list.Add(_DataGroupings);
                 return list;
             }
         }
