@@ -98,8 +98,7 @@ namespace ZalveZa.Report
             {
                 item.ParentNode = this;
             }
-            // Guards the case where items was never set, because the serialization constructor
-            // does not chain to the default constructor.
+            // Guard in case items is still null here.
             if (items == null)
                 items = new List<DataGroupingType>();
             items.Add(item);
@@ -198,11 +197,11 @@ namespace ZalveZa.Report
         }
 
         /// <summary>
-        /// Chains to no other constructor, so items is created lazily by the first Add inside
-        /// AddRange.
+        /// Chains to no other constructor, so items is created here before AddRange runs.
         /// </summary>
         protected DataGroupingsType(SerializationInfo info, StreamingContext context)
         {
+            items = new List<DataGroupingType>();
             this.AddRange(UtilList<DataGroupingType>.SIGetValues(info, context, "DataGrouping"));
         }
 
