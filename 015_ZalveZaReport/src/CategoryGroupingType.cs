@@ -132,7 +132,7 @@ namespace ZalveZa.Report
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected CategoryGroupingType(SerializationInfo info, StreamingContext context)
 		{
-			this._DynamicCategories = (DynamicCategoriesType)info.GetValue("DynamicCategories", typeof(DynamicCategoriesType));
+			this.DynamicCategories = (DynamicCategoriesType)info.GetValue("DynamicCategories", typeof(DynamicCategoriesType));
 			// The parent is serialized as well, so a graph written from a child also carries its
 			// ancestors.
 			this._ParentNode = (IReportNode)info.GetValue("ParentNode", typeof(IReportNode));

@@ -150,9 +150,9 @@ namespace ZalveZa.Report
         /// <param name="context">Serialization context.</param>
         protected DynamicCategoriesType(SerializationInfo info, StreamingContext context)
         {
-            // Fields are set directly, so a restored Grouping has its ParentNode reset to nothing
-            // here; ParentNode itself is not serialized and is not restored.
-            this._Grouping = (GroupingType)info.GetValue("Grouping", typeof(GroupingType));
+            // Grouping is set through its property so that it links back to this node; ParentNode
+            // itself is not serialized and is not restored.
+            this.Grouping = (GroupingType)info.GetValue("Grouping", typeof(GroupingType));
             this._Label = (string)info.GetValue("Label", typeof(string));
             this._Sorting = (SortingType)info.GetValue("Sorting", typeof(SortingType));
         }
