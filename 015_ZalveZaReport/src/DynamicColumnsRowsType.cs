@@ -154,13 +154,16 @@ namespace ZalveZa.Report
 
         public void Chinesize(ExpressionTranslate expressionTranslate, string dataSetName)
         {
-            // Sorting and Visibility are not in ChildNodes and Grouping is not either, so each one
-            // is translated on its own below.
+            // Sorting and Visibility are not in ChildNodes and Grouping and Subtotal are not either,
+            // so each one is translated on its own below.
             foreach (IReportNode node in this.ChildNodes)
                 node.Chinesize(expressionTranslate, dataSetName);
             
             if (_Visibility != null)
                 _Visibility.Chinesize(expressionTranslate, dataSetName);
+
+            if (_Subtotal != null)
+                _Subtotal.Chinesize(expressionTranslate, dataSetName);
 
             if (_Grouping != null)
                 _Grouping.Chinesize(expressionTranslate, dataSetName);
@@ -176,6 +179,9 @@ namespace ZalveZa.Report
 
             if (_Visibility != null)
                 _Visibility.DeChinesize(expressionTranslate, dataSetName);
+
+            if (_Subtotal != null)
+                _Subtotal.DeChinesize(expressionTranslate, dataSetName);
 
             if (_Grouping != null)
                 _Grouping.DeChinesize(expressionTranslate, dataSetName);
