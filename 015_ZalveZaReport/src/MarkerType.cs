@@ -59,7 +59,7 @@ namespace ZalveZa.Report
 						Size = (string)obj;
                     else if (obj is ZalveZa.RdlReport.StyleType)
 						Style = new StyleType((ZalveZa.RdlReport.StyleType)obj);
-					else if (obj is MarkerType)
+					else if (obj is ZalveZa.RdlReport.MarkerTypeType)
 						Type = (MarkerTypeType)obj;
 				}
 			}
