@@ -77,6 +77,7 @@ namespace ZalveZa.Report {
 		/// <param name="rdlMatrixCellsType">MatrixCellsType节点</param>
 		public MatrixCellsType(IReportNode parentNode, ZalveZa.RdlReport.MatrixCellsType rdlMatrixCellsType)
 			: this() {
+			ParentNode = parentNode;
 			// A null cell array from the definition leaves the list empty instead of throwing.
 			if (rdlMatrixCellsType.MatrixCell != null) {
 				for (int i = 0; i < rdlMatrixCellsType.MatrixCell.Length; ++i)
@@ -121,8 +122,7 @@ namespace ZalveZa.Report {
 				item.Matrix = _Matrix;
 			}
 
-			// Deserialization runs without the parameterless constructor, so items can still be
-			// null here.
+			// Guard in case items is still null here.
 			if (items == null)
 				items = new List<MatrixCellType>();
 			items.Add(item);
@@ -205,7 +205,7 @@ namespace ZalveZa.Report {
 		/// Matrix is set again.
 		/// </summary>
 		protected MatrixCellsType(SerializationInfo info, StreamingContext context)
-			: base() {
+			: this() {
 			AddRange(UtilList<MatrixCellType>.SIGetValues(info, context, "MatrixCell"));
 		}
 
