@@ -23,7 +23,8 @@ namespace ZalveZa.Report {
 			set {
 				_Matrix = value;
 				foreach (MatrixColumnType rMatrixColumn in this)
-					rMatrixColumn.Matrix = _Matrix;
+					if (rMatrixColumn != null)
+						rMatrixColumn.Matrix = _Matrix;
 			}
 		}
 		#endregion
@@ -104,7 +105,8 @@ namespace ZalveZa.Report {
 			System.Collections.Generic.List<ZalveZa.RdlReport.MatrixColumnType> result = new
 			System.Collections.Generic.List<ZalveZa.RdlReport.MatrixColumnType>();
 			foreach (MatrixColumnType rMatrixColumnType in this)
-				result.Add(rMatrixColumnType.Create());
+				if (rMatrixColumnType != null)
+					result.Add(rMatrixColumnType.Create());
 			return result.ToArray();
 		}
 
@@ -122,8 +124,7 @@ namespace ZalveZa.Report {
 				item.Matrix = _Matrix;
 			}
 
-			// Deserialization runs without the parameterless constructor, so items can still be
-			// null here.
+			// Guard in case items is still null here.
 			if (items == null)
 				items = new List<MatrixColumnType>();
 			items.Add(item);
@@ -206,7 +207,7 @@ namespace ZalveZa.Report {
 		/// Matrix is set again.
 		/// </summary>
 		protected MatrixColumnsType(SerializationInfo info, StreamingContext context) 
-			: base() {
+			: this() {
 			AddRange(UtilList<MatrixColumnType>.SIGetValues(info, context, "MatrixColumn"));
 		}
 
