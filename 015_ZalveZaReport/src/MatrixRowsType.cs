@@ -215,13 +215,20 @@ namespace ZalveZa.Report
 
         #region Myself
         /// <summary>
-        /// The setter stores the row as given, without setting its parent or matrix the way Add and
-        /// Insert do.
+        /// The setter gives the row the same parent and matrix wiring as Add and Insert do.
         /// </summary>
         public MatrixRowType this[int index]
         {
             get { return this.items[index]; }
-            set { this.items[index] = value; }
+            set
+            {
+                if (value != null)
+                {
+                    value.ParentNode = this;
+                    value.Matrix = this._Matrix;
+                }
+                this.items[index] = value;
+            }
         }
 
         #endregion
