@@ -775,12 +775,16 @@ namespace ZalveZa.Report
 		public static void WriteRdlc(Stream stream, Report report)
 		{
 			report.DeChinesize();
-
-			XmlSerializer serializer = new XmlSerializer(typeof(ZalveZa.RdlReport.Report));
-			serializer.Serialize(stream, report.CreateRdlReport());
-
-			//Chinesize the dataset name.
-			report.Chinesize();
+			try
+			{
+				XmlSerializer serializer = new XmlSerializer(typeof(ZalveZa.RdlReport.Report));
+				serializer.Serialize(stream, report.CreateRdlReport());
+			}
+			finally
+			{
+				//Chinesize the dataset name.
+				report.Chinesize();
+			}
 		}
 
 		///<summary>Read the report in the file with stream.</summary>
