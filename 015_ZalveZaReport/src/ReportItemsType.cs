@@ -313,8 +313,12 @@ namespace ZalveZa.Report
             if (item != null)
             {
                 // The index is read before removal so that undo can reinsert the item at the same
-                // place. An item not present yields -1.
-                this.AddRemoveUndoUnit("Item", item, IndexOf(item));
+                // place. An item not present yields -1 and records no undo unit.
+                int index = IndexOf(item);
+                if (index >= 0)
+                {
+                    this.AddRemoveUndoUnit("Item", item, index);
+                }
             }
             return items.Remove(item);
         }
@@ -461,6 +465,7 @@ namespace ZalveZa.Report
             // The Serializing flag is set only while the deserialized items are added and cleared
             // afterwards.
             Serializing = true;
+            items = new List<ReportItem>();
             this.AddRange(UtilList<ReportItem>.SIGetValues(info, context, "ReportItems"));
             Serializing = false;
         }
