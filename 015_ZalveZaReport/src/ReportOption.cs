@@ -69,8 +69,9 @@ namespace ZalveZa.Report
                 // ConvertToNormalString, so the two must stay paired.
                 String innerXml = ParameterDataSetName.ConvertToXMLString(text);
                 xmlDocument.LoadXml(innerXml);
-                // Unknown elements are ignored and missing ones keep their field defaults, so
-                // older option text without some elements still loads.
+                // Unknown elements are ignored and missing ones keep their field defaults (a missing
+                // ParameterDataSetName becomes an empty one), so older option text without some
+                // elements still loads.
                 foreach (XmlNode node in xmlDocument.DocumentElement.ChildNodes)
                 {
                     switch (node.Name)
@@ -96,6 +97,10 @@ namespace ZalveZa.Report
                         default:
                             break;
                     }
+                }
+                if (_ParameterDataSetName == null)
+                {
+                    _ParameterDataSetName = new ParameterDataSetName();
                 }
             }
             catch
@@ -131,8 +136,8 @@ namespace ZalveZa.Report
             xmlDocument.DocumentElement.AppendChild(isFillBlankNode);
 
             XmlNode parameterDataSetNameNode = xmlDocument.CreateElement("ParameterDataSetName");
-            // This dereferences ParameterDataSetName, which stays null when the loaded XML had no
-            // ParameterDataSetName element.
+            // This dereferences ParameterDataSetName, which the constructor always sets, using an
+            // empty one when the loaded XML had no ParameterDataSetName element.
             ParameterDataSetName.AppendToXmlNode(parameterDataSetNameNode);
             xmlDocument.DocumentElement.AppendChild(parameterDataSetNameNode);
 
