@@ -116,7 +116,7 @@ namespace ZalveZa.Report
             this.Name = name;
             this.ChineseName = chineseName;
             this.DataType = dataType;
-            this.Nullable = nullable;
+            this.Nullable = nullable && !multiValue;
             this.AllowBlank = allowBlank;
             this.MultiValue = multiValue;
         }
