@@ -19,11 +19,14 @@ namespace ZalveZa.Report
             set 
             { 
                 _Matrix = value;
-                // Only the dynamic columns receive the matrix; the static columns get a ParentNode
-                // but never a Matrix.
+                // Matrix is pushed to both DynamicColumns and StaticColumns.
                 if (_DynamicColumns != null)
                 {
                     _DynamicColumns.Matrix = _Matrix;
+                }
+                if (_StaticColumns != null)
+                {
+                    _StaticColumns.Matrix = _Matrix;
                 }
             }
         }

@@ -188,12 +188,15 @@ namespace ZalveZa.Report
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
-                // Matrix is pushed only to DynamicRows. StaticRows takes the Matrix only when it
-                // is assigned.
+                // Matrix is pushed to both DynamicRows and StaticRows.
                 this._Matrix = value;
                 if (this._DynamicRows != null)
                 {
                     this._DynamicRows.Matrix = this._Matrix;
+                }
+                if (this._StaticRows != null)
+                {
+                    this._StaticRows.Matrix = this._Matrix;
                 }
             }
         }
