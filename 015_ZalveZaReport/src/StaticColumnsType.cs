@@ -181,6 +181,7 @@ namespace ZalveZa.Report
         /// owner assigns them, and Add copies the null matrix onto each item.
         /// </summary>
         protected StaticColumnsType(SerializationInfo info, StreamingContext context)
+            : this()
         {
             // AddRange goes through Add, so each item deserialized under the key "StaticColumn"
             // gets its parent link set back to this collection.
@@ -552,6 +553,7 @@ namespace ZalveZa.Report
         /// matrix have to be set again by the owner.
         /// </summary>
         protected StaticRowsType(SerializationInfo info, StreamingContext context)
+            : this()
         {
             this.AddRange(UtilList<StaticRowType>.SIGetValues(info, context, "StaticRow"));
         }
