@@ -225,7 +225,12 @@ namespace ZalveZa.Report
         {
             // The index is taken before the removal, because after it IndexOf no longer finds the
             // item; undo needs that index to reinsert the cell at the same place.
-            this.AddRemoveUndoUnit("Item", item, this.IndexOf(item));
+            int index = this.IndexOf(item);
+            if (index < 0)
+            {
+                return false;
+            }
+            this.AddRemoveUndoUnit("Item", item, index);
             return items.Remove(item);
         }
 
@@ -371,6 +376,7 @@ namespace ZalveZa.Report
             // Serializing is set while the restored cells are added back through Add, which wires
             // each cell to this list as its parent.
             Serializing = true;
+            items = new List<TableCellType>();
             this.AddRange(UtilList<TableCellType>.SIGetValues(info, context, "TableCell"));
             Serializing = false;
         }

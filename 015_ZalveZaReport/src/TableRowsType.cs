@@ -140,9 +140,8 @@ namespace ZalveZa.Report
 				AddAddUndoUnit("Item", item, Count);
 
 			}
-			// The constructors always create the list; this check covers an instance built by the
-			// deserialization constructor, where AddRange runs before anything else has created
-			// it.
+			// The constructors always create the list; this check only guards against a list that
+			// is still missing.
 			if(items == null)
 			{
 				items = new List<TableRowType>();
@@ -267,6 +266,7 @@ namespace ZalveZa.Report
 			// The flag is set here in the reverse order from the definition constructor, true
 			// while loading and false after it.
 			Serializing = true;
+			items = new List<TableRowType>();
 			// Rows go through Add, so each one gets this collection as its parent, plus the
 			// current table and undo engine.
 			AddRange(UtilList<TableRowType>.SIGetValues(info, context, "TableRow"));
