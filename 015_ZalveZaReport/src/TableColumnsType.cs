@@ -55,7 +55,7 @@ namespace ZalveZa.Report
                 // for their width changes.
                 foreach (TableColumnType column in this)
                 {
-                    column.UndoEngine = base.UndoEngine;
+                    if (column != null) column.UndoEngine = base.UndoEngine;
                 }
             }
         }
@@ -86,7 +86,7 @@ namespace ZalveZa.Report
                 // pushed down to every existing column.
                 foreach (TableColumnType column in this)
                 {
-                    column.Table = _Table;
+                    if (column != null) column.Table = _Table;
                 }
             }
         }
@@ -218,8 +218,7 @@ namespace ZalveZa.Report
 
         public void Add(TableColumnType item)
         {
-            // The list can be null when the serialization constructor runs, because that path does
-            // not run the field initialisation in the other constructor.
+            // Guard in case the list is still missing.
             if (items == null) { items = new List<TableColumnType>(); }
 
             // A null column is still stored, but it gets no parent, table or engine links and no
@@ -249,9 +248,12 @@ namespace ZalveZa.Report
 
         public bool Remove(TableColumnType item)
         {
-            // The index is read before removal. If the column is not in the list it is -1, and the
-            // remove unit is still recorded.
-            AddRemoveUndoUnit("Item", item, this.IndexOf(item));
+            // The index is read before removal. If the column is not in the list nothing is
+            // removed and no remove unit is recorded.
+            int index = this.IndexOf(item);
+            if (index < 0) return false;
+
+            AddRemoveUndoUnit("Item", item, index);
 
             return items.Remove(item);
         }
@@ -352,6 +354,7 @@ namespace ZalveZa.Report
             // added.
             Serializing = true;
 
+            items = new List<TableColumnType>();
             this.AddRange(UtilList<TableColumnType>.SIGetValues(info, context, "TableColumn"));
 
             Serializing = false;

@@ -177,12 +177,14 @@ namespace ZalveZa.Report
 
         /// <summary>
         /// The remove is recorded at the item's current index before it is taken out. If the item
-        /// is not present, IndexOf returns -1, and that value is still recorded.
+        /// is not present, nothing is removed and no remove unit is recorded.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Remove(TableGroupType item)
         {
-            base.AddRemoveUndoUnit("Item", item, this.IndexOf(item));
+            int index = this.IndexOf(item);
+            if (index < 0) return false;
+            base.AddRemoveUndoUnit("Item", item, index);
             return this.items.Remove(item);
         }
 

@@ -166,8 +166,10 @@ namespace ZalveZa.Report
 		public bool Remove(TableRowType item)
 		{
 			// The index is taken before the removal so an undo can reinsert the row where it was.
-			// For a row not in the list that index is -1.
-			AddRemoveUndoUnit("Item", item, this.IndexOf(item));
+			// A row not in the list is not removed and records no undo unit.
+			int index = this.IndexOf(item);
+			if (index < 0) return false;
+			AddRemoveUndoUnit("Item", item, index);
 			return items.Remove(item);
 		}
 
