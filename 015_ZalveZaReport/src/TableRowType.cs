@@ -243,14 +243,14 @@ namespace ZalveZa.Report
                 else
                     filter = "Fields!Column_IsTotal.Value=0";
                 // Total and page-total rows get a visibility condition on the total column. An
-                // existing expression is kept and joined to the filter with "and", for example
-                // "=A" becomes "=(A) and Fields!Column_IsTotal.Value=0". A plain non-expression
+                // existing expression is kept and joined to the filter with "or", for example
+                // "=A" becomes "=(A) or Fields!Column_IsTotal.Value=0". A plain non-expression
                 // value is replaced by the filter alone.
                 if(_Visibility.Hidden!=null && _Visibility.Hidden.Trim()!="")
                 {
                     string s = _Visibility.Hidden.Trim();
                     if(s.StartsWith("="))
-                        _Visibility.Hidden = "=(" + s.Substring(1) + ") and " + filter;
+                        _Visibility.Hidden = "=(" + s.Substring(1) + ") or " + filter;
                     else
                         _Visibility.Hidden = "=" + filter;
                 }
