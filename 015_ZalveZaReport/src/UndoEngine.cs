@@ -44,9 +44,9 @@ namespace ZalveZa.Report
 				for (int i = 0; i < count; i++)
 				{
 					index = _CurrentIndex - i;
-					if (index == -1)
+					if (index < 0)
 					{
-						index = MaxUndoUnitCount - 1;
+						index += MaxUndoUnitCount;
 					}
 					groups[count - i - 1] = _UndoUnitGroups[index];
 				}
@@ -67,9 +67,9 @@ namespace ZalveZa.Report
                 for (int i = 0; i < _UndoneCount; i++)
                 {
                     index = _CurrentIndex + 1 + i;
-                    if (index == MaxUndoUnitCount)
+                    if (index >= MaxUndoUnitCount)
                     {
-                        index = 0;
+                        index -= MaxUndoUnitCount;
                     }
                     groups[i] = _UndoUnitGroups[index];
                 }
@@ -303,17 +303,17 @@ namespace ZalveZa.Report
 				group.Add(undoUnit); 
 				_UndoUnitGroups[_CurrentIndex] = group;
 				_Count++;
-				// Once the ring is full, the oldest slot is overwritten and _Count stays at 100.
-				if (_Count > MaxUndoUnitCount)
-				{
-					_Count = MaxUndoUnitCount;
-				}
 				// A new change after undos drops the redo tail. Example: 5 stored, 2 undone, one
 				// added gives 6 - 2 = 4.
 				if (_UndoneCount > 0)
 				{
 					_Count = _Count - _UndoneCount;
 					_UndoneCount = 0;
+				}
+				// Once the ring is full, the oldest slot is overwritten and _Count stays at 100.
+				if (_Count > MaxUndoUnitCount)
+				{
+					_Count = MaxUndoUnitCount;
 				}
 			}
 		}
@@ -329,12 +329,12 @@ namespace ZalveZa.Report
 			{
 				return;
 			}
+			_UndoUnitGroups[_CurrentIndex] = null;
 			_CurrentIndex--;
 			if (_CurrentIndex == -1)
 			{
 				_CurrentIndex = MaxUndoUnitCount - 1;
 			}
-			_UndoUnitGroups[_CurrentIndex] = null;
 			_Count--;
 		}
 
