@@ -116,7 +116,7 @@ namespace Frame
             WriteLog("", GlobalData.BucketName);
 
             string cdnUrl = (string)GlobalData.CdnUrl;
-            if (GlobalData.CheckAddress(cdnUrl))
+            if (!GlobalData.CheckAddress(cdnUrl))
                 cdnUrl = "http://cdn.example";
 
             // A non-empty CDNUrl in the INI file overrides both the current value and the fallback
