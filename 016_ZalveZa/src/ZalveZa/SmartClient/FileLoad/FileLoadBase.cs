@@ -132,6 +132,10 @@ namespace ZalveZa.SmartClient.FileLoad
                         _DownloadThread_nc(GetRowAt(GetRows(_dtThread), i));
                     }
                 }
+                if (ClientFileUpdater.CancelAll)
+                {
+                    return;
+                }
                 string text = (string)ConcatStrings(_Downdir, _AppName, ".tmp!");
                 string text2 = (string)ConcatStrings(_Downdir, _AppName);
                 FileInfo fileInfo = new FileInfo(text2);
@@ -183,6 +187,7 @@ namespace ZalveZa.SmartClient.FileLoad
             {
                 using (FileStream stream = new FileStream(filepath, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite))
                 {
+                    stream.SetLength(_FileSize);
                     while (blockPos < blockStartPos + blockSize)
                     {
                         if (ClientFileUpdater.CancelAll)
@@ -257,7 +262,7 @@ namespace ZalveZa.SmartClient.FileLoad
         {
             DataSet dataSet = new DataSet("DataSetInfo");
             DataTable dataTable = new DataTable("TableFileMsg");
-            AddColumn(GetColumns(dataTable), "FileSize", typeof(int));
+            AddColumn(GetColumns(dataTable), "FileSize", typeof(long));
             AddColumn(GetColumns(dataTable), "LastWriteTime", typeof(DateTime));
             AddTable(GetTables(dataSet), dataTable);
             DataTable dataTable2 = CreateBlockDataTable();
@@ -269,7 +274,7 @@ namespace ZalveZa.SmartClient.FileLoad
         {
             DataTable dataTable = new DataTable("BlockInfo");
             AddColumn(GetColumns(dataTable), "BlockIndex", typeof(int));
-            AddColumn(GetColumns(dataTable), "BlockSize", typeof(int));
+            AddColumn(GetColumns(dataTable), "BlockSize", typeof(long));
             AddColumn(GetColumns(dataTable), "BlockStartPos", typeof(long));
             AddColumn(GetColumns(dataTable), "BlockPos", typeof(long));
             return dataTable;
