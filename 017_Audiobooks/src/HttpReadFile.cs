@@ -170,6 +170,11 @@ namespace Audiobooks
                         scheduleHandler(this, DownloadState, id, 0);
                         DownloadState = 2;
                     }
+                    else if (DownloadState == 5)
+                    {
+                        autoEvent.Reset();
+                        DownloadState = 2;
+                    }
                     if (stop)
                         break;
                     nowBytes = (readBytes + nowBytes);
@@ -221,9 +226,9 @@ namespace Audiobooks
                     rp.Close();
                 }
 
-                // A run that wrote no bytes is always treated as failed, including one ended by
-                // Stop.
-                DownloadState = nowBytes > 0 ? DownloadState : (sbyte)-1;
+                // A run ended by Stop is treated as stopped; otherwise a run that wrote no bytes
+                // is treated as failed.
+                DownloadState = (stop || DownloadState == 0) ? (sbyte)0 : (nowBytes > 0 ? DownloadState : (sbyte)-1);
                 // Success, stop or pause-end is reported with 100, as is failure after retries run
                 // out; other failures retry.
                 if (DownloadState > -1 || alreadyRetry > retry)
@@ -272,10 +277,10 @@ namespace Audiobooks
         public void Stop()
         {
             // Abort only when a download is in some active state; the stop flag also ends the loop
-            // at the next block.
+            // at the next block. It is set first, so the aborted run sees it and does not retry.
+            this.stop = true;//标记下载停止
             if (DownloadState > 0)
             { thread.Abort();  }//结束线程,停止下载
-            this.stop = true;//标记下载停止
         }
     }
 }
