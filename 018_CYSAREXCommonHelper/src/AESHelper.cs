@@ -27,7 +27,7 @@ namespace CYSAREX.Common.Helper
             Byte[] bVector = new Byte[16];
             Array.Copy(Encoding.UTF8.GetBytes(vector.PadRight(bVector.Length)), bVector, bVector.Length);
 
-            Rijndael rijndael = Rijndael.Create();
+            using (Rijndael rijndael = Rijndael.Create())
             try
             {
                 using (MemoryStream mStream = new MemoryStream())
@@ -62,7 +62,7 @@ namespace CYSAREX.Common.Helper
             Byte[] bVector = new Byte[16];
             Array.Copy(Encoding.UTF8.GetBytes(vector.PadRight(bVector.Length)), bVector, bVector.Length);
 
-            Rijndael rijndael = Rijndael.Create();
+            using (Rijndael rijndael = Rijndael.Create())
             try
             {
                 using (MemoryStream mStream = new MemoryStream(data))
@@ -116,7 +116,7 @@ namespace CYSAREX.Common.Helper
                 }
             }
             catch
-            { }
+            { throw; }
             return new byte[] { };
         }
 
@@ -142,7 +142,7 @@ namespace CYSAREX.Common.Helper
                 }
             }
             catch
-            { }
+            { throw; }
             return string.Empty;
         }
 
