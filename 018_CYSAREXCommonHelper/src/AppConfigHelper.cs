@@ -47,11 +47,12 @@ namespace CYSAREX.Common.Helper
                 else
                 {
                     var key = keyValue.Key;
-                    ObjSerializer.AddorReplaceItem<KeyValuePair<string, string>>(new KeyValuePair<string, string>(key, encryptValue), _configPath, (x => x.Key == key));
+                    ObjSerializer.AddorReplaceItem<KeyValuePair<string, string>>(new KeyValuePair<string, string>(key, encryptValue), _configPath, (x => x.Key.Equals(key, StringComparison.CurrentCultureIgnoreCase)));
                 }
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
