@@ -16,9 +16,9 @@ namespace CYSAREX.Common.CountryCode
         /// <returns>移动电话区号，例如+86</returns>
         public static string Country2Area(string country)
         {
-            // ToUpper uses the current culture. A null country throws NullReferenceException here,
+            // ToUpperInvariant ignores the current culture. A null country throws NullReferenceException here,
             // before the length check.
-            country = country.ToUpper();
+            country = country.ToUpperInvariant();
             // Only the first two characters are looked at, so "CNX" is treated as "CN". Shorter
             // input yields the empty string instead of throwing.
             if (country.Length < 2)
