@@ -63,9 +63,9 @@ namespace CYSAREX.Common.Helper
             float timeZone;
             if(GetTimeZone(out timeZone))
             {
-                // Offset is truncated to whole minutes: 5.5 hours gives 330 minutes. Daylight
-                // saving is not applied, since only the standard offset is stored.
-                time = DateTime.UtcNow.AddMinutes((int)(timeZone * 60));
+                // Offset is truncated to whole minutes: 5.5 hours gives 330 minutes. Any daylight
+                // saving delta in effect locally is added on top of the stored standard offset.
+                time = DateTime.UtcNow.AddMinutes((int)(timeZone * 60)) + (TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow) - TimeZoneInfo.Local.BaseUtcOffset);
             }
             return time;
         }
@@ -239,7 +239,7 @@ namespace CYSAREX.Common.Helper
         private static string GetValue(string str, string begin, string end)
         {
             // begin and end are inserted as raw regex, so callers must pass them already escaped.
-            Regex regex = new Regex("(?<=" + begin + ")[.\\s\\S]*(?=" + end + ")", RegexOptions.Multiline | RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            Regex regex = new Regex("(?<=" + begin + ")[.\\s\\S]*?(?=" + end + ")", RegexOptions.Multiline | RegexOptions.Singleline | RegexOptions.IgnoreCase);
             return regex.Match(str).Value;
         }
 
