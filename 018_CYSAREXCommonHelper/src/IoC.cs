@@ -46,7 +46,7 @@ namespace CYSAREX.Common.Helper
             }
             catch
             {
-                return default(T);
+                throw;
             }
         }
 
