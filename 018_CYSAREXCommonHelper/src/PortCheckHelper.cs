@@ -74,6 +74,7 @@ namespace CYSAREX.Common.Helper
                     // Stdout is read to the end before stderr; output going to stderr instead
                     // could fill its pipe and stall the read.
                     string content = stdOutput.ReadToEnd() + stdError.ReadToEnd();
+                    p.WaitForExit();
                     int exitCode = p.ExitCode;
 
                     string[] rows = Regex.Split(content, "\r\n");
