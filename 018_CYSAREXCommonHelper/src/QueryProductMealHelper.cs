@@ -142,13 +142,16 @@ namespace CYSAREX.Common.Helper
                 request.ProtocolVersion = HttpVersion.Version10;
                 request.Method = "GET";
 
-                var responce = (HttpWebResponse)request.GetResponse();
+                using (var responce = (HttpWebResponse)request.GetResponse())
+                {
                 var isOK = responce.StatusCode;
                 // Only a 200 response body is returned; anything else gives null and is logged
                 // only on exception.
                 if (Object.Equals(HttpStatusCode.OK, (isOK)))
                 {
-                    res = new System.IO.StreamReader(responce.GetResponseStream()).ReadToEnd();
+                    using (var reader = new System.IO.StreamReader(responce.GetResponseStream()))
+                        res = reader.ReadToEnd();
+                }
                 }
             }
             catch (Exception e)
