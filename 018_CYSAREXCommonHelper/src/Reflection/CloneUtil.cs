@@ -161,21 +161,27 @@ namespace CYSAREX.Common.Helper.Reflection
         {
             copyedObjects.Add(resObj);
             Dictionary<string, FieldInfo> dicResFieldInfos = VariableUtil.GetAllFieldInfos(desObj.GetType());
+            Dictionary<string, FieldInfo> dicSrcFieldInfos = VariableUtil.GetAllFieldInfos(resObj.GetType());
             foreach (var fi in dicResFieldInfos)
             {
                 try
                 {
                     //循环创建各个子域对象
                     FieldInfo pi = fi.Value;
+                    FieldInfo resFi;
+                    if (!dicSrcFieldInfos.TryGetValue(fi.Key, out resFi))
+                    {
+                        continue;
+                    }
                     Type ftype = pi.FieldType;
                     //值类型可以直接赋值
                     if (ftype.IsValueType || ftype == typeof(string))
                     {
-                        pi.SetValue(desObj, pi.GetValue(resObj));
+                        pi.SetValue(desObj, resFi.GetValue(resObj));
                     }
                     else
                     {
-                        var resObjField = pi.GetValue(resObj);
+                        var resObjField = resFi.GetValue(resObj);
                         var desObjField = pi.GetValue(desObj);
                         //引用类型再次重复进行操作
                         //以上过程对集合类进行的操作，在其中如果只有少量的自定义对象，
@@ -221,21 +227,27 @@ namespace CYSAREX.Common.Helper.Reflection
         {
             copyedObjects.Add(resObj);
             Dictionary<string, PropertyInfo> dicResPropertyInfos = VariableUtil.GetAllPropertyInfos(desObj.GetType());
+            Dictionary<string, PropertyInfo> dicSrcPropertyInfos = VariableUtil.GetAllPropertyInfos(resObj.GetType());
             foreach (var pi in dicResPropertyInfos)
             {
                 try
                 {
                     //循环创建各个子域对象
                     PropertyInfo _pi = pi.Value;
+                    PropertyInfo resPi;
+                    if (!dicSrcPropertyInfos.TryGetValue(pi.Key, out resPi))
+                    {
+                        continue;
+                    }
                     Type ftype = _pi.PropertyType;
                     //值类型可以直接赋值
                     if (ftype.IsValueType || ftype == typeof(string))
                     {
-                        _pi.SetValue(desObj, _pi.GetValue(resObj, null), null);
+                        _pi.SetValue(desObj, resPi.GetValue(resObj, null), null);
                     }
                     else
                     {
-                        var resObjProperty = _pi.GetValue(resObj, null);
+                        var resObjProperty = resPi.GetValue(resObj, null);
                         if (null == resObjProperty)
                         {
                             _pi.SetValue(desObj, null, null);
