@@ -76,8 +76,7 @@ namespace CYSAREX.Common.Helper.Reflection
         public object CreateInstance(string taskClassName, Type baseType = null)
         {
             object result = null;
-            // The lock guards only this method. CreateInstanceByType and CreateInstanceByBaseType
-            // called directly share _dicObjects without it.
+            // CreateInstanceByType takes the same lock around _dicObjects; the lock is reentrant.
             lock (_lockObj)
             {
                 //如果没有提供类名，则提供一个传入参数类型的子类
@@ -126,18 +125,20 @@ namespace CYSAREX.Common.Helper.Reflection
             object obj = null;
             if (IsSingle)
             {
-                // The check and the add are not atomic. Concurrent calls from outside the lock can
-                // both create and then throw on Add.
-                if (_dicObjects.Keys.Contains(type))
+                // The check and the add run under _lockObj so concurrent calls share one instance.
+                lock (_lockObj)
                 {
-                    obj = _dicObjects[type];
-                }
-                else
-                {
-                    // No constructor arguments are passed, so the type needs a constructor that
-                    // accepts an empty argument list.
-                    obj = MethodUtil.CreateInstance(type);
-                    _dicObjects.Add(type, obj);
+                    if (_dicObjects.Keys.Contains(type))
+                    {
+                        obj = _dicObjects[type];
+                    }
+                    else
+                    {
+                        // No constructor arguments are passed, so the type needs a constructor that
+                        // accepts an empty argument list.
+                        obj = MethodUtil.CreateInstance(type);
+                        _dicObjects.Add(type, obj);
+                    }
                 }
             }
             else
