@@ -14,8 +14,8 @@ namespace CYSAREX.Common.Helper.Reflection
     public class MethodUtil
     {
         /// <summary>
-        /// Reflection caches shared by all threads. The plain Dictionary has no locking, and the
-        /// entries are never evicted.
+        /// Reflection caches shared by all threads. Each cache is checked and filled under a lock
+        /// on itself, and the entries are never evicted.
         /// </summary>
         private static Dictionary<System.Type, System.Reflection.ConstructorInfo[]> dicConstructors = new Dictionary<System.Type, ConstructorInfo[]>();
         private static Dictionary<System.Type, System.Reflection.MethodInfo[]> dicMethods = new Dictionary<System.Type, MethodInfo[]>();
@@ -23,14 +23,17 @@ namespace CYSAREX.Common.Helper.Reflection
 
         public static ConstructorInfo[] GetInstanceConstructors(System.Type t)
         {
-            var cifs = DictionaryUtil.GetValue(dicConstructors, t);
-            if (null == cifs)
+            lock (dicConstructors)
             {
-                BindingFlags bf = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-                cifs = t.GetConstructors(bf);
-                DictionaryUtil.AddUtil(dicConstructors, t, cifs);
+                var cifs = DictionaryUtil.GetValue(dicConstructors, t);
+                if (null == cifs)
+                {
+                    BindingFlags bf = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+                    cifs = t.GetConstructors(bf);
+                    DictionaryUtil.AddUtil(dicConstructors, t, cifs);
+                }
+                return cifs;
             }
-            return cifs;
         }
 
         /// <summary>
@@ -177,7 +180,7 @@ namespace CYSAREX.Common.Helper.Reflection
         /// <summary>
         /// Returns -2 on a count mismatch, -1 when a value cannot be passed, or else the number of
         /// arguments that need conversion, where 0 means an exact match. A null argument list is
-        /// treated as one null argument, so it fits only methods with a single reference parameter.
+        /// treated as one null argument, so it fits only methods with a single reference or nullable parameter.
         /// </summary>
         public static int IsParasTypeMatch(ParameterInfo[] paraTypes, object[] paraMeters)
         {
@@ -196,9 +199,9 @@ namespace CYSAREX.Common.Helper.Reflection
                 object para = paraMeters[i];
                 if (para == null)
                 {
-                    if (para1.IsValueType)
+                    if (para1.IsValueType && Nullable.GetUnderlyingType(para1) == null)
                     {
-                        // null cannot be passed to a value-type parameter.
+                        // null cannot be passed to a non-nullable value-type parameter.
                         return -1;
                     }
                     else
@@ -259,14 +262,16 @@ namespace CYSAREX.Common.Helper.Reflection
 
         private static ParameterInfo[] GetParameters(MethodBase mb)
         {
-            // The check and the add are separate steps on a shared cache, so concurrent callers
-            // can race here.
-            if (!dicMethodParams.Keys.Contains(mb))
+            // The check and the add on the shared cache run under one lock.
+            lock (dicMethodParams)
             {
-                ParameterInfo[] pfs = mb.GetParameters();
-                DictionaryUtil.AddUtil(dicMethodParams, mb, pfs);
+                if (!dicMethodParams.Keys.Contains(mb))
+                {
+                    ParameterInfo[] pfs = mb.GetParameters();
+                    DictionaryUtil.AddUtil(dicMethodParams, mb, pfs);
+                }
+                return DictionaryUtil.GetValue(dicMethodParams, mb);
             }
-            return DictionaryUtil.GetValue(dicMethodParams, mb);
         }
 
         public static MethodBase GetBestMatchMethod(Type t, string methodName, object[] paraMeters)
