@@ -135,7 +135,7 @@ namespace CYSAREX.Common.Helper
             }
 
             // match all
-            return Regex.Matches(sourceStr, searchText, RegexOptions.IgnoreCase | RegexOptions.CultureInvariant).Count != 0;
+            return Regex.Matches(sourceStr, Regex.Escape(searchText), RegexOptions.IgnoreCase | RegexOptions.CultureInvariant).Count != 0;
         }
 
         /// <summary>
