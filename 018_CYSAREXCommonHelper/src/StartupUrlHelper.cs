@@ -50,7 +50,11 @@ namespace CYSAREX.Common.Helper
                 var exeVersion = GetVersion(version);
                 if(exeVersion == null)
                 {
-                    var fileInfo = FileVersionInfo.GetVersionInfo(Process.GetCurrentProcess().MainModule.FileName);
+                    FileVersionInfo fileInfo;
+                    using(var currentProcess = Process.GetCurrentProcess())
+                    {
+                        fileInfo = FileVersionInfo.GetVersionInfo(currentProcess.MainModule.FileName);
+                    }
                     // ProductVersion is preferred and FileVersion is the fallback; if neither
                     // parses as a Version, nothing is written and None is returned.
                     exeVersion = GetVersion(string.IsNullOrEmpty(fileInfo.ProductVersion) ? (fileInfo.FileVersion ?? "") : fileInfo.ProductVersion);
