@@ -73,8 +73,11 @@ namespace CYSAREX.Common.Helper
                 }
                 return stringBuilder.ToString();
             }
-            catch { }
-            // On failure the input itself is returned, not a hash.
+            catch
+            {
+                throw;
+            }
+            // Not reached: a failure is passed on to the caller.
             return str;
         }
     }
