@@ -35,7 +35,7 @@ namespace CYSAREX.Common.Helper
                 {
                     failedCount = -1;
                     resetEvent.Set();
-                    break;
+                    return -1;
                 }
                 Task.Factory.StartNew(() =>
                 {
