@@ -133,12 +133,14 @@ namespace CYSAREX.Common.Helper
         {
             try
             {
-                ManagementClass mc = new ManagementClass("Win32_OperatingSystem");
-                ManagementObjectCollection moc = mc.GetInstances();
-                // Only major.minor is kept from the WMI version, for example "6.1" from
-                // "6.1.7601".
-                var osVersion = Version.Parse(moc.Cast<ManagementObject>().Select(p => p.Properties["Version"].Value).FirstOrDefault().ToString());
-                return $"{osVersion.Major}.{osVersion.Minor}";
+                using (ManagementClass mc = new ManagementClass("Win32_OperatingSystem"))
+                using (ManagementObjectCollection moc = mc.GetInstances())
+                {
+                    // Only major.minor is kept from the WMI version, for example "6.1" from
+                    // "6.1.7601".
+                    var osVersion = Version.Parse(moc.Cast<ManagementObject>().Select(p => p.Properties["Version"].Value).FirstOrDefault().ToString());
+                    return $"{osVersion.Major}.{osVersion.Minor}";
+                }
             }
             catch { }
             return string.Empty;
