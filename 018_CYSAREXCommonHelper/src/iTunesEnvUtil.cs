@@ -47,7 +47,7 @@ namespace CYSAREX.Common.Helper
                 if (string.IsNullOrEmpty(_storeiTunesFolder))
                 {
                     var p = GetStoreTunesExePath();
-                    _storeiTunesFolder = string.IsNullOrEmpty(p) ? string.Empty : Path.GetFullPath(p);
+                    _storeiTunesFolder = string.IsNullOrEmpty(p) ? string.Empty : Path.GetDirectoryName(p);
                 }
                 return _storeiTunesFolder;
             }
@@ -92,14 +92,14 @@ namespace CYSAREX.Common.Helper
             string storeExePath = string.Empty;
 
             #region 注册表路径（解决快捷方式5.0 -> 应用商店版本5.0.1）
-            var iTunesExe = MyLocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\iTunes.exe");
+            var baseKey = MyLocalMachine;
+            var iTunesExe = baseKey.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\iTunes.exe");
             if (iTunesExe != null)
             {
                 string exePath = iTunesExe.GetValue(string.Empty) as string;
+                iTunesExe.Close();
                 if (!string.IsNullOrEmpty(exePath))
                 {
-                    iTunesExe.Close();
-
                     if (File.Exists(exePath))
                     {
                         storeExePath = exePath;
@@ -107,6 +107,11 @@ namespace CYSAREX.Common.Helper
                 }
             }
             #endregion
+
+            if (baseKey != Microsoft.Win32.Registry.LocalMachine)
+            {
+                baseKey.Close();
+            }
 
             if (!string.IsNullOrEmpty(storeExePath))
             {
@@ -125,8 +130,16 @@ namespace CYSAREX.Common.Helper
                 WindowsAppsFolder = Environment.GetEnvironmentVariable("ProgramFiles");
             }
 
-            DirectoryInfo dir = Directory.CreateDirectory(Path.Combine(WindowsAppsFolder, "WindowsApps"));
-            DirectoryInfo[] diary = dir.GetDirectories("AppleInc.iTunes*");
+            DirectoryInfo dir = new DirectoryInfo(Path.Combine(WindowsAppsFolder, "WindowsApps"));
+            DirectoryInfo[] diary;
+            try
+            {
+                diary = dir.Exists ? dir.GetDirectories("AppleInc.iTunes*") : new DirectoryInfo[0];
+            }
+            catch (UnauthorizedAccessException)
+            {
+                diary = new DirectoryInfo[0];
+            }
             if (diary.Length > 0)
             {
                 foreach (var item in diary)
