@@ -49,5 +49,29 @@ namespace Tests.Device
             Assert.Equal("jpeg", File.ReadAllText(Path.Combine(_dir, "Attachments", "IMG_1.JPG")));
             Assert.True(File.Exists(Path.Combine(_dir, "Bob(0).xls")));
         }
+
+        [Fact]
+        public void Message_longer_than_a_cell_keeps_all_its_text_and_its_state()
+        {
+            Directory.CreateDirectory(_dir);
+            string text = new string('a', 32766) + new string('b', 100);
+            var ann = new MessageInfoWrapper
+            {
+                Name = "Ann", Phone = "555-0103", Email = "ann@example.org",
+                Contents = new List<MessageContentWrapper>
+                {
+                    new MessageContentWrapper { Content = text, ContentTypeFlag = MessageContentType.Text, Type = MessageType.Sended, Date = DateTime.Now },
+                },
+            };
+
+            ExcelFileHelper.ExportMessageToExcel(new List<MessageInfoWrapper> { ann }, _dir);
+
+            using (var file = File.OpenRead(Path.Combine(_dir, "Ann.xls")))
+            {
+                var row = new HSSFWorkbook(file).GetSheet("Ann").GetRow(1);
+                Assert.Equal(text, row.GetCell(4).StringCellValue + row.GetCell(6).StringCellValue);
+                Assert.Equal("Sended", row.GetCell(5).StringCellValue);
+            }
+        }
     }
 }
