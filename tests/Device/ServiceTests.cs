@@ -157,5 +157,16 @@ namespace Tests.Device
             Assert.Equal(9u, info.GetOptions());
             Assert.Equal(date, info.GetDate().ToUniversalTime());
         }
+
+        [Fact]
+        public void Backup_info_for_a_missing_folder_fails_to_the_caller()
+        {
+            WriteDevice("iPhone9,1", null);
+            var context = Start();
+            var props = context.GetDeviceManager().GetDeviceProperties("udid-1");
+            var writer = new BackupConstructService(context);
+
+            Assert.Throws<DirectoryNotFoundException>(() => writer.WriteBackupInfo(props, Path.Combine(_dir, "nobackup"), DateTime.UtcNow, 5));
+        }
     }
 }
