@@ -101,5 +101,23 @@ namespace Tests.Report
                 CheckInvoiceReport(back);
             }
         }
+
+        [Fact]
+        public void MatrixSubtotalShowsFieldsLikeItsCells()
+        {
+            var report = Read(Rdlc.Replace("</Table>", @"</Table>
+      <Matrix Name=""mtxQty""><DataSetName>Invoice</DataSetName><Top>3cm</Top>
+        <RowGroupings><RowGrouping><Width>3cm</Width><DynamicRows><Grouping Name=""grpNo""><GroupExpressions><GroupExpression>=Fields!InvoiceNo.Value</GroupExpression></GroupExpressions></Grouping>
+          <ReportItems><Textbox Name=""txtRowNo""><Value>=Fields!InvoiceNo.Value</Value></Textbox></ReportItems>
+          <Subtotal><ReportItems><Textbox Name=""txtTotal""><Value>=Sum(Fields!Qty.Value)</Value></Textbox></ReportItems></Subtotal></DynamicRows></RowGrouping></RowGroupings>
+        <MatrixColumns><MatrixColumn><Width>2cm</Width></MatrixColumn></MatrixColumns>
+        <MatrixRows><MatrixRow><Height>0.6cm</Height><MatrixCells><MatrixCell><ReportItems><Textbox Name=""txtSum""><Value>=Sum(Fields!Qty.Value)</Value></Textbox></ReportItems></MatrixCell></MatrixCells></MatrixRow></MatrixRows>
+      </Matrix>"));
+            var matrix = Assert.IsType<MatrixType>(report.Body.ReportItems[2]);
+            var cell = Assert.IsType<TextboxType>(matrix.MatrixRows[0].MatrixCells[0].ReportItems[0]);
+            var total = Assert.IsType<TextboxType>(matrix.RowGroupings[0].DynamicRows.Subtotal.ReportItems[0]);
+            Assert.Contains("{字段:Qty}", cell.Value);
+            Assert.Equal(cell.Value, total.Value);
+        }
     }
 }
