@@ -119,5 +119,21 @@ namespace Tests.Report
             Assert.Contains("{字段:Qty}", cell.Value);
             Assert.Equal(cell.Value, total.Value);
         }
+
+        [Fact]
+        public void TotalRowKeepsItsOwnHiddenConditionInTheSavedDefinition()
+        {
+            var report = Read(Rdlc);
+            var table = Assert.IsType<TableType>(report.Body.ReportItems[1]);
+            var row = table.Details.TableRows[0];
+            row.RowType = TableRowTypeType.Total;
+            row.Visibility = new VisibilityType { Hidden = "=Fields!Qty.Value=0" };
+            using (var s = new MemoryStream())
+            {
+                ZalveZa.Report.Report.WriteRdlc(s, report);
+                // Hidden where the user's condition holds, or on every row that is not a total row.
+                Assert.Contains("=(Fields!Qty.Value=0) or Fields!Column_IsTotal.Value=0", Encoding.UTF8.GetString(s.ToArray()));
+            }
+        }
     }
 }
