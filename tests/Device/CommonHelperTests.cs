@@ -108,5 +108,16 @@ namespace Tests.Device
             public void Error(string message, Exception ex) { }
             public void Log(object message, LogLevel level) { }
         }
+
+        [Fact]
+        public void AppConfigKeyWrittenInAnotherCaseReplacesTheValue()
+        {
+            var config = new AppConfigHelper(Path.Combine(dir, "case.json"), false);
+            config.WriteConfig(new KeyValuePair<string, string>("Account", "door@example.com"));
+            config.WriteConfig(new KeyValuePair<string, string>("account", "window@example.com"));
+
+            Assert.Equal("window@example.com", config.ReadConfig("Account"));
+        }
+
     }
 }
