@@ -119,5 +119,12 @@ namespace Tests.Device
             Assert.Equal("window@example.com", config.ReadConfig("Account"));
         }
 
+        [Fact]
+        public void AppConfigWriteThatCannotSaveThrows()
+        {
+            var config = new AppConfigHelper(Path.Combine(dir, "missing", "app.json"), false);
+
+            Assert.ThrowsAny<IOException>(() => config.WriteConfig(new KeyValuePair<string, string>("Account", "door@example.com")));
+        }
     }
 }
