@@ -126,5 +126,35 @@ namespace Tests.Device
             Assert.Equal(4, audioRequests);
             Assert.Equal(-1, states.Last().Item1);
         }
+
+        [Fact]
+        public void HttpReadFileStoppedBeforeAnyByteEndsStopped()
+        {
+            var silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            var states = new List<Tuple<sbyte, double>>();
+            var ended = new ManualResetEventSlim();
+            var reader = new HttpReadFile((s, state, id, i) =>
+            {
+                lock (states) states.Add(Tuple.Create(state, i));
+                if (i == 100) ended.Set();
+            });
+            try
+            {
+                string url = "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/5.mp3";
+                Assert.True(reader.startDownload(7, url, Path.Combine(dir, "5.mp3"), null));
+                using (silent.AcceptTcpClient())
+                {
+                    reader.Stop();
+                    Assert.True(ended.Wait(10000), "download did not end");
+                }
+                lock (states)
+                {
+                    Assert.Equal(Tuple.Create((sbyte)0, 100d), states.Last());
+                    Assert.DoesNotContain(states, st => st.Item1 == 6);
+                }
+            }
+            finally { silent.Stop(); }
+        }
     }
 }
