@@ -428,7 +428,7 @@ namespace CYSAREX.Downloader
                     //下载完成
                     if (isCompleted)
                     {
-                        RaiseCompletedChanged(null);
+                        RaiseCompletedChanged(FlushStream());
                         return;
                     }
                 }
@@ -495,6 +495,27 @@ namespace CYSAREX.Downloader
                     // The whole block is copied into one array and written in a single call.
                     var buffer = info.Buffer.ToArray();
                     _fileStream.Write(buffer, 0, buffer.Length);
+                    return null;
+                }
+                catch (Exception ex)
+                {
+                    return ex;
+                }
+            }
+        }
+
+        private Exception FlushStream()
+        {
+            lock (_streamLock)
+            {
+                if (_fileStream == null)
+                {
+                    return null;
+                }
+
+                try
+                {
+                    _fileStream.Flush();
                     return null;
                 }
                 catch (Exception ex)
