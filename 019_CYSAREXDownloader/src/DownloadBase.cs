@@ -144,13 +144,14 @@ namespace CYSAREX.Downloader
 		internal static string GetOSVersion()
 		{
 			try {
-				var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion", false);
-				if (key == null) {
-					// ToString(2) keeps only major.minor, e.g. 6.3.9600 becomes "6.3".
-					return Environment.OSVersion.Version.ToString(2);
-				}
+				using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion", false)) {
+					if (key == null) {
+						// ToString(2) keeps only major.minor, e.g. 6.3.9600 becomes "6.3".
+						return Environment.OSVersion.Version.ToString(2);
+					}
 
-				return Version.Parse(key.GetValue("CurrentVersion").ToString()).ToString(2);
+					return Version.Parse(key.GetValue("CurrentVersion").ToString()).ToString(2);
+				}
 			} catch { }
 
 			try {
@@ -193,6 +194,10 @@ namespace CYSAREX.Downloader
 					// Blocks the calling thread for up to timeOut ms; on timeout the exception is
 					// caught below and passed to completedAction.
 					if (!resTask.Wait(TimeSpan.FromMilliseconds(timeOut))) {
+						resTask.ContinueWith(t => {
+							if (t.Status == TaskStatus.RanToCompletion) t.Result.Dispose();
+							else { var e = t.Exception; }
+						});
 						throw new Exception($"GetDownloadFileSize : wait http response timeout");
 					}
 
@@ -241,6 +246,10 @@ namespace CYSAREX.Downloader
 
 			var resTask = client.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, token);
 			if (!resTask.Wait(TimeSpan.FromMilliseconds(timeOut))) {
+				resTask.ContinueWith(t => {
+					if (t.Status == TaskStatus.RanToCompletion) t.Result.Dispose();
+					else { var e = t.Exception; }
+				});
 				throw new Exception("CreateBlockResponse : wait http response timeout");
 			}
 
