@@ -96,9 +96,9 @@ namespace CYSAREX.Downloader
                         // Resume is attempted only with range support. State is accepted only when
                         // the URL, path, total size and chunk layout all match the current probe.
                         var resumed = _usingRanges && TryLoadState(statePath, Url, FilePath, probe.TotalSize, chunks);
-                        // With no usable state, an existing file of exactly the expected size is
+                        // With no state file at all, an existing file of exactly the expected size is
                         // taken as already complete. Its content is not verified.
-                        if (!resumed && File.Exists(FilePath) && new FileInfo(FilePath).Length == probe.TotalSize)
+                        if (!resumed && !File.Exists(statePath) && File.Exists(FilePath) && new FileInfo(FilePath).Length == probe.TotalSize)
                         {
                             FireProgress(probe.TotalSize, probe.TotalSize, 0);
                             CleanupState(statePath);
@@ -508,16 +508,12 @@ namespace CYSAREX.Downloader
         }
 
         /// <summary>
-        /// Claims the running state with a compare-exchange. If _state is already 1 but no token
-        /// source exists, the previous run has already been cleaned up, so the flag is reset and
-        /// claimed again. While a run holds a live _cts, a second call returns without raising any
+        /// Claims the running state with a compare-exchange. The flag is cleared only when a run
+        /// completes. While a run is in progress, a second call returns without raising any
         /// event.
         /// </summary>
         private bool TryEnterDownloadState()
         {
-            if (Interlocked.CompareExchange(ref _state, 1, 0) == 0) return true;
-            if (_cts != null) return false;
-            Interlocked.Exchange(ref _state, 0);
             return Interlocked.CompareExchange(ref _state, 1, 0) == 0;
         }
 
@@ -1048,7 +1044,7 @@ namespace CYSAREX.Downloader
                     {
                         return new ProbeResult { TotalSize = total, AcceptRanges = true };
                     }
-                    if (!response.IsSuccessStatusCode)
+                    if (!response.IsSuccessStatusCode || response.StatusCode == HttpStatusCode.PartialContent)
                     {
                         return new ProbeResult { TotalSize = -1, AcceptRanges = false };
                     }
@@ -1464,14 +1460,16 @@ namespace CYSAREX.Downloader
         {
             try
             {
-                RegistryKey rk = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion", false);
-                if (rk == null)
+                using (RegistryKey rk = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion", false))
                 {
-                    return Environment.OSVersion.Version.ToString(2);
+                    if (rk == null)
+                    {
+                        return Environment.OSVersion.Version.ToString(2);
+                    }
+                    // Falls back to the runtime-reported version when the key is absent. A missing
+                    // value throws and falls through to the same fallback.
+                    return Version.Parse(rk.GetValue("CurrentVersion").ToString()).ToString(2);
                 }
-                // Falls back to the runtime-reported version when the key is absent. A missing
-                // value throws and falls through to the same fallback.
-                return Version.Parse(rk.GetValue("CurrentVersion").ToString()).ToString(2);
 
             }
             catch
