@@ -866,9 +866,8 @@ namespace ZENROVIO.BLLAM
                 }
             }
 
-            // Items that appear only in the selector 2 result are appended, but this is attempted
-            // only when that table has more rows than the base table.
-            if (dataTable2.Rows.Count > resultTable.Rows.Count)
+            // Items that appear only in the selector 2 result are appended.
+            if (dataTable2.Rows.Count > 0)
             {
                 foreach (DataRow dr in dataTable2.Rows)
                 {
@@ -1060,9 +1059,8 @@ namespace ZENROVIO.BLLAM
                     // Quantities are converted to int, so a fractional quantity is rounded to a
                     // whole number.
                     int colorQty = Convert.ToInt32(targetRow["InvoiceQty"] == System.DBNull.Value ? 0 : targetRow["InvoiceQty"]);
-                    // The colour cell is assigned, so repeated rows of one colour keep the last
-                    // quantity, while the totals below add every row.
-                    dri["Color_" + color] = colorQty;
+                    // The colour cell adds every row of its colour, as the totals below do.
+                    dri["Color_" + color] = Convert.ToInt32(dri["Color_" + color] == System.DBNull.Value ? 0 : dri["Color_" + color]) + colorQty;
                     ininQty = ininQty + ininQty2;
                     ininQty3 += colorQty;
                 }
@@ -1099,7 +1097,7 @@ namespace ZENROVIO.BLLAM
             dict = new Dictionary<string, DataRow>();
             // One column per month and sales type, for example "2_5" when the month is "2" and the
             // type ID is 5. Each row is keyed by the customer, salesperson and region names.
-            foreach (DataRow dr in dataTable.Rows)
+            foreach (DataRow dr in dataTable.DefaultView.ToTable().Rows)
             {
                 moster = dr["BillDateMonth"].ToString().Trim() + "_" + dr["SalesTypeNCodeID"].ToString().Trim();
                 if (!resulTable.Columns.Contains(moster))
