@@ -288,8 +288,8 @@ namespace ZENROVIO.BLLAM{
                 string sItemType;
                 // The key combines the customer id and the item type, so one customer can produce
                 // several rows. Example: customer 17 with item type 2 gives the key "17_2". A null
-                // ItemType makes Convert.ToInt32 return 0, so it shares a row with item type 0.
-                sItemType = row["CustomerNCodeID"].ToString() + "_" + Convert.ToInt32(row["ItemType"]).ToString();
+                // ItemType is read as 0, so it shares a row with item type 0.
+                sItemType = row["CustomerNCodeID"].ToString() + "_" + ((row["ItemType"] == System.DBNull.Value) ? 0 : Convert.ToInt32(row["ItemType"])).ToString();
                 string strMonth;
                 strMonth = row["BillDateMonth"].ToString().Trim();
                 decimal dbInvoiceQty;
