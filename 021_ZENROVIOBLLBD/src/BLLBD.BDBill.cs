@@ -23,7 +23,7 @@ namespace ZENROVIO.BLLBD
         public BLLBDBill()
         {
             mBDBill = (IDALBDBill)DataOpeartion.CreateBDBill();
-            mSBConfig = (IBLLSBConfig)BLLHelper.RaiseGetBLLObjectEvent(117);  
+            mSBConfig = (IBLLSBConfig)BLLHelper.RaiseGetBLLObjectEvent(1009800);  
         }
 
         /// <summary>
