@@ -236,7 +236,10 @@ namespace ZENROVIO.BLLBD
                     // The mask is a run of '#' as long as CodingLength, e.g. "####" for length 4,
                     // so "PO-####" becomes "PO-0007". A mask without a run of exactly that many
                     // '#' passes through with any matching part replaced.
-                    tmpBillCoding.Value = tmpBillCoding.Value.ToString().Replace(tmpMidBillCoding.Value, tmpBillIndexFormat.Value);
+                    if (tmpMidBillCoding.Value != "")
+                    {
+                        tmpBillCoding.Value = tmpBillCoding.Value.ToString().Replace(tmpMidBillCoding.Value, tmpBillIndexFormat.Value);
+                    }
                 }
                 else
                 {
@@ -533,7 +536,10 @@ namespace ZENROVIO.BLLBD
 
                     // The '#' run built above, as long as CodingLength, is replaced by the padded
                     // serial, e.g. "SO####" with serial 7 and length 4 becomes "SO0007".
-                    tmpBillCoding.Value = tmpBillCoding.Value.ToString().Replace(tmpMidBillCoding.Value, tmpBillIndexFormat.Value);
+                    if (tmpMidBillCoding.Value != "")
+                    {
+                        tmpBillCoding.Value = tmpBillCoding.Value.ToString().Replace(tmpMidBillCoding.Value, tmpBillIndexFormat.Value);
+                    }
                 }
                 else
                 {
