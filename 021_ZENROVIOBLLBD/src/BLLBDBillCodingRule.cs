@@ -975,6 +975,8 @@ namespace ZENROVIO.BLLBD
             {
                 rsBDBill = this.mBDBill.GetBDBill_New(args, PKeyValue, BillHeaderTable, BillHeaderPKeyFieldName);
             }
+            t_Table HeaderTable = new t_Table();
+            HeaderTable.Value = rsBDBill;
             if (rsBDBill.Rows.Count > 0)
             {
                 row = rsBDBill.Rows[0];
@@ -1140,10 +1142,9 @@ namespace ZENROVIO.BLLBD
                         if (CodingFormat.Value.Equals("1") || CodingFormat.Value.Equals("2")
                             || CodingFormat.Value.Equals("3") || CodingFormat.Value.Equals("4"))
                         {
-                            // Values come from the caller's header table only; when none was
-                            // passed, GetHeaderFieldValue returns an empty value even if a header
-                            // was fetched above.
-                            this.GetHeaderFieldValue(args, FieldNameType, CodingFormat, DTHeader, FieldName, out CodingValue);
+                            // Values come from the caller's header table, or from the header
+                            // fetched above when none was passed.
+                            this.GetHeaderFieldValue(args, FieldNameType, CodingFormat, HeaderTable, FieldName, out CodingValue);
                             this.DealBillCoding(args, CodingValue, iLength, FillInSymbol, ReplaceSymbol, out CodingValue);
                         }
                         else
@@ -1161,7 +1162,7 @@ namespace ZENROVIO.BLLBD
                         }
                         else
                         {
-                            this.GetHeaderFieldValue(args, FieldNameType, CodingFormat, DTHeader, FieldName, out CodingValue);
+                            this.GetHeaderFieldValue(args, FieldNameType, CodingFormat, HeaderTable, FieldName, out CodingValue);
                         }
                         CodingValue.IsNullToEmpty();
                         if (CodingValue.Value != "")
@@ -1232,7 +1233,7 @@ namespace ZENROVIO.BLLBD
                     }
                     else if (FieldNameType.Value == 5)
                     {
-                        this.GetHeaderFieldValue(args, FieldNameType, CodingFormat, DTHeader, FieldName, out CodingValue);
+                        this.GetHeaderFieldValue(args, FieldNameType, CodingFormat, HeaderTable, FieldName, out CodingValue);
                         this.DealBillCoding(args, CodingValue, iLength, FillInSymbol, ReplaceSymbol, out CodingValue);
                         BillCoding.Value += CodingValue.Value;
                     }
