@@ -119,7 +119,9 @@ namespace ZENROVIO.BLLBD
 		/// <remarks></remarks> 
 		public void Update(DALExecuteArgs args, t_BigID BDDataInputHeaderID,t_ID NCodeClassID,t_Desc BDInputProjectName)
 		{
-		    // Unlike Insert and Copy, a rename here gets no duplicate-name check in this layer.
+		    // As with Insert and Copy, a rename is checked for a duplicate name before the write.
+		    if ( mBDDataInputHeader.ExistsProjectName(args ,BDDataInputHeaderID,NCodeClassID,BDInputProjectName))
+		        throw new Exception("该方案名称已存在！");	
 		    mBDDataInputHeader.Update(args , BDDataInputHeaderID,NCodeClassID,BDInputProjectName);
 			return;
 		}
