@@ -125,7 +125,7 @@ namespace ZENROVIO.BLLBD
                     string lMessage;
                     foreach (string lField in new string[] { "DoorFrameCountFormula", "DoorFanCountFormula", "DoorWaistFormula", "DoorFittingFormula", "DoorGlassFormula", "DoorBoardFormula", "DoorOtherFormula" })
                     {
-                        if (nl[lField] != DBNull.Value || nl[lField].ToString() != "")
+                        if (nl[lField] != DBNull.Value && nl[lField].ToString() != "")
                             nl[lField] = ps.gy(nl[lField].ToString(), out lMessage, lDoorCount);
                     }
                     ps.hb(e, nl, "WPFactorySeries", "FactorySeriesID", no.Value.Value, new List<string>() { "DoorFrameCountFormula", "DoorFanCountFormula", "DoorWaistFormula", "DoorFittingFormula", "DoorGlassFormula", "DoorBoardFormula", "DoorOtherFormula" });
@@ -137,7 +137,8 @@ namespace ZENROVIO.BLLBD
                 foreach (DataRow lrow in pe.Value.Rows)
                 {
                     lrow["FactorySeriesID"] = no.Value;
-                    lrow["BOMDoorStructNCodeID"] = ps.gl(e, ol.Value, Convert.ToInt64(lrow["BOMDoorStructNCodeID"]));
+                    if (lrow["BOMDoorStructNCodeID"] != DBNull.Value && (string)qa(lrow["BOMDoorStructNCodeID"].ToString()) != "")
+                        lrow["BOMDoorStructNCodeID"] = ps.gl(e, ol.Value, Convert.ToInt64(lrow["BOMDoorStructNCodeID"]));
                     if (HasCode(lrow["ChildItemNCodeID"]))
                     {
                         long lNCodeID = Convert.ToInt64(lrow["ChildItemNCodeID"]);
