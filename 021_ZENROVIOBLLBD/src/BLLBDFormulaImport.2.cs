@@ -78,7 +78,7 @@ namespace ZENROVIO.BLLBD
 
                 // Code classes are matched to local ones by trimmed name only. The first local
                 // match wins, and a new class is inserted only when the name is absent.
-                DataRow[] dr = dtLvl.Select("NCodeClassName = '" + lvlName + "'");
+                DataRow[] dr = dtLvl.Select("NCodeClassName = '" + lvlName.Replace("'", "''") + "'");
                 if (dr.Length == 0)
                 {
                     int ShowType = Convert.ToInt32(drLvl["ShowType"]);
@@ -176,7 +176,7 @@ namespace ZENROVIO.BLLBD
                 string UOMKey = dr["UOMGroup"].ToString().Trim();
                 long UOMGroupIDOld = Convert.ToInt64(dr["UOMGroupID"]);
 
-                dtmMMUOM.RowFilter = string.Format("UOMGroup = '{0}'", UOMKey);
+                dtmMMUOM.RowFilter = string.Format("UOMGroup = '{0}'", UOMKey.Replace("'", "''"));
                 // When the group already exists locally, none of its units are inserted. The
                 // unit-ID fallback below then maps those units to themselves.
                 if (dtmMMUOM.Count > 0)
@@ -299,7 +299,7 @@ namespace ZENROVIO.BLLBD
                 // same code with the same name and mapped class, or the code with the factory
                 // suffix already applied. For example, code "W" from factory "AB" also matches a
                 // local "W_AB".
-                string strFilter = string.Format("(BOMDoorParmID = {0} and BOMParmCode = '{1}') or (BOMParmCode = '{1}' and BOMParmName = '{3}' and NCodeClassID = {4}) or BOMParmCode = '{2}'", BOMDoorParmIDOld, BOMParmCode, BOMParmCode + "_" + FactoryShortNameValue, BOMParmName, NCodeClassID);
+                string strFilter = string.Format("(BOMDoorParmID = {0} and BOMParmCode = '{1}') or (BOMParmCode = '{1}' and BOMParmName = '{3}' and NCodeClassID = {4}) or BOMParmCode = '{2}'", BOMDoorParmIDOld, BOMParmCode.Replace("'", "''"), (BOMParmCode + "_" + FactoryShortNameValue).Replace("'", "''"), BOMParmName.Replace("'", "''"), NCodeClassID);
                 drsSameParm = dvMMBOMDoorParm.Table.Select(strFilter);
                 if (drsSameParm.Length > 0)
                 {
@@ -313,7 +313,7 @@ namespace ZENROVIO.BLLBD
                 // A different local parameter already uses the code, so a unique code is built
                 // from code plus "_" plus the factory short name. dicMMBOMDoorParmBOMParmCode is
                 // passed in so codes handed out earlier in this run are taken into account.
-                drsSameParm = dvMMBOMDoorParm.Table.Select("BOMDoorParmID <> " + BOMDoorParmIDOld + " and BOMParmCode= '" + BOMParmCode + "'");
+                drsSameParm = dvMMBOMDoorParm.Table.Select("BOMDoorParmID <> " + BOMDoorParmIDOld + " and BOMParmCode= '" + BOMParmCode.Replace("'", "''") + "'");
                 if (drsSameParm.Length > 0)
                 {
                     int CodeIndex;
@@ -587,7 +587,7 @@ namespace ZENROVIO.BLLBD
                 string BOMDoorWPPictureName = dr导入明细父表["BOMDoorWPPictureName"].ToString().Trim();
                 long BOMDoorWPPictureIDOld = Convert.ToInt64(dr导入明细父表["BOMDoorWPPictureID"]);
                 // For example, picture "Door" from factory "AB" is looked for as "Door(AB)".
-                dtMMBOMDoorWPPicture名称控制.RowFilter = string.Format("BOMDoorWPPictureName = '{0}({1})'", BOMDoorWPPictureName, FactoryShortNameValue);
+                dtMMBOMDoorWPPicture名称控制.RowFilter = string.Format("BOMDoorWPPictureName = '{0}'", (BOMDoorWPPictureName + "(" + FactoryShortNameValue + ")").Replace("'", "''"));
 
                 long BOMDoorWPPictureIDNew;
                 List<long> listBOMDoorParmID = new List<long>();
