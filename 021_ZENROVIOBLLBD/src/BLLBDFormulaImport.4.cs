@@ -87,10 +87,11 @@ namespace ZENROVIO.BLLBD
       {
         long num = Convert.ToInt64(dv[0]["NCodeItemID"]);
         List<string> arrayList = new List<string>();
-        // NCode and NCodeItemID are passed to UpdateData, so the local code and key of the reused
-        // row are kept while the other fields take the factory's values.
+        // NCode, NCodeItemID and ParentNCodeItemID are passed to UpdateData, so the local code, key
+        // and parent of the reused row are kept while the other fields take the factory's values.
         arrayList.Add("NCode");
         arrayList.Add("NCodeItemID");
+        arrayList.Add("ParentNCodeItemID");
         dr["FactoryID"] = (object) this.fv;
         dr["OriginalKeyID"] = (object) int64;
         this.UpdateData(sg, dr, "BDNCode", "NCodeItemID", num, arrayList);
@@ -115,6 +116,7 @@ namespace ZENROVIO.BLLBD
               else
               {
                 long newID;
+                dataRow["AccessoryBillID"] = (object) num;
                 this.InsertData(sg, dataRow, "BDAccessory", false, "AccessoryID", out newID);
               }
             }
