@@ -212,6 +212,17 @@ namespace ZENROVIO.BLLBD
                 // 设置公式头ID
                 row["BOMDoorHeaderID"] = doorHeaderId.Value;
 
+                // 如果有门参数，换成本地的门参数ID
+                if (row["BOMDoorParmID"] != DBNull.Value)
+                {
+                    doorParmId = Convert.ToInt64(row["BOMDoorParmID"]);
+                    if (!ga.ContainsKey(doorParmId))
+                    {
+                        throw new Exception(string.Format("找不到参数公式公式块关联的下单参数[{0}]对应的本地参数ID。", doorParmId));
+                    }
+                    row["BOMDoorParmID"] = ga[doorParmId];
+                }
+
                 // 新增公式行
                 gz(args, row, "WPFormula", false, "FormulaID", out newFormulaId);
 
@@ -285,7 +296,7 @@ namespace ZENROVIO.BLLBD
             // 如果本地已经存在，则为更新
             if (localRow != null)
             {
-                headerId = Convert.ToInt32(localRow["FormulaMoreVariableHeaderID"]);
+                headerId = Convert.ToInt64(localRow["FormulaMoreVariableHeaderID"]);
 
                 if (!row.Table.Columns.Contains("ServerHeaderID"))
                 {
