@@ -241,7 +241,10 @@ namespace ZENROVIO.BLLBD
             {
                 aftNCode = NCodeHelper(fq, m_dicNCode, "NCode", NCode + "( " + fw + " )", "NCodeClassID", "3", out nCodeResult);
             }
-            aftNCode = NCodeHelper(fq, m_dicNCode, "NCode", NCode, "NCodeClassID", "3", out nCodeResult);
+            else
+            {
+                aftNCode = NCodeHelper(fq, m_dicNCode, "NCode", NCode, "NCodeClassID", "3", out nCodeResult);
+            }
 
 
             //Add by 20190104
@@ -396,7 +399,7 @@ namespace ZENROVIO.BLLBD
 
             // Name and model are matched among items of type 3. Per the comment below, two server
             // materials with the same name and model end up sharing one local code id.
-            fr.RowFilter = string.Format("NCodeName ='{0}' and ItemModel='{1}' and ItemType = 3", ItemModel.Replace("'", "''"), NCodeName.Replace("'", "''"));
+            fr.RowFilter = string.Format("NCodeName ='{0}' and ItemModel='{1}' and ItemType = 3", NCodeName.Replace("'", "''"), ItemModel.Replace("'", "''"));
             if (fr.Count > 0)
             {
                 NCodeItemID = Convert.ToInt64(fr[0]["NCodeItemID"]);
