@@ -193,6 +193,12 @@ namespace ZENROVIO.BLLBD
                         {
                             gd.Add(GetCodeClassKey(aNCode_Str, 1009), curNcode_Str);
                         }
+                        // The code used is also kept under its own key, so it stays taken when a
+                        // later row with the same backup code replaces the entry above.
+                        if (!gd.ContainsKey(GetCodeClassKey(curNcode_Str, 1009)))
+                        {
+                            gd.Add(GetCodeClassKey(curNcode_Str, 1009), curNcode_Str);
+                        }
                         // The filter is cleared so that fq is unfiltered when the next call reads
                         // it.
                         fq.RowFilter = "";
@@ -335,7 +341,7 @@ namespace ZENROVIO.BLLBD
                     {
                         // The parent is rewritten only below the top level; top-level rows keep
                         // their backup parent value.
-                        curBakRow["ParentNCodeItemID"] = aParBDNcodeID;
+                        curBakRow["ParentNCodeItemID"] = _intmms[aParBDNcodeID];
                     }
                     string curBackCode = curBakRow["NCode"].ToString().Trim();
                     int curCodeIndex = 1;
