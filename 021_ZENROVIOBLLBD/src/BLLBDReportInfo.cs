@@ -470,11 +470,11 @@ namespace ZENROVIO.BLLBD
                 // free here is not locked until the insert.
                 DataTable dtSameName = (DataTable)mBDReportInfo.GetBDReportInfoByReportInfoName(args, reportInfoName);
                 int iCount = 0;
-                string strNum = "0";
+                string strNum = "";
                 // Appends a two-digit suffix to the name the server supplied until no local report
                 // has that name: 1 gives "01", 9 gives "09", 10 and up are used as they are, so
                 // "Sales" becomes "Sales01", then "Sales02". The suffix is always added to the
-                // original name, never stacked. It stays "0" when there was no clash.
+                // original name, never stacked. It stays empty when there was no clash.
                 while (dtSameName.Rows.Count > 0)
                 {
                     string strNewName = strReportInfoName;
@@ -541,7 +541,7 @@ namespace ZENROVIO.BLLBD
                     isQueryPage.Value = (byte)drTemplate["IsQueryPage"];
                     // The template name gets the same suffix as the report name, so a renamed
                     // report "Sales02" gets the template name plus "02". When there was no clash,
-                    // strNum is still "0", so "0" is appended even then.
+                    // strNum is empty, so the template name is kept as it is.
                     reportTemplateName.Value = (string)drTemplate["ReportTemplateName"] + strNum;
                     templateFileTime.Value = (DateTime)drTemplate["TemplateFileTime"];
                     description.Value = (string)drTemplate["Description"];
