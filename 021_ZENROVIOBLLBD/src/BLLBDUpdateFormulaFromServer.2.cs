@@ -128,9 +128,9 @@ namespace ZENROVIO.BLLBD
                     //本地没有这个编码,添加.
                     if (parentID > 0)
                     {
-                        // This writes the server parent ID back, which has the same value as
-                        // parentID, onto the row before insert.
-                        drX["ParentNCodeItemID"] = parentID;
+                        // The parent is processed first, so its local ID is written onto the row
+                        // before insert.
+                        drX["ParentNCodeItemID"] = ncodeIds.ContainsKey(parentID) ? ncodeIds[parentID] : parentID;
                     }
                     nCode = drX["NCode"].ToString().Trim();
                     nCodeStr = nCode;
@@ -366,15 +366,27 @@ namespace ZENROVIO.BLLBD
             if (dt == null)
                 return;
 
+            List<DataRow> doneRows = new List<DataRow>();
             foreach (long id in accessoryIDs.Keys)
             {
                 ID = accessoryIDs[id];
                 // Server accessory IDs are keys and local IDs are values. Only the first matching
-                // row is used, and its ID is rewritten to the local one before saving.
+                // row not yet rewritten is used, and its ID is rewritten to the local one before saving.
                 drs = (DataRow[])dt.Select("AccessoryBillID=" + id);
                 if (drs.Length == 0)
                     continue;
-                dr = drs[0];
+                dr = null;
+                foreach (DataRow r in drs)
+                {
+                    if (!doneRows.Contains(r))
+                    {
+                        dr = r;
+                        break;
+                    }
+                }
+                if (dr == null)
+                    continue;
+                doneRows.Add(dr);
                 dr["AccessoryBillID"] = ID;
 
                 // ExistsData returning null is treated as absent, so the row is inserted; anything
