@@ -261,7 +261,7 @@ namespace ZENROVIO.BLLBD
                             }
 
                             this.owner.BLLCommonServices_Do_UpdateRecord(e, dtr1, "WPFactorySeriesStructDetail", false, "FactorySeriesStructDetailID", out intFactorySeriesStructDetailID);
-                            if (intFactorySeriesStructID == 0)
+                            if (intFactorySeriesStructDetailID == 0)
                             {
                                 throw new Exception("更新失败");
                             }
@@ -371,16 +371,15 @@ namespace ZENROVIO.BLLBD
                     {
                         long intChildItemNCodeID = Convert.ToInt64(dtr["ChildItemNCodeID"]);
 
-                        // Each server child-item code is translated only the first time it appears
-                        // in this list. A later glass row with the same code is saved with its
-                        // column unchanged. The list lives on the context, so it spans every glass
-                        // row of this call.
+                        // Each server child-item code is translated for every glass row, and is
+                        // recorded in this list only the first time it appears. The list lives on
+                        // the context, so it spans every glass row of this call.
+                        dtr["ChildItemNCodeID"] = this.owner.BLLBDUpdateFormulaFromServer_OPM_GetProductCategorySelfCodedID(e, this.strStartNCode.Value, this.intProductCategoryID.Value, intChildItemNCodeID);
                         if (!this.lstGlassChildItemNCodeID.Contains(intChildItemNCodeID))
                         {
                             long intChildItemNCodeID1;
 
                             this.lstGlassChildItemNCodeID.Add(intChildItemNCodeID);
-                            dtr["ChildItemNCodeID"] = this.owner.BLLBDUpdateFormulaFromServer_OPM_GetProductCategorySelfCodedID(e, this.strStartNCode.Value, this.intProductCategoryID.Value, intChildItemNCodeID);
                             intChildItemNCodeID1 = Convert.ToInt64(dtr["ChildItemNCodeID"] == DBNull.Value ? 0 : dtr["ChildItemNCodeID"]);
                             if (!this.dicNCodeIDMap.ContainsKey(intChildItemNCodeID))
                             {
