@@ -229,9 +229,6 @@ namespace ZENROVIO.BLLBD
 
                 #endregion
 
-                //WPFormula为NULL或行数为0时不再继续
-                if (WPFormula == null || WPFormula.Value == null || ((DataTable)WPFormula.Value).Rows.Count == 0) return;
-
                 //2、建物料
                 DataRow drMaterial = (DataRow)DataTableHelper.get_initializeProductTemplate(MMItemBase.Value, 0);
                 // dbid takes the NCodeItemID of the item found in AllMMItemBase. The
