@@ -152,7 +152,7 @@ namespace ZENROVIO.BLLBD
 						string strDoorParmValue = drParm["BOMDoorParmValue"].ToString().TrimEnd(new char[0]);
 
 						//在历史价格对应的divparmvalue中找有没有门的Parm值与其相同。
-						if (dtDivParmValue.Select("BOMDoorParmID=" + strBOMDoorParmID + " and isnull(DivParmValue,'')='" + strDoorParmValue + "' ").Length != 0)
+						if (dtDivParmValue.Select("BOMDoorParmID=" + strBOMDoorParmID + " and isnull(DivParmValue,'')='" + strDoorParmValue.Replace("'", "''") + "' ").Length != 0)
 						{
 							bParmSame = true;
 							continue;
@@ -239,7 +239,7 @@ namespace ZENROVIO.BLLBD
 				foreach (long lDoorParmID in dicParm.Keys)
 				{
 					//在历史价格对应的divparmvalue中找有没有门的Parmid在其中。
-					if (dtDivParmValue.Select("BOMDoorParmID=" + lDoorParmID + " and isnull(DivParmValue,'')='" + dicParm[lDoorParmID] + "'").Length > 0)
+					if (dtDivParmValue.Select("BOMDoorParmID=" + lDoorParmID + " and isnull(DivParmValue,'')='" + dicParm[lDoorParmID].Replace("'", "''") + "'").Length > 0)
 					{
 						iHistoryPriceIDCount++;
 					}
@@ -359,7 +359,7 @@ namespace ZENROVIO.BLLBD
                             string strDoorParmValue = (string)dr2["BOMDoorParmValue"].ToString().TrimEnd(new char[0]);
 
                             //门的Parm值相同则继续比较，不同则不是相同的历史价格
-                            if (dtPEVDivParm.Select("BOMDoorParmID=" + strBOMDoorParmID + " and isnull(DivParmValue,'')='" + strDoorParmValue + "' ").Length != 0)
+                            if (dtPEVDivParm.Select("BOMDoorParmID=" + strBOMDoorParmID + " and isnull(DivParmValue,'')='" + strDoorParmValue.Replace("'", "''") + "' ").Length != 0)
                             {
                                 bParmSame = true;
                                 continue;
