@@ -84,7 +84,11 @@ namespace CYSAREX .DW .BLLBD
             // splits into 3 numbers, so 3 rows are inserted.
             mobilePhoneNo = mobilePhoneNo.Replace('/', ',');
             //分割号码
-            string[] mobileArr = mobilePhoneNo.Split(',');
+            string[] mobileArr = mobilePhoneNo.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            if (mobileArr.Length == 0)
+            {
+                throw new Exception(MsgReceiverName.Value + "的号码（" + mobilePhoneNo + ")格式有误：手机号码必须为数字或者以[;][,]作为多号码的分隔符！");
+            }
 
             MobileMsgID = new t_BigID();
             t_BigID lastMobileMsgID = new t_BigID();
