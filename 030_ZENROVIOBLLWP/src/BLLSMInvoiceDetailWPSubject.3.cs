@@ -311,9 +311,11 @@ namespace ZENROVIO.BLLWP
             {
                 try
                 {
-                    EventLog eventLog = new EventLog();
-                    eventLog.Source = "AlteFen_CalItem";
-                    eventLog.WriteEntry(s.ToString());
+                    using (EventLog eventLog = new EventLog())
+                    {
+                        eventLog.Source = "AlteFen_CalItem";
+                        eventLog.WriteEntry(s.ToString());
+                    }
                 }
                 catch (Exception e)
                 {

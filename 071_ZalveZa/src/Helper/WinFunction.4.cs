@@ -456,9 +456,11 @@ where   exists (select  1
             // ignored, so logging never throws to the caller.
             try
             {
-                EventLog objEventLog = new EventLog();
-                objEventLog.Log = "AlteFen";
-                objEventLog.WriteEntry(strInfo);
+                using (EventLog objEventLog = new EventLog())
+                {
+                    objEventLog.Log = "AlteFen";
+                    objEventLog.WriteEntry(strInfo);
+                }
             }
             catch
             {

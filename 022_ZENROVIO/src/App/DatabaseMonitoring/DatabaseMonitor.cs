@@ -147,12 +147,13 @@ namespace App.DatabaseMonitoring
                                     WriteTimingLog(started, DateTime.Now, i.ToString());
 
                                     // The ten second pause comes only after a successful sync; a
-                                    // failed account is skipped at once and its exception is not
+                                    // failed account is skipped at once and its exception is
                                     // logged.
                                     Thread.Sleep(10 * 1000);
                                 }
-                                catch (Exception)
+                                catch (Exception ex)
                                 {
+                                    LogException(ex);
                                 }
                             }
                         }
@@ -185,11 +186,13 @@ namespace App.DatabaseMonitoring
         {
             try
             {
-                EventLog eventLog = new EventLog();
-                eventLog.Source = "SampleVendor_AutoFleshServer";
-                // Failures here, such as a missing event source or missing rights, are swallowed
-                // so that logging never stops the worker.
-                eventLog.WriteEntry((string)message);
+                using (EventLog eventLog = new EventLog())
+                {
+                    eventLog.Source = "SampleVendor_AutoFleshServer";
+                    // Failures here, such as a missing event source or missing rights, are swallowed
+                    // so that logging never stops the worker.
+                    eventLog.WriteEntry((string)message);
+                }
             }
             catch { }
         }
@@ -203,10 +206,12 @@ namespace App.DatabaseMonitoring
         {
             try
             {
-                EventLog eventLog = new EventLog();
-                eventLog.Source = "SampleVendor_AutoFleshServer";
-                eventLog.WriteEntry("Exception Message：" + ((Exception)exception).Message +
-                    Environment.NewLine + "Exception StackTrace：" + ((Exception)exception).StackTrace);
+                using (EventLog eventLog = new EventLog())
+                {
+                    eventLog.Source = "SampleVendor_AutoFleshServer";
+                    eventLog.WriteEntry("Exception Message：" + ((Exception)exception).Message +
+                        Environment.NewLine + "Exception StackTrace：" + ((Exception)exception).StackTrace);
+                }
             }
             catch { }
         }
