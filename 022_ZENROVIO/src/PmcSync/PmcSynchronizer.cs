@@ -78,11 +78,11 @@ namespace PmcSync
                             if (pmcm.SmBillVersion != smBillVersion || ForceRefresh)
                             {
                                 DataTable childTable = (DataTable)TableLoader.LoadChildTable(di);
-                                pmcm.SmBillVersion = smBillVersion;
                                 // Clone copies only the schema, so ItemTable starts empty and is
                                 // filled from the filter batches below.
                                 pmcm.ItemTable = allBarcodeTable.Clone();
                                 string filterStr = "";
+                                HashSet<DataRow> importedRows = new HashSet<DataRow>();
                                 foreach (DataRow dr1 in childTable.Rows)
                                 {
                                     long childItemNCodeID = 0;
@@ -128,12 +128,13 @@ namespace PmcSync
                                         // The filter is flushed in batches once it passes 200
                                         // characters, which keeps each RowFilter expression short.
                                         // A row matched by clauses in two batches is imported
-                                        // twice.
+                                        // once.
                                         if (filterStr.Length > 200)
                                         {
                                             allBarcodeTable.DefaultView.RowFilter = filterStr;
                                             foreach (DataRowView drv in allBarcodeTable.DefaultView)
-                                                pmcm.ItemTable.ImportRow(drv.Row);
+                                                if (importedRows.Add(drv.Row))
+                                                    pmcm.ItemTable.ImportRow(drv.Row);
                                             filterStr = "";
                                         }
                                     }
@@ -144,8 +145,10 @@ namespace PmcSync
                                     filterStr = "1<>1";
                                 allBarcodeTable.DefaultView.RowFilter = filterStr;
                                 foreach (DataRowView drv in allBarcodeTable.DefaultView)
-                                    pmcm.ItemTable.ImportRow(drv.Row);
+                                    if (importedRows.Add(drv.Row))
+                                        pmcm.ItemTable.ImportRow(drv.Row);
                                 pmcm.ChildTable = childTable.Copy();
+                                pmcm.SmBillVersion = smBillVersion;
                             }
                         }
                         // The purchase table is versioned on its own and reloads even when stock
