@@ -151,6 +151,19 @@ t_Qty CustomerTare, t_Price MachiningPrice, t_Amount MachiningAmount, t_BigID In
             // The header row is assumed to exist. A missing bill raises an index error here rather
             // than a business message.
             DataRow dr = dt.Rows[0];
+            if (dr["IsCompleted"] != System.DBNull.Value && Convert.ToByte(dr["IsCompleted"]) != 0)
+            {
+                throw new Exception("当前单据已结单不允许修改！");
+            }
+            if (dr["IsCanceled"] != System.DBNull.Value && Convert.ToByte(dr["IsCanceled"]) != 0)
+            {
+                throw new Exception("当前单据已作废不允许修改！");
+            }
+            if ((dr["BillVersionDone"] != System.DBNull.Value && Convert.ToByte(dr["BillVersionDone"]) != 0)
+                || (dr["ApproveStatus"] != System.DBNull.Value && Convert.ToByte(dr["ApproveStatus"]) != 0))
+            {
+                throw new Exception("当前单据已审核不允许修改！");
+            }
             if (dr["CustomerNCodeID"] != System.DBNull.Value)
             {
                 CustomerNCodeID.Value = Convert.ToInt64(dr["CustomerNCodeID"]);
