@@ -150,9 +150,8 @@ namespace ZENROVIO.BLLIM
                 t_Amount mTaxAmount = new t_Amount();
                 t_BigID mSourceHeaderID = new t_BigID();
                 t_BigID mSourceBillID = new t_BigID();
-                // This price and value are declared outside the loop and never reset. A line whose
-                // StockInMachiningPrice is null therefore keeps the price, and its value is
-                // recomputed with the previous line's price times this line's quantity.
+                // This price and value are declared outside the loop and reset for each line, so
+                // a line whose StockInMachiningPrice is null has no machining price or value.
                 t_Price mStockInMachiningPrice = new t_Price();
                 t_Amount mStockInMachiningValue = new t_Amount();
                 t_Status mDetailFlag = new t_Status();
@@ -219,6 +218,8 @@ namespace ZENROVIO.BLLIM
                     t_nDesc mDetailRemark = new t_nDesc();
 
                     //加工单价、加工金额
+                    mStockInMachiningPrice = new t_Price();
+                    mStockInMachiningValue = new t_Amount();
                     if (drDetail["StockInMachiningPrice"] != DBNull.Value)
                     {
                         mStockInMachiningPrice.SetValueWithObject(Convert.ToDecimal(drDetail["StockInMachiningPrice"]));
