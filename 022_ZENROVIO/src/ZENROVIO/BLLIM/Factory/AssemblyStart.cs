@@ -122,7 +122,7 @@ namespace ZENROVIO.BLLIM.Factory
             try
             {
                 // The timer is disabled first so it fires only once, even if StopWorker throws.
-                timer.Enabled = false;
+                ((System.Timers.Timer)sender).Enabled = false;
                 // This mirrors the constructor's check, so StopWorker runs only when StartWorker
                 // would have run, as long as App_DisplayMC has not changed in between.
                 if (BLLCommon.PermissionControl.App_DisplayMC)
@@ -142,12 +142,14 @@ namespace ZENROVIO.BLLIM.Factory
             // timer callback.
             try
             {
-                System.Diagnostics.EventLog mEvent = new System.Diagnostics.EventLog();
-                // WriteEntry needs this source to be registered on the machine, otherwise the
-                // entry is lost in the empty catch.
-                mEvent.Source = "Northbeam Fax";
-                mEvent.WriteEntry(ex.Message + Environment.NewLine + "-- More Info --" + Environment.NewLine
-                    + ex.StackTrace);
+                using (System.Diagnostics.EventLog mEvent = new System.Diagnostics.EventLog())
+                {
+                    // WriteEntry needs this source to be registered on the machine, otherwise the
+                    // entry is lost in the empty catch.
+                    mEvent.Source = "Northbeam Fax";
+                    mEvent.WriteEntry(ex.Message + Environment.NewLine + "-- More Info --" + Environment.NewLine
+                        + ex.StackTrace);
+                }
             }
             catch
             {
