@@ -14,16 +14,22 @@ namespace ZENROVIO.BLLMM
     public partial class BLLMMBOMDoorCal : ZENROVIO.BLLCommon.BLLObjectBase, IBLLMM.IBLLMMBOMDoorCal
     {
         /// <summary>
-        /// Parses the formula of each key in dictCodeFormulaPieces. The dictionary itself is never
-        /// changed, and every group overwrites Messages, so only the last group's result is left.
+        /// Parses the formula of each key in dictCodeFormulaPieces. Each key's parsed pieces
+        /// replace that key's entry in the dictionary.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessFormulaGroups(DALExecuteArgs argObject, Dictionary<string, string> dictCodeFomurla, List<string> lstParms, ref Dictionary<string, List<string>> dictCodeFormulaPieces)
         {
+            Dictionary<string, List<string>> dictResults = new Dictionary<string, List<string>>();
             foreach (KeyValuePair<string, List<string>> keyValue in dictCodeFormulaPieces)
             {
                 List<string> lstResult = new List<string>();
                 EvaluateFormulaGroup(argObject, keyValue.Key, dictCodeFomurla, lstParms, ref lstResult);
+                dictResults[keyValue.Key] = lstResult;
+            }
+            foreach (KeyValuePair<string, List<string>> result in dictResults)
+            {
+                dictCodeFormulaPieces[result.Key] = result.Value;
             }
         }
 
@@ -32,7 +38,7 @@ namespace ZENROVIO.BLLMM
         {
             string strOtherCalCode = "";
             // Indexing dictCodeFomurla throws KeyNotFoundException when strCalCode has no formula.
-            Messages = ParseFormula(strCalCode, dictCodeFomurla[strCalCode], out strOtherCalCode, lstParms, new List<string>());
+            lstRelateCalCode = ParseFormula(strCalCode, dictCodeFomurla[strCalCode], out strOtherCalCode, lstParms, new List<string>());
         }
 
         /// <summary>
