@@ -126,12 +126,16 @@ namespace ZENROVIO.BLLMM
             Dictionary<string, object> formulaParms = new Dictionary<string, object>();
             Dictionary<string, DataTable> formulaResults;
             Dictionary<string, object> formulaOutput;
-            // Only the "FormulaData" result is used here. If that key is absent, formulaData keeps
-            // its default and no formula rows are read from it.
+            // Only the "FormulaData" result is used here. If that key is absent, formulaData holds
+            // an empty table and no formula rows are read from it.
             windowHeader.WPWindowHeader_GenCommonFormula(o, formulaHeaderID, formulaDetailID, new t_nDesc(parmString), new t_Table(table4), new t_Table(table5), new t_Table(table2), new t_Table(table3), new t_Table(parmTable), default(t_Table), new t_Bool(new Nullable<byte>((byte)0)), new Dictionary<string, int>(), new Dictionary<string, string>(), default(t_Table), ref formulaParms, out formulaResults, out formulaOutput);
             if (formulaResults.ContainsKey("FormulaData"))
             {
                 formulaData.Value = formulaResults["FormulaData"];
+            }
+            else
+            {
+                formulaData.Value = new DataTable();
             }
 
             // The schema may lack these display and formula columns. They are added here so the
@@ -242,7 +246,7 @@ namespace ZENROVIO.BLLMM
                     short formulaType = ToShort(GetRowValue(formulaRow, "UnitFormulaType"));
                     // Formula type 0 takes its description from the series material name, and type
                     // 1 from the row's own Description. Any other type leaves Description unset.
-                    if (formulaType == 0)
+                    if (formulaType == 0 && ContainsColumn(GetColumns(formulaData.Value), "SeriesMaterialName"))
                     {
                         SetRowValue(detailRow, "Description", GetRowValue(formulaRow, "SeriesMaterialName").ToString());
                     }
