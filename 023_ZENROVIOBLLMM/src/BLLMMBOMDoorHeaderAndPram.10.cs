@@ -402,10 +402,10 @@ namespace ZENROVIO.BLLMM
                     // These optional fields are set only when the source table has the column, so
                     // the import still runs against tables that lack it.
                     if (this.TableInfo.Value.Columns.Contains("BOMDoorWPPictureID"))
-                        mdoorWPPictureID.SetValueWithObject("BOMDoorWPPictureID");
+                        mdoorWPPictureID.SetValueWithObject(parmGroupHeaderDataRowView["BOMDoorWPPictureID"]);
                     CYSAREX.DWPUB.BLL.t_BigID m_SNProg = default(CYSAREX.DWPUB.BLL.t_BigID);
                     if (this.TableInfo.Value.Columns.Contains(@"SNProgramSQLID"))
-                        m_SNProg.SetValueWithObject(@"SNProgramSQLID");
+                        m_SNProg.SetValueWithObject(parmGroupHeaderDataRowView[@"SNProgramSQLID"]);
                     //执行MMBOMDoorParmGroupHeader表数据插入
                     this.Owner.Insert(o, default(CYSAREX.DWPUB.BLL.t_BigID),
                         new CYSAREX.DWPUB.BLL.t_nUser((string)GetLoginName(this.ExecuteArgs)),
