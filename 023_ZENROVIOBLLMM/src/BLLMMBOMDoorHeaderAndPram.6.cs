@@ -154,7 +154,7 @@ namespace ZENROVIO.BLLMM
 
                         t_Qty aa = default(t_Qty);
                         t_Status vDoorParmDBType = new t_Status((byte)0);
-                        t_Status vParmDigitsType = new t_Status((byte)0);
+                        t_Status vParmDigitsType = default(t_Status);
                         t_ID vBOMDoorParmID = default(t_ID);
 
                         // When the code matches no parameter row, the type, digits and ID keep

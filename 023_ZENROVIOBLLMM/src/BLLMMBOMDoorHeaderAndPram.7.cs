@@ -105,12 +105,12 @@ namespace ZENROVIO.BLLMM
                             continue;
 
                         t_Status DBType = new t_Status((byte)0);
-                        t_Status DigitsType = new t_Status((byte)0);
+                        t_Status DigitsType = new t_Status();
                         t_ID BOMDoorParmID = new t_ID();
                         t_Qty tmpQty = new t_Qty();
 
                         // Only the first matching row is read; with no row, BOMDoorParmID stays
-                        // empty and DBType and DigitsType stay 0, so the value is inserted
+                        // empty, DBType stays 0 and DigitsType unset, so the value is inserted
                         // unrounded.
                         using (DataTable tmpDataTable = (DataTable)this.Owner.mMMBOMDoorHeaderAndPram.GetDoorParm(qEA, parmCode))
                         {
