@@ -251,13 +251,11 @@ namespace ZENROVIO.BLLMM
             tSaver.Sequence = default(t_ID);
             tSaver.StateCode.IsNullToZero();
             tSaver.IsEnabled.IsNullToZero();
-            tSaver.Status.IsNullToZero();
             // The out parameter must be assigned before the method can return; it starts at zero.
             DoorComputePriceQtyCal = new t_Qty(0m);
             tSaver.RawValues.IsNullToEmpty();
             tSaver.Remark.IsNullToEmpty();
             tSaver.Quantity.IsNullToZero();
-            tSaver.Status.IsNullToZero();
             tSaver.Mode.IsNullToZero();
 
             // Units of measure are looked up only when an item id is supplied. Without one, both
@@ -295,6 +293,8 @@ namespace ZENROVIO.BLLMM
                     }
                 }
             }
+
+            tSaver.Status.IsNullToZero();
 
             // The header id is cleared here and filled by the saver during Save. It is copied back
             // to the caller only after the transaction has run.
