@@ -174,10 +174,10 @@ namespace ZENROVIO.BLLMM
                                                         out iDoorParmGoupDetailID,
                                                         iDoorParmGroupHeaderID,
                                                         iBOMDoorParmID,
-                                                        iEditorRow,
+                                                        iEditorWidth,
                                                         BOMDoorParmIsVerify1,
-                                                        iEditorColumn,
-                                                        iEditorWidth);
+                                                        iEditorRow,
+                                                        iEditorColumn);
                     };
             // The insert runs inside a transaction. The placement query above runs before it, on
             // the caller's args and outside that transaction.
