@@ -271,17 +271,14 @@ namespace ZENROVIO.BLLMM
                         DataRow tDR = tDT.Rows[0];
                         if (tDR["UOMID"] != DBNull.Value)
                         {
-                            // Convert.ToByte throws OverflowException for a unit id outside 0 to
-                            // 255, so such an item master row stops the insert before any
-                            // transaction starts.
-                            tSaver.SortId.Value = (int)Convert.ToByte(tDR["UOMID"]);
+                            tSaver.SortId.Value = Convert.ToInt32(tDR["UOMID"]);
                         }
                         // The empty-string test covers both DBNull and a blank value, because
                         // DBNull.ToString() returns an empty string. Either one leaves the
                         // secondary unit at its default.
                         if (tDR["SndUOMID"].ToString().TrimEnd() != "")
                         {
-                            tSaver.Sequence.Value = (int)Convert.ToByte(tDR["SndUOMID"]);
+                            tSaver.Sequence.Value = Convert.ToInt32(tDR["SndUOMID"]);
                         }
                         // The item's default pricing method is used only when the caller's Status
                         // still has no value, so a method passed in by the caller is never

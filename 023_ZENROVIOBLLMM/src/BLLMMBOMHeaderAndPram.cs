@@ -209,7 +209,7 @@ namespace ZENROVIO.BLLMM
                     DataRow Row = DTItemBase.Rows[0];
                     if (Row["UOMID"] != DBNull.Value)
                     {
-                        UOMID.Value = (int)Convert.ToByte(Row["UOMID"]);
+                        UOMID.Value = Convert.ToInt32(Row["UOMID"]);
                     }
                     if (Row["DoorComputePriceMethod"] != DBNull.Value)
                     {
