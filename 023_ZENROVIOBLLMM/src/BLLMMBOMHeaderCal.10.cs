@@ -59,6 +59,8 @@ namespace ZENROVIO.BLLMM
             // SingleNumName is read only when the column exists. Without it the value is empty and
             // never splits groups.
             isMergeDistinctMerge = dtMergeCondition.Columns.Contains("SingleNumName");
+            if (!isMergeDistinctMerge)
+                isMergeDistinct = false;
 
             intNotMergeIndex = 0;
             // Top-level rows with NotMerge 0 are merged here only when their formula type is 0 or
@@ -70,15 +72,15 @@ namespace ZENROVIO.BLLMM
                 decimal IsA1 = (dr["ItemAttrib1Value"] == System.DBNull.Value ? 0 : UtilConvert.ObjToDecimal(dr["ItemAttrib1Value"]));
                 decimal IsA2 = (dr["ItemAttrib2Value"] == System.DBNull.Value ? 0 : UtilConvert.ObjToDecimal(dr["ItemAttrib2Value"]));
                 decimal IsA3 = (dr["ItemAttrib3Value"] == System.DBNull.Value ? 0 : UtilConvert.ObjToDecimal(dr["ItemAttrib3Value"]));
-                string ItemAttrib4Value = dr["ItemAttrib4Value"].ToString().TrimEnd();
-                string ItemAttrib5Value = dr["ItemAttrib5Value"].ToString().TrimEnd();
-                string ItemAttrib6Value = dr["ItemAttrib6Value"].ToString().TrimEnd();
-                string InstallDirection = dr["InStallDirection"].ToString().TrimEnd();
-                string DoorIncisionQty = dr["DoorIncisionQty"].ToString().TrimEnd();
+                string ItemAttrib4Value = dr["ItemAttrib4Value"].ToString().TrimEnd().Replace("'", "''");
+                string ItemAttrib5Value = dr["ItemAttrib5Value"].ToString().TrimEnd().Replace("'", "''");
+                string ItemAttrib6Value = dr["ItemAttrib6Value"].ToString().TrimEnd().Replace("'", "''");
+                string InstallDirection = dr["InStallDirection"].ToString().TrimEnd().Replace("'", "''");
+                string DoorIncisionQty = dr["DoorIncisionQty"].ToString().TrimEnd().Replace("'", "''");
                 int BomDoorFormulaType = (dr["BOMDoorFormulaType"] == System.DBNull.Value ? 0 : UtilConvert.ObjToInt(dr["BOMDoorFormulaType"]));
                 string ShapeIndexName = dr["BOMDoorShapeIndexName"].ToString().TrimEnd();
-                string SingleNumName = (isMergeDistinctMerge ? dr["SingleNumName"].ToString().TrimEnd() : "");
-                string SeriesMaterialName = dr["SeriesMaterialName"].ToString().Trim();
+                string SingleNumName = (isMergeDistinctMerge ? dr["SingleNumName"].ToString().TrimEnd().Replace("'", "''") : "");
+                string SeriesMaterialName = dr["SeriesMaterialName"].ToString().Trim().Replace("'", "''");
                 // A null IsArcMaterial counts as false. This matches the isnull(IsArcMaterial,0)=0
                 // test in the filters, so arc and non-arc rows never share a group.
                 bool IsArcMaterial = (dr["IsArcMaterial"] == System.DBNull.Value ? false : Convert.ToBoolean(dr["IsArcMaterial"]));
@@ -131,15 +133,15 @@ namespace ZENROVIO.BLLMM
                             // counts as 0.
                             foreach (DataRowView drChildItemQty in objDataView)
                             {
-                                if (drChildItemQty["NotMerge"] != System.DBNull.Value)
+                                if (dtMergeCondition.Columns.Contains("NotMerge") && drChildItemQty["NotMerge"] != System.DBNull.Value)
                                 {
                                     if (drChildItemQty["NotMerge"].ToString() == "")
                                         drChildItemQty["NotMerge"] = 0;
                                 }
-                                else
+                                else if (dtMergeCondition.Columns.Contains("NotMerge"))
                                     drChildItemQty["NotMerge"] = 0;
 
-                                if (UtilConvert.ObjToByte(drChildItemQty["NotMerge"]) == 1)
+                                if (dtMergeCondition.Columns.Contains("NotMerge") && UtilConvert.ObjToByte(drChildItemQty["NotMerge"]) == 1)
                                 {
                                     continue;
                                 }
@@ -187,15 +189,15 @@ namespace ZENROVIO.BLLMM
 
                             foreach (DataRowView drChildItemQty in objDataView)
                             {
-                                if (drChildItemQty["NotMerge"] != System.DBNull.Value)
+                                if (dtMergeCondition.Columns.Contains("NotMerge") && drChildItemQty["NotMerge"] != System.DBNull.Value)
                                 {
                                     if (drChildItemQty["NotMerge"].ToString() == "")
                                         drChildItemQty["NotMerge"] = 0;
                                 }
-                                else
+                                else if (dtMergeCondition.Columns.Contains("NotMerge"))
                                     drChildItemQty["NotMerge"] = 0;
 
-                                if (UtilConvert.ObjToByte(drChildItemQty["NotMerge"]) == 1)
+                                if (dtMergeCondition.Columns.Contains("NotMerge") && UtilConvert.ObjToByte(drChildItemQty["NotMerge"]) == 1)
                                 {
                                     continue;
                                 }
@@ -211,10 +213,10 @@ namespace ZENROVIO.BLLMM
                 }
                 else if (IntNotMerge == 1)//不合并
                 {
-                    // NotMerge rows are never grouped. The filter lists every NotMerge=1 row in
-                    // the table, and intNotMergeIndex picks the next one in turn. Each such row is
+                    // NotMerge rows are never grouped. The filter lists every top-level NotMerge=1
+                    // row in the table, and intNotMergeIndex picks the next one in turn. Each such row is
                     // copied once, in the view's order.
-                    objDataView.RowFilter = "NotMerge=" + IntNotMerge;
+                    objDataView.RowFilter = "ChildItemNCodeID is null and NotMerge=" + IntNotMerge;
                     
                     drs = dtSameMergeCondition2.Select("NotMerge=" + IntNotMerge);
                     dtSameMergeCondition2.ImportRow(objDataView[intNotMergeIndex].Row); 
@@ -226,8 +228,8 @@ namespace ZENROVIO.BLLMM
             objDataViewUnMerge.RowFilter = "ChildItemNCodeID is not null";
             dtSameMergeCondition3 = dtMergeCondition.Clone();
 
-            // The counter restarts at 0 because the NotMerge=1 filter below again lists every
-            // flagged row in the table from the start.
+            // The counter restarts at 0 because the NotMerge=1 filter below lists every
+            // flagged child row in the table from the start.
             intNotMergeIndex = 0;
             foreach (DataRowView dr in objDataViewUnMerge)
             {
@@ -237,15 +239,15 @@ namespace ZENROVIO.BLLMM
                 decimal IsA1 = (dr["ItemAttrib1Value"] == System.DBNull.Value ? 0 : UtilConvert.ObjToDecimal(dr["ItemAttrib1Value"]));
                 decimal IsA2 = (dr["ItemAttrib2Value"] == System.DBNull.Value ? 0 : UtilConvert.ObjToDecimal(dr["ItemAttrib2Value"]));
                 decimal IsA3 = (dr["ItemAttrib3Value"] == System.DBNull.Value ? 0 : UtilConvert.ObjToDecimal(dr["ItemAttrib3Value"]));
-                string ItemAttrib4Value = dr["ItemAttrib4Value"].ToString().TrimEnd();
-                string ItemAttrib5Value = dr["ItemAttrib5Value"].ToString().TrimEnd();
-                string ItemAttrib6Value = dr["ItemAttrib6Value"].ToString().TrimEnd();
-                string InstallDirection = dr["InStallDirection"].ToString().TrimEnd();
-                string DoorIncisionQty = dr["DoorIncisionQty"].ToString().TrimEnd();
+                string ItemAttrib4Value = dr["ItemAttrib4Value"].ToString().TrimEnd().Replace("'", "''");
+                string ItemAttrib5Value = dr["ItemAttrib5Value"].ToString().TrimEnd().Replace("'", "''");
+                string ItemAttrib6Value = dr["ItemAttrib6Value"].ToString().TrimEnd().Replace("'", "''");
+                string InstallDirection = dr["InStallDirection"].ToString().TrimEnd().Replace("'", "''");
+                string DoorIncisionQty = dr["DoorIncisionQty"].ToString().TrimEnd().Replace("'", "''");
                 int BomDoorFormulaType = (dr["BOMDoorFormulaType"] == System.DBNull.Value ? 0 : UtilConvert.ObjToInt(dr["BOMDoorFormulaType"]));
                 string ShapeIndexName = dr["BOMDoorShapeIndexName"].ToString().TrimEnd();
-                string SingleNumName = (isMergeDistinctMerge ? dr["SingleNumName"].ToString().TrimEnd() : "");
-                string SeriesMaterialName = dr["SeriesMaterialName"].ToString().Trim();
+                string SingleNumName = (isMergeDistinctMerge ? dr["SingleNumName"].ToString().TrimEnd().Replace("'", "''") : "");
+                string SeriesMaterialName = dr["SeriesMaterialName"].ToString().Trim().Replace("'", "''");
                 bool IsArcMaterial = (dr["IsArcMaterial"] == System.DBNull.Value ? false : Convert.ToBoolean(dr["IsArcMaterial"]));
                 DataRow[] drs = null;
                 int IntNotMerge = 0;
@@ -285,15 +287,15 @@ namespace ZENROVIO.BLLMM
 
                             foreach (DataRowView drChildItemQty in objDataView)
                             {
-                                if (drChildItemQty["NotMerge"] != System.DBNull.Value)
+                                if (dtMergeCondition.Columns.Contains("NotMerge") && drChildItemQty["NotMerge"] != System.DBNull.Value)
                                 {
                                     if (drChildItemQty["NotMerge"].ToString() == "")
                                         drChildItemQty["NotMerge"] = 0;
                                 }
-                                else
+                                else if (dtMergeCondition.Columns.Contains("NotMerge"))
                                     drChildItemQty["NotMerge"] = 0;
 
-                                if (UtilConvert.ObjToByte(drChildItemQty["NotMerge"]) == 1)
+                                if (dtMergeCondition.Columns.Contains("NotMerge") && UtilConvert.ObjToByte(drChildItemQty["NotMerge"]) == 1)
                                 {
                                     continue;
                                 }
@@ -357,15 +359,15 @@ namespace ZENROVIO.BLLMM
 
                             foreach (DataRowView drChildItemQty in objDataView)
                             {
-                                if (drChildItemQty["NotMerge"] != System.DBNull.Value)
+                                if (dtMergeCondition.Columns.Contains("NotMerge") && drChildItemQty["NotMerge"] != System.DBNull.Value)
                                 {
                                     if (drChildItemQty["NotMerge"].ToString() == "")
                                         drChildItemQty["NotMerge"] = 0;
                                 }
-                                else
+                                else if (dtMergeCondition.Columns.Contains("NotMerge"))
                                     drChildItemQty["NotMerge"] = 0;
 
-                                if (UtilConvert.ObjToByte(drChildItemQty["NotMerge"]) == 1)
+                                if (dtMergeCondition.Columns.Contains("NotMerge") && UtilConvert.ObjToByte(drChildItemQty["NotMerge"]) == 1)
                                 {
                                     continue;
                                 }
@@ -387,7 +389,7 @@ namespace ZENROVIO.BLLMM
                 {
                     // Flagged child rows go straight into the top-level output table,
                     // dtSameMergeCondition2, not into the child table.
-                    objDataView.RowFilter = "NotMerge=" + IntNotMerge;
+                    objDataView.RowFilter = "ChildItemNCodeID is not null and NotMerge=" + IntNotMerge;
                     
                     drs = dtSameMergeCondition2.Select("NotMerge=" + IntNotMerge);
                     dtSameMergeCondition2.ImportRow(objDataView[intNotMergeIndex].Row);
@@ -397,10 +399,10 @@ namespace ZENROVIO.BLLMM
             }
 
             //分离出条类的
-            objDataView.RowFilter = "isnull(BOMDoorFormulaType,0) in (1)";
-            // Type 1 rows, both top-level and child, are copied one by one with no merging and no
-            // NotMerge check. This works because the merge branches above only handle types 0 and
-            // 2.
+            objDataView.RowFilter = "isnull(BOMDoorFormulaType,0) in (1)" + (dtMergeCondition.Columns.Contains("NotMerge") ? " and NotMerge<>1" : "");
+            // Type 1 rows, both top-level and child, are copied one by one with no merging. Rows
+            // flagged NotMerge=1 were already copied above and are left out here. This works
+            // because the merge branches above only handle types 0 and 2.
             foreach (DataRowView dr in objDataView)
             {
                 dtSameMergeCondition2.ImportRow(dr.Row);
