@@ -54,6 +54,8 @@ namespace ZENROVIO.BLLMM
             windowHeader.WPWindowHeader_GenCommonFormula(args, doorKeyID3, doorKeyID2, itemCode, parmTable1, parmTable4, parmTable2, parmTable3, new t_Table(parmTable), new t_Table(doorInfo), tbFlag, intParms, stringParms, extraTable, ref formulaValues, out formulaTables, out formulaExtras);
             if (formulaTables.ContainsKey("FormulaData"))
                 formulaData.Value = formulaTables["FormulaData"];
+            else
+                formulaData.Value = new System.Data.DataTable();
             // When no SNData table comes back, snData gets an empty table rather than keeping its
             // old value, so callers always see a table from this call.
             if (formulaTables.ContainsKey("SNData"))
