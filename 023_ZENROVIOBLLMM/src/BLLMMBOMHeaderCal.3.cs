@@ -111,8 +111,11 @@ namespace ZENROVIO.BLLMM
             {
                 using (DataTable specialTable = (DataTable)InvokeGetBOMHeaderFew(mMMBOMHeaderCal, o, BOMHeaderID))
                 {
-                    DataRow specialRow = specialTable.Rows[0];
-                    SpecialHeaderID = new t_BigID(specialRow["BOMDoorHeaderID"]);
+                    if (specialTable.Rows.Count > 0)
+                    {
+                        DataRow specialRow = specialTable.Rows[0];
+                        SpecialHeaderID = new t_BigID(specialRow["BOMDoorHeaderID"]);
+                    }
                 }
             }
 
