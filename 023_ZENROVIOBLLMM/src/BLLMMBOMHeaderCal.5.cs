@@ -1295,12 +1295,12 @@ namespace ZENROVIO.BLLMM
                                         {
                                             // Type 2 is priced by area. When attrib1 × attrib2 /
                                             // 1,000,000 is below the minimum area, the amount is
-                                            // price × minimum area, and that branch does not
-                                            // multiply by quantity. For example, 500 × 400 / 1e6 =
-                                            // 0.2 against a minimum of 0.5 gives price × 0.5.
+                                            // price × minimum area × quantity. For example,
+                                            // 500 × 400 / 1e6 = 0.2 against a minimum of 0.5
+                                            // gives price × 0.5 per piece.
                                             if ((vItemAttrib1Value.Value * vItemAttrib2Value.Value) / (decimal)vProductionQtyWasteGreaterThanScale < vMinPrice)
                                             {
-                                                vItemEvaluateAmount.Value = vItemPrice * vMinPrice;
+                                                vItemEvaluateAmount.Value = vItemPrice * vMinPrice * vChildItemQty.Value;
                                             }
                                             else
                                             {
@@ -1753,7 +1753,7 @@ namespace ZENROVIO.BLLMM
                             // Each panel with a BOM header is calculated recursively as invoice
                             // mode 2, with no bill setting data and with its row as the item info,
                             // so its child quantities scale by the panel row's quantity.
-                            CalculateDoorBomHeader(pArgs, pInvoiceSQLID, pInvoiceUserCode, vPanelBOMDoorHeaderID, new t_Status((byte)2), pIsMustMeterial, vDataTypes, vFormularNames, vFormulars, vDR, new t_Object());
+                            CalculateDoorBomHeader(pArgs, pInvoiceSQLID, pInvoiceUserCode, vPanelBOMDoorHeaderID, new t_Status((byte)2), pIsMustMeterial, new List<int>(vDataTypes), new List<string>(vFormularNames), new List<string>(vFormulars), vDR, new t_Object());
                         }
                     }
                 }
