@@ -51,6 +51,8 @@ namespace ZENROVIO.BLLMM
                     strFormula += "\n";
                     strFormula += " when " + Condition + " then " + Value;
                 }
+                if (strFormula == "case ")
+                    return "";
                 strFormula += "\n";
                 strFormula += "end";
 
@@ -81,6 +83,8 @@ namespace ZENROVIO.BLLMM
                     strFormula += "\n";
                     strFormula += " when " + BOMParmCode + "='" + Condition.Replace("'", "''") + "' then " + Value;
                 }
+                if (strFormula == "case ")
+                    return "";
                 strFormula += "\n";
                 strFormula += "end";
 
