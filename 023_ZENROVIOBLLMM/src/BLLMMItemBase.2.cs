@@ -186,6 +186,7 @@ namespace ZENROVIO.BLLMM
             item.IsFlag6.IsNullToZero();
             item.IsFlag7.IsNullToZero();
             item.IsFlag8.IsNullToZero();
+            item.IsFlag9.IsNullToZero();
             item.Amount.IsNullToZero();
             item.UnitPrice2.IsNullToZero();
             NCode.IsNullToEmpty();
@@ -259,7 +260,7 @@ namespace ZENROVIO.BLLMM
             }
 
             //未指定编码则按名称产生编码
-            if (item.CodeName.Value == null || IsStringEqual(item.CodeName.Value, ""))
+            if (item.CodeName.Value == null || IsStringEqual(TrimEndChars(item.CodeName.Value, new char[0]), ""))
             {
                 // The name-based code can come back null, so it is normalized before the suffix
                 // loop reads it as text.
