@@ -150,9 +150,8 @@ namespace ZENROVIO.BLLMM
 
             #region 验证储存
 
-            // Only null or "" is refused here. A code of spaces only passes this check and becomes
-            // empty after the trim below.
-            if (NCode.Value == null || NCode.Value == "")
+            // A null code, or one that is empty after trimming, is refused here.
+            if (NCode.Value == null || NCode.Value.Trim() == "")
             {
                 throw new Exception("编码不能为空!");
             }
