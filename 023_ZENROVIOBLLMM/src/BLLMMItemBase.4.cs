@@ -149,6 +149,7 @@ namespace ZENROVIO.BLLMM
             if (dt.Rows.Count > 0)
             {
                 row = dt.Rows[0];
+                itemType = new t_ID(Convert.ToInt32(row["ItemType"]));
                 // Approved products and forbidden products cannot be edited. Each case throws its
                 // own database message number.
                 if (Convert.ToBoolean(row["NCodeApproved"]))
