@@ -195,8 +195,8 @@ namespace ZENROVIO.BLLMM
             using (DataView dv = new DataView(dtParmValue))
             {
                 string strFilter = "BOMDoorParmID<>" + CurrentBOMDoorParmID.Value 
-                    + " and (UseSpecialParmFormula=1 and ParamFormula<>'') " +
-			          "or (UseSpecialParmFormula=0 and BOMDoorParmFormula<>'')";
+                    + " and ((UseSpecialParmFormula=1 and ParamFormula<>'') " +
+			          "or (UseSpecialParmFormula=0 and BOMDoorParmFormula<>''))";
                 if (iSPMethod > 0)
                 {
                     if (iSPMethod == 131)
@@ -233,7 +233,7 @@ namespace ZENROVIO.BLLMM
                     }
 
                     string strFormulaInSP;
-                    List<string> lstParmInFomula = GetFormulaRelateParm(CurrentBOMParmCode.Value.ToString(), strFormula, out strFormulaInSP, lstAllParmCode, lstFormulaParmCode);
+                    List<string> lstParmInFomula = GetFormulaRelateParm(dr["BOMParmCode"].ToString().TrimEnd(), strFormula, out strFormulaInSP, lstAllParmCode, lstFormulaParmCode);
                     dicParmFormula.Add(dr["BOMParmCode"].ToString().TrimEnd(), strFormulaInSP);//将变量及其计算公式添加到列表中
                     dicRelateParm.Add(dr["BOMParmCode"].ToString().TrimEnd(), lstParmInFomula);
                     lstParmCode.Add(dr["BOMParmCode"].ToString().TrimEnd());
@@ -260,7 +260,8 @@ namespace ZENROVIO.BLLMM
                         }
                         if (!lstSortedParm.Contains(strUpperParm) && lstParmCode.Contains(strUpperParm))
                         {
-                            lstSortedParm.Add(strUpperParm);
+                            bReady = false;
+                            break;
                         }
                     }
                     if (bReady)
