@@ -135,7 +135,7 @@ namespace ZENROVIO.BLLMM
                         // Codes are trimmed and upper-cased because FormulaCal__ tests upper-case
                         // variable names against this list.
                         string sUpperVariayName = dr["BOMParmCode"].ToString().TrimEnd().ToUpper();
-                        Convert.ToInt16(dr["BOMDoorParmID"]);
+                        Convert.ToInt64(dr["BOMDoorParmID"]);
                         short iParmDBType = Convert.ToInt16(dr["DoorParmDBType"]);
                         string sUpperParmValue = (dr["BOMDoorParmValue"].ToString()).TrimEnd();
                         lVariray.Add(sUpperVariayName);
