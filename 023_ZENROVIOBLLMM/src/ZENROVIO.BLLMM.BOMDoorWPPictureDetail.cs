@@ -41,7 +41,7 @@ namespace ZENROVIO.BLLMM
                 string ColumnNames,ColumnValues;
                 foreach (DataRow dr in DTInsert.Value.Rows)
                 {
-                    if (!Judge_Update_Value(dr))
+                    if (Judge_Update_Value(dr))
                     {
                         ColumnNames = "";
                         ColumnValues = "";
@@ -86,7 +86,7 @@ namespace ZENROVIO.BLLMM
                 foreach (DataRow dr in DTUpdate.Value.Rows)
                 {
                     StringBuilder sbColumnNameList = new StringBuilder();
-                    long BOMDoorWPPictureDetailID = Convert.ToInt32(dr["BOMDoorWPPictureDetailID"]);
+                    long BOMDoorWPPictureDetailID = Convert.ToInt64(dr["BOMDoorWPPictureDetailID"]);
                     t_Image WPPictureSerialize = new t_Image(dr["WPPictureSerialize"]);
                     t_Image WPPictureImage = new t_Image(dr["WPPictureImage"]);
                     foreach (DataColumn dc in dr.Table.Columns)
