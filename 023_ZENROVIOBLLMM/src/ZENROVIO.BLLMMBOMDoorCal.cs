@@ -273,11 +273,11 @@ namespace ZENROVIO.BLLMM
             // empty width is passed on.
             Dictionary<string, string> dicDoorSize = DoorSize.Value as Dictionary<string, string>;
             string strDoorWidth = "";
-            if (dicDoorSize.ContainsKey("C1"))
+            if (dicDoorSize != null && dicDoorSize.ContainsKey("C1"))
             {
                 strDoorWidth = dicDoorSize["C1"];
             }
-            else if (dicDoorSize.ContainsKey("G1"))
+            else if (dicDoorSize != null && dicDoorSize.ContainsKey("G1"))
             {
                 strDoorWidth = dicDoorSize["G1"];
             }
