@@ -275,11 +275,10 @@ namespace ZENROVIO.BLLPM
                 // When no bill row was found, ActionTime.Value is still unset when it is converted
                 // here, so the result depends on how Convert.ToDateTime treats that value.
                 DateTime ActionTime1 = Convert.ToDateTime(ActionTime.Value);
-                // TimeSpan.Seconds is only the seconds part (0 to 59), not the total length. Only
-                // a bill date that is later than the promise date by a non-whole number of minutes
-                // fails. A gap of exactly one day has Seconds 0 and passes.
+                // TimeSpan.TotalSeconds is the whole length of the gap, so a bill date that is
+                // later than the promise date by any amount fails.
                 TimeSpan ts = ActionTime1.Subtract(PromiseDate1);
-                if (ts.Seconds > 0) throw new Exception("承诺日期不能在单据日期前。");
+                if (ts.TotalSeconds > 0) throw new Exception("承诺日期不能在单据日期前。");
             }
 
             // Verify may change the units, the secondary rate and the quantities through ref.
@@ -535,10 +534,10 @@ namespace ZENROVIO.BLLPM
             {
                 DateTime PromiseDate1 = Convert.ToDateTime(PromiseDate.Value);
                 DateTime ActionTime1 = Convert.ToDateTime(ActionTime.Value);
-                // Same check as in Insert. It reads TimeSpan.Seconds, the 0 to 59 seconds part, so
-                // a bill date later by whole minutes, hours or days is not rejected.
+                // Same check as in Insert. It reads TimeSpan.TotalSeconds, the whole gap, so a
+                // bill date later by any amount is rejected.
                 TimeSpan ts = ActionTime1.Subtract(PromiseDate1);
-                if (ts.Seconds > 0) throw new Exception("承诺日期不能在单据日期前。");
+                if (ts.TotalSeconds > 0) throw new Exception("承诺日期不能在单据日期前。");
             }
 
             mIBLLMMUOM.Verify(args,
