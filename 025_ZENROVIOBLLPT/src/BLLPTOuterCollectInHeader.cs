@@ -257,7 +257,7 @@ namespace ZENROVIO.BLLPT
                     // A row that can absorb everything still pending takes only the remainder and
                     // ends the split. Without the break, later rows would be imported with
                     // quantities meant for nothing.
-                    if (iSndOrderQty > iRemainQty)
+                    if (iSndOrderQty >= iRemainQty)
                     {
                         iShareQty += iRemainQty;
                         drInStock["ShareSndPureQty"] = iRemainQty;
@@ -469,9 +469,9 @@ namespace ZENROVIO.BLLPT
                         MachiningPrice.Value = Convert.ToDecimal(drStock["MachiningPrice"] == System.DBNull.Value ? 0 : drStock["MachiningPrice"]);
                         MachiningAmount.Value = Convert.ToDecimal(drStock["MachiningAmount"] == System.DBNull.Value ? 0 : drStock["MachiningAmount"]);
                         OuterOrdeInStockDetailID.SetValueWithObject(drStock["OuterOrdeInStockDetailID"]);
-                        // OrderQty is truncated to an integer here, although the split computed it
-                        // as a decimal rate times a quantity.
-                        OrderQty.Value = Convert.ToInt32(drStock["OrderQty"] == System.DBNull.Value ? 0 : drStock["OrderQty"]);
+                        // OrderQty keeps the decimal value the split computed as a rate times a
+                        // quantity.
+                        OrderQty.Value = Convert.ToDecimal(drStock["OrderQty"] == System.DBNull.Value ? 0 : drStock["OrderQty"]);
                         DetailDescription.Value = (drStock["Description"] == System.DBNull.Value ? "" : drStock["Description"]).ToString();
                         OuterOrderHeaderNo.SetValueWithObject(drStock["OuterOrderHeaderNo"]);
 
@@ -592,9 +592,9 @@ namespace ZENROVIO.BLLPT
                         // the matching stock detail rows hold. Example: generated 10 with matching
                         // rows of 4 and 3 gives RefSndQty 3.
                         t_Qty RefSndQty = new t_Qty((decimal)(Convert.ToInt32(drInArray["GenedSndInStockQty"] == System.DBNull.Value ? 0 : drInArray["GenedSndInStockQty"]) - iSndPureQty));
-                        // The rate is truncated to an integer before scaling, so a fractional
-                        // SndUOMRate such as 2.5 is treated as 2 here.
-                        t_Qty RefQty = new t_Qty((decimal)(Convert.ToInt32(RefSndQty.Value) * Convert.ToInt32(drInArray["SndUOMRate"] == System.DBNull.Value ? 0 : drInArray["SndUOMRate"])));
+                        // The rate is kept as a decimal when scaling, so a fractional SndUOMRate
+                        // such as 2.5 is applied as is.
+                        t_Qty RefQty = new t_Qty((decimal)(Convert.ToInt32(RefSndQty.Value) * Convert.ToDecimal(drInArray["SndUOMRate"] == System.DBNull.Value ? 0 : drInArray["SndUOMRate"])));
                         mPTOuterCollectInHeader.RefWriteBack_PTOuterCollectInDetail(executeArgs, OuterCollectInDetailID, RefQty, RefSndQty);
                     }
 
