@@ -302,8 +302,8 @@ namespace ZENROVIO.BLLPT
                 bLLPTOuterOrdeOutStockDetail_InsertWithMaterialData.StockBillUOMIDv, bLLPTOuterOrdeOutStockDetail_InsertWithMaterialData.SndUOMIDv, ref uomgroupID,
                 ref bLLPTOuterOrdeOutStockDetail_InsertWithMaterialData.StockBillUOMRate, ref bLLPTOuterOrdeOutStockDetail_InsertWithMaterialData.StockBillUOMRateMode, ref bLLPTOuterOrdeOutStockDetail_InsertWithMaterialData.SndUOMRateMode);
 
-            // The split validations run only when a detail ID is present and non-zero.
-            if (bLLPTOuterOrdeOutStockDetail_InsertWithMaterialData.OuterOrdeOutStockDetailIDv.Value.HasValue && bLLPTOuterOrdeOutStockDetail_InsertWithMaterialData.OuterOrdeOutStockDetailIDv.Value != 0)
+            // The split validations run only when colour split quantities are entered.
+            if (bLLPTOuterOrdeOutStockDetail_InsertWithMaterialData.TotalPureQty != 0)
             {
                 if (bLLPTOuterOrdeOutStockDetail_InsertWithMaterialData.SndUOMIDv.Value.ToString().TrimEnd() == "")
                 {
