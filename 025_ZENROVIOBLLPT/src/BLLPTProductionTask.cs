@@ -28,7 +28,7 @@ namespace ZENROVIO.BLLPT
         {
             mPTProductionTask = DataOpeartion.CreatePTProductionTask() as IDALPT.IDALPTProductionTask;
             mPTProductionProcess = DataOpeartion.CreatePTProductionProcess() as IDALPT.IDALPTProductionProcess;
-            mSBConfig = BLLHelper.RaiseGetBLLObjectEvent(117) as IBLLSBBase.IBLLSBConfig;
+            mSBConfig = BLLHelper.RaiseGetBLLObjectEvent(1009800) as IBLLSBBase.IBLLSBConfig;
         }
 
         #region 方法
@@ -384,6 +384,7 @@ namespace ZENROVIO.BLLPT
                         throw new TSDbException(90007, sProductionTaskName, sNCodeName, ProcedureFinishQty.Value.ToString(), WorkProcedureQty.Value.ToString());
                     }
                     UpdateWorkProcedureQty(args, ProductionTaskNo, WorkProcedureNCodeID, new t_Qty((decimal?)ProcedureFinishQty.Value));
+                    WorkProcedureQty.Value = ProcedureFinishQty.Value;
                 }
             }
 
