@@ -50,7 +50,7 @@ namespace ZENROVIO.BLLPT
             mPTProductionWorkTeam = (IDALPTProductionWorkTeam)DataOpeartion.CreatePTProductionWorkTeam();
             mPTRouteDetail = (IDALPTRouteDetail)DataOpeartion.CreatePTRouteDetail();
 
-            mSBConfig = (IBLLSBConfig)BLLHelper.RaiseGetBLLObjectEvent(117);
+            mSBConfig = (IBLLSBConfig)BLLHelper.RaiseGetBLLObjectEvent(1009800);
         }
 
         #region 重载方法
@@ -749,6 +749,7 @@ namespace ZENROVIO.BLLPT
                 string DeviceSNStr;
                 string InvoiceSNCodeStr;
                 SplitSNCodes(item, out DeviceSNStr, out InvoiceSNCodeStr);
+                int INVCountBefore = INV.Count;
 
                 // An item without a device part skips the step update and the log and goes
                 // straight to the barcode update below.
@@ -824,7 +825,10 @@ namespace ZENROVIO.BLLPT
                     {
                         mPTProductionProcess.PTProductionProcessSN_Finish(args, new t_nDesc(InvoiceSNCodeStr), InvoiceDetailID, WorkProcedureQty);
                     }
-                    INV.Add(item);
+                    if (INV.Count == INVCountBefore)
+                    {
+                        INV.Add(item);
+                    }
                 }
             }
             LstSuccessInvoiceSNCode = new t_Object(INV);
