@@ -328,7 +328,7 @@ namespace ZENROVIO.BLLRP
             // ApproveStatus of 2 blocks deletion.
             DataTable dtMaster = (DataTable)this.db.GetRPOtherPaymentHeaderByOtherPaymentNo(args, OtherPaymentNo);
 
-            if (dtMaster.Rows.Count > 0 && Convert.ToInt32(dtMaster.Rows[0]["ApproveStatus"]) == 2)
+            if (dtMaster.Rows.Count > 0 && dtMaster.Rows[0]["ApproveStatus"] != System.DBNull.Value && Convert.ToInt32(dtMaster.Rows[0]["ApproveStatus"]) == 2)
             {
                 throw new Exception("该其他支出单已审核，删除失败");
             }

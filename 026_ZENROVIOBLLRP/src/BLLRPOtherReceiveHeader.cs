@@ -372,8 +372,8 @@ namespace ZENROVIO.BLLRP
             DataTable vBillRowS = (DataTable)(vDALRPOtherReceiveHeader.GetRPOtherReceiveHeaderByOtherReceiveNo(args, OtherReceiveNo));
             // The status row is read again here rather than taken from the check above; a stored
             // ApproveStatus of 2 blocks deletion even when Bill_DeleteVerify has passed, and a
-            // DBNull value would make Convert.ToInt32 throw.
-            if (vBillRowS.Rows.Count > 0 && Convert.ToInt32(vBillRowS.Rows[0]["ApproveStatus"]) == 2)
+            // DBNull value is treated as not approved.
+            if (vBillRowS.Rows.Count > 0 && vBillRowS.Rows[0]["ApproveStatus"] != System.DBNull.Value && Convert.ToInt32(vBillRowS.Rows[0]["ApproveStatus"]) == 2)
             {
                 throw (new Exception("该其他应收单已审核，删除失败"));
             }
