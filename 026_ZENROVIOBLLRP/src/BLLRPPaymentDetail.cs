@@ -97,8 +97,7 @@ namespace ZENROVIO.BLLRP
                 }
                 else
                 {
-                    // Insert refuses a line for a missing header. Update does not throw here, so
-                    // there the header fields stay at their defaults.
+                    // Insert refuses a line for a missing header. Update refuses it the same way.
                     throw new Exception("单据已不存在");
                 }
             }
@@ -234,6 +233,10 @@ namespace ZENROVIO.BLLRP
                     if (dtBdbill.Rows[0]["IsCanceled"] != DBNull.Value)
                         IsCanceled.SetValueWithObject(dtBdbill.Rows[0]["IsCanceled"]);
                 }
+                else
+                {
+                    throw new Exception("单据已不存在");
+                }
             }
             finally
             {
@@ -367,8 +370,8 @@ namespace ZENROVIO.BLLRP
 
                 // DeleteRef runs before the row is deleted and gets values from the stored row,
                 // not from the caller, so the reversal matches what was actually saved. The same
-                // amount is passed for both the original and the local slot.
-                this.mRPPaymentDetail.DeleteRef(o, SupplierCode, new t_Status((object)PaymentType), new t_BigID(InvoiceNo), new t_Amount(RealPaymentAmount), new t_Amount(RealPaymentAmount), new t_Status((object)PaymentDetailType), new t_Amount(DetailPaymentedAmount), new t_Amount(DetailPaymentedAmount), new t_BigID(SourcePaymentDetailID), new t_ID(InvoiceCurrencyID), SMInvoiceNo, OtherPaymentNo);
+                // paymented amount is passed for both its original and local slot.
+                this.mRPPaymentDetail.DeleteRef(o, SupplierCode, new t_Status((object)PaymentType), new t_BigID(InvoiceNo), new t_Amount(DetailRow["OriginalRealPaymentAmount"]), new t_Amount(RealPaymentAmount), new t_Status((object)PaymentDetailType), new t_Amount(DetailPaymentedAmount), new t_Amount(DetailPaymentedAmount), new t_BigID(SourcePaymentDetailID), new t_ID(InvoiceCurrencyID), SMInvoiceNo, OtherPaymentNo);
                 this.mRPPaymentDetail.Delete(o, PaymentDetailID);
             });
         }

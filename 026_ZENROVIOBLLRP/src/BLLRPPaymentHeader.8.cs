@@ -150,7 +150,7 @@ namespace ZENROVIO.BLLRP
             internal void SaveDetails(DALExecuteArgs executeArgs)
             {
                 // Every stock bill row has its payment detail reference deleted before the header
-                // is touched, and the paid and real amounts are passed twice each.
+                // is touched; the paid amount is passed twice, the real amount with its stored original.
                 foreach (DataRow row in StockBillTable.Rows)
                 {
                     short paymentType = Convert.ToInt16(row["PaymentType"]);
@@ -169,7 +169,7 @@ namespace ZENROVIO.BLLRP
 
                     Owner.mRPPaymentDetail.DeleteRef(executeArgs, HeaderId,
                         new t_Status(paymentType), new t_BigID(invoiceNo),
-                        new t_Amount(realPaymentAmount), new t_Amount(realPaymentAmount),
+                        new t_Amount(row["OriginalRealPaymentAmount"]), new t_Amount(realPaymentAmount),
                         new t_Status(paymentDetailType),
                         new t_Amount(detailPaymentedAmount), new t_Amount(detailPaymentedAmount),
                         new t_BigID(sourcePaymentDetailId), new t_ID(invoiceCurrencyId),

@@ -109,9 +109,9 @@ namespace ZENROVIO.BLLRP
                     {
                         t_BigID PaymentDetailID = new t_BigID(row["PaymentDetailID"]);
                         t_BigID InvoiceNo = new t_BigID(row["InvoiceNo"]);
-                        // The real payment amount and the paymented amount are each passed twice,
-                        // so the old and new values given to DeleteRef are the same.
-                        this.owner.mRPPaymentDetail.DeleteRef(e, this.detailNo, new t_Status(row["PaymentType"]), InvoiceNo, new t_Amount(row["RealPaymentAmount"]), new t_Amount(row["RealPaymentAmount"]), new t_Status(row["PaymentDetailType"]), new t_Amount(row["DetailPaymentedAmount"]), new t_Amount(row["DetailPaymentedAmount"]), new t_BigID(row["SourcePaymentDetailID"]), new t_ID(row["InvoiceCurrencyID"]), new t_BigID(row["SMInvoiceNo"]), new t_BigID(row["OtherPaymentNo"]));
+                        // The stored original and local real payment amounts are passed; the
+                        // paymented amount is passed for both its slots.
+                        this.owner.mRPPaymentDetail.DeleteRef(e, this.detailNo, new t_Status(row["PaymentType"]), InvoiceNo, new t_Amount(row["OriginalRealPaymentAmount"]), new t_Amount(row["RealPaymentAmount"]), new t_Status(row["PaymentDetailType"]), new t_Amount(row["DetailPaymentedAmount"]), new t_Amount(row["DetailPaymentedAmount"]), new t_BigID(row["SourcePaymentDetailID"]), new t_ID(row["InvoiceCurrencyID"]), new t_BigID(row["SMInvoiceNo"]), new t_BigID(row["OtherPaymentNo"]));
                         this.owner.mRPPaymentDetail.Delete(e, PaymentDetailID);
                     }
                 }
