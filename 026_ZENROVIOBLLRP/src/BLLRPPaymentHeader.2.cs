@@ -21,7 +21,7 @@ namespace ZENROVIO.BLLRP
              // PK Field: PaymentNo, bigint,
              out t_BigID PaymentNo,
              // 单据摘要描述, nvarchar(50),
-             t_nDesc PaymentName,
+             out t_nDesc PaymentName,
              // 单据类型：1-付款单、2-预付款单, smallint,
              t_Status PaymentType,
              // 供应商内码, bigint,
@@ -104,9 +104,8 @@ namespace ZENROVIO.BLLRP
             o.BranchId = new t_ID();
             o.InterestRate = new t_Float();
 
-            // PaymentNo and PaymentName are reassigned here, so whatever the caller passed in
-            // PaymentName is discarded; the out key and the returned bill number are only filled
-            // after the transaction succeeds.
+            // PaymentNo and PaymentName are out values and start empty; the out key and the
+            // returned bill number are only filled after the transaction succeeds.
             PaymentNo = new t_BigID();
             PaymentName = new t_nDesc();
 
