@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 using ZENROVIO.BLLCommon;
 using TSDAL = ZENROVIO.IDALRP;
@@ -164,9 +165,9 @@ namespace ZENROVIO.BLLRP
             #region 关闭检查
             // 检查采购入库单未收款金额
             restorer.DetailTable = (DataTable)GetPaymentDetailsByHeader(mRPPaymentDetail, args, restorer.PaymentHeaderId);
-            // Each row is checked separately against the receipt's current balance. Two rows
-            // pointing at the same receipt are not summed, so each can pass alone even when
-            // together they exceed the balance.
+            // Rows are checked against the receipt's current balance. Rows pointing at the same
+            // receipt are summed, so together they must stay within the balance.
+            Dictionary<long, decimal> RestoredByReceipt = new Dictionary<long, decimal>();
             foreach (DataRow DR in restorer.DetailTable.Rows)
             {
                 int PaymentType = Convert.ToInt16(DR["PaymentType"]);
@@ -188,10 +189,15 @@ namespace ZENROVIO.BLLRP
                             PaidAmount = Convert.ToDecimal(DR1["GenPaymentTotalAmount"]);
                             StockBillCoding = DR1["BillCoding"].ToString().TrimEnd();
                             // The unpaid balance is HeaderTotalAmount minus GenPaymentTotalAmount,
-                            // and it must cover this row's RealPaymentAmount. For example, a total
+                            // and it must cover the RealPaymentAmount of this row plus earlier rows
+                            // for the same receipt. For example, a total
                             // of 1000 with 700 already paid leaves 300, so a row paying 350 blocks
                             // the undo and a row paying 300 passes.
-                            if (PaymentAmount - PaidAmount < RealPaymentAmount)
+                            decimal RestoredAmount;
+                            RestoredByReceipt.TryGetValue(InvoiceNo, out RestoredAmount);
+                            RestoredAmount += RealPaymentAmount;
+                            RestoredByReceipt[InvoiceNo] = RestoredAmount;
+                            if (PaymentAmount - PaidAmount < RestoredAmount)
                             {
                                 throw new Exception("采购入库单[" + StockBillCoding + "]未收款金额小于当前付款单的付款金额，无法取消作废。");
                             }
