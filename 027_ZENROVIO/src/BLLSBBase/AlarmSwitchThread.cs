@@ -170,11 +170,13 @@ namespace ZENROVIO.BLLSBBase
         {
             try
             {
-                System.Diagnostics.EventLog eventLogger = new System.Diagnostics.EventLog();
-                // Writing fails if this event source is not registered; any logging error is
-                // swallowed.
-                eventLogger.Source = "AlteFen_AutoFleshServer";
-                eventLogger.WriteEntry((string)log);
+                using (System.Diagnostics.EventLog eventLogger = new System.Diagnostics.EventLog())
+                {
+                    // Writing fails if this event source is not registered; any logging error is
+                    // swallowed.
+                    eventLogger.Source = "AlteFen_AutoFleshServer";
+                    eventLogger.WriteEntry((string)log);
+                }
             }
             catch
             {
@@ -184,12 +186,14 @@ namespace ZENROVIO.BLLSBBase
         {
             try
             {
-                System.Diagnostics.EventLog eventLogger = new System.Diagnostics.EventLog();
-                eventLogger.Source = "AlteFen_AutoFleshServer";
+                using (System.Diagnostics.EventLog eventLogger = new System.Diagnostics.EventLog())
+                {
+                    eventLogger.Source = "AlteFen_AutoFleshServer";
 
-                Exception exception = (Exception)ex;
-                eventLogger.WriteEntry("Exception Message：" + exception.Message + Environment.NewLine
-                    + "Exception StackTrace：" + exception.StackTrace);
+                    Exception exception = (Exception)ex;
+                    eventLogger.WriteEntry("Exception Message：" + exception.Message + Environment.NewLine
+                        + "Exception StackTrace：" + exception.StackTrace);
+                }
             }
             catch
             {

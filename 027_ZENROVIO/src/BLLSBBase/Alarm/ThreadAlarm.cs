@@ -101,10 +101,11 @@ namespace ZENROVIO.BLLSBBase.Alarm
                             else
                                 break;
                         }
-                        catch
+                        catch (Exception ex)
                         {
-                            // A failure for one database is swallowed so the remaining databases
-                            // in this pass are still checked.
+                            // A failure for one database is logged and skipped so the remaining
+                            // databases in this pass are still checked.
+                            CreateLogInfo(ex);
                             continue;
                         }
 
@@ -135,9 +136,11 @@ namespace ZENROVIO.BLLSBBase.Alarm
             // thread.
             try
             {
-                EventLog myLog = new EventLog();
-                myLog.Source = "AlteFen_AlarmServer";
-                myLog.WriteEntry((string)noteText);
+                using (EventLog myLog = new EventLog())
+                {
+                    myLog.Source = "AlteFen_AlarmServer";
+                    myLog.WriteEntry((string)noteText);
+                }
             }
             catch
             { }
@@ -150,12 +153,14 @@ namespace ZENROVIO.BLLSBBase.Alarm
         {
             try
             {
-                EventLog myLog = new EventLog();
-                myLog.Source = "AlteFen_AlarmServer";
-                // noteText must be an Exception; anything else makes the cast null and the throw
-                // is swallowed, so nothing is logged.
-                myLog.WriteEntry("Exception Message：" + (noteText as System.Exception).Message + System.Environment.NewLine +
-               "Exception StackTrace：" + (noteText as System.Exception).StackTrace);
+                using (EventLog myLog = new EventLog())
+                {
+                    myLog.Source = "AlteFen_AlarmServer";
+                    // noteText must be an Exception; anything else makes the cast null and the throw
+                    // is swallowed, so nothing is logged.
+                    myLog.WriteEntry("Exception Message：" + (noteText as System.Exception).Message + System.Environment.NewLine +
+                   "Exception StackTrace：" + (noteText as System.Exception).StackTrace);
+                }
             }
             catch { }
         }

@@ -417,11 +417,13 @@ namespace ZENROVIO.BLLSBBase.Barcode
         {
             try
             {
-                EventLog eventLog = new EventLog();
-                eventLog.Source = "AlteFen_FCSendFaxServer";
-                // Throws unless e is a string; the empty catch swallows that along with any
-                // event-log failure.
-                eventLog.WriteEntry((string)e);
+                using (EventLog eventLog = new EventLog())
+                {
+                    eventLog.Source = "AlteFen_FCSendFaxServer";
+                    // Throws unless e is a string; the empty catch swallows that along with any
+                    // event-log failure.
+                    eventLog.WriteEntry((string)e);
+                }
             }
             catch
             {
@@ -438,11 +440,13 @@ namespace ZENROVIO.BLLSBBase.Barcode
         {
             try
             {
-                EventLog eventLog = new EventLog();
-                eventLog.Source = "AlteFen_FCSendFaxServer";
-                // Failures to write the event log are swallowed so that error handling never stops
-                // the worker thread.
-                eventLog.WriteEntry("Exception Message：" + e.Message + Environment.NewLine + "Exception StackTrace：" + e.StackTrace);
+                using (EventLog eventLog = new EventLog())
+                {
+                    eventLog.Source = "AlteFen_FCSendFaxServer";
+                    // Failures to write the event log are swallowed so that error handling never stops
+                    // the worker thread.
+                    eventLog.WriteEntry("Exception Message：" + e.Message + Environment.NewLine + "Exception StackTrace：" + e.StackTrace);
+                }
             }
             catch
             {

@@ -197,13 +197,15 @@ namespace ZENROVIO.BLLSBBase.Factory
         {
             try
             {
-                System.Diagnostics.EventLog EventLog = new System.Diagnostics.EventLog();
-                // WriteEntry needs this source registered in the event log. Any failure, including
-                // a missing source, is swallowed so that logging never throws into the caller.
-                EventLog.Source = "AlteFen Fax";
-                // The entry holds the message, a "-- More Info --" separator and then the stack
-                // trace, each on its own line.
-                EventLog.WriteEntry(string.Concat(new string[] { e.Message, System.Environment.NewLine, "-- More Info --", System.Environment.NewLine, e.StackTrace }));
+                using (System.Diagnostics.EventLog EventLog = new System.Diagnostics.EventLog())
+                {
+                    // WriteEntry needs this source registered in the event log. Any failure, including
+                    // a missing source, is swallowed so that logging never throws into the caller.
+                    EventLog.Source = "AlteFen Fax";
+                    // The entry holds the message, a "-- More Info --" separator and then the stack
+                    // trace, each on its own line.
+                    EventLog.WriteEntry(string.Concat(new string[] { e.Message, System.Environment.NewLine, "-- More Info --", System.Environment.NewLine, e.StackTrace }));
+                }
             }
             catch
             {
