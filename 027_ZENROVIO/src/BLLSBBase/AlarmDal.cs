@@ -66,7 +66,8 @@ declare	@AllInvoiceHeader		table
 	InvoiceNo				bigint,
 	ProduceBeginDate			datetime,
 	ProduceEndDate				datetime,
-	InvoiceQty				numeric(18,2)
+	InvoiceQty				numeric(18,2),
+	AlarmKind				int
 )
 declare @AlarmStartUse		t_Bool
 declare @ProduceDays		t_ID
@@ -88,9 +89,10 @@ begin
 
 	delete @AllInvoiceHeader
 	where InvoiceQty = 0 or
-		DATEDIFF(day,ProduceEndDate,ProduceBeginDate)/InvoiceQty<@ProduceDays
+		DATEDIFF(day,ProduceBeginDate,ProduceEndDate)/InvoiceQty<@ProduceDays
 end
 
+set @AlarmStartUse = 0
 select @AlarmStartUse = AlarmStartUse,
 	@ProduceDays = isnull(nullif(AlarmConfigValue,''),0)
 from dbo.ACAlarmObject
@@ -98,16 +100,16 @@ where AlarmConfigName ='OverFlow_RequireDate'
 
 if @AlarmStartUse = 1
 begin
-	insert @AllInvoiceHeader(InvoiceNo,ProduceBeginDate,ProduceEndDate,InvoiceQty)
+	insert @AllInvoiceHeader(InvoiceNo,ProduceBeginDate,ProduceEndDate,InvoiceQty,AlarmKind)
 	select  InvoiceNo,VersionDoneTime,isnull(InvoiceOutStockTime,getdate()),
-			(select sum(InvoiceQty) from dbo.SMInvoiceDetail where InvoiceNo = h.InvoiceNo)
+			(select sum(InvoiceQty) from dbo.SMInvoiceDetail where InvoiceNo = h.InvoiceNo),2
 	from    dbo.SMInvoiceHeader h
 	where   BillVersionDone = 1 and
 		VersionDoneTime is not null
 
 	delete @AllInvoiceHeader
-	where InvoiceQty = 0 or
-		DATEDIFF(day,ProduceEndDate,ProduceBeginDate)/InvoiceQty<@ProduceDays
+	where AlarmKind = 2 and (InvoiceQty = 0 or
+		DATEDIFF(day,ProduceBeginDate,ProduceEndDate)/InvoiceQty<@ProduceDays)
 end
 
 select distinct InvoiceNo 
@@ -116,7 +118,7 @@ from @AllInvoiceHeader  ";
             {
                 ExecSql(obj, sql, out ds, out rs);
             }
-            catch { }
+            catch { throw; }
             if (ds == null)
             {
                 return null;
@@ -214,7 +216,7 @@ from @AllInvoiceHeader  ";
                         if (sql != "")
                             sql = sql + "\n";
                         sql = sql + "\r\n\t\t\t\t\tinsert into dbo.ACAlermUserConfig(AlarmID,AlarmPKeyValue,AlarmIsRead,AlarmTime,UserID)\r\n\t\t\t\t\tvalues("
-                            + AlarmID + ",'" + SqlText(curPKeyValue) + "',0,'" + AlarmTime.ToString() + "'," + userId + ")";
+                            + AlarmID + ",'" + SqlText(curPKeyValue) + "',0,'" + AlarmTime.ToString("s") + "'," + userId + ")";
                     }
                 }
             }
