@@ -128,6 +128,7 @@ namespace ZENROVIO.BLLSBBase
                         }
                         catch (Exception e)
                         {
+                            ErrorLog(e);
                         }
                     }
                 }
