@@ -96,11 +96,9 @@ namespace ZENROVIO.BLLSBBase
                 order by h.InvoiceNo asc";
                 if (DetailBillInvoiceDetailIDString != "")
                 {
-                    string tmpLockString = DetailBillInvoiceDetailIDString;
-                    // The lock is taken on the old string instance, and the static field is then
-                    // pointed at a new one, so two threads clearing at once may lock different
-                    // objects.
-                    lock (tmpLockString)
+                    // The lock is the one BLLAutoFlesh appends under, so a clear and an append
+                    // never run at once.
+                    lock (BLLAutoFlesh.s_DetailBillLock)
                     {
                         DetailBillInvoiceDetailIDString = "";
                     }
@@ -170,8 +168,7 @@ namespace ZENROVIO.BLLSBBase
                 tmpDetailBillTable = tmpBillTable;
                 // Only the detail id string is cleared here; InvoiceNoString is left for the
                 // header and material summaries to consume.
-                string tmpLockDetail = DetailBillInvoiceDetailIDString;
-                lock (tmpLockDetail)
+                lock (BLLAutoFlesh.s_DetailBillLock)
                 {
                     DetailBillInvoiceDetailIDString = "";
                 }
@@ -414,8 +411,7 @@ namespace ZENROVIO.BLLSBBase
                 // static field.
                 if (InvoiceNoString != "")
                 {
-                    string tmpLockString = InvoiceNoString;
-                    lock (tmpLockString)
+                    lock (BLLAutoFlesh.s_HeaderBillLock)
                     {
                         InvoiceNoString = "";
                     }
@@ -749,8 +745,7 @@ namespace ZENROVIO.BLLSBBase
                 where ({0}) and isnull(IsCompleted,0)=0 and  isnull(IsCanceled,0) = 0 and h.InvoiceHeaderType = 1 order by InvoiceNo asc";
                 if (InvoiceNoString != "")
                 {
-                    string tmpLockString = InvoiceNoString;
-                    lock (tmpLockString)
+                    lock (BLLAutoFlesh.s_HeaderBillLock)
                     {
                         InvoiceNoString = "";
                     }
@@ -797,8 +792,7 @@ namespace ZENROVIO.BLLSBBase
                     }
                 }
                 tmpMaterialBillTable = tmpBillTable;
-                string tmpLockInvoice = InvoiceNoString;
-                lock (tmpLockInvoice)
+                lock (BLLAutoFlesh.s_HeaderBillLock)
                 {
                     InvoiceNoString = "";
                 }

@@ -16,6 +16,8 @@ namespace ZENROVIO.BLLSBBase
     /// </summary>
     public class BLLAutoFlesh : BLLObjectBase,IBLLAutoFlesh
     {
+        internal static readonly object s_HeaderBillLock = new object();
+        internal static readonly object s_DetailBillLock = new object();
         /// <summary>
         /// 初始化自动补单逻辑
         /// </summary>
@@ -150,7 +152,7 @@ namespace ZENROVIO.BLLSBBase
                     {
                         // Passing getLock by ref means finally calls Exit only if Enter actually
                         // took the lock.
-                        System.Threading.Monitor.Enter(billNo, ref getLock);
+                        System.Threading.Monitor.Enter(s_HeaderBillLock, ref getLock);
 
                         // Ids build a comma-separated list with no leading comma. From an empty
                         // string, adding 5 and then 7 gives "5" and then "5,7".
@@ -165,7 +167,7 @@ namespace ZENROVIO.BLLSBBase
                     {
                         if (getLock == true)
                         {
-                            System.Threading.Monitor.Exit(billNo);
+                            System.Threading.Monitor.Exit(s_HeaderBillLock);
                         }
                     }
                 }
@@ -205,7 +207,7 @@ namespace ZENROVIO.BLLSBBase
                 getLock = false;    //默认未取得锁
                 try
                 {
-                    System.Threading.Monitor.Enter(billNo, ref getLock);
+                    System.Threading.Monitor.Enter(s_DetailBillLock, ref getLock);
 
                     // Same comma-separated rule as for header bills, applied to bill-line ids.
                     if (Alert.DetailBillInvoiceDetailIDString != String.Empty)
@@ -219,7 +221,7 @@ namespace ZENROVIO.BLLSBBase
                 {
                     if (getLock == true)
                     {
-                        System.Threading.Monitor.Exit(billNo);
+                        System.Threading.Monitor.Exit(s_DetailBillLock);
                     }
                 }
             }
