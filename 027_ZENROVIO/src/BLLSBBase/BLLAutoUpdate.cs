@@ -168,8 +168,8 @@ namespace ZENROVIO.BLLSBBase
             strUpdateTaskPath = strStartupPath + "\\UpdateTask\\" + strTaskNo + "\\UpdateInfo.xml";
             // The list of databases to upgrade is written before the program files are backed up
             // and before the updater starts, so the updater can read UpdateInfo.xml from the
-            // folder named by TaskNo. ExportDataTable swallows its own errors, so the updater may
-            // start without this file.
+            // folder named by TaskNo. If writing the file fails, the error is passed on and the
+            // updater is not started.
             ExportDataTable(strUpdateTaskPath, DTDBUpdate.Value);
             #endregion
 
@@ -442,6 +442,7 @@ namespace ZENROVIO.BLLSBBase
             }
             catch (Exception)
             {
+                throw;
             }
         }
         #endregion
