@@ -88,6 +88,10 @@ namespace ZENROVIO.BLLSBBase
                 // Single quotes in both values are doubled so they stay inside the quoted SQL
                 // literals, for example O'Neil becomes O''Neil.
                 clsGeneral.GetDataSet(sDBAccountID, string.Format("select * from ERP_ConstConfig where FieldName = '{0}' and ConstValue = '{1}'", EscapeSqlValue(FieldName.Value), EscapeSqlValue(ConstValue.Value)), out ds, out sMessage);
+                if (!string.IsNullOrEmpty(sMessage))
+                {
+                    throw new Exception(sMessage);
+                }
             }
             // The result table is copied, so the caller's SelectResult does not share the DataSet
             // the query filled. A null or empty DataSet leaves the empty table in place.
