@@ -131,7 +131,7 @@ namespace ZENROVIO.BLLSBBase
                     //如果是删除某个指定的客户群许可，则只执行该操作
                     if (iCustomerID != 0)
                     {
-                        mSBPermissionCustomerData.ClearPermissionCustomerRight(args, PermissionCustomerID);
+                        mSBPermissionCustomerData.DeletePermissionCustomerRight(args, UserID, CustomerID);
                     }
                 }
             }
