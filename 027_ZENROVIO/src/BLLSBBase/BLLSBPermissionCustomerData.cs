@@ -62,6 +62,10 @@ namespace ZENROVIO.BLLSBBase
         /// 已加载权限的用户
         /// </summary>
         private static List<int> mlstLoadedUser = new List<int>();
+        /// <summary>
+        /// 权限缓存同步对象
+        /// </summary>
+        private static readonly object mobjCacheLock = new object();
 
         /// <summary>
         /// 构造函数
@@ -552,9 +556,9 @@ namespace ZENROVIO.BLLSBBase
                         BillRightDataDelete.SetValueWithObject(dr["BillRightDataDelete"]);
                         PermissionObjectDataID.SetValueWithObject(dr["PermissionObjectDataID"]);
 
-                        this.mSBPermissionCustomerData.UpdatePermission(e, UserID, UserGroupID, PermissionFlag, PermissionWholeRight,
+                        this.mSBPermissionCustomerData.UpdatePermission(e, UserID, UserGroupID, PermissionFlag, new t_Bool(),
                             BaseRightDataQuery, BaseRightDataOperate, BaseRightDataDelete, BillRightDataQuery,
-                            BillRightDataOperate, BillRightDataDelete, PermissionObjectDataID, IsRightByParent, new t_Bool((byte)0));
+                            BillRightDataOperate, BillRightDataDelete, PermissionObjectDataID, new t_Bool(), new t_Bool((byte)0));
                     }
 
                     //用户权限设置
@@ -608,9 +612,12 @@ namespace ZENROVIO.BLLSBBase
                 return;
             }
 
-            if (!mlstLoadedUser.Contains(UserID.Value.Value))
+            lock (mobjCacheLock)
             {
-                LoadPermission(args, UserID);
+                if (!mlstLoadedUser.Contains(UserID.Value.Value))
+                {
+                    LoadPermission(args, UserID);
+                }
             }
 
             HasPermission = new t_Bool((byte)0);
@@ -620,14 +627,17 @@ namespace ZENROVIO.BLLSBBase
                 RegionNCodeName.SetValueWithObject(dt.Rows[0]["NCodeName"].ToString().TrimEnd());
             }
 
-            if (mlstAllRightUser.Contains(UserID.Value.Value))
+            lock (mobjCacheLock)
             {
-                HasPermission = new t_Bool((byte)1);
-            }
-            else if (mdicOperateRegion.ContainsKey(UserID.Value.Value)
-                && mdicOperateRegion[UserID.Value.Value].Contains(RegionNCodeID.Value.Value))
-            {
-                HasPermission = new t_Bool((byte)1);
+                if (mlstAllRightUser.Contains(UserID.Value.Value))
+                {
+                    HasPermission = new t_Bool((byte)1);
+                }
+                else if (mdicOperateRegion.ContainsKey(UserID.Value.Value)
+                    && mdicOperateRegion[UserID.Value.Value].Contains(RegionNCodeID.Value.Value))
+                {
+                    HasPermission = new t_Bool((byte)1);
+                }
             }
 
             if (HasPermission.Value == 0)
@@ -653,19 +663,25 @@ namespace ZENROVIO.BLLSBBase
             int intUserID;
             Dictionary<int, List<long>> dicPermission;
 
-            if (!mlstLoadedUser.Contains(UserID.Value.Value))
+            lock (mobjCacheLock)
             {
-                LoadPermission(args, UserID);
+                if (!mlstLoadedUser.Contains(UserID.Value.Value))
+                {
+                    LoadPermission(args, UserID);
+                }
             }
 
             IsAllRight = new t_Bool((byte)0);
             intUserID = UserID.Value.Value;
             PermissionDataStr = new t_nDesc("");
 
-            if (mlstAllRightUser.Contains(intUserID))
+            lock (mobjCacheLock)
             {
-                IsAllRight.Value = (byte)1;
-                return;
+                if (mlstAllRightUser.Contains(intUserID))
+                {
+                    IsAllRight.Value = (byte)1;
+                    return;
+                }
             }
 
             switch (PermissionType.Value)
@@ -692,15 +708,18 @@ namespace ZENROVIO.BLLSBBase
                     return;
             }
 
-            if (dicPermission.ContainsKey(intUserID))
+            lock (mobjCacheLock)
             {
-                foreach (long i in dicPermission[intUserID])
+                if (dicPermission.ContainsKey(intUserID))
                 {
-                    if (PermissionDataStr.Value.ToString() != "")
+                    foreach (long i in dicPermission[intUserID])
                     {
-                        PermissionDataStr.Value = PermissionDataStr.Value + ",";
+                        if (PermissionDataStr.Value.ToString() != "")
+                        {
+                            PermissionDataStr.Value = PermissionDataStr.Value + ",";
+                        }
+                        PermissionDataStr.Value = PermissionDataStr.Value + i.ToString();
                     }
-                    PermissionDataStr.Value = PermissionDataStr.Value + i.ToString();
                 }
             }
 
@@ -722,46 +741,49 @@ namespace ZENROVIO.BLLSBBase
         public void LoadPermission(DALProfile.DALExecuteArgs args, t_ID UserID)
         {
             int? intUserID = UserID.Value;
-            if (mdicBaseRightDataQuery.ContainsKey((int)intUserID))
+            lock (mobjCacheLock)
             {
-                mdicBaseRightDataQuery.Remove((int)intUserID);
-            }
-            if (mdicBaseRightDataOperate.ContainsKey((int)intUserID))
-            {
-                mdicBaseRightDataOperate.Remove((int)intUserID);
-            }
-            if (mdicBaseRightDataDelete.ContainsKey((int)intUserID))
-            {
-                mdicBaseRightDataDelete.Remove((int)intUserID);
-            }
-            if (mdicBillRightDataQuery.ContainsKey((int)intUserID))
-            {
-                mdicBillRightDataQuery.Remove((int)intUserID);
-            }
-            if (mdicBillRightDataOperate.ContainsKey((int)intUserID))
-            {
-                mdicBillRightDataOperate.Remove((int)intUserID);
-            }
-            if (mdicBillRightDataDelete.ContainsKey((int)intUserID))
-            {
-                mdicBillRightDataDelete.Remove((int)intUserID);
-            }
-            if (mlstAllRightUser.Contains((int)intUserID))
-            {
-                mlstAllRightUser.Remove((int)intUserID);
-            }
-            if (mlstLoadedUser.Contains((int)intUserID))
-            {
-                mlstLoadedUser.Remove((int)intUserID);
-            }
-            if (mdicOperateRegion.ContainsKey((int)intUserID))
-            {
-                mdicOperateRegion.Remove((int)intUserID);
-            }
+                if (mdicBaseRightDataQuery.ContainsKey((int)intUserID))
+                {
+                    mdicBaseRightDataQuery.Remove((int)intUserID);
+                }
+                if (mdicBaseRightDataOperate.ContainsKey((int)intUserID))
+                {
+                    mdicBaseRightDataOperate.Remove((int)intUserID);
+                }
+                if (mdicBaseRightDataDelete.ContainsKey((int)intUserID))
+                {
+                    mdicBaseRightDataDelete.Remove((int)intUserID);
+                }
+                if (mdicBillRightDataQuery.ContainsKey((int)intUserID))
+                {
+                    mdicBillRightDataQuery.Remove((int)intUserID);
+                }
+                if (mdicBillRightDataOperate.ContainsKey((int)intUserID))
+                {
+                    mdicBillRightDataOperate.Remove((int)intUserID);
+                }
+                if (mdicBillRightDataDelete.ContainsKey((int)intUserID))
+                {
+                    mdicBillRightDataDelete.Remove((int)intUserID);
+                }
+                if (mlstAllRightUser.Contains((int)intUserID))
+                {
+                    mlstAllRightUser.Remove((int)intUserID);
+                }
+                if (mlstLoadedUser.Contains((int)intUserID))
+                {
+                    mlstLoadedUser.Remove((int)intUserID);
+                }
+                if (mdicOperateRegion.ContainsKey((int)intUserID))
+                {
+                    mdicOperateRegion.Remove((int)intUserID);
+                }
 
-            this.LoadUserPermission(args, UserID);
+                this.LoadUserPermission(args, UserID);
 
-            mlstLoadedUser.Add(UserID.Value.Value);
+                mlstLoadedUser.Add(UserID.Value.Value);
+            }
         }
 
         #endregion
@@ -807,6 +829,26 @@ namespace ZENROVIO.BLLSBBase
             //按用户组权限
             if (!blnNotRightByGroup && dtGroupPermission != null)
             {
+                if (this.IsAdminUser(args, UserID))
+                {
+                    mlstAllRightUser.Add(UserID.Value.Value);
+                }
+                foreach (DataRow drGroup in this.mSBPermissionCustomerData.GetGroupByUserID(args, UserID).Rows)
+                {
+                    DataTable dtGroupRegion;
+                    this.LoadGroupRegionPermission(args, new t_ID(drGroup["UserGroupID"]), out dtGroupRegion);
+                    foreach (DataRow drRegion in dtGroupRegion.Rows)
+                    {
+                        if (GetRowBool(drRegion, "BaseRightDataOperate"))
+                        {
+                            if (!mdicOperateRegion.ContainsKey(UserID.Value.Value))
+                            {
+                                mdicOperateRegion.Add(UserID.Value.Value, new List<long>());
+                            }
+                            mdicOperateRegion[UserID.Value.Value].Add(Convert.ToInt64(drRegion["NCodeItemID"]));
+                        }
+                    }
+                }
                 foreach (DataRow dr in this.mSBPermissionCustomerData.GetGroupPermission(args, new t_Table(dtGroupPermission)).Rows)
                 {
                     this.SetPermissionCache(dr, UserID);
@@ -1215,7 +1257,7 @@ namespace ZENROVIO.BLLSBBase
             {
                 if (this.mSBPermissionCustomerData.GetRegion(args, RegionNCodeID).Rows.Count > 0)
                 {
-                    mSBUser.GetUserByName(args, new t_nUser((string)args.LoginName), out dtUser);
+                    mSBUser.GetUserByName(args, LoginName, out dtUser);
 
                     UserID = new t_ID(0);
 
