@@ -177,7 +177,7 @@ namespace ZENROVIO.BLLSBBase.Barcode
                                                         // as the production order number.
                                                         string info2 = "同步成功！条码:" + strCmpCodelis + "...工序:" + workProcedureName + "...生产单号:" + customBrand + "...时间:" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                                                         WriteCodeLog(siteDB, workProcedureName, code, strCmpCodelis, customBrand, info2, "成功");
-                                                        lsSuccessCode.Add(strCmpCodelis);
+                                                        if (!lsSuccessCode.Contains(strCmpCodelis)) lsSuccessCode.Add(strCmpCodelis);
                                                     }
                                                     else
                                                     {
@@ -194,8 +194,9 @@ namespace ZENROVIO.BLLSBBase.Barcode
                                         }
                                         #endregion
                                     }
-                                    catch
+                                    catch (System.Exception ex)
                                     {
+                                        CatchDeal(ex);
                                         //continue到下一个客户站点进行数据同步
                                     }
                                 }
@@ -230,11 +231,9 @@ namespace ZENROVIO.BLLSBBase.Barcode
                                     {
                                         Directory.CreateDirectory(strFaultFolder);
                                     }
-                                    // File.Copy without overwrite throws if a file of the same
-                                    // name is already in the fault folder; the exception ends the
-                                    // pass, the original stays, and the same copy fails on every
-                                    // later pass.
-                                    File.Copy(strRecFilePath, strFaultFolder + "\\" + fileInfo.Name);
+                                    // A file of the same name already in the fault folder is
+                                    // overwritten.
+                                    File.Copy(strRecFilePath, strFaultFolder + "\\" + fileInfo.Name, true);
                                     File.Delete(strRecFilePath);
                                     fileLockStatsDic.Remove(strRecFilePath);//删除并复制成功之后，从统计字典中移除					
                                 }
