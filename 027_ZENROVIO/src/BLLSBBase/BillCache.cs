@@ -37,6 +37,7 @@ namespace ZENROVIO.BLLSBBase
         internal static Dictionary<string, long> IdCache;
         private static Dictionary<string, DataSet> billInfoCache;
         private static Dictionary<string, DataTable> tableCache;
+        private static readonly Random idRandom = new Random();
         internal static Dictionary<string, DataSet> BillInfoCache
         {
             get { return billInfoCache; }
@@ -88,9 +89,13 @@ namespace ZENROVIO.BLLSBBase
         internal static long NewBillId(object state)
         {
             // Random.Next excludes the upper bound, so the random part is always four digits, 1000
-            // to 9998. A new Random per call is seeded from the clock, so calls close together can
-            // repeat the same value.
-            int randomPart = new Random().Next(1000, 9999);
+            // to 9998. One shared Random is used for all calls, so calls close together draw
+            // successive values from the same sequence.
+            int randomPart;
+            lock (idRandom)
+            {
+                randomPart = idRandom.Next(1000, 9999);
+            }
             // Example: day 07 at 13:45:09 with millisecond 42 and random 5123 gives "07134509" +
             // "42" + "5123" = 71345094 25123. The millisecond part is not padded, so the id is 13
             // to 15 digits long and ids from different milliseconds can differ in length.
