@@ -163,6 +163,11 @@ namespace ZENROVIO.BLLSBBase.Factory
                 {
                     //initialize and start PlaySpeechTimer
 
+                        if (playSpeechTimer != null)
+                        {
+                            playSpeechTimer.Elapsed -= new System.Timers.ElapsedEventHandler(playSpeechTimer_Elapsed);
+                            playSpeechTimer.Dispose();
+                        }
                         playSpeechTimer = new System.Timers.Timer();
                         // The interval is in milliseconds, so the first tick comes about 0.1 s
                         // after the status change.
