@@ -73,7 +73,7 @@ namespace ZENROVIO.BLLSBBase.Helper
 
                 dsSet.WriteXml(GetAbsolute(strXMLName));
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { throw; }
         }
 
         private static string GetAbsolute(object oXMLName)
