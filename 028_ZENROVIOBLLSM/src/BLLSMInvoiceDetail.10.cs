@@ -101,7 +101,7 @@ namespace ZENROVIO.BLLSM
             helper.ExistingId.Value = BOMHeaderID.Value;
 
             InvokeGetBomParmValue(mSMInvoiceDetail, args, BOMHeaderID);
-            ReplaceParmTokens(args, helper.DescE, helper.DescF);
+            helper.DescD.Value = ReplaceParmTokens(args, helper.DescE, helper.DescF);
 
             // This runs before any row is read or saved, so a line on a bill that has been
             // modified is rejected before anything is written.
@@ -139,6 +139,10 @@ namespace ZENROVIO.BLLSM
                     }
                 }
             }
+
+            helper.QtyA = asHeight_ItemModify;
+            helper.QtyB = asWidth_ItemModify;
+            helper.QtyC = asArea_ItemModify;
 
             asDoorComputePriceQty = new t_Qty(decimal.Zero);
 
@@ -215,12 +219,12 @@ namespace ZENROVIO.BLLSM
             {
                 // Method 1 prices by area. Height and width are in units that 1,000,000 turns into
                 // one area unit.
-                linArea = liSmallHeight * liSmallWidth / 1000000;
+                linArea = (decimal)liSmallHeight * liSmallWidth / 1000000;
             }
             else if (liProcessType == 2)
             {
                 // Method 2 prices by height alone, divided by 1000.
-                linArea = liSmallHeight / 1000;
+                linArea = (decimal)liSmallHeight / 1000;
             }
             else
             {
