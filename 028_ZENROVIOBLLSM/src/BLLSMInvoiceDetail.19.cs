@@ -91,6 +91,7 @@ namespace ZENROVIO.BLLSM
                             WorkProDate = now.AddDays(Convert.ToDouble(row["WorkDays"]) + _days);
                             groupStart = now;
                             _now = WorkProDate;
+                            interval = _seq;
                         }
                         else if (interval != _seq)
                         {
