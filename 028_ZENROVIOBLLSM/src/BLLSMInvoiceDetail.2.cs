@@ -275,11 +275,11 @@ namespace ZENROVIO.BLLSM
             {
                 if (dr["IsMakeKnown"].ToString() == "1")
                 {
-                    // Any committed task whose name is empty or blank makes the method return at
-                    // once, so no error is thrown and no tasks are deleted.
+                    // Any committed task whose name is empty or blank refuses the unplan at once,
+                    // and the error carries that task's number instead of a name.
                     if (dr["ProductionTaskName"] == DBNull.Value || dr["ProductionTaskName"].ToString().Trim() == "")
                     {
-                        return;
+                        throw new TSDbException(90006, CustomBrand.Value, dr["ProductionTaskNo"].ToString().Trim());
                     }
                     if (ProductionTaskName != "")
                     {
