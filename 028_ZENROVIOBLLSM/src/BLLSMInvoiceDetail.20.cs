@@ -188,9 +188,8 @@ namespace ZENROVIO.BLLSM
 
             private static decimal ReadQty(DataRow row, string column)
             {
-                // DBNull counts as 0. Convert.ToInt32 drops any fractional part, and values
-                // outside the Int32 range throw.
-                return row[column] == DBNull.Value ? 0 : Convert.ToInt32(row[column]);
+                // DBNull counts as 0. Convert.ToDecimal keeps any fractional part.
+                return row[column] == DBNull.Value ? 0 : Convert.ToDecimal(row[column]);
             }
         }
     }
