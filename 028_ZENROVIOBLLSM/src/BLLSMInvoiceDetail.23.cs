@@ -340,16 +340,16 @@ namespace ZENROVIO.BLLSM
                             UnitPrice.Value = mPrice1.Value;
                             LineAmount.Value = mAmount1.Value;
                             RepairPrice.Value = mPriceRound1.Value;
-                            SalePrice.Value = mAmountRound.Value;
+                            SalePrice.Value = 0m;
                         }
                         else if (mAmount1.Value < mAmount2.Value)
                         {
-                            // mSalePrice2 is never assigned, so SalePrice takes its default value
-                            // on this branch.
+                            // The rounded-amount result keeps no unit price rounding, only the
+                            // amount rounding.
                             UnitPrice.Value = mPrice2.Value;
                             LineAmount.Value = mAmount2.Value;
                             RepairPrice.Value = mPriceRound2.Value;
-                            SalePrice.Value = mSalePrice2.Value;
+                            SalePrice.Value = mAmountRound.Value;
                         }
                         TaxAmount.Value = UnitPrice.Value * ScrapQty.Value * DiscountRate.Value;
                     }
