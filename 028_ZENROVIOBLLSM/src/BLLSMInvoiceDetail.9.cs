@@ -335,7 +335,7 @@ namespace ZENROVIO.BLLSM
 
                     if (dr["DoorComputePriceQty"] != DBNull.Value)
                     {
-                        runner.Quantity.Value = ConvertLongToDecimal(ToLong(dr["DoorComputePriceQty"]));
+                        runner.Quantity.Value = ToDecimalValue(dr["DoorComputePriceQty"]);
                     }
 
                     if (dr["InvoiceQty"] != DBNull.Value)
