@@ -295,7 +295,7 @@ namespace ZENROVIO.BLLSM
                   {
                      if ((BOMDoorStructHeaderID.Value != DoorStructHeaderKey.Value))
                      {
-                        System.Data.DataTable dataTable = ((System.Data.DataTable)(mSMInvoiceDetailWindowFrame.GetBOMDoorStructHeader(args, DoorStructHeaderKey)));
+                        System.Data.DataTable dataTable = ((System.Data.DataTable)(mSMInvoiceDetailWindowFrame.GetBOMDoorStructHeader(args, BOMDoorStructHeaderID)));
                         try
                         {
                            if ((dataTable.Rows.Count > 0))
