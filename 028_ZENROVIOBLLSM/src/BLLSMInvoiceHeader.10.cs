@@ -110,7 +110,7 @@ namespace ZENROVIO.BLLSM
             myInternalInsert = delegate(DALExecuteArgs newArgs)
             { 
                               
-                mSMInvoiceHeader.Insert4CM(Inner_args, out NewHeaderId, ref HeaderNote, BillDate, CustomerNCodeID, ContractNumber, out DetailId, out DetailNo, BOMDoorHeaderID, ItemNCodeID, InvoiceQty, BOMParmCode, BOMDoorParmValue, BOMDoorParmIsVerifyStr, GlassStyleID, OpenModeID, PutModeID, GlassStyleValue, OpenModeValue, PutModeValue, DescriptionLong, DTWPDoorInfo, ref LinkId, DoorPricePolicy);
+                mSMInvoiceHeader.Insert4CM(newArgs, out NewHeaderId, ref HeaderNote, BillDate, CustomerNCodeID, ContractNumber, out DetailId, out DetailNo, BOMDoorHeaderID, ItemNCodeID, InvoiceQty, BOMParmCode, BOMDoorParmValue, BOMDoorParmIsVerifyStr, GlassStyleID, OpenModeID, PutModeID, GlassStyleValue, OpenModeValue, PutModeValue, DescriptionLong, DTWPDoorInfo, ref LinkId, DoorPricePolicy);
                //账单成功生成时。插入账单付款附表
                 t_BigID? p = new t_BigID();
                 // The payment record is linked to the new order through NewHeaderId as its source
