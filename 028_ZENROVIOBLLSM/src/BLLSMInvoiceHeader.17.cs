@@ -112,7 +112,7 @@ namespace ZENROVIO.BLLSM
                     {
                         // No separator before the first entry; with no parameter rows all three
                         // strings stay empty.
-                        if (CustomItemRemark != "")
+                        if (CanBeEmpty != "")
                         {
                             CustomItemRemark += "\r";
                             CustomItemRemarkExt += "\r";
