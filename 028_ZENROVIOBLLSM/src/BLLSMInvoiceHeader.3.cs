@@ -106,6 +106,7 @@ namespace ZENROVIO.BLLSM
                     DataRow invoiceRow = invoiceTable.Rows[0];
                     ArrivedFatherBillID.SetValueWithObject(invoiceRow["DepartmentNCodeID"]);
                     ArrivedBillID.SetValueWithObject(invoiceRow["CustomerNCodeID"]);
+                    InvokePermissionVerify(mSBPermissionCustomerData, args, new t_nUser((string)GetLoginName(args)), ArrivedBillID, new t_Status((byte)4));
                     OldMarkUserNCodeID.SetValueWithObject(invoiceRow["MarkUserNCodeID"]);
                     // BDBillClassID comes from the stored row and not from the caller, so an
                     // update never changes the bill class. A null column leaves the default in
