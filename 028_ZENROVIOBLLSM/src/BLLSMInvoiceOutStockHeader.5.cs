@@ -225,14 +225,13 @@ namespace ZENROVIO.BLLSM
      int intOutStockDetailTotalSNQty = Convert.ToInt32(row["OutStockDetailTotalSNQty"]);
      t_Status CurOutStockStatus;
      t_Qty CurOutStockedQty;
-     // The new shipped quantity is this bill's label total minus the stored shipped quantity,
-     // which is the reverse of the order used when approving. For example, a total of 4 with 10
-     // already shipped goes negative, so the line becomes UnAll with 0, while 10 against 4 gives
-     // Part with 6.
-     if (intOutStockDetailTotalSNQty - intOutStockedQty >=0)
+     // The new shipped quantity is the stored shipped quantity minus this bill's label total.
+     // For example, a total of 4 with 10 already shipped gives Part with 6, while a result of 0
+     // or below makes the line UnAll with 0.
+     if (intOutStockedQty - intOutStockDetailTotalSNQty > 0)
      {
          CurOutStockStatus = new t_Status((byte)OutStockStatus.Part);
-         CurOutStockedQty = new t_Qty(Convert.ToInt32(intOutStockDetailTotalSNQty - intOutStockedQty));
+         CurOutStockedQty = new t_Qty(Convert.ToInt32(intOutStockedQty - intOutStockDetailTotalSNQty));
         
      }
      else
