@@ -58,11 +58,11 @@ namespace ZENROVIO.BLLSM
                         throw new Exception("本次发货数与已发货数的和大于标签数，反审核失败！");
                     }
 
-                    // When the line's shipped quantity plus this slip's labels equals the line's
-                    // label count, the line resets to status 0 with zero shipped. For example,
-                    // with SNQty 10, OutStockedQty 5 and this slip's labels 5, the sum is 10, so
+                    // When this slip's labels account for the line's whole shipped quantity,
+                    // the line resets to status 0 with zero shipped. For example, with
+                    // OutStockedQty 5 and this slip's labels 5, nothing remains shipped, so
                     // the line resets.
-                    if (outStockedQty2 + totalSNQty == snQty)
+                    if (outStockedQty2 - totalSNQty == 0)
                     {
                         outStockStatus = new t_Status((byte)0);
                         outStockedQty = new t_Qty(0m);
