@@ -193,7 +193,7 @@ namespace ZENROVIO.BLLSM
                 #endregion
             }
 
-            if (isWebOrder)
+            if (isWebOrder || scope.DetailRows == null)
             {
                 return;
             }
