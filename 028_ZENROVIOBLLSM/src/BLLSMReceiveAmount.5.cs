@@ -101,7 +101,7 @@ namespace ZENROVIO.BLLSM
                 aReceiveDetailRow["OtherReceiveNo"] = r["OtherReceiveNo"];
                 aReceiveDetailRow["ReceiveDetailType"] = (byte)1;
                 aReceiveDetailRow["OriginalRealReceiveAmount"] = aUnOriGenReceiveAmount;
-                aReceiveDetailRow["OriginalDiscountAmount"] = aUnOriGenReceiveAmount;
+                aReceiveDetailRow["OriginalDiscountAmount"] = decimal.Zero;
 
                 dtReceiveDetail.Rows.Add(aReceiveDetailRow);
 
