@@ -136,7 +136,7 @@ namespace ZENROVIO.BLLSN
 
             if (builder.OtherSqlClause != "")
             {
-                GetImsnByCode(mInvoiceSN, args, new t_nDesc(builder.OtherSqlClause));
+                builder.SNCodeTable = (DataTable)GetImsnByCode(mInvoiceSN, args, new t_nDesc(builder.OtherSqlClause));
                 builder.SNCodeTable.Columns.Add("IsError", typeof(int));
                 foreach (DataRow row in builder.SNCodeTable.Rows)
                 {
@@ -154,9 +154,9 @@ namespace ZENROVIO.BLLSN
                     resultTable = builder.SNCodeTable;
                 }
             }
-            else if (builder.SqlInClause != "")
+            if (builder.SqlInClause != "")
             {
-                GetImsnByCode(mInvoiceSN, args, new t_nDesc(builder.SqlInClause));
+                builder.SNCodeTable = (DataTable)GetImsnByCode(mInvoiceSN, args, new t_nDesc(builder.SqlInClause));
                 builder.SNCodeTable.Columns.Add("IsError", typeof(int));
                 foreach (DataRow row in builder.SNCodeTable.Rows)
                 {
