@@ -87,9 +87,8 @@ namespace ZENROVIO.BLLSN
                             InvoiceBll.mInvoiceSN.SynchroOutStockPlan(args, lChildSNCode, DocumentType, out lResult);
                             if (lResult.Value == 1)
                             {
-                                // A child that syncs adds the parent code, not its own. A parent
-                                // with three synced children is appended three times.
-                                SqlInClause = AppendSNCode(SqlInClause, lSNCode.Value);
+                                // A child that syncs adds its own code to the list.
+                                SqlInClause = AppendSNCode(SqlInClause, lChildSNCode.Value);
                                 // The count goes to the child's own detail line and component
                                 // kind, so packed parts are counted on the line that holds them.
                                 AddOutStockQty(lChildDetailID.Value.Value, lChildSNCodeType);
