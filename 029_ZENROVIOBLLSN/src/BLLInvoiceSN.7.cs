@@ -47,7 +47,7 @@ namespace ZENROVIO.BLLSN
 							this.InvoiceBll.mInvoiceSN.SynchroOutStockFact(oDALExecuteArgs, oSnCode, out oIsExist, oSMBillAuto);
 							if (oIsExist.Value.GetValueOrDefault() == 1)
 							{
-								sSNCodes = AppendSNCode(sSNCodes, oSNCode.Value);
+								sSNCodes = AppendSNCode(sSNCodes, oSnCode.Value);
 								this.AddOutStockQty(oChildDetailID, nChildType);
 							}
 						}
