@@ -53,16 +53,16 @@ namespace ZENROVIO.BLLSN
 
                             Owner.mInvoiceSN.SynchroOutStockAffirm(erpArgs, cSNCodeSubC, out cStatusOut);
 
-                            // The parent code is appended to SnCodes once per confirmed child, so
-                            // a parent with three confirmed children appears three times in the
+                            // Each confirmed child code is appended to SnCodes, so a parent with
+                            // three confirmed children adds its three child codes to the
                             // list.
                             if (cStatusOut.Value == 1)
                             {
                                 // Single quotes are doubled so each code can sit inside a quoted,
                                 // comma-separated list, e.g. O'K becomes 'O''K'; a null code
                                 // becomes ''.
-                                if (SnCodes == "") SnCodes = SnCodes + "'" + (cSNCodeC.Value ?? "").Replace("'", "''") + "'";
-                                else SnCodes = SnCodes + ",'" + (cSNCodeC.Value ?? "").Replace("'", "''") + "'";
+                                if (SnCodes == "") SnCodes = SnCodes + "'" + (cSNCodeSubC.Value ?? "").Replace("'", "''") + "'";
+                                else SnCodes = SnCodes + ",'" + (cSNCodeSubC.Value ?? "").Replace("'", "''") + "'";
 
                                 //出库日志表条码信息
                                 int nOutStockFrame = 0;
