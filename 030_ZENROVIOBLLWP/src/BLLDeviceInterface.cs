@@ -288,9 +288,8 @@ namespace ZENROVIO.BLLWP
 
 
                                     // A DataRowView returns DBNull.Value, not null, for missing
-                                    // values, so this null check never matches; a DBNull here
-                                    // makes Convert.ToBoolean throw.
-                                    bool IsNeedProduce = dvrow["IsNeedProduce"] == null ? false : Convert.ToBoolean(dvrow["IsNeedProduce"]);
+                                    // values, so a DBNull here is treated as false.
+                                    bool IsNeedProduce = dvrow["IsNeedProduce"] == DBNull.Value ? false : Convert.ToBoolean(dvrow["IsNeedProduce"]);
                                     string ProductionSeqPre = dvrow["ProductionSeqPre"].ToString();
                                     string IsMeterialProduced = dvrow["IsMeterialProduced"] == DBNull.Value ? "0" : dvrow["IsMeterialProduced"].ToString().TrimEnd();
                                     string IsMeterialCutted = dvrow["IsMeterialCutted"] == DBNull.Value ? "0" : dvrow["IsMeterialCutted"].ToString().TrimEnd();
