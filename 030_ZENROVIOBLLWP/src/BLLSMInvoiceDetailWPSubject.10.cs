@@ -54,9 +54,12 @@ namespace ZENROVIO.BLLWP
             }
             if (s != null && s.Rows.Count > 0)
             {
-                // Only the first row of a fresh query is cached, so a later call for this door
-                // sees just that one row, even if the query returned several.
-                dfl.ImportRow(s.Rows[0]);
+                // Every row of a fresh query is cached, so a later call for this door
+                // sees the full set.
+                foreach (DataRow dfn in s.Rows)
+                {
+                    dfl.ImportRow(dfn);
+                }
             }
             return s;
 		}
