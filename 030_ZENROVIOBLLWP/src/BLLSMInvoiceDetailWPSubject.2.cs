@@ -301,11 +301,10 @@ namespace ZENROVIO.BLLWP
                 r["IsManual"] = 0;
             }
             // On recalculation every calculated row is replaced, and only rows marked IsManual = 1
-            // are copied from the saved set and appended; a null IsManual makes Convert.ToInt32
-            // return 0.
+            // are copied from the saved set and appended; a null IsManual counts as 0.
             foreach (DataRow r in _DTSaved.Rows)
             {
-                if (Convert.ToInt32(r["IsManual"]) == 1)//为手动修改过子项则需要保留
+                if (r["IsManual"] != DBNull.Value && Convert.ToInt32(r["IsManual"]) == 1)//为手动修改过子项则需要保留
                 {
                     DataRow _DRCnd = _ResultAll.NewRow();
                     foreach (DataColumn c in _ResultAll.Columns)
