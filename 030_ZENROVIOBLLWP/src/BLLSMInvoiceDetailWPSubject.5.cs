@@ -281,7 +281,7 @@ namespace ZENROVIO.BLLWP
                         drTempFanChilds = dtFan.Select(string.Format("LeafName = '{0}' and FMode = 0", leafName.Replace("'", "''")));
                         if (drTempFanChilds.Count() > 0)
                         {
-                            drFanList.AddRange(drTempFanChilds);
+                            drFanList.AddRange(drTempFanChilds.Except(drFanList).ToList());
                         }
                     }
                 }

@@ -96,15 +96,14 @@ namespace ZENROVIO.BLLWP
             if (IsWPWPFan == false)
             {
                 // Fans are reached only through the leaves' LeafName. Fans with no matching leaf
-                // are never counted. If two leaves share a name, the same fan rows are added twice
-                // and count twice in every fan item.
+                // are never counted. If two leaves share a name, the same fan rows are added once.
                 foreach (DataRow item in LstLeaf)
                 {
                     string strLeafName = item["LeafName"].ToString();
                     DataRow[] drFans = dtWPWP.Select(string.Format("LeafName = '{0}'", strLeafName.Replace("'", "''")));
                     if (drFans.Count() > 0)
                     {
-                        LstFan.AddRange(drFans);
+                        LstFan.AddRange(drFans.Except(LstFan).ToList());
                     }
                 }
             }
