@@ -244,6 +244,7 @@ namespace ZENROVIO.BLLWP
                     lFanW = BLLCommonFuns.ConvertValue<decimal>(cFan["FW"]);
                 }
                 lFanH = ptRow["IsLayer"].ToString() == "1" ? BLLCommonFuns.ConvertValue<decimal>(cFan["FH"]) : 0;
+                lC = (lFanW * lFanH) / minH;
                 pAdjArea = lC.ToString();
                 #endregion
                 this.AddNewMpdeParm("扇百叶面积", pAdjArea, 3, snResult);
