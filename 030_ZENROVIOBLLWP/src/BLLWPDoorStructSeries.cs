@@ -155,10 +155,10 @@ namespace ZENROVIO.BLLWP    //等同于namespace BLL
         {
             // This method receives only the level identifier, so the series to stamp has to be
             // found through a read.
-            dbLevelOpeartion.WPDoorStructSeriesLevel_Delete(args, DoorStructSeriesLevelID);
-            // The read uses the same level identifier that the line above deleted. Its result
+            // The read uses the same level identifier that the line below deletes. Its result
             // decides whether any version is stamped.
             DataTable rsTable = (DataTable)dbLevelOpeartion.WPDoorStructSeriesLevel_Get(args, DoorStructSeriesLevelID);
+            dbLevelOpeartion.WPDoorStructSeriesLevel_Delete(args, DoorStructSeriesLevelID);
             try
             {
                 // When the read returns no rows, the level is treated as having no series and no
@@ -195,10 +195,10 @@ namespace ZENROVIO.BLLWP    //等同于namespace BLL
             // The clock is read once, so the date part and the millisecond part come from the same
             // instant.
             DateTime lCurrentDate = DateTime.Now;
-            // The millisecond is appended without zero padding, so the string has 13 to 15 digits,
-            // for example 12 date digits plus "7" or plus "457". Two calls in the same millisecond
+            // The millisecond is appended zero padded to three digits, so the string has 15 digits,
+            // for example 12 date digits plus "007" or plus "457". Two calls in the same millisecond
             // give the same number.
-            lCurrentDateString = lCurrentDate.ToString("yyMMddHHmmss") + lCurrentDate.Millisecond.ToString();
+            lCurrentDateString = lCurrentDate.ToString("yyMMddHHmmss") + lCurrentDate.Millisecond.ToString("D3");
             // At most 15 digits always fit in Int64, so the conversion cannot overflow.
             DoorStructVersionNO = new t_BigID(Convert.ToInt64(lCurrentDateString));
 

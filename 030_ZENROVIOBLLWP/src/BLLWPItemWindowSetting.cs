@@ -67,10 +67,10 @@ namespace ZENROVIO.BLLWP
         public void WPItemWindowSetting_UpdateVersion(DALExecuteArgs args, t_BigID ItemNCodeID)
         {
             DateTime tempTime = DateTime.Now;
-            // Millisecond is appended without zero padding, so the number has 13 to 15 digits. For
-            // example, 05 Mar 2024 14:07:09.045 gives "240305140709" + "45" = 24030514070945,
+            // Millisecond is appended zero padded to three digits, so the number has 15 digits. For
+            // example, 05 Mar 2024 14:07:09.045 gives "240305140709" + "045" = 240305140709045,
             // which fits in a long.
-            string strVersion = tempTime.ToString("yyMMddHHmmss") + tempTime.Millisecond.ToString();
+            string strVersion = tempTime.ToString("yyMMddHHmmss") + tempTime.Millisecond.ToString("D3");
             t_BigID Version = new t_BigID(new Nullable<long>(Convert.ToInt64(strVersion)));//由于sp long参数限制用Convert.ToInt64转换，未用long.Parse
 
             mWPItemWindowSetting.UpdateWPItemWindowSettingVersion(args, ItemNCodeID, Version);
