@@ -317,9 +317,9 @@ namespace ZENROVIO.BLLWP
                 drb.WPFactorySeriesForbidUnitCustom_Save(args, FactorySeriesID, strForbidUnitProgramCustomID);
             }
 
-            // Whether the special-unit list is saved depends on ForbidUnitProgramIDStr being
+            // Whether the special-unit list is saved depends on SpecialUnitProgramIDStr being
             // non-null. An empty SpecialUnitProgramIDStr is sent as "0".
-            if (ForbidUnitProgramIDStr.Value != null)
+            if (SpecialUnitProgramIDStr.Value != null)
             {
                 strSpecialUnitProgramID = SpecialUnitProgramIDStr.Value;
                 if (strSpecialUnitProgramID == "")
