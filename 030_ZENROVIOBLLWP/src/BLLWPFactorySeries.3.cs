@@ -28,7 +28,7 @@ namespace ZENROVIO.BLLWP
         {
             FactorySeriesUnitConfigID = null;
             t_nDesc UnitCodeProgram = null;
-            if (UnitProgramID != null)
+            if (UnitProgramID != null && UnitProgramID.Value.HasValue)
             {
                 // The program code is the program ID's digits followed by the connect code. For
                 // example, ID 12 and code "A" give "12A". With no program, the stored code stays
