@@ -64,9 +64,9 @@ namespace ZENROVIO.BLLWP
 				{
 					// Only a positive parentId is written back. Top-level rows keep the parent
 					// value they already have.
-					if (parentId > 0L)
+					if (parentId > 0L && idMap.ContainsKey(parentId))
 					{
-						row["ParentNCodeItemID"] = parentId;
+						row["ParentNCodeItemID"] = idMap[parentId];
 					}
 					string baseCode = row["NCode"].ToString().TrimEnd();
 					int suffix = 1;
@@ -158,9 +158,9 @@ namespace ZENROVIO.BLLWP
 			string levelName = row["FactorySeriesLevelName"].ToString().TrimEnd();
 			long parentLevelId = row["ParentLevelID"] == DBNull.Value ? 0L : Convert.ToInt64(row["ParentLevelID"]);
 			// The first lookup uses the parent id exactly as it appears in the source table. A
-			// match returns at once, with no parent import.
+			// match returns at once only for a top-level level, with no parent import.
 			DataRow existing = (DataRow)dwl(drb, args, new t_nDesc(levelName), new t_ID(parentLevelId));
-			if (existing != null)
+			if (existing != null && parentLevelId <= 0L)
 			{
 				return Convert.ToInt64(existing["FactorySeriesLevelID"]);
 			}
