@@ -552,8 +552,8 @@ namespace ZENROVIO.BLLWP
                 else
                 {
                     // A non-empty name is wrapped as "#(" + formatted + ")". If FormatStrPath
-                    // returns "X", the column holds "#(X)", and the filter in
-                    // WPFactorySeries_BatchUpdateRouteAndSN compares against this wrapped form.
+                    // returns "X", the column holds "#(X)", which WPFactorySeries_BatchUpdateRouteAndSN
+                    // shows in its message; its filter compares the raw tdSERIESDESC.
                     dr["txSERIESDESC"] = "#("+StringUtils.FormatStrPath(Convert.ToString(dr["tdSERIESDESC"])) +")";    //中文机种名 格式需要一个()
                 }
             }
@@ -705,10 +705,9 @@ namespace ZENROVIO.BLLWP
             // selection changes nothing.
             DataTable SeriesDT = MoveSeriesTable(this.CommonGetDT4WP(iSelectSeries));
 
-            // The filter runs on the built txSERIESDESC column, not the raw tdSERIESDESC, so it
-            // must match the wrapped form MoveSeriesTable produces. Changing that wrapping changes
-            // which rows this filter lets through.
-            DataRow [] drArr1 = SeriesDT.Select("txSERIESDESC<>'CM0001-批'");
+            // The filter runs on the raw tdSERIESDESC column, so the wrapped txSERIESDESC form
+            // built by MoveSeriesTable is used only for the message below.
+            DataRow [] drArr1 = SeriesDT.Select("ISNULL(tdSERIESDESC,'')<>'CM0001-批'");
             if (drArr1.Length >0 )
             {
                 t_nDesc SeriesDESC = "";
