@@ -192,7 +192,7 @@ namespace ZENROVIO.BLLWP
             // and name match the values in args; otherwise the method returns silently.
             DataRow[] rowsCstmTaskFactoryRecall = dtCstmTaskFactoryRecall.Select(
             "selectFlag=1 and factoryNCode='{0}' and factoryName='{1}'"
-            .FormatWith(args.DataSetValue("factoryNCode"), args.DataSetValue("factoryName")));
+            .FormatWith(Convert.ToString(args.DataSetValue("factoryNCode")).Replace("'", "''"), Convert.ToString(args.DataSetValue("factoryName")).Replace("'", "''")));
             if (rowsCstmTaskFactoryRecall.Length == 0)
             {
                 return;
