@@ -90,9 +90,8 @@ namespace ZENROVIO.BLLWP
                 {
                     DataRow rowFormula = rowsFormula[i];
                     long formulaID = 0;
-                    // Convert.ToInt16 throws OverflowException for FormulaID values outside the
-                    // short range.
-                    long oldFormulaID = Convert.ToInt16(rowFormula["FormulaID"]);
+                    // The old FormulaID is read as a 64-bit value.
+                    long oldFormulaID = Convert.ToInt64(rowFormula["FormulaID"]);
                     short formulaOperateType = Convert.ToInt16(rowFormula["FormulaOperateType"]);
                     formulaID = dxp.dsc(e, rowFormula, new t_BigID(0L));
                     DataRow[] rowsCondition;
@@ -240,9 +239,8 @@ namespace ZENROVIO.BLLWP
                     {
                         DataRow rowFormula = rowsHeaderFormula[i];
                         long formulaID = 0;
-                        // Same short conversion as for the series formulas. Out-of-range IDs throw
-                        // here too.
-                        long oldFormulaID = Convert.ToInt16(rowFormula["FormulaID"]);
+                        // Same 64-bit conversion as for the series formulas.
+                        long oldFormulaID = Convert.ToInt64(rowFormula["FormulaID"]);
                         short formulaOperateType = Convert.ToInt16(rowFormula["FormulaOperateType"]);
                         // Formulas copied here are bound to the new door header, unlike the
                         // series-wide copies above, which pass 0.
