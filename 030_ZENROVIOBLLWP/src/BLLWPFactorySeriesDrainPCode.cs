@@ -112,9 +112,10 @@ namespace ZENROVIO.BLLWP
                     {
                         t_BigID mProDrainPCodeID;
                         mProDrainPCodeID = new t_BigID(dRow["FactorySeriesDrainPCodeID"]);
-                        // Each link is cleared by drain record ID with the opening-part status
-                        // value.
+                        // Each link is cleared by drain record ID with the opening-part and
+                        // fixed-part status values.
                         mWPFactorySeriesProduceCode.DeleteAllProCode(e, mProDrainPCodeID, new t_Status((byte?)ProCode_Act));
+                        mWPFactorySeriesProduceCode.DeleteAllProCode(e, mProDrainPCodeID, new t_Status((byte?)ProCode_Fix));
                     }
                 }
                 // The drain records themselves are deleted in the same transaction, after their
