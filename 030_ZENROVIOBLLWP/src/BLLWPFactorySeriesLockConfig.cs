@@ -336,12 +336,15 @@ namespace ZENROVIO.BLLWP
 													)
 		{
             // Print-code settings are deleted before the lock-config record they are keyed on,
-            // which keeps them from being left pointing at a removed record. The two calls use the
-            // caller's arguments directly rather than a transaction of their own, so if the second
-            // fails the first is rolled back only when the caller's arguments already carry a
-            // transaction.
-            mFactorySeriesProduceCode.DeleteProCode(args, FactorySeriesLockConfigID, new t_Status(2), WPDeviceID);
-            mWPFactorySeriesLockConfig.WPFactorySeriesLockConfig_Delete(args, SessionID, FactorySeriesLockConfigID);
+            // which keeps them from being left pointing at a removed record. The two calls run in
+            // one transaction, so if the second fails the first is rolled back as well.
+            DBHelper.ExecInTransDelegate deg = (args1) =>
+            {
+                mFactorySeriesProduceCode.DeleteProCode(args1, FactorySeriesLockConfigID, new t_Status(2), WPDeviceID);
+                mWPFactorySeriesLockConfig.WPFactorySeriesLockConfig_Delete(args1, SessionID, FactorySeriesLockConfigID);
+            };
+
+            DBHelper.ExecInTrans(args, deg);
 		}
 	#endregion
 
