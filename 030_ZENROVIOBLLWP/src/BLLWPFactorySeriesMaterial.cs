@@ -292,9 +292,11 @@ namespace ZENROVIO.BLLWP
                                 t_Desc ProduceRemarks = new t_Desc();
                                 if (dtDetail.Columns.Contains("ProduceRemarks") && drDetail["ProduceRemarks"] != DBNull.Value)
                                     ProduceRemarks = new t_Desc(drDetail["ProduceRemarks"].ToString());
-                                // This writes into the structure-level NotMerge variable. A value
-                                // set here is still in it for the next detail row of the same
-                                // structure.
+                                // Each detail row starts from the structure's own NotMerge value.
+                                // A value set here applies to this detail row only.
+                                NotMerge = new t_Bool();
+                                if (dtFactorySeriesStruct.Value.Columns.Contains("NotMerge") && dr["NotMerge"] != DBNull.Value && dr["NotMerge"].ToString() != null)
+                                    NotMerge.SetValueWithObject(Convert.ToByte(dr["NotMerge"]));
                                 if (dtDetail.Columns.Contains("NotMerge") && drDetail["NotMerge"] != DBNull.Value)
                                     NotMerge.SetValueWithObject(Convert.ToByte(drDetail["NotMerge"]));
 
