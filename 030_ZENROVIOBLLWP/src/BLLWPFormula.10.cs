@@ -175,7 +175,7 @@ namespace ZENROVIO.BLLWP
                             new t_Code(lModeExpreRow["FormulaCode"]),
                             new t_nDesc(lModeExpreRow["FormulaName"]),
                             new t_Status(lModeExpreRow["DoorParmDBType"]),
-                            new t_nDesc(scope.FormulaRow["Description"]),
+                            new t_nDesc(lModeExpreRow["Description"]),
                             new t_ID(scope.FormulaRow["BOMDoorParmID"]));
                         //关联MoreHeader
                         scope.Owner.idal.WPFormulaMoreVariableHeader_UpdateFormulaID(e, FormulaID, mFormulaID, j);
