@@ -348,7 +348,7 @@ namespace ZENROVIO.BLLWP
                                     sb.Append(" )");
                                 }
                             }
-                            if (sb.Length > 5)
+                            if (sb.Length > 6)
                             {
                                 if (sElseValueFormula != string.Empty)
                                 {
