@@ -3,6 +3,7 @@ using System.Data;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using ZENROVIO.DALProfile;
 using ZENROVIO.Base;
 using CYSAREX.DWPUB.BLL;
@@ -325,7 +326,7 @@ namespace ZENROVIO.BLLWP
                         querytable = t.Clone();
                     }
                     // Only Rows[0] of each lookup is used. If the lookup returns no rows this
-                    // throws, and the catch then rethrows with the query text, but only when
+                    // throws, and the catch then rethrows, with the query text when
                     // MultiDbLanguage is off.
                     querytable.ImportRow(t.Rows[0]);
                     #region 檢查關聯
@@ -390,8 +391,8 @@ namespace ZENROVIO.BLLWP
 
 
                     //計算公式自動標識,unitbomcal,opcal
-                    string formulaParmType = Convert.ToString(querytable.Rows[0]["FormulaParmType"]);
-                    string sourceCode = Convert.ToString(querytable.Rows[0]["FormulaCode"]);
+                    string formulaParmType = Convert.ToString(t.Rows[0]["FormulaParmType"]);
+                    string sourceCode = Convert.ToString(t.Rows[0]["FormulaCode"]);
                     calMode = new List<string>();
                     // calMode has just been assigned a new list, so this test is false and the
                     // else branch always runs. sourceCode therefore keeps the raw first-row
@@ -475,7 +476,7 @@ namespace ZENROVIO.BLLWP
             {
                 if (CYSAREX.DWPUB.Setting.Configuration.ERPSysConfig.MultiDbLanguage)
                 {
-
+                    throw;
                 }
                 else
                 {
@@ -967,9 +968,9 @@ namespace ZENROVIO.BLLWP
                         || Convert.ToString(dr["MoreVariables"]) == "-1"))
                     {
 
-                        foreach (DataRow dri in ds.Tables["OrderDoorFormulaMoreVariable"].Rows)
+                        foreach (DataRow dri in ds.Tables["OrderDoorFormulaMoreVariable"].Select("WPFormulaPositionID=" + dr["WPFormulaPositionID"]))
                         {
-                            tmpFormula = tmpFormula.Replace("[" + dri["CodeName"] + "]", dri["Formula"].ToString());
+                            tmpFormula = tmpFormula.Replace("[" + dri["CodeName"] + "]", "(" + dri["Formula"] + ")");
                         }
                     }
                     foreach (DataRow f in ds.Tables["BOMDoorFormula"].Rows)
@@ -983,13 +984,15 @@ namespace ZENROVIO.BLLWP
                         }
                     }
                     // Other-parameter codes are replaced by the value from the column named by
-                    // value. Plain substring replacement also hits longer codes that contain a
-                    // shorter one.
+                    // value. Only whole codes are replaced, so longer codes that contain a
+                    // shorter one are left intact.
                     foreach (DataRow f in ds.Tables[IDALSMFormulaOtherParm.DataSet_OtherParm].Rows)
                     {
                         if (tmpFormula.Contains(Convert.ToString(f["FormulaCode"]).Trim()))
                         {
-                            tmpFormula = tmpFormula.Replace(Convert.ToString(f["FormulaCode"]).Trim(), f[value].ToString());
+                            tmpFormula = Regex.Replace(tmpFormula,
+                                "(?<!\\w)" + Regex.Escape(Convert.ToString(f["FormulaCode"]).Trim()) + "(?!\\w)",
+                                m => f[value].ToString());
                         }
                     }
                     EvalateTest(dal, ds);
