@@ -89,6 +89,8 @@ namespace ZENROVIO.BLLWP
               
                 foreach (DataRow row in DTMoreCondition.Rows)
                 {
+                    if (row.RowState == DataRowState.Deleted)
+                        continue;
                     t_BigID FormulaMoreConditionID = default(t_BigID);
                     //公式ID
                     mWPFormulaMoreCondition.WPFormulaMoreCondition_Insert(e,FormulaID ,

@@ -79,6 +79,8 @@ namespace ZENROVIO.BLLWP
                 {
                     foreach (DataRow dr in dtDel.Rows)
                     {
+                        if (dr.RowState == DataRowState.Deleted)
+                            continue;
                         t_BigID NFormulaSingleConditionID = null;
                         mWPFormulaSingleCondition.WPFormulaSingleCondition_Insert(e, FormulaID, new t_Formula(dr["SingleCondition"]), new t_Formula(dr["FormulaValue"]), new t_ID(dr["DetailIndex"]), out NFormulaSingleConditionID);
 
@@ -166,6 +168,8 @@ namespace ZENROVIO.BLLWP
                 {
                     foreach (DataRow dr in dtDel.Rows)
                     {
+                        if (dr.RowState == DataRowState.Deleted)
+                            continue;
                         t_BigID NFormulaParmConditonID = null;
                         mWPFormulaSingleCondition.WPFormulaParmConditon_Insert(e, FormulaID, new t_Formula(dr["ParmConditionValue"]), new t_Formula(dr["FormulaValue"]), new t_ID(dr["DetailIndex"]), out NFormulaParmConditonID);
 

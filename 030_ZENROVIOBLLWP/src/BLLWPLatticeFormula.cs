@@ -103,6 +103,8 @@ namespace ZENROVIO.BLLWP
                 {
                     foreach (DataRow row in dt.Rows)
                     {
+                        if (row.RowState == DataRowState.Deleted)
+                            continue;
                         // Each row starts from a default ID that the insert fills in through the
                         // ref parameter.
                         t_BigID ID = default(t_BigID);
