@@ -61,7 +61,7 @@ public class BLLWPNotDisconnectColourLacquer : BLLObjectBase
         {
             // The id is written to a local first because a ref parameter cannot be captured inside
             // the lambda.
-            mWPNotDisconnectColourLacquer.WPNotDisconnectColourLacquer_Insert(args,SessionID,ref tempDisconnectItemID,ItemNCodeID,ChildAItemNCodeID,ChildBItemNCodeID,FaceALength,FaceBLength,FaceAroundLength,FaceAName,FaceBName);
+            mWPNotDisconnectColourLacquer.WPNotDisconnectColourLacquer_Insert(e,SessionID,ref tempDisconnectItemID,ItemNCodeID,ChildAItemNCodeID,ChildBItemNCodeID,FaceALength,FaceBLength,FaceAroundLength,FaceAName,FaceBName);
             // Verification runs on the transaction's own execute args and uses the id the insert
             // just produced.
             mWPNotDisconnectColourLacquer.VerifyWPNotDisconnectColourLacquer_Update(e,tempDisconnectItemID);
