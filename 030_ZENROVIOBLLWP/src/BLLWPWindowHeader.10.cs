@@ -690,7 +690,7 @@ namespace ZENROVIO.BLLWP
 								}
 								else
 								{
-									if (( Convert.ToUInt16(conditionRow["ProduceRemarksCondition"].ToString()) == 1 && itemTags.Value.Contains("Lock")))
+									if (( Convert.ToUInt16(conditionRow["ProduceRemarksCondition"].ToString()) == 1 && itemTags.Value != null && itemTags.Value.Contains("Lock")))
 									{
 										produceRemarks.Value = produceRemarks.Value + conditionRow["MachineContent"].ToString() + "、";
 										itemTags.Value = itemTags.Value.Replace("Lock_", "");
