@@ -133,11 +133,10 @@ namespace ZENROVIO.BLLWP
                     else
                         value = "0";
                 }
-                // A setting code that is not yet in ckn is added with an empty value, and the
-                // value read here is not stored for it.
+                // A setting code that is not yet in ckn is added with the value read here.
                 if (!ckn.ContainsKey(codeParm))
                 {
-                    ckn.Add(codeParm, new ParamCodeInfo(codeParm, (enDoorParmDBType)ceType, codeParm, "", "", false));
+                    ckn.Add(codeParm, new ParamCodeInfo(codeParm, (enDoorParmDBType)ceType, codeParm, value, "", false));
                     continue;
                 }
                 // Order-level settings run last, so they override values taken from the
