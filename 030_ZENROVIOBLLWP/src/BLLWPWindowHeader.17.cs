@@ -66,13 +66,17 @@ namespace ZENROVIO.BLLWP
             }
             // The row read here is the one GetMaterialParmValues stores in ReturnValue, with one
             // table per column.
-            DataTable dtresult = (DataTable)e.ReturnValue;
-            // A cell left as DBNull gives null through "as", and adding a null table to the
-            // dataset below throws.
-            DataTable DTMaterialValue = dtresult.Rows[0]["DTMaterialValue"] as DataTable;
-            DataTable DTConstValue = dtresult.Rows[0]["DTConstValue"] as DataTable;
-            DataTable DTFactorySeries = dtresult.Rows[0]["DTFactorySeries"] as DataTable;
-            DataTable DTUnitConfig = dtresult.Rows[0]["DTUnitConfig"] as DataTable;
+            DataTable DTMaterialValue = null, DTConstValue = null, DTFactorySeries = null, DTUnitConfig = null;
+            if (DTConnector == null)
+            {
+                DataTable dtresult = (DataTable)e.ReturnValue;
+                // A cell left as DBNull gives null through "as", and adding a null table to the
+                // dataset below throws.
+                DTMaterialValue = dtresult.Rows[0]["DTMaterialValue"] as DataTable;
+                DTConstValue = dtresult.Rows[0]["DTConstValue"] as DataTable;
+                DTFactorySeries = dtresult.Rows[0]["DTFactorySeries"] as DataTable;
+                DTUnitConfig = dtresult.Rows[0]["DTUnitConfig"] as DataTable;
+            }
             DataSet fds = new DataSet("FactorySeriesData");
             if (DTConnector != null)
             {
