@@ -243,7 +243,7 @@ namespace ZENROVIO.BLLWP
 
             // When o is 4, the counters are replaced by the totals accumulated in dic_bom, so the
             // formulas see the sum over every call that shared dic_bom instead of this series
-            // alone. B29 and B30 are not reloaded and keep this series' own values.
+            // alone. B30 is not reloaded and keeps this series' own value.
             if (o.Value == 4)
             {
                 // A code missing from dic_bom falls back to 0 rather than keeping the value read
@@ -263,6 +263,7 @@ namespace ZENROVIO.BLLWP
                 iB26 = dic_bom.ContainsKey("B26") ? Convert.ToInt32(dic_bom["B26"]) : 0;
                 iB27 = dic_bom.ContainsKey("B27") ? Convert.ToInt32(dic_bom["B27"]) : 0;
                 iB28 = dic_bom.ContainsKey("B28") ? Convert.ToInt32(dic_bom["B28"]) : 0;
+                iB29 = dic_bom.ContainsKey("B29") ? Convert.ToInt32(dic_bom["B29"]) : 0;
             }
 
             // Each fixed code is built with an empty formula and then written into dicOutParam by
