@@ -44,7 +44,7 @@ namespace ZENROVIO.BLLWP
 
                         {
 
-                            transform.TransformBlock(data, offset, data.Length - offset, outputBuffer, 0);
+                            transform.TransformBlock(data, offset, transform.InputBlockSize, outputBuffer, 0);
 
                             // Transform output is ASCII, so UTF-8 decoding yields the characters
                             // unchanged.
@@ -111,10 +111,10 @@ namespace ZENROVIO.BLLWP
 
                         {
 
-                            transform.TransformBlock(b64bytes, offset, 4, buffer, 0);
+                            int written = transform.TransformBlock(b64bytes, offset, 4, buffer, 0);
 
-                            // Each full group of 4 characters writes OutputBlockSize (3) bytes.
-                            ms.Write(buffer, 0, transform.OutputBlockSize);
+                            // Each call writes at most OutputBlockSize (3) bytes; skipped whitespace can leave fewer.
+                            ms.Write(buffer, 0, written);
 
 
 

@@ -32,7 +32,7 @@ namespace ZalveZa.UIControl
 						{
 							if (data.Length - readCnt > transform.InputBlockSize)
 							{
-								transform.TransformBlock(data, readCnt, data.Length - readCnt, outputBytes, 0);
+								transform.TransformBlock(data, readCnt, transform.InputBlockSize, outputBytes, 0);
 								readCnt = readCnt + transform.InputBlockSize;
 								// Base64 output is ASCII, so decoding the block as UTF-8 yields
 								// the same characters.
