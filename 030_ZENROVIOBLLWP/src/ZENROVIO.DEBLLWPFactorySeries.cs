@@ -436,7 +436,7 @@ namespace ZENROVIO.BLLWP
                 }
 
                 Type columnType = iDataRow.Table.Columns[incri].DataType;
-                if (columnType == typeof(DateTime) || columnType == typeof(string))
+                if ((columnType == typeof(DateTime) || columnType == typeof(string)) && iDataRow[fieldStrLog] != System.DBNull.Value)
                 {
                     string strtmp = iDataRow[fieldStrLog].ToString().Trim();
                     strtmp = strtmp.Replace("'", "''");
