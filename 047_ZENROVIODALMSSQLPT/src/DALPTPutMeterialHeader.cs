@@ -6,7 +6,7 @@ using CYSAREX.DWPUB.Contants;
 
 namespace ZENROVIO.DALMSSQLPT
 {
-	public class DALPTPutMeterialHeader
+	public class DALPTPutMeterialHeader : ZENROVIO.IDALPT.IDALPTPutMeterialHeader
 	{
 		/// <summary>
 		/// Creates a cutting-order header together with its shared bill record of class 214 and

@@ -168,7 +168,7 @@ namespace ZENROVIO.DALFactoryPT
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static IDALPTPutMeterialHeader CreatePTPutMeterialHeader()
         {
-            object objType = CreateObject(path, "PT", ".IDALPTPutMeterialHeader");
+            object objType = CreateObject(path, "PT", ".DALPTPutMeterialHeader");
             return (IDALPTPutMeterialHeader)objType;
         }
 
