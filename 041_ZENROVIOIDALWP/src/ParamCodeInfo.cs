@@ -24,7 +24,7 @@ namespace ZENROVIO.IDALWP
         /// 是否有@ 符号
         /// </summary>
         private bool _HasAtSymbol;
-        public bool HasAtSymbol { get { return _HasAtSymbol; } set { _HasAtSymbol = true; } }
+        public bool HasAtSymbol { get { return _HasAtSymbol; } set { _HasAtSymbol = value; } }
         public Dictionary<string, string> DictRelateCode;
 
         #endregion
