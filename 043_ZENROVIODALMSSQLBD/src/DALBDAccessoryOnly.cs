@@ -41,6 +41,7 @@ if	exists(select	1
 begin
 	-- 该附件已审核，无法删除！
 	raiserror( 80000, 11, 1,63241 )
+	return
 end
 
 delete 	dbo.BDAccessoryOnly
@@ -305,6 +306,7 @@ if exists(select 1 from	dbo.BDAccessoryOnly
 	where	AccessoryID = @AccessoryID and AccessoryApprover is not null)
 begin
 	raiserror(80000,11, 1, 63309 ) with seterror
+	return
 end
 
 update	dbo.BDAccessoryOnly
