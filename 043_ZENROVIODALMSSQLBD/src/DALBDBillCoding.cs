@@ -30,6 +30,7 @@ declare @BillCodingTem	t_nDesc
 declare @FiscalYear t_ID
 declare @FiscalPeriod t_ID
 
+set @BillDate = isnull(@BillDate,getdate())
 set @FiscalYear = datepart( year, @BillDate )
 set @FiscalPeriod = datepart( month, @BillDate)
 
