@@ -193,6 +193,7 @@ declare @BillCodingTem	t_nDesc
 declare @FiscalYear	t_ID
 declare @FiscalPeriod	t_ID
 
+set @BillDate = isnull(@BillDate,getdate())
 set @FiscalYear = datepart( year, @BillDate )
 set @FiscalPeriod = datepart( month, @BillDate)
 
@@ -322,6 +323,7 @@ begin
 end
 ";
 			DBHelper.ExecuteNonQuery(args, System.Data.CommandType.Text, sqlStatement, paramCollection, true);
+			BillCodingID.SetValueWithObject(((TSDbParameter)paramCollection["BillCodingID"]).Value);
 		}
 
 		public DataTable GetBDBillCodingRuleHeader(DALExecuteArgs args, t_BigID BDBillClassID)

@@ -94,6 +94,7 @@ declare @BillCodingTem	t_nDesc
 declare @FiscalYear	t_ID
 declare @FiscalPeriod	t_ID
 
+set @BillDate = isnull(@BillDate,getdate())
 set @FiscalYear = datepart( year, @BillDate )
 set @FiscalPeriod = datepart( month, @BillDate)
 
@@ -226,6 +227,7 @@ end
             // BillCodingID is the only value read back. The BillMaxID value computed in the batch
             // does not flow back into the caller's argument here.
             DBHelper.ExecuteNonQuery(args, CommandType.Text, Sql, Params, true);
+            BillCodingID.SetValueWithObject(((TSDbParameter)Params["BillCodingID"]).Value);
         }
     }
 }
