@@ -207,6 +207,8 @@ begin
 		
 			insert into dbo.BDBillCoding(BDBillClassID, BillDateYear, BillDateMonth, BillDateDay, BillMaxID)
 			values(@BDBillClassID, @DateYear, @DateMonth, @DateDay, @BillMaxID)
+
+			set @BillCodingID = scope_identity()
 		end
 	end
 	else if @BillNoAddType = 2
@@ -230,6 +232,8 @@ begin
 
 			insert into dbo.BDBillCoding(BDBillClassID, BillDateYear, BillDateMonth, BillDateDay, BillMaxID)
 			values(@BDBillClassID, @DateYear, @DateMonth, @DateDay, @BillMaxID)
+
+			set @BillCodingID = scope_identity()
 		end
 	end
 end
