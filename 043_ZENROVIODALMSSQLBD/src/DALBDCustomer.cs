@@ -315,8 +315,6 @@ values
              
             Description.IsNullToEmpty();
 
-            NCodeItemID = default(t_BigID);
-
             parameters = new TSDbParameterCollection();
 
             parameters.Add(new TSDbParameter("NCodeItemID", NCodeItemID, true));         // Table t_BigID NOT NULL
