@@ -44,6 +44,7 @@ insert dbo.BDMSBossModuleReceiver
     ModuleConfgHeaderID, EmployeeNCodeID, IsIncept  )
 values
 (   @ModuleConfgHeaderID, @EmployeeNCodeID, @IsIncept )
+set @ModuleReceiverID = scope_identity()
 ";
 
 			ZENROVIO.DALProfile.DBHelper.ExecuteNonQuery(args,CommandType.Text, SQLString, parameters, true);
