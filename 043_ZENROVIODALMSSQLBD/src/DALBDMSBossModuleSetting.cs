@@ -29,7 +29,8 @@ insert dbo.BDMSBossModuleSetting
     SMSFormulaField,  SendTime, ChangedBy, ChangeTime   )
 values
 (   @ModuleConfgHeaderID, @IsTakeEffect, @SMSFormulaText, 
-    @SMSFormulaField,  @SendTime, @ChangedBy, @ChangeTime   )
+    @SMSFormulaField,  @SendTime, @ChangeBy, @ChangeTime   )
+select @ModuleSettingID = scope_identity()
 
 ";
 
