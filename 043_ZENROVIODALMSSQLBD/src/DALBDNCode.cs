@@ -1157,8 +1157,8 @@ end
 			TSDbParameterCollection parameters = null;
 
 			// Names are comma-separated and each is matched on its trimmed NCodeName within the
-			// class. If a name is not found, @NCodeItemID and @bdncode keep the previous name's
-			// values, because the select assigns nothing. One output row is written for each
+			// class. If a name is not found, @NCodeItemID and @bdncode stay null, because they are
+			// cleared before each select, so no rows are written for it. One output row is written for each
 			// picture attachment found.
 			string sql = @"
 declare	 @temp table (	bdncode 		nvarchar(200),
@@ -1190,6 +1190,9 @@ begin
 
 		if	@DetailIDFront <>''
 		begin
+
+			set	@NCodeItemID = null
+			set	@bdncode = null
 
 			select	@NCodeItemID = NCodeItemID, @bdncode = ncode
 			from	dbo.BDNCode
