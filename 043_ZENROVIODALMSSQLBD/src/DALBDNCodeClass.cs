@@ -44,13 +44,15 @@ declare	@ShowSeq	t_ID
 declare	@DataInputSeq	t_ID
 declare	@BizObjID	t_ID
 
+begin tran
+
 select	@NCodeClassID = max(NCodeClassID) + 1,
 	@ShowSeq = max(ShowSeq) + 1,
 	@DataInputSeq = max(DataInputSeq) + 1
-from	dbo.BDNCodeClass
+from	dbo.BDNCodeClass with (updlock, holdlock)
 
 -- 保证用户自己添加的类型在 10000 以上
-if	@NCodeClassID < 10001
+if	@NCodeClassID is null or @NCodeClassID < 10001
 	set	@NCodeClassID = 10001
 
 set	@BizObjID = 303
@@ -60,6 +62,8 @@ insert	dbo.BDNCodeClass
 	Forbidden, ShowType, DataInputSeq, ClassIsUserDefine ,BizObjID)
 values(	@NCodeClassID, @NCodeClassName, '', 'BD_v_NCode', @ShowSeq,
 	0, @ShowType, @DataInputSeq, 1,@BizObjID )
+
+commit tran
 ";
 
             DBHelper.ExecuteNonQuery(args, CommandType.Text, sqlText, dbParameters, true);
