@@ -150,7 +150,7 @@ if exists(select 1 from dbo.BDReportTemplate
 	where ReportTemplateName = @ReportTemplateName)
 begin
 	raiserror(80000,11,1,63308) with seterror
-	--return 80000
+	return
 end
 
 declare	@IsApplied		t_Bool
