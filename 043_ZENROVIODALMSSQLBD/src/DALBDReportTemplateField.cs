@@ -119,14 +119,14 @@ where   ReportTemplateID = @ReportTemplateID
 
         /// <summary>
         /// Turns a comma-separated id string into a list that is spliced straight into the SQL
-        /// text, so only digits and commas reach the statement. Null or empty input is returned
-        /// unchanged.
+        /// text, so only digits and commas reach the statement. Input with no whole numbers
+        /// yields NULL, which matches no row.
         /// </summary>
         private static string ToSafeIdList(string idList)
         {
             if (string.IsNullOrEmpty(idList))
             {
-                return idList;
+                return "NULL";
             }
             List<string> ids = new List<string>();
             // Each part is trimmed of spaces and single quotes, and any part that is not a whole
@@ -141,7 +141,7 @@ where   ReportTemplateID = @ReportTemplateID
                     ids.Add(id.ToString(CultureInfo.InvariantCulture));
                 }
             }
-            return string.Join(",", ids.ToArray());
+            return ids.Count == 0 ? "NULL" : string.Join(",", ids.ToArray());
         }
         #endregion
     }
