@@ -67,7 +67,6 @@ set	@SupplierColorID = scope_identity()
 update dbo.BDSupplierColor
 set SupplierNCodeID = @SupplierNCodeID,
     SupplierColor = @SupplierColor,
-    SourceColorNCodeID = @SourceColorNCodeID,
     Description = @Description
 where SupplierColorID = @SupplierColorID
 
