@@ -136,6 +136,18 @@ begin
 	return
 end
 
+if exists(	select	FiscalPeriodID
+		from	dbo.FDFiscalPeriod
+		where	DateFrom <= @LessThanDate	and
+			@LessThanDate < LessThanDate	and
+			PeriodStatusIM = 2
+	)
+begin
+	-- 下一期间库存已结账，本期间不允许进行库存反结账。
+	raiserror( '下一期间库存已结账，本期间不允许进行库存反结账，需先对下一期间进行库存反结账。', 11, 1 ) with seterror
+	return
+end
+
 update	dbo.FDFiscalPeriod
 set	PeriodStatusIM = 0
 where	FiscalYearID = @FiscalYearID	and
