@@ -571,9 +571,14 @@ where WarehouseItemID = @WarehouseNCodeID
                 }
             }
 
+            if (ids.Count == 0)
+            {
+                return;
+            }
+
             // The ID list is built into the statement text, because a single parameter cannot
-            // expand into an IN list. If no piece parses, the text ends in "in ()", which SQL
-            // Server rejects as a syntax error.
+            // expand into an IN list. If no piece parses, the method returns before any
+            // statement is built.
             string sql = string.Format(@"
 update  dbo.SMInvoiceDetail
 set OptimizeToStockBillNo = @OptimizeToStockBillNo
