@@ -444,18 +444,18 @@ where	BOMDoorDetailImageID = {0}";
                         parms.Add(new TSDbParameter(strCode, nDatetimeParmValue));
                     }
                 }
+            }
 
-                // 如果需要参数结算的语句不为空，则执行sql
-                if (sbCalcParmSQL.ToString() != "")
+            // 如果需要参数结算的语句不为空，则执行sql
+            if (sbCalcParmSQL.ToString() != "")
+            {
+                try
                 {
-                    try
-                    {
-                        DBHelper.ExecuteNonQuery(args, CommandType.Text, sbCalcParmSQL.ToString(), parms, true);
-                    }
-                    catch (Exception ex)
-                    {
-                        throw new Exception("公式块:[" + strCode + "] 错误:" + ex.Message);
-                    }
+                    DBHelper.ExecuteNonQuery(args, CommandType.Text, sbCalcParmSQL.ToString(), parms, true);
+                }
+                catch (Exception ex)
+                {
+                    throw new Exception("公式块:[" + string.Join(",", arrCalced.ToArray()) + "] 错误:" + ex.Message);
                 }
             }
 
@@ -680,7 +680,7 @@ where	v.BOMDoorHeaderID = @BOMDoorHeaderID and
                     strSQL = strSQL + @"
 Update	dbo.MMBOMDoorFormula
 set ParmFormulaGen = @" + strCodeParmFormula + @",
-	ParmFormulaSeq = " + nIndex.ToString().TrimEnd() + " where	FormulaCode ='" + strCode + "'";
+	ParmFormulaSeq = " + nIndex.ToString().TrimEnd() + " where	(BOMDoorHeaderID = @BOMDoorHeaderID or BOMDoorHeaderID is null) and FormulaCode ='" + strCode + "'";
                     parms.Add(new TSDbParameter(strCode, parmValue));
                     parms.Add(new TSDbParameter(strCodeParmFormula, new t_nText(strParmSPTemp)));
                 }
@@ -705,7 +705,7 @@ where	v.BOMDoorHeaderID = @BOMDoorHeaderID and
 
 Update	dbo.MMBOMDoorFormula
 set ParmFormulaGen = @" + strCodeParmFormula + @",
-	ParmFormulaSeq = " + nIndex.ToString().TrimEnd() + " where	FormulaCode ='" + strCode + "'";
+	ParmFormulaSeq = " + nIndex.ToString().TrimEnd() + " where	(BOMDoorHeaderID = @BOMDoorHeaderID or BOMDoorHeaderID is null) and FormulaCode ='" + strCode + "'";
                     parms.Add(new TSDbParameter(strCode, parmValue));
                     parms.Add(new TSDbParameter(strCodeParmFormula, new t_nText(strParmSPTemp)));
                 }
@@ -729,7 +729,7 @@ where	v.BOMDoorHeaderID = @BOMDoorHeaderID and
                     strSQL = strSQL + @"
 Update	dbo.MMBOMDoorFormula
 set ParmFormulaGen = @" + strCodeParmFormula + @",
-	ParmFormulaSeq = " + nIndex.ToString().TrimEnd() + " where	FormulaCode ='" + strCode + "'";
+	ParmFormulaSeq = " + nIndex.ToString().TrimEnd() + " where	(BOMDoorHeaderID = @BOMDoorHeaderID or BOMDoorHeaderID is null) and FormulaCode ='" + strCode + "'";
                     parms.Add(new TSDbParameter(strCode, parmValue));
                     parms.Add(new TSDbParameter(strCodeParmFormula, new t_nText(strParmSPTemp)));
                 }
@@ -753,7 +753,7 @@ where	v.BOMDoorHeaderID = @BOMDoorHeaderID and
                     strSQL = strSQL + @"
 Update	dbo.MMBOMDoorFormula
 set ParmFormulaGen =  @" + strCodeParmFormula + @",
-	ParmFormulaSeq = " + nIndex.ToString().TrimEnd() + " where	FormulaCode ='" + strCode + "'";
+	ParmFormulaSeq = " + nIndex.ToString().TrimEnd() + " where	(BOMDoorHeaderID = @BOMDoorHeaderID or BOMDoorHeaderID is null) and FormulaCode ='" + strCode + "'";
                     parms.Add(new TSDbParameter(strCode, parmValue));
                     parms.Add(new TSDbParameter(strCodeParmFormula, new t_nText(strParmSPTemp)));
                 }
@@ -782,7 +782,7 @@ where	v.BOMDoorHeaderID = @BOMDoorHeaderID and
                     strSQL = strSQL + @"
 Update	dbo.MMBOMDoorFormula
 set ParmFormulaGen = @" + strCodeParmFormula + @",
-	ParmFormulaSeq = " + nIndex.ToString().TrimEnd() + " where	FormulaCode ='" + strCode + "'";
+	ParmFormulaSeq = " + nIndex.ToString().TrimEnd() + " where	(BOMDoorHeaderID = @BOMDoorHeaderID or BOMDoorHeaderID is null) and FormulaCode ='" + strCode + "'";
                     parms.Add(new TSDbParameter(strCode, parmValue));
                     parms.Add(new TSDbParameter(strCodeParmFormula, new t_nText(strParmSPTemp)));
                 }
@@ -1950,9 +1950,11 @@ where BOMDoorStructType = @BOMDoorStructType
             {
                 try
                 {
-                    EventLog objEventLog = new EventLog();
-                    objEventLog.Source = "AlteFen_CalItem";
-                    objEventLog.WriteEntry(strBOMDoorHeaderID + " 语句:" + strSQL);
+                    using (EventLog objEventLog = new EventLog())
+                    {
+                        objEventLog.Source = "AlteFen_CalItem";
+                        objEventLog.WriteEntry(strBOMDoorHeaderID + " 语句:" + strSQL);
+                    }
                 }
                 catch
                 {
