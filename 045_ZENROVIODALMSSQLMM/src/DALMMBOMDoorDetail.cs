@@ -177,7 +177,7 @@ where	BOMDoorHeaderID = @BOMDoorHeaderID
             // new code is created only when no row matches, so calling this twice with the same
             // name yields the same ID. The new code is derived from the trimmed name through
             // dbo.FN_BDNCode_PY. A numeric suffix is added from the highest NCodeItemIDSeq among
-            // class 3 rows whose trimmed NCodeCurrent equals that code. For example, a highest
+            // class 1025 rows whose trimmed NCodeCurrent equals that code. For example, a highest
             // sequence of 2 gives the suffix 3, and no match gives sequence 0 with no suffix. The
             // existence check and the insert are separate statements in one batch.
             strSql = @"
@@ -209,7 +209,7 @@ where	BOMDoorHeaderID = @BOMDoorHeaderID
 
 					select top 1 @NCodeItemIDSeq= NCodeItemIDSeq
 					from	dbo.BDNCode
-					where	NCodeClassID= 3 and
+					where	NCodeClassID= 1025 and
 						rtrim(NCodeCurrent) = @NCode
 					order by NCodeItemIDSeq desc
 
