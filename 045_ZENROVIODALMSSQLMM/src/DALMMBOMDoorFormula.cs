@@ -52,9 +52,9 @@ namespace ZENROVIO.DALMSSQLMM
             parms.Add(new TSDbParameter("FinalFormula", FinalFormula));
             parms.Add(new TSDbParameter("InputType", InputType));
 
-            // The code is checked against existing blocks and parameter codes with trailing spaces
-            // ignored, so "W1 " clashes with "W1". Leading spaces are only trimmed after those
-            // checks, just before the format rule and the stored value.
+            // The code is checked against existing blocks and parameter codes with leading and
+            // trailing spaces ignored, so " W1" and "W1 " clash with "W1". It is trimmed before
+            // those checks, the format rule and the stored value.
             String strSql = @"
 
 set	@FormulaName = isnull(@FormulaName,'')
@@ -65,6 +65,8 @@ set @InputType=isnull(@InputType,0)
 
 if(@BOMFormulaType=0)
 set @BOMDoorHeaderID=null
+
+set @FormulaCode=ltrim(rtrim(@FormulaCode))
 
 if exists (
 	select 1 
@@ -162,6 +164,7 @@ set	@FormulaValue = isnull(@FormulaValue,'')
 set	@Description = isnull(@Description,'')
 set @FormulaType = isnull(@FormulaType,0)
 set @InputType  = isnull(@InputType,0)
+set @FormulaCode=ltrim(rtrim(@FormulaCode))
 
 if exists (
 	select 1 
@@ -301,6 +304,7 @@ where BOMDoorHeaderID = @BOMDoorHeaderID
             // The same three code checks as Update run here, but only code, name and FormulaType
             // are written, leaving every other column as it was.
             String strSql = @"
+set @FormulaCode=ltrim(rtrim(@FormulaCode))
 if exists (
 	select 1 
 	from dbo.MMBOMDoorFormula
@@ -364,6 +368,7 @@ where BOMDoorFormulaID = @BOMDoorFormulaID
             // matches no row, nothing is inserted, scope_identity() returns null and no detail
             // rows are copied.
             String strSql = @"
+set @FormulaCode=ltrim(rtrim(@FormulaCode))
 if exists (
 	select 1 
 	from dbo.MMBOMDoorFormula
