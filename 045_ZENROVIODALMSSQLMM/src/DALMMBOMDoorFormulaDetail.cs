@@ -73,7 +73,8 @@ namespace ZENROVIO.DALMSSQLMM
 			// A list of keys cannot be sent as one parameter, so BuildIDList rebuilds it before it
 			// goes into the SQL text. Every line of the formula whose key is not in the list is
 			// deleted.
-			string commandText = string.Format("\r\ndelete\tdbo.MMBOMDoorFormulaDetail\r\nwhere\tBOMDoorFormulaID = @BOMDoorFormulaID and \r\n        BOMDoorFormulaDetailID not in ({0})\r\n", BuildIDList(Convert.ToString(BOMDoorConditionFormulaDetailID.Value)));
+			string idList = BuildIDList(Convert.ToString(BOMDoorConditionFormulaDetailID.Value));
+			string commandText = string.Format("\r\ndelete\tdbo.MMBOMDoorFormulaDetail\r\nwhere\tBOMDoorFormulaID = @BOMDoorFormulaID{0}\r\n", string.IsNullOrEmpty(idList) ? "" : " and \r\n        BOMDoorFormulaDetailID not in (" + idList + ")");
 			DBHelper.ExecuteNonQuery(args, CommandType.Text, commandText, parameters, true);
 		}
 
