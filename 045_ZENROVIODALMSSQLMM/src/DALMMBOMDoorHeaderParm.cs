@@ -625,6 +625,7 @@ begin
 			set @EditorRow = 0
 			set @EditorColumn = 0
             set @EditorWidth = 0
+            set @EditorSeq = 0
 
 			select top 1 @EditorRow=EditorRow,@EditorColumn=EditorColumn, @EditorWidth = EditorWidth, @EditorSeq = EditorSeq
 			from dbo.MMBOMDoorHeaderParm
