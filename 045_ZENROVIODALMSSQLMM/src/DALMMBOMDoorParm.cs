@@ -830,7 +830,7 @@ where BOMDoorParmID=@BOMDoorParmID";
 		{
 			TSDbParameterCollection commandParameters;
 			commandParameters = new TSDbParameterCollection();
-			string commandText = @"select * from dbo.ERP_ConstConfig where FieldName = @FieldName and ConstValue = @ConstValue";
+			string commandText = @"select * from dbo.ERP_ConstConfig where FieldName = @FieldName";
 			commandParameters.Add(new TSDbParameter("FieldName",FieldName));
 			return DBHelper.ExecuteQueryUnCommitted(args, commandText, commandParameters);
 		}
