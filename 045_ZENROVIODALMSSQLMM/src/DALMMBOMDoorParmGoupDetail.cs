@@ -103,9 +103,17 @@ end
 declare	@IsDisplay	t_Bool
 declare @ParamType	t_Status
 
-select	@IsDisplay= IsDisplay
+select	@IsDisplay= IsDisplay,
+	@ParamType = ParamType
 from	dbo.MMBOMDoorParm
 where	BOMDoorParmID = @BOMDoorParmID
+
+if	isnull(	@ParamType, 0) <> 0
+begin
+	--该参数为常量参数，不能添加到参数组中！
+	raiserror(80000,11,1, 63344) with seterror
+	return
+end	
 
 update	dbo.MMBOMDoorParmGoupDetail
 set	DoorParmGroupHeaderID = @DoorParmGroupHeaderID,
