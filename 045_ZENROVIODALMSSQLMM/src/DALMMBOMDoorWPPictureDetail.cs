@@ -78,9 +78,11 @@ where BOMDoorWPPictureDetailID = @BOMDoorWPPictureDetailID
 		public void MMBOMDoorWPPictureDetail_Delete(DALExecuteArgs args,
 		t_nLongDesc BOMDoorWPPictureDetailIDs)
 		{
+			string SafeIDList = _GetSafeIDList(BOMDoorWPPictureDetailIDs.Value);
+			if ( SafeIDList == "") return;
 			string CmdText = @"	
 Delete MMBOMDoorWPPictureDetail
-where BOMDoorWPPictureDetailID in ( " +  _GetSafeIDList(BOMDoorWPPictureDetailIDs.Value) + @")
+where BOMDoorWPPictureDetailID in ( " +  SafeIDList + @")
 ";
 			TSDbParameterCollection cmdParms = new TSDbParameterCollection();
 			DBHelper.ExecuteNonQuery(args, CommandType.Text, CmdText, cmdParms, true);
