@@ -502,6 +502,9 @@ where	v.BOMHeaderID=@BOMHeaderID and p.ItemAttribRefType=3
 set	@ItemAttrib4 = ''
 set	@ItemAttrib5 = ''
 set	@ItemAttrib6 = ''
+set	@UseItemAttrib4 = 1
+set	@UseItemAttrib5 = 1
+set	@UseItemAttrib6 = 1
 
 declare	mycursor cursor local static read_only
 for	select	BOMDoorParmValue, ItemAttribRefType
