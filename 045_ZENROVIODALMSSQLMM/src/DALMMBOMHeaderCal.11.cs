@@ -105,6 +105,7 @@ where d.InvoiceDetailID=@InvoiceDetailID
             string strSql = @"
 select DoorSNNameType, count(1) as Count
 from  SMInvoiceDetailWPSubject4SN 
+where InvoiceDetailID=@InvoiceDetailID
 group by DoorSNNameType
 ";
             return DBHelper.ExecuteQueryUnCommitted(args, strSql, paras) as DataTable;
