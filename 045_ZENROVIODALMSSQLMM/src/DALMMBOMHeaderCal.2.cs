@@ -272,7 +272,7 @@ insert	@temp
 					ItemAttrib1Formula, ItemAttrib2Formula, ItemAttrib4Formula,
 					 ChildItemQtyFormula,DoorIncisionQty,DetailIndex,ISCustomerFirstAdd,
 					 BOMDoorStructID,BOMDoorStructNCodeName,ChildBOMHeaderID,BOMDoorFormulaType,ItemAttrib6Formula,InStallDirection)
-select d.ChildBOMDoorDetailID,d.ChildItemNCodeID,d.LongFormulaGen,d.WidthFormulaGen,
+select d.ChildBOMDoorHeaderID,d.ChildItemNCodeID,d.LongFormulaGen,d.WidthFormulaGen,
         d.ColorFormulaGen,d.QtyFormulaGen,d.CutMethodFormulaGen,d.RowIndex,1 as ISCustomerFirstAdd,d.BOMDoorStructID,n.NCodeName,
         0 as ChildBOMHeaderID,isnull(d.BOMDoorFormulaType,0),d.ItemAttrib6FormulaGen,d.InStallDirection
     from MMChildBOMDoorDetail d
