@@ -44,6 +44,8 @@ namespace ZENROVIO.DALMSSQLMM
             foreach (KeyValuePair<string, ParmCodeInfo> p1 in dictParmInfo)
             {
                 ParmID = p1.Key.ToString().Trim();
+                if (sb.Length > 0)
+                    sb.AppendLine();
                 DoorParmDBType = p1.Value.DoorParmDBType;
                 if (DoorParmDBType == 0)//字符
                 {
