@@ -167,7 +167,8 @@ order by i.BOMDoorDetailImageID asc,u.ImageFormulaSeq asc" ,
             {
                 if ( dtTemp.Rows.Count > 0 )
                 {
-                    if ( dtTemp.Rows[0]["version"].ToString ().Contains ( "2008" ) )
+                    string strVersion = dtTemp.Rows[0]["version"].ToString ();
+                    if ( strVersion.Contains ( "2008" ) || ( !strVersion.Contains ( "2000" ) && !strVersion.Contains ( "2005" ) ) )
                     {
                         bSqlServer2008 = true;
                     }
@@ -519,7 +520,7 @@ select * from @temp";
             if ( string.Compare ( strFormula, "" ) != 0 )
             {
                 TSDbParameterCollection inParams = new TSDbParameterCollection ();
-                string strSql = " select @" + strCode + " = " + strFormula + " as " + strCode;
+                string strSql = " select " + strFormula + " as " + strCode;
                 using ( DataTable dt = DBHelper.ExecuteQueryUnCommitted ( args, strSql, inParams ) )
                 {
                     result = dt.Rows[0][strCode].ToString ().TrimEnd ();
