@@ -54,10 +54,9 @@ namespace ZENROVIO.DALMSSQLMM
 			// ItemPropertyNCodeID01 until it is null, prepending each non-empty name with a
 			// backslash, then appending the material name. Example: category Window under parent
 			// Aluminium gives "Aluminium\Window\" plus the name. If the walk finds no names the
-			// path stays empty and the material name is not appended. A missing row leaves the
-			// loop variable unchanged, so the walk only ends at a row whose parent is null. The
-			// declared @NCodeItemIDSeq is never set, so the BDNCode update writes null into
-			// NCodeItemIDSeq.
+			// path stays empty and the material name is not appended. A missing row or a
+			// repeated ID ends the walk. The declared @NCodeItemIDSeq is never set, so the
+			// BDNCode update keeps the stored NCodeItemIDSeq.
 			strSQL = @"
 				declare @ParentNCodeItemID		t_BigID
 				declare @SessionID				t_BigID
@@ -84,20 +83,25 @@ set	NCodeName = @ItemNCodeName,
 	NCode =@ItemNCode,
 	NCodeFull = @NCodeFull,
 	NCodeCurrent =@NCodeCurrent,
-	NCodeItemIDSeq = @NCodeItemIDSeq
+	NCodeItemIDSeq = isnull(@NCodeItemIDSeq, NCodeItemIDSeq)
 where	NCodeItemID = @ItemNCodeID
 
 --生成物料类别+物料名称字符串
 declare @ItemPropertyFullName		varchar(100)
 declare @ItemPropertyNCodeName		varchar(100)
 declare @ItemPropertyNCodeID01_t	t_BigID
+declare @VisitedNCodeID		table (NCodeItemID bigint)
 
 set @ItemPropertyFullName = ''
 set @ItemPropertyNCodeID01_t = @ItemPropertyNCodeID01
 
 while @ItemPropertyNCodeID01_t is not null
 begin
-	select @ItemPropertyNCodeName = rtrim(isnull(NCodeName,0)),
+	if exists (select 1 from @VisitedNCodeID where NCodeItemID = @ItemPropertyNCodeID01_t)
+		break
+	insert @VisitedNCodeID(NCodeItemID) values (@ItemPropertyNCodeID01_t)
+	set @ItemPropertyNCodeName = ''
+	select @ItemPropertyNCodeName = rtrim(isnull(NCodeName,'')),
 		@ItemPropertyNCodeID01_t = ParentNCodeItemID
 	from dbo.BDNCode
 	where 	-- NCodeClassID in( 1009,2082) and -- 曾经出现数据错误，所以不要此条件

@@ -115,15 +115,21 @@ namespace ZENROVIO.DALMSSQLMM
 			"declare @ItemPropertyNCodeName		varchar(100)\r\n" +
 			"declare @ItemPropertyNCodeID01_t	t_BigID\r\n" +
 			"declare @ItemNCodeName varchar(100)\r\n" +
+			"declare @VisitedNCodeID		table (NCodeItemID bigint)\r\n" +
 			"\r\n" +
 			"set @ItemPropertyFullName = ''\r\n" +
+			"delete @VisitedNCodeID\r\n" +
 			"--set @ItemPropertyNCodeID01_t  =@ItemID -- 10874--14827\r\n" +
 			"select @ItemPropertyNCodeID01_t=ItemPropertyNCodeID01 from MMItemBase--根据物料ID查节点ID\r\n" +
 			"where NCodeitemID=@NCodeitemID\r\n" +
 			"\r\n" +
 			"while @ItemPropertyNCodeID01_t is not null\r\n" +
 			"begin\r\n" +
-			"	select @ItemPropertyNCodeName = rtrim(isnull(NCodeName,0)),\r\n" +
+			"	if exists (select 1 from @VisitedNCodeID where NCodeItemID = @ItemPropertyNCodeID01_t)\r\n" +
+			"		break\r\n" +
+			"	insert @VisitedNCodeID(NCodeItemID) values (@ItemPropertyNCodeID01_t)\r\n" +
+			"	set @ItemPropertyNCodeName = ''\r\n" +
+			"	select @ItemPropertyNCodeName = rtrim(isnull(NCodeName,'')),\r\n" +
 			"		@ItemPropertyNCodeID01_t = ParentNCodeItemID\r\n" +
 			"	from dbo.BDNCode\r\n" +
 			"	where 	NCodeClassID in( 1009,2082) and\r\n" +

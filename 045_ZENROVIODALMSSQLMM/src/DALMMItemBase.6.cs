@@ -111,7 +111,7 @@ set	NCodeName = @ItemNCodeName,
 	NCode =@ItemNCode,
 	NCodeFull = @NCodeFull,
 	NCodeCurrent =@NCodeCurrent,
-	NCodeItemIDSeq = @NCodeItemIDSeq
+	NCodeItemIDSeq = isnull(@NCodeItemIDSeq, NCodeItemIDSeq)
 where	NCodeItemID = @ItemNCodeID
 
 --**************

@@ -75,13 +75,18 @@ set	@ItemNCodeID = scope_identity()
 declare @ItemPropertyFullName		varchar(100)
 declare @ItemPropertyNCodeName		varchar(100)
 declare @ItemPropertyNCodeID01_t	t_BigID
+declare @VisitedNCodeID		table (NCodeItemID bigint)
 
 set @ItemPropertyFullName = ''
 set @ItemPropertyNCodeID01_t = @ItemPropertyNCodeID01
 
 while @ItemPropertyNCodeID01_t is not null
 begin
-	select @ItemPropertyNCodeName = rtrim(isnull(NCodeName,0)),
+	if exists (select 1 from @VisitedNCodeID where NCodeItemID = @ItemPropertyNCodeID01_t)
+		break
+	insert @VisitedNCodeID(NCodeItemID) values (@ItemPropertyNCodeID01_t)
+	set @ItemPropertyNCodeName = ''
+	select @ItemPropertyNCodeName = rtrim(isnull(NCodeName,'')),
 		@ItemPropertyNCodeID01_t = ParentNCodeItemID
 	from dbo.BDNCode
 	where 	--NCodeClassID in (1009,2082)  and -- 曾经出现数据错误，所以不要此条件
