@@ -55,5 +55,21 @@ namespace Tests.Database
             Assert.Equal("该单据不存在！", Refusal(1016803, 6));
             Assert.Equal("该单据不存在！", Refusal(1016802, 7));
         }
+
+        [Fact]
+        public void ALinePromisedDaysBeforeTheBillDateIsRefused()
+        {
+            // the line's BLL reads the order's state and bill date through BD's bill object
+            new ZENROVIO.BLLBD.Factory.AssemblyStart();
+            Sql("insert dbo.PMPurchaseOrderHeader (PurchaseOrderNo, SupplierNCodeID, CurrencyID, ExchangeRate, BDBillClassID, BillDate) "
+                + "values (8, 1, 1, 1, 3, '2026-03-10')");
+            DataTable input = new DataTable("IN");
+            input.Columns.Add("PurchaseOrderNo", typeof(long));
+            input.Columns.Add("PurchaseQty", typeof(decimal));
+            input.Columns.Add("PromiseDate", typeof(DateTime));
+            input.Rows.Add(8L, 2m, new DateTime(2026, 3, 8));
+            BLLObjectBase bll = (BLLObjectBase)BLLHelper.RaiseGetBLLObjectEvent(1016900);
+            Assert.Equal("承诺日期不能在单据日期前。", Assert.ThrowsAny<Exception>(() => bll.Execute(1016900, args, input)).Message);
+        }
     }
 }
