@@ -52,6 +52,36 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>A line sent to an approved bill (the stock line's insert, 1014400) is refused, and the bill keeps no line.</summary>
+        [Fact]
+        public void ALineSentToAnApprovedBillIsRefused()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (2, 'W2', N'审核仓', 2, 7)");
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-1202', N'合页1202')");
+                Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-1202'");
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BDBillClassID, WarehouseNCodeID, BillDate, StockBillType, IsRedBill, IsApprovePrice, ApproveStatus) values (N'PY-1202', 103, 2, '"
+                    + DateTime.Today.ToString("yyyy-MM-dd") + "', 3, 0, 0, 2)");
+                string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY-1202'"));
+                System.Data.DataTable input = new System.Data.DataTable("IN");
+                input.Columns.Add("StockBillNo", typeof(long));
+                input.Columns.Add("LocationNCodeID", typeof(long));
+                input.Columns.Add("ItemNCodeID", typeof(long));
+                input.Columns.Add("PureQty", typeof(decimal));
+                input.Rows.Add(Convert.ToInt64(no), 7L, Convert.ToInt64(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'F-1202'")), 2m);
+                System.Data.DataView outParm = null;
+                System.Data.DataSet result = null;
+                int errorDataBase = 0, errorRow = 0;
+                CYSAREX.Data.Contants.enDataProxyError errorProxy = default(CYSAREX.Data.Contants.enDataProxyError);
+                string message = null;
+                ZalveZa.Data.WSSynCaller.Execute(1014400, input, "", ref outParm, ref result, ref errorDataBase, ref errorProxy, ref message, ref errorRow);
+                Assert.Contains("当前单据已审核不允许修改", message);
+                Assert.Equal(0, Sql("select StockBillNo from dbo.IMStockBillDetail where StockBillNo = " + no).Count);
+                main.Close();
+            }
+        }
+
         /// <summary>Issue 81: an unapproved fitting receipt chosen on 入库清单 is deleted by its 删除: the bill and its line are
         /// gone, and the list no longer shows it.</summary>
         [Fact]
