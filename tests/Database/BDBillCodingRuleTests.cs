@@ -62,6 +62,22 @@ namespace Tests.Database
             Assert.StartsWith("PY", coding.Value);
         }
 
+        /// <summary>A door order numbered with no header passed in takes its date segment from the order fetched by its key.</summary>
+        [Fact]
+        public void ABillNumberedWithoutItsHeaderTakesTheDateOfTheFetchedBill()
+        {
+            Sql("insert dbo.BDBillCodingRuleHeader (BDBillClassID, UseBillCodingRule, CodingCreateType, BillNoAddType) values (11, 1, 1, 1)");
+            Sql("insert dbo.BDBillCodingRule (BillCodingRuleHeaderNo, BDBillClassID, CodingLevel, ItemSourceID, CodingFormat, CodingLength, FillInSymbol, ReplaceSymbol) values (3, 11, 1, 1, '7', 6, '0', '')");
+            Sql("insert dbo.BDBillCodingRule (BillCodingRuleHeaderNo, BDBillClassID, CodingLevel, ItemSourceID, CodingLength, FillInSymbol, ReplaceSymbol) values (3, 11, 2, 2, 3, '0', '')");
+            Sql("insert dbo.SMInvoiceHeader (BillDate) values ('2026-01-05')");
+            long invoiceNo = Convert.ToInt64(DBHelper.ExecuteQuery(args, "select max(InvoiceNo) from dbo.SMInvoiceHeader").Rows[0][0]);
+            CYSAREX.DWPUB.BLL.t_nDesc coding = new CYSAREX.DWPUB.BLL.t_nDesc("");
+            CYSAREX.DWPUB.BLL.t_Bool used;
+            new ZENROVIO.BLLBD.BLLBDBillCodingRule().CreateBillCoding_New(args, new CYSAREX.DWPUB.BLL.t_BigID(11), new CYSAREX.DWPUB.BLL.t_BigID(invoiceNo),
+                new CYSAREX.DWPUB.BLL.t_Table(null), new CYSAREX.DWPUB.BLL.t_Table(null), new CYSAREX.DWPUB.BLL.t_Desc("BillCoding"), ref coding, new CYSAREX.DWPUB.BLL.t_Bool((byte)0), out used);
+            Assert.Equal("260105001", coding.Value);
+        }
+
         [Fact]
         public void ALineJoinsItsClassRuleAndNoSymbolHoldsTheSeparator()
         {
