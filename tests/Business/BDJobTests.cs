@@ -4,6 +4,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using Xunit;
 using ZENROVIO.BLLCommon;
 using ZENROVIO.DALProfile;
@@ -61,6 +62,14 @@ namespace Tests.Business
 
             Exception none = Assert.ThrowsAny<Exception>(() => Send(" "));
             Assert.Contains("Zhang", none.Message);
+        }
+
+        [Fact]
+        public void ASeparatorAtTheEndSavesNoBlankNumber()
+        {
+            Send("13900000001;13900000002;");
+            DataTable rows = Saved();
+            Assert.Equal(new object[] { "13900000001", "13900000002" }, rows.Rows.Cast<DataRow>().Select(r => r[1]).ToArray());
         }
     }
 }
