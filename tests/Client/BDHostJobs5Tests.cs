@@ -134,5 +134,41 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>A picture's new detail row, as MMBOMDoorWPPicture's save sends it (2000500, BLLMMBOMDoorWPPictureDetail)
+        /// with a value in the column of a parameter linked to the picture (2000600): the row is inserted, read back.</summary>
+        [Fact]
+        public void NewDetailRowOfAPictureIsSaved()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName, IsDisplay ) values ( 'DW', N'门宽', 'DoorW', 1 )");
+                System.Data.DataTable link = new System.Data.DataTable("IN");
+                link.Columns.Add("BOMDoorWPPictureID", typeof(long));
+                link.Columns.Add("BOMDoorParms", typeof(string));
+                link.Rows.Add(78L, Scalar("select BOMDoorParmID from dbo.MMBOMDoorParm where BOMParmCode = 'DW'") + "+DoorW");
+                System.Data.DataView result = null;
+                System.Data.DataSet answer = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(2000600, link, ref result, ref answer);
+                System.Data.DataTable added = new System.Data.DataTable();
+                added.Columns.Add("BOMDoorWPPictureDetailID", typeof(long));
+                added.Columns.Add("BOMDoorWPPictureID", typeof(long));
+                added.Columns.Add("WPPictureSerialize", typeof(byte[]));
+                added.Columns.Add("WPPictureImage", typeof(byte[]));
+                added.Columns.Add("DoorW_Operator", typeof(int));
+                added.Columns.Add("DoorW", typeof(string));
+                added.Rows.Add(DBNull.Value, 78L, DBNull.Value, DBNull.Value, 1, "900");
+                System.Data.DataTable input = new System.Data.DataTable("IN");
+                input.Columns.Add("BOMDoorWPPictureID", typeof(long));
+                input.Columns.Add("DTInsert", typeof(System.Data.DataTable));
+                input.Columns.Add("DTUpdate", typeof(System.Data.DataTable));
+                input.Columns.Add("DTDelete", typeof(System.Data.DataTable));
+                input.Rows.Add(78L, added, added.Clone(), added.Clone());
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(2000500, input, ref result, ref answer);
+                Assert.Equal(new[] { "1:900" }, Sql("select DoorW_Operator, DoorW from dbo.MMBOMDoorWPPictureDetail where BOMDoorWPPictureID = 78")
+                    .Cast<System.Data.DataRowView>().Select(r => r[0] + ":" + Convert.ToString(r[1]).TrimEnd()).ToArray());
+                main.Close();
+            }
+        }
     }
 }
