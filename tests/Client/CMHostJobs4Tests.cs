@@ -116,6 +116,34 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>A parameter added to a group by MM's 1003200 (BLLMMBOMDoorParmGoupDetail.Insert): its cell, right of the
+        /// group's last one, is saved in the row, column and width fields.</summary>
+        [Fact]
+        public void ParameterInsertedIntoAGroupIsSavedInTheNextCell()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ControlType ) values ( 'GW-44', N'门宽', 1 ) "
+                    + "insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ControlType ) values ( 'GH-44', N'门高', 1 ) "
+                    + "insert dbo.MMBOMDoorParmGoupHeader ( DoorParmGroupHeaderCode, DoorParmGroupHeaderName ) values ( 'PG-44', N'尺寸' )");
+                group = Convert.ToInt64(Scalar("select max(DoorParmGroupHeaderID) from dbo.MMBOMDoorParmGoupHeader where DoorParmGroupHeaderCode = 'PG-44'"));
+                Sql("insert dbo.MMBOMDoorParmGoupDetail ( DoorParmGroupHeaderID, BOMDoorParmID, EditorRow, EditorColumn, EditorWidth ) "
+                    + "values ( " + group + ", " + Parm("GW-44") + ", 0, 2, 1 )");
+                System.Data.DataTable line = new System.Data.DataTable();
+                line.Columns.Add("DoorParmGroupHeaderID", typeof(long));
+                line.Columns.Add("BOMDoorParmID", typeof(long));
+                line.Columns.Add("EditorWidth", typeof(byte));
+                line.Columns.Add("BOMDoorParmIsVerify", typeof(byte));
+                line.Rows.Add(group, Parm("GH-44"), (byte)1, (byte)0);
+                System.Data.DataView result = null;
+                System.Data.DataSet answer = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1003200, line, ref result, ref answer);
+                Assert.Equal(new[] { "0:3:2" }, Sql("select EditorRow, EditorColumn, EditorWidth from dbo.MMBOMDoorParmGoupDetail where BOMDoorParmID = "
+                    + Parm("GH-44")).Cast<System.Data.DataRowView>().Select(r => r[0] + ":" + r[1] + ":" + r[2]).ToArray());
+                main.Close();
+            }
+        }
+
         private static Control[] Descendants(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c))).ToArray();
