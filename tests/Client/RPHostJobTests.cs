@@ -81,6 +81,34 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>A payment saved by RP's 1020200 (BLLRPPaymentHeader.Insert) answers the bill number it was given
+        /// (@PaymentName), the BillCoding stored with it.</summary>
+        [Fact]
+        public void APaymentSavedAnswersItsBillNumber()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (7, 'S05', N'供应商戊')");
+                System.Data.DataTable header = new System.Data.DataTable();
+                header.Columns.Add("PaymentType", typeof(short));
+                header.Columns.Add("SupplierNCodeID", typeof(long));
+                header.Columns.Add("OriginalPaymentAmount", typeof(decimal));
+                header.Columns.Add("PaymentAmount", typeof(decimal));
+                header.Columns.Add("BillDate", typeof(DateTime));
+                header.Columns.Add("Description", typeof(string));
+                header.Rows.Add((short)1, Convert.ToInt64(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'S05'")), 50m, 50m, DateTime.Today, "定金");
+                System.Data.DataView result = null;
+                System.Data.DataSet answer = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1020200, header, ref result, ref answer);
+                string coding = Convert.ToString(Scalar("select BillCoding from dbo.RPPaymentHeader where Description = N'定金'")).TrimEnd();
+                Assert.NotEqual("", coding);
+                Assert.Equal(coding, Convert.ToString(answer.Tables[0].Rows[0]["@PaymentName"]).TrimEnd());
+                // the other tests' lists show the payments of suppliers
+                Sql("delete dbo.RPPaymentHeader where Description = N'定金'");
+                main.Close();
+            }
+        }
+
         private static long SupplierID()
         {
             return Convert.ToInt64(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'S01'"));
