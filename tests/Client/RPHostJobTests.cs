@@ -109,6 +109,30 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>A payment line of a foreign-currency expense invoice (type 5) deleted by RP's 1020302
+        /// (BLLRPPaymentDetail.Delete): the invoice's paid amounts fall by the line's local and original amounts.</summary>
+        [Fact]
+        public void DeletingAPaymentLineTakesItsOriginalAmountOffTheInvoice()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.RPInvoiceHeader (BillCoding, InvoiceAmount, OriginalInvoiceAmount, AddPaymentedAmount, AddOriginalPaymentedAmount) "
+                    + "values (N'FY-0301', 70, 10, 70, 10) "
+                    + "insert dbo.RPPaymentHeader (PaymentType, BillCoding) values (1, N'FK-0301')");
+                Sql("insert dbo.RPPaymentDetail (PaymentNo, PaymentType, PaymentDetailType, InvoiceNo, RealPaymentAmount, OriginalRealPaymentAmount, DetailPaymentedAmount) "
+                    + "select p.PaymentNo, 1, 5, i.InvoiceNo, 70, 10, 0 from dbo.RPPaymentHeader p, dbo.RPInvoiceHeader i where p.BillCoding = N'FK-0301' and i.BillCoding = N'FY-0301'");
+                System.Data.DataTable line = new System.Data.DataTable();
+                line.Columns.Add("PaymentDetailID", typeof(long));
+                line.Rows.Add(Convert.ToInt64(Scalar("select max(PaymentDetailID) from dbo.RPPaymentDetail")));
+                System.Data.DataView result = null;
+                System.Data.DataSet answer = null;
+                ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1020302, line, ref result, ref answer);
+                Assert.Equal(0m, Convert.ToDecimal(Scalar("select AddPaymentedAmount from dbo.RPInvoiceHeader where BillCoding = N'FY-0301'")));
+                Assert.Equal(0m, Convert.ToDecimal(Scalar("select AddOriginalPaymentedAmount from dbo.RPInvoiceHeader where BillCoding = N'FY-0301'")));
+                main.Close();
+            }
+        }
+
         private static long SupplierID()
         {
             return Convert.ToInt64(Scalar("select NCodeItemID from dbo.BDNCode where NCode = 'S01'"));
