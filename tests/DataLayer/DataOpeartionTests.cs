@@ -18,6 +18,7 @@ namespace Tests.DataLayer
             yield return Case("ZENROVIO.DALMSSQLMM", "DALMMAdjustPriceItem", () => ZENROVIO.DALFactoryMM.DataOpeartion.CreateMMAdjustPriceItem());
             yield return Case("ZENROVIO.DALMSSQLPM", "DALPurchaseOrderHeader", () => ZENROVIO.DALFactoryPM.DataOpeartion.CreatePurchaseOrderHeader());
             yield return Case("ZENROVIO.DALMSSQLPT", "DALPTOuterFlowHeader", () => ZENROVIO.DALFactoryPT.DataOpeartion.CreatePTOuterFlowHeader());
+            yield return Case("ZENROVIO.DALMSSQLPT", "DALPTPutMeterialHeader", () => ZENROVIO.DALFactoryPT.DataOpeartion.CreatePTPutMeterialHeader());
             yield return Case("ZENROVIO.DALMSSQLRP", "DALRPInvoiceHeader", () => ZENROVIO.DALFactoryRP.DataOpeartion.CreateRPInvoiceHeader());
             yield return Case("ZENROVIO.DALMSSQLSBBase", "DALERPBizObjSQL", () => ZENROVIO.DALFactorySBBase.DataOpeartion.CreateERPBizObjSQL());
             yield return Case("ZENROVIO.DALMSSQLSM", "DALCMProgramSetting", () => ZENROVIO.DALFactorySM.DataOpeartion.CreateCMProgramSetting());
