@@ -78,6 +78,19 @@ namespace Tests.Database
             Assert.Equal("260105001", coding.Value);
         }
 
+        /// <summary>A serial asked for with no bill date counts on today's year and month.</summary>
+        [Fact]
+        public void ASerialWithNoDateIsCountedOnTodaysMonth()
+        {
+            CYSAREX.DWPUB.BLL.t_BigID codingID;
+            CYSAREX.DWPUB.BLL.t_ID max;
+            new ZENROVIO.BLLBD.BLLBDBillCoding().GetMaxIndex(args, new CYSAREX.DWPUB.BLL.t_BigID(220), out codingID, new CYSAREX.DWPUB.BLL.t_Bool((byte)1), out max,
+                new CYSAREX.DWPUB.BLL.t_DTSmall());
+            DataRow saved = DBHelper.ExecuteQuery(args, "select BillDateYear, BillDateMonth from dbo.BDBillCoding where BDBillClassID = 220").Rows[0];
+            Assert.Equal(DateTime.Today.Year, Convert.ToInt32(saved["BillDateYear"]));
+            Assert.Equal(DateTime.Today.Month, Convert.ToInt32(saved["BillDateMonth"]));
+        }
+
         [Fact]
         public void ALineJoinsItsClassRuleAndNoSymbolHoldsTheSeparator()
         {
