@@ -91,6 +91,18 @@ namespace Tests.Database
             Assert.Equal(DateTime.Today.Month, Convert.ToInt32(saved["BillDateMonth"]));
         }
 
+        /// <summary>The counter the rule header makes for a class with none yet comes back with its ID.</summary>
+        [Fact]
+        public void ANewCounterOfTheRuleHeaderComesBackWithItsID()
+        {
+            Sql("update dbo.BDBillCodingRuleHeader set BillNoAddType = 2 where BDBillClassID = 220");
+            CYSAREX.DWPUB.BLL.t_BigID codingID = new CYSAREX.DWPUB.BLL.t_BigID(0L);
+            CYSAREX.DWPUB.BLL.t_ID max = new CYSAREX.DWPUB.BLL.t_ID(0);
+            new ZENROVIO.BLLBD.BLLBDBillCodingRuleHeader().UpdateBillCoding(args, ref codingID, new CYSAREX.DWPUB.BLL.t_BigID(220), ref max);
+            Assert.Equal(Convert.ToInt64(DBHelper.ExecuteQuery(args, "select BillCodingID from dbo.BDBillCoding where BDBillClassID = 220").Rows[0][0]), codingID.Value);
+            Assert.Equal(1, max.Value);
+        }
+
         [Fact]
         public void ALineJoinsItsClassRuleAndNoSymbolHoldsTheSeparator()
         {
