@@ -342,7 +342,7 @@ where ItemNCodeID = @ItemNCodeID
             begin
                 insert dbo.SMInvoiceDetailWindResult(InvoiceDetailID, WPDoorName, IntermediateDeflecyionState,IntermediateBdrtState,IntermediateSartState, GlassDeflecyionState,
                 GlassIntensityState, DoorWindPressureImage, DoorAnalizeImage, CreateBy, CreateTime)
-            values(@InvoiceDetailID, @WPDoorName, @IntermediateDeflecyionState,null,null, @GlassDeflecyionState,
+            values(@InvoiceDetailID, @WPDoorName, @IntermediateDeflecyionState,@IntermediateBdrtState,@IntermediateSartState, @GlassDeflecyionState,
                 @GlassIntensityState,@DoorWindPressureImage, @DoorAnalizeImage, @CreateBy, getdate())
             end
             
