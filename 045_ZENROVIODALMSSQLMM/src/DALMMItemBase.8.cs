@@ -76,15 +76,14 @@ namespace ZENROVIO.DALMSSQLMM
 
             // Stile rows are unique per result and stile name. A second call with the same pair
             // writes nothing, and the returned ID then comes from scope_identity() with no insert
-            // in this batch. Only the bend values are stored from the arguments; the four IB and
-            // IS columns are written as null.
+            // in this batch. The bend, IB and IS values are all stored from the arguments.
             string sql = @"
             if not exists (select 1 from dbo.SMInvoiceDetailWindStile where InvoiceDetailWindResultID = @InvoiceDetailWindResultID and StileName=@StileName)
             begin
                  insert dbo.SMInvoiceDetailWindStile(InvoiceDetailWindResultID, ItemNCodeID, StileName, StileLength,
                 BendCalculatedValue, BendReferenceValue,IBCalculatedValue,IBReferenceValue,ISCalculatedValue,ISReferenceValue)
             values(@InvoiceDetailWindResultID, @ItemNCodeID, @StileName, @StileLength,
-                @BendCalculatedValue, @BendReferenceValue,null,null,null,null)
+                @BendCalculatedValue, @BendReferenceValue,@IBCalculatedValue,@IBReferenceValue,@ISCalculatedValue,@ISReferenceValue)
             end
                
             set @InvoiceDetailWindStileID = scope_identity()
