@@ -383,7 +383,7 @@ where UOMGroupID = @UOMGroupID
             parameters.Add(new TSDbParameter("UOMGroupID", UOMGroupID)); 
       
             t_Bool IsSysConfig = new t_Bool();
-            parameters.Add(new TSDbParameter("IsSysConfig", IsSysConfig)); 
+            parameters.Add(new TSDbParameter("IsSysConfig", IsSysConfig,true)); 
       
             // If no group matches, the select assigns nothing and the parameter keeps the value of
             // the new t_Bool, which is what Convert.ToBoolean then reads.
@@ -456,7 +456,7 @@ where	SndUOMID = @UOMID
             parameters.Add(new TSDbParameter("UOMID", UOMID)); 
       
             t_Bool IsSysConfig = new t_Bool();
-            parameters.Add(new TSDbParameter("IsSysConfig", IsSysConfig)); 
+            parameters.Add(new TSDbParameter("IsSysConfig", IsSysConfig,true)); 
       
             // Same pattern as the group check: a missing unit leaves the parameter at the value of
             // the new t_Bool, and a null column is read as 0.
