@@ -114,6 +114,8 @@ set OuterOrderHeaderNo=@OuterOrderHeaderNo,
     ItemAttrib6 = @ItemAttrib6,
     CustomerRequireDate= @CustomerRequireDate,
     Description  = @Description,
+    ChangedBy = @LoginName,
+    ChangeTime = getdate(),
     IsLockRate = @IsLockRate,
     CommonQty = @CommonQty,
     StockBillUOMID = @StockBillUOMID,
@@ -144,8 +146,8 @@ where OuterOrdeInStockDetailID=@OuterOrdeInStockDetailID
             parms.Add(new TSDbParameter("ItemAttrib6", ItemAttrib6));
             parms.Add(new TSDbParameter("CustomerRequireDate", CustomerRequireDate));
             parms.Add(new TSDbParameter("Description", Description));
-            // Both the update SQL and this parameter list leave out ChangedBy and ChangeTime, so
-            // an update leaves those columns as they were.
+            // The login name is written to ChangedBy and ChangeTime takes the server's getdate(),
+            // so an update refreshes both audit columns.
             parms.Add(new TSDbParameter("LoginName", new CYSAREX.DWPUB.BLL.t_nUser(args.LoginName))); 
             parms.Add(new TSDbParameter("IsLockRate", IsLockRate));
             parms.Add(new TSDbParameter("CommonQty", CommonQty));
