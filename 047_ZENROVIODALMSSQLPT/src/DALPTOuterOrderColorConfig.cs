@@ -131,6 +131,7 @@ select	ReOuterOrdeOutStockDetailID, sum(isnull(SndOrderQty,0))
 from	dbo.PTOuterOrdeInStockDetail
 where	OuterOrderHeaderNo = @OuterOrderHeaderNo 
 group by ReOuterOrdeOutStockDetailID
+having ReOuterOrdeOutStockDetailID is not null
 
 update d
 set	ReSndInStockQty  =t.SndOrderQty
