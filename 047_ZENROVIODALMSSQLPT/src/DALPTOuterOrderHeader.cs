@@ -33,6 +33,7 @@ values
 )
 
 set	@OuterOrderHeaderNo = scope_identity()
+set	@PTOuterOrderName = @BillCoding
 ";
 
 			CYSAREX.DWPUB.BLL.t_Desc auto = new CYSAREX.DWPUB.BLL.t_Desc("");
@@ -694,7 +695,7 @@ where s.SupplierNCodeID = @SupplierNCodeID ";
             args2.Add(new TSDbParameter("OuterOrderHeaderNo", OuterOrderHeaderNo));
             args2.Add(new TSDbParameter("SupplierNCodeID", SupplierNCodeID));
 
-            // Issue lines are matched where ItemAttrib4 equals the supplier colour itself, for
+            // Issue lines are matched where ItemAttrib4 equals the source colour code name, for
             // this supplier only. Lines without a match keep their current SupplierColor.
             string cmdText = @"
 update 
@@ -704,7 +705,9 @@ set
 from 
     PTOuterOrdeOutStockDetail pt 
 inner join 
-    BDSupplierColor sc on pt.ItemAttrib4 = sc.SupplierColor and sc.SupplierNCodeID = @SupplierNCodeID 
+    BDSupplierColor sc on sc.SupplierNCodeID = @SupplierNCodeID 
+inner join 
+    BDNCode cn on cn.NCodeItemID = sc.SourceColorNCodeID and cn.NCodeClassID = 1008 and pt.ItemAttrib4 = cn.NCodeName 
 where  
     pt.OuterOrderHeaderNo = @OuterOrderHeaderNo  ";
 
