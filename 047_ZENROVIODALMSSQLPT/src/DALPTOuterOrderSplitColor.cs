@@ -383,12 +383,13 @@ where	OuterOrdeOutStockDetailID = @OuterOrdeOutStockDetailID";
                 }
                 idList = string.Join(", ", ids);
             }
-            // Only the re-formatted integers are placed into the IN list.
+            // Only the re-formatted integers are placed into the IN list, or null when there are
+            // none, so that no rows are returned.
             string strSql = string.Format(@"
 select  PutMeterialDetailDivideID, ItemAttrib4
 from    dbo.PTPutMeterialDetailDivide
 where   PutMeterialDetailDivideID in ({0})
-", idList);
+", idList.Length == 0 ? "null" : idList);
             DataTable tmpDt = (DataTable) DBHelper.ExecuteQueryUnCommitted(args, strSql);
             return tmpDt;
         }
