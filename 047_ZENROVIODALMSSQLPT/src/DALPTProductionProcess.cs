@@ -309,7 +309,7 @@ select b.*, w.WorkProcedureItemOrder, w.WorkProcedureUnitPrice, w.IsDisplayInPro
         w.DepartmentNCodeID, w.DefaultWorHours, w.WorkingCenterNCodeID, w.PriorityLevel,
         w.DefaultUnitWorkHours, w.WorkProcedureSN, w.WorkProcedureType, w.DeviceTypeName,
         w.IsShowInWorkProcess,  
-        w.WorkProcedureNCodeID, w.NCode as WorkProcedureNCodeID, w.NCodeName as WorkProcedureNCodeName,
+        w.WorkProcedureNCodeID, w.NCode as WorkProcedureNCode, w.NCodeName as WorkProcedureNCodeName,
         w.ShowIndexInWorkProcess,
         (select sum(DetailIndex) 
 	     from   dbo.PTProductionProcess p
@@ -1249,9 +1249,8 @@ where ProductionProcessID = @ProductionProcessID
             TSDbParameterCollection sqlParameterList = null;
             string commandText = null;
 
-            // The barcode row is reset to status 1. Every progress row of the whole invoice line,
-            // not only the one that owns this barcode, has its finish quantity zeroed and its end
-            // date cleared.
+            // The barcode row is reset to status 1. Only the progress row of the invoice line that
+            // owns this barcode has its finish quantity zeroed and its end date cleared.
             commandText = @"
 
 update dbo.PTProductionProcessSN
@@ -1264,6 +1263,7 @@ update dbo.PTProductionProcess
 set ActualEndDate = null,
     ProcedureFinishQty = 0
 where InvoiceDetailID = @InvoiceDetailID
+  and ProductionProcessID in (select ProductionProcessID from dbo.PTProductionProcessSN where rtrim(ProcessSNCode) = rtrim(@ProcessSNCode))
 ";
 
             // 创建参数
@@ -1397,11 +1397,10 @@ where v.BOMHeaderID=@BOMHeaderID
             TSDbParameterCollection sqlParameterList = null;
             string commandText = null;
             LastScanDate = new t_DTSmall();
-            // With several matching rows, select-assignment keeps the last row in the order given.
-            // Because the order is descending, that is the earliest ActualBeginDate, not the
-            // latest.
+            // With several matching rows, top 1 with the descending order keeps the latest
+            // ActualBeginDate.
             commandText = @"
-select @LastScanDate=ActualBeginDate from  dbo.PTProductionProcess
+select top 1 @LastScanDate=ActualBeginDate from  dbo.PTProductionProcess
             where InvoiceDetailID = @InvoiceDetailID
               and WorkProcedureNcodeID=@WorkProcedureNcodeID
              order by ActualBeginDate desc
@@ -1523,8 +1522,9 @@ where   v.BOMHeaderID in ({0})
             // Completion is judged only on steps with isShowInWorkProcess = 1, and both branches
             // are needed because a finished step can later be reopened. If any shown step has
             // ProcedureFinishQty unequal to WorkProcedureQty, the completion time is cleared;
-            // otherwise it is stamped now. Rows where either quantity is null make the <>
-            // comparison unknown, so they are not counted as unfinished. A line with no shown
+            // otherwise it is stamped now. A null finish quantity counts as 0. A null
+            // WorkProcedureQty makes the <> comparison unknown, so that row is not counted as
+            // unfinished. A line with no shown
             // steps at all is marked complete.
             commandText = @"
 --可能存在把完成的工序改为未完成，所以两种情况都要更新。
@@ -1533,7 +1533,7 @@ if exists (select 1
 			inner join PTWorkProcedure wp on
 				pp.WorkProcedureNCodeID=wp.WorkProcedureNCodeID
 			where InvoiceDetailID = @InvoiceDetailID 
-				and ProcedureFinishQty<>WorkProcedureQty 
+				and isnull(ProcedureFinishQty,0)<>WorkProcedureQty 
 				and isShowInWorkProcess=1)
 begin       
 	update  d
