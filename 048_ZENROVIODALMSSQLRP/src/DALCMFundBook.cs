@@ -93,13 +93,10 @@ set	@BelongFundBookID = null
 
 declare	@Return			int
 declare	@Now			t_DTSmall
-declare	@BalanceAmount		t_Amount
 declare	@BalanceAmountLast	t_Amount
 declare	@DateSeqMax		t_ID
 declare	@AccountType		t_Status
 declare	@NotInputBookDate	tinyint
-declare	@CurrencyID		t_ID
-declare	@BaseBalanceAmount	t_Amount
 declare	@BaseBalanceAmountLast	t_Amount
 declare	@CMManualBaseAmount	t_Bool
 declare	@NativeCurrency		t_ID
@@ -215,7 +212,6 @@ begin
 end
 			
 -- 读取 PeriodDCSeq
-declare	@PeriodDCSeq		int
 set	@PeriodDCSeq = null
 
 select	@PeriodDCSeq = max( PeriodDCSeq )
