@@ -1029,8 +1029,8 @@ end
             , t_Amount OriginalDetailPaymentedAmount
             , t_BigID SourcePaymentDetailID )
         {
-            // UnDeleteRef adds the amount to GenPaymentTotalAmount, while the other methods work
-            // on AddPaymentTotalAmount. It covers only stock-receipt payments (type 8, payment
+            // UnDeleteRef adds the amount back to AddPaymentTotalAmount, the same column the other
+            // methods work on. It covers only stock-receipt payments (type 8, payment
             // type 1), and its other parameters are bound but not used.
             TSDbParameterCollection dpc = new TSDbParameterCollection();
             //Sql
@@ -1041,7 +1041,7 @@ begin
     if	@PaymentType =1--应付款
 	begin
 		update	dbo.IMStockBillHeader
-		set	GenPaymentTotalAmount = isnull( GenPaymentTotalAmount, 0 ) + @RealPaymentAmount
+		set	AddPaymentTotalAmount = isnull( AddPaymentTotalAmount, 0 ) + @RealPaymentAmount
 		where	StockBillNo = @InvoiceNo
 	end
 
