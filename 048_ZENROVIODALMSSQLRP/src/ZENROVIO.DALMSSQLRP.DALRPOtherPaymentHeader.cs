@@ -71,6 +71,7 @@ namespace ZENROVIO.DALMSSQLRP
             parameters.Add(new TSDbParameter("PaymentDeadline", PaymentDeadline));
             parameters.Add(new TSDbParameter("Description", Description));
             parameters.Add(new TSDbParameter("BillDate", BillDate));
+            parameters.Add(new TSDbParameter("BDBillClassID", BDBillClassID));
             parameters.Add(new TSDbParameter("CustomerNCodeID", CustomerNCodeID));
             strSql =  "" + "\r\n" + 
                 "            update  dbo.RPOtherPaymentHeader" + "\r\n" + 
@@ -81,6 +82,7 @@ namespace ZENROVIO.DALMSSQLRP
                 "                PaymentDeadline = @PaymentDeadline," + "\r\n" + 
                 "                Description = @Description," + "\r\n" +
                 "                BillDate = @BillDate," + "\r\n" +
+                "                BDBillClassID = @BDBillClassID," + "\r\n" +
                 "\t            BillVersion = BillVersion + 1 ," + "\r\n" +
                 "                CustomerNCodeID = @CustomerNCodeID" + "\r\n" +
                 "            where   OtherPaymentNo = @OtherPaymentNo" + "\r\n"
