@@ -205,8 +205,8 @@ insert	dbo.SBUser
 	EmployeeNCodeID, ParentUserID, PermitUpdateRpt, PermitGridExport, PermitRptExport,
 	ChangedBy, ChangeTime )
 values(	@LoginNameCurr, @UserPassword, @IsForbidLogin, @Description, 
-	1, 1, 1,
-	@EmployeeNCodeID, @ParentUserID, 1, 1, 1,
+	@HaveUserManagePermission, @BrowseOtherUserPermission, @PermitSysDefaultCriteria,
+	@EmployeeNCodeID, @ParentUserID, @PermitUpdateRpt, @PermitGridExport, @PermitRptExport,
 	@LoginName, getdate() )
 
 set	@UserID = scope_identity()
@@ -340,14 +340,14 @@ set	LoginName = @LoginNameCurr,
 	IsForbidLogin = @IsForbidLogin,
 	UserPassword = @UserPassword,
 	Description = @Description,
-	HaveUserManagePermission = 1,
-	BrowseOtherUserPermission = 1,	
-	PermitSysDefaultCriteria = 1,
+	HaveUserManagePermission = @HaveUserManagePermission,
+	BrowseOtherUserPermission = @BrowseOtherUserPermission,	
+	PermitSysDefaultCriteria = @PermitSysDefaultCriteria,
 	EmployeeNCodeID = @EmployeeNCodeID,
 	ParentUserID = @ParentUserID,
-	PermitUpdateRpt = 1,
-	PermitGridExport = 1,
-	PermitRptExport = 1,
+	PermitUpdateRpt = @PermitUpdateRpt,
+	PermitGridExport = @PermitGridExport,
+	PermitRptExport = @PermitRptExport,
 	ChangedBy = @LoginName,
 	ChangeTime = getdate()
 where	UserID = @UserID
@@ -491,7 +491,7 @@ where	UserGroupID = @UserGroupID
 			#region 直接拼写SQL
 			// The ID list has passed through SafeIDList, so only integers are placed inside the
 			// not-in clause. This removes every group of the user except those listed.
-			string sql = "Delete dbo.SBUserRelation where UserID = " + UserID.Value + @" and UserGroupID not in (" + sIDs + ")";
+			string sql = "Delete dbo.SBUserRelation where UserID = " + UserID.Value + (string.IsNullOrEmpty(sIDs) ? "" : @" and UserGroupID not in (" + sIDs + ")");
 
 			DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, null, false);
 			#endregion	
@@ -512,7 +512,7 @@ where	UserGroupID = @UserGroupID
 			#region 直接拼写SQL
 			// This is the reverse of the per-user delete. It removes every member of the group
 			// except the listed user IDs, which have been reduced to integers by SafeIDList.
-			string sql = "Delete dbo.SBUserRelation where UserGroupID = " + UserGroupID.Value + @" and UserID not in (" + sIDs + ")";
+			string sql = "Delete dbo.SBUserRelation where UserGroupID = " + UserGroupID.Value + (string.IsNullOrEmpty(sIDs) ? "" : @" and UserID not in (" + sIDs + ")");
 
 			DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, null, false);
 			#endregion	
