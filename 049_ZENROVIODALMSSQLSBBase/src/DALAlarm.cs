@@ -125,10 +125,13 @@ namespace ZENROVIO.DALMSSQLSBBase
 				end			
 ";
 
+			int iKeyIndex = 0;
 			foreach(System.Data.DataRow dr in dtAlarmResult.Rows)
 			{
+				parameters.Add(new ZENROVIO.DALProfile.TSDbParameter("AlarmPKeyValue" + iKeyIndex,new CYSAREX.DWPUB.BLL.t_nDesc(dr[pkType].ToString())));
 				strsql = strsql +"insert into dbo.ACAlermUserConfig (AlermID,UserID,AlarmPKeyValue,AlarmIsRead,AlarmTime)\r\n" +
-					"\t\t\t\t\t\t\tvalues(@AlarmID,@UserID," + dr[pkType].ToString() + ",0,@AlarmTime)";
+					"\t\t\t\t\t\t\tvalues(@AlarmID,@UserID,@AlarmPKeyValue" + iKeyIndex + ",0,@AlarmTime)";
+				iKeyIndex++;
 			}
 
 			DBHelper.ExecuteNonQuery(args,System.Data.CommandType.Text,strsql,parameters,true);
@@ -228,16 +231,19 @@ where " + strPKeyName + " in (" + strKeyFilter + ") " + @"
 ";
 
 			string strusers = "";
+			int iUserIndex = 0;
 			foreach(System.Data.DataRow dr in DTReceiverConfig.Value.Rows)
 			{       
+				parameters.Add(new ZENROVIO.DALProfile.TSDbParameter("ReceiveUserID" + iUserIndex,new CYSAREX.DWPUB.BLL.t_nDesc(dr["UserID"].ToString())));
 				if(strusers=="")
 				{
-					strusers = dr["UserID"].ToString();
+					strusers = "@ReceiveUserID" + iUserIndex;
 				}
-				else strusers = strusers + "," + dr["UserID"].ToString();
+				else strusers = strusers + ",@ReceiveUserID" + iUserIndex;
 
 				strsql = strsql + " insert into dbo.ACAlarmReceiveUser(AlarmID,AlarmReceiveUserID,ChangedBy,ChangeTime)\r\n" +
-					"\t\t\t\t\t\t\tvalues( @AlarmID," + dr["UserID"] + ",@LoginName,getdate())";
+					"\t\t\t\t\t\t\tvalues( @AlarmID,@ReceiveUserID" + iUserIndex + ",@LoginName,getdate())";
+				iUserIndex++;
 			}
 
 			int iConfigIndex = 0;
@@ -245,9 +251,10 @@ where " + strPKeyName + " in (" + strKeyFilter + ") " + @"
 			{
 				parameters.Add(new ZENROVIO.DALProfile.TSDbParameter("AlarmConfigValue" + iConfigIndex,new CYSAREX.DWPUB.BLL.t_nDesc(dr["AlarmConfigValue"].ToString())));
 				parameters.Add(new ZENROVIO.DALProfile.TSDbParameter("AlarmConfigName" + iConfigIndex,new CYSAREX.DWPUB.BLL.t_nDesc(dr["AlarmConfigName"].ToString())));
+				parameters.Add(new ZENROVIO.DALProfile.TSDbParameter("AlarmStartUse" + iConfigIndex,new CYSAREX.DWPUB.BLL.t_nDesc(dr["AlarmStartUse"].ToString())));
 				strsql = strsql +" update dbo.ACAlarmObject\r\n" +
 					"\t\t\t\t\t\t\tset AlarmConfigValue=@AlarmConfigValue" + iConfigIndex + ",\r\n"+ 
-					"\t\t\t\t\t\t\t\tAlarmStartUse=" 	+ dr["AlarmStartUse"].ToString() +"\r\n"+
+					"\t\t\t\t\t\t\t\tAlarmStartUse=@AlarmStartUse" + iConfigIndex +"\r\n"+
 					"\t\t\t\t\t\t\twhere\tAlarmID = @AlarmID and \r\n"+
 					"\t\t\t\t\t\t\t\t\tAlarmConfigName = @AlarmConfigName" + iConfigIndex;
 				iConfigIndex++;
