@@ -288,7 +288,7 @@ if not exists(	select	1
 		where	u.UserID = @LoginUserID		and
 			g.IsAdminGroup <> 0 )
 begin
-	if	@LoginUserHaveUserManagePermission = 0
+	if	isnull( @LoginUserHaveUserManagePermission, 0 ) = 0
 	begin
 		-- 当前登录用户不属于系统管理员组并且没有用户管理权限，无权执行授权功能权限的操作。
 		raiserror( 80000, 11, 1, 60175 ) with seterror
