@@ -47,8 +47,9 @@ namespace ZENROVIO.DALMSSQLSBBase
 		[MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsAdminGroup( DALExecuteArgs args, t_ID  UserGroupID )
         {
-            // Unlike the lookup by id, a null id is not normalised here. Only a row with a nonzero
+            // As in the lookup by id, a null id is normalised to zero here. Only a row with a nonzero
             // IsAdminGroup counts, so a missing group also yields false.
+            UserGroupID.IsNullToZero();
             var _SQLText = "select UserGroup from dbo.SBUserGroup where UserGroupID = "
                 + UserGroupID.Value.ToString()
 				+ " and IsAdminGroup <> 0";
