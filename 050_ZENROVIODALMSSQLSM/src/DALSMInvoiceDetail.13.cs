@@ -356,6 +356,11 @@ left join dbo.SMInvoiceDetailWPDoor do on
     d.InvoiceDetailWPDoorID = do.InvoiceDetailWPDoorID
 where do.InvoiceDetailWPDoorInfoID = @InvoiceDetailWPDoorInfoID
 
+delete dbo.SMInvoiceDetailWPDistrictFan
+where InvoiceDetailWPDistrictID in (select InvoiceDetailWPDistrictID from dbo.SMInvoiceDetailWPDistrict d
+                                    left join SMInvoiceDetailWPDoor do  on d.InvoiceDetailWPDoorID = do.InvoiceDetailWPDoorID
+                                    where do.InvoiceDetailWPDoorInfoID = @InvoiceDetailWPDoorInfoID)
+
 delete dbo.SMInvoiceDetailWPDistrict
 where InvoiceDetailWPDoorID in (select InvoiceDetailWPDoorID from dbo.SMInvoiceDetailWPDoor
                                 where InvoiceDetailWPDoorInfoID = @InvoiceDetailWPDoorInfoID)

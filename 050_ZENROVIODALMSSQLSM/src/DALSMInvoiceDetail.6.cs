@@ -181,6 +181,16 @@ left join SMInvoiceDetail sd on
     sd.InvoiceDetailID=do.InvoiceDetailID
 where sd.InvoiceNo = @InvoiceNo
 
+delete dbo.SMInvoiceDetailWPDistrictFan
+where InvoiceDetailWPDistrictID in (
+    select d.InvoiceDetailWPDistrictID 
+    from dbo.SMInvoiceDetailWPDistrict d
+    inner join dbo.SMInvoiceDetailWPDoor do on
+        d.InvoiceDetailWPDoorID = do.InvoiceDetailWPDoorID
+    left join SMInvoiceDetail sd on
+        sd.InvoiceDetailID=do.InvoiceDetailID
+    where sd.InvoiceNo = @InvoiceNo)
+
 delete dbo.SMInvoiceDetailWPDistrict
 where InvoiceDetailWPDoorID in (
     select InvoiceDetailWPDoorID 
