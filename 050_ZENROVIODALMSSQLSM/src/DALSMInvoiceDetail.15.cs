@@ -54,8 +54,8 @@ where   InvoiceDetailID = @InvoiceDetailID
 
         /// <summary>
         /// Upsert keyed on BOMHeaderID and BOMDoorParmID: updates the value when the pair exists,
-        /// otherwise inserts it. The check and the write are separate statements, so two concurrent
-        /// callers can both take the insert branch.
+        /// otherwise inserts it. The check takes a key-range lock held to the end of the caller's
+        /// transaction, so concurrent callers for the same pair run one after the other.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SaveWPMMBOMHeaderParmValue(DALExecuteArgs args, t_BigID BOMHeaderID, t_BigID BOMDoorParmID,
@@ -63,7 +63,7 @@ where   InvoiceDetailID = @InvoiceDetailID
         {
             TSDbParameterCollection dbParameter = new TSDbParameterCollection();
             string strSQL = @"
-if exists(select 1 from dbo.MMBOMHeaderParmValue where BOMHeaderID=@BOMHeaderID and BOMDoorParmID=@BOMDoorParmID)
+if exists(select 1 from dbo.MMBOMHeaderParmValue with (updlock, holdlock) where BOMHeaderID=@BOMHeaderID and BOMDoorParmID=@BOMDoorParmID)
 begin
     update dbo.MMBOMHeaderParmValue
     set BOMDoorParmValue = @ParmValue
