@@ -71,10 +71,12 @@ where d.InvoiceNo = @InvoiceNo
 update exd1
 set exd1.FinishProductUsedInvoiceQty = exd1.FinishProductUsedInvoiceQty - d.InvoiceQty
 from EXSMINvoiceDetail exd1
-inner join EXSMINvoiceDetail exd2 on
-    exd1.InvoiceDetailID = exd2.FinishProductInvoiceDetailID
-inner join SMInvoiceDetail d on
-    d.InvoiceDetailID=exd2.InvoiceDetailID
+inner join (select exd2.FinishProductInvoiceDetailID, d2.InvoiceNo, sum(d2.InvoiceQty) as InvoiceQty
+    from EXSMINvoiceDetail exd2
+    inner join SMInvoiceDetail d2 on
+        d2.InvoiceDetailID=exd2.InvoiceDetailID
+    group by exd2.FinishProductInvoiceDetailID, d2.InvoiceNo) d on
+    exd1.InvoiceDetailID = d.FinishProductInvoiceDetailID
 where d.InvoiceNo = @InvoiceNo 
 
 delete p 
