@@ -101,7 +101,7 @@ where InvoiceDetailID=@NewInvoiceDetailID
 
 if not exists ( select 1 from SMInvoiceDetailSN where InvoiceDetailID = @NewInvoiceDetailID )
 begin
-    insert into dbo.SMInvoiceDetailSN(InvoiceNo, InvoiceDetailID, DefaultFramSNQty, DefaultFanSNQty, DefaultGlassSNQty, DefaultBoardSNQty, DefaultWaistSNQty, DefaultFittingSNQty, DefaultOtherSNQty, FactFramSNQty, FactFanSNQty, FactGlassSNQty, FactBoardSNQty, FactWaistSNQty, FactFittingSNQty, FactOtherSNQty, InStockedFramSNQty, InStockedFanSNQty, InStockedGlassSNQty, InStockedWaistSNQty, InStockedBoardSNQty, InStockedFittingSNQty, InStockedOhterSNQty, InStockDescription)
+    insert into dbo.SMInvoiceDetailSN(InvoiceNo, InvoiceDetailID, DefaultFramSNQty, DefaultFanSNQty, DefaultGlassSNQty, DefaultBoardSNQty, DefaultWaistSNQty, DefaultFittingSNQty, DefaultOtherSNQty, FactFramSNQty, FactFanSNQty, FactGlassSNQty, FactBoardSNQty, FactWaistSNQty, FactFittingSNQty, FactOtherSNQty, InStockedFramSNQty, InStockedFanSNQty, InStockedGlassSNQty, InStockedBoardSNQty, InStockedWaistSNQty, InStockedFittingSNQty, InStockedOhterSNQty, InStockDescription)
     values(@NewInvoiceNo,@NewInvoiceDetailID,@perFramSNQty*@InvoiceQty,@perFanSNQty*@InvoiceQty,@perGlassSNQty*@InvoiceQty,@perBoardSNQty*@InvoiceQty,@perWaistSNQty*@InvoiceQty,@perFittingSNQty*@InvoiceQty,@perOtherSNQty*@InvoiceQty,@perFramSNQty*@InvoiceQty,@perFanSNQty*@InvoiceQty,@perGlassSNQty*@InvoiceQty,@perBoardSNQty*@InvoiceQty,@perWaistSNQty*@InvoiceQty,@perFittingSNQty*@InvoiceQty,@perOtherSNQty*@InvoiceQty,@perFramSNQty*@InvoiceQty,@perFanSNQty*@InvoiceQty,@perGlassSNQty*@InvoiceQty,@perBoardSNQty*@InvoiceQty,@perWaistSNQty*@InvoiceQty,@perFittingSNQty*@InvoiceQty,@perOtherSNQty*@InvoiceQty,'')
 end
 else
