@@ -490,10 +490,8 @@ end
             TSDbParameterCollection paraCollec;
             string sql;
             paraCollec = new TSDbParameterCollection();
-            // The branch is chosen for the whole order, not for each line. If even one line of the
-            // order already has an extension row, only existing rows are updated, and lines
-            // without one get no TheoryQty. If none have one, a row is inserted for every line of
-            // the order.
+            // Existing extension rows of the order are updated, and a row is inserted for every
+            // line of the order that does not have one yet.
             sql = @"
 if exists(select 1 from EXSMInvoiceDetail exd 
 			inner join SMInvoiceDetail d on d.InvoiceDetailID=exd.InvoiceDetailID 
@@ -507,12 +505,12 @@ begin
 		d.InvoiceDetailID=exd.InvoiceDetailID 
 	where d.InvoiceNo = @InvoiceNo
 end
-else
 begin
 	Insert into EXSMInvoiceDetail(InvoiceDetailID,TheoryQty, TheorySndQty)
 	select InvoiceDetailID,InvoiceQty,SndInvoiceQty
-	from SMInvoiceDetail
+	from SMInvoiceDetail d
 	where InvoiceNo = @InvoiceNo
+		and not exists(select 1 from EXSMInvoiceDetail x where x.InvoiceDetailID = d.InvoiceDetailID)
 end
 ";
             paraCollec.Add(new TSDbParameter("InvoiceNo", InvoiceNo));
