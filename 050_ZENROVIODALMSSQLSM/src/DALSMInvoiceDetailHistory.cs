@@ -1148,7 +1148,8 @@ select * from dbo.SMHistory_InvoiceDetailSN where ModifyBillHeaderID = @ModifyBi
 		/// <summary>
 		/// Renders one saved history value as a SQL literal for the restore statements. Numeric and
 		/// bool column types give the bare text when it parses as a decimal, "null" when the text
-		/// is blank, and a quoted string otherwise. Every other type is always quoted. Example:
+		/// is blank, and a quoted string otherwise. Every other type is quoted, except that a blank
+		/// value on a non-string column gives null. Example:
 		/// "12.50 " on a decimal column gives 12.50, and "" on an int column gives null.
 		/// </summary>
 		private string ToDBString(string fieldName, string value, Type valueType)
@@ -1174,6 +1175,10 @@ select * from dbo.SMHistory_InvoiceDetailSN where ModifyBillHeaderID = @ModifyBi
 			}
 			// Doubling single quotes keeps values like O'Neil inside the literal. A blank value on
 			// a string column becomes '' here, not null.
+			if (valueType != typeof(string) && value.TrimEnd(new char[0]) == "")
+			{
+				return "null";
+			}
 			return ("'" + value.TrimEnd(new char[0]).Replace("'", "''") + "'");
 		}
 
