@@ -803,10 +803,10 @@ where InvoiceDetailID = @FromInvoiceDetailID
 
 insert dbo.SMInvoiceBOMDoorStructCell( InvoiceDetailID, BOMDoorWinType, BOMDoorListID, BOMDoorCellName, 
             BOMDoorStartX, BOMDoorStartY, BOMDoorWidth, BOMDoorHeight, BOMDoorSideWidth, BOMDoorCurrentID, BOMDoorDistrictID, 
-            BOMDoorH, BOMDoorW, BOMDoorHP, BOMDoorWP, BOMDoorShapeIndexName)
+            BOMDoorH, BOMDoorW, BOMDoorHP, BOMDoorWP, BOMDoorShapeIndexName,UnitProgramID)
 select @ToInvoiceDetailID, BOMDoorWinType, BOMDoorListID, BOMDoorCellName, 
             BOMDoorStartX, BOMDoorStartY, BOMDoorWidth, BOMDoorHeight, BOMDoorSideWidth, BOMDoorCurrentID, BOMDoorDistrictID, 
-            BOMDoorH, BOMDoorW, BOMDoorHP, BOMDoorWP, BOMDoorShapeIndexName
+            BOMDoorH, BOMDoorW, BOMDoorHP, BOMDoorWP, BOMDoorShapeIndexName,UnitProgramID
 from dbo.SMInvoiceBOMDoorStructCell
 where InvoiceDetailID = @FromInvoiceDetailID
 
