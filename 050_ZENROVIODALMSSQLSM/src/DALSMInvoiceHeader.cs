@@ -345,14 +345,14 @@ select  d.InvoiceNo, d.BDBillNo, d.BDBillClassID, d.BillCoding, d.CreateTime, @L
 from    dbo.SMInvoiceHeader d
 where   d.InvoiceNo = @InvoiceNo
 
-delete	dbo.SMInvoiceHeader
-where	InvoiceNo = @InvoiceNo
-
 delete  b
 from    dbo.BDBill b
 	inner join dbo.SMInvoiceHeader h on
 		b.BDBillNo = h.BDBillNo
 where   h.InvoiceNo = @InvoiceNo
+
+delete	dbo.SMInvoiceHeader
+where	InvoiceNo = @InvoiceNo
 ";
             DBHelper.ExecuteNonQuery(args, System.Data.CommandType.Text, sqlString, parm, false);
         }
@@ -617,8 +617,9 @@ where InvoiceNo = @InvoiceNo
 
             InvoiceNo = default(t_BigID);
             parm = new TSDbParameterCollection();
-            parm.Add(new TSDbParameter("InvoiceNo", InvoiceNo));
+            parm.Add(new TSDbParameter("InvoiceNo", InvoiceNo, true));
             parm.Add(new TSDbParameter("OldInvoiceNo", OldInvoiceNo));
+            parm.Add(new TSDbParameter("LoginName", new t_nUser((string)args.LoginName)));
 
             sqlString = @"
 insert	dbo.SMInvoiceHeader
@@ -630,18 +631,21 @@ insert	dbo.SMInvoiceHeader
 	ContractNumber, TransportMode, SettlementNCodeID,
 	SalesTypeNCodeID, CustomConsigneeBy, DispatchAddress, OrderCustomerAddress, CustomerRequireDate, 
 	ChangedBy, ChangeTime,DescriptionLong	)
-select	@InvoiceName, @InvoiceDailySeq, @SalesMode,
-	@CustomerNCodeID, @DepartmentNCodeID, 
+select	InvoiceName, InvoiceDailySeq, SalesMode,
+	CustomerNCodeID, DepartmentNCodeID, 
 	null, null,  null, 1, 
-	@ReceiveDeadline, @Description, 0, 
-	@MarkUser, @MarkUserNCodeID, '', null, '', null, 
-	@ContractNumber, null, null,
-	@SalesTypeNCodeID, @CustomConsigneeBy, @DispatchAddress, @OrderCustomerAddress, @CustomerRequireDate, 
-	@LoginName, getdate(),@DescriptionLong)
+	ReceiveDeadline, Description, 0, 
+	MarkUser, MarkUserNCodeID, '', null, '', null, 
+	ContractNumber, null, null,
+	SalesTypeNCodeID, CustomConsigneeBy, DispatchAddress, OrderCustomerAddress, CustomerRequireDate, 
+	@LoginName, getdate(),DescriptionLong
+from	dbo.SMInvoiceHeader
+where	InvoiceNo = @OldInvoiceNo
 
 set	@InvoiceNo = scope_identity()
 ";
             DBHelper.ExecuteNonQuery(args, System.Data.CommandType.Text, sqlString, parm, false);
+            InvoiceNo.SetValueWithObject(((TSDbParameter)parm["InvoiceNo"]).Value);
         }
 
         public DataTable GetMMBOMHeaderParmValue( DALExecuteArgs args, t_BigID BOMDoorHeaderID , t_BigID BOMHeaderID )
@@ -1787,6 +1791,7 @@ from SMInvoiceDetail d
     inner join MMItemBase ib on
 	    ib.NCodeItemID = d.ItemNCodeID
 left join IMBalWarehouse bw on
+	bw.WarehouseNCodeID = @WarehouseNCodeID and
 	bw.ItemNCodeID = d.ItemNCodeID and 
 	isnull(bw.ItemAttrib1,0) = isnull(d.ItemAttrib1,0) and 
 	isnull(bw.ItemAttrib2,0) = isnull(d.ItemAttrib2,0) and 
@@ -1794,8 +1799,7 @@ left join IMBalWarehouse bw on
 	isnull(bw.ItemAttrib4,'') = isnull(d.ItemAttrib4,'') and 
 	isnull(bw.ItemAttrib5,'') = isnull(d.ItemAttrib5,'') and 
 	isnull(bw.ItemAttrib6,'') = isnull(d.ItemAttrib6,'') 
-where  ib.ItemType = 1 and d.InvoiceNo = @InvoiceNo and
-	(bw.BalStockWarehouseID is null or bw.WarehouseNCodeID = @WarehouseNCodeID)
+where  ib.ItemType = 1 and d.InvoiceNo = @InvoiceNo
     and isnull(esm.IsNeedProduce,0) = 0 --剔除需要生产的料
 group by d.ItemNCodeID,ib.NCodeName, d.ItemAttrib1, d.ItemAttrib2, d.ItemAttrib3, 
 	d.ItemAttrib4, d.ItemAttrib5, d.ItemAttrib6, bw.SndPureQtyBal

@@ -12,8 +12,8 @@ namespace ZENROVIO.DALMSSQLWebOrder
 	public partial class DALSMInvoiceHeader : IDALSMInvoiceHeader
 	{
 		/// <summary>
-		/// Deletes the extension row, then logs the header in BDBillDelete, then deletes the
-		/// header.
+		/// Deletes the extension row, then logs the header in BDBillDelete, then deletes its
+		/// BDBill row and the header.
 		/// </summary>
 		public void Delete( DALExecuteArgs args, t_BigID SessionID, t_BigID InvoiceNo)
 		{
@@ -34,18 +34,16 @@ select  d.InvoiceNo, d.BDBillNo, d.BDBillClassID, d.BillCoding, d.CreateTime, @L
 from    dbo.SMInvoiceHeader d
 where   d.InvoiceNo = @InvoiceNo
 
-delete	dbo.SMInvoiceHeader
-where	InvoiceNo = @InvoiceNo
-
 delete  b
 from    dbo.BDBill b
 	inner join dbo.SMInvoiceHeader h on
 		b.BDBillNo = h.BDBillNo
 where   h.InvoiceNo = @InvoiceNo
+
+delete	dbo.SMInvoiceHeader
+where	InvoiceNo = @InvoiceNo
 ";
 
-            // The last delete joins to SMInvoiceHeader for the same InvoiceNo, which has already
-            // been removed earlier in the batch.
             DBHelper.ExecuteNonQuery(args, System.Data.CommandType.Text, sql, dbParameterList, false);
         }
 
