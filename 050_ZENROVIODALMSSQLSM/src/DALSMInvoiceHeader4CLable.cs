@@ -139,6 +139,12 @@ where InvoiceDetailID in (  select InvoiceDetailID
             if (true)
             {
                 string sql = @"
+declare @Details table (InvoiceDetailID bigint)
+insert @Details (InvoiceDetailID)
+select distinct InvoiceDetailID
+from dbo.IMSN
+where CLableID in (@SNCode)
+
 update dbo.IMSN
 set CLableID=null
 where CLableID in (@SNCode)
@@ -150,9 +156,7 @@ update d
 set CollectSNQty = (select count(1) from IMSN i where i.InvoiceDetailID = d.InvoiceDetailID and isnull(CLableID,'')<>'')
 from SMInvoiceDetail d
 where InvoiceDetailID in (  select InvoiceDetailID 
-                            from IMSN n 
-                            where n.InvoiceDetailID = d.InvoiceDetailID and
-                                CLableID in (@SNCode))
+                            from @Details)
 
 ";
                 parameters.Add(new TSDbParameter("SNID", SNID));
