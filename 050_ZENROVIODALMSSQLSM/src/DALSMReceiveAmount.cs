@@ -268,13 +268,15 @@ where	NCodeItemID = @CustomerNCodeID
 
             // The old amount must be read before the update overwrites it, because the credit
             // adjustment uses the difference. For example, old 100 and new 150 lower
-            // CreditApproveAmount by 50, and new 80 raises it by 20. The adjustment goes to the
-            // customer in @CustomerNCodeID. ReceiveName and ReceiveType are passed in but this
+            // CreditApproveAmount by 50, and new 80 raises it by 20. The old amount goes back to the
+            // old customer and the new amount is taken from @CustomerNCodeID. ReceiveName and ReceiveType are passed in but this
             // statement does not change them.
             string strSQL = @"
 declare	@OldOriginalReceiveAmount	t_Amount
+declare	@OldCustomerNCodeID	t_BigID
 
-select	@OldOriginalReceiveAmount  = OriginalReceiveAmount
+select	@OldOriginalReceiveAmount  = OriginalReceiveAmount,
+	@OldCustomerNCodeID = CustomerNCodeID
 from dbo.RPReceiveHeader
 where	ReceiveNo = @ReceiveNo
 
@@ -306,7 +308,11 @@ set	BillDate = @BillDate,
 where	ReceiveNo= @ReceiveNo
 
 update	dbo.BDCustomer
-set	CreditApproveAmount = isnull(CreditApproveAmount,0) + isnull(@OldOriginalReceiveAmount,0) - isnull(@OriginalReceiveAmount,0)
+set	CreditApproveAmount = isnull(CreditApproveAmount,0) + isnull(@OldOriginalReceiveAmount,0)
+where	NCodeItemID = @OldCustomerNCodeID
+
+update	dbo.BDCustomer
+set	CreditApproveAmount = isnull(CreditApproveAmount,0) - isnull(@OriginalReceiveAmount,0)
 where	NCodeItemID = @CustomerNCodeID	
 ";
             DBHelper.ExecuteNonQuery(args, CommandType.Text, strSQL, p);
