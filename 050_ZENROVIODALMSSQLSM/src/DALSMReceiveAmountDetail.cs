@@ -23,8 +23,8 @@ namespace ZENROVIO.DALMSSQLSM
 		/// (OtherReceiveNo). InvoiceNo decides which header is checked; if it is null,
 		/// OtherReceiveNo is used. Type 1 adds the signed amount to the source header's received
 		/// total and to OriginalShouldReceiveAmount. Type 2 adds the negated amount to
-		/// OriginalRefundAmount. On SMInvoiceHeader type 2 also negates the amount, but on
-		/// RPOtherReceiveHeader it adds it as it stands.
+		/// OriginalRefundAmount. On both source headers type 2 adds the signed amount as it
+		/// stands.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public	void	Insert( DALExecuteArgs args ,
@@ -178,8 +178,8 @@ begin
     else
     begin
 	    update  dbo.SMInvoiceHeader
-	    set GenReceivedAmount = isnull(GenReceivedAmount,0) + (-1)*isnull(@OriginalRealReceiveAmount,0) ,
-		    OriginalGenReceivedAmount = isnull(OriginalGenReceivedAmount,0) + (-1)*isnull(@OriginalRealReceiveAmount,0) 
+	    set GenReceivedAmount = isnull(GenReceivedAmount,0) + isnull(@OriginalRealReceiveAmount,0) ,
+		    OriginalGenReceivedAmount = isnull(OriginalGenReceivedAmount,0) + isnull(@OriginalRealReceiveAmount,0) 
 	    where	InvoiceNo = @InvoiceNo
     end
 
@@ -254,7 +254,8 @@ end
 				// Update reads the stored amount and ReceiveNo from RPReceiveDetail by
 				// ReceiveDetailID, so the ReceiveNo argument is overwritten in SQL and the stored
 				// line's receipt header decides the customer and ReceiveType. The customer and
-				// limit checks read SMInvoiceHeader only, whatever OtherReceiveNo is. Type 1 adds
+				// limit checks read SMInvoiceHeader when InvoiceNo is set, else
+				// RPOtherReceiveHeader. Type 1 adds
 				// the new amount and removes the old one; any other type adds back the old
 				// absolute value and subtracts the new one. Example: old -30, new -50 moves
 				// GenReceivedAmount by +30-50 = -20 and OriginalRefundAmount by -30+50 = +20.
@@ -272,7 +273,11 @@ set	@OriginalDetailReceivedAmount =  isnull(@OriginalDetailReceivedAmount,0)
 set	@Description= isnull(@Description,'')
 
 declare	@OldOriginalRealReceiveAmount	t_Amount
+declare	@OldInvoiceNo	t_BigID
+declare	@OldOtherReceiveNo	t_BigID
 select @OldOriginalRealReceiveAmount = OriginalRealReceiveAmount,
+		@OldInvoiceNo = InvoiceNo,
+		@OldOtherReceiveNo = OtherReceiveNo,
 		@ReceiveNo = ReceiveNo
 from dbo.RPReceiveDetail 
 where	ReceiveDetailID =@ReceiveDetailID
@@ -287,12 +292,24 @@ begin
     set @OriginalRealReceiveAmount=-@OriginalRealReceiveAmount
 end
 
+if @InvoiceNo is not null
+begin
 select	@CustomerNCode4InvoiceHeader = h.CustomerNCodeID,
 		@OriginalInvoiceAmount = h.OriginalInvoiceAmount,
 		@OriginalGenReceivedAmount = h.OriginalGenReceivedAmount,
 		@InvoiceName = h.BillCoding
 from	dbo.SMInvoiceHeader h
 where	InvoiceNo = @InvoiceNo
+end
+else
+begin
+select	@CustomerNCode4InvoiceHeader = h.CustomerNCodeID,
+		@OriginalInvoiceAmount = h.OriginalInvoiceAmount,
+		@OriginalGenReceivedAmount = h.OriginalGenReceivedAmount,
+		@InvoiceName = h.BillCoding
+from	dbo.RPOtherReceiveHeader h
+where	h.OtherReceiveNo = @OtherReceiveNo
+end
 
 if	@CustomerNCode4ReceiveHeader <> @CustomerNCode4InvoiceHeader
 begin
@@ -345,6 +362,40 @@ set	InvoiceNo = @InvoiceNo,
 	OriginalDiscountAmount = @OriginalDiscountAmount,
     OtherReceiveNo = @OtherReceiveNo
 where	ReceiveDetailID =@ReceiveDetailID
+
+if	(@OldOtherReceiveNo is null and @OtherReceiveNo is not null)
+	or (@OldOtherReceiveNo is not null and @OtherReceiveNo is null)
+	or @OldOtherReceiveNo <> @OtherReceiveNo
+	or (@OldOtherReceiveNo is null and @OtherReceiveNo is null and @OldInvoiceNo <> @InvoiceNo)
+begin
+    if @OldOtherReceiveNo is not null
+    begin
+        update dbo.RPOtherReceiveHeader
+        set OriginalGenReceivedAmount = isnull(OriginalGenReceivedAmount,0) - @OldOriginalRealReceiveAmount
+        where OtherReceiveNo = @OldOtherReceiveNo
+    end
+    else
+    begin
+	    update  dbo.SMInvoiceHeader
+	    set GenReceivedAmount = isnull(GenReceivedAmount,0) - @OldOriginalRealReceiveAmount,
+		    OriginalGenReceivedAmount = isnull(OriginalGenReceivedAmount,0) - @OldOriginalRealReceiveAmount
+	    where	InvoiceNo = @OldInvoiceNo
+    end
+
+    if @OtherReceiveNo is not null
+    begin
+        update dbo.RPOtherReceiveHeader
+        set OriginalGenReceivedAmount = isnull(OriginalGenReceivedAmount,0) + @OldOriginalRealReceiveAmount
+        where OtherReceiveNo = @OtherReceiveNo
+    end
+    else
+    begin
+	    update  dbo.SMInvoiceHeader
+	    set GenReceivedAmount = isnull(GenReceivedAmount,0) + @OldOriginalRealReceiveAmount,
+		    OriginalGenReceivedAmount = isnull(OriginalGenReceivedAmount,0) + @OldOriginalRealReceiveAmount
+	    where	InvoiceNo = @InvoiceNo
+    end
+end
 
 if	@ReceiveDetailType =1
 begin
