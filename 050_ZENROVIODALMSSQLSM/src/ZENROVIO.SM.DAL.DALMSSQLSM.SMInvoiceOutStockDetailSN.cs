@@ -84,7 +84,8 @@ where OutStockDetailID = @OutStockDetailID
             
             string sql = string.Format(@"
 Delete	dbo.SMInvoiceOutStockDetailSN
-where SNID in (select SNID from IMSN where SNCode in ({0}))
+where OutStockDetailID = @OutStockDetailID
+    and SNID in (select SNID from IMSN where SNCode in ({0}))
 ", strSNCodeList);
             para = new TSDbParameterCollection();
             para.Add(new TSDbParameter("OutStockDetailID", OutStockDetailID));
