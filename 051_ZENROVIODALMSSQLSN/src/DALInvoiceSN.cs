@@ -407,7 +407,7 @@ from dbo.IMSN s
         s.InvoiceDetailID = sd.InvoiceDetailID
     inner join dbo.SMInvoiceHeader sh on
         sh.InvoiceNo = sd.InvoiceNo
-where sh.InvoiceNo = @InvoiceNo
+where sd.InvoiceDetailID = @InvoiceDetailID
 ";
             paras.Add(new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
 
@@ -1257,7 +1257,7 @@ where d.InvoiceDetailID =@InvoiceDetailID*/
             strsql = @"
 select SNCodeType
 from IMSN
-where InvoiceDetailID = @InvoiceDetailID and SNOuStockStatus>=4
+where InvoiceDetailID = @InvoiceDetailID and SNOuStockStatus>=3
 ";
             return (DataTable)DBHelper.ExecuteQueryUnCommitted(args, strsql, paras);
         }
