@@ -210,7 +210,7 @@ declare @CustomBrand t_Desc
     end
     else 
     begin
-    set @BillMaxID = case when substring(@CustomBrand,len(@CustomBrand)-cast(@CodingLength as int)+1,cast(@CodingLength as int)) +1 > @CodingLength then 1 else substring(@CustomBrand,len(@CustomBrand)-cast(@CodingLength as int)+1,cast(@CodingLength as int)) +1 end
+    set @BillMaxID = case when len(ltrim(str(substring(@CustomBrand,len(@CustomBrand)-cast(@CodingLength as int)+1,cast(@CodingLength as int)) +1))) > @CodingLength then 1 else substring(@CustomBrand,len(@CustomBrand)-cast(@CodingLength as int)+1,cast(@CodingLength as int)) +1 end
     end
 ";
 
