@@ -255,12 +255,13 @@ begin
 end	
 
 set	@NCodeNameFull = @NCodeName
-set	@NCodeFull = @NCode
 
 while exists(select 1 from dbo.BDNCode where NCodeClassID = @NCodeClassID and rtrim(NCode) = rtrim(@NCode))
 begin
     set	@NCode = rtrim(@NCode) + '1'
 end
+
+set	@NCodeFull = @NCode
 
 insert dbo.BDNCode
 (	NCodeClassID, NCode, NCodeName, NCodeFull, NCodeNameFull, Description, 
@@ -623,13 +624,14 @@ begin
 end
 
 set	@NCodeNameFull = @NCodeName
-set	@NCodeFull = @NCode
 
 
 while exists(select 1 from dbo.BDNCode where NCodeClassID = @NCodeClassID and rtrim(NCode) =rtrim(@NCode) and NCodeItemID <> @NCodeItemID)
 begin
     set	@NCode = rtrim(@NCode) + '1'
 end
+
+set	@NCodeFull = @NCode
 
 update	dbo.BDNCode
 set	NCodeName = @NCodeName,

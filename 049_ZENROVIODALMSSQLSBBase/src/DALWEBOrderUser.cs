@@ -19,10 +19,9 @@ namespace ZENROVIO.DALMSSQLSBBase
             TSDbParameterCollection tsPC = null;
             string cmdText = null;
             tsPC = new TSDbParameterCollection();
-            // UserID is passed by ref so the caller receives the identity value of the new row.
-            // This relies on the parameter collection writing the value of @UserID back after
-            // ExecuteNonQuery.
-            tsPC.Add(new TSDbParameter("UserID", UserID));
+            // UserID is passed by ref so the caller receives the identity value of the new row:
+            // @UserID is an output parameter, read back after ExecuteNonQuery.
+            tsPC.Add(new TSDbParameter("UserID", UserID, true));
             tsPC.Add(new TSDbParameter("LoginCode", LoginCode));
             tsPC.Add(new TSDbParameter("UserName", UserName));
             tsPC.Add(new TSDbParameter("Password", Password));
@@ -72,6 +71,7 @@ values(	@LoginCode, @UserName, @Password, @Status, @T3UserID, @Description, 1, @
 set	@UserID = scope_identity()
 ";
             DBHelper.ExecuteNonQuery(args, CommandType.Text, cmdText, tsPC, false);
+            UserID.SetValueWithObject(((TSDbParameter)tsPC["UserID"]).Value);
             return;
         }
         /// <summary>

@@ -172,12 +172,13 @@ begin
 end	
 
 set	@NCodeNameFull = @NCodeName
-set	@NCodeFull = @NCode
 
 while exists(select 1 from dbo.BDNCode where NCodeClassID = @NCodeClassID and rtrim(NCode) = rtrim(@NCode))
 begin
     set	@NCode = rtrim(@NCode) + '1'
 end
+
+set	@NCodeFull = @NCode
 
 insert dbo.BDNCode
 (	NCodeClassID, NCode, NCodeName, NCodeFull, NCodeNameFull, Description, 
@@ -313,7 +314,7 @@ where SBSystemKey = 'CustomerJoinType'
 		{
 			#region 参数赋值(添加数据库参数)
 			TSDbParameterCollection prams = new TSDbParameterCollection();
-			prams.Add(new TSDbParameter("UserID", UserID));
+			prams.Add(new TSDbParameter("UserID", UserID, true));
 			prams.Add(new TSDbParameter("LoginCode", LoginCode));
 			prams.Add(new TSDbParameter("UserName", UserName));
 			prams.Add(new TSDbParameter("Password", Password));
@@ -359,9 +360,10 @@ set	@UserID = scope_identity()
 			#endregion
 
 			#region 执行动作
-			// The UserID parameter is added without the output flag, so the scope_identity()
-			// assignment is not copied back into the ref UserID by this method.
+			// The UserID parameter is registered as output, so the scope_identity()
+			// assignment is copied back into the ref UserID after the call.
 			DBHelper.ExecuteNonQuery( args, CommandType.Text, sql, prams, false );
+			UserID.SetValueWithObject( ((TSDbParameter)prams["UserID"]).Value );
 			#endregion
 		}
 
