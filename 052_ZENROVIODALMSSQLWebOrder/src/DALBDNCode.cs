@@ -101,7 +101,7 @@ from dbo.MMItemBase t
 where n.NCodeForbidden = 0		and
 		isnull(t.ItemPropertyNCodeID01,0) = 0 and
         isnull(t.ItemType,0) = 0
-group by t.ItemPropertyNCodeID01	)
+group by isnull(t.ItemPropertyNCodeID01,0)	)
 
 set	@RelateCount4Replenish = isnull((select count(1)
 from dbo.MMItemBase t
@@ -204,7 +204,7 @@ from dbo.MMItemBase t
 where n.NCodeForbidden = 0		and
 		isnull(t.ItemPropertyNCodeID01,0) = 0 and
         isnull(t.ItemType,0) = 0
-group by t.ItemPropertyNCodeID01	)
+group by isnull(t.ItemPropertyNCodeID01,0)	)
 
 set	@RelateCount4Replenish = isnull((select count(1)
 from dbo.MMItemBase t
