@@ -648,7 +648,7 @@ where d.BOMDoorParmID is not null and d.BOMDoorParmIsVerify=1
 select BOMDoorParmID, DoorParmGroupHeaderID
 from dbo.MMBOMDoorParmGoupDetail 
 where BOMDoorParmID is not null and BOMDoorParmIsVerify=1
-	and DoorParmGroupHeaderID not in({0})
+	and DoorParmGroupHeaderID in({0})
 ", SafeIdList(strDoorParmGroupHeaderIDs));
             return (DataTable)DBHelper.ExecuteQueryUnCommitted(args, strSql, ps); ;
         }
@@ -665,7 +665,7 @@ select BOMDoorParmID,BOMDoorHeaderID
 from dbo.MMBOMDoorParmValue
 where BOMDoorParmIsVerify=1
 	and BOMDoorHeaderID in({0})
-", SafeIdList(strBOMDoorHeaderIDs));
+", SafeIdList(strBOMDoorHeaderIDs).Length == 0 ? "0" : SafeIdList(strBOMDoorHeaderIDs));
             return (DataTable)DBHelper.ExecuteQueryUnCommitted(args, strSql, ps); ;
         }
         /// <summary>
