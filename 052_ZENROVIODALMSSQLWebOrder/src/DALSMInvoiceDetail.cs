@@ -564,13 +564,17 @@ where	InvoiceNo = @InvoiceNo
             // This uses the same ordering rule as DeleteByInvoiceNo, because every child is
             // located through the detail row before that row is removed. This version also clears
             // the modify-bill history, and it deletes the history rows before SMModifyBillHeader
-            // because they are found by joining to it. It does not touch MMBOMHeaderParmValueList,
-            // which DeleteByInvoiceNo does remove.
+            // because they are found by joining to it. It also removes MMBOMHeaderParmValueList,
+            // as DeleteByInvoiceNo does.
             sSql =
 @"
 delete v
 from dbo.MMBOMHeaderParmColumnValue v
 where BOMHeaderID  in (select BOMHeaderID from SMInvoiceDetail where InvoiceDetailID = @InvoiceDetailID)
+
+delete l
+from MMBOMHeaderParmValueList l
+where BOMHeaderID in (select BOMHeaderID from dbo.SMInvoiceDetail where InvoiceDetailID = @InvoiceDetailID)
 
 delete h
 from dbo.SMHistory_InvoiceDetail h
