@@ -336,8 +336,8 @@ where	InvoiceDetailID = @InvoiceDetailID
 			       dbProperties.Add(new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
 				// The steps run in one batch so the child tables are emptied before
 				// SMInvoiceDetailWPDistrict, SMInvoiceDetailWPDoor and finally
-				// SMInvoiceDetailWPDoorInfo. If the invoice line has no door row, the variable
-				// stays NULL, no comparison matches, and nothing is deleted. If it has several
+				// SMInvoiceDetailWPDoorInfo. If the invoice line has no door row, the door info is
+				// taken from the line's own link. If it has several
 				// door rows, the SELECT assignment keeps the value from only one of them.
 				ExecuteNonQuery(args, CommandType.Text  ,
 @"
@@ -346,6 +346,11 @@ declare @InvoiceDetailWPDoorInfoID t_BigID
 
 select @InvoiceDetailWPDoorInfoID = InvoiceDetailWPDoorInfoID
 from dbo.SMInvoiceDetailWPDoor
+where InvoiceDetailID = @InvoiceDetailID
+
+if @InvoiceDetailWPDoorInfoID is null
+select @InvoiceDetailWPDoorInfoID = InvoiceDetailWPDoorInfoID
+from dbo.SMInvoiceDetail
 where InvoiceDetailID = @InvoiceDetailID
 
 delete df

@@ -83,13 +83,18 @@ where	WEBInvoiceDetailID = @WEBInvoiceDetailID
             {
                 // Children go first: districts, then doors, then the DoorInfo header, then the
                 // detail row itself. The DoorInfo ID must be read before the door rows are
-                // removed, because those rows are the only place it is looked up from.
+                // removed. If no door row carries it, the detail row's own link is used.
                 paramCondition = @"
 --新窗型
-declare @WEBInvoiceDetailWPDoorInfoID long
+declare @WEBInvoiceDetailWPDoorInfoID bigint
 
 select @WEBInvoiceDetailWPDoorInfoID = WEBInvoiceDetailWPDoorInfoID
 from dbo.WEBSMInvoiceDetailWPDoor
+where WEBInvoiceDetailID = @WEBInvoiceDetailID
+
+if @WEBInvoiceDetailWPDoorInfoID is null
+select @WEBInvoiceDetailWPDoorInfoID = WEBInvoiceDetailWPDoorInfoID
+from dbo.WEBSMInvoiceDetail
 where WEBInvoiceDetailID = @WEBInvoiceDetailID
 
 delete dbo.WEBSMInvoiceDetailWPDistrict
@@ -868,9 +873,9 @@ where	WEBInvoiceDetailID = @WEBInvoiceDetailID
             #endregion
 
             paramCondition = @"
-select  @WEBInvoiceDetailWPDoorInfoID = WEBInvoiceDetailWPDoorInfoID
-from    dbo.WEBInvoiceDetailWPDoorInfo
-where   InvoiceDetailWPDoorInfoID = @InvoiceDetailWPDoorInfoID
+select  @InvoiceDetailID = WEBInvoiceDetailID
+from    dbo.WEBSMInvoiceDetail
+where   WEBInvoiceDetailWPDoorInfoID = @WEBInvoiceDetailWPDoorInfoID
 ";
 
             DBHelper.ExecuteNonQuery(args, CommandType.Text, paramCondition, paramList);
