@@ -12,8 +12,7 @@ namespace ZENROVIO.DALMSSQLWP
     {
         /// <summary>
         /// Upsert: it updates the item's row and inserts only when no row was changed. The insert
-        /// leaves out the four Produce heights, so a new row takes the column defaults for them and
-        /// their values are stored only from the second save on. SessionID is not used.
+        /// stores the same values, the four Produce heights included. SessionID is not used.
         /// </summary>
         public void MMItemDXF_Save(ZENROVIO.DALProfile.DALExecuteArgs args,
                                 DWPUB.BLL.t_BigID SessionID,
@@ -64,9 +63,11 @@ if  @@rowcount > 0
 
 insert	dbo.MMItemDXF
 (	ItemNCodeID, ItemFileDxf, MeterialHeight, MeterialWidth, CavityWidth, IsNeedCutDevice, 
-    OptimizeViewType, ChangedBy, ChangeTime,  PlaceImage)
+    OptimizeViewType, ChangedBy, ChangeTime,  PlaceImage,
+    ProduceAHeight, ProduceBHeight, ProduceCHeight, ProduceDHeight)
 values(	@ItemNCodeID, @ItemFileDxf, @MeterialHeight, @MeterialWidth, @CavityWidth, @IsNeedCutDevice, 
-    @OptimizeViewType, @LoginName, getdate(), @PlaceImage)
+    @OptimizeViewType, @LoginName, getdate(), @PlaceImage,
+    @ProduceAHeight, @ProduceBHeight, @ProduceCHeight, @ProduceDHeight)
 ";
             // These parameters are added after the SQL text but before execution. Binding is by
             // name, so the order they are added in does not matter.
