@@ -99,7 +99,7 @@ namespace ZENROVIO.DALMSSQLWP
             begin
                 insert dbo.SMInvoiceDetailWindResult(InvoiceDetailID, WPDoorName, IntermediateDeflecyionState,IntermediateBdrtState,IntermediateSartState, GlassDeflecyionState,
                 GlassIntensityState, DoorWindPressureImage, DoorAnalizeImage, CreateBy, CreateTime)
-            values(@InvoiceDetailID, @WPDoorName, @IntermediateDeflecyionState,null,null, @GlassDeflecyionState,
+            values(@InvoiceDetailID, @WPDoorName, @IntermediateDeflecyionState,@IntermediateBdrtState,@IntermediateSartState, @GlassDeflecyionState,
                 @GlassIntensityState,@DoorWindPressureImage, @DoorAnalizeImage, @CreateBy, getdate())
             end
             
