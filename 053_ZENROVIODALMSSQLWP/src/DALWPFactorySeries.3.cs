@@ -105,6 +105,10 @@ where	FactorySeriesID = @FactorySeriesID
 delete	dbo.WPFactorySeriesLockConfig
 where	FactorySeriesID = @FactorySeriesID
 
+--WPFactoryGlassFormula
+delete	dbo.WPFactoryGlassFormula
+where	FactorySeriesID = @FactorySeriesID
+
 delete  dbo.WPFactorySeries
 where   FactorySeriesID = @FactorySeriesID
 ";
