@@ -297,6 +297,9 @@ from    dbo.WPUnitProgramDefaultConnect
             TSDbParameterCollection pcollInput = null;
             // The ID list is formatted into the SQL text three times because it cannot be passed
             // as a single parameter. It must pass through ToSafeIDList first.
+            string strIDList = ToSafeIDList(strForbidUnitProgramIDStr);
+            if (strIDList.Length == 0)
+                strIDList = "select UnitProgramID from dbo.WPUnitProgram where 1 = 0";
             string strSQL = string.Format(@"
 delete from dbo.WPFactorySeriesForbidUnit
 where FactorySeriesID = @FactorySeriesID and UnitProgramID not in ({0})
@@ -310,7 +313,7 @@ select @FactorySeriesID, UnitProgramID
 from dbo.WPUnitProgram 
 where UnitProgramID in ({0}) and 
 	UnitProgramID not in (select UnitProgramID from #ForbidUnit)
-", ToSafeIDList(strForbidUnitProgramIDStr));
+", strIDList);
             pcollInput = new TSDbParameterCollection();
             // The series ID is added only when it has a value. The SQL refers to @FactorySeriesID
             // in every statement.
