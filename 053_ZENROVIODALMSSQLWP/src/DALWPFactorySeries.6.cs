@@ -536,7 +536,7 @@ select @FactorySeriesID, UnitProgramCustomID
 from dbo.WPUnitProgramCustom 
 where UnitProgramCustomID in ({0}) and 
 	UnitProgramCustomID not in (select UnitProgramCustomID from #ForbidUnit)
-", SafeIDList( strUnitProgramCustomIDStr ) );
+", string.IsNullOrEmpty( strUnitProgramCustomIDStr ) ? "select 0 where 1 = 0" : SafeIDList( strUnitProgramCustomIDStr ) );
 
             ExecuteNonQuery( args, CommandType.Text, sqlCommand, parameterCollection, true );
         }
