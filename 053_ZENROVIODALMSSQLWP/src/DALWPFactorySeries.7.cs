@@ -45,7 +45,8 @@ where UnitProgramID in ({0}) and
 ";
             // Only numeric tokens from the caller's string reach the SQL text, and the same list
             // fills all three IN clauses. For example "12, '34',x" becomes "12,34".
-            strSql = string.Format(strSql, BuildIDList(strSpecialUnitProgramIDStr));
+            string strIDList = BuildIDList(strSpecialUnitProgramIDStr);
+            strSql = string.Format(strSql, strIDList.Length > 0 ? strIDList : "select null where 1=0");
 
             tsdbPar = new TSDbParameterCollection();
             tsdbPar.Add(new TSDbParameter("FactorySeriesID", FactorySeriesID));
