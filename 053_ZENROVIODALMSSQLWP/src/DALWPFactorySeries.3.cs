@@ -258,7 +258,7 @@ insert  dbo.WPFactorySeriesBindDetail( FactorySeriesID, BOMDoorStructNCodeID, Ch
     BindType, EffectFormula, UseLocation, MaterialColorType, InnerMaterial, OuterMaterial,
     ChildItemFormulaType, ScrapPercent, IsBackFlush, WorkProcedureNCodeID, BOMDoorUnitPrice,
     BOMDoorAddPriceFormula, ChildItemEvaluatePrice, ChildItemEvaluateFormula, PurchaseWorkProcedureNCodeID,
-    DoorExplainFormula, IsRelateProductionTask, MaterialClassType )
+    DoorExplainFormula, IsRelateProductionTask, MaterialClassType, UseQtyFormulaType, ProduceRemarks, NotMerge )
 select   @FactorySeriesIDNew, BOMDoorStructNCodeID, ChildItemNCodeID,
     ItemAttrib1Formula, ItemAttrib2Formula, ItemAttrib3Formula, ItemAttrib4Formula, ItemAttrib5Formula,
     ItemAttrib6Formula, ChildItemQtyFormula, ChildItemSndQtyFormula, DoorIncisionFormula,
@@ -266,7 +266,7 @@ select   @FactorySeriesIDNew, BOMDoorStructNCodeID, ChildItemNCodeID,
     BindType, EffectFormula, UseLocation, MaterialColorType, InnerMaterial, OuterMaterial,
     ChildItemFormulaType, ScrapPercent, IsBackFlush, WorkProcedureNCodeID, BOMDoorUnitPrice,
     BOMDoorAddPriceFormula, ChildItemEvaluatePrice, ChildItemEvaluateFormula, PurchaseWorkProcedureNCodeID,
-    DoorExplainFormula, IsRelateProductionTask, MaterialClassType
+    DoorExplainFormula, IsRelateProductionTask, MaterialClassType, UseQtyFormulaType, ProduceRemarks, NotMerge
 from    dbo.WPFactorySeriesBindDetail
 where   FactorySeriesID = @FactorySeriesID
 

@@ -224,11 +224,11 @@ insert	dbo.WPFactorySeriesBindDetail
 (	FactorySeriesID, BOMDoorStructNCodeID, ChildItemNCodeID, ItemAttrib1Formula, ItemAttrib2Formula, ItemAttrib3Formula, ItemAttrib4Formula, ItemAttrib5Formula, ItemAttrib6Formula, ChildItemQtyFormula, ChildItemSndQtyFormula, DoorIncisionFormula, BOMDoorFormulaType, Description, DetailIndex, IsNotGenToChild, InStallDirection, ChangedBy, ChangeTime, BindType, EffectFormula, UseLocation, MaterialColorType, InnerMaterial, OuterMaterial,
     ChildItemFormulaType, ScrapPercent, IsBackFlush, WorkProcedureNCodeID, BOMDoorUnitPrice,
     BOMDoorAddPriceFormula, ChildItemEvaluatePrice, ChildItemEvaluateFormula, PurchaseWorkProcedureNCodeID,
-    DoorExplainFormula, IsRelateProductionTask, SeriesMaterialName )
+    DoorExplainFormula, IsRelateProductionTask, SeriesMaterialName, UseQtyFormulaType, MaterialClassType, ProduceRemarks, NotMerge )
 select @FactorySeriesID, BOMDoorStructNCodeID, ChildItemNCodeID, ItemAttrib1Formula, ItemAttrib2Formula, ItemAttrib3Formula, ItemAttrib4Formula, ItemAttrib5Formula, ItemAttrib6Formula, ChildItemQtyFormula, ChildItemSndQtyFormula, DoorIncisionFormula, BOMDoorFormulaType, Description, DetailIndex, IsNotGenToChild, InStallDirection, @LoginName, getdate(), BindType, EffectFormula, UseLocation, MaterialColorType, InnerMaterial, OuterMaterial,
     ChildItemFormulaType, ScrapPercent, IsBackFlush, WorkProcedureNCodeID, BOMDoorUnitPrice,
     BOMDoorAddPriceFormula, ChildItemEvaluatePrice, ChildItemEvaluateFormula, PurchaseWorkProcedureNCodeID,
-    DoorExplainFormula, IsRelateProductionTask, SeriesMaterialName
+    DoorExplainFormula, IsRelateProductionTask, SeriesMaterialName, UseQtyFormulaType, MaterialClassType, ProduceRemarks, NotMerge
 from dbo.WPFactorySeriesBindDetail
 where FactorySeriesBindDetailID = @FactorySeriesBindDetailID
 ";
