@@ -113,8 +113,8 @@ where FactorySeriesID = @FactorySeriesID
 
             pCollection.Add(new TSDbParameter("FactorySeriesID", FactorySeriesID));
             // The IN list is built by string concatenation, not as a parameter, so it must only
-            // ever come from ToIntegerList. If no types parse, the SQL ends up with "in ()", which
-            // SQL Server rejects.
+            // ever come from ToIntegerList. If no types parse, the list is "null", so no rows
+            // match.
             sql += @"
 select 
 dc.FactorySeriesDrainPCodeID, wd.WPDeviceID, ss.FactorySeriesStructID, 
@@ -175,7 +175,8 @@ order by mt.MaterialTypeID asc,s.BOMDoorStructType asc
         /// <summary>
         /// Turns a comma-separated value into a list of integers that can be placed directly in the
         /// SQL text. Every item is parsed as a long, and only items that parse are kept. For
-        /// example, "'1', 2,x" becomes "1,2". If no item parses, the result is an empty string.
+        /// example, "'1', 2,x" becomes "1,2". If no item parses, the result is "null", which
+        /// matches nothing.
         /// </summary>
         private static string ToIntegerList(object value)
         {
@@ -191,7 +192,7 @@ order by mt.MaterialTypeID asc,s.BOMDoorStructType asc
                     items.Add(number.ToString());
                 }
             }
-            return string.Join(",", items.ToArray());
+            return items.Count == 0 ? "null" : string.Join(",", items.ToArray());
         }
     }
 }
