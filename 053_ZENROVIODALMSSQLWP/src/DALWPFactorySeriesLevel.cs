@@ -102,6 +102,9 @@ where	FactorySeriesLevelID = @FactorySeriesLevelID
         {
             // Expects a comma-separated list of level IDs, for example "3,7,9".
             string ids = FactorySeriesLevelIDs.Value;
+            string safeIds = ToSafeIdList(ids);
+            if (string.IsNullOrEmpty(safeIds))
+                return;
 
             var dbParams = new TSDbParameterCollection();
             dbParams.Add(new TSDbParameter("ParentLevelID", ParentLevelID));
@@ -115,7 +118,7 @@ set	ParentLevelID = @ParentLevelID,
     ChangedBy = @LoginName,
     ChangeTime = getdate()
 where	FactorySeriesLevelID in ({0})
-", ToSafeIdList(ids));
+", safeIds);
 
             DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, dbParams, false);
         }
