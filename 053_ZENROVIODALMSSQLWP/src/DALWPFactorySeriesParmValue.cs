@@ -17,24 +17,24 @@ namespace ZENROVIO.DALMSSQLWP
         /// </summary>
         public void WPFactorySeriesParmValue_Save(DALExecuteArgs args, ref t_BigID FactorySeriesParmValueID, t_BigID FactorySeriesID, t_Formula SeriesParmValue, t_BigID ConstParmID)
         {
-            // The ref ID is cleared first and only receives a value when the batch inserts a row.
-            // After an update the caller gets the default back, not the existing row's ID.
+            // The ref ID is cleared first and receives the inserted row's ID from the batch.
+            // After an update the caller gets the existing row's ID back.
             FactorySeriesParmValueID = default(t_BigID);
             SeriesParmValue.IsNullToEmpty();
 
             TSDbParameterCollection paramCollection = null;
             string sql = "";
             paramCollection = new TSDbParameterCollection();
-            // This is added before the batch runs so the insert branch can assign scope_identity()
-            // to it. It is read back after execution.
-            paramCollection.Add(new TSDbParameter("FactorySeriesParmValueID", FactorySeriesParmValueID));
+            // This is added as an output before the batch runs so either branch can assign the
+            // row's ID to it. It is read back after execution.
+            paramCollection.Add(new TSDbParameter("FactorySeriesParmValueID", FactorySeriesParmValueID, true));
             // A stored value is keyed by the pair ConstParmID and FactorySeriesID. An existing
             // pair is updated in place; otherwise one row is inserted.
             sql = @"
 if exists (select 1 from dbo.WPFactorySeriesParmValue where ConstParmID = @ConstParmID and FactorySeriesID = @FactorySeriesID)
 begin
     update dbo.WPFactorySeriesParmValue
-    set SeriesParmValue = @SeriesParmValue
+    set SeriesParmValue = @SeriesParmValue, @FactorySeriesParmValueID = FactorySeriesParmValueID
     where ConstParmID = @ConstParmID and FactorySeriesID = @FactorySeriesID
 end
 else
