@@ -36,6 +36,7 @@ values(@FactorySeriesStructID, @BOMDoorStructNCodeID, @ChildItemNCodeID, @ItemAt
     @ChildItemSndQtyFormula, @DoorIncisionFormula, @BOMDoorFormulaType, @Description, @DetailIndex, 
     @IsNotGenToChild, @InStallDirection, @ChangedBy, getdate(), @DetailColorType, @IsRelateProductionTask, @ChildMaterialClassType,
     @SeriesMaterialName, @UseQtyFormulaType,@ProduceRemarks,@NotMerge)
+select @FactorySeriesStructDetailID = scope_identity()
 ";
 
             // An out parameter must be assigned before it is read. The default value then goes in
@@ -197,11 +198,11 @@ where FactorySeriesStructDetailID = @FactorySeriesStructDetailID
             // This removes every detail of the given structure whose key is not in the list, so
             // the caller passes the keys it wants to keep. The list is rebuilt from parsed numbers
             // before it is formatted in, so only digits, signs and commas reach the SQL text.
+            string idList = ToSafeIDList(FactorySeriesStructDetailIDstr.Value);
             string sql = string.Format(@"
 delete  dbo.WPFactorySeriesStructDetail
-where   FactorySeriesStructID = @FactorySeriesStructID and
-        FactorySeriesStructDetailID not in({0})
-", ToSafeIDList(FactorySeriesStructDetailIDstr.Value));
+where   FactorySeriesStructID = @FactorySeriesStructID{0}
+", idList.Length == 0 ? string.Empty : " and FactorySeriesStructDetailID not in(" + idList + ")");
 
             paramCollection = new TSDbParameterCollection();
             paramCollection.Add(new TSDbParameter("FactorySeriesStructID", FactorySeriesStructID));
