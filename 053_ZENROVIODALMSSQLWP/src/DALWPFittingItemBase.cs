@@ -190,8 +190,8 @@ return;
                 strWhere += "isnull(FittingInstallH,0)=1";
                 break;
             }
-            // The query always ends with "where", so at least one of the two switches must produce
-            // a condition. For example, series 4 with type 9 leaves nothing after "where".
+            // When neither switch produces a condition, the where clause matches every row. For
+            // example, series 4 with type 9 adds no filter.
             s = @"
 select ItemNCodeID
 from WPFittingItemBase b 
@@ -199,7 +199,7 @@ from WPFittingItemBase b
 		n.NCodeItemID = b.ItemNCodeID and
 		n.NCodeForbidden = 0 and
 		n.NCodeClassID = 3
-where " + strWhere;
+where " + (strWhere == "" ? "1=1" : strWhere);
 
             // This is an uncommitted read, so the list can include rows from transactions that
             // have not yet committed.
