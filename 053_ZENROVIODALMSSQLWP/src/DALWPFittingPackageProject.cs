@@ -158,15 +158,15 @@ if  @FittingPackageProjectIDNew is null
 
 -- 可变配件
 insert	dbo.WPFittingPackageVariableItem
-(	FittingPackageProjectID, FittingPutModePlaceID, ItemNCodeID, ItemQty )
-select  @FittingPackageProjectIDNew, FittingPutModePlaceID, ItemNCodeID, ItemQty
+(	FittingPackageProjectID, FittingPutModePlaceID, ItemNCodeID, ItemQty, BOMDoorStructID )
+select  @FittingPackageProjectIDNew, FittingPutModePlaceID, ItemNCodeID, ItemQty, BOMDoorStructID
 from    dbo.WPFittingPackageVariableItem
 where   FittingPackageProjectID = @FittingPackageProjectID
 
 -- 固定配件
 insert	dbo.WPFittingPackageFixedItem
-(	FittingPackageProjectID, ItemNCodeID, ItemQty )
-select  @FittingPackageProjectIDNew, ItemNCodeID, ItemQty
+(	FittingPackageProjectID, ItemNCodeID, ItemQty, BOMDoorStructID )
+select  @FittingPackageProjectIDNew, ItemNCodeID, ItemQty, BOMDoorStructID
 from    dbo.WPFittingPackageFixedItem
 where   FittingPackageProjectID = @FittingPackageProjectID
 ";
