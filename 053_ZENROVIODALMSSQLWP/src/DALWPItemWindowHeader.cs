@@ -213,8 +213,10 @@ if  exists  (select 1
 
             // The id list is spliced into the SQL text because a parameter cannot stand for an IN
             // list; ToIdList keeps only parsed integers, so nothing else from the caller reaches
-            // the statement. An empty or all-invalid list yields "in ()", which SQL Server rejects
-            // as a syntax error.
+            // the statement. An empty or all-invalid list inserts nothing and runs no statement.
+            string idList = ToIdList(RefWindowHeaderIDStr.Value);
+            if (idList.Length == 0)
+                return;
             string strSql = string.Format(@"
 insert	dbo.WPItemWindowHeader
 (	ItemNCodeID, ItemWindowHeaderName, ChangedBy, ChangeTime, ItemWindowSerialize, FixedCount, ActivityCount, ItemWindowMoreInfo, Description, ItemWindowImage, IsDefault )
@@ -222,7 +224,7 @@ select  @ItemNCodeID, WindowHeaderName, @LoginName, getdate(), WindowSerialize, 
         WindowMoreInfo, Description, WindowImage, 0
 from    dbo.WPWindowHeader
 where   WindowHeaderID in ({0})
-", ToIdList(RefWindowHeaderIDStr.Value));
+", idList);
 
             tsParamCol.Add(new TSDbParameter("ItemNCodeID", ItemNCodeID));
             tsParamCol.Add(new TSDbParameter("LoginName", new t_nUser((string)args.LoginName)));
