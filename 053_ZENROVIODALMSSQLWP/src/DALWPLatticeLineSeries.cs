@@ -213,8 +213,8 @@ where LatticeLineSeriesDetailID = @LatticeLineSeriesDetailID
                     @"
 delete dbo.WPLatticeLineSeriesDetail 
 where LatticeLineSeriesID = @LatticeLineSeriesID
-and LatticeLineSeriesDetailID NOT IN (
-" + LatticeLineSeriesDetailIDs + ")";
+and charindex(',' + cast(LatticeLineSeriesDetailID as nvarchar(20)) + ',', ',' + replace(@LatticeLineSeriesDetailIDs, ' ', '') + ',') = 0
+";
             DBHelper.ExecuteNonQuery(args, CommandType.Text, Command, parameters, true);
         }
 
