@@ -159,7 +159,7 @@ where	ProgramFormulaID = @ProgramFormulaID
 delete	dbo.WPProgramFormulaCondition
 where	ProgramFormulaID = @ProgramFormulaID and 
         ProgramFormulaConditionID not in ({0})
-", string.Join(",", conditionIDs));
+", conditionIDs.Count > 0 ? string.Join(",", conditionIDs) : "select null where 1 = 0");
 
             DBHelper.ExecuteNonQuery(args, CommandType.Text, sql, parameters, true);
         }
