@@ -22,8 +22,8 @@ namespace ZENROVIO.DALMSSQLWP {
             parms.Add(new TSDbParameter("UnitProgramID", UnitProgramID));
             parms.Add(new TSDbParameter("UnitConnectCode", UnitConnectCode));
             parms.Add(new TSDbParameter("UnitConnectDesc", UnitConnectDesc));
-            // The update branch never assigns @UnitProgramDefaultConnectID, so after an update the
-            // ID read back is whatever the parameter already held.
+            // Both branches assign @UnitProgramDefaultConnectID, so after an update the
+            // ID read back is that of the existing row.
             string commandText = 
 @"
 if  exists  (select 1 from dbo.WPUnitProgramDefaultConnect
@@ -33,6 +33,7 @@ begin
     set UnitConnectCode = @UnitConnectCode,
         UnitConnectDesc = @UnitConnectDesc
     where UnitProgramID = @UnitProgramID
+    select @UnitProgramDefaultConnectID = UnitProgramDefaultConnectID from dbo.WPUnitProgramDefaultConnect where UnitProgramID = @UnitProgramID
 end
 else
 begin
