@@ -133,11 +133,12 @@ set @VerticalViewLockSettingSeriesID = scope_identity()
 
             param = new TSDbParameterCollection();
 
-            // Same guard as the insert, so moving a series to a scheme that another row already
-            // claims for it is refused before the update runs.
+            // Same guard as the insert, but skipping this row itself, so moving a series to a scheme
+            // that another row already claims for it is refused before the update runs.
             cmdText = @"
 if exists (select 1 from dbo.WPVerticalViewLockSettingSeries 
-	where FactorySeriesID = @FactorySeriesID and VerticalViewLockSettingProgramID <> @VerticalViewLockSettingProgramID)
+	where FactorySeriesID = @FactorySeriesID and VerticalViewLockSettingProgramID <> @VerticalViewLockSettingProgramID
+	and VerticalViewLockSettingSeriesID <> @VerticalViewLockSettingSeriesID)
 begin
 	raiserror( 80001, 11, 1, 60004,'系列已设置，不能重复！' )
 	return
