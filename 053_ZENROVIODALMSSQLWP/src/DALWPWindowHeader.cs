@@ -213,7 +213,7 @@ from dbo.WPFactorySeriesMaterial m
         wf.FactorySeriesMaterialID = m.FactorySeriesMaterialID
     inner join dbo.WPFactorySeriesStruct fs on
         fs.FactorySeriesMaterialID = m.FactorySeriesMaterialID
-where FactorySeriesID = @FactorySeriesID and IsEffect = 1
+where m.FactorySeriesID = @FactorySeriesID and IsEffect = 1
     /*and 
 	MaterialTypeID in 
 (
@@ -789,6 +789,7 @@ where FactorySeriesID= @FactorySeriesID
                 }
                 catch
                 {
+                    throw;
                 }
             }
         }
@@ -948,6 +949,7 @@ where FactorySeriesID= @FactorySeriesID
             }
             catch
             {
+                throw;
             }
         }
 
