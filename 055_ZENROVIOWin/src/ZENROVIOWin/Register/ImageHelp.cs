@@ -45,10 +45,11 @@ namespace ZENROVIOWin.Register
                 {
                      img = Image.FromStream((System.IO.Stream)ms);
                 }
-                finally
+                catch
                 {
                     if (ms != null)
                         ms.Dispose();
+                    throw;
                 }
             }
 
