@@ -48,6 +48,7 @@ namespace ZENROVIOWin.Register
                 int x = 10;
                 int y = 10;
                 Font font = new Font("宋体", 8, FontStyle.Regular);
+                font.Dispose();
                 // Setting the count rebuilds every rectangle, so the hit areas used by OnMouseMove
                 // always match what is painted. A zero or negative count leaves the list empty.
                 ntsTabCount = value;
@@ -78,6 +79,7 @@ namespace ZENROVIOWin.Register
             // Draws directly to e.Graphics, so the cleared buffer above is never rendered; the
             // squares paint over whatever base.OnPaint left.
             OnTSPainterControl((Graphics)e.Graphics);
+            bufferGraphics.Dispose();
         }
 
         /// <summary>
@@ -111,15 +113,19 @@ namespace ZENROVIOWin.Register
                     if (nTSSeletecIndex != i)
                     {
                         e.FillRectangle(Brushes.White, recList[i]);
-                        e.DrawString(numberTrue.ToString(), font, new SolidBrush(Color.Black), xPointTS, ytPointTS);
+                        e.DrawString(numberTrue.ToString(), font, Brushes.Black, xPointTS, ytPointTS);
                     }
                     else
                     {
-                        e.FillRectangle(new SolidBrush(nTSSeletedColor), recList[i]);
-                        e.DrawString(numberTrue.ToString(), font, new SolidBrush(Color.White), xPointTS, ytPointTS);
+                        using (SolidBrush selBrush = new SolidBrush(nTSSeletedColor))
+                        {
+                            e.FillRectangle(selBrush, recList[i]);
+                        }
+                        e.DrawString(numberTrue.ToString(), font, Brushes.White, xPointTS, ytPointTS);
                     }
                     continue;
                 }
+                font.Dispose();
             }
         }
 
