@@ -18,6 +18,16 @@ namespace ZENROVIOWin.Register
             return str + "LocalDefaultValue.xml";
         }
 
+        private static void AppendIfMissing(XmlDocument xmlDocument, XmlElement parent, string name, object value)
+        {
+            if (value != null && parent[name] == null)
+            {
+                XmlElement child = xmlDocument.CreateElement(name);
+                child.InnerText = (string)value;
+                parent.AppendChild(child);
+            }
+        }
+
         public static DataTable LoadLocalDefaultValue()
         {
             DataTable dataTable = null;
@@ -57,17 +67,28 @@ namespace ZENROVIOWin.Register
         public static bool SaveLocalDefaultValue(object company, object fax, object managerName, object managerMobile, object serialCode, object companyAddress)
         {
             bool flag = false;
-            // An existing file is edited in place, keeping its schema; only the first
-            // LocalDefaultValue element is updated, and elements missing from it are not added.
+            // An existing readable file is edited in place, keeping its schema; only the first
+            // LocalDefaultValue element is updated, and non-null values missing from it are added.
+            XmlDocument xmlDocument = new XmlDocument();
+            // No resolver, so external DTDs or entities are not fetched when loading.
+            xmlDocument.XmlResolver = null;
+            XmlNode dataSetNode = null;
             if (File.Exists(GetFilePath()))
             {
-                XmlDocument xmlDocument = new XmlDocument();
-                // No resolver, so external DTDs or entities are not fetched when loading.
-                xmlDocument.XmlResolver = null;
-                xmlDocument.Load(GetFilePath());
-                // Throws if the root is not NewDataSet, the default DataSet name ReadXml and
+                try
+                {
+                    xmlDocument.Load(GetFilePath());
+                    dataSetNode = xmlDocument.SelectSingleNode("NewDataSet");
+                }
+                catch (XmlException)
+                {
+                }
+            }
+            if (dataSetNode != null)
+            {
+                // The root must be NewDataSet, the default DataSet name ReadXml and
                 // WriteXml use; non-element children make the cast throw.
-                foreach (XmlElement xmlElement in xmlDocument.SelectSingleNode("NewDataSet").ChildNodes)
+                foreach (XmlElement xmlElement in dataSetNode.ChildNodes)
                 {
                     if (xmlElement.Name == "LocalDefaultValue")
                     {
@@ -86,6 +107,12 @@ namespace ZENROVIOWin.Register
                             else if (xmlElement2.Name == "TSCompanyAddress")
                                 xmlElement2.InnerText = (string)companyAddress;
                         }
+                        AppendIfMissing(xmlDocument, xmlElement, "TSCompany", company);
+                        AppendIfMissing(xmlDocument, xmlElement, "TSFax", fax);
+                        AppendIfMissing(xmlDocument, xmlElement, "TSManagerName", managerName);
+                        AppendIfMissing(xmlDocument, xmlElement, "TSManagerMoblie", managerMobile);
+                        AppendIfMissing(xmlDocument, xmlElement, "TSSerialCode", serialCode);
+                        AppendIfMissing(xmlDocument, xmlElement, "TSCompanyAddress", companyAddress);
                         break;
                     }
                 }
