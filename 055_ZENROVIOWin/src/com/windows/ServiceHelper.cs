@@ -77,6 +77,10 @@ namespace com.windows
                             System.Threading.Thread.Sleep(1000);
                         }
                     }
+                    if (!ServiceHelper.flag)
+                    {
+                        Log4Helper.Error("找不到ERP系统服务！");
+                    }
                 }
             }
             catch (Exception e)
@@ -101,8 +105,8 @@ namespace com.windows
             e = false;
             try
             {
-                // Only a Running service is stopped; any other state, including StopPending, skips
-                // the wait and still reports success.
+                // Only a Running service is stopped; success is reported only when the service
+                // ends up Stopped.
                 if (ServiceHelper.service.Status == System.ServiceProcess.ServiceControllerStatus.Running)
                 {
                     ServiceHelper.service.Stop();
@@ -110,7 +114,7 @@ namespace com.windows
                     ServiceHelper.getService().WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Stopped, TimeSpan.Parse("00:01:00"));
                     ServiceHelper.service.Refresh();
                 }
-                e =  true;
+                e = ServiceHelper.service.Status == System.ServiceProcess.ServiceControllerStatus.Stopped;
             }
             catch (Exception message)
             {
@@ -127,7 +131,8 @@ namespace com.windows
             e = false;
             try
             {
-                // Only a Stopped service is started; other states report success without waiting.
+                // Only a Stopped service is started; success is reported only when the service
+                // ends up Running.
                 if (ServiceHelper.service.Status == System.ServiceProcess.ServiceControllerStatus.Stopped)
                 {
                     ServiceHelper.service.Start();
@@ -135,7 +140,7 @@ namespace com.windows
                     ServiceHelper.getService().WaitForStatus(System.ServiceProcess.ServiceControllerStatus.Running, TimeSpan.Parse("00:01:00"));
                     ServiceHelper.service.Refresh();
                 }
-                e = true;
+                e = ServiceHelper.service.Status == System.ServiceProcess.ServiceControllerStatus.Running;
             }
             catch (Exception message)
             {
