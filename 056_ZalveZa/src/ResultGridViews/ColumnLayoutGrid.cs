@@ -28,7 +28,7 @@ namespace ResultGridViews
             var dt = this.ResultConfigTable;
 
             // Remove the month columns added by an earlier call
-            foreach (DataRow row in dt.Select("FieldName like '%_%'"))
+            foreach (DataRow row in dt.Select().Where(r => System.Text.RegularExpressions.Regex.IsMatch(Convert.ToString(r["FieldName"]), "^OriginalInvoiceAmount_[0-9]{6}$")).ToList())
             {
                 row.Delete();
             }
