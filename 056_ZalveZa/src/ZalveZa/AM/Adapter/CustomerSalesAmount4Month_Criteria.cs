@@ -208,6 +208,7 @@ namespace ZalveZa.AM.Adapter
                     break;
                 case 6:
                     billDate.Visible = false; billDateTo.Visible = false;
+                    billDate.Value4DB = DBNull.Value; billDateTo.Value4DB = DBNull.Value;
 
                     versionDoneTime.Visible = false; versionDoneTimeTo.Visible = false;
                     versionDoneTime.Value4DB = DBNull.Value; versionDoneTimeTo.Value4DB = DBNull.Value;
