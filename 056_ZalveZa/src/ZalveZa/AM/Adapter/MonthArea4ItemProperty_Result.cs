@@ -50,7 +50,7 @@ namespace ZalveZa.AM.Adapter
 
                     if (strFieldName.StartsWith(this.mstrField4StatisticsSum + "_"))
                     {
-                        decimal dValue = Convert.ToDecimal(drZero[strFieldName]) / dTotal * 100;
+                        decimal dValue = dTotal == 0 ? 0 : Convert.ToDecimal(drZero[strFieldName]) / dTotal * 100;
                         drPercent[strFieldName] = dValue.ToString("0.00");
                     }
                 }
