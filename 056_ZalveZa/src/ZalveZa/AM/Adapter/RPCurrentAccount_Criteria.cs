@@ -442,10 +442,13 @@ namespace ZalveZa.AM.Adapter
             if (!this.IncludeBOMDoorParmEditor.Checked)
             {
                 #region 找出要隐藏的行，规则是"DoorParm_"开始的行
-                // The cache is rebuilt from an empty clone on every unchecked pass. A second
-                // unchecked pass in a row finds no "DoorParm_" rows left in the view and leaves
-                // the cache empty.
-                this.dtHiddenDoorParmRows = ((DataView)this.grdList.DataSource).Table.Clone();
+                // The cache is created from an empty clone on the first unchecked pass and kept
+                // afterwards. A second unchecked pass in a row finds no "DoorParm_" rows left in
+                // the view and leaves the cached rows as they are.
+                if (this.dtHiddenDoorParmRows == null)
+                {
+                    this.dtHiddenDoorParmRows = ((DataView)this.grdList.DataSource).Table.Clone();
+                }
                 dvQueryProjectGrid = (DataView)this.grdList.DataSource;
                 iCount = dvQueryProjectGrid.Count;
                 for (i = 0; i < iCount; i++)
@@ -455,7 +458,12 @@ namespace ZalveZa.AM.Adapter
                     {
                         // The row is copied before the view deletes it, so the cached table keeps
                         // the detail columns for a later restore once the box is checked again.
-                        this.dtHiddenDoorParmRows.ImportRow(drv.Row);
+                        // A name already cached (the rows came back, e.g. by the default order
+                        // button) is not cached twice, so a restore never shows it twice.
+                        if (this.dtHiddenDoorParmRows.Select("MappingName='" + drv["MappingName"].ToString().TrimEnd(new char[0]).Replace("'", "''") + "'").Length == 0)
+                        {
+                            this.dtHiddenDoorParmRows.ImportRow(drv.Row);
+                        }
                         // Deleting at index i shifts the later rows down by one, so i is stepped
                         // back and the bound reduced. With rows A, DoorParm_X, DoorParm_Y, B,
                         // deleting X at index 1 puts Y at index 1, which is checked next, and the
@@ -491,6 +499,7 @@ namespace ZalveZa.AM.Adapter
                             }
                             ((DataView)this.grdList.DataSource).Table.ImportRow(row);
                         }
+                        this.dtHiddenDoorParmRows.Clear();
                     }
                     ((DataView)this.grdList.DataSource).Sort = "Visible desc, ShowSeq asc";
                 }

@@ -326,15 +326,22 @@ namespace ZalveZa.AM.Adapter
                             ((DataView)this.grdList.DataSource).Table.ImportRow(drw);
                         }
                     }
+                    if (this.gridTable != null)
+                    {
+                        this.gridTable.Clear();
+                    }
                     ((DataView)this.grdList.DataSource).Sort = "Visible desc, ShowSeq asc";
                 }
             }
             else
             {
                 // Unchecking stores every DoorParm_ row here before removing it from the layout,
-                // so a later check can bring the same rows back. The clone keeps only the schema;
-                // rows are added below.
-                this.gridTable = ((DataView)this.grdList.DataSource).Table.Clone();
+                // so a later check can bring the same rows back. The clone keeps only the schema
+                // and is made on the first uncheck; a later unchecked pass keeps the stored rows.
+                if (this.gridTable == null)
+                {
+                    this.gridTable = ((DataView)this.grdList.DataSource).Table.Clone();
+                }
 
                 DataView dvShow = (DataView)this.grdList.DataSource;
                 int count = dvShow.Count;
@@ -345,7 +352,10 @@ namespace ZalveZa.AM.Adapter
 
                     if (drw["MappingName"].ToString().StartsWith("DoorParm_"))
                     {
-                        this.gridTable.ImportRow(drw.Row);
+                        if (this.gridTable.Select("MappingName='" + drw["MappingName"].ToString().TrimEnd(new char[0]).Replace("'", "''") + "'").Length == 0)
+                        {
+                            this.gridTable.ImportRow(drw.Row);
+                        }
                         dvShow.Delete(i);
                         i--;
                         count--;
