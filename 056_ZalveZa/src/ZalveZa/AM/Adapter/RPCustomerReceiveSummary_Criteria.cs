@@ -309,8 +309,9 @@ namespace ZalveZa.AM.Adapter
                 {
                     // Checking restores stored door-parameter rows, but only those whose
                     // MappingName is not already in the layout, so a repeated check adds no
-                    // duplicates. This relies on gridTable having been filled by an earlier
-                    // uncheck; it is not filled anywhere else in this class.
+                    // duplicates. gridTable is filled only by an earlier uncheck; before that it
+                    // is null and there is nothing to restore.
+                    if (this.gridTable != null)
                     foreach (DataRow drw in this.gridTable.Rows)
                     {
                         string strMappingName = drw["MappingName"].ToString().TrimEnd(new char[0]);
