@@ -103,7 +103,8 @@ namespace ZalveZa.AM.CommonFunction
                     string ParmContentTMP = drTMP["ParmCodeContent"].ToString().TrimEnd();
                     if (ParmContentTMP != "")
                     {
-                        int ParmTypeTMP = Convert.ToInt32(drTMP["ParmCodeContent"]);
+                        int ParmTypeTMP;
+                        int.TryParse(ParmContentTMP, out ParmTypeTMP);
                     }
 
 
