@@ -82,6 +82,7 @@ namespace ZalveZa.AM.FollowBill
             this.DoDescription(e.Graphics);
             this.DoLine(e.Graphics);
             this.DoPicture(e.Graphics);
+            buffGrap.Dispose();
         }
         //绘制Item对应的图片
         private void DoBackGround(Graphics e)
@@ -108,6 +109,8 @@ namespace ZalveZa.AM.FollowBill
                 br.Color = Color.Black;
             }
             e.DrawString(this.followitemcapion, f, br, new PointF(x, y));
+            br.Dispose();
+            f.Dispose();
         }
 
         /// <summary>
@@ -122,14 +125,14 @@ namespace ZalveZa.AM.FollowBill
             SolidBrush br;
             int width2 = 10;
             int height = 10;
-            g.DrawLine(new Pen(Brushes.Black), (((this.Width - width2) / 2) + width2) + 10, 10, this.Width, 10);
-            g.DrawLine(new Pen(Brushes.Black), 0, 10, (((this.Width - width2) / 2) - 10), 10);
-            g.DrawLine(new Pen(Brushes.Black), (((this.Width - width2) / 2) - 15), 5, (((this.Width - width2) / 2) - 10), 10);
-            g.DrawLine(new Pen(Brushes.Black), (((this.Width - width2) / 2) - 15), 15, (((this.Width - width2) / 2) - 10), 10);
+            g.DrawLine(Pens.Black, (((this.Width - width2) / 2) + width2) + 10, 10, this.Width, 10);
+            g.DrawLine(Pens.Black, 0, 10, (((this.Width - width2) / 2) - 10), 10);
+            g.DrawLine(Pens.Black, (((this.Width - width2) / 2) - 15), 5, (((this.Width - width2) / 2) - 10), 10);
+            g.DrawLine(Pens.Black, (((this.Width - width2) / 2) - 15), 15, (((this.Width - width2) / 2) - 10), 10);
             x = (this.Width - width2) / 2;
             y = 5;
             rect = new Rectangle(x, y, width2, height);
-            g.DrawEllipse(new Pen(Brushes.Black), rect);
+            g.DrawEllipse(Pens.Black, rect);
             br = new SolidBrush(Color.LightGray);
             switch (this.TSBillFollowStatus)
             {
@@ -141,7 +144,8 @@ namespace ZalveZa.AM.FollowBill
                     break;
             }
             g.FillEllipse(br, rect);
-            g.DrawLine(new Pen(Brushes.Gray), new Point(this.Width - 2, 0), new Point(this.Width - 2, this.Height));
+            br.Dispose();
+            g.DrawLine(Pens.Gray, new Point(this.Width - 2, 0), new Point(this.Width - 2, this.Height));
 
         }
 
@@ -161,6 +165,7 @@ namespace ZalveZa.AM.FollowBill
                 e.DrawString(tmpstr, f, Brushes.Black, y, x);
                 x += 15;
             }
+            f.Dispose();
         }
 
         protected override void OnMouseEnter(EventArgs e)
