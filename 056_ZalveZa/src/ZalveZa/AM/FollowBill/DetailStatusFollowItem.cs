@@ -76,6 +76,7 @@ namespace ZalveZa.AM.FollowBill
                 e.DrawString(_t.ToString(), _font_Title, Brushes.Black, _float_Title_X, _float_Title_Y);
                 _float_Title_Y = _float_Title_Y + _float_X;
             }
+            _font_Title.Dispose();
         }
         //画样式内容(依次)
         private void DrawContent(Graphics g)
@@ -97,7 +98,7 @@ namespace ZalveZa.AM.FollowBill
                     //标题字符,默认为Caption
                     string _strTitle = td.TSCaption + ":";
                     //内容&&需要显示进度情况
-                    if (td.IsProcess && td.TSValue != "" && td.TSValue.Contains("/") && td.TSValue.Split('/').Length == 2)
+                    if (td.IsProcess && !string.IsNullOrEmpty(td.TSValue) && td.TSValue.Contains("/") && td.TSValue.Split('/').Length == 2)
                     {
                         //计算标题宽度
                         size = CalTitleHeight(g, _strTitle, _font_Title);
@@ -115,6 +116,7 @@ namespace ZalveZa.AM.FollowBill
                     _float_Y = _float_Y + 15;
                 }
             }
+            _font_Title.Dispose();
         }
         /// <summary>
         /// 计算元素高度
@@ -147,7 +149,7 @@ namespace ZalveZa.AM.FollowBill
             //值为空
             if (dtlF.TSValue == "")
             {
-                g.DrawRectangle(new Pen(Color.White), rec);
+                g.DrawRectangle(Pens.White, rec);
                 return;
             }
             string[] _strValues = dtlF.TSValue.Split('/');
@@ -155,7 +157,7 @@ namespace ZalveZa.AM.FollowBill
             // other callers.
             if (_strValues.Length != 2)
             {
-                g.DrawRectangle(new Pen(dsgColor), rec);
+                g.DrawRectangle(Pens.DarkSeaGreen, rec);
                 return;
             }
             string _strRecive = _strValues[0];
@@ -177,7 +179,7 @@ namespace ZalveZa.AM.FollowBill
                 // fills three quarters of Totallength.
                 yu = _decimalReceive / _decimalRelay;
                 //进度矩形框
-                Rectangle proRec = new Rectangle(borderx, bordery - 1, (int)(Totallength * yu), barheight);
+                Rectangle proRec = new Rectangle(borderx, bordery - 1, (int)(Totallength * Math.Min(yu, 1m)), barheight);
                 // Nothing done draws only the outline. Only an exact 1 counts as complete and
                 // turns green.
                 if (yu == 0)
@@ -197,11 +199,13 @@ namespace ZalveZa.AM.FollowBill
             {
                 g.DrawRectangle(pBorder, rec);
             }
+            pBorder.Dispose();
             //内容
             Font f1 = new Font("楷体", 9, FontStyle.Regular, GraphicsUnit.Point);
             // The raw value text is drawn over the bar, 3px higher so it sits inside the 12px
             // band.
             g.DrawString(dtlF.TSValue, f1, Brushes.Black, borderx, bordery - 3);
+            f1.Dispose();
         }
         protected override void Dispose(bool disposing)
         {
