@@ -97,10 +97,11 @@ namespace ZalveZa.AM
       if (!HasChildren)
         return;
       Rectangle mBtnRectangle = new Rectangle(cellBounds.X + mRectangleOffsetY + x, cellBounds.Y + mRectangleOffsetY, mRectangleWidth, mRectangleWidth);//有增加mRectangleOffsetY所以左侧有偏移
-      graphics.DrawRectangle(new Pen(Color.Black), mBtnRectangle);
       Brush brush;
       brush = Brushes.White;
       graphics.FillRectangle(brush, mBtnRectangle);
+      using (Pen pen = new Pen(Color.Black))
+        graphics.DrawRectangle(pen, mBtnRectangle);
       // Records the cell origin shifted by the indent, taken from the last paint of a row that has
       // children.
       Point_X = cellBounds.X + x;
@@ -117,7 +118,8 @@ namespace ZalveZa.AM
       StringFormat format = new StringFormat();
       format.Alignment = StringAlignment.Center;
       format.LineAlignment = StringAlignment.Center;
-      graphics.DrawString(strSymbol, new Font("SimSun", 13), Brushes.Black, mBtnRectangle.X + 4, mBtnRectangle.Y + 6, format);
+      using (Font font = new Font("SimSun", 13))
+        graphics.DrawString(strSymbol, font, Brushes.Black, mBtnRectangle.X + 4, mBtnRectangle.Y + 6, format);
     }
 
     protected override void OnMouseClick(DataGridViewCellMouseEventArgs e)
