@@ -77,8 +77,9 @@ namespace ZalveZa.BaseType
                     // RequestPage_ShowDialogPageEvent sets it again once the page reports ready or
                     // cancelled. The flag is shared static state, so only one not-ready dialog can
                     // be waited on at a time; sLock serialises callers from different threads.
-                    RequestPage_DialogPageShown = false;
                     Monitor.Enter(sLock);
+                    RequestPage_DialogPageShown = false;
+                    RequestPage_ShowDialogResult = DialogResult.Cancel;
                     if (!ipage.PageReadyBindByShow)
                     {
                         // PageReadyBindByShow prevents a second subscription when the same page is
@@ -97,8 +98,7 @@ namespace ZalveZa.BaseType
                     }
                     Monitor.Exit(sLock);
                     // Read after the flag is set, so it holds the result stored by the handler. If
-                    // the page was cancelled, it still holds whatever the previous dialog left
-                    // there.
+                    // the page was cancelled, it holds Cancel.
                     return RequestPage_ShowDialogResult;
                 }
             }
@@ -138,21 +138,21 @@ namespace ZalveZa.BaseType
             // passed is always null. Handlers are called through reflection, so an exception in
             // one is wrapped in TargetInvocationException and stops the ones after it.
             Delegate[] d;
-            Delegate dd=null;
+            List<Delegate> dd = new List<Delegate>();
             if (ShowDialogPageEvent != null)
             {
                 d = ShowDialogPageEvent.GetInvocationList();
                 for (int i = 0; i < d.Length; i++)
                 {
-                    // When more than one handler targets AppMainForm, only the last of them is
-                    // kept and run; the earlier ones are skipped.
+                    // When more than one handler targets AppMainForm, all of them are kept and
+                    // run in order after the others.
                     if (d[i].Target == RequestPage.AppMainForm)
-                        dd = d[i];
+                        dd.Add(d[i]);
                     else
                         d[i].Method.Invoke(d[i].Target, new Object[] { null, e });
                 }
-                if (dd != null)
-                    dd.Method.Invoke(dd.Target, new Object[] { null, e });
+                foreach (Delegate m in dd)
+                    m.Method.Invoke(m.Target, new Object[] { null, e });
             }
         }
 
@@ -196,8 +196,10 @@ namespace ZalveZa.BaseType
                     {
                         #region 顯示
                         // The wrapper for the chosen bOpenNew is re-run through ShowMainPage once
-                        // the page is ready. Each call adds another subscription, because no flag
-                        // guards it as in ShowDialogPage.
+                        // the page is ready. Any earlier wrapper is removed first, so only one
+                        // subscription is kept.
+                        ipage.PageReady -= new UIReadyEventHandler(RequestPage_ShowMainPageEvent_Open);
+                        ipage.PageReady -= new UIReadyEventHandler(RequestPage_ShowMainPageEvent_Close);
                         if (bOpenNew)
                             ipage.PageReady += new UIReadyEventHandler(RequestPage_ShowMainPageEvent_Open);
                         else
@@ -336,8 +338,8 @@ namespace ZalveZa.BaseType
             {
                 StringDict stParams = null;
                 // Format is "type?k1=v1&k2=v2". Only the first '?' splits the page type from the
-                // query. Each pair needs an '=' or dd[1] throws. A duplicate key throws from Add,
-                // and any text after a second '=' is dropped.
+                // query. Empty pairs are skipped; each other pair needs an '=' or dd[1] throws. A
+                // duplicate key throws from Add, and the value runs to the end of the pair.
                 string[] temp = strPageURL.Split('?');
                 string pageType = "";
                 if (temp.Length != 1)
@@ -347,7 +349,9 @@ namespace ZalveZa.BaseType
                     int iLength = array.Length;
                     for (int i = 0; i < iLength; i++)
                     {
-                        string[] dd = array[i].Split('=');
+                        if (array[i].Length == 0)
+                            continue;
+                        string[] dd = array[i].Split(new char[] { '=' }, 2);
                         stParams.Add(dd[0], dd[1]);
                     }
                     // The page type must be an integer string, because Convert.ToInt32 parses it
