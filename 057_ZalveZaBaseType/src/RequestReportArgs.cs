@@ -372,7 +372,7 @@ namespace ZalveZa.BaseType
             {
                 // Setting false does nothing: the action type can only be switched to DirectPrint,
                 // never switched away from it.
-                if (this.iReportActionType != enRequestReportActionType.DirectPrint)
+                if (value && this.iReportActionType != enRequestReportActionType.DirectPrint)
                     this.iReportActionType = enRequestReportActionType.DirectPrint; 
             }
         }
