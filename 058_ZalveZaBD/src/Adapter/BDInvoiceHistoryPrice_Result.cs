@@ -101,6 +101,7 @@ namespace ZalveZa.BD.Adapter
                     // dtPrice is emptied for each edited row, so every stored procedure call
                     // carries exactly one price row.
                     dtPrice.Rows.Clear();
+                    dtParmValue.Rows.Clear();
                     DataRow oPriceRow = dtPrice.NewRow();
                     oPriceRow["HistoryPriceID"] = oRow.Cells["HistoryPriceID"].Value;
                     oPriceRow["ItemNCodeID"] = oRow.Cells["ItemNCodeID"].Value;
