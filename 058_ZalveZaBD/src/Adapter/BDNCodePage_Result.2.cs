@@ -72,8 +72,7 @@ namespace ZalveZa.BD.Adapter
                 DataRow dataRow = this.mtvList.mSelectedTreeNode.AttribValue as DataRow;
                 if ( dataRow == null ) return;
                 long nCodeClassId = Convert.ToInt64( dataRow[ TREENODE_ATTRIB.fTVNCodeClassID.ToString() ] );
-                // A missing item id becomes 0 here, but the parent check below converts the same
-                // field again without that guard, so a DBNull item id makes that conversion throw.
+                // A missing item id becomes 0 here, and the parent check below reuses this value.
                 long fTVItemID = dataRow[ TREENODE_ATTRIB.fTVItemID.ToString() ] == DBNull.Value ? 0 : Convert.ToInt64( dataRow[ TREENODE_ATTRIB.fTVItemID.ToString() ] );
                 if ( colName.Equals( "NCode" ) || colName.Equals( "NCodeName" ) )
                 {
@@ -84,7 +83,7 @@ namespace ZalveZa.BD.Adapter
                 || this.mtvList.mRootNodeFlag == MRootNodeFlag.MasterData
                 || this.mtvList.mRootNodeFlag == MRootNodeFlag.ProductionPlanningAndControlling )
                 {
-                    long ParentItemID = Convert.ToInt64( dataRow[ TREENODE_ATTRIB.fTVItemID.ToString() ] );
+                    long ParentItemID = fTVItemID;
                     long fTVNCodeClassID = Convert.ToInt64( dataRow[ TREENODE_ATTRIB.fTVNCodeClassID.ToString() ] );
                     // Where the selected node's item id equals its class id, the node is the class
                     // root itself and the row keeps its existing parent; otherwise the row is
@@ -151,7 +150,7 @@ namespace ZalveZa.BD.Adapter
                         // headers listed in the grid. Rows without a header are left out.
                         foreach ( DataGridViewRow row in this.grdMain.Rows )
                         {
-                            if ( row.Cells[ "BOMDoorHeaderID" ].Value == DBNull.Value ) continue;
+                            if ( row.IsNewRow || row.Cells[ "BOMDoorHeaderID" ].Value == DBNull.Value ) continue;
                             if ( pKeyValueSeq != "" )
                             {
                                 pKeyValueSeq += ",";
@@ -220,7 +219,8 @@ namespace ZalveZa.BD.Adapter
                 if ( this._AssociationInfo[ "NCodeClassID" ].ToString().Equals( "3" ) ) //产品NCode
                 {
                     if ( this.djMain.Rows[ 0 ].DataBoundItem == null ) return;
-                    dataRow = this.djMain.Rows[ 0 ].DataBoundItem as DataRow;
+                    DataRowView dataRowView = this.djMain.Rows[ 0 ].DataBoundItem as DataRowView;
+                    dataRow = dataRowView == null ? null : dataRowView.Row;
                     if ( dataRow == null ) return;
 
                     itemNCodeID = dataRow[ "ItemNCodeID" ].ToString().TrimEnd();
@@ -269,7 +269,8 @@ namespace ZalveZa.BD.Adapter
                 if ( this._AssociationInfo[ "NCodeClassID" ].ToString().Equals( "3" ) ) //产品NCode
                 {
                     if ( this.djDetail.Rows[ 0 ].DataBoundItem == null ) return;
-                    dataRow = this.djDetail.Rows[ 0 ].DataBoundItem as DataRow;
+                    DataRowView dataRowView = this.djDetail.Rows[ 0 ].DataBoundItem as DataRowView;
+                    dataRow = dataRowView == null ? null : dataRowView.Row;
                     if ( dataRow == null ) return;
 
                     itemNCodeID = dataRow[ "ItemNCodeID" ].ToString().TrimEnd();
@@ -314,18 +315,21 @@ namespace ZalveZa.BD.Adapter
 
                 if ( this._AssociationInfo.ContainsKey( "NCodeClassID" ) == false ) return;
 
-                // Rows whose ItemNCodeID matches the first main-list row are selected and all
-                // others are deselected, so several rows can end up selected. A cell value of null
-                // throws on ToString and goes to ExceptionHander.
+                // Rows whose ItemNCodeID matches the current main-list row are selected and all
+                // others are deselected, so several rows can end up selected. The grid's new row is
+                // skipped.
                 if ( this._AssociationInfo[ "NCodeClassID" ].ToString().Equals( "3" )
-                      && this.djMain.Rows[ 0 ].DataBoundItem != null )
+                      && this.djMain.CurrentRow != null
+                      && this.djMain.CurrentRow.DataBoundItem != null )
                 {
-                    DataRow dataRow = this.djMain.Rows[ 0 ].DataBoundItem as DataRow;
+                    DataRowView dataRowView = this.djMain.CurrentRow.DataBoundItem as DataRowView;
+                    DataRow dataRow = dataRowView == null ? null : dataRowView.Row;
                     if ( dataRow != null )
                     {
                         string itemNCodeID = dataRow[ "ItemNCodeID" ].ToString().TrimEnd();
                         foreach ( DataGridViewRow row in this.grdMain.Rows )
                         {
+                            if ( row.IsNewRow ) continue;
                             string rowItemNCodeID = row.Cells[ "ItemNCodeID" ].Value.ToString();
                             row.Selected = itemNCodeID.Equals( rowItemNCodeID );
                         }
