@@ -44,34 +44,32 @@ namespace ZalveZa.BD.Adapter
             }
 
             #region 取消一些列的按钮功能
-            // This is an else-if chain, so only the first matching column in this order loses its
-            // popup manage button; a grid holding both a department and a region column keeps the
-            // region button.
+            // Each listed column present in the grid loses its popup manage button.
             if (grdMain.Columns.Contains("DepartmentNCodeID"))
             {
                 ((TSDataGridViewTextBoxColumn)grdMain.Columns["DepartmentNCodeID"]).PopupManageButtonVisible = false;
             }
-            else if (grdMain.Columns.Contains("CustomerEmpNCodeID"))
+            if (grdMain.Columns.Contains("CustomerEmpNCodeID"))
             {
                 ((TSDataGridViewTextBoxColumn)grdMain.Columns["CustomerEmpNCodeID"]).PopupManageButtonVisible = false;
             }
-            else if (grdMain.Columns.Contains("MakeBillEmpNCodeID"))
+            if (grdMain.Columns.Contains("MakeBillEmpNCodeID"))
             {
                 ((TSDataGridViewTextBoxColumn)grdMain.Columns["MakeBillEmpNCodeID"]).PopupManageButtonVisible = false;
             }
-            else if (grdMain.Columns.Contains("CustomerEmpNCodeName"))
+            if (grdMain.Columns.Contains("CustomerEmpNCodeName"))
             {
                 ((TSDataGridViewTextBoxColumn)grdMain.Columns["CustomerEmpNCodeName"]).PopupManageButtonVisible = false;
             }
-            else if (grdMain.Columns.Contains("MakeBillEmpNCodeName"))
+            if (grdMain.Columns.Contains("MakeBillEmpNCodeName"))
             {
                 ((TSDataGridViewTextBoxColumn)grdMain.Columns["MakeBillEmpNCodeName"]).PopupManageButtonVisible = false;
             }
-            else if (grdMain.Columns.Contains("RegionNCodeID"))
+            if (grdMain.Columns.Contains("RegionNCodeID"))
             {
                 ((TSDataGridViewTextBoxColumn)grdMain.Columns["RegionNCodeID"]).PopupManageButtonVisible = false;
             }
-            else if (grdMain.Columns.Contains("RegionNCodeName"))
+            if (grdMain.Columns.Contains("RegionNCodeName"))
             {
                 ((TSDataGridViewTextBoxColumn)grdMain.Columns["RegionNCodeName"]).PopupManageButtonVisible = false;
             }
