@@ -223,8 +223,9 @@ namespace ZalveZa.BD.Adapter
 
                 long itemId = xaq(wwp(wwv(row, "fTVItemID").ToString(), new char[0]));
                 string itemName = (string)wwp(wwv(row, "fTVItemName").ToString(), new char[0]);
-                // The link check uses the cached wsq, so it depends on the add handler having set
-                // it; before that it holds whatever value it started with.
+                // The link check uses the class id read from the tree, cached in wsq the same way
+                // the add handler does.
+                wsq = wzh(mtvList);
                 bool hasLinks = xat(mtvList, wsq, itemId, 1000304);
                 bool isLeaf = wyn(wwv(row, "fTVNCodeIsLeaf"));
                 bool isTopNode = false;
