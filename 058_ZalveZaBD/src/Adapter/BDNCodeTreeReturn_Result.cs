@@ -275,10 +275,10 @@ namespace ZalveZa.BD.Adapter
                             mtvList.mSelectedTreeNode = null;
 
                             // The whole list for the current view type is fetched again and then
-                            // narrowed to this class, mirroring how ShowResultData first filled
-                            // the tree.
+                            // narrowed with the same filter ShowResultData applied when it first
+                            // filled the tree.
                             DataView dvNCode = GetNCodeTVDataByView(miViewType, "");
-                            dvNCode.RowFilter = "fTVNCodeClassID = " + mNCodeClassID;
+                            dvNCode.RowFilter = mdvResult.RowFilter;
                             mtvList.TreeViewDataSource = dvNCode;
                             mtvList.ReBuldTreeView();
                             mtvList.SelectNodeByItemID(lParentItemID);
@@ -374,7 +374,7 @@ namespace ZalveZa.BD.Adapter
                         // selected by its ID. If nothing was saved, the selection target is
                         // whatever NCodeItemID the page holds.
                         dView = GetNCodeTVDataByView(miViewType, "");
-                        dView.RowFilter = "fTVNCodeClassID = " + mNCodeClassID;
+                        dView.RowFilter = mdvResult.RowFilter;
                         mtvList.TreeViewDataSource = dView;
                         mtvList.ReBuldTreeView();
                         mtvList.SelectNodeByItemID(newNode.NCodeItemID);
