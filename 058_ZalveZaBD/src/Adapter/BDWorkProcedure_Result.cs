@@ -60,6 +60,7 @@ namespace ZalveZa.BD.Adapter
             }
             catch (Exception error)
             {
+                e.Cancel = true;
                 WinFunction.DealWithError(error);
             }
         }
@@ -134,8 +135,8 @@ namespace ZalveZa.BD.Adapter
             dr["WorkProcedureNCodeID"] = nCodeItemID;
             dr["WorkProcedureNCodeName"] = nCodeItemCode;
             dr["Description"] = c.Cells["Description"].Value.ToString();
-            // The type is always sent as 0, whatever the cell holds.
-            dr["WorkProcedureType"] = 0;
+            // The type is sent as the cell holds it.
+            dr["WorkProcedureType"] = c.Cells["WorkProcedureType"].Value.ToString();
 
             theDataTable.Rows.Add(dr);
             // AcceptChanges marks the row unchanged before it is passed to the back end.
