@@ -180,12 +180,14 @@ namespace ZalveZa.BD.BDFormula
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void BuildBOMChildNodes(TreeNodeCollection nodes, long lParentNCodeItemID, DataView dvBDNCode)
         {
-            dvBDNCode.RowFilter = "ParentNCodeItemID = " + lParentNCodeItemID;
-            if (dvBDNCode.Count <= 0)
+            string strOldRowFilter = dvBDNCode.RowFilter;
+            dvBDNCode.RowFilter = "NCodeForbidden = 0 and NCodeClassID = 1009 and ParentNCodeItemID = " + lParentNCodeItemID;
+            DataTable dtChild = dvBDNCode.ToTable().Copy();
+            dvBDNCode.RowFilter = strOldRowFilter;
+            if (dtChild.Rows.Count <= 0)
             {
                 return;
             }
-            DataTable dtChild = dvBDNCode.ToTable().Copy();
             int iRowCount = dtChild.Rows.Count;
             for (int iRowIndex = 0; iRowIndex < iRowCount; iRowIndex++)
             {
@@ -355,7 +357,7 @@ from    dbo.WPFactorySeries fs
             if (strSQLiteDBName == "")
             {
                 WinFunction.ShowNormalMessage("请选择数据文件.");
-                return null;
+                return new DataTable(TableName);
             }
 
             using (SQLiteConnection conn = new SQLiteConnection(@"Data Source =" + strSQLiteDBName))
@@ -795,7 +797,7 @@ where sm.FactorySeriesID in ( {0} )", FactorySeriesIDs
                         WorkProcedureNCodeIDs += ds.Rows[iRowIndex]["WorkProcedureNCodeID"].ToString();
                     }
                 }
-                else if (item.Key.Equals("WPFactorySeriesBindDetail") || item.Key.Equals("WPFactorySeriesBindDetail") || item.Key.Equals("WPFactorySeriesStructDetail"))
+                else if (item.Key.Equals("WPFactorySeriesBindDetail") || item.Key.Equals("WPFactoryGlassFormula") || item.Key.Equals("WPFactorySeriesStructDetail"))
                 {
                     for (int iRowIndex = 0; iRowIndex < ds.Rows.Count; iRowIndex++)
                     {
