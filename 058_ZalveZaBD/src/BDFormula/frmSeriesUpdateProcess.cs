@@ -202,9 +202,10 @@ namespace ZalveZa.BD.BDFormula
                 backgroundWorker1.ReportProgress(miProcessValue);
                 Application.DoEvents();
                 // When the worker has been asked to cancel, the dialog closes from here as well.
-                // The close handlers stop the timer so this message is shown only once.
+                // The timer is stopped first so this message is shown only once.
                 if (backgroundWorker1.CancellationPending)
                 {
+                    this.timer1.Enabled = false;
                     ZalveZa.Helper.WinFunction.ShowNormalMessage("导入中断.");
                     this.Close();
                 }
