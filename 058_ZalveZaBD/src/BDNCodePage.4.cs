@@ -158,7 +158,7 @@ namespace ZalveZa.BD
                     this.TSButtonImport.Visible = false;
                     // Several buttons are hidden here, and the main panel shrinks by their summed
                     // widths. Buttons to their right move left by the new button's width only.
-                    this.TSButtonPanelMain.Width = this.TSButtonPanelMain.Width - (this.TSButtonNew.Width + this.TSButtonCopy.Width + this.TSButtonPrompt.Width + this.TSLineEdit.Width + this.TSButtonImport.Width);
+                    this.TSButtonPanelMain.Width = this.TSButtonPanelMain.Width - (this.TSButtonNew.Width + this.TSButtonCopy.Width + this.TSButtonPrompt.Width - this.TSButtonSelect.Width + this.TSButtonImport.Width);
                     this.TSButtonEdit.Left = this.TSButtonEdit.Left - this.TSButtonNew.Width;
                     this.TSButtonSave.Left = this.TSButtonSave.Left - this.TSButtonNew.Width;
                     this.TSButtonCancel.Left = this.TSButtonCancel.Left - this.TSButtonNew.Width;
@@ -173,11 +173,11 @@ namespace ZalveZa.BD
                     this.TSButtonFilter.Visible = false;
                     this.TSButtonRefresh.Visible = false;
                     this.TSButtonPreview.Visible = false;
-                    this.TSButtonPanelTools.Width = this.TSButtonPanelTools.Width - (this.TSButtonTemplate.Width + this.TSButtonPrint.Width + this.TSButtonSetting.Width + this.TSButtonColumn.Width + this.TSButtonRefresh.Width + this.TSSeparatorTools.Width);
+                    this.TSButtonPanelTools.Width = this.TSButtonPanelTools.Width - (this.TSButtonTemplate.Width + this.TSButtonPrint.Width + this.TSButtonFilter.Width + this.TSButtonPreview.Width + this.TSButtonRefresh.Width + this.TSSeparatorTools.Width);
                     this.TSButtonExport.Left = this.TSButtonExport.Left - this.TSButtonTemplate.Width;
                     // The tools panel moves left by the same sum the main panel lost, so it stays
                     // adjacent.
-                    this.TSButtonPanelTools.Left = this.TSButtonPanelTools.Left - (this.TSButtonNew.Width + this.TSButtonCopy.Width + this.TSButtonPrompt.Width + this.TSLineEdit.Width + this.TSButtonImport.Width);
+                    this.TSButtonPanelTools.Left = this.TSButtonPanelTools.Left - (this.TSButtonNew.Width + this.TSButtonCopy.Width + this.TSButtonPrompt.Width - this.TSButtonSelect.Width + this.TSButtonImport.Width);
                     offset -= this.TSButtonPrint.Width + this.TSButtonTemplate.Width;
 
                     // Help and close are hidden for 10245, so the final shift of those panels has
@@ -236,9 +236,8 @@ namespace ZalveZa.BD
                 this.TSButtonFilter.Left = this.TSButtonFilter.Left - this.TSButtonTemplate.Width;
                 this.TSButtonRefresh.Left = this.TSButtonRefresh.Left - this.TSButtonTemplate.Width;
 
-                // Unlike case 10016, the separator here ignores the simple-bill button. For 10016
-                // this can hide a separator that was shown earlier.
-                this.TSSeparatorTools.Visible = this.TSButtonColumn.Visible || this.TSButtonSetting.Visible;
+                // As in case 10016, the separator also stays visible for the simple-bill button.
+                this.TSSeparatorTools.Visible = this.TSButtonColumn.Visible || this.TSButtonSetting.Visible || this.TSButtonSimple.Visible;
                 if (!this.TSButtonColumn.Visible)
                 {
                     this.TSButtonPanelTools.Width = this.TSButtonPanelTools.Width - this.TSButtonColumn.Width;
