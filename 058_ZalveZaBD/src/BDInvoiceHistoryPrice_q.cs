@@ -218,7 +218,11 @@ namespace ZalveZa.BD
                 string buttonAction = dr["MTButtonAction"].ToString().TrimEnd();
 
                 ToolStripButton item = new ToolStripButton(buttonText);
-                SizeF textSize = Graphics.FromHwnd(this.Handle).MeasureString(buttonText, item.Font);
+                SizeF textSize;
+                using (Graphics g = Graphics.FromHwnd(this.Handle))
+                {
+                    textSize = g.MeasureString(buttonText, item.Font);
+                }
                 item.Width = (int)textSize.Width;
                 item.Name = "Button_" + buttonAction;
                 item.Click += new EventHandler(MoreButtonItem_Click);

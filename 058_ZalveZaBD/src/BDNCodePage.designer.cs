@@ -164,7 +164,11 @@ namespace ZalveZa.BD {
 				string itemName = drItem["MTButtonText"].ToString().Trim();
 				string actionName = drItem["MTButtonAction"].ToString().Trim();
 				ToolStripButton item = new ToolStripButton(itemName);
-				SizeF size = Graphics.FromHwnd(this.Handle).MeasureString(itemName, item.Font);
+				SizeF size;
+				using (Graphics g = Graphics.FromHwnd(this.Handle))
+				{
+					size = g.MeasureString(itemName, item.Font);
+				}
 				item.Width = (int)size.Width;
 				item.Name = "Button_" + actionName;
 				item.Click += new EventHandler(LeftButtons_Click);
@@ -264,7 +268,11 @@ namespace ZalveZa.BD {
 					string buttonDirectName = "DirectPrint_" + buttonDirectText;
 					ToolStripButton dirPrintItem = new ToolStripButton(buttonDirectText);
 					dirPrintItem.Name = buttonDirectName;
-					SizeF sizeDirect = Graphics.FromHwnd(this.Handle).MeasureString(buttonDirectText, dirPrintItem.Font);
+					SizeF sizeDirect;
+					using (Graphics g = Graphics.FromHwnd(this.Handle))
+					{
+						sizeDirect = g.MeasureString(buttonDirectText, dirPrintItem.Font);
+					}
 					dirPrintItem.Width = (int)sizeDirect.Width;
 					dirPrintItem.Click += new EventHandler(ContextMenu_Click);
 					ToolStripButtonsPrint[j] = dirPrintItem;
@@ -295,7 +303,11 @@ namespace ZalveZa.BD {
 				string buttonName = "PreviewReport_" + buttonText;
 				ToolStripButton changeItem = new ToolStripButton(buttonText);
 				changeItem.Name = buttonName;
-				SizeF size = Graphics.FromHwnd(this.Handle).MeasureString(buttonText, changeItem.Font);
+				SizeF size;
+				using (Graphics g = Graphics.FromHwnd(this.Handle))
+				{
+					size = g.MeasureString(buttonText, changeItem.Font);
+				}
 				changeItem.Width = (int)size.Width;
 				changeItem.Click += new EventHandler(ContextMenu_Click);
 				toolStripBtnPrintSet[i] = changeItem;
