@@ -38,6 +38,7 @@ namespace ZalveZa.BD
             }
             sender.Value4DB = DBNull.Value;
             IPageApp page = RequestPage.GetPageByURL(@"31013?_BizObjID=10016&NCodeClassID=3&TreeType=3") as IPageApp;
+            ((ITSPromptForm)page).PromptReturn += new PromptReturnEventHandler(BDCommonPPM_PromptReturn);
             RequestPage.ShowDialogPage(page);
 
         }
