@@ -47,8 +47,8 @@ namespace ZalveZa.BD
                 presenter.UIReady += new ZalveZa.BaseType.UIReadyEventHandler(NCodePage_UIReady);
                 presenter.UIOpenButton += new ZalveZa.Presentation.UIOpenButtonEventHandler(tvButton_UIOpenButton);
                 presenter.UIOpenResult += new ZalveZa.Presentation.UIOpenResultEventHandler(tvResult_UIOpenResult);
+                presenter.CreateDevConfigMenu(new Control[] { this, ToolBar, pnlTV, pnlButton });
             }
-            presenter.CreateDevConfigMenu(new Control[] { this, ToolBar, pnlTV, pnlButton });
         }
 
         /// <summary>
@@ -290,98 +290,106 @@ namespace ZalveZa.BD
                     if (PageParmDict.ContainsKey("CustomerNCodeID") && PageParmDict.ContainsKey("IsEndCustomer") && PageParmDict["IsEndCustomer"] == "1")
                     {
                         Boolean isAppend = false;
+                        Boolean hasKey = false;
                         string[] customerParms = new string[e.PageParms.Length + 2];
 
                         for (int i = 0; i < e.PageParms.Length; i++)
                         {
                             string itemText = e.PageParms[i].ToString();
                             if (itemText == "CustomerNCodeID")
-                                break;
+                                hasKey = true;
 
                             customerParms[i] = itemText;
                             isAppend = true;
                         }
 
-                        if (isAppend)
+                        if (isAppend && !hasKey)
                         {
                             customerParms[e.PageParms.Length] = "CustomerNCodeID";
                             customerParms[e.PageParms.Length + 1] = PageParmDict["CustomerNCodeID"];
                         }
-                        e = new ZalveZa.Presentation.UIOpenChildEventArgs(e.BizObjID, customerParms, e.Tag);
+                        if (!hasKey)
+                            e = new ZalveZa.Presentation.UIOpenChildEventArgs(e.BizObjID, customerParms, e.Tag);
                     }
 
                     //颜色
                     if (PageParmDict.ContainsKey("FromShoeSalesOrderColor") && PageParmDict.ContainsKey("ColorName"))
                     {
                         Boolean isAppend = false;
+                        Boolean hasKey = false;
                         string[] colorParms = new string[e.PageParms.Length + 4];
 
                         for (int i = 0; i < e.PageParms.Length; i++)
                         {
                             string itemText = e.PageParms[i].ToString();
                             if (itemText == "FromShoeSalesOrderColor")
-                                break;
+                                hasKey = true;
 
                             colorParms[i] = itemText;
                             isAppend = true;
                         }
 
-                        if (isAppend)
+                        if (isAppend && !hasKey)
                         {
                             colorParms[e.PageParms.Length] = "FromShoeSalesOrderColor";
                             colorParms[e.PageParms.Length + 1] = PageParmDict["FromShoeSalesOrderColor"];
                             colorParms[e.PageParms.Length + 2] = "ColorName";
                             colorParms[e.PageParms.Length + 3] = PageParmDict["ColorName"];
                         }
-                        e = new ZalveZa.Presentation.UIOpenChildEventArgs(e.BizObjID, colorParms, e.Tag);
+                        if (!hasKey)
+                            e = new ZalveZa.Presentation.UIOpenChildEventArgs(e.BizObjID, colorParms, e.Tag);
                     }
 
                     //组合类型
                     if (PageParmDict.ContainsKey("FromSelteRex") && PageParmDict.ContainsKey("ItemComboType"))
                     {
                         Boolean isAppend = false;
+                        Boolean hasKey = false;
                         string[] comboParms = new string[e.PageParms.Length + 2];
 
                         for (int i = 0; i < e.PageParms.Length; i++)
                         {
                             string itemText = e.PageParms[i].ToString();
                             if (itemText == "ItemComboType")
-                                break;
+                                hasKey = true;
 
                             comboParms[i] = itemText;
                             isAppend = true;
                         }
 
-                        if (isAppend)
+                        if (isAppend && !hasKey)
                         {
                             comboParms[e.PageParms.Length] = "ItemComboType";
                             comboParms[e.PageParms.Length + 1] = PageParmDict["ItemComboType"];
                         }
-                        e = new ZalveZa.Presentation.UIOpenChildEventArgs(e.BizObjID, comboParms, e.Tag);
+                        if (!hasKey)
+                            e = new ZalveZa.Presentation.UIOpenChildEventArgs(e.BizObjID, comboParms, e.Tag);
                     }
 
                     //自定义条件
                     if (PageParmDict.ContainsKey("CustomeCriteria"))
                     {
                         Boolean isAppend = false;
+                        Boolean hasKey = false;
                         string[] criteriaParms = new string[e.PageParms.Length + 2];
 
                         for (int i = 0; i < e.PageParms.Length; i++)
                         {
                             string itemText = e.PageParms[i].ToString();
                             if (itemText == "CustomeCriteria")
-                                break;
+                                hasKey = true;
 
                             criteriaParms[i] = itemText;
                             isAppend = true;
                         }
 
-                        if (isAppend)
+                        if (isAppend && !hasKey)
                         {
                             criteriaParms[e.PageParms.Length] = "CustomeCriteria";
                             criteriaParms[e.PageParms.Length + 1] = PageParmDict["CustomeCriteria"];
                         }
-                        e = new ZalveZa.Presentation.UIOpenChildEventArgs(e.BizObjID, criteriaParms, e.Tag);
+                        if (!hasKey)
+                            e = new ZalveZa.Presentation.UIOpenChildEventArgs(e.BizObjID, criteriaParms, e.Tag);
                     }
 
                     // The page ID is registered and the handlers are attached before PreShowPage.
