@@ -59,7 +59,10 @@ namespace ZalveZa.BD.Presentation
             DataView dvBillCoding = WSSynCaller.Execute(39402, dtBillClassInfo, "", ref dvResult, ref dsResult, ref intCountResult, ref enErrCode, ref strErrInfo, ref intServerTime);
             // Sorting here sets the row order that dvBillCoding[0] and ToTable() use below, so the
             // cached table stays in CodingLevel order.
-            dvBillCoding.Sort = "CodingLevel asc";
+            if (dvBillCoding != null)
+            {
+                dvBillCoding.Sort = "CodingLevel asc";
+            }
 
             if (enErrCode != default(CYSAREX.Data.Contants.enDataProxyError))
             {
