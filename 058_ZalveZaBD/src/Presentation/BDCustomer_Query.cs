@@ -49,8 +49,9 @@ namespace ZalveZa.BD.Presentation
             string lstrWhere = e.GridCriteria;
 
             #region 区域过滤
-            if (this._FilterString != "")
-                lstrWhere = string.Format("RegionNCodeID in({0})", this._FilterString);
+            if (!string.IsNullOrEmpty(this._FilterString))
+                lstrWhere = (string.IsNullOrEmpty(lstrWhere) ? "" : "(" + lstrWhere + ") and ")
+                    + string.Format("RegionNCodeID in({0})", this._FilterString);
             #endregion
 
             #region 如果存在权限就增加权限过滤
