@@ -305,7 +305,7 @@ namespace ZalveZa.BD.Presentation
                 DataTable dt = new DataTable("IN");
                 dt.Columns.Add("NCodeClassID", Type.GetType("System.Int32"));
                 DataRow dtNodes = dt.NewRow();
-                dtNodes["NCodeClassID"] = Convert.ToInt64(nCodeClassID);
+                dtNodes["NCodeClassID"] = nCodeClassID == "" ? (object)DBNull.Value : Convert.ToInt64(nCodeClassID);
                 dt.Rows.Add(dtNodes);
                 dt.AcceptChanges();
 
