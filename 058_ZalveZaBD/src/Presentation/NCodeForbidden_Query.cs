@@ -62,9 +62,8 @@ namespace ZalveZa.BD.Presentation
 
             }
 
-            // Unlike the two checks above, an empty ItemType is not skipped, so it reaches the
-            // parser and throws.
-            if (this.PageParms.ContainsKey("ItemType"))
+            // Like the two checks above, an empty ItemType is skipped.
+            if (this.PageParms.ContainsKey("ItemType") && this.PageParms["ItemType"] != "")
             {
                 gridCriteria = gridCriteria + " and  " + " ItemType = " + ToIntegerLiteral(this.PageParms["ItemType"]);
 
