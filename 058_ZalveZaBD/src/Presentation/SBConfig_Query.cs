@@ -42,7 +42,7 @@ namespace ZalveZa.BD.Presentation
                 {
                     return;
                 }
-                // Only categories 100, 200 and 2800 set a key list; any other category keeps the
+                // Only categories 100, 200 and 2800 set a key list; any other category clears the
                 // previous node's keys.
                 if (strGroup == "100")
                 {
@@ -64,6 +64,10 @@ namespace ZalveZa.BD.Presentation
                 else if (strGroup == "2800")
                 {
                     strConfigKeys = "'DefaultMeterialLenght','TSStockReadCurrentPrice','PMLineCloseNeedReason'";
+                }
+                else
+                {
+                    strConfigKeys = string.Empty;
                 }
             }
         }
