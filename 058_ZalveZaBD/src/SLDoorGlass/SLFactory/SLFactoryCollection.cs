@@ -9,6 +9,8 @@ namespace ZalveZa.BD.SLDoorGlass.SLFactory
     public partial class SLFactoryCollection : UserControl
     {
         private List<SLFactoryItem> pfc = null;
+        // Placeholder shown for each item and the stored bytes it stands in for (null when none).
+        private Dictionary<SLFactoryItem, KeyValuePair<Image, byte[]>> fallbackImages = new Dictionary<SLFactoryItem, KeyValuePair<Image, byte[]>>();
         public SLFactoryCollection()
         {
             ZalveZa.StyleResource.ControlStyle.GraceStylePageControlInit();
@@ -40,7 +42,10 @@ namespace ZalveZa.BD.SLDoorGlass.SLFactory
 
             // Cleared first so binding another series replaces the items rather than appending to
             // them.
+            foreach (SLFactoryItem oldItem in this.pfc)
+                oldItem.Dispose();
             this.pfc.Clear();
+            this.fallbackImages.Clear();
 
             string filter = "FactorySeriesID=" + lFactorySeriesID;
             DataView dvFactoryValues = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1102000, filter);
@@ -75,12 +80,14 @@ namespace ZalveZa.BD.SLDoorGlass.SLFactory
                     {
                         Image pic = ZalveZa.Properties.Resources.NotImage;
                         item.ParameterImageImg = pic;
+                        this.fallbackImages[item] = new KeyValuePair<Image, byte[]>(pic, bImg);
                     }
                 }
                 else
                 {
                     Image pic = ZalveZa.Properties.Resources.NotImage;
                     item.ParameterImageImg = pic;
+                    this.fallbackImages[item] = new KeyValuePair<Image, byte[]>(pic, null);
                 }
                 this.pfc.Add(item);
             }
@@ -213,9 +220,15 @@ namespace ZalveZa.BD.SLDoorGlass.SLFactory
                 DataRow dr = dtblP.NewRow();
                 dr["SeriesParamValueID"] = spf.SeriesParamValueID;
                 dr["ConstParameterValue"] = spf.ParmValue;
-                // For bound items the image is never null, so the fallback picture is zipped and
-                // sent back too.
-                if (spf.ParameterImageImg != null)
+                // While an item still shows its fallback picture, the stored bytes (or none) are
+                // sent back instead of the fallback picture.
+                KeyValuePair<Image, byte[]> fallback;
+                if (this.fallbackImages.TryGetValue(spf, out fallback) && ReferenceEquals(fallback.Key, spf.ParameterImageImg))
+                {
+                    if (fallback.Value != null)
+                        dr["ParameterImage"] = fallback.Value;
+                }
+                else if (spf.ParameterImageImg != null)
                     dr["ParameterImage"] = ZalveZa.UIControl.CommonFuntion.GetZippedBytesFromImage(spf.ParameterImageImg);
                 dtblP.Rows.Add(dr);
             }
