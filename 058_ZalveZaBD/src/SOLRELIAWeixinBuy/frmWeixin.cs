@@ -42,11 +42,9 @@ namespace ZalveZa.BD.SOLRELIAWeixinBuy
 
         private void WeixinUser_Click(object sender, EventArgs e)
         {
-            Process myProcess = new Process();
-
             // The panel's strQAapp is appended as-is after "?", so it must already be in
             // query-string form.
-            Process.Start("http://192.168.8.5:8080/NetOrderCurrency/login.aspx?" + weixin.strQAapp);
+            using (Process.Start("http://192.168.8.5:8080/NetOrderCurrency/login.aspx?" + weixin.strQAapp)) { }
 
             reflashPageTimer.Enabled = true;
             reflashPageTimer.Start();
