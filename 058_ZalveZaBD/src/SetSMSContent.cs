@@ -221,7 +221,7 @@ namespace ZalveZa.BD
                         {
                             // Whole amounts print without decimals and others print with two, for
                             // example 120.00 becomes "120" and 120.5 becomes "120.50".
-                            if (Convert.ToInt32(Convert.ToDecimal(sValue) * 100) % 100 == 0)
+                            if (decimal.Round(Convert.ToDecimal(sValue) * 100) % 100 == 0)
                             {
                                 decimalValue = Convert.ToDecimal(sValue);
                                 sValue = decimalValue.ToString("0");
@@ -315,7 +315,7 @@ namespace ZalveZa.BD
                                 case "InvoiceQty":
                                     if (sBOMValue != "")
                                     {
-                                        if (Convert.ToInt32(Convert.ToDecimal(sBOMValue) * 100) % 100 == 0)
+                                        if (decimal.Round(Convert.ToDecimal(sBOMValue) * 100) % 100 == 0)
                                         {
                                             decimalInvoice = Convert.ToDecimal(sBOMValue);
                                             sBOMValue = decimalInvoice.ToString("0");
