@@ -106,11 +106,13 @@ class CommonTools
     public static void GetUrlEcodeValue(object ContentType, object postData, out string GetReturnValue)
     {       
         string url = (string)CommonTools.GetModuleInfo("JsonService", "URL") + (string)ContentType;
-        System.Net.WebClient MyWebClient = new System.Net.WebClient();
-        MyWebClient.Headers.Add("Content-Type", "application/x-www-urlencoded"); 
-        byte[] PostData = (byte[])Encoding.UTF8.GetBytes((string)postData);
-        byte[] responseData = (byte[])MyWebClient.UploadData((string)url, (string)"POST", (byte[])PostData);
-        GetReturnValue = (string)Encoding.UTF8.GetString((byte[])responseData);
+        using (System.Net.WebClient MyWebClient = new System.Net.WebClient())
+        {
+            MyWebClient.Headers.Add("Content-Type", "application/x-www-urlencoded"); 
+            byte[] PostData = (byte[])Encoding.UTF8.GetBytes((string)postData);
+            byte[] responseData = (byte[])MyWebClient.UploadData((string)url, (string)"POST", (byte[])PostData);
+            GetReturnValue = (string)Encoding.UTF8.GetString((byte[])responseData);
+        }
     }
 
     public static string GetModuleInfo(object ModuleName, object ERPQuery)
@@ -148,7 +150,7 @@ class CommonTools
                         if (!dataTable.Columns.Contains(key))
                         {
                             if (jsonarr[key] != null)
-                                dataTable.Columns.Add(key, jsonarr[key].GetType());
+                                dataTable.Columns.Add(key, typeof(object));
                             else
                                 dataTable.Columns.Add(key, typeof(object));
                         }
