@@ -68,9 +68,9 @@ namespace d
             {
                 XmlDocument xmlDocument = new XmlDocument();
                 xmlDocument.Load(GetFilePath());
-                // Expects the root element that DataTable.WriteXml gives an unnamed DataSet. If
-                // the root is missing, SelectSingleNode returns null and this line throws.
-                XmlNodeList xmlNodeList = xmlDocument.SelectSingleNode("NewDataSet").ChildNodes;
+                // Uses whatever root element the file has, as DataTable.WriteXml names it
+                // differently for a standalone table and for a table in an unnamed DataSet.
+                XmlNodeList xmlNodeList = xmlDocument.DocumentElement.ChildNodes;
                 foreach (XmlNode xmlNode in xmlNodeList)
                 {
                     // This cast throws if the root holds a comment or other non-element node.
