@@ -32,8 +32,8 @@ namespace ZalveZa.CM.Adapter
         /// </summary>
         private int mNCodeClassID;
         /// <summary>
-        /// The node that triggered the last query. mtvList_AfterSelect compares node text with it,
-        /// so selecting a node with the same text as the previous one does not run the query again.
+        /// The node that triggered the last query. mtvList_AfterSelect compares the node with it,
+        /// so selecting the same node as the previous one does not run the query again.
         /// </summary>
         private TreeNode mLastSelectedTreeNode;
         private DataTable dtMain;
@@ -260,7 +260,7 @@ namespace ZalveZa.CM.Adapter
                         }
                         //终止操作
                         e.Cancel = true;
-                        break;
+                        return;
                     }
                     // Normalises RegionNCodeID. Any value that is not a parsable long becomes
                     // DBNull. Example: "12 " becomes 12, and "" becomes null.
@@ -325,8 +325,8 @@ namespace ZalveZa.CM.Adapter
                         if (strMakeBillEmp != "" && !dicEmpNCodeName.ContainsKey(strMakeBillEmp))
                         {//新增不存在的职员
                             // Despite its name, this call inserts an employee (class 9). If the
-                            // server returns no row, the out value stays 0, and 0 is cached and
-                            // later written as the ID.
+                            // server returns no row, the out value stays 0; 0 is cached, and rows
+                            // with that name get no ID.
                             ExcuteAddCustomerRegion(strMakeBillEmp, out lngEmpCode);
                             dicEmpNCodeName.Add(strMakeBillEmp, lngEmpCode);
                         }
@@ -341,8 +341,8 @@ namespace ZalveZa.CM.Adapter
                         }
                     }
                 }
-                // Writes the cached IDs into the rows. A name found in the dictionary sets the ID;
-                // any other name leaves the ID column untouched.
+                // Writes the cached IDs into the rows. A name found in the dictionary with an ID
+                // above 0 sets the ID; any other name leaves the ID column untouched.
                 foreach (DataRow drExcelRow in e.DTResult.Rows)
                 {//返回客户/制单人的员工编码
                     if (e.DTResult.Columns.Contains("MakeBillEmpNCodeName"))
@@ -351,7 +351,7 @@ namespace ZalveZa.CM.Adapter
                         if (dicEmpNCodeName.ContainsKey(strMakeBillEmp))
                         {
                             lngCode = dicEmpNCodeName[strMakeBillEmp];
-                            if (lngCode.ToString().TrimEnd() != "")
+                            if (lngCode > 0)
                             {
                                 drExcelRow["MakeBillEmpNCodeID"] = dicEmpNCodeName[strMakeBillEmp];
                             }
@@ -363,7 +363,7 @@ namespace ZalveZa.CM.Adapter
                         if (dicEmpNCodeName.ContainsKey(strCustomerEmp))
                         {
                             lngCode = dicEmpNCodeName[strCustomerEmp];
-                            if (lngCode.ToString().TrimEnd() != "")
+                            if (lngCode > 0)
                             {
                                 drExcelRow["CustomerEmpNCodeID"] = dicEmpNCodeName[strCustomerEmp];
                             }
@@ -886,15 +886,15 @@ namespace ZalveZa.CM.Adapter
                     this.grdMain["NCodeIsLeaf", e.RowIndex].Value = true;    //叶子节点为真
                     this.grdMain["NCodeClassID", e.RowIndex].Value = lgTreeCodeID;
                 }
-                // This repeats the check above and is always true at this point. Unlike line 792,
-                // fTVItemID is converted without a DBNull check here.
+                // This repeats the check above and is always true at this point. As above, a
+                // DBNull fTVItemID counts as 0 here, and such a node sets no parent.
                 if (mtvList.TreeType == 1 || mtvList.TreeType == 2 || mtvList.TreeType == 5)
                 {
-                    long _lgNodeID = Convert.ToInt64(dr["fTVItemID"]), _lgTreeCodeID = Convert.ToInt64(dr["fTVNCodeClassID"]);
+                    long _lgNodeID = lgNodeID, _lgTreeCodeID = Convert.ToInt64(dr["fTVNCodeClassID"]);
 
                     // When the node ID differs from its class ID, the node is an item rather than
                     // the class itself, so the row is filed under it as parent.
-                    if (_lgNodeID != _lgTreeCodeID)
+                    if (_lgNodeID != _lgTreeCodeID && _lgNodeID != 0)
                     {
                         //当前节点不为编码项目,则加载父节点编码项目
                         this.grdMain["ParentNCodeItemID", e.RowIndex].Value = lgNodeID;
@@ -1368,10 +1368,9 @@ namespace ZalveZa.CM.Adapter
 
                 }
 
-                // mSelectedTreeNode is read without a null check here, even when the node was null
-                // above. The query is skipped when the node text did not change.
+                // The query is skipped when the selected node did not change.
                 if (this.mLastSelectedTreeNode == null || (this.mLastSelectedTreeNode != null
-                    && this.mLastSelectedTreeNode.Text != this.mtvList.mSelectedTreeNode.Text))
+                    && this.mLastSelectedTreeNode != this.mtvList.mSelectedTreeNode))
                 {
                     this.mLastSelectedTreeNode = this.mtvList.mSelectedTreeNode;
                     this.Presentation.PerformQuery();
@@ -1897,7 +1896,7 @@ namespace ZalveZa.CM.Adapter
                 imgList.ImageSize = new Size(iImageWidth, iImageHeight);
 
                 lvi = new ListViewItem();
-                lvi.ImageIndex = i;
+                lvi.ImageIndex = imgList.Images.Count - 1;
                 lvi.ForeColor = Color.Black;
                 lvi.Text = strItemName;
                 lvi.Tag = dr;
@@ -1952,8 +1951,11 @@ namespace ZalveZa.CM.Adapter
         /// <returns></returns>
         private Image ResizeImage(Image image, int iWidth, int iHeight)
         {
-            Bitmap bmp = new Bitmap(iHeight, iWidth);
-            Graphics.FromImage(bmp).DrawImage(image, new Rectangle(0, 0, iWidth, iHeight), new Rectangle(0, 0, image.Width, image.Height), GraphicsUnit.Pixel);
+            Bitmap bmp = new Bitmap(iWidth, iHeight);
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.DrawImage(image, new Rectangle(0, 0, iWidth, iHeight), new Rectangle(0, 0, image.Width, image.Height), GraphicsUnit.Pixel);
+            }
             return bmp;
         }
 
