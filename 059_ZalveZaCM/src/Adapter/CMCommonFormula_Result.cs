@@ -469,8 +469,7 @@ namespace ZalveZa.CM.Adapter
         protected override void OnReadMultiInput(ReadMultiInputArgs args)
         {
             base.OnReadMultiInput(args);
-            // These branches are else-if. If the insert table is present, the update and delete
-            // tables are not stamped in this call, and likewise update before delete.
+            // Each of the insert, update and delete tables present is stamped in this call.
             if (args.DSMultiInput.Tables.Contains(args.InsertTableName))
             {
                 foreach (DataRow _objRow in args.DSMultiInput.Tables[args.InsertTableName].Rows)
@@ -487,7 +486,7 @@ namespace ZalveZa.CM.Adapter
                     _objRow["BOMDoorFormulaType"] = this.PageParms["BOMDoorFormulaType"];
                 }
             }
-            else if (args.DSMultiInput.Tables.Contains(args.UpdateTableName))
+            if (args.DSMultiInput.Tables.Contains(args.UpdateTableName))
             {
                 foreach (DataRow _objRow in args.DSMultiInput.Tables[args.UpdateTableName].Rows)
                 {
@@ -499,7 +498,7 @@ namespace ZalveZa.CM.Adapter
                     _objRow["BOMDoorFormulaType"] = this.PageParms["BOMDoorFormulaType"];
                 }
             }
-            else if (args.DSMultiInput.Tables.Contains(args.DeleteTableName))
+            if (args.DSMultiInput.Tables.Contains(args.DeleteTableName))
             {
                 // Deleted rows get only the door header key. They receive no BOM header or formula
                 // type.

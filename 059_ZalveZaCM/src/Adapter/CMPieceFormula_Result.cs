@@ -80,11 +80,13 @@ namespace ZalveZa.CM.Adapter
                         {
                             // A DBNull value turns into an empty string here, but a null Value
                             // would throw and be passed to DealWithError.
-                            TSEditFormulaForm tSEditFormulaForm = new TSEditFormulaForm(this.grdMain[dataPropertyName, e.RowIndex].Value.ToString());
-                            tSEditFormulaForm.ShowDialog();
-                            // The result is written back however the dialog closes, so a cancelled
-                            // edit still stores whatever Formula holds then.
-                            this.grdMain[dataPropertyName, e.RowIndex].Value = tSEditFormulaForm.Formula;
+                            using (TSEditFormulaForm tSEditFormulaForm = new TSEditFormulaForm(this.grdMain[dataPropertyName, e.RowIndex].Value.ToString()))
+                            {
+                                tSEditFormulaForm.ShowDialog();
+                                // The result is written back however the dialog closes, so a cancelled
+                                // edit still stores whatever Formula holds then.
+                                this.grdMain[dataPropertyName, e.RowIndex].Value = tSEditFormulaForm.Formula;
+                            }
                         }
                     }
                 }
@@ -119,8 +121,8 @@ namespace ZalveZa.CM.Adapter
             string insertTableName = args.InsertTableName;
             string updateTableName = args.UpdateTableName;
             string deleteTableName = args.DeleteTableName;
-            // Only the first table found gets the header ID, in the order insert, update, delete.
-            // A batch carrying several of these tables stamps just one of them.
+            // Each table found gets the header ID: insert, update and delete.
+            // A batch carrying several of these tables stamps every one of them.
             if (args.DSMultiInput.Tables.Contains(insertTableName))
             {
                 foreach (DataRow dr in args.DSMultiInput.Tables[insertTableName].Rows)
@@ -130,14 +132,14 @@ namespace ZalveZa.CM.Adapter
                     dr["BOMDoorHeaderID"] = this.PageParms["BOMDoorHeaderID"];
                 }
             }
-            else if (args.DSMultiInput.Tables.Contains(updateTableName))
+            if (args.DSMultiInput.Tables.Contains(updateTableName))
             {
                 foreach (DataRow dr in args.DSMultiInput.Tables[updateTableName].Rows)
                 {
                     dr["BOMDoorHeaderID"] = this.PageParms["BOMDoorHeaderID"];
                 }
             }
-            else if (args.DSMultiInput.Tables.Contains(deleteTableName))
+            if (args.DSMultiInput.Tables.Contains(deleteTableName))
             {
                 foreach (DataRow dr in args.DSMultiInput.Tables[deleteTableName].Rows)
                 {

@@ -64,8 +64,7 @@ namespace ZalveZa.SM.Adapter
         {
             base.OnReadMultiInput(args);
 
-            // Only one branch runs: when the insert table exists, update and delete rows in the
-            // same input never get BOMDoorHeaderID set here.
+            // Each of the insert, update and delete tables present gets BOMDoorHeaderID here.
             if (args.DSMultiInput.Tables.Contains(args.InsertTableName))
             {
                 foreach (DataRow drFor in args.DSMultiInput.Tables[args.InsertTableName].Rows)
@@ -78,14 +77,14 @@ namespace ZalveZa.SM.Adapter
                     drFor["BOMFormulaType"] = 1;
                 }
             }
-            else if (args.DSMultiInput.Tables.Contains(args.UpdateTableName))
+            if (args.DSMultiInput.Tables.Contains(args.UpdateTableName))
             {
                 foreach (DataRow drFor in args.DSMultiInput.Tables[args.UpdateTableName].Rows)
                 {
                     drFor["BOMDoorHeaderID"] = this.PageParms["BOMDoorHeaderID"];
                 }
             }
-            else if (args.DSMultiInput.Tables.Contains(args.DeleteTableName))
+            if (args.DSMultiInput.Tables.Contains(args.DeleteTableName))
             {
                 foreach (DataRow drFor in args.DSMultiInput.Tables[args.DeleteTableName].Rows)
                 {

@@ -37,9 +37,7 @@ namespace ZalveZa.SM.Adapter
         protected override void OnReadMultiInput(ReadMultiInputArgs args)
         {
             base.OnReadMultiInput(args);
-            // Only one of the insert or update tables is stamped: when the insert table is
-            // present, rows in the update table keep whatever header and formula type they came
-            // with.
+            // Both the insert and the update tables are stamped when present.
             if (args.DSMultiInput.Tables.Contains(args.InsertTableName))
             {
                 foreach (System.Data.DataRow dt in args.DSMultiInput.Tables[args.InsertTableName].Rows)
@@ -51,7 +49,7 @@ namespace ZalveZa.SM.Adapter
                     dt["BOMDoorFormulaType"]=this.PageParms["BOMDoorFormulaType"];
                 }
             }
-            else if (args.DSMultiInput.Tables.Contains(args.UpdateTableName))
+            if (args.DSMultiInput.Tables.Contains(args.UpdateTableName))
             {
                 foreach (System.Data.DataRow dt in args.DSMultiInput.Tables[args.UpdateTableName].Rows)
                 {
