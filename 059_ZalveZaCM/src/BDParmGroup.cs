@@ -42,9 +42,8 @@ namespace ZalveZa.CM
             //是否允许高分屏分辨率自适应调整，对话框页面需要设置为True，做为标签页面的子页面由框架自动调整
             DialogSizeAuto = true;
             mPageParms = pageParms;
-            // Without parameters no query object is created, yet the last line of the constructor
-            // still uses mPresentationtvQuery, so a null pageParms ends in a
-            // NullReferenceException.
+            // Without parameters no query object is created, and the last line of the constructor
+            // then skips the config menu.
             if (mPageParms != null)
             {
                 mPresentationtvQuery = CreateTvPresentation();
@@ -64,7 +63,10 @@ namespace ZalveZa.CM
             this.ResumeLayout(false);
             // Runs after ResumeLayout so the config menu is attached to controls that are fully
             // built.
-            mPresentationtvQuery.CreateDevConfigMenu(new Control[] { this, tsCommand, pnlTV, pnlButton });
+            if (mPresentationtvQuery != null)
+            {
+                mPresentationtvQuery.CreateDevConfigMenu(new Control[] { this, tsCommand, pnlTV, pnlButton });
+            }
         }
         /// <summary>
         /// 更换皮肤后事件
@@ -266,6 +268,12 @@ namespace ZalveZa.CM
                     PageApp = (ZalveZa.IUI.IPageApp)RequestPage.GetPageByURLParams(e.PageParms);
                     e.ChildPresentation = (ZalveZa.Presentation.PresentationQuery)((UIQuery)PageApp).QueryPresentation;
                     //关闭当前页面子页面
+                    IPageApp oldPage;
+                    if (this.mChildPages.TryGetValue(0, out oldPage) && oldPage is Control)
+                    {
+                        this.pnlSubPage.Controls.Remove((Control)oldPage);
+                        ((Control)oldPage).Dispose();
+                    }
                     this.mChildPages.Clear();
                     this.mChildPages.Add(0, PageApp);
                     // Handlers are attached before PreShowPage, so a PageReady raised during
@@ -374,6 +382,11 @@ namespace ZalveZa.CM
         {
             // components is only created when the designer adds components, so it may be null
             // here.
+            if (disposing)
+            {
+                OperationEvent.OperationStart -= new EventHandler(OperaEvent_OperationStart);
+                OperationEvent.OperationEnd -= new EventHandler(OperaEvent_OperationEnd);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
