@@ -128,8 +128,8 @@ namespace ZalveZa.CM
                 ahl["_OpenFromEditorPopupAdd"].Equals("1"))
             {
                 txtInputed = ahl["_InputedText"];
-                new Regex("^[a-zA-Z0-9\\.]+$").IsMatch(txtInputed);
-                EnabledPublicControl(air, true);
+                if (new Regex("^[a-zA-Z0-9\\.]+$").IsMatch(txtInputed))
+                    EnabledPublicControl(air, true);
             }
 
             // In edit state aje and ajf are always locked; the remaining editors and check boxes
@@ -147,9 +147,9 @@ namespace ZalveZa.CM
                     {
                         object c = (control as AutoPanelItem).UIBaseControlObject;
                         if (c is TSEditor)
-                            (c as TSEditor).Enabled = (ahp == 0) ? false : true;
+                            (c as TSEditor).Enabled = (ahp == 0) ? true : false;
                         else if (c is TSCheckBox)
-                            (c as TSCheckBox).Enabled = (ahp == 0) ? false : true;
+                            (c as TSCheckBox).Enabled = (ahp == 0) ? true : false;
                     }
                 }
             }
