@@ -148,10 +148,12 @@ namespace ZalveZa.CM
                 // page is left unchanged.
                 if (destForm.ItemNCodeID == 0)
                 {
+                    destForm.Dispose();
                     return;
                 }
                 long destItemNCodeID = destForm.ItemNCodeID;
                 long destBOMDoorHeaderID = destForm.BOMDoorHeaderID;
+                destForm.Dispose();
                 // Both IDs are switched to the copy returned by the dialog before the page is
                 // cleared. Everything that loads or saves after this point works on the new code,
                 // not the source.
@@ -204,6 +206,7 @@ namespace ZalveZa.CM
                 BDParmGroup destForm = new BDParmGroup(destParms);
                 destForm.mPresentationtvQuery.PromptReturn += new ZalveZa.UIControl.PromptReturnEventHandler(this.ProductTabFormulaEvents_PromptReturn);
                 destForm.ShowDialog();
+                destForm.Dispose();
             }
             catch(Exception ex)
             {
