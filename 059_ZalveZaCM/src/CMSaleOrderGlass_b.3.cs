@@ -293,9 +293,12 @@ namespace ZalveZa.CM
                                 {
                                     DataRow drgls = dvgls.Table.NewRow();
                                     drgls["BOMDoorShapeIndexName"] = dr["BOMDoorShapeIndexName"];
-                                    drgls["IsContainConvert"] = dataviewgzd[0]["IsContainConvert"];
-                                    drgls["IsContainsShaShan"] = dataviewgzd[0]["IsContainsShaShan"];
-                                    drgls["IsContainLayer"] = dataviewgzd[0]["IsContainLayer"];
+                                    if (dataviewgzd.Count > 0)
+                                    {
+                                        drgls["IsContainConvert"] = dataviewgzd[0]["IsContainConvert"];
+                                        drgls["IsContainsShaShan"] = dataviewgzd[0]["IsContainsShaShan"];
+                                        drgls["IsContainLayer"] = dataviewgzd[0]["IsContainLayer"];
+                                    }
                                     drgls["ItemAttrib1"] = decWidth;
                                     drgls["ItemAttrib2"] = decHeight;
                                     drgls["ActualArea"] = Convert.ToDecimal(Mj);
