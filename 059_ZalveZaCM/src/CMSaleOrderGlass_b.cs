@@ -270,13 +270,13 @@ namespace ZalveZa.CM
         {
             try
             {
-                // _IsOpen is set before LoadPageParm runs. If LoadPageParm throws, the page still
-                // counts as open with the new _InvoiceNo, and Copy and Calculate will use that
-                // number.
-                this._IsOpen = true;
+                // _IsOpen is set only after LoadPageParm succeeds. If LoadPageParm throws, the page
+                // stays closed, so Copy and Calculate return early.
+                this._IsOpen = false;
                 _InvoiceNo = arg.InvoiceNo;
 
                 LoadPageParm();
+                this._IsOpen = true;
             }
             catch (Exception ex)
             {
