@@ -105,9 +105,9 @@ namespace ZalveZa.CM
                     //设置玻璃布局
                     if (drWindow["GlassSpaceWidth"] != DBNull.Value)
                     {
-                        // The gap width goes through ToInteger before the decimal conversion, so
-                        // any fraction is lost.
-                        dzz.SetGlassSpaceWidth(Convert.ToDecimal(Toolkit.ToInteger(drWindow["GlassSpaceWidth"])));
+                        // The gap width is converted straight to decimal, so any fraction is
+                        // kept.
+                        dzz.SetGlassSpaceWidth(Convert.ToDecimal(drWindow["GlassSpaceWidth"]));
                     }
                     dzz.SetDoorPartTableInit(dtWindow);
                     DataTable dtDistrict = drWindow["District"] as DataTable;
