@@ -265,7 +265,7 @@ namespace ZalveZa.CM
                 }
                 // The result window is modal and receives the same detail id, BOM ids and session
                 // id used when the calculation ran on save.
-                new CMCalculateResult_q(mInvoiceDetailID, mDefaultBOMDoorHeaderID, mDefaultBOMHeaderID, mSessionID).ShowDialog();
+                using (CMCalculateResult_q resultForm = new CMCalculateResult_q(mInvoiceDetailID, mDefaultBOMDoorHeaderID, mDefaultBOMHeaderID, mSessionID)) resultForm.ShowDialog();
             }
             catch (Exception ex)
             {
