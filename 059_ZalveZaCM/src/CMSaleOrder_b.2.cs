@@ -192,9 +192,11 @@ namespace ZalveZa.CM
                 elv.Value = null;
                 emf.Value = null;
                 emd.Value = null;
-                // These handlers are added each time this runs, so repeated clicks attach them
-                // again and each value change then fires the handler once per attachment.
+                // Any earlier attachment is removed before adding, so repeated clicks leave each
+                // handler attached once.
+                emf.ValueChanged -= new EventHandler(emf_ValueChanged);
                 emf.ValueChanged += new EventHandler(emf_ValueChanged);
+                eme.ValueChanged -= new EventHandler(eme_ValueChanged);
                 eme.ValueChanged += new EventHandler(eme_ValueChanged);
                 elq.Image = global::ZalveZa.CM.Properties.Resources.TC_改型;
                 // Reset every order and BOM key to 0. RefCalStructFirst relies on ekh being 0 to
