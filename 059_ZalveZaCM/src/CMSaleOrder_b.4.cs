@@ -28,8 +28,8 @@ namespace ZalveZa.CM
         {
             // The old panel is removed before a new one is built, so repeated calls do not stack
             // panels in the container.
-            if (eka != null && elm.Controls.Contains(eka))
-                elm.Controls.Remove(eka);
+            if (eka != null && eln.Controls.Contains(eka))
+                eln.Controls.Remove(eka);
 
             if (ejz != null)
             {
@@ -253,6 +253,12 @@ namespace ZalveZa.CM
         {
             // The container is emptied first, so switching between door and glass mode leaves no
             // control from the other mode.
+            if (ejz != null && eln.Controls.Contains(ejz))
+            {
+                eln.Controls.Remove(ejz);
+                ejz.Dispose();
+                ejz = null;
+            }
             eln.Controls.Clear();
             // A zero ekm selects door mode. Each mode needs its own permission, and without it the
             // container stays empty.
