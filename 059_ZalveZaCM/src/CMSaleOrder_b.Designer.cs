@@ -81,6 +81,7 @@ namespace ZalveZa.CM {
             {
                 gaugeW = CommFunc.StringToDecimal(FrameTable.Rows[i]["GaugeW"]);
                 gaugeH = CommFunc.StringToDecimal(FrameTable.Rows[i]["GaugeH"]);
+                area = 0;
                 if (gaugeW * gaugeH > 0)
                 {
                     area = (gaugeH * gaugeW) / 1000000;
@@ -102,6 +103,7 @@ namespace ZalveZa.CM {
                 gaugeW = CommFunc.StringToDecimal(drv["GaugeW"]);
                 gaugeH = CommFunc.StringToDecimal(drv["GaugeH"]);
                 name = "扇:" + drv["WPDoorName"].ToString() + "-" + drv["WPDistrictName"].ToString() + "面积";
+                area = 0;
                 if (gaugeW * gaugeH > 0)
                 {
                     area = (gaugeH * gaugeW) / 1000000;
@@ -135,6 +137,7 @@ namespace ZalveZa.CM {
                 gaugeW = CommFunc.StringToDecimal(drv["GaugeW"]);
                 gaugeH = CommFunc.StringToDecimal(drv["GaugeH"]);
                 name = "扇:" + drv["WPDoorName"].ToString() + "-" + drv["WPDistrictName"].ToString() + "面积";
+                area = 0;
                 if (gaugeW * gaugeH > 0)
                 {
                     area = (gaugeH * gaugeW) / 1000000;
