@@ -66,7 +66,7 @@ namespace ZalveZa.CM.CommonFunction
 
             result = Convert.ToInt32(row["BOMDoorParmID"]);
             name = "";
-            string content = row["ParmCodeContent"].ToString();
+            string content = row["ParmCodeContent"].ToString().TrimEnd();
             type = 0;
 
             //参数编码内容不为空可以确认为自定义参数
@@ -551,11 +551,14 @@ namespace ZalveZa.CM.CommonFunction
                         //Add only rows that match the children
                         object[] dataRow = childrow.ItemArray;
                         object[] dataParentRow = new object[tableReturn.Columns.Count];
-                        // The first count parent values fill the leading slots and the first
-                        // count_dt2 child values follow. This relies on the kept columns being the
-                        // leading columns of each source table, in order.
+                        // The first count parent values fill the leading slots and the child
+                        // values follow, matched by column name. This relies on the kept parent
+                        // columns being the leading columns of the first table, in order.
                         Array.Copy(parentItems, 0, dataParentRow, 0, count);
-                        Array.Copy(dataRow, 0, dataParentRow, count, count_dt2);
+                        for (int k = count; k < tableReturn.Columns.Count; k++)
+                        {
+                            dataParentRow[k] = childrow[tableReturn.Columns[k].ColumnName];
+                        }
 
                         tableReturn.LoadDataRow(dataParentRow, true);
                     }
@@ -640,9 +643,9 @@ namespace ZalveZa.CM.CommonFunction
                     dtAllParmValue.Rows.Add(drn);
                     // The ids are put into the filter unquoted, so each string must be numeric.
                     dvv.RowFilter = "BOMHeaderID = " + str;
-                    if (!dictParmValue.ContainsKey(Convert.ToInt32(str)))
+                    if (!dictParmValue.ContainsKey(Convert.ToInt64(str)))
                     {
-                        dictParmValue.Add(Convert.ToInt32(str), dvv.ToTable());
+                        dictParmValue.Add(Convert.ToInt64(str), dvv.ToTable());
                     }
                 }
                 dtAllParmValue.AcceptChanges();

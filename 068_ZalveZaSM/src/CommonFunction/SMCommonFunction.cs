@@ -110,8 +110,8 @@ namespace ZalveZa.SM.CommonFunction
                     dtAllParmValueTemp.RowFilter = "BOMHeaderID = " + sBOMHeaderID;
 
                     //添加的数值行为视图后的数值行
-                    if (!dictParmValue.ContainsKey(Convert.ToInt32(sBOMHeaderID)))
-                        dictParmValue.Add(Convert.ToInt32(sBOMHeaderID), dtAllParmValueTemp.ToTable());
+                    if (!dictParmValue.ContainsKey(Convert.ToInt64(sBOMHeaderID)))
+                        dictParmValue.Add(Convert.ToInt64(sBOMHeaderID), dtAllParmValueTemp.ToTable());
                 }
                 dtAllParmValue.AcceptChanges();
 

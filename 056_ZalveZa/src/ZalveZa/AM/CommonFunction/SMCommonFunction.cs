@@ -75,9 +75,9 @@ namespace ZalveZa.AM.CommonFunction
                     dvTMP.RowFilter = "BOMHeaderID = " + rowTMPStr;
                     // Duplicate header IDs still add one row each, but keep only the first value
                     // table.
-                    if (!dictParmValue.ContainsKey(Convert.ToInt32(rowTMPStr)))
+                    if (!dictParmValue.ContainsKey(Convert.ToInt64(rowTMPStr)))
                     {
-                        dictParmValue.Add(Convert.ToInt32(rowTMPStr), dvTMP.ToTable());
+                        dictParmValue.Add(Convert.ToInt64(rowTMPStr), dvTMP.ToTable());
                     }
                 }
                 dtAllParmValue.AcceptChanges();

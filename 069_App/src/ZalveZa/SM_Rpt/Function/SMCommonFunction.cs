@@ -78,8 +78,8 @@ namespace ZalveZa.SM_Rpt.Function
                         dtAllParmValue.Rows.Add(drNew);
                         //得到不同参数的值
                         dvParmValue.RowFilter = "BOMHeaderID = " + strID;
-                        if (!dictParmValue.ContainsKey(Convert.ToInt32(strID)))
-                            dictParmValue.Add(Convert.ToInt32(strID), dvParmValue.ToTable());
+                        if (!dictParmValue.ContainsKey(Convert.ToInt64(strID)))
+                            dictParmValue.Add(Convert.ToInt64(strID), dvParmValue.ToTable());
                     }
                     dtAllParmValue.AcceptChanges();
 
