@@ -34,9 +34,9 @@ namespace ZalveZa.CM.CommonFunction
             BuildDeriveReportSQL(ReportInfoIDs, out strDataSQL);
 
             object strfoloder = GetFolderPath(System.Environment.SpecialFolder.DesktopDirectory);
-            // The timestamp is 12 digits (yyMMddhhmmss), and "hh" is the 12-hour clock. Exports
-            // made 12 hours apart get the same name, and the older file is replaced.
-            string strNowTime = GetNow().ToString("yyMMddhhmmss");
+            // The timestamp is 12 digits (yyMMddHHmmss), and "HH" is the 24-hour clock. Exports
+            // made within the same second get the same name, and the older file is replaced.
+            string strNowTime = GetNow().ToString("yyMMddHHmmss");
             string strfile = (string)FormatString("算料版报表配置{0}.sql", strNowTime);
             string pathfile = "";
             pathfile = (string)Concat3(strfoloder, "\\", strfile);
@@ -188,9 +188,8 @@ namespace ZalveZa.CM.CommonFunction
                     Type type = GetDataType(GetColumn(GetColumns(dtbl), colIndex));
                     object strColumnName = GetColumnName(GetColumn(GetColumns(dtbl), colIndex));
                     bool bQuote = false;
-                    // Only string and DateTime values are quoted. DateTime text comes from
-                    // ToString() in the current culture, so its format depends on the machine that
-                    // exports.
+                    // Only string and DateTime values are quoted. DateTime text uses an invariant
+                    // ISO 8601 format, so it does not depend on the machine that exports.
                     if (TypeEquals(type, GetTypeFromHandle(typeof(string).TypeHandle)) ||
                         TypeEquals(type, GetTypeFromHandle(typeof(System.DateTime).TypeHandle)))
                     {
@@ -229,6 +228,10 @@ namespace ZalveZa.CM.CommonFunction
                             }
                         }
                         strValue = (string)Concat2("0x", sbColums.ToString());
+                    }
+                    else if (value is System.DateTime)
+                    {
+                        strValue = ((System.DateTime)value).ToString("yyyy-MM-ddTHH:mm:ss.fff", CultureInfo.InvariantCulture);
                     }
                     else
                     {
