@@ -74,8 +74,8 @@ namespace ZalveZa.PageCommon
             this.IsLoaded = false;
         }
         /// <summary>
-        /// Does nothing once loaded. Column and row counts only grow here and are never reset, so
-        /// removing items keeps the old grid size.
+        /// Does nothing once loaded. Column and row counts are recomputed from the current items, so
+        /// removing items can shrink the grid.
         /// </summary>
         public void Build()
         {
@@ -87,6 +87,8 @@ namespace ZalveZa.PageCommon
             {
                 return;
             }
+            this.itemColumnCount = 0;
+            this.itemRowCount = 0;
             ie=this.Items.GetEnumerator();
             try
             {
@@ -113,10 +115,10 @@ namespace ZalveZa.PageCommon
                 IDisposable d = ie as IDisposable;
                 if (d != null) d.Dispose();
             }
-            // Built fires before IsLoaded is set, so a handler that triggers a resize will build
-            // again.
-            this.OnBuilt(EventArgs.Empty);
+            // Built fires after IsLoaded is set, so a handler that triggers a resize does not
+            // build again.
             this.IsLoaded = true;
+            this.OnBuilt(EventArgs.Empty);
         }
         protected void OnBuilt(EventArgs e)
         {

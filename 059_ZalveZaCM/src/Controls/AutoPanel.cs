@@ -92,11 +92,11 @@ namespace ZalveZa.CM.Controls
             if (!this.isLocked)
             {
                 // 计算实际的总列数和总行数
-                int totalColumnCount = this.actualColumnCount,
-                    totalRowCount = this.actualRowCount;
+                int totalColumnCount = 0,
+                    totalRowCount = 0;
 
-                // Grid size only grows: it starts from the previous totals, so removing items
-                // never shrinks the row or column count. Items are re-added to Controls on every
+                // Grid size is recomputed from the current items, so removing items can shrink
+                // the row or column count. Items are re-added to Controls on every
                 // unlocked build.
                 foreach (AutoPanelItem item in this.Items)
                 {
@@ -118,11 +118,11 @@ namespace ZalveZa.CM.Controls
                 // Example: items at column 0 span 2 and column 2 span 1 give 3 columns.
                 this.actualRowCount = totalRowCount;
 
-                // 调整布局发生完成
-                this.OnBuilt(EventArgs.Empty);
-
                 // 锁定资源，防止重复调整
                 this.isLocked = true;
+
+                // 调整布局发生完成
+                this.OnBuilt(EventArgs.Empty);
             }
         }
 
@@ -131,8 +131,8 @@ namespace ZalveZa.CM.Controls
         /// </summary>
         protected void OnBuilt(EventArgs e)
         {
-            // Raised before isLocked is set, so a Built handler that calls AdustItems rebuilds
-            // again.
+            // Raised after isLocked is set, so a Built handler that calls AdustItems does not
+            // rebuild again.
             if (this.Built != null)
             {
                 this.Built(this, e);
