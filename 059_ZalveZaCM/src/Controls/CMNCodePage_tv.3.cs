@@ -221,6 +221,7 @@ namespace ZalveZa.CM.Controls
             }
             catch(Exception ex)
             {
+                tvList.EndUpdate();
                 Console.WriteLine(ex);
             }
 
