@@ -163,6 +163,7 @@ namespace ZalveZa.CM.Controls
             fTVItemOperator = new BDAddNewNCode(0, 0, TreeType);
             fTVItemOperator.InitForm();
             fTVItemOperator.ShowDialog();
+            fTVItemOperator.Dispose();
             strSQL = "";
             strSQL = "ShowType = 90";
             TreeViewDataSource = GetNCodeTVDataByView(30100, strSQL);
@@ -174,6 +175,7 @@ namespace ZalveZa.CM.Controls
             fTVItemOperator = new BDAddNewNCode(0, 0, TreeType);
             fTVItemOperator.InitForm();
             fTVItemOperator.ShowDialog();
+            fTVItemOperator.Dispose();
             strSQL = "";
             strSQL = "ShowType = 91";
             TreeViewDataSource = GetNCodeTVDataByView(30100, strSQL);
