@@ -196,8 +196,11 @@ namespace ZalveZa.CM.Controls
             #endregion
 
 
-            // Assumes at least one code set exists; with none, indexing the first node throws.
-            tvMain.SelectedNode = tvMain.Nodes[0];
+            // The first node is selected only when at least one code set exists.
+            if (tvMain.Nodes.Count > 0)
+            {
+                tvMain.SelectedNode = tvMain.Nodes[0];
+            }
             tvMain.Visible = true;
             // Reattached only after the first node is selected, so later selections navigate
             // normally.
@@ -232,8 +235,8 @@ namespace ZalveZa.CM.Controls
 
                         e.Node.Tag = row;
                     
-                        // IndexOf gives -1 if the row is not in dataTable.
-                        BindSource.Position = dataTable.Rows.IndexOf(row);
+                        // Tree rows are copied from dataTable in the same order, so the index matches.
+                        BindSource.Position = DataSetTree.Rows.IndexOf(row);
                     
                         
                     }
