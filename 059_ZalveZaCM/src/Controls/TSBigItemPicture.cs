@@ -105,6 +105,7 @@ namespace ZalveZa.CM.Controls
             pBoxClose.BackColor = System.Drawing.SystemColors.ActiveCaptionText;
             pBoxClose.ErrorImage = ZalveZa.Properties.Resources.bp;
             pBoxClose.InitialImage = ZalveZa.Properties.Resources.bp;
+            pBoxClose.Image = ZalveZa.Properties.Resources.bp;
             pBoxClose.Location = new System.Drawing.Point(400, 3);
             pBoxClose.Name = "picClose";
             pBoxClose.Size = new System.Drawing.Size(23, 21);
