@@ -318,7 +318,7 @@ namespace ZalveZa.CM.Controls
                     // Only codes that are also parameter codes of this door are kept, and they are
                     // stored upper-cased. For example, the formula "W1*2+h" with codes W1 and H
                     // gives W1 and H.
-                    if (lisValidCode.Contains(code.ToUpper()) && !lisFormulaCodes.Contains(code))
+                    if (lisValidCode.Contains(code.ToUpper()) && !lisFormulaCodes.Contains(code.ToUpper()))
                         lisFormulaCodes.Add(code.ToUpper());
                     match = match.NextMatch();
                 }
