@@ -28,7 +28,7 @@ namespace ZalveZa.CM.Controls
             this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             // Starts as a SolidBrush, so the cast in the LabelColor getter holds until another
             // brush type is assigned.
-            LabelBrush = Brushes.Black;
+            LabelBrush = new SolidBrush(Color.Black);
         }
         [Browsable(true)]
         public string Text
@@ -60,8 +60,11 @@ namespace ZalveZa.CM.Controls
             }
             set
             {
-                // A fresh brush per colour change; the earlier one is not disposed here.
+                // A fresh brush per colour change; the earlier one is disposed here.
+                Brush oldBrush = LabelBrush;
                 LabelBrush = new SolidBrush(value);
+                if (oldBrush != null)
+                    oldBrush.Dispose();
                 this.Refresh();
             }
         }
@@ -81,6 +84,8 @@ namespace ZalveZa.CM.Controls
         {
             if (components != null && disposing)
                 components.Dispose();
+            if (disposing && LabelBrush != null)
+                LabelBrush.Dispose();
             base.Dispose(disposing);
         }
 
