@@ -153,6 +153,8 @@ namespace ZalveZa.CM.Controls
                     this.Controls.Add(this.pbRightDown);
                     this.Controls.Remove(this.pbLeftDown);
                     this.Controls.Remove(this.pbLeftNormal);
+                    this.pbLeftNormal.Visible = true;
+                    this.pbLeftDown.Visible = false;
                 }
                 else
                 {
@@ -160,6 +162,8 @@ namespace ZalveZa.CM.Controls
                     this.Controls.Add(this.pbLeftNormal);
                     this.Controls.Remove(this.pbRightNormal);
                     this.Controls.Remove(this.pbRightDown);
+                    this.pbRightNormal.Visible = true;
+                    this.pbRightDown.Visible = false;
                 }
             }
         }
@@ -169,6 +173,13 @@ namespace ZalveZa.CM.Controls
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                this.pbRightNormal.Dispose();
+                this.pbRightDown.Dispose();
+                this.pbLeftNormal.Dispose();
+                this.pbLeftDown.Dispose();
             }
             base.Dispose(disposing);
         }
