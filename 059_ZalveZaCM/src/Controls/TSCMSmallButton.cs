@@ -159,12 +159,16 @@ namespace ZalveZa.CM.Controls
                 {
                     m_ToolTipWord = value;
                 }
-                // An empty char array makes TrimEnd strip white space, so a blank text does not
-                // set a tooltip.
-                if (value.TrimEnd(new char[] { })!="")
+                // An empty char array makes TrimEnd strip white space, so a blank text clears
+                // the tooltip.
+                if (value != null && value.TrimEnd(new char[] { })!="")
                 {
                     // The tooltip is attached to the icon only, not to the highlight image.
                     tooltip.SetToolTip(pbIco, m_ToolTipWord);
+                }
+                else
+                {
+                    tooltip.SetToolTip(pbIco, null);
                 }
             }
             get
