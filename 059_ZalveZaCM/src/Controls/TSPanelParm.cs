@@ -107,7 +107,24 @@ namespace ZalveZa.CM.Controls
 
         public void SetEditorLocation()
         {
+            List<Control> oldControls = this.Controls.Cast<Control>().ToList();
+
             this.Controls.Clear();
+
+            // Editors kept in dictEditors are taken out of their old frames so that they survive
+            // when the frames are disposed.
+            foreach (ITSEditor item in dictEditors.Values)
+            {
+                ((Control)item).Parent = null;
+            }
+
+            foreach (Control oldControl in oldControls)
+            {
+                if (!(oldControl is ITSEditor && dictEditors.ContainsValue((ITSEditor)oldControl)))
+                {
+                    oldControl.Dispose();
+                }
+            }
 
             // When the page parameter holds this value, the panel is laid out for viewing only.
             // Drag handlers are detached, no edit or delete frame is added, and no add-parameter
@@ -233,23 +250,30 @@ namespace ZalveZa.CM.Controls
 
                     tsPanel.EditParamClick += new TSParamEditMode.EditParamEventHandler(EditTSParamEditorClick);
 
-                    // These += run on every call to SetEditorLocation for editors that are kept in
-                    // dictEditors across rebuilds, so the same handler can end up attached more
-                    // than once.
+                    // These run on every call to SetEditorLocation for editors that are kept in
+                    // dictEditors across rebuilds, so each handler is detached before it is
+                    // attached and stays attached once.
+                    ctlEditor.MouseHover -= new System.EventHandler(this.tsEditor_MouseHover);
                     ctlEditor.MouseHover += new System.EventHandler(this.tsEditor_MouseHover);
 
+                    ctlEditor.MouseLeave -= new System.EventHandler(this.tsEditor_MouseLeave);
                     ctlEditor.MouseLeave += new System.EventHandler(this.tsEditor_MouseLeave);
 
+                    ctlEditor.MouseDown -= new MouseEventHandler(this.tsEditor_MouseDown);
                     ctlEditor.MouseDown += new MouseEventHandler(this.tsEditor_MouseDown);  //参数挪动时间
 
+                    ctlEditor.MouseUp -= new MouseEventHandler(this.tsEditor_MouseUp);
                     ctlEditor.MouseUp += new MouseEventHandler(this.tsEditor_MouseUp);
 
-                    // The panel-level drag handlers are added once per laid-out editor and on
-                    // every rebuild. Their bodies are empty, so repeats have no visible effect.
+                    // The panel-level drag handlers are detached and attached again for each
+                    // laid-out editor, so each stays attached once. Their bodies are empty.
+                    this.DragEnter -= new DragEventHandler(TSPanelParm_DragEnter);
                     this.DragEnter += new DragEventHandler(TSPanelParm_DragEnter);
 
+                    this.DragDrop -= new DragEventHandler(TSPanelParm_DragDrop);
                     this.DragDrop += new DragEventHandler(TSPanelParm_DragDrop);
 
+                    this.DragOver -= new DragEventHandler(TSPanelParm_DragOver);
                     this.DragOver += new DragEventHandler(TSPanelParm_DragOver);
 
                     tsPanel.MouseDown += new MouseEventHandler(this.tsParamEditMode_MouseDown);

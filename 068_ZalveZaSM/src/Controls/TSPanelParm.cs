@@ -174,14 +174,21 @@ namespace ZalveZa.SM.Controls
                     editMode.Dock = DockStyle.Fill;
                     editMode.DeleteParamClick += new TSParamEditMode.EditParamEventHandler(editModeDeleteParamClick);
                     editMode.EditParamClick += new TSParamEditMode.EditParamEventHandler(editModeEditParamClick);
-                    // Handlers are added on every layout pass and never removed in this branch, so
-                    // repeated passes attach the same handler to the same control more than once.
+                    // Handlers are detached before they are attached on every layout pass, so each
+                    // stays attached once to the same control.
+                    ctrl.MouseHover -= new EventHandler(editorMouseHover);
                     ctrl.MouseHover += new EventHandler(editorMouseHover);
+                    ctrl.MouseLeave -= new EventHandler(editorMouseLeave);
                     ctrl.MouseLeave += new EventHandler(editorMouseLeave);
+                    ctrl.MouseDown -= new MouseEventHandler(editorMouseDown);
                     ctrl.MouseDown += new MouseEventHandler(editorMouseDown);
+                    ctrl.MouseUp -= new MouseEventHandler(editorMouseUp);
                     ctrl.MouseUp += new MouseEventHandler(editorMouseUp);
+                    this.DragEnter -= new DragEventHandler(tsPanelParmDragEnter);
                     this.DragEnter += new DragEventHandler(tsPanelParmDragEnter);
+                    this.DragDrop -= new DragEventHandler(tsPanelParmDragDrop);
                     this.DragDrop += new DragEventHandler(tsPanelParmDragDrop);
+                    this.DragOver -= new DragEventHandler(tsPanelParmDragOver);
                     this.DragOver += new DragEventHandler(tsPanelParmDragOver);
                     editMode.MouseDown += new MouseEventHandler(editModeMouseDown);
                     editMode.MouseHover += new EventHandler(editModeMouseHover);
