@@ -49,7 +49,7 @@ namespace ZalveZa.CM.ParmModule
                         else
                         {
                             // Content code 1 is the width value and 2 the part value; a checkbox
-                            // with either code sets strControlValue as "1" or "0".
+                            // sets the value for its own code as "1" or "0".
                             strControlValue = ((TSEditor) ctlParent).Value4DB.ToString();
                         }
                     }
@@ -57,7 +57,7 @@ namespace ZalveZa.CM.ParmModule
                     {
                         if (ctlParent is TSCheckBox)
                         {
-                            strControlValue = ((TSCheckBox) ctlParent).Checked ? "1" : "0";
+                            strPartValue = ((TSCheckBox) ctlParent).Checked ? "1" : "0";
                         }
                         else
                         {
@@ -269,15 +269,15 @@ namespace ZalveZa.CM.ParmModule
                             }
                         }
                     }
-                    // These branches only reset the values to empty, so the header handler always
-                    // receives empty strings for content codes 3 and 15.
+                    // These branches capture the values the header handler receives for content
+                    // codes 3 and 15.
                     if (strParmCodeContent == "3")
                     {
-                        strContent3Value = "";
+                        strContent3Value = strParmValue;
                     }
                     else if (strParmCodeContent == "15")
                     {
-                        strContent15Value = "";
+                        strContent15Value = strParmValue;
                     }
                 }
                 // Nothing is raised when no size parameter parsed or when a zero value cleared the

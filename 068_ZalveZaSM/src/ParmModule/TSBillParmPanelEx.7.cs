@@ -80,7 +80,7 @@ namespace ZalveZa.SM.ParmModule
                     {
                         if (control is TSCheckBox)
                         {
-                            countParmCode = ((TSCheckBox)control).Checked ? "1" : "0";
+                            countParmValue = ((TSCheckBox)control).Checked ? "1" : "0";
                         }
                         else
                         {
@@ -357,12 +357,12 @@ namespace ZalveZa.SM.ParmModule
 
                     if (countCode == "3")
                     {
-                        countParmCode_2 = "";
+                        countParmCode_2 = countParmValue_1;
                     }
 
                     if (countCode == "15")
                     {
-                        countParmCode_1 = "";
+                        countParmCode_1 = countParmValue_1;
                     }
                 }
 
