@@ -57,7 +57,7 @@ namespace ZalveZa.CM.ParmModule
                 tsAutoPanelParams.GetControlPosition(ctrl, out iColumn, out iRow, out iWidth, out iHeight);
 
                 //取得ParameID
-                dr = ctrl.Controls[ctrl.Controls.Count - 1].Tag as DataRow;
+                dr = (ctrl.Controls.Count > 0 ? ctrl.Controls[ctrl.Controls.Count - 1].Tag as DataRow : null) ?? ctrl.Tag as DataRow;
 
                 //添加行
                 DataRow dnew = dt.NewRow();
@@ -66,7 +66,7 @@ namespace ZalveZa.CM.ParmModule
                 dnew["ColumnIndex"] = iColumn;
                 dnew["Width"] = iWidth;
                 dnew["Height"] = iHeight;
-                dnew["BOMDoorParmID"] = dr["BOMDoorParmID"];
+                dnew["BOMDoorParmID"] = dr == null ? (object)DBNull.Value : dr["BOMDoorParmID"];
                 dt.Rows.Add(dnew);
             }
 
@@ -358,8 +358,10 @@ namespace ZalveZa.CM.ParmModule
         {
             try
             {
-                TSParmValueLimit frm = new TSParmValueLimit(Convert.ToInt64(mPageParam["BOMDoorHeaderID"]));
-                frm.ShowDialog();
+                using (TSParmValueLimit frm = new TSParmValueLimit(Convert.ToInt64(mPageParam["BOMDoorHeaderID"])))
+                {
+                    frm.ShowDialog();
+                }
             }
             catch (Exception err)
             {
@@ -550,12 +552,14 @@ namespace ZalveZa.CM.ParmModule
             try
             {
                 string strKeyIndex = GetKeyIndex();
-                ZalveZa.BD.SLDoorGlass.SLParam.frmAllParam frm = new ZalveZa.BD.SLDoorGlass.SLParam.frmAllParam(strKeyIndex);
-                frm.ShowDialog();
-
-                if (frm.LstReturn != null && frm.LstReturn.Count > 0)
+                using (ZalveZa.BD.SLDoorGlass.SLParam.frmAllParam frm = new ZalveZa.BD.SLDoorGlass.SLParam.frmAllParam(strKeyIndex))
                 {
-                    AddEditSelectedItems(frm.LstReturn);
+                    frm.ShowDialog();
+
+                    if (frm.LstReturn != null && frm.LstReturn.Count > 0)
+                    {
+                        AddEditSelectedItems(frm.LstReturn);
+                    }
                 }
             }
             catch (Exception err)
