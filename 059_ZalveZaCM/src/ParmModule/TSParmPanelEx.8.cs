@@ -99,8 +99,9 @@ namespace ZalveZa.CM.ParmModule
                     if (parmEctl.TSParmIEditor is TSEditor)
                     {
                         // The editor value is stored as text whatever its database type. A null
-                        // Value4DB would throw here rather than produce an empty cell.
-                        newRow["BOMParmValue"] = (parmEctl.TSParmIEditor as TSEditor).Value4DB.ToString();
+                        // Value4DB produces an empty cell.
+                        object parmValue = (parmEctl.TSParmIEditor as TSEditor).Value4DB;
+                        newRow["BOMParmValue"] = parmValue == null ? "" : parmValue.ToString();
                     }
                     else
                     {
