@@ -144,21 +144,18 @@ namespace ZalveZa.CM.ParmModule
                 Control ctrlLabel = mCtrlList[i - 1];
                 Control ctrlEditor = mCtrlList[i];
 
-                // Blank or these fixed captions are never added to the panel. Lowering i makes the
-                // loop step by one, not two, so the skipped entry takes no editor and the next
-                // pair starts at the current index.
+                // Blank or these fixed captions are never added to the panel. The skipped label's
+                // editor is skipped with it, so the next pair starts two entries on.
                 if (ctrlLabel.Text == "" || ctrlLabel.Text == "门类" || ctrlLabel.Text == "门型" || ctrlLabel.Text == "标签代码" || ctrlLabel.Text == "框套") {
-                    if (i > 1) --r;
-                    --i;
                     continue;
                 }
                 else {
                     ++r;
                     if ((r % iRowsNumber) == 1) ++c;
 
-                    r = (r - 1) % iRowsNumber;
-                    int ix = c * LabelWidth;
-                    int iy = (r) * ControlHeight;
+                    int row = (r - 1) % iRowsNumber;
+                    int ix = c * (LabelWidth + EditorWidth);
+                    int iy = (row) * ControlHeight;
                     ctrlLabel.Left   = ix;
                     ctrlLabel.Width  = LabelWidth;
                     ctrlLabel.Top    = iy;
@@ -176,7 +173,7 @@ namespace ZalveZa.CM.ParmModule
                     ctrlEditor.Height = EditorHeight;
 
                     // 调窗口高度
-                    if (ctrlHeight < ((r + 1) * ControlHeight)) ctrlHeight = ((r + 1) * ControlHeight);
+                    if (ctrlHeight < ((row + 1) * ControlHeight)) ctrlHeight = ((row + 1) * ControlHeight);
 
                     // Items without a "level" property default to 20. The editor's Tag,
                     // upper-cased, is the key into mLeaf.Items, so every editor must carry a
