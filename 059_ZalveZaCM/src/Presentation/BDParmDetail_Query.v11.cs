@@ -82,6 +82,11 @@ namespace  ZalveZa.CM.Presentation
                     {
                         string strBomParmID = "";
                         List<DataRow> lstSelectedLines = (AdapterResult as ZalveZa.CM.Adapter.BDParmDetail_Result).ReadSelectedLines();
+                        if (lstSelectedLines.Count == 0)
+                        {
+                            WinFunction.ShowNormalMessage("请选择需要禁用的参数行！");
+                            return;
+                        }
                         datasource = new DataTable();
                         datasource.Columns.Add("BOMDoorParmID", typeof(long));
                         foreach (DataRow row in lstSelectedLines)
@@ -96,8 +101,8 @@ namespace  ZalveZa.CM.Presentation
                             strBomParmID += row["BOMDoorParmID"].ToString();
                         }
 
-                        // The ID list is built as text for an IN clause, so with no selected lines
-                        // it becomes "in ()".
+                        // The ID list is built as text for an IN clause; the check above keeps it
+                        // from being empty.
                         DataView dv = PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804,
                           "BOMDoorParmID,BOMDoorHeaderID,BOMParmCode,BOMParmName",
                           "BOMDoorParmID in ("+strBomParmID+")");
