@@ -146,9 +146,11 @@ namespace ZalveZa.CM.Presentation
             }
             else
             {
-                // Both lists go into in clauses, so when only one is given the other yields an
-                // empty in list.
-                Sql = string.Format(" BOMHeaderID in ({0}) and InvoiceDetailID in ({1}) ", SafeIDList(HeaderIDs), SafeIDList(InvoicedDetaiIDs));
+                // Only the lists that are given go into in clauses, so no in list is empty.
+                if (!string.IsNullOrWhiteSpace(HeaderIDs))
+                    Sql = " BOMHeaderID in (" + SafeIDList(HeaderIDs) + ") ";
+                if (!string.IsNullOrWhiteSpace(InvoicedDetaiIDs))
+                    Sql = Sql + (Sql != "" ? " and " : "") + " InvoiceDetailID in (" + SafeIDList(InvoicedDetaiIDs) + ") ";
 
                 dt = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1000000,  Sql).ToTable();
             }
