@@ -29,8 +29,11 @@ namespace ZalveZa.CM.Presentation
             if (strAction == "btnAdd")
             {
                 ((AdapterResultGrid)result).ReadSelectedLine();
+                itemNCodeID = (string)result.GetItemNCodeID();//得到勾选的产品
+                long addItemID;
+                long.TryParse(itemNCodeID, out addItemID);
                 frmProgramSetting frmEdit = new frmProgramSetting();
-                frmEdit.GetItemNCodeID = Convert.ToInt64(itemNCodeID);//传入产品ID
+                frmEdit.GetItemNCodeID = addItemID;//传入产品ID
                 frmEdit.ShowDialog();
                 this.PerformQuery();
             }
