@@ -31,11 +31,13 @@ namespace ZalveZa.CM.ReportExtend
                         {
                             // A null cell value would throw on ToString here, and the catch below
                             // reports it.
-                            Controls.TSEditFormulaForm editFrm = new Controls.TSEditFormulaForm(this.grdMain[tmpColumnName, e.RowIndex].Value.ToString());
-                            editFrm.ShowDialog();
-                            // The dialog result is not checked, so whatever Formula holds when the
-                            // dialog closes is written back, even after a cancel.
-                            this.grdMain[tmpColumnName, e.RowIndex].Value = editFrm.Formula;
+                            using (Controls.TSEditFormulaForm editFrm = new Controls.TSEditFormulaForm(this.grdMain[tmpColumnName, e.RowIndex].Value.ToString()))
+                            {
+                                editFrm.ShowDialog();
+                                // The dialog result is not checked, so whatever Formula holds when the
+                                // dialog closes is written back, even after a cancel.
+                                this.grdMain[tmpColumnName, e.RowIndex].Value = editFrm.Formula;
+                            }
                         }
                     }
                 }
@@ -61,8 +63,7 @@ namespace ZalveZa.CM.ReportExtend
             string insertTableName = e.InsertTableName;
             string updateTableName = e.UpdateTableName;
             string deleteTableName = e.DeleteTableName;
-            // Only one branch runs: if the insert table is present, update and delete rows in the
-            // same set are not stamped.
+            // Each of the insert, update and delete tables that is present is stamped in turn.
             if (e.DSMultiInput.Tables.Contains(insertTableName))
             {
                 foreach (DataRow myRow in e.DSMultiInput.Tables[insertTableName].Rows)
@@ -73,14 +74,14 @@ namespace ZalveZa.CM.ReportExtend
                     myRow["BOMFormulaType"] = 1;
                 }
             }
-            else if (e.DSMultiInput.Tables.Contains(updateTableName))
+            if (e.DSMultiInput.Tables.Contains(updateTableName))
             {
                 foreach (DataRow myRow in e.DSMultiInput.Tables[updateTableName].Rows)
                 {
                     myRow["BOMDoorHeaderID"] = this.PageParms["BOMDoorHeaderID"];
                 }
             }
-            else if (e.DSMultiInput.Tables.Contains(deleteTableName))
+            if (e.DSMultiInput.Tables.Contains(deleteTableName))
             {
                 foreach (DataRow myRow in e.DSMultiInput.Tables[deleteTableName].Rows)
                 {
