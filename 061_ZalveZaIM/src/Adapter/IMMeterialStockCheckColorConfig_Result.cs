@@ -168,7 +168,7 @@ namespace ZalveZa.IM.Adapter
             {
                 if (dr.Cells["NCodeItemID"].Value != DBNull.Value)
                 {
-                    code = dr.Cells["NCodeName"].Value.ToString();
+                    code = dr.Cells["NCodeName"].Value.ToString().TrimEnd();
                     if ( listCode.Contains(code))
                     {
                         dr.Cells["Visible"].Value = 1;
