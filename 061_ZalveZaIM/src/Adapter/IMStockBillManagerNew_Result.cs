@@ -29,7 +29,7 @@ namespace ZalveZa.IM.Adapter
 
         List<string> lstIMStockPropertyName = new List<string>();
         string m_CirterialFilterString;
-        int m_iCurrentRowIndex;
+        int m_iCurrentRowIndex = -1;
 
         #region 其它Event加载进来的
         private void grdMain_CurrentCellChanged(Object sender, EventArgs e)
@@ -42,8 +42,8 @@ namespace ZalveZa.IM.Adapter
                 if (grdMain.CurrentCell != null)
                 {
                     #region  当前行是否改变，并且是否显示图片
-                    // The saved index starts at 0. If row 0 is the first current row, no picture
-                    // loads until another row is selected.
+                    // The saved index starts at -1 and is reset on each new query, so the first
+                    // current row after a load always gets its picture.
                     if (m_iCurrentRowIndex == grdMain.CurrentCell.RowIndex) { return; }
                     // This return comes before the index is saved. So rows visited while pictures
                     // are off are not recorded, and turning pictures on later lets the current row
@@ -136,6 +136,7 @@ namespace ZalveZa.IM.Adapter
                 // The filter string must be saved before PerformQuery runs, because the query
                 // reads FixedFilter and would otherwise see the old condition.
                 m_CirterialFilterString = e.CirterialFilterString;
+                m_iCurrentRowIndex = -1;
                 ((IMStockBillManagerNew_Query)this.Presentation).PerformQuery();
                 #endregion
             }
