@@ -78,8 +78,13 @@ namespace ZalveZa.IM.Adapter
             ZalveZa.Data.WSSynCaller.Execute(36400, farstIn, "", ref farstOut, ref aiResult, ref iErrCode, ref iRetCode
                 , ref sMsg, ref iDBInfo);
 
+            if (iErrCode != 0 || iRetCode != CYSAREX.Data.Contants.enDataProxyError.None || aiResult == null)
+                return;
+
             // Only the first row of the "OUT" table is used.
             DataTable dtFarstOut = (DataTable)aiResult.Tables["OUT"];
+            if (dtFarstOut == null)
+                return;
             if (dtFarstOut.Rows.Count > 0)
             {
                 // SKUが登録場合には、商品情報を戻す
