@@ -569,7 +569,8 @@ namespace ZalveZa.IM.Adapter
             // still goes ahead with true.
             if (!String.IsNullOrEmpty(aMessage) && (aComment=="Update" || aComment=="Delete")) 
             { 
-                WinFunction.ShowWarningMessage(aMessage);
+                if (((DataRowView)this.CurrentDataRow.DataBoundItem).Row.RowState != DataRowState.Deleted)
+                    WinFunction.ShowWarningMessage(aMessage);
                 return null; 
             }
 
