@@ -210,6 +210,11 @@ namespace ZalveZa.IM.Adapter
                     enDataProxyError enProxyError = default(enDataProxyError);
                     string strMessage = "";
                     DataView dvDetail = ZalveZa.Data.WSSynCaller.GetOnePage(false, 215700, "StockBillDetailID=" + drgrStockBillDetailID, ref iStatusCode, ref enProxyError, ref strMessage);
+                    if (dvDetail == null || enProxyError != default(enDataProxyError))
+                    {
+                        MessageBox.Show(strMessage);
+                        continue;
+                    }
                     DataTable dtDetail = dvDetail.ToTable();
 
                     for (int j = 0; j < dtDetail.Rows.Count; j++)
