@@ -513,9 +513,9 @@ namespace ZalveZa.IM.Adapter
                         strGridCriteria = strGridCriteria + " and ";
                     }
                     // The period filter is added only when the service returned both dates. It
-                    // compares the view's DateFrom and LessThanDate columns against them, so a
-                    // bill matches only when its own range lies inside the resolved one.
-                    strGridCriteria = strGridCriteria + " ( DateFrom >= '" + cDateFrom + "' and LessThanDate <= '" + cLessThanDate + "' )";
+                    // compares BillDate against them as a half-open range, so a bill matches
+                    // only when its date lies inside the resolved period.
+                    strGridCriteria = strGridCriteria + " ( BillDate >= '" + cDateFrom + "' and BillDate < '" + cLessThanDate + "' )";
                 }
             }
 
