@@ -133,6 +133,8 @@ namespace ZalveZa.IM.Adapter
                                 // The stock lookup runs on a separate thread, so the edit is not
                                 // held up by the database call. A new thread starts on every
                                 // change to the item code or any of its six attributes.
+                                // Results are written back on the UI thread and only while the
+                                // row still holds the inputs the lookup used.
                                 Thread thdReset = new Thread(SetValueCompleted);
                                 thdReset.Start(grdMain.Rows[e.RowIndex]);
                             }
@@ -193,8 +195,8 @@ namespace ZalveZa.IM.Adapter
             }
             if (currAdapter != null && currAdapter.btnFilter != null)
             {
-                // Subscribes again every time data is bound, so after several loads one click runs
-                // the filter more than once.
+                // Any earlier subscription is removed first, so one click runs the filter once.
+                currAdapter.btnFilter.Click -= new EventHandler(btnFilter_Click);
                 currAdapter.btnFilter.Click += new EventHandler(btnFilter_Click);
             }
         }
@@ -232,6 +234,7 @@ namespace ZalveZa.IM.Adapter
             try
             {
                 DataGridViewRow theRow = objInfo as DataGridViewRow;
+                string lookupKey = GetLookupKey(theRow);
 
                 ItemNCode = theRow.Cells["ItemNCode"].Value != System.DBNull.Value ? theRow.Cells["ItemNCode"].Value.ToString() : "";
                 // Attributes 1 to 3 are read as integers and stored as decimals, so a fractional
@@ -243,9 +246,8 @@ namespace ZalveZa.IM.Adapter
                 ItemAttrib4 = theRow.Cells["ItemAttrib4"].Value != System.DBNull.Value ? theRow.Cells["ItemAttrib4"].Value.ToString() : "";
                 ItemAttrib5 = theRow.Cells["ItemAttrib5"].Value != System.DBNull.Value ? theRow.Cells["ItemAttrib5"].Value.ToString() : "";
                 ItemAttrib6 = theRow.Cells["ItemAttrib6"].Value != System.DBNull.Value ? theRow.Cells["ItemAttrib6"].Value.ToString() : "";
-                // This check compares with null rather than DBNull, so a DBNull warehouse cell
-                // reaches Convert.ToInt64 and throws, ending up in the error handler.
-                WarehouseNCodeID = theRow.Cells["WarehouseNCodeID"].Value != null ? Convert.ToInt64(theRow.Cells["WarehouseNCodeID"].Value) : 0;
+                // A null or DBNull warehouse cell counts as no warehouse (0).
+                WarehouseNCodeID = theRow.Cells["WarehouseNCodeID"].Value != null && theRow.Cells["WarehouseNCodeID"].Value != System.DBNull.Value ? Convert.ToInt64(theRow.Cells["WarehouseNCodeID"].Value) : 0;
                 StockCheckNo = Convert.ToInt64(PageParms["StockCheckNo"]);
 
                 // Skip the lookup while the row does not yet identify an item. The identifying
@@ -299,27 +301,32 @@ namespace ZalveZa.IM.Adapter
                 // Stored procedure 42513 takes the one-row parameter table and returns the book
                 // stock figures; only the first result row is used.
                 ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(42513, param, ref dv, ref ds);
-                if (dv.Count > 0)
+                grdMain.Invoke((MethodInvoker)delegate
                 {
-                    theRow.Cells["StockBookPrice"].Value = dv[0].Row["StockBookPrice"];
-                    theRow.Cells["StockBookComQty"].Value = dv[0].Row["StockBookComQty"];
-                    theRow.Cells["SndStockBookQty"].Value = dv[0].Row["SndStockBookQty"];
-                    theRow.Cells["StockBookAmount"].Value = dv[0].Row["StockBookAmount"];
-                    theRow.Cells["SndUOMRate"].Value = dv[0].Row["SndUOMRate"];
-                    // TheoreticalPieceWeight takes the same value as SndUOMRate from the result
-                    // row, so both columns always match after a lookup.
-                    theRow.Cells["TheoreticalPieceWeight"].Value = dv[0].Row["SndUOMRate"];
-                }
-                else
-                {
-                    theRow.Cells["StockBookPrice"].Value = 0;
-                    theRow.Cells["SndStockBookQty"].Value = 0;
-                    theRow.Cells["StockBookAmount"].Value = 0;
-                    theRow.Cells["StockBookComQty"].Value = 0;
-                    theRow.Cells["TheoreticalWeight"].Value = 0;
-                    theRow.Cells["SndUOMRate"].Value = 1;
-                    theRow.Cells["TheoreticalPieceWeight"].Value = 1;
-                }
+                    if (theRow.DataGridView == null || GetLookupKey(theRow) != lookupKey)
+                        return;
+                    if (dv.Count > 0)
+                    {
+                        theRow.Cells["StockBookPrice"].Value = dv[0].Row["StockBookPrice"];
+                        theRow.Cells["StockBookComQty"].Value = dv[0].Row["StockBookComQty"];
+                        theRow.Cells["SndStockBookQty"].Value = dv[0].Row["SndStockBookQty"];
+                        theRow.Cells["StockBookAmount"].Value = dv[0].Row["StockBookAmount"];
+                        theRow.Cells["SndUOMRate"].Value = dv[0].Row["SndUOMRate"];
+                        // TheoreticalPieceWeight takes the same value as SndUOMRate from the result
+                        // row, so both columns always match after a lookup.
+                        theRow.Cells["TheoreticalPieceWeight"].Value = dv[0].Row["SndUOMRate"];
+                    }
+                    else
+                    {
+                        theRow.Cells["StockBookPrice"].Value = 0;
+                        theRow.Cells["SndStockBookQty"].Value = 0;
+                        theRow.Cells["StockBookAmount"].Value = 0;
+                        theRow.Cells["StockBookComQty"].Value = 0;
+                        theRow.Cells["TheoreticalWeight"].Value = 0;
+                        theRow.Cells["SndUOMRate"].Value = 1;
+                        theRow.Cells["TheoreticalPieceWeight"].Value = 1;
+                    }
+                });
             }
             catch (Exception exx)
             {
@@ -328,6 +335,12 @@ namespace ZalveZa.IM.Adapter
         }
 
 
+
+        private string GetLookupKey(DataGridViewRow row)
+        {
+            return string.Join("|", new[] { "ItemNCode", "ItemAttrib1", "ItemAttrib2", "ItemAttrib3", "ItemAttrib4", "ItemAttrib5", "ItemAttrib6", "WarehouseNCodeID" }
+                .Select(c => Convert.ToString(row.Cells[c].Value)));
+        }
 
         /// <summary>
         /// 当grdMain的数量字段改变时，需要重新计算相应的换算量
