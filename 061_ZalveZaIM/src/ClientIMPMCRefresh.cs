@@ -267,7 +267,7 @@ namespace ZalveZa.IM
                     }
 
                     TimeSpan remain = promiseDate.Subtract(DateTime.Now);
-                    if (remain.Hours > 0)
+                    if (remain.TotalHours > 0)
                     {
                         AddByItemType(purchaseDueData, typeType, dataRowPurchase);
                     }
