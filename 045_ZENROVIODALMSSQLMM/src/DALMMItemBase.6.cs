@@ -446,6 +446,8 @@ where NCodeItemID in ({0})
                 // The ID list is spliced into the IN clause with string.Format because a single
                 // parameter can't stand for a list of values. {0} is the only placeholder in the
                 // statement, so no other braces may be added to it.
+                // With no ID left the IN list would be empty and invalid, so nothing is updated.
+                if (safeNCodeItemIDs.Length == 0) return;
                 target = string.Format(target, safeNCodeItemIDs.ToString());
 				ExecuteNonQuery(args, CommandType.Text, target, dbParam, true);
 
