@@ -81,6 +81,19 @@ namespace Tests.Database
         }
 
         [Fact]
+        public void AUnitNoItemUsesIsDeletedAndABuiltInUnitIsKept()
+        {
+            long volume = Convert.ToInt64(Run(1017001, "UOMGroup", "Volume")["@UOMGroupID"]);
+            long litre = Unit(volume, "L"), millilitre = Unit(volume, "mL");
+            Run(1017008, "UOMID", millilitre);
+            Assert.Equal(0, DBHelper.ExecuteQuery(args, "select * from dbo.MMUOM where UOMID = " + millilitre).Rows.Count);
+
+            DBHelper.ExecuteNonQuery(args, CommandType.Text, "update dbo.MMUOM set IsSysConfig = 1 where UOMID = " + litre, null);
+            Assert.Equal("当前数据为系统内置数据，不允许删除。", Assert.ThrowsAny<Exception>(() => Run(1017008, "UOMID", litre)).Message);
+            Assert.Equal(1, DBHelper.ExecuteQuery(args, "select * from dbo.MMUOM where UOMID = " + litre).Rows.Count);
+        }
+
+        [Fact]
         public void AGroupMadeAloneStartsUnapprovedAndIsApproved()
         {
             long group = Convert.ToInt64(Run(1017001, "UOMGroup", "Area")["@UOMGroupID"]);
