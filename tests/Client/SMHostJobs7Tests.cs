@@ -90,6 +90,31 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>An advance receipt (type 2) of 500 opened by its number and saved with another customer (1001003,
+        /// BLLSMReceiveAmount.Update): the old customer gets its 500 of credit back and the new one is charged the 500.</summary>
+        [Fact]
+        public void PageUrl30025MovesTheAdvanceReceiptsCreditToItsNewCustomer()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 6, 'C717', N'旧客户' ) "
+                    + "insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 6, 'C718', N'新客户' ) "
+                    + "insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, CreditApproveAmount ) select NCodeItemID, NCode, NCodeName, -500 from dbo.BDNCode where NCode = 'C717' "
+                    + "insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, CreditApproveAmount ) select NCodeItemID, NCode, NCodeName, 0 from dbo.BDNCode where NCode = 'C718' "
+                    + "insert dbo.RPReceiveHeader ( ReceiveType, ReceiveName, BillDate, CustomerNCodeID, OriginalReceiveAmount, Description ) "
+                    + "select 2, N'SK-0717', '2026-12-05', NCodeItemID, 500, N'预收定金' from dbo.BDNCode where NCode = 'C717'");
+                string receiveNo = Convert.ToString(Scalar("select max(ReceiveNo) from dbo.RPReceiveHeader where ReceiveName = N'SK-0717'"));
+                Control page = OpenAdvance(main, receiveNo);
+                TypeKeys(FindEditor(page, "CustomerNCodeID"), "C718");
+                FindButton(page, "EditSubmit").PerformClick();
+                Check();
+                Assert.Equal("C718", Convert.ToString(Scalar("select c.NCode from dbo.RPReceiveHeader h join dbo.BDCustomer c on c.NCodeItemID = h.CustomerNCodeID where h.ReceiveNo = " + receiveNo)).TrimEnd());
+                Assert.Equal(0m, Convert.ToDecimal(Scalar("select CreditApproveAmount from dbo.BDCustomer where NCode = 'C717'")));
+                Assert.Equal(-500m, Convert.ToDecimal(Scalar("select CreditApproveAmount from dbo.BDCustomer where NCode = 'C718'")));
+                main.Close();
+            }
+        }
+
         /// <summary>A refund (type 9) of an order opened by its number as the receipt list opens one: its header and its
         /// line read from the database.</summary>
         [Fact]
