@@ -39,6 +39,13 @@ namespace Tests.Client
         }
 
         [Fact]
+        public void AValueWithAnEqualsSignAndATrailingAmpersandReachTheFactoryWhole()
+        {
+            Assert.Null(RequestPage.GetPageByURL("99901?Filter=Qty=1&Mode=2&"));
+            Assert.Equal(new Dictionary<string, string> { { "Filter", "Qty=1" }, { "Mode", "2" } }, seen.PageParams);
+        }
+
+        [Fact]
         public void APageNoFactoryMakesIsAnError()
         {
             Assert.Equal("The PageURL(99902?x=1) return null.", Assert.Throws<Exception>(() => RequestPage.GetPageByURL("99902?x=1")).Message);
