@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
+using System.Threading;
 using CYSAREX.Data.Contants;
 using Xunit;
 using ZalveZa.CM.CommonFunction;
@@ -17,6 +19,7 @@ namespace Tests.Client
     {
         private readonly List<string> queries = new List<string>();
         private string failWith;
+        private DateTime? typeChangeTime;
 
         public CMReportConfigExportTests()
         {
@@ -69,6 +72,11 @@ namespace Tests.Client
                 result.Columns.Add("ReportTypeID", typeof(int));
                 result.Columns.Add("ReportTypeName", typeof(string));
                 result.Rows.Add(7, "Labels");
+                if (typeChangeTime != null)
+                {
+                    result.Columns.Add("ChangeTime", typeof(DateTime));
+                    result.Rows[0]["ChangeTime"] = typeChangeTime.Value;
+                }
             }
             DataSet answer = new DataSet("OUT");
             answer.Tables.Add(result);
@@ -89,6 +97,26 @@ namespace Tests.Client
             // goes as a hex literal, a bool as 1, a null as null
             Assert.Contains("insert bdreportinfo (ReportInfoName,TemplateData,IsSys,Memo ) values('O''Neil label',0x0AFF,1,null)", script);
             Assert.Contains("select * from dbo.BDReportInfo where ReportInfoID in (3)", queries);
+        }
+
+        [Fact]
+        public void ADateIsWrittenTheSameWayWhateverTheCultureOfTheExportingMachine()
+        {
+            typeChangeTime = new DateTime(2024, 3, 5, 14, 7, 9);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            string script;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                new MakeSQLConfig().BuildDeriveReportSQL("3", out script);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            // an ISO date, which the server reads alike whatever its language or date format
+            Assert.Contains("insert bdreporttype (ReportTypeID,ReportTypeName,ChangeTime ) values(7,'Labels','2024-03-05T14:07:09.000')", script);
         }
 
         [Fact]
