@@ -107,6 +107,8 @@ namespace Tests.Client
                 Columns(result, typeof(bool), "KeyAlt KeyControl KeyShift HasChildButton");
                 // its edit button, a custom action (C1) of the page's query
                 result.Rows.Add("btnEdit", "Edit", "C1", "", "", "", "", "", 1, 1, 1, 1, 1, 0, 1, 1, false, false, false, false);
+                // and its add button, another custom action of the query
+                result.Rows.Add("btnAdd", "Add", "C1", "", "", "", "", "", 2, 1, 1, 1, 2, 0, 1, 1, false, false, false, false);
             }
             else if (configTable == "_Shortcut")
             {
@@ -253,6 +255,56 @@ namespace Tests.Client
                 Assert.Equal(new[] { "Handle", "Lock" }, sps[1026606].Rows.Cast<DataRow>().Select(r => (string)r["ProductionAddPriceName"]).ToArray());
                 Assert.Equal(16m, sps[1026606].Rows[0]["ProductionAddAmount"]);
                 Assert.Contains("保存成功", message);
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void PageUrl46010AddsPricingForTheCheckedProduct()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+
+            string shownProduct = null;
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                main.Show();
+                user.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                    if (dialog == null) return;
+                    if (dialog.GetType().Name.Contains("MessageBox"))
+                    {
+                        dialog.Close();
+                        return;
+                    }
+                    Control[] plan = dialog.Controls.Find("txtAllPrice", true);
+                    if (plan.Length == 0)
+                    {
+                        // the criteria dialog the page opens with: confirmed as it stands
+                        if (dialog.AcceptButton != null)
+                            dialog.BeginInvoke(new MethodInvoker(() => ((Button)dialog.AcceptButton).PerformClick()));
+                        return;
+                    }
+                    // the pricing dialog, opened to add: the user reads the product it names and closes it
+                    shownProduct = dialog.Controls.Find("txtItemNCodeName", true)[0].Text;
+                    dialog.Close();
+                };
+                user.Start();
+
+                IPageApp page = ZalveZa.BaseType.RequestPage.GetPageByURL("46010?_BizObjID=1261");
+                Assert.IsType<ZalveZa.CM.CMProgramSetting_q>(page);
+                ZalveZa.BaseType.RequestPage.ShowMainPage(page, false);
+
+                // the user checks the first product and presses the add button
+                DataGridView grid = ((Control)page).Controls.Find("grdMain", true).OfType<DataGridView>().Single(g => g.Rows.Count == 2);
+                foreach (DataGridViewRow row in grid.Rows)
+                    row.Cells["Z_Select"].Value = row.Index == 0;
+                Controls((Control)page).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).First(i => i.Name == "btnAdd").PerformClick();
+                user.Stop();
+
+                // the dialog opened on the checked product
+                Assert.Equal("Casement", shownProduct);
                 main.Close();
             }
         }
