@@ -79,5 +79,17 @@ namespace Tests.Client
             Run(1991703, null, "VerticalViewLockSettingSeriesID", bRow, "VerticalViewLockSettingProgramID", b, "FactorySeriesID", 10L);
             Assert.Equal(b, Convert.ToInt64(DBHelper.ExecuteQuery(args, "select VerticalViewLockSettingProgramID from dbo.WPVerticalViewLockSettingSeries where FactorySeriesID = 10").Rows[0][0]));
         }
+
+        [Fact]
+        public void ASeriesRowMovesToAnotherProgram()
+        {
+            long a = AddProgram("上下限位");
+            long b = AddProgram("中梃限位");
+            long row = AddSeries(a, 10);
+
+            // The row's own link to the first program does not block moving it to the second.
+            Run(1991703, null, "VerticalViewLockSettingSeriesID", row, "VerticalViewLockSettingProgramID", b, "FactorySeriesID", 10L);
+            Assert.Equal(b, Convert.ToInt64(DBHelper.ExecuteQuery(args, "select VerticalViewLockSettingProgramID from dbo.WPVerticalViewLockSettingSeries where VerticalViewLockSettingSeriesID = " + row).Rows[0][0]));
+        }
     }
 }
