@@ -81,5 +81,23 @@ namespace Tests.Database
             Assert.Equal(1, Query("select FittingPackageProjectID from dbo.WPFittingPackageProject").Rows.Count);
             Assert.Equal(0, Query("select PackageProjectPictureID from dbo.WPFittingPackageProjectPicture").Rows.Count);
         }
+
+        [Fact]
+        public void ACopiedProjectKeepsTheStructsOfItsItems()
+        {
+            long project = Insert("执手方案", true, 0L);
+            Run(1234000, "FittingPackageFixedItemID", 0L, "FittingPackageProjectID", project, "ItemNCodeID", 21L, "ItemQty", 2m, "BOMDoorStructID", 5L);
+            Run(1233900, "FittingPackageVariableItemID", 0L, "FittingPackageProjectID", project, "FittingPutModePlaceID", 3L, "ItemNCodeID", 22L, "ItemQty", 1m, "BOMDoorStructID", 6L);
+
+            DataSet result = Run(1233803, "FittingPackageProjectID", project, "FittingPackageProjectNameNew", "执手方案二", "FittingPackageProjectIDNew", 0L);
+            long copy = Convert.ToInt64(result.Tables[0].Rows[0]["@FittingPackageProjectIDNew"]);
+            Assert.NotEqual(project, copy);
+            DataTable fixedItems = Query("select ItemNCodeID, BOMDoorStructID from dbo.WPFittingPackageFixedItem where FittingPackageProjectID = " + copy);
+            Assert.Equal(1, fixedItems.Rows.Count);
+            Assert.Equal(5L, Convert.ToInt64(fixedItems.Rows[0]["BOMDoorStructID"]));
+            DataTable variableItems = Query("select ItemNCodeID, BOMDoorStructID from dbo.WPFittingPackageVariableItem where FittingPackageProjectID = " + copy);
+            Assert.Equal(1, variableItems.Rows.Count);
+            Assert.Equal(6L, Convert.ToInt64(variableItems.Rows[0]["BOMDoorStructID"]));
+        }
     }
 }
