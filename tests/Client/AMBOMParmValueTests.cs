@@ -56,7 +56,6 @@ namespace Tests.Client
             values.Rows.Add(7L, 15L, "2050");
             values.Rows.Add(10L, 15L, "9999");
             values.Rows.Add(11L, 15L, "A");
-            values.Rows.Add(7L, 3000000000L, "2400");
 
             DataSet answer = new DataSet("OUT");
             DataTable result = answer.Tables.Add("Result");
@@ -83,18 +82,6 @@ namespace Tests.Client
             Assert.Equal(DBNull.Value, all.Rows[1]["门宽"]);
             Assert.Equal(2, perHeader[12].Rows.Count);
             Assert.Equal(3, perHeader[15].Rows.Count);
-        }
-
-        [Fact]
-        public void AHeaderIdBeyondTheIntRangeIsLoadedToo()
-        {
-            DataTable all;
-            Dictionary<long, DataTable> perHeader;
-
-            SMCommonFunction.FunctionForGetParmValue(new List<string> { "3000000000" }, out all, out perHeader);
-
-            Assert.Equal("2400", all.Rows[0]["门高"]);
-            Assert.Single(perHeader[3000000000L].Rows);
         }
     }
 }

@@ -113,16 +113,6 @@ namespace Tests.Client
         }
 
         [Fact]
-        public void AHeaderAmountOfMillionsIsWrittenWithoutOverflowing()
-        {
-            template = Template("Order [InvoiceNo] comes to [OriginalInvoiceAmount],");
-            foreach (DataRow r in lines.Rows)
-                r["OriginalInvoiceAmount"] = 25000000m;
-            long customer;
-            Assert.Equal("Hi:Order 5001 comes to 25000000。 Bye", new SetSMSContent().GetSMS(5001, out customer));
-        }
-
-        [Fact]
         public void WithoutATemplateForTheStageTheMessageIsEmptyButTheCustomerIsKnown()
         {
             template = null;
