@@ -73,8 +73,8 @@ namespace ZalveZa.IM.Helper
                     + _ItemAttrib5 + "," + _ItemAttrib6);
 
                 // A missing limit counts as zero, so with no low or safety limit a non-negative
-                // balance is never flagged short, while any positive balance is flagged over a
-                // missing high limit.
+                // balance is never flagged short, and no balance is flagged over a missing high
+                // limit.
                 decimal _LowStorage = drv["LowStorage"] != DBNull.Value ? Convert.ToDecimal(drv["LowStorage"]) : decimal.Zero;
                 decimal _HightStorage = drv["HightStorage"] != DBNull.Value ? Convert.ToDecimal(drv["HightStorage"]) : decimal.Zero;
                 decimal _SaftyStorage = drv["SaftyStorage"] != DBNull.Value ? Convert.ToDecimal(drv["SaftyStorage"]) : decimal.Zero;
@@ -104,7 +104,7 @@ namespace ZalveZa.IM.Helper
                     _LessSaftyStorage = true;
 
                 //存在超出库存的情况？
-                if ((_PureQtyBal > _HightStorage) || (_SndPureQtyBal > _SndHightStorage))
+                if ((drv["HightStorage"] != DBNull.Value && _PureQtyBal > _HightStorage) || (drv["SndHightStorage"] != DBNull.Value && _SndPureQtyBal > _SndHightStorage))
                     _SuperaHightStorage = true;
 
                 // Any positive in-transit quantity in either unit sets the flag; zero or negative
