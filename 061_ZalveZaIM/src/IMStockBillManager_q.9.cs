@@ -58,13 +58,15 @@ namespace ZalveZa.IM
                     // frmMain's right dock container.
                     frmRO.Close();
                     //特殊思维
-                    ShowFormInDockContainer(null, frmMain,new frmRightOutStock(), ZalveZa.Jalnelia.Public.Docking.Enums.zAllowedDock.Right, true);//frmMain:DockContainer
+                    frmRO = new frmRightOutStock();
+                    ShowFormInDockContainer(null, frmMain,frmRO, ZalveZa.Jalnelia.Public.Docking.Enums.zAllowedDock.Right, true);//frmMain:DockContainer
                 }
             }
             else
             {
                 frmRO.Close();
-                ShowFormInDockContainer(null, frmMain, new frmRightOutStock(), ZalveZa.Jalnelia.Public.Docking.Enums.zAllowedDock.Right, true);//frmMain:DockContainer
+                frmRO = new frmRightOutStock();
+                ShowFormInDockContainer(null, frmMain, frmRO, ZalveZa.Jalnelia.Public.Docking.Enums.zAllowedDock.Right, true);//frmMain:DockContainer
             }
             // The screen's services and settings are copied on every call, whichever branch ran
             // above.
@@ -117,14 +119,16 @@ namespace ZalveZa.IM
                 {
                     frmLO.Close();
                     //特殊思维
-                    ShowFormInDockContainer(null, frmMain, new frmRightOutStock(), ZalveZa.Jalnelia.Public.Docking.Enums.zAllowedDock.Right, true);
+                    frmLO = new frmLeftStockBoard();
+                    ShowFormInDockContainer(null, frmMain, frmLO, ZalveZa.Jalnelia.Public.Docking.Enums.zAllowedDock.Left, true);
                 }
 
             }
             else
             {
                 frmLO.Close();
-                ShowFormInDockContainer(null, frmMain, new frmRightOutStock(), ZalveZa.Jalnelia.Public.Docking.Enums.zAllowedDock.Right, true);
+                frmLO = new frmLeftStockBoard();
+                ShowFormInDockContainer(null, frmMain, frmLO, ZalveZa.Jalnelia.Public.Docking.Enums.zAllowedDock.Left, true);
             }
             if (frmLO != null)
             {
