@@ -133,11 +133,12 @@ namespace ZalveZa.IM
                         // unhidden with its own call and a failure for one row does not stop the
                         // rest.
                         ZalveZa.Data.WSSynCaller.Execute(mee, md, "", ref n, ref o, ref p, ref q, ref r, ref s);
-                        // An error text from the service is shown, but the loop still goes on to
-                        // read the returned data set.
+                        // An error text from the service is shown, and the loop moves on to the
+                        // next selected row without reading the returned data set.
                         if (r != "")
                         {
                             WinFunction.ShowErrorMessage(r);
+                            continue;
                         }
                         // Reads the "@counts" value from the first row of the first returned
                         // table; zero means no row in dbo.MMItemCompany matched, so the same

@@ -1288,6 +1288,7 @@ namespace ZalveZa.IM
                     if (errorMsg != "")
                     {
                         WinFunction.ShowErrorMessage(errorMsg);
+                        continue;
                     }
 
                     // 不存在时再次写入

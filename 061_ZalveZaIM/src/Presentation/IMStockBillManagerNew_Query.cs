@@ -946,6 +946,7 @@ namespace ZalveZa.IM.Presentation
                 if (errorMessage != "")
                 {
                     WinFunction.ShowErrorMessage(errorMessage);
+                    continue;
                 }
                 if (int.Parse(st.Tables[0].Rows[0]["@counts"].ToString()) == 0)
                 {
