@@ -150,6 +150,7 @@ namespace ZalveZa.IM.PMC
 
             _bufferedGraphics.Graphics.SmoothingMode = SmoothingMode.HighQuality;
             _bufferedGraphics.Graphics.PixelOffsetMode = PixelOffsetMode.HighSpeed;
+            _bufferedGraphics.Dispose();
 
             _graphics = e.Graphics;
 
@@ -312,7 +313,8 @@ namespace ZalveZa.IM.PMC
             strMeterialCount = "型材： " + this.TSMeterialCount.ToString();
             // Each entry's text starts 5 pixels above the middle of its row. With rows of 39
             // pixels, the three entries start at y = 14, 53 and 92.
-            _g.DrawString(strMeterialCount, font, new SolidBrush(horzColor), new PointF((float)rectWidth, (float)(rectHeight / 2 - 5)));
+            using (SolidBrush textBrush = new SolidBrush(horzColor))
+                _g.DrawString(strMeterialCount, font, textBrush, new PointF((float)rectWidth, (float)(rectHeight / 2 - 5)));
 
             // The hit rectangle starts at the same point as the text and is one row tall. The
             // hover and click tests use these rectangles, so they only work after the first paint
@@ -320,14 +322,17 @@ namespace ZalveZa.IM.PMC
             rectSelectedMeterial = new Rectangle(rectWidth, rectHeight / 2 - 5, this.Width - 2 * rectWidth, rectHeight);
 
             strGlassCount = "玻璃： " + this.TSGlassCount.ToString();
-            _g.DrawString(strGlassCount, font, new SolidBrush(verColor), new PointF((float)rectWidth, (float)(rectHeight + rectHeight / 2 - 5)));
+            using (SolidBrush textBrush = new SolidBrush(verColor))
+                _g.DrawString(strGlassCount, font, textBrush, new PointF((float)rectWidth, (float)(rectHeight + rectHeight / 2 - 5)));
 
             rectSelectedGlass = new Rectangle(rectWidth, rectHeight + rectHeight / 2 - 5, this.Width - 2 * rectWidth, rectHeight);
 
             strFittingCount = "配件： " + this.TSFittingCount.ToString();
-            _g.DrawString(strFittingCount, font, new SolidBrush(extColor), new PointF((float)rectWidth, (float)(rectHeight * 2 + rectHeight / 2 - 5)));
+            using (SolidBrush textBrush = new SolidBrush(extColor))
+                _g.DrawString(strFittingCount, font, textBrush, new PointF((float)rectWidth, (float)(rectHeight * 2 + rectHeight / 2 - 5)));
 
             rectSelectedFitting = new Rectangle(rectWidth, rectHeight * 2 + rectHeight / 2 - 5, this.Width - 2 * rectWidth, rectHeight);
+            font.Dispose();
         }
 
         private void DrawColorRect(Graphics _g)
@@ -343,10 +348,12 @@ namespace ZalveZa.IM.PMC
             // TSColorRectHeight is 20 or less, the height is zero or negative.
             rectColor = new Rectangle(2, this.Height - this.TSColorRectHeight, rectWidth-4, this.TSColorRectHeight-20);
 
-            _g.DrawRectangle(new Pen(_controlColor), rectColor);
+            using (Pen pen = new Pen(_controlColor))
+                _g.DrawRectangle(pen, rectColor);
 
             brush = new SolidBrush(_controlColor);
             _g.FillRectangle(brush, rectColor);
+            brush.Dispose();
         }
 
         private void DrawStockStatus(Graphics _g)
@@ -358,6 +365,8 @@ namespace ZalveZa.IM.PMC
             // The status text is centred horizontally and placed 16 pixels above the bottom edge,
             // inside the 20-pixel strip left below the colour bar.
             _g.DrawString(_stockStatus, font, brush, new PointF(((this.Width - _fontSize.Width) / 2), (this.Height - 16)));
+            brush.Dispose();
+            font.Dispose();
         }
 
         protected override void Dispose(bool disposing)
