@@ -66,7 +66,7 @@ namespace ZalveZa.IM.Presentation
                 if (strCodeName != "")
                 {
                     if (Convert.ToBoolean(dr["Visible"]) &&
-                        !lstAddedColor.Contains(dr["NCodeName"].ToString()))
+                        !lstAddedColor.Contains(strCodeName))
                     {
                         lstAddedColor.Add(strCodeName);
                     }
