@@ -58,7 +58,7 @@ namespace ZalveZa.IM.Presentation
 
                 // A colour whose column name already exists in the result is skipped, so adding it
                 // again cannot throw a duplicate column error.
-                if (dvResult.Table.Columns.Contains(col)) continue;
+                if (dtResult.Columns.Contains(col)) continue;
 
                 dtResult.Columns.Add(col);
             }
