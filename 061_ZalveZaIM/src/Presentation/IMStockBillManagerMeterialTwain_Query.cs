@@ -324,12 +324,14 @@ namespace ZalveZa.IM.Presentation
                 // returns here. That return also skips every later column kind, not just this one.
                 if (drItemNCodeID[0]["DataType"].ToString().TrimEnd() != "")
                     return;
-                // Inside this loop, fieldName and name are not updated per row, so every pass
-                // updates the same first-colour field.
+                // Inside this loop, fieldName and name are updated per row, so each pass
+                // updates that colour's field.
                 using (DataView dvRows = new DataView(dvColor.Table))
                 {
                     foreach (DataRowView drv in dvRows)
                     {
+                        name = drv["NCodeName"].ToString().TrimEnd();
+                        fieldName = "Color(支)_" + name;
                         DataRow[] drFound = dtConfigData.Select("FieldName='" + fieldName + "'");
                         if (drFound.Length == 0)
                             continue;
@@ -393,6 +395,8 @@ namespace ZalveZa.IM.Presentation
                 {
                     foreach (DataRowView drv in dvRows)
                     {
+                        name = drv["NCodeName"].ToString().TrimEnd();
+                        fieldName = "Color(KG)_" + name;
                         DataRow[] drFound = dtConfigData.Select("FieldName='" + fieldName + "'");
                         if (drFound.Length == 0)
                             continue;
@@ -448,6 +452,8 @@ namespace ZalveZa.IM.Presentation
                 {
                     foreach (DataRowView drv in dvRows)
                     {
+                        name = drv["NCodeName"].ToString().TrimEnd();
+                        fieldName = "StockStatus_" + name;
                         DataRow[] drFound = dtConfigData.Select("FieldName='" + fieldName + "'");
                         if (drFound.Length == 0)
                             continue;
@@ -503,6 +509,8 @@ namespace ZalveZa.IM.Presentation
                 {
                     foreach (DataRowView drv in dvRows)
                     {
+                        name = drv["NCodeName"].ToString().TrimEnd();
+                        fieldName = "InTransit_" + name;
                         DataRow[] drFound = dtConfigData.Select("FieldName='" + fieldName + "'");
                         if (drFound.Length == 0)
                             continue;
