@@ -176,6 +176,12 @@ namespace ZalveZa.IM.Presentation
             {
                 PresentationEdit pe;
 
+                List<DataRow> drReaults = this.AdapterResult.ReadSelectedLine();
+                if (drReaults.Count == 0)
+                {
+                    return;
+                }
+
                 //生成入库单据
                 strNewPageProgID = "4039";
                 // Both bill buttons open page 4039 in add mode and differ only in _BizObjID: 431
@@ -185,9 +191,8 @@ namespace ZalveZa.IM.Presentation
                 //显示单据
                 RequestPage.ShowMainPage(wndAppNew);
 
-                List<DataRow> drReaults = this.AdapterResult.ReadSelectedLine();
-                // Clone copies only the schema, so dtClone starts empty. If nothing is selected,
-                // drReaults[0] throws, but only after the new bill window has been opened.
+                // Clone copies only the schema, so dtClone starts empty. The selection is read
+                // before the new bill window is opened, and nothing is opened if it is empty.
                 DataTable dtClone = drReaults[0].Table.Clone();
 
                 foreach (DataRow dr in drReaults)
@@ -228,6 +233,12 @@ namespace ZalveZa.IM.Presentation
             {
                 PresentationEdit pe;
 
+                List<DataRow> drReaults = this.AdapterResult.ReadSelectedLine();
+                if (drReaults.Count == 0)
+                {
+                    return;
+                }
+
                 //生成出库单据
                 strNewPageProgID = "4039";
                 wndAppNew = (IPageApp)RequestPage.GetPageByURLParams(new string[] { strNewPageProgID, "_BizObjID", "2147", "_PageStatus", "_Add" });
@@ -235,7 +246,6 @@ namespace ZalveZa.IM.Presentation
                 //显示单据
                 RequestPage.ShowMainPage(wndAppNew);
 
-                List<DataRow> drReaults = this.AdapterResult.ReadSelectedLine();
                 DataTable dtClone = drReaults[0].Table.Clone();
 
                 foreach (DataRow dr in drReaults)
