@@ -209,7 +209,7 @@ namespace ZalveZa.IM.Presentation
                     sItemBatch = Convert.ToString(dtReult[i]["ItemBatch"]).TrimEnd();
                 }
 
-                string sWhereEx = "ItemNCode = '" + sItemNCode + "'";
+                string sWhereEx = "ItemNCode = '" + sItemNCode.Replace("'", "''") + "'";
 
                 if (bByItemAttrib)
                 {
@@ -223,12 +223,12 @@ namespace ZalveZa.IM.Presentation
                     string sAttrib6 = dtReult[i]["ItemAttrib6"] == DBNull.Value ? "" : dtReult[i]["ItemAttrib6"].ToString().Trim();
 
                     sWhereEx += string.Format(" And isnull(ItemAttrib1,0) = {0} And isnull(ItemAttrib2,0) = {1} And isnull(ItemAttrib3,0) = {2}  \r\n And isnull(ItemAttrib4,'') = '{3}' And isnull(ItemAttrib5,'') = '{4}' And isnull(ItemAttrib6,'') = '{5}' ",
-                        new object[] { sAttrib1, sAttrib2, sAttrib3, sAttrib4, sAttrib5, sAttrib6 });
+                        new object[] { sAttrib1, sAttrib2, sAttrib3, sAttrib4.Replace("'", "''"), sAttrib5.Replace("'", "''"), sAttrib6.Replace("'", "''") });
                 }
 
                 if (bByItemBatch)
                 {
-                    sWhereEx += " And ItemBatch = '" + sItemBatch + "'";
+                    sWhereEx += " And ItemBatch = '" + sItemBatch.Replace("'", "''") + "'";
                 }
 
                 dtVi.RowFilter = sWhereEx;
@@ -292,7 +292,7 @@ namespace ZalveZa.IM.Presentation
                     sItemBatch = Convert.ToString(drBalance["ItemBatch"]).TrimEnd();
                 }
 
-                string sWhere = "ItemNCode = '" + sItemNCode + "'";
+                string sWhere = "ItemNCode = '" + sItemNCode.Replace("'", "''") + "'";
 
                 if (bByItemAttrib)
                 {
@@ -304,19 +304,27 @@ namespace ZalveZa.IM.Presentation
                     string sAttrib6 = drBalance["ItemAttrib6"] == DBNull.Value ? "" : drBalance["ItemAttrib6"].ToString().Trim();
 
                     sWhere += string.Format(" And isnull(ItemAttrib1,0) = {0} And isnull(ItemAttrib2,0) = {1} And isnull(ItemAttrib3,0) = {2}  \r\n And isnull(ItemAttrib4,'') = '{3}' And isnull(ItemAttrib5,'') = '{4}' And isnull(ItemAttrib6,'') = '{5}' ",
-                        new object[] { sAttrib1, sAttrib2, sAttrib3, sAttrib4, sAttrib5, sAttrib6 });
+                        new object[] { sAttrib1, sAttrib2, sAttrib3, sAttrib4.Replace("'", "''"), sAttrib5.Replace("'", "''"), sAttrib6.Replace("'", "''") });
                 }
 
                 if (bByItemBatch)
                 {
-                    sWhere += " And ItemBatch = '" + sItemBatch + "'";
+                    sWhere += " And ItemBatch = '" + sItemBatch.Replace("'", "''") + "'";
                 }
 
                 // The search runs against the table, so rows added earlier in this loop also
-                // count; a second balance row with the same key is skipped instead of producing a
-                // duplicate.
-                if (dtResult.Select(sWhere).Length != 0)
+                // count; a second balance row with the same key is added into the row already
+                // produced instead of producing a duplicate.
+                DataRow[] drFound = dtResult.Select(sWhere);
+
+                if (drFound.Length != 0)
                 {
+                    if (drFound[0].RowState == DataRowState.Added)
+                    {
+                        drFound[0]["PureQty4PreviousDaySummation"] = ToDecimalOrZero(drFound[0]["PureQty4PreviousDaySummation"]) + ToDecimalOrZero(drBalance["BalancePureQty"]);
+                        drFound[0]["SndPureQty4PreviousDaySummation"] = ToDecimalOrZero(drFound[0]["SndPureQty4PreviousDaySummation"]) + ToDecimalOrZero(drBalance["BalanceSndPureQty"]);
+                    }
+
                     continue;
                 }
 
@@ -363,6 +371,11 @@ namespace ZalveZa.IM.Presentation
             args.SPOutData = dvSPOutData;
             args.ToPageIndex = iToPageIndex;
             args.PageTotalCount = iPageTotalCount;
+        }
+
+        private static decimal ToDecimalOrZero(object oValue)
+        {
+            return oValue == null || oValue == DBNull.Value ? 0m : Convert.ToDecimal(oValue);
         }
 
         private DataView GetItemNCodeData(string sStartNCode, string sEndNCode)
