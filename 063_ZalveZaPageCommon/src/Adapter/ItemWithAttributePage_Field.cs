@@ -120,7 +120,7 @@ namespace ZalveZa.PageCommon.Adapter
 
             if (txtConvertRateType != null)
             {
-                strConvertRateType = txtConvertRateType.Value4DB.ToString();
+                strConvertRateType = txtConvertRateType.Value4DB.ToString().TrimEnd();
             }
 
             // A conversion type of "2" means the secondary rate comes from the item's formula, so
