@@ -222,9 +222,8 @@ namespace ZalveZa.PageCommon.Adapter
                 {
                     if (this.grdMain.Columns.Contains("ItemNCode"))
                     {
-                        // A null ItemNCode value throws at ToString here; a blank code stops
-                        // before the status bar is cleared.
-                        if (rowView.Cells["ItemNCode"].Value.ToString().TrimEnd() == "")
+                        // A null or blank code stops before the status bar is cleared.
+                        if (rowView.Cells["ItemNCode"].Value == null || rowView.Cells["ItemNCode"].Value.ToString().TrimEnd() == "")
                         {
                             return;
                         }
