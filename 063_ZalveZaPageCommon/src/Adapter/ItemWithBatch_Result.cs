@@ -88,10 +88,9 @@ namespace ZalveZa.PageCommon.Adapter
                 if (grdMain.Columns[e.ColumnIndex].DataPropertyName.Equals("ItemBatch"))
                 {
                     DataRowView drv = grdMain.Rows[e.RowIndex].DataBoundItem as DataRowView;
-                    // A null BatchManage value blocks editing, the same as false. This indexer
-                    // assumes the column exists; if it is missing, the error goes to DealWithError
-                    // and the edit is not cancelled.
-                    if (drv == null || drv["BatchManage"] == DBNull.Value || Convert.ToBoolean(drv["BatchManage"]) == false)
+                    // A null BatchManage value blocks editing, the same as false. A missing
+                    // BatchManage column also blocks editing.
+                    if (drv == null || !drv.DataView.Table.Columns.Contains("BatchManage") || drv["BatchManage"] == DBNull.Value || Convert.ToBoolean(drv["BatchManage"]) == false)
                     {
                         e.Cancel = true;
                     }
