@@ -296,9 +296,9 @@ namespace ZalveZa.PageCommon.Adapter
                         // gives 100.
                         dvr.Cells[this.OriginalBillPriceFieldName].Value = decOriginalBillPrice4Tax / (decimal.One + decTaxRate / 100);
                     }
-                    else if (strPropertyName == this.OriginalTotalAmountFieldName && decQty != decimal.Zero)
+                    else if (strPropertyName == this.OriginalTotalAmountFieldName && decQty != decimal.Zero && decimal.One - decDiscountRate / 100 != decimal.Zero)
                     {
-                        dvr.Cells[this.OriginalBillPriceFieldName].Value = decOriginalTotalAmount * (decimal.One + decDiscountRate / 100) / decQty;
+                        dvr.Cells[this.OriginalBillPriceFieldName].Value = decOriginalTotalAmount / (decimal.One - decDiscountRate / 100) / decQty;
                     }
 
                     // This is worked from the net price that was just written. For example, with
@@ -822,6 +822,7 @@ namespace ZalveZa.PageCommon.Adapter
             catch (Exception ex)
             {
                 // Any error in the recalculation is reported here, not passed to the grid.
+                this.IsFromCellEndEdit = false;
                 WinFunction.DealWithError(ex);
             }
         }
