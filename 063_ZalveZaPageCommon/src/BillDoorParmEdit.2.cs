@@ -160,11 +160,10 @@ namespace ZalveZa.PageCommon
             {
                 DataRow drParm = dtParm.Rows[i];
                 string sFieldName = drParm["FieldName"].ToString().Trim();
-                // An empty FieldName stops the whole loop, not just this row, so any fields after
-                // it get no control.
+                // An empty FieldName skips only this row; fields after it still get a control.
                 if (sFieldName == "")
                 {
-                    return;
+                    continue;
                 }
                 if (sFieldName == "SalesImage" || sFieldName == "ItemImage")
                 {
@@ -190,10 +189,10 @@ namespace ZalveZa.PageCommon
                 }
                 ERPEditorTypes editorType = default(ERPEditorTypes);
                 ITSEditor editor = WinFunction.CreateNewEditor(drParm, null, false, false, ref editorType);
-                // A null editor also ends the loop, so the remaining fields are skipped.
+                // A null editor skips only this field; the remaining fields are still created.
                 if (editor == null)
                 {
-                    return;
+                    continue;
                 }
                 // Check boxes go into anu and start at 0; all other editors go into anv, and
                 // duplicate names keep the first control.
