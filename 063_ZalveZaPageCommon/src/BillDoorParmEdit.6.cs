@@ -209,7 +209,7 @@ namespace ZalveZa.PageCommon
             #region - 换算率：公式 = 图纸×物料（参数值或公式） -
             // The rate is recalculated only for door parameters listed in aoi, and only when a
             // formula exists.
-            if (strEditRef.StartsWith("DoorParm_") && this.aoi.ContainsKey(strEditRef) && strUnitRateFormula != "")
+            if (strEditRef.StartsWith("DoorParm_") && this.aoi != null && this.aoi.ContainsKey(strEditRef) && strUnitRateFormula != "")
             {
                 decimal UseSndUOMRate = 0m;
                 decimal ItemAttrib1 = 0m;
