@@ -81,7 +81,7 @@ namespace ZalveZa.PageCommon
             }
             if (this.anu.ContainsKey("IsLockRate"))
             {
-                flag1 = Convert.ToBoolean(this.anu["IsLockRate"].EditValue);
+                flag1 = this.anu["IsLockRate"].EditValue != DBNull.Value && Convert.ToBoolean(this.anu["IsLockRate"].EditValue);
             }
             if (this.anv.ContainsKey("SndUOMRate"))
             {
