@@ -77,7 +77,7 @@ namespace ZalveZa.PageCommon
                     }
 
                     strItem = (DataRow)this.anv[strKey].BindRow;
-                    dataProxyParmType = Convert.ToInt32(strItem["ParmCodeContent"]);
+                    dataProxyParmType = strItem["ParmCodeContent"] == DBNull.Value ? 0 : Convert.ToInt32(strItem["ParmCodeContent"]);
                     // A hidden text box is skipped unless its ParmCodeContent is 1 or 2. Those
                     // parameters are always sent, even when hidden.
                     if ((dataProxyParmType != 1) && (dataProxyParmType != 2) && !((Control)this.anv[strKey]).Visible)
@@ -399,8 +399,8 @@ namespace ZalveZa.PageCommon
         {
             DataRow dr = null;
             // WinParmCal can call SetEditorByCalReturn, which may add to aom while this loop runs.
-            // Adding to the list during enumeration throws.
-            foreach (string strKey in this.aom)
+            // The loop runs over a copy of the list, so those additions do not disturb it.
+            foreach (string strKey in new List<string>(this.aom))
             {
                 if (!this.anv.ContainsKey(strKey))
                 {
