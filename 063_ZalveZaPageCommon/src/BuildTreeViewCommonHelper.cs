@@ -269,6 +269,7 @@ namespace ZalveZa.PageCommon
             tvList.ImageList.Images.Add(ZalveZa.Styles.Sheet.Images.TVCodeTop);
             tvList.ImageList.Images.Add(ZalveZa.Styles.Sheet.Images.TVCodeItem);
             tvList.ImageList.Images.Add(ZalveZa.Styles.Sheet.Images.TVCodeChild);
+            tvList.ImageList.Images.Add(ZalveZa.Styles.Sheet.Images.TVCodeChild);
 
             TreeNode TVRootNode = new TreeNode("物料类别");
 
