@@ -255,12 +255,15 @@ namespace ZalveZa.PageCommon
             {
                 if (bData.Length > 0)
                 {
-                    // The stream is closed as soon as FromStream returns, so the caller's image
-                    // must not need its source stream afterwards.
+                    // The decoded picture is copied into a new bitmap, so the caller's image does
+                    // not need the source stream, which is closed here.
                     MemoryStream stream = new MemoryStream(bData);
                     try
                     {
-                        image = Image.FromStream(stream);
+                        using (Image oSource = Image.FromStream(stream))
+                        {
+                            image = new Bitmap(oSource);
+                        }
                     }
                     finally
                     {
