@@ -327,12 +327,10 @@ namespace ZalveZa.PageCommon
                     }
                     else
                     {
-                        geConfigurationPicture = new byte[0];
+                        return null;
                     }
-                    // An empty byte array is substituted when AccessoryData is DBNull, so a
-                    // thumbnail row without data still reaches Image.FromStream, which throws on
-                    // an empty stream rather than returning null; null is returned only when no
-                    // row matches.
+                    // A thumbnail row whose AccessoryData is DBNull returns null, as does the case
+                    // where no row matches.
                     return System.Drawing.Image.FromStream(new MemoryStream(geConfigurationPicture));
                 }
 
