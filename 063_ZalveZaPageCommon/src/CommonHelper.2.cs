@@ -215,9 +215,8 @@ namespace ZalveZa.PageCommon
             System.Data.DataView oDataView = ZalveZa.Data.WSSynCaller.GetOnePage(false, 49802, strWhere, ref iError, ref oErrorType, ref strMsg);
             ShowProxyError(iError, oErrorType, strMsg);
 
-            // GetOnePage's result is used without a null check here, unlike GetImageByCompanyLogo
-            // below.
-            if (oDataView.Count > 0)
+            // A failed query returns no view, which leaves both outputs empty.
+            if (oDataView != null && oDataView.Count > 0)
             {
                 // Rows are sorted by file name first, so with several matches the first in name
                 // order is read.

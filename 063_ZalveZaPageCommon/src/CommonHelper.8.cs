@@ -162,7 +162,7 @@ namespace ZalveZa.PageCommon
             DataView dvAccessory = WSSynCaller.GetOnePage(false, 49802, strFilter,
                 ref intResultRecordNum, ref l_enErrorMsg, ref strM);
 
-            if (dvAccessory.Count > 0)
+            if (dvAccessory != null && dvAccessory.Count > 0)
             {
                 strImageContent = dvAccessory[0]["AccessoryContent"].ToString();
 
