@@ -195,7 +195,8 @@ namespace ZalveZa.PageCommon
                 // The source is redrawn onto a new bitmap so the saved bytes are always BMP,
                 // whatever format the image was loaded from. Copying the resolution first keeps
                 // the original DPI on the redrawn copy.
-                Bitmap bmp = new Bitmap(((Image)Img).Width, ((Image)Img).Height);
+                using (Bitmap bmp = new Bitmap(((Image)Img).Width, ((Image)Img).Height))
+                {
                 bmp.SetResolution(((Image)Img).HorizontalResolution, ((Image)Img).VerticalResolution);
                 using (Graphics g = Graphics.FromImage(bmp))
                 {
@@ -205,9 +206,10 @@ namespace ZalveZa.PageCommon
                 // 100×100 image at 32 bits per pixel takes about 40,000 bytes of pixel data.
                 bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
 
-                // GetBuffer returns the stream's internal array, which can be longer than the data
-                // written. This avoids the copy that ToArray would make.
-                return ms.GetBuffer();
+                // ToArray returns a copy holding only the bytes written, without the stream's
+                // unused buffer space.
+                return ms.ToArray();
+                }
             }
             finally
             {
@@ -259,9 +261,8 @@ namespace ZalveZa.PageCommon
                 //老的图片模式
                 byte[] bImage = null;
 
-                // The content string goes to the object overload. That overload fills bImage only
-                // when it is given a byte array, so a string leaves bImage null.
-                ImageToByte(strAccessoryContent, out bImage);
+                // The content string is converted to bytes the same way stored text content is read back.
+                bImage = GetBytesFromString(strAccessoryContent);
                 SaveFileAccessory(lAccessoryBillID, (int)enAccessoryBillType, strAccessoryFileName, "", bImage);
             }
         }
