@@ -93,9 +93,11 @@ namespace ZalveZa.PageCommon.Controls
         {
             base.OnPaint(e);
             //画出button
-            e.Graphics.FillRectangle(new SolidBrush(_ButtonBackColor), this.rectButton);
+            using (SolidBrush backBrush = new SolidBrush(_ButtonBackColor))
+                e.Graphics.FillRectangle(backBrush, this.rectButton);
             //画出文本
-            e.Graphics.DrawString(ButtonText, this.ButtonFont, new SolidBrush(_ButtonForeColor), (RectangleF)this.rectButton, this.strFmt);
+            using (SolidBrush foreBrush = new SolidBrush(_ButtonForeColor))
+                e.Graphics.DrawString(ButtonText, this.ButtonFont, foreBrush, (RectangleF)this.rectButton, this.strFmt);
             //画线
             Pen p = null;
             try
@@ -139,9 +141,8 @@ namespace ZalveZa.PageCommon.Controls
 
         protected override void OnMouseClick(MouseEventArgs e)
         {
-            // Calls OnMouseDown rather than OnMouseClick, so MouseDown handlers run again on each
-            // click and MouseClick handlers are not raised by this control.
-            base.OnMouseDown(e);
+            // Raises MouseClick through the base class before handling the button area.
+            base.OnMouseClick(e);
             if (this.rectButton.Contains(e.Location))
             {
                 if (ctrl != null)
