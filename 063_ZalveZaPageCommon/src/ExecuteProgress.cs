@@ -44,6 +44,7 @@ namespace ZalveZa.PageCommon
             // The returned data set may hold result tables from several procedures, not just one.
             ReturnDS = frmExecuteProgress._ReturnDS;    //返回数据集（可能是调用多个SP获得） 
             dvResult = frmExecuteProgress._DTResult; 
+            frmExecuteProgress.Dispose();
         }
 
         /// <summary>
@@ -69,6 +70,7 @@ namespace ZalveZa.PageCommon
             frmExecuteProgress.ShowDialog(); 
             ReturnDS = frmExecuteProgress._ReturnDS; //返回数据集（可能是调用多个SP获得） 
             dvResult = frmExecuteProgress._DTResult; 
+            frmExecuteProgress.Dispose();
         }
 
         /// <summary>
@@ -98,6 +100,7 @@ namespace ZalveZa.PageCommon
             frmExecuteProgress.ShowDialog();
             ReturnDS = frmExecuteProgress._ReturnDS; //返回数据集（可能是调用多个SP获得） 
             dvResult = frmExecuteProgress._DTResult;
+            frmExecuteProgress.Dispose();
         }
 
         /// <summary>
@@ -127,6 +130,7 @@ namespace ZalveZa.PageCommon
             frmExecuteProgress.ShowDialog();
             //返回数据集（可能是调用多个SP获得）
             ReturnDS = frmExecuteProgress._ReturnDS;
+            frmExecuteProgress.Dispose();
         }
 
         /// <summary>
@@ -141,6 +145,7 @@ namespace ZalveZa.PageCommon
             QueryThreadEventArgs e = new QueryThreadEventArgs(intSPType, dtSPIN, QueryType.SPType);
             frmQueryProcess frmQueryProcess = new frmQueryProcess(e);
             frmQueryProcess.ShowDialog();
+            frmQueryProcess.Dispose();
             // A null, empty or whitespace-only error message counts as success, and no error box
             // is shown.
             if (e.ErrorMsg != null && e.ErrorMsg.TrimEnd() != "")
@@ -162,6 +167,7 @@ namespace ZalveZa.PageCommon
             QueryThreadEventArgs e = new QueryThreadEventArgs(intViewType, strFilter, QueryType.ViewType);
             frmQueryProcess frmQueryProcess = new frmQueryProcess(e);
             frmQueryProcess.ShowDialog();
+            frmQueryProcess.Dispose();
             if (e.ErrorMsg != null && e.ErrorMsg.TrimEnd() != "")
                 WinFunction.ShowErrorMessage(e.ErrorMsg);
             return e.DVOut;
