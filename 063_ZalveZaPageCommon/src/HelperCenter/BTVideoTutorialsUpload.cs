@@ -152,8 +152,10 @@ namespace ZalveZa.PageCommon.HelperCenter
                     }
                     else { ysSuccessFileList.Add(fileInfo); }
                 }
-                BTUploadProcess up = new BTUploadProcess(ysSuccessFileList, aySelectFileList);
-                up.ShowDialog();
+                using (BTUploadProcess up = new BTUploadProcess(ysSuccessFileList, aySelectFileList))
+                {
+                    up.ShowDialog();
+                }
             }
         }
 
@@ -255,9 +257,11 @@ namespace ZalveZa.PageCommon.HelperCenter
                 // A stale local copy is replaced by downloading again; if the dialog's
                 // DictDownLoadPath has no entry for this ID, strVedioFullName stays "" and the
                 // caller shows nothing.
-                BTDownloadProcess down = new BTDownloadProcess(new List<DataRow> { drv.Row });
-                down.ShowDialog();
-                dict1 = down.DictDownLoadPath;
+                using (BTDownloadProcess down = new BTDownloadProcess(new List<DataRow> { drv.Row }))
+                {
+                    down.ShowDialog();
+                    dict1 = down.DictDownLoadPath;
+                }
                 if (dict1.ContainsKey(lTutorialsInfoID))
                 {
                     strVedioFullName = dict1[lTutorialsInfoID];
@@ -272,9 +276,11 @@ namespace ZalveZa.PageCommon.HelperCenter
             }
             else
             {
-                BTDownloadProcess down = new BTDownloadProcess(new List<DataRow> { drv.Row });
-                down.ShowDialog();
-                dict2 = down.DictDownLoadPath;
+                using (BTDownloadProcess down = new BTDownloadProcess(new List<DataRow> { drv.Row }))
+                {
+                    down.ShowDialog();
+                    dict2 = down.DictDownLoadPath;
+                }
                 if (dict2.ContainsKey(lTutorialsInfoID))
                 {
                     strVedioFullName = dict2[lTutorialsInfoID];
