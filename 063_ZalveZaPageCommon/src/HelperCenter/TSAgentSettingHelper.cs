@@ -147,8 +147,8 @@ namespace ZalveZa.PageCommon.HelperCenter
             System.Data.DataTable agentDt = null;
             try
             {
-                // A non-numeric AgentID makes Convert.ToInt64 throw. Only a finally block follows,
-                // so the exception escapes to the constructor.
+                // A non-numeric AgentID makes Convert.ToInt64 throw. The catch below keeps the
+                // exception from reaching the constructor.
                 agentDt = WebServiceHelper.GetAgentInformation(Convert.ToInt64(str1));
                 if (agentDt != null)
                 {
@@ -173,6 +173,10 @@ namespace ZalveZa.PageCommon.HelperCenter
                         inicls.IniWriteValue("TSClientSet", "AgentName", strAgentName);
                     }
                 }
+            }
+            catch (System.Exception)
+            {
+                // On any failure the INI file keeps its current values.
             }
             finally
             {
