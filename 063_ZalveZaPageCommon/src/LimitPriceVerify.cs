@@ -259,7 +259,7 @@ namespace ZalveZa.PageCommon
                                 drNew["RealMinQty"] = dictGrd[(DataRow)dvDataGrid[i].Row]["@RealMinQty"];
                                 drNew["RealBasePrice"] = dictGrd[(DataRow)dvDataGrid[i].Row]["@RealBasePrice"];
                                 drNew["MinQtyAmount"] = dictGrd[(DataRow)dvDataGrid[i].Row]["@MinQtyAmount"];
-                                drNew["TotalAmount"] = dvDataGrid[i]["TotalAmount"].ToString();
+                                drNew["TotalAmount"] = dvDataGrid[i]["TotalAmount"];
                                 drNew["RealMinAmount"] = dictGrd[(DataRow)dvDataGrid[i].Row]["@RealMinAmount"];
                                 dtData.Rows.Add(drNew);
                             }
@@ -328,10 +328,12 @@ namespace ZalveZa.PageCommon
             {
                 if (dv.Count > 0)
                 {
-                    frmLimitPriceApprovePassword frmPassword = new frmLimitPriceApprovePassword(dv[0]["@ConfigValue"].ToString().TrimEnd());
-                    frmPassword.ShowDialog();
-                    bIsPasswordCorrect = frmPassword.IsPasswordCorrect;
-                    return;
+                    using (frmLimitPriceApprovePassword frmPassword = new frmLimitPriceApprovePassword(dv[0]["@ConfigValue"].ToString().TrimEnd()))
+                    {
+                        frmPassword.ShowDialog();
+                        bIsPasswordCorrect = frmPassword.IsPasswordCorrect;
+                        return;
+                    }
                 }
             }
             bIsPasswordCorrect = true;
