@@ -65,6 +65,7 @@ namespace ZalveZa.PageCommon.MTOptimize
             rect.Width = iWidth;
             rect.Height = iSquareHeight;
             g.DrawRectangle(p, rect);
+            p.Dispose();
             g.FillRectangle(Brushes.Blue, rect);
         }
 
@@ -102,6 +103,7 @@ namespace ZalveZa.PageCommon.MTOptimize
                     iTop += iUseLen;
                     Pen p = new Pen(Brushes.Black);
                     g.DrawLine(p, new Point(iTop, y), new Point(iTop, x));
+                    p.Dispose();
                 }
             }
         }
