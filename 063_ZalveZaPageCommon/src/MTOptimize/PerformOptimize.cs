@@ -27,6 +27,8 @@ namespace ZalveZa.PageCommon.MTOptimize
             // the same table. Because MatchCount is added with Columns.Add, passing the same
             // material table through this method a second time throws.
             TSPerformOptimize(os, dvMeterial, dvLeftMeterial, out dtOptimize);
+            if (dtOptimize == null)
+                dtOptimize = OptimizeInit.InitOptimizeResultTable();
             GenerateOptimizeMore(dvMeterial, dtOptimize, out dtOptimizeMore);
             GeneratePerformPlanMore(dvMeterial.Table, dtOptimize, out dtDetailOptimize, strKeyName);
         }
@@ -328,7 +330,7 @@ namespace ZalveZa.PageCommon.MTOptimize
                 string color = drPiece["ItemColor"].ToString();
                 long nCodeID = Convert.ToInt64(drPiece["ItemNCodeID"]);
                 int length = Convert.ToInt32(drPiece["MeterialLength"]);
-                string strFilter = "ItemQty>0 and ItemNCodeID=" + nCodeID + " and ItemAttrib1=" + length + " and ItemAttrib4='" + color + "'";
+                string strFilter = "ItemQty>0 and ItemNCodeID=" + nCodeID + " and ItemAttrib1=" + length + " and isnull(ItemAttrib4,'')='" + EscapeValue(color) + "'";
                 // The key used for the previous piece is tried first, so consecutive pieces stay
                 // on the same order where possible. If it no longer has matching demand, any key
                 // is allowed.
@@ -528,7 +530,7 @@ namespace ZalveZa.PageCommon.MTOptimize
                 // match raises MatchCount by 1, so a row with ItemQty 2 serves exactly two pieces,
                 // and the first row in view order is used. Pieces with no match keep null order
                 // fields. The filter stays on the caller's view.
-                dvMeterial.RowFilter = "ItemQty>isnull(MatchCount,0) and ItemNCodeID=" + nCodeID + " and ItemAttrib1=" + length.ToString() + " and isnull(ItemAttrib4,'')='" + color + "'";
+                dvMeterial.RowFilter = "ItemQty>isnull(MatchCount,0) and ItemNCodeID=" + nCodeID + " and ItemAttrib1=" + length.ToString() + " and isnull(ItemAttrib4,'')='" + EscapeValue(color) + "'";
                 if (dvMeterial.Count > 0)
                 {
                     DataRow drM = dvMeterial[0].Row;
