@@ -411,9 +411,9 @@ namespace ZalveZa.PageCommon
                     {
                         strFilter = strFilter + "isnull(" + this.mFieldAttrib3 + ",0)=" + strAttrib3 + " and ";
                     }
-                    strFilter = strFilter + "isnull(" + this.mFieldAttrib4 + ",'')='" + strAttrib4 + "' and ";
-                    strFilter = strFilter + "isnull(" + this.mFieldAttrib5 + ",'')='" + strAttrib5 + "' and ";
-                    strFilter = strFilter + "isnull(" + this.mFieldAttrib6 + ",'')='" + strAttrib6 + "' and ";
+                    strFilter = strFilter + "isnull(" + this.mFieldAttrib4 + ",'')='" + this.EscapeSqlText(strAttrib4) + "' and ";
+                    strFilter = strFilter + "isnull(" + this.mFieldAttrib5 + ",'')='" + this.EscapeSqlText(strAttrib5) + "' and ";
+                    strFilter = strFilter + "isnull(" + this.mFieldAttrib6 + ",'')='" + this.EscapeSqlText(strAttrib6) + "' and ";
                     // Only stock with a positive balance in the unit chosen by MeterialUOMConfig
                     // is kept. The column name comes from mFieldRealResultUsed, which BeginAction
                     // sets.
