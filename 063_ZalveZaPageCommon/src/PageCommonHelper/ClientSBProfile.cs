@@ -55,8 +55,8 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         }
 
         /// <summary>
-        /// Writes one key/value pair. lProfileCategoryID is not put into the row, so the save
-        /// carries no category.
+        /// Writes one key/value pair. lProfileCategoryID is put into the row, so the save
+        /// carries its category.
         /// </summary>
         public static void SaveSBProfile( long lProfileCategoryID, string ProfileKey, string ProfileValue )
         {
@@ -74,12 +74,14 @@ namespace ZalveZa.PageCommon.PageCommonHelper
             dtIn.Columns.Add("SessionID", typeof(Int64));
             dtIn.Columns.Add("LoginName", typeof(string));
             //**规划设置Begin**
+            dtIn.Columns.Add("ProfileCategoryID", typeof(int));
             dtIn.Columns.Add("ProfileKey", typeof(string));
             dtIn.Columns.Add("ProfileValue", typeof(string));
             //**规划设置End**
 
             DataRow drRow = dtIn.NewRow();
             //**规划设置Begin**
+            drRow["ProfileCategoryID"] = lProfileCategoryID;
             drRow["ProfileKey"] = ProfileKey;
             drRow["ProfileValue"] = ProfileValue;
             //**规划设置End**
