@@ -30,9 +30,9 @@ namespace ZalveZa.PageCommon.PageCommonHelper
                 intCompressedWidth = img.Width;
             }
 
-            // The cast truncates, so a very wide, short image can come out 0 pixels high and the
-            // Bitmap constructor throws.
-            intCompressedHeight = (Int32)((decimal)img.Height * decCompressScale);
+            // The cast truncates, so a very wide, short image is kept at least 1 pixel high for
+            // the Bitmap constructor.
+            intCompressedHeight = Math.Max(1, (Int32)((decimal)img.Height * decCompressScale));
             System.Drawing.Bitmap imgTemp = new System.Drawing.Bitmap(intCompressedWidth, intCompressedHeight);
             System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(imgTemp);
 
@@ -51,33 +51,50 @@ namespace ZalveZa.PageCommon.PageCommonHelper
         {
             // FromFile keeps the file locked until img is disposed further down.
             System.Drawing.Image img = System.Drawing.Image.FromFile( strImgPath );
-
-            Int32 intCompressedWidth;
-            Int32 intCompressedHeight;
-            decimal decCompressScale;
-
-            if (img.Width > iFixationWidth)
+            try
             {
-                decCompressScale = (decimal)iFixationWidth / (decimal)img.Width;
-                intCompressedWidth = iFixationWidth;
+                Int32 intCompressedWidth;
+                Int32 intCompressedHeight;
+                decimal decCompressScale;
+
+                if (img.Width > iFixationWidth)
+                {
+                    decCompressScale = (decimal)iFixationWidth / (decimal)img.Width;
+                    intCompressedWidth = iFixationWidth;
+                }
+                else
+                {
+                    decCompressScale = 1.0M;
+                    intCompressedWidth = img.Width;
+                }
+
+                intCompressedHeight = Math.Max(1, (Int32)((decimal)img.Height * decCompressScale));
+                System.Drawing.Bitmap imgTemp = new System.Drawing.Bitmap(intCompressedWidth, intCompressedHeight);
+                System.Drawing.Graphics g = null;
+                try
+                {
+                    g = System.Drawing.Graphics.FromImage(imgTemp);
+
+                    g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+                    g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                    g.DrawImage(img, new System.Drawing.Rectangle(0, 0, intCompressedWidth, intCompressedHeight));
+                }
+                catch
+                {
+                    imgTemp.Dispose();
+                    throw;
+                }
+                finally
+                {
+                    if (g != null)
+                        g.Dispose();
+                }
+                return imgTemp;
             }
-            else
+            finally
             {
-                decCompressScale = 1.0M;
-                intCompressedWidth = img.Width;
+                img.Dispose();
             }
-
-            intCompressedHeight = (Int32)((decimal)img.Height * decCompressScale);
-            System.Drawing.Bitmap imgTemp = new System.Drawing.Bitmap(intCompressedWidth, intCompressedHeight);
-            System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(imgTemp);
-
-            g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-            g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-            g.DrawImage(img, new System.Drawing.Rectangle(0, 0, intCompressedWidth, intCompressedHeight));
-
-            img.Dispose();
-            g.Dispose();
-            return imgTemp;
         }
 
         /// <summary>
