@@ -219,9 +219,8 @@ namespace ZalveZa.PageCommon.PageCommonHelper
                 }
                 else
                 {
-                    // Only long, int, float and decimal key columns are compared. A key column of
-                    // any other type, such as double or DateTime, never splits a group, so rows
-                    // differing only there are merged.
+                    // Long, int, float and decimal key columns are compared as decimals. A key
+                    // column of any other type, such as double or DateTime, is compared by value.
                     if ((dr.Table.Columns[strTemp].DataType == typeof(long))
                         || (dr.Table.Columns[strTemp].DataType == typeof(int))
                         || (dr.Table.Columns[strTemp].DataType == typeof(float))
@@ -245,6 +244,11 @@ namespace ZalveZa.PageCommon.PageCommonHelper
                             bRtn = false;
                             break;
                         }
+                    }
+                    else if (!dr[strTemp].Equals(drComparison[strTemp]))
+                    {
+                        bRtn = false;
+                        break;
                     }
                 }
             }
