@@ -236,10 +236,14 @@ namespace ZalveZa.PageCommon
                                 ((TSEditor)editor).PromptDataView = new DataView(dvNCode.ToTable());
                             }
                         }
+                        else if (mdicNCodeClassAndNCode.ContainsKey(intControlledNCodeClassID.ToString()))
+                        {
+                            dvNCode = new DataView(mdicNCodeClassAndNCode[intControlledNCodeClassID.ToString()].ToTable());
+                        }
 
                         // A value that has dropped out of the newly filtered list is cleared so it
                         // cannot stay selected.
-                        if (strControlledValue != "" && !czw(strControlledValue, dvNCode, intNCodeRefMember, false))
+                        if (strControlledValue != "" && dvNCode.Table != null && !czw(strControlledValue, dvNCode, intNCodeRefMember, false))
                         {
                             editor.Value = DBNull.Value;
                         }
@@ -254,15 +258,16 @@ namespace ZalveZa.PageCommon
 
                         // This is checked again because the code between the two checks may have
                         // changed the filter or the value.
-                        if (editor.Value != DBNull.Value && !czw(editor.Value.ToString().Trim(), dvNCode, intNCodeRefMember, false))
+                        if (editor.Value != DBNull.Value && dvNCode.Table != null && !czw(editor.Value.ToString().Trim(), dvNCode, intNCodeRefMember, false))
                         {
                             editor.Value = DBNull.Value;
                         }
 
                         // A default is applied only when it is itself present in the filtered
-                        // list, and it overwrites whatever value survived the checks above.
+                        // list (or no code list is available), and it overwrites whatever value
+                        // survived the checks above.
                         strDefault = czy(intControlledParmID, lstSpec, bIsBWareHouse, out bHasDefault);
-                        if (strDefault != "" && czw(strDefault, dvNCode, intNCodeRefMember, false))
+                        if (strDefault != "" && (dvNCode.Table == null || czw(strDefault, dvNCode, intNCodeRefMember, false)))
                         {
                             editor.Value = strDefault;
                         }
