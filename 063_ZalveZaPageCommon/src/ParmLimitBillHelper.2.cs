@@ -108,7 +108,7 @@ namespace ZalveZa.PageCommon
             strWhere = "NCodeForbidden=0 and NCodeIsLeaf=1 ";
             if (string.IsNullOrEmpty(strNCodeClassIDs) == false)
                 strWhere += " and ( NCodeClassID in( " + strNCodeClassIDs + " ) " + (strWhereNCodeClass3 == "" ? "" : " or " + strWhereNCodeClass3) + " )";
-            else
+            else if (strWhereNCodeClass3 != "")
                 strWhere += " and " + strWhereNCodeClass3;
 
             if (iNCodeClassID == 3)
