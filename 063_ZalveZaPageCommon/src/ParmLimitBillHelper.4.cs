@@ -207,9 +207,9 @@ namespace ZalveZa.PageCommon
 
                     Int32 iRefMember = DataRow_ParmDependenceDownFirst["NCodeRefMember"] != DBNull.Value ? Convert.ToInt32(DataRow_ParmDependenceDownFirst["NCodeRefMember"]) : 0;
 
-                    // Unlike the first pass, a missing DoorParmDBType here becomes -1, so it
-                    // matches none of the typed branches and is set as plain text.
-                    Int32 iDBType = DataRow_ParmDependenceDownFirst["DoorParmDBType"] != DBNull.Value ? Convert.ToInt32(DataRow_ParmDependenceDownFirst["DoorParmDBType"]) : -1;
+                    // As in the first pass, a missing DoorParmDBType here becomes 0, so it
+                    // takes the text branches and is set as plain text.
+                    Int32 iDBType = DataRow_ParmDependenceDownFirst["DoorParmDBType"] != DBNull.Value ? Convert.ToInt32(DataRow_ParmDependenceDownFirst["DoorParmDBType"]) : 0;
 
                     bool bSetDefault = false;
 
@@ -346,8 +346,8 @@ namespace ZalveZa.PageCommon
                             ControlParmSetDefaultArgs controlParmSetDefaultArgs = new ControlParmSetDefaultArgs();
                             controlParmSetDefaultArgs.ControlParmID = lParmID;
                             // When bSetDefault came only from the kept user value, strValue may be
-                            // empty, so the empty value is what gets passed on.
-                            controlParmSetDefaultArgs.ControlParmValue = strValue;
+                            // empty, so the current value is passed on instead.
+                            controlParmSetDefaultArgs.ControlParmValue = strValue != "" ? strValue : strCurrValue;
                             controlParmSetDefaultArgs.ItemNCodeID = lItemNCodeID;
                             controlParmSetDefaultArgs.ItemNCode = strItemNCode;
                             controlParmSetDefaultArgs.strDoorParmGroupHeaderID = strDoorParmGroupHeaderID;
