@@ -84,7 +84,7 @@ namespace ZalveZa.PageCommon
             CheckDataProxyError(intTotal, enDataProxyError, strErrorMessage);
 
             //加载当前物料对应的参数约束
-            if (!mdicParmLimit_Item.ContainsKey(lItemNCodeID))
+            if ((intCallType == 0 || intCallType == 1) && !mdicParmLimit_Item.ContainsKey(lItemNCodeID))
             {
                 // Each RowFilter assignment changes the shared view. ToTable then copies only the
                 // visible rows, so every cache step below must set its own filter first.
@@ -116,7 +116,7 @@ namespace ZalveZa.PageCommon
             }
 
             //加载当前组号下所有的关系
-            if (strDoorParmGroupHeaderID != "" && !mdicParmLimit_Group.ContainsKey(Convert.ToInt32(strDoorParmGroupHeaderID)))
+            if ((intCallType == 0 || intCallType == 2) && strDoorParmGroupHeaderID != "" && !mdicParmLimit_Group.ContainsKey(Convert.ToInt32(strDoorParmGroupHeaderID)))
             {
                 dvAllParmLimitList.RowFilter = "DoorParmGroupHeaderID is not null";
                 Dictionary<int, DataRow[]> dicParmLimit_Group = new Dictionary<int, DataRow[]>();
