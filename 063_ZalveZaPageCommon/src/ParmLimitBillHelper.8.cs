@@ -393,8 +393,9 @@ namespace ZalveZa.PageCommon
 
                                         // Comparison results are cached in cyx under data line,
                                         // relation, parameter, entered text and ID, so
-                                        // CompareDrParms runs once per combination for as long as
-                                        // cyx holds the entry.
+                                        // CompareDrParms runs once per matching combination for as
+                                        // long as cyx holds the entry; a failing one runs again for
+                                        // its message.
                                         if (!cyx.ContainsKey(m_key))
                                         {
                                             blnMatch = CompareDrParms(DoorParmID, strValue, drModels, ref valueMember, lIDvalue);
@@ -403,6 +404,10 @@ namespace ZalveZa.PageCommon
                                         else
                                         {
                                             blnMatch = cyx[m_key];
+                                            if (!blnMatch)
+                                            {
+                                                CompareDrParms(DoorParmID, strValue, drModels, ref valueMember, lIDvalue);
+                                            }
                                         }
 
                                         if (blnMatch == false)
@@ -414,7 +419,7 @@ namespace ZalveZa.PageCommon
                                             }
                                             if (!dicMatchLost.ContainsKey(lDoorParmRelateID + "_" + DoorParmID))
                                             {
-                                                dicMatchLost.Add(lDoorParmRelateID + "_" + DoorParmID, strValue);
+                                                dicMatchLost.Add(lDoorParmRelateID + "_" + DoorParmID, strValue + "_" + lIDvalue);
                                             }
                                         }
                                         else
@@ -514,7 +519,7 @@ namespace ZalveZa.PageCommon
                 }
                 if (rowNumber == 1 && !isLimitValue)
                 {
-                    valueMember = decValue.ToString("0.##########") + "不在[" + strRange + "]可选值之中。";
+                    valueMember = decValue.ToString("0.##########") + "不在[" + strlimit + "]可选值之中。";
                     return false;
                 }
                 return blnMatch;
