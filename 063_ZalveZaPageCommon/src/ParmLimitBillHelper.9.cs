@@ -266,16 +266,18 @@ namespace ZalveZa.PageCommon
 
                     if (strDefaultValueFormula != "")
                     {
-                        // The cache key joins the item ID, the parameter ID, the codes and the
-                        // current values with '_', e.g. "5_12_A\rB_1\r2". Any change in an input
-                        // value produces a new key and a new remote call.
-                        string UsedValue = ((TSTextBox)this.cym["ItemNCodeID"]).Value4DB.ToString() + "_" + paramDoorParmID.ToString() + "_" + aryBOMDoorParmCodeStr + "_" + aryBOMDoorParmValueStr;
+                        // The cache key joins the item ID, the parameter ID, the codes, the
+                        // current values and the formula with '_', e.g. "5_12_A\rB_1\r2_F". Any
+                        // change in an input value produces a new key and a new remote call.
+                        string UsedValue = ((TSTextBox)this.cym["ItemNCodeID"]).Value4DB.ToString() + "_" + paramDoorParmID.ToString() + "_" + aryBOMDoorParmCodeStr + "_" + aryBOMDoorParmValueStr + "_" + strDefaultValueFormula;
                         if (cyy.ContainsKey(UsedValue))
                         {
-                            // A cached result, even an empty one, stops the loop with no remote
-                            // call.
+                            // A non-empty cached result stops the loop with no remote call; an
+                            // empty one moves on to the next row.
                             strResult = cyy[UsedValue];
-                            break;
+                            if (strResult != "")
+                                break;
+                            continue;
                         }
                         else
                         {
@@ -417,7 +419,7 @@ namespace ZalveZa.PageCommon
                     if (paramDefaultValue != "")
                     {
                         // A default that is not in the combined list is cleared.
-                        if (this.IsNormalVal(Convert.ToDecimal(paramDefaultValue), paramLimit) == false)
+                        if (!CanConvertToDecimal(paramDefaultValue) || this.IsNormalVal(Convert.ToDecimal(paramDefaultValue), paramLimit) == false)
                         {
                             paramDefaultValue = "";
                         }
