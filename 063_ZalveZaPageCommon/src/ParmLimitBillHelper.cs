@@ -347,14 +347,15 @@ namespace ZalveZa.PageCommon
                 // later instances reuse it even if they were given a different parameter view.
                 if (dicNRoomIDNIDToHeaderID == null)
                 {
-                    dicNRoomIDNIDToHeaderID = new Dictionary<int, DataRow>();
+                    Dictionary<int, DataRow> dicFilled = new Dictionary<int, DataRow>();
                     foreach (DataRow dataRow in mdvParm.ToTable().Rows)
                     {
                         // Dictionary.Add throws on a repeated BOMDoorParmID, so a duplicate row
-                        // stops the fill part-way and is reported through ShowErr by the outer
-                        // catch.
-                        dicNRoomIDNIDToHeaderID.Add(Convert.ToInt32(dataRow["BOMDoorParmID"]), dataRow);
+                        // stops the fill part-way, leaves the table unset, and is reported
+                        // through ShowErr by the outer catch.
+                        dicFilled.Add(Convert.ToInt32(dataRow["BOMDoorParmID"]), dataRow);
                     }
+                    dicNRoomIDNIDToHeaderID = dicFilled;
                 }
             }
             catch (Exception err)
