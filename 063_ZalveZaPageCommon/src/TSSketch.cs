@@ -78,8 +78,10 @@ namespace ZalveZa.PageCommon
 					this.Size = image.Size;
 				}
 			}
+            System.Drawing.Image oldBackground = this.BackgroundImage;
             // A null image clears the background.
             this.BackgroundImage = bitmap;
+            if (oldBackground != null) oldBackground.Dispose();
         }
 
         public System.Drawing.Image Image
@@ -183,7 +185,7 @@ namespace ZalveZa.PageCommon
 			base.OnPaintBackground(e);
 			// The whole panel is filled WhiteSmoke, then the image area white, so transparent
 			// parts of the sketch show white.
-			e.Graphics.FillRectangle(new SolidBrush(Color.WhiteSmoke), new Rectangle(0, 0, this.Width, this.Height));
+			e.Graphics.FillRectangle(Brushes.WhiteSmoke, new Rectangle(0, 0, this.Width, this.Height));
 			if (BackgroundImage != null)
 			{
 				e.Graphics.FillRectangle(Brushes.White, new Rectangle(0, 0, BackgroundImage.Width, BackgroundImage.Height));
@@ -222,6 +224,8 @@ namespace ZalveZa.PageCommon
                     g.DrawString(p.Value.ToString(), font2, Brushes.Black, new PointF(p.X, p.Y));
                 }
             }
+            g.Dispose();
+            if (font2 != TSSketchFont) font2.Dispose();
 			return bitmap;
         }
 
@@ -248,6 +252,7 @@ namespace ZalveZa.PageCommon
 				// Point codes are drawn in the control's font, not the sketch font.
 				g.DrawString(p.Code, Font, Brushes.Black, new PointF(p.X, p.Y));
             }
+            g.Dispose();
             return w;
         }
 
@@ -308,6 +313,7 @@ namespace ZalveZa.PageCommon
 				}
                 g.DrawString(sValue, Font, Brushes.Black, new PointF(p.X, p.Y));
 			}
+            g.Dispose();
             return w;
         }
 
