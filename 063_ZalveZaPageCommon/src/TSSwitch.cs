@@ -59,6 +59,7 @@ namespace ZalveZa.PageCommon
 
                 //绘制当前次级选择项  
                 DrawButton(e.Graphics);
+                myBuffer.Dispose();
         }
 
         /// <summary>  
@@ -92,18 +93,22 @@ namespace ZalveZa.PageCommon
                     //绘制button  
                     if (_Selected == i)
                     {
-                        e.FillRectangle(new SolidBrush(_BackgroundColor), _Rects[i]);
+                        using (SolidBrush bgBrush = new SolidBrush(_BackgroundColor))
+                        {
+                            e.FillRectangle(bgBrush, _Rects[i]);
+                        }
                         // The number is drawn 1 pixel below the top edge of the square.
                         lengY = rect.Y + 1;
-                        e.DrawString((i + 1).ToString(), font, new SolidBrush(Color.White), lengX, lengY);
+                        e.DrawString((i + 1).ToString(), font, Brushes.White, lengX, lengY);
                     }
                     else
                     {
                         e.FillRectangle(Brushes.White, _Rects[i]);
                         lengY = rect.Y + 1;
-                        e.DrawString((i + 1).ToString(), font, new SolidBrush(Color.Black), lengX, lengY);
+                        e.DrawString((i + 1).ToString(), font, Brushes.Black, lengX, lengY);
                     }
                 }
+                font.Dispose();
             }
         }
 
