@@ -198,7 +198,18 @@ namespace ZalveZa.PageCommon
                 }
 
                 //数量系数=换算数量/数量
-                if (Convert.ToDecimal(drData[strQtyFieldName2]) > 0)
+                if (drData[strQtyFieldName1] == DBNull.Value)
+                {
+                    return;
+                }
+                if (bytDirection == 0)
+                {
+                    if (Convert.ToDecimal(drData[strQtyFieldName1]) > 0)
+                    {
+                        gridRow.Cells["SndUOMRate"].Value = Convert.ToDecimal(drData[strQtyFieldName2]) / Convert.ToDecimal(drData[strQtyFieldName1]);
+                    }
+                }
+                else if (Convert.ToDecimal(drData[strQtyFieldName2]) > 0)
                 {
                     gridRow.Cells["SndUOMRate"].Value = Convert.ToDecimal(drData[strQtyFieldName1]) / Convert.ToDecimal(drData[strQtyFieldName2]);
                 }
@@ -212,7 +223,9 @@ namespace ZalveZa.PageCommon
                     return;
                 }
                 if (drData[strQtyFieldName3] == DBNull.Value
-                    || drData["SndUOMRate"] == DBNull.Value)
+                    || drData["SndUOMRate"] == DBNull.Value
+                    || drData["ConvertRateDirect"] == DBNull.Value
+                    || drData["ConvertRateType"] == DBNull.Value)
                 {
                     return;
                 }
@@ -245,7 +258,9 @@ namespace ZalveZa.PageCommon
                     return;
                 }
                 if (drData[strQtyFieldName4] == DBNull.Value
-                    || drData["SndUOMRate"] == DBNull.Value)
+                    || drData["SndUOMRate"] == DBNull.Value
+                    || drData["ConvertRateDirect"] == DBNull.Value
+                    || drData["ConvertRateType"] == DBNull.Value)
                 {
                     return;
                 }
@@ -288,21 +303,24 @@ namespace ZalveZa.PageCommon
                 decSndUOMRate = Convert.ToDecimal(drData["SndUOMRate"]);
                 bytDirection = Convert.ToByte(drData["ConvertRateDirect"]);
 
-                // When the rate or direction changes, the locked case rewrites d1 from d2 * rate
-                // in both directions. The unlocked case rewrites d2 from d1 / rate. The d3/d4 pair
+                // When the rate or direction changes, the locked case rewrites d1 from d2 and the
+                // unlocked case rewrites d2 from d1, by the same direction rule. The d3/d4 pair
                 // is always rewritten from the rate, with no lock check.
                 if (bytDirection == 0)
                 {
-                    if (dt.Columns.Contains(strQtyFieldName2)
-                        && drData[strQtyFieldName1] != DBNull.Value)
+                    if (dt.Columns.Contains(bytIsLockRate > 0 ? strQtyFieldName1 : strQtyFieldName2)
+                        && drData[bytIsLockRate > 0 ? strQtyFieldName2 : strQtyFieldName1] != DBNull.Value)
                     {
                         if (bytIsLockRate > 0)
                         {
-                            gridRow.Cells[strQtyFieldName1].Value = Convert.ToDecimal(drData[strQtyFieldName2]) * decSndUOMRate;
+                            if (decSndUOMRate > 0)
+                            {
+                                gridRow.Cells[strQtyFieldName1].Value = Convert.ToDecimal(drData[strQtyFieldName2]) / decSndUOMRate;
+                            }
                         }
-                        else if (decSndUOMRate > 0)
+                        else
                         {
-                            gridRow.Cells[strQtyFieldName2].Value = Convert.ToDecimal(drData[strQtyFieldName1]) / decSndUOMRate;
+                            gridRow.Cells[strQtyFieldName2].Value = Convert.ToDecimal(drData[strQtyFieldName1]) * decSndUOMRate;
                         }
                     }
 
@@ -314,8 +332,8 @@ namespace ZalveZa.PageCommon
                 }
                 else
                 {
-                    if (dt.Columns.Contains(strQtyFieldName1)
-                        && drData[strQtyFieldName2] != DBNull.Value)
+                    if (dt.Columns.Contains(bytIsLockRate > 0 ? strQtyFieldName1 : strQtyFieldName2)
+                        && drData[bytIsLockRate > 0 ? strQtyFieldName2 : strQtyFieldName1] != DBNull.Value)
                     {
                         if (bytIsLockRate > 0)
                         {
