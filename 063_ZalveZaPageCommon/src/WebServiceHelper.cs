@@ -587,7 +587,11 @@ namespace ZalveZa.PageCommon
             IniClass IniClassLoadSoftType = new IniClass(System.Windows.Forms.Application.StartupPath + "\\TSTestURL.ini");//读取测试URL
             if (IniClassLoadSoftType.ExistIniFile())
             {
-                webserviceurl = IniClassLoadSoftType.IniReadValue("webservice", "FormulaManagerUrl");
+                string testFormulaUrl = IniClassLoadSoftType.IniReadValue("webservice", "FormulaManagerUrl");
+                if (!string.IsNullOrWhiteSpace(testFormulaUrl))
+                {
+                    webserviceurl = testFormulaUrl;
+                }
             }
             return webserviceurl;
         }
