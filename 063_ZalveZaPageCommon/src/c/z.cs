@@ -76,15 +76,21 @@ namespace c
             base.OnPaint(e);
             // Text is painted at the top-left in both states, under the inner TextBox while
             // editing.
-            e.Graphics.DrawString(this.Text, this.Font, new System.Drawing.SolidBrush(this.ForeColor), new System.Drawing.PointF(0F, 0F));
-            if (this.textbox.Visible)
+            using (System.Drawing.SolidBrush brush = new System.Drawing.SolidBrush(this.ForeColor))
             {
-                e.Graphics.DrawRectangle(new System.Drawing.Pen(this.BorderColor), new System.Drawing.Rectangle(0, 0, this.Width - 1, this.Height - 1));
-                return;
+                e.Graphics.DrawString(this.Text, this.Font, brush, new System.Drawing.PointF(0F, 0F));
             }
-            // Underline spans the full width on the bottom pixel row; the frame above uses Width -
-            // 1 and Height - 1 so its right and bottom edges stay inside the control.
-            e.Graphics.DrawLine(new System.Drawing.Pen(this.BorderColor), new System.Drawing.Point(0, this.Height - 1), new System.Drawing.Point(this.Width, this.Height - 1));
+            using (System.Drawing.Pen pen = new System.Drawing.Pen(this.BorderColor))
+            {
+                if (this.textbox.Visible)
+                {
+                    e.Graphics.DrawRectangle(pen, new System.Drawing.Rectangle(0, 0, this.Width - 1, this.Height - 1));
+                    return;
+                }
+                // Underline spans the full width on the bottom pixel row; the frame above uses Width -
+                // 1 and Height - 1 so its right and bottom edges stay inside the control.
+                e.Graphics.DrawLine(pen, new System.Drawing.Point(0, this.Height - 1), new System.Drawing.Point(this.Width, this.Height - 1));
+            }
         }
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void textbox_TextChanged(object sender, System.EventArgs e) {
