@@ -249,7 +249,7 @@ namespace ZalveZa.PM.Adapter
                 {
                     info.CustomerNCodeName = customerItems[15];
                 }
-                if (customerItems.Length > 16)//单价
+                if (customerItems.Length > 16 && customerItems[16] != "")//单价
                 {
                     info.SetAmount(Convert.ToDecimal(customerItems[16]));
                 }
@@ -326,7 +326,7 @@ namespace ZalveZa.PM.Adapter
 
             if (!dtItem.Columns.Contains("OriginalBillPrice"))
             {
-                dtItem.Columns.Add("OriginalBillPrice", typeof(Int64)); // 保存原币受订单价
+                dtItem.Columns.Add("OriginalBillPrice", typeof(decimal)); // 保存原币受订单价
             }
 
             bool readCurrentPrice = false;

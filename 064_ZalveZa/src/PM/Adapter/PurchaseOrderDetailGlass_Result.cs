@@ -235,9 +235,12 @@ namespace ZalveZa.PM.Adapter
                 }
                 if (cols.Length > 16)
                 {
-                    // Column 16 must parse as a decimal; an empty string here throws instead of
-                    // defaulting.
-                    item.SetAmount(Convert.ToDecimal(cols[16]));
+                    // Column 16 must parse as a decimal; an empty string leaves the amount at its
+                    // default.
+                    if (cols[16] != "")
+                    {
+                        item.SetAmount(Convert.ToDecimal(cols[16]));
+                    }
                 }
                 items.Add(item);
             }
@@ -332,13 +335,13 @@ namespace ZalveZa.PM.Adapter
                 orow["CustomBrand"] = it.CustomBrand;
             }
 
-            // OriginalBillPrice is added as long only when the order table lacks it; a fractional
-            // latest glass price would not fit that type.
+            // OriginalBillPrice is added as decimal only when the order table lacks it, so a
+            // fractional latest glass price keeps its fraction.
             DataTable resultTable = e.Table.Clone();
             resultTable.Rows.Clear();
             if (!resultTable.Columns.Contains("OriginalBillPrice"))
             {
-                resultTable.Columns.Add("OriginalBillPrice", typeof(long));
+                resultTable.Columns.Add("OriginalBillPrice", typeof(decimal));
             }
             if (!resultTable.Columns.Contains("MinComputePriceArea"))
             {

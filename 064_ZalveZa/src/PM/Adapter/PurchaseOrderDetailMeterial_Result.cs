@@ -339,7 +339,7 @@ namespace ZalveZa.PM.Adapter
                     obj.CustomerNCodeName = s[15];
                 }
 
-                if (s.Length > 16)
+                if (s.Length > 16 && s[16] != "")
                 {
                     obj.SetAmount(Convert.ToDecimal(s[16]));
                 }
