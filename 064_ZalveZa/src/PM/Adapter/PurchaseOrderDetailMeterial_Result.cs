@@ -454,7 +454,7 @@ namespace ZalveZa.PM.Adapter
             if (!dtAll.Columns.Contains("OriginalBillPrice"))
             {
                 // A temporary column that carries the last price until the amount is computed.
-                dtAll.Columns.Add("OriginalBillPrice", typeof(long));
+                dtAll.Columns.Add("OriginalBillPrice", typeof(decimal));
             }
 
             Settings.GetConfigValue("TSStockReadCurrentPrice", ref blZero);
