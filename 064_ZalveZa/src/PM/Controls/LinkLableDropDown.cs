@@ -45,6 +45,7 @@ namespace ZalveZa.PM.Controls
             G.DrawLine(p, this.Width - 10, iHalf + 1, this.Width - 5, iHalf + 1);
             G.DrawLine(p, this.Width - 9, iHalf + 2, this.Width - 6, iHalf + 2);
             G.DrawLine(p, this.Width - 8, iHalf + 3, this.Width - 7, iHalf + 3);
+            p.Dispose();
         }
 
         #region 生成InitializeComponent方法
