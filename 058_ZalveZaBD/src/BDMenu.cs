@@ -642,6 +642,10 @@ namespace ZalveZa.BD
         {
             try
             {
+                if (rapiHelper == null)
+                {
+                    rapiHelper = new RAPIHelper();
+                }
                 rapiHelper.Connect();
                 if (!isConnected)
                 {

@@ -109,6 +109,10 @@ namespace ZalveZa.PM
                 // The first successful Connect after construction shows the confirmation message
                 // once; later loads on the same instance connect silently while isConnect stays
                 // true.
+                if (m_RAPIHelper == null)
+                {
+                    m_RAPIHelper = new RAPIHelper();
+                }
                 m_RAPIHelper.Connect();
 
                 if (!isConnect)
