@@ -99,6 +99,13 @@ namespace ZalveZa.PT.Adapter
                         this.grdMain[c.ColumnName, e.RowIndex].Value = row[c.ColumnName];
                     }
 
+                    // Step values left in this row by an earlier pick are emptied first.
+                    foreach (DataGridViewColumn col in this.grdMain.Columns)
+                    {
+                        if (col.Name.StartsWith("ID_") || col.Name.StartsWith("ACTEnd_") || col.Name.StartsWith("Description_"))
+                            this.grdMain[col.Name, e.RowIndex].Value = DBNull.Value;
+                    }
+
                     // Each row of the view is one production step for the picked line; its
                     // WorkProcedureNCodeID picks the ACTEnd_, ID_ and Description_ columns that
                     // get filled, e.g. 7 gives "ACTEnd_7".
@@ -114,8 +121,8 @@ namespace ZalveZa.PT.Adapter
                             string finishTime = "ACTEnd_" + workingProcedureData;
                             string description = v["Description"].ToString().TrimEnd(new char[] { });
                             string endTime = v["ActualEndDate"].ToString().TrimEnd(new char[] { });
-                            // An empty end date is skipped rather than written, so an earlier
-                            // value in the cell stays as it was.
+                            // An empty end date is skipped rather than written, so the cell
+                            // stays empty.
                             if (endTime != "" && this.grdMain.Columns.Contains(finishTime))
                                 this.grdMain[finishTime, e.RowIndex].Value = endTime;
                             // Writing the step ID is what marks the step as belonging to this line
