@@ -49,9 +49,9 @@ namespace ZalveZa.PT.Adapter
 
                 if (BizObjID == 20036) //代加工订单
                 {
-                    // The grid's own removal is always cancelled here, so no row is removed by the
-                    // grid itself; linked inbound and outbound rows are removed together through
-                    // the glue bill by their group index.
+                    // The grid's own removal is cancelled here for linked rows, so those are not
+                    // removed by the grid itself; linked inbound and outbound rows are removed
+                    // together through the glue bill by their group index.
                     e.Cancel = true;
                     // While the parent bill has unsaved changes the delete is refused with no
                     // message.
@@ -87,6 +87,7 @@ namespace ZalveZa.PT.Adapter
                     // further to delete.
                     if (tmpSchema["InputIndex"] == DBNull.Value)
                     {
+                        e.Cancel = false;
                         return;
                     }
 
@@ -104,6 +105,10 @@ namespace ZalveZa.PT.Adapter
                     {
                         // The bill takes the group index and drives the row removal in both grids.
                         _GlueBill.SetInputIndex(index);
+                    }
+                    else
+                    {
+                        e.Cancel = false;
                     }
                 }
             }
