@@ -21,6 +21,11 @@ namespace ZalveZa.PT.Adapter
             return dataViewColorList;
         }
 
+        /// <summary>
+        /// The list item whose scheme was last loaded by a selection change.
+        /// </summary>
+        private ListViewItem loadedItem;
+
         #region 事件
 
         #region 事件——grdMain_BoolCellBeginEdit
@@ -61,8 +66,9 @@ namespace ZalveZa.PT.Adapter
                 {
                     // Reselecting the item that is already current does not query the server
                     // again. key holds the Name of the last loaded scheme.
-                    if (key != e.Item.Name)
+                    if (!ReferenceEquals(loadedItem, e.Item))
                     {
+                        loadedItem = e.Item;
                         key = e.Item.Name;
 
                         string NCodeItemIDStr = "";
