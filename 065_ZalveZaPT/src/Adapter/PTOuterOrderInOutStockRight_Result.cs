@@ -182,7 +182,7 @@ namespace ZalveZa.PT.Adapter
                 {
 
                     //验证
-                    if ((stockInOrderQty - currentWantingQty - currentDiscardQty - currentReceiveQty - receiveQty - discardQty - wantingQty) < 0)
+                    if (((stockInOrderQty - currentWantingQty - currentDiscardQty - currentReceiveQty - receiveQty - discardQty - wantingQty) < 0) && (!allowOverSndQty || (this.PageParms.ContainsKey("IsWanting") && this.PageParms["IsWanting"] == "1")))
                     {
                         // IsWanting counts as on only when the page parameter is present and
                         // equals "1".
