@@ -288,9 +288,11 @@ namespace ZalveZa.PT.Adapter
                         this.grdMain[e.ColumnIndex, e.RowIndex].Value = DBNull.Value;
                         this.grdMain.Rows[e.RowIndex].Cells["Z_Select"].Value = 0;
                         // A rejected receive quantity also unselects the row and steps rowPosition
-                        // back one, without checking that this row held the last number handed
-                        // out.
-                        rowPosition = rowPosition > 0 ? rowPosition - 1 : 0;
+                        // back one when this row held the last number handed out.
+                        object seqValue = this.grdMain.Rows[e.RowIndex].Cells["InputSeq"].Value;
+                        if (seqValue != null && seqValue != DBNull.Value && !seqValue.ToString().TrimEnd(new char[] { }).Equals("")
+                            && Convert.ToInt32(seqValue) + 1 == rowPosition && rowPosition != 0)
+                            rowPosition--;
                         this.grdMain.Rows[e.RowIndex].Cells["InputSeq"].Value = DBNull.Value;
                         return;
                     }
@@ -311,7 +313,9 @@ namespace ZalveZa.PT.Adapter
                 else if (colName.Equals("CurrentSndDiscardQty"))
                 {
                     mergeData(detailid, row);
-                    if (!blOverSndStockInQty && ((decGenedStockQty - decCurrentGenedSndStockInQty - decCurrentSndQty) < 0))
+                    decimal decCurrentSndDiscardQty = this.grdMain.Rows[e.RowIndex].Cells["CurrentSndDiscardQty"].Value == DBNull.Value ? 0 : Convert.ToDecimal(this.grdMain.Rows[e.RowIndex].Cells["CurrentSndDiscardQty"].Value);
+                    decimal decCurrentSndWantingQty = this.grdMain.Rows[e.RowIndex].Cells["CurrentSndWantingQty"].Value == DBNull.Value ? 0 : Convert.ToDecimal(this.grdMain.Rows[e.RowIndex].Cells["CurrentSndWantingQty"].Value);
+                    if (!blOverSndStockInQty && ((decGenedStockQty - decCurrentGenedSndStockInQty - decCurrentSndQty - decCurrentSndDiscardQty - decCurrentSndWantingQty) < 0))
                     {
                         WinFunction.ShowNormalMessage("所输的本次报废支数与本次收料支数、本次欠料支数及收料支数、报废支数、欠料支数之和不能大于需入库支数，请重新输入(系统设置未允许)！");
                         this.grdMain[e.ColumnIndex, e.RowIndex].Value = DBNull.Value;
@@ -330,9 +334,11 @@ namespace ZalveZa.PT.Adapter
                 else if (colName.Equals("CurrentSndWantingQty"))
                 {
                     mergeData(detailid, row);
-                    // For the wanting quantity the over-limit entry is always cleared; the setting
-                    // only decides whether object 2848 shows the message.
-                    if ((decGenedStockQty - decCurrentGenedSndStockInQty - decCurrentSndQty) < 0)
+                    decimal decCurrentSndDiscardQty = this.grdMain.Rows[e.RowIndex].Cells["CurrentSndDiscardQty"].Value == DBNull.Value ? 0 : Convert.ToDecimal(this.grdMain.Rows[e.RowIndex].Cells["CurrentSndDiscardQty"].Value);
+                    decimal decCurrentSndWantingQty = this.grdMain.Rows[e.RowIndex].Cells["CurrentSndWantingQty"].Value == DBNull.Value ? 0 : Convert.ToDecimal(this.grdMain.Rows[e.RowIndex].Cells["CurrentSndWantingQty"].Value);
+                    // For the wanting quantity the over-limit entry is cleared with a message;
+                    // object 2848 accepts it when the setting allows over-entry.
+                    if (((decGenedStockQty - decCurrentGenedSndStockInQty - decCurrentSndQty - decCurrentSndDiscardQty - decCurrentSndWantingQty) < 0) && (!blOverSndStockInQty || this.BizObjID != 2848))
                     {
                         if (this.BizObjID == 2848)
                         {
