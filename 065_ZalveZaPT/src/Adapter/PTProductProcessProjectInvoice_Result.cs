@@ -85,6 +85,7 @@ namespace ZalveZa.PT.Adapter
             _ganttView.ScaleType = ScaleType.Days;
 
             DataGridViewColumnCollection taskColumns = _ganttView.TasksTreeGrid.Columns;
+            taskColumns.Clear();
             taskColumns.Add("Task", "Task");
             foreach (string columnName in new string[] { "Start", "Finish", "Work", "Resources", "IndentLevel" })
             {
@@ -212,9 +213,9 @@ namespace ZalveZa.PT.Adapter
                 // the grid-edit path and push the dates back into the same task. The finally block
                 // always re-attaches it, even when an error is raised.
                 grdMain.CellValueChanged -= new DataGridViewCellEventHandler(grdMain_CellValueChanged);
-                // Only a change to Work is acted on. The finish is rebuilt as Start plus Work
-                // hours, so a drag that changes only Start does not reach the grid.
-                if (e.PropertyName.Equals("Work"))
+                // Changes to Work or Start are acted on. The finish is rebuilt as Start plus Work
+                // hours.
+                if (e.PropertyName.Equals("Work") || e.PropertyName.Equals("Start"))
                 {
                     Task task = sender as Task;
                     long invId = task.TaskID;
@@ -236,6 +237,10 @@ namespace ZalveZa.PT.Adapter
 
                             drv.Cells["ACTBegin_" + invWFID].Value = beginDate;
                             drv.Cells["ACTEnd_" + invWFID].Value = finishDate;
+                            if (!rowsToSave.ContainsKey(invId))
+                            {
+                                rowsToSave.Add(invId, drv);
+                            }
                             // A new list is made for each matched cell pair, so only the pair
                             // written last keeps the light-yellow highlight.
                             cellsChanged = new List<DataGridViewCell>();
@@ -258,12 +263,19 @@ namespace ZalveZa.PT.Adapter
 
         void _ganttView_Paint(object sender, PaintEventArgs e)
         {
-            e.Graphics.FillRectangle(new HatchBrush(HatchStyle.Percent20, Color.Yellow, Color.Transparent), e.ClipRectangle);
+            using (HatchBrush brush = new HatchBrush(HatchStyle.Percent20, Color.Yellow, Color.Transparent))
+            {
+                e.Graphics.FillRectangle(brush, e.ClipRectangle);
+            }
         }
 
         void _ganttView_Paint1(object sender, PaintEventArgs e)
         {
-            e.Graphics.DrawRectangle(new Pen(new HatchBrush(HatchStyle.Percent20, Color.Brown, Color.Transparent)), e.ClipRectangle);
+            using (HatchBrush brush = new HatchBrush(HatchStyle.Percent20, Color.Brown, Color.Transparent))
+            using (Pen pen = new Pen(brush))
+            {
+                e.Graphics.DrawRectangle(pen, e.ClipRectangle);
+            }
         }
 
         void GanttView_Click(object sender, EventArgs e)
@@ -376,10 +388,6 @@ namespace ZalveZa.PT.Adapter
                             if (drv.WorkProcedureNCodeID != Convert.ToInt64(invWFID)) continue;
 
                             bool hasBegin = !grdMain["ACTBegin_" + invWFID, e.RowIndex].Value.ToString().Equals("");
-                            if (hasBegin)
-                            {
-                                drv.Start = Convert.ToDateTime(grdMain["ACTBegin_" + invWFID, e.RowIndex].Value);
-                            }
                             int day = 0;
                             if (!grdMain["ACTEnd_" + invWFID, e.RowIndex].Value.ToString().Equals("")
                                 && !grdMain["ACTBegin_" + invWFID, e.RowIndex].Value.ToString().Equals(""))
@@ -387,6 +395,12 @@ namespace ZalveZa.PT.Adapter
                                 DateTime dt1 = Convert.ToDateTime(grdMain["ACTEnd_" + invWFID, e.RowIndex].Value);
                                 DateTime dt = Convert.ToDateTime(grdMain["ACTBegin_" + invWFID, e.RowIndex].Value);
                                 day = dt1.Date.Subtract(dt.Date).Days;//日期差
+                            }
+                            // The span is read before Start is set, because a Start change writes
+                            // the end cell from the task's old Work.
+                            if (hasBegin)
+                            {
+                                drv.Start = Convert.ToDateTime(grdMain["ACTBegin_" + invWFID, e.RowIndex].Value);
                             }
                             // This uses the same rule as loading, whole days times 24 hours. It
                             // raises a Work change, which Task_PropertyChanged writes back into
