@@ -240,7 +240,7 @@ namespace ZalveZa.PT.Adapter
                 }
 
                 //完工进度
-                if (this.grdMain.Columns[e.ColumnIndex].DataPropertyName.Equals("FinishPercent"))
+                if (e.ColumnIndex >= 0 && e.RowIndex >= 0 && this.grdMain.Columns[e.ColumnIndex].DataPropertyName.Equals("FinishPercent"))
                 {
                     TSDataGridViewProcessCell processCell = grdMain.Rows[e.RowIndex].Cells[e.ColumnIndex] as TSDataGridViewProcessCell;
 
