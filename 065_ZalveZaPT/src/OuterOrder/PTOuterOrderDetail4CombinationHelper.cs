@@ -300,7 +300,7 @@ where d.ItemNCodeID in( {2} )
                 if (sbItemSQL.Length > 0)
                     sbItemSQL.AppendLine(" union all ");
 
-                sbItemSQL.AppendFormat(itemSQLFormat, disconnectFieldTypes[fieldName], fieldName, strItemNCodeID);
+                sbItemSQL.AppendFormat(itemSQLFormat, disconnectFieldTypes[fieldName], fieldName, strItemNCodeID == "" ? "0" : strItemNCodeID);
             }
 
             DataView ItemDataView = (DataView)ClientExcuteSQL.ExecuteDirectQuery(sbItemSQL.ToString());
@@ -403,16 +403,16 @@ where d.ItemNCodeID in( {2} )
             if (indexOfA <= -1 || indexOfB <= -1)
                 return;
 
-            // Text starting with A and having B later: left is between the markers, right is after
+            // Text with A before B: left is between the markers, right is after
             // B, empty when B is the last character.
-            if (indexOfB > indexOfA && indexOfA == 0)
+            if (indexOfB > indexOfA)
             {
-                itemleft = item.Substring(1, indexOfB - 1);
+                itemleft = item.Substring(indexOfA + 1, indexOfB - indexOfA - 1);
                 itemRight = indexOfB == item.Length - 1 ? string.Empty : item.Substring(indexOfB + 1);
             }
             else
             {
-                itemRight = item.Substring(1, indexOfA - 1);
+                itemRight = item.Substring(indexOfB + 1, indexOfA - indexOfB - 1);
                 itemleft = indexOfA == item.Length - 1 ? string.Empty : item.Substring(indexOfA + 1);
             }
 
@@ -654,10 +654,13 @@ where d.ItemNCodeID in( {2} )
                     }
 
                     DataTable dtRouteDetail = GetBomItemRows(bomHeaderID, RepackDepthType);
-                    // This continue also skips the startInputIndex increment, so the next header
-                    // reuses the same group number.
+                    // The group number still advances before this continue, so the next header
+                    // gets its own group number.
                     if (dtRouteDetail == null || dtRouteDetail.Rows.Count == 0)
+                    {
+                        startInputIndex++;
                         continue;
+                    }
 
                     foreach (DataRow crrt in dtRouteDetail.Rows)
                     {
