@@ -73,6 +73,11 @@ namespace ZalveZa.PT
                     string key1, key2, key3, key4,key5;
                     this.ParseSegments(bin.Key, out key1, out key2, out key3, out key4, out key5);
                     string filter = "isnull(Z_Select,0)>0 and ItemNCodeID=" + drIn["ItemNCodeID"].ToString() + " and isnull(ItemAttrib1,0)=" + drIn["ItemLength"].ToString() + " and isnull(ItemAttrib4,'')='" + drIn["ItemColor"].ToString() + "' and isnull(SndRealPureQtyBal,0)>isnull(RequireQty,0)";
+                    //是否添加额外颜色
+                    if (this.chkAdditionColor.Checked)
+                    {
+                        filter = "isnull(Z_Select,0)>0 and ItemNCodeID=" + drIn["ItemNCodeID"].ToString() + " and isnull(ItemAttrib1,0)=" + drIn["ItemLength"].ToString() + " and ( isnull(ItemAttrib4,'')='" + drIn["ItemColor"].ToString() + "' or isnull(ItemAttrib4,'')='" + this.cboAdditionColor.Text + "') and isnull(SndRealPureQtyBal,0)>isnull(RequireQty,0)";
+                    }
                     optimizeResult.RowFilter = filter;
                     foreach (DataRowView dr in optimizeResult)
                     {
@@ -90,14 +95,6 @@ namespace ZalveZa.PT
                         // next row.
                         if (count <= balance - canUse)
                         {
-                            //是否添加额外颜色
-                            if (this.chkAdditionColor.Checked)
-                            {
-                                filter = "isnull(Z_Select,0)>0 and ItemNCodeID=" + drIn["ItemNCodeID"].ToString() + " and isnull(ItemAttrib1,0)=" + drIn["ItemLength"].ToString() + " and isnull(ItemAttrib4,'')='" + this.cboAdditionColor.Text + "' and isnull(SndRealPureQtyBal,0)>isnull(RequireQty,0)";
-                                // The rebuilt filter is never assigned to RowFilter, so this row
-                                // is skipped and the loop moves on over the same view.
-                                continue;
-                            }
                             dr["RequireQty"] = this.ToInt(dr["RequireQty"]) + count;
                             count = 0;
                         }
@@ -257,6 +254,8 @@ namespace ZalveZa.PT
             }
 
             // The scratch column is removed, so the tables go back to their starting columns.
+            dvPlate.RowFilter = "";
+            dvMaterial.RowFilter = "";
             if (dvPlate.Table.Columns.Contains("UsedQty"))
             {
                 dvPlate.Table.Columns.Remove("UsedQty");
