@@ -117,10 +117,8 @@ namespace ZalveZa.PT.Presentation
                 //穿胶条
                 else if (this.outerOrderField.OuterOrderMaterialType == 4)
                 {
-                    // Threading takes rows where both child codes are non-empty, or where both are
-                    // non-null. An empty string counts as non-null, so rows with empty codes can
-                    // also match the second condition.
-                    DataRow[] drArr = dtPTGJTb.Select("(ChildAItemNCode <> '' and ChildBItemNCode <> '') or (ChildAItemNCode is not null and ChildBItemNCode is not null)");
+                    // Threading takes rows where both child codes are non-null and non-empty.
+                    DataRow[] drArr = dtPTGJTb.Select("(ChildAItemNCode is not null and ChildBItemNCode is not null) and (ChildAItemNCode <> '' and ChildBItemNCode <> '')");
                     if (drArr.Length == 0)
                     {
                         WinFunction.ShowNormalMessage("没有需要穿胶条的物料");
@@ -215,10 +213,14 @@ namespace ZalveZa.PT.Presentation
                 drPOTable["SndOrderQty"] = row["SndPutMeterialQty"];
 
                 // The secondary quantity is rounded to a whole number before it is multiplied by
-                // the rate; here the product is always used, with no direction check and no
-                // zero-rate guard, so a zero rate gives zero quantities.
+                // the rate; a zero rate is treated as 1. The direction is applied below once the
+                // unit record is known.
                 decimal ORateQty = Convert.ToInt32(drPOTable["SndOrderQty"]);
                 decimal RateQty = Convert.ToDecimal(drPOTable["SndUOMRate"]);
+                if (RateQty == decimal.Zero)
+                {
+                    RateQty = decimal.One;
+                }
                 // CommonQty is an int column, so a fractional product such as 12 × 2.5 = 30 is
                 // stored whole but 12 × 0.3 = 3.6 is rounded to 4.
                 drPOTable["CommonQty"] = ORateQty * RateQty;
@@ -242,6 +244,22 @@ namespace ZalveZa.PT.Presentation
                     row["SndUOMID"] = drv["SndUOMID"];
                     row["StockBillUOMID"] = drv["StockBillUOMID"];
                     row["IsLockRate"] = drv["IsLockRate"];
+                    decimal ORateQty = Convert.ToInt32(row["SndOrderQty"]);
+                    decimal RateQty = Convert.ToDecimal(row["SndUOMRate"]);
+                    if (RateQty == decimal.Zero)
+                    {
+                        RateQty = decimal.One;
+                    }
+                    if (Convert.ToInt32(drv["STConvertRateDirect"]) != 0)
+                    {
+                        row["CommonQty"] = ORateQty * RateQty;
+                        row["OrderQty"] = ORateQty * RateQty;
+                    }
+                    else
+                    {
+                        row["CommonQty"] = ORateQty / RateQty;
+                        row["OrderQty"] = ORateQty / RateQty;
+                    }
                 }
             }
             dt.AcceptChanges();
@@ -345,14 +363,13 @@ namespace ZalveZa.PT.Presentation
                 string strPTGJs = GetPTGJs(lstPTGJ_All);
                 strItems = GetNCodeItemIDsStr(lstNCodeItemID);
 
-                DataView dvRate = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40501, "SndUOMRate,ItemNCodeID",
+                DataView dvRate = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(40501, "SndUOMRate,ItemNCodeID,ItemAttrib4",
                     string.Format("ItemNCodeID in ({0}) and ItemAttrib4 in ({1})", strItems, strPTGJs));
                 foreach (DataRow row in dt.Rows)
                 {
-                    // The rate query is filtered by both item and colour, but here the match is on
-                    // item alone, so when one item has several colours the first row's rate is
-                    // taken.
-                    dvRate.RowFilter = string.Format("ItemNCodeID = {0}", row["ItemNCodeID"].ToString());
+                    // The rate query is filtered by both item and colour, and here the match is on
+                    // both item and colour as well.
+                    dvRate.RowFilter = string.Format("ItemNCodeID = {0} and ItemAttrib4 = '{1}'", row["ItemNCodeID"].ToString(), row["ItemAttrib4"].ToString().Replace("'", "''"));
                     if (dvRate.Count > 0)
                     {
                         DataRowView drv = dvRate[0];
