@@ -123,7 +123,7 @@ namespace ZalveZa.PT.Presentation
                 }
                 else
                 {
-                    index = dColorCodeIDs[strColorCode];
+                    continue;
                 }
                 string strColorColumn = "Color_" + index.ToString();
                 string strColorQtyColumn = "ColorQty_" + index.ToString();
@@ -265,6 +265,12 @@ namespace ZalveZa.PT.Presentation
                     decimal decItemSndUOMRate = 0;
                     foreach (DataRowView drvImport in dvImports)
                     {
+                        decItemAttrib1 = 0;
+                        decLeftLength = 0;
+                        decAttrib1 = 0;
+                        decAttrib2 = 0;
+                        decAttrib3 = 0;
+                        decItemSndUOMRate = 0;
                         if (drvImport["ItemAttrib1"] != DBNull.Value)
                         {
                             decItemAttrib1 = Convert.ToDecimal(drvImport["ItemAttrib1"]);
@@ -332,7 +338,9 @@ namespace ZalveZa.PT.Presentation
                     // The filter narrows dvImports to the pair's rows. Both the first-row copy and
                     // the summing loop below read through this filter, so it must be set before
                     // them and cleared afterwards.
-                    dvImports.RowFilter = string.Format("ItemNCodeID={0} and ItemAttrib1='{1}'", strItemNCodeID, strItemAttrib1);
+                    dvImports.RowFilter = drDistinct["ItemAttrib1"] == DBNull.Value
+                        ? string.Format("ItemNCodeID={0} and ItemAttrib1 is null", strItemNCodeID)
+                        : string.Format("ItemNCodeID={0} and ItemAttrib1='{1}'", strItemNCodeID, strItemAttrib1);
                     DataRowView drvFirst = dvImports[0];
                     decimal decUnReSndInStockQty = 0;
                     decimal decSndOrderQty = 0;
