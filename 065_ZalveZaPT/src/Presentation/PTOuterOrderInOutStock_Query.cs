@@ -218,9 +218,10 @@ namespace ZalveZa.PT.Presentation {
                 }
                 #endregion
 
-                // The view is still limited to ticked rows, because RowFilter replaces the earlier
-                // filter. Only a non-zero secondary receive quantity counts as input here.
-                dv.RowFilter = "isnull(CurrentSndReceiveQty,0) <> 0";
+                // The view stays limited to ticked rows, because RowFilter replaces the earlier
+                // filter and so repeats the tick condition. Only a non-zero secondary receive
+                // quantity counts as input here.
+                dv.RowFilter = "Z_Select = 1 and isnull(CurrentSndReceiveQty,0) <> 0";
                 if (dv.Count <= 0) {
                     WinFunction.ShowNormalMessage("没有勾选或者填写任何收料，无法生成入库单据！");
                     return;
@@ -246,10 +247,12 @@ namespace ZalveZa.PT.Presentation {
                     frmOuterOrderCreateStockBill frmOuterOrderCreateStockBill = new frmOuterOrderCreateStockBill();
                     frmOuterOrderCreateStockBill.ShowDialog();
                     if (frmOuterOrderCreateStockBill.WarehouseNCodeID == 0) {
+                        frmOuterOrderCreateStockBill.Dispose();
                         return;
                     }
                     long lngWarehouseActionId = frmOuterOrderCreateStockBill.WarehouseNCodeID;
                     long lngDepartmentId = frmOuterOrderCreateStockBill.DepartmentNCodeID;
+                    frmOuterOrderCreateStockBill.Dispose();
                     InsertBizBill(lstSupplier, dtSelected, NeedApprove, lngWarehouseActionId, lngDepartmentId);
                 }
 
@@ -404,9 +407,9 @@ namespace ZalveZa.PT.Presentation {
             long result = 0;
             try {
                 DataView dv = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30400, "DefaultLocationNCodeID", "NCodeItemID = " + lngMaterial ?? "");
-                // The first row of the view is read without a count check. An empty result throws,
-                // is reported, and returns 0.
-                result = dv[0].Row["DefaultLocationNCodeID"] == DBNull.Value ? 0 : Convert.ToInt64(dv[0].Row["DefaultLocationNCodeID"]);
+                // The first row of the view is read when present. An empty result returns 0.
+                if (dv.Count > 0)
+                    result = dv[0].Row["DefaultLocationNCodeID"] == DBNull.Value ? 0 : Convert.ToInt64(dv[0].Row["DefaultLocationNCodeID"]);
             }
             catch (Exception ex) {
                 WinFunction.DealWithError(ex);
