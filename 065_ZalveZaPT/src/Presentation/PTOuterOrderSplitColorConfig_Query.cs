@@ -111,21 +111,12 @@ namespace ZalveZa.PT.Presentation
                              continue;
                          }
                          bDataChange = true;
-                         bChangeFlag = true;
                          if (!dicRemovedValuesOfColor.ContainsKey(nKey))
                          {
                              dicRemovedValuesOfColor.Add(nKey, dicValuesOfColor[nKey]);
                          }
                      }
                      #endregion
-
-                     // Adding colours changes only the count, so this marks bIsChange without
-                     // running the removal checks. For example, 3 stored colours and 4 picked
-                     // gives no removals but still sets the flag.
-                     if (dicSelectValuesOfColor.Keys.Count != dicValuesOfColor.Keys.Count)
-                     {
-                         bChangeFlag = true;
-                     }
 
                      if (bDataChange)
                      {
@@ -210,6 +201,14 @@ namespace ZalveZa.PT.Presentation
                      // Runs before the local colour sets are updated, so those sets change only
                      // after the server result has been parsed.
                      WinFunction.ParseDBReturn(iStatus, dpErr, errMsg);
+
+                     // Adding colours changes only the count, so this marks bIsChange without
+                     // running the removal checks. For example, 3 stored colours and 4 picked
+                     // gives no removals but still sets the flag.
+                     if (bDataChange || dicSelectValuesOfColor.Keys.Count != dicValuesOfColor.Keys.Count)
+                     {
+                         bChangeFlag = true;
+                     }
 
                      // The new pick becomes the full colour set that the next save compares
                      // against, and the removed colours are handed on separately.
