@@ -36,15 +36,17 @@ namespace ZalveZa.PT.Presentation
                 adapterCriteria = AdapterCriteria as PTProductionTaskWorkProcess_Criteria;
             }
             string strGridCriteria = e.GridCriteria;
-            if (!string.IsNullOrWhiteSpace(strGridCriteria) && !string.IsNullOrWhiteSpace(adapterResult.FixedFilter))
+            if (!string.IsNullOrWhiteSpace(strGridCriteria))
             {
                 strGridCriteria += " and ";
             }
-            // The "and" join is only added when both the grid criteria and FixedFilter are
-            // non-empty. With an empty FixedFilter the result ends in a trailing "and ", so
-            // FixedFilter is expected to be non-empty.
-            strGridCriteria += "IsMaKeKnown=1 and ";
-            strGridCriteria += adapterResult.FixedFilter;
+            // Each "and" join is only added when the part on its left and right is non-empty,
+            // so an empty grid criteria or FixedFilter leaves no dangling "and".
+            strGridCriteria += "IsMaKeKnown=1";
+            if (!string.IsNullOrWhiteSpace(adapterResult.FixedFilter))
+            {
+                strGridCriteria += " and " + adapterResult.FixedFilter;
+            }
             // The route criterion is captured at query time. GetAllWorkProcedure reads it later,
             // when columns are rebuilt, so it must be set before base.OnPerformQuery triggers the
             // data retrieval.
