@@ -92,9 +92,8 @@ namespace ZalveZa.PT.Presentation
                         itemPropID = dr["ItemAttrib1"].ToString();
                         strItemProp = dr["ItemAttrib4"].ToString();
                         strPurchaseOrderNo = dr["PurchaseOrderNo"].ToString();
-                        // The null check never sees DBNull. A DBNull quantity reaches
-                        // Convert.ToDecimal and throws, and the catch block below handles it.
-                        if (dr["SndPutMeterialQty"] != null)
+                        // An empty (DBNull) quantity is counted as zero.
+                        if (dr["SndPutMeterialQty"] != null && dr["SndPutMeterialQty"] != DBNull.Value)
                         {
                             strBindingErrorCount = Convert.ToDecimal(dr["SndPutMeterialQty"]);
                         }
@@ -112,7 +111,7 @@ namespace ZalveZa.PT.Presentation
 
                         //根据选中的行，在待生成采购单的物料信息表中找到对应的行
                         string strFilter = string.Format("ItemNCodeID={0} and isnull(ItemAttrib1,0)={1} and ItemAttrib4='{2}'",
-                                                             itemNCodeID, itemPropID, strItemProp.Replace("'", "''"));
+                                                             itemNCodeID, itemPropID == "" ? "0" : itemPropID, strItemProp.Replace("'", "''"));
                         // Selected rows merge on ItemNCodeID, ItemAttrib1 and ItemAttrib4 only.
                         // The first row of each group supplies the other attributes, and only
                         // SndPutMeterialQty is summed. Example: quantities 5 and 3 give one row
@@ -124,6 +123,7 @@ namespace ZalveZa.PT.Presentation
                         {
                             DataRow newDr = dItemList.NewRow();
                             newDr.ItemArray = dr.ItemArray;
+                            newDr["SndPutMeterialQty"] = strBindingErrorCount;
                             dItemList.Rows.Add(newDr);
                         }
                         else
@@ -185,18 +185,18 @@ namespace ZalveZa.PT.Presentation
                     {
                         strSupplierNCodeID = dsAuthorityControl.Table.Rows[0]["NCodeItemID"].ToString();
                     }
-                    IPageApp poInputPage = (IPageApp)RequestPage.GetPageByURLParams(new string[] {
-                            strNewPay, "_PageStatus", "_Add", "_BizObjID", strBizObjID, "ImportItemInfo", sItemList, "SupplierNCodeID", strSupplierNCodeID });
-
-                    DialogResult poInputResult = RequestPage.ShowDialogPage(poInputPage);
-
-                    // If every selected row was already ordered, the order page still opens with
-                    // no items. The list is then refreshed and nothing is linked.
+                    // If every selected row was already ordered, the order page is not opened.
+                    // The list is refreshed and nothing is linked.
                     if (strPutMeterialDetailIDStr == "")
                     {
                         this.PerformQuery();
                         return;
                     }
+                    IPageApp poInputPage = (IPageApp)RequestPage.GetPageByURLParams(new string[] {
+                            strNewPay, "_PageStatus", "_Add", "_BizObjID", strBizObjID, "ImportItemInfo", sItemList, "SupplierNCodeID", strSupplierNCodeID });
+
+                    DialogResult poInputResult = RequestPage.ShowDialogPage(poInputPage);
+
                     DataTable dTrans = new DataTable();
                     dTrans.Columns.Add("PutMeterialDetailIDStr", typeof(string));
                     dTrans.Columns.Add("PurchaseOrderNo", typeof(long));
