@@ -41,6 +41,11 @@ namespace ZalveZa.PT.Presentation
                     }
                 }
 
+                if ("" == strBOMHeaderID)
+                {
+                    return;
+                }
+
                 DataView _dvPutMeterial = ClientExcuteSQL.ExecuteViewQuery(1003900, "BOMHeaderID in (" + strBOMHeaderID + ") and BOMDoorFormulaType=0");
                 DataTable _dtOptimizeItem = OptimizeInit.InitOptimizeSourceTable();
 
@@ -233,7 +238,7 @@ namespace ZalveZa.PT.Presentation
                                                 ") and ApproveStatus = 2"
                                                 , null, ref lngAffectCount, ref enError, ref objErrMsgOut, ref lngAffectCountItem);
             WinFunction.ParseDBReturn(lngAffectCount, enError, objErrMsgOut, lngAffectCountItem);
-            dataView.RowFilter = "DetailItemNCodeID in (" + strItemNCodeIDFilter + ")";
+            dataView.RowFilter = "" != strItemNCodeIDFilter ? "DetailItemNCodeID in (" + strItemNCodeIDFilter + ")" : "1=0";
 
             foreach (DataRowView drView in dataView)
             {
@@ -331,7 +336,7 @@ namespace ZalveZa.PT.Presentation
                     {
                         row[_itemLengthColumnName] = dataRow["MeterialLeftLength"];
 
-                        row["PureQty"] = row["CommonQty"] = dataRow["SndPutMeterialQty"];
+                        row["PureQty"] = row["CommonQty"] = dataRow["PutMeterialQty"];
 
                         row["SndPureQty"] = this.CalMeterialQty(dataRow["SndUOMRate"], dataRow["PutMeterialQty"],
                            dataRow["ConvertRateDirect"], false);
@@ -356,12 +361,12 @@ namespace ZalveZa.PT.Presentation
         {
             decimal _temp = 0;
             decimal _src = 0;
-            if (null != rateValue)
+            if (null != rateValue && DBNull.Value != rateValue)
             {
                 _temp = Convert.ToDecimal(rateValue);
             }
             string strSrc = decimalBit.ToString();
-            if (null != srcValue)
+            if (null != srcValue && DBNull.Value != srcValue)
             {
                 _src = Convert.ToDecimal(srcValue);
             }
