@@ -172,9 +172,21 @@ namespace ZalveZa.RP.Adapter
                 return;
             }
 
-            // The cast expects Value4DB to hold a DateTime; a DBNull or empty date would throw
-            // here.
-            DateTime vchDate = (DateTime)this.BookDate.Value4DB;
+            // A cleared date (DBNull or empty) has no fiscal period, so year and period are
+            // cleared to DBNull without calling the service.
+            object bookDateValue = this.BookDate.Value4DB;
+            if (!(bookDateValue is DateTime))
+            {
+                if (this.FiscalYearID != null && this.FiscalPeriodID != null)
+                {
+                    this.FiscalYearID.Value4DB = System.DBNull.Value;
+                    this.FiscalPeriodID.Value4DB = System.DBNull.Value;
+                }
+
+                return;
+            }
+
+            DateTime vchDate = (DateTime)bookDateValue;
             int intYearID = 0;
             int intPeriodID = 0;
 
