@@ -51,7 +51,7 @@ namespace ZalveZa.RP.Adapter
                 {
                     return 0;
                 }
-                return Convert.ToInt32(((ITSEditor)AccountNCodeIDEditor).Value4DB);
+                return Convert.ToInt64(((ITSEditor)AccountNCodeIDEditor).Value4DB);
             }
         }
 
