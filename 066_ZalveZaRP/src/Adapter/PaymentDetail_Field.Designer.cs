@@ -236,14 +236,14 @@ namespace ZalveZa.RP.Adapter
         /// </summary>
         protected override void OnSetFieldsValue(ZalveZa.Presentation.SetFieldsValueEventArgs e)
         {
-            this.txtOriginalPaymentAmount.TextChanged -= new EventHandler(this.txtOriginalPaymentAmount_ValueChanged);
+            this.txtOriginalPaymentAmount.ValueChangedByEdit -= new EventHandler(this.txtOriginalPaymentAmount_ValueChanged);
             this.txtPaymentAmount.TextChanged -= new EventHandler(this.txtPaymentAmount_TextChanged);
 
             this.isSettingFieldsValue = true;
             base.OnSetFieldsValue(e);
             this.isSettingFieldsValue = false;
 
-            this.txtOriginalPaymentAmount.TextChanged += new EventHandler(this.txtOriginalPaymentAmount_ValueChanged);
+            this.txtOriginalPaymentAmount.ValueChangedByEdit += new EventHandler(this.txtOriginalPaymentAmount_ValueChanged);
             this.txtPaymentAmount.TextChanged += new EventHandler(this.txtPaymentAmount_TextChanged);
         }
 
