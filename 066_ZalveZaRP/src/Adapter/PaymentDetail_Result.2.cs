@@ -272,15 +272,16 @@ namespace ZalveZa.RP.Adapter
                     if (totalAmount >= rowMaxAmount)
                     {
                         dr.Cells["RealPaymentAmount"].Value = rowMaxAmount;
-                        dr.Cells["OriginalRealPaymentAmount"].Value = convertMode == 1 ? rowMaxAmount / rate : rowMaxAmount * rate;
+                        dr.Cells["OriginalRealPaymentAmount"].Value = convertMode == 1 ? (rate != 0 ? rowMaxAmount / rate : 0) : rowMaxAmount * rate;
                         totalAmount = totalAmount - rowMaxAmount;
                         originalTotalAmount = originalTotalAmount - Convert.ToDecimal(dr.Cells["OriginalRealPaymentAmount"].Value);
                     }
                     else
                     {
                         dr.Cells["RealPaymentAmount"].Value = totalAmount;
-                        dr.Cells["OriginalRealPaymentAmount"].Value = convertMode == 1 ? totalAmount / rate : totalAmount * rate;
+                        dr.Cells["OriginalRealPaymentAmount"].Value = convertMode == 1 ? (rate != 0 ? totalAmount / rate : 0) : totalAmount * rate;
                         totalAmount = 0;
+                        originalTotalAmount = 0;
                     }
                 }
                 else
