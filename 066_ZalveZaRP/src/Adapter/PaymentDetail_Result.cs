@@ -121,7 +121,7 @@ namespace ZalveZa.RP.Adapter
                 {
                     this.amountsChanged = true;
                 }
-                else if (this.currentColumnName == "InvoiceName4PRefund")
+                else if (this.currentColumnName == "InvoiceNo4PRefund")
                 {
                     this.originalAmountEdited = true;
                 }
@@ -161,7 +161,10 @@ namespace ZalveZa.RP.Adapter
                         convertMode = Convert.ToByte(rowCurrent.Cells["InvoiceConvertMode"].Value);
                     }
                     //0:除以汇率，1：乘以汇率。
-                    rowCurrent.Cells["RealPaymentAmount"].Value = convertMode == 1 ? rowheight * de5 : rowheight / de5;
+                    if (de5 != 0 || convertMode == 1)
+                    {
+                        rowCurrent.Cells["RealPaymentAmount"].Value = convertMode == 1 ? rowheight * de5 : rowheight / de5;
+                    }
 
                     if (de5 != 0 && convertMode != 0)
                     {
