@@ -171,12 +171,12 @@ namespace ZalveZa.RP.Adapter
                     ((AdapterResultGrid)this.RPInvoiceQuery.AdapterResult).PageParms["BDBillClassID"] = "";
                 }
 
-                this.SupplierNCodeID.Visible = true;
+                if (this.SupplierNCodeID != null) this.SupplierNCodeID.Visible = true;
                 if (this.SupplierRegionNCodeID != null)
                 {
                     this.SupplierRegionNCodeID.Visible = true;
                 }
-                this.CustomerNCodeID.Visible = true;
+                if (this.CustomerNCodeID != null) this.CustomerNCodeID.Visible = true;
                 if (this.CustomerRegionNCodeID != null)
                 {
                     this.CustomerRegionNCodeID.Visible = true;
@@ -198,12 +198,12 @@ namespace ZalveZa.RP.Adapter
                         ((AdapterResultGrid)this.RPInvoiceQuery.AdapterResult).PageParms["BDBillClassID"] = "201";
                     }
 
-                    this.SupplierNCodeID.Visible = true;
+                    if (this.SupplierNCodeID != null) this.SupplierNCodeID.Visible = true;
                     if (this.SupplierRegionNCodeID != null)
                     {
                         this.SupplierRegionNCodeID.Visible = true;
                     }
-                    this.CustomerNCodeID.Visible = false;
+                    if (this.CustomerNCodeID != null) this.CustomerNCodeID.Visible = false;
                     if (this.CustomerRegionNCodeID != null)
                     {
                         this.CustomerRegionNCodeID.Visible = false;
@@ -218,12 +218,12 @@ namespace ZalveZa.RP.Adapter
                         ((AdapterResultGrid)this.RPInvoiceQuery.AdapterResult).PageParms["BDBillClassID"] = "202";
                     }
 
-                    this.SupplierNCodeID.Visible = false;
+                    if (this.SupplierNCodeID != null) this.SupplierNCodeID.Visible = false;
                     if (this.SupplierRegionNCodeID != null)
                     {
                         this.SupplierRegionNCodeID.Visible = false;
                     }
-                    this.CustomerNCodeID.Visible = true;
+                    if (this.CustomerNCodeID != null) this.CustomerNCodeID.Visible = true;
                     if (this.CustomerRegionNCodeID != null)
                     {
                         this.CustomerRegionNCodeID.Visible = true;
