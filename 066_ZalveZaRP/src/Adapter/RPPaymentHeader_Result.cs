@@ -49,7 +49,7 @@ namespace ZalveZa.RP.Adapter
                 }
                 if (grdMain["PaymentNo", e.RowIndex].Value != DBNull.Value)
                 {
-                    i64PaymentNoID = Convert.ToInt32(grdMain["PaymentNo", e.RowIndex].Value);
+                    i64PaymentNoID = Convert.ToInt64(grdMain["PaymentNo", e.RowIndex].Value);
                 }
                 else
                 {
