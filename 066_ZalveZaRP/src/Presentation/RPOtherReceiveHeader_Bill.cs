@@ -61,9 +61,8 @@ namespace ZalveZa.RP.Presentation
                 long idSalesStockBill = 0;
                 if (receiveHeaderField.GetEditorValue("RefStockBillNo") != DBNull.Value)
                 {
-                    // The bill number is read with Convert.ToInt32, so values beyond the int range
-                    // throw even though the variable is a long.
-                    idSalesStockBill = Convert.ToInt32(receiveHeaderField.GetEditorValue("RefStockBillNo")); //其他应收引用单据号
+                    // The bill number is read with Convert.ToInt64 to match the long variable.
+                    idSalesStockBill = Convert.ToInt64(receiveHeaderField.GetEditorValue("RefStockBillNo")); //其他应收引用单据号
                 }
                 //--------------------------------------------------------
                 if (iRefBillType == 0 || idSalesStockBill == 0)
