@@ -301,9 +301,8 @@ namespace ZalveZa.RP
                 if (this.billClassEditor != null)
                 {
                     // This only sets visibility and clears nothing, so field values survive status
-                    // changes. Convert.ToInt32 turns null into 0, which selects the receivable
-                    // layout, but it throws on DBNull.
-                    if (Convert.ToInt32(this.billClassEditor.Value4DB) == 201)
+                    // changes. A null or DBNull bill class selects the receivable layout.
+                    if (this.billClassEditor.Value4DB != DBNull.Value && Convert.ToInt32(this.billClassEditor.Value4DB) == 201)
                     {
                         this.supplierEditor.Visible = true;
                         this.paymentedAmountEditor.Visible = true;
@@ -431,13 +430,14 @@ namespace ZalveZa.RP
                     // divides it. For example, 100 at rate 6.5 gives 650 in mode 1 and about 15.38
                     // otherwise. A zero rate never reaches here, so the division cannot throw.
                     this.invoiceAmountEditor.Text = this.ConvertMode == 1 ? (_o * this.ExchangeRate).ToString() : (_o / this.ExchangeRate).ToString();
-                    if (this.unPaymentedAmountEditor != null)
+                    bool _isPayable = this.billClassEditor != null && this.billClassEditor.Value4DB != null && this.billClassEditor.Value4DB != DBNull.Value && Convert.ToInt32(this.billClassEditor.Value4DB) == 201;
+                    if (this.unPaymentedAmountEditor != null && (_isPayable || this.billClassEditor == null))
                     {
-                        // Both outstanding-amount fields are reset to the full converted amount,
-                        // whichever of them is visible for the current bill type.
+                        // Only the outstanding-amount field of the current bill type is reset to
+                        // the full converted amount; without a bill type editor both are.
                         this.unPaymentedAmountEditor.Text = this.ConvertMode == 1 ? (_o * this.ExchangeRate).ToString() : (_o / this.ExchangeRate).ToString();
                     }
-                    if (this.unReceivedAmountEditor != null)
+                    if (this.unReceivedAmountEditor != null && !_isPayable)
                     {
                         this.unReceivedAmountEditor.Text = this.ConvertMode == 1 ? (_o * this.ExchangeRate).ToString() : (_o / this.ExchangeRate).ToString();
                     }
