@@ -92,12 +92,13 @@ namespace ZalveZa.SBBase.Adapter
                     }
 
                     // The row leaves the grid even when _UserID is empty and no revoke was sent.
-                    // An exception also leaves Cancel unset.
+                    // An exception sets Cancel so the row stays in the grid.
                     e.Cancel = false;
                 }
             }
             catch (System.Exception ex)
             {
+                e.Cancel = true;
                 ZalveZa.Helper.WinFunction.DealWithError(ex);
             }
         }

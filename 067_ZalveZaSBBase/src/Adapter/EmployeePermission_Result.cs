@@ -84,6 +84,7 @@ using System;
                   }
                   catch (System.Exception exc)
                   {
+                      e.Cancel = true;
                       ZalveZa.Helper.WinFunction.DealWithError(exc);
                   }
               }
