@@ -172,12 +172,13 @@ namespace ZalveZa.SBBase.Adapter
 
             // Mode 1 permits every visible row; any other value clears them. Only rows passing the
             // current filter are touched.
+            DataRow[] filteredRows = checkView.Cast<DataRowView>().Select(v => v.Row).ToArray();
             if (bytOperationMode == 1)
             {
-                for (int i = 0; i < checkView.Count; ++i)
+                for (int i = 0; i < filteredRows.Length; ++i)
                 {
-                    checkView[i]["PermissionType"] = 1;
-                    DataRow modifyRow = checkView[i].Row;
+                    DataRow modifyRow = filteredRows[i];
+                    modifyRow["PermissionType"] = 1;
                     // Accepting and then marking the row modified makes it count as changed even
                     // when the value was already 1 or 0, so GetAuthorizeOperations returns it.
                     modifyRow.AcceptChanges();
@@ -186,10 +187,10 @@ namespace ZalveZa.SBBase.Adapter
             }
             else
             {
-                for (int c = 0; c < checkView.Count; ++c)
+                for (int c = 0; c < filteredRows.Length; ++c)
                 {
-                    checkView[c]["PermissionType"] = 0;
-                    DataRow modifyRow = checkView[c].Row;
+                    DataRow modifyRow = filteredRows[c];
+                    modifyRow["PermissionType"] = 0;
                     modifyRow.AcceptChanges();
                     modifyRow.SetModified();
                 }
