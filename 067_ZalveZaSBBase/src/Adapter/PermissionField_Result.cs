@@ -482,7 +482,8 @@ namespace ZalveZa.SBBase.Adapter
                         }
 
                         // Level 2 rows are matched without ParentOperationGroupCode, so every
-                        // inheriting level 2 row of the field is set to the level 0 value.
+                        // inheriting level 2 row of the field is set to the level 0 value unless
+                        // its level 1 parent holds its own rights.
                         if (intUserGroupIDOrigin != 0 && intUserIDOrigin == 0)
                             dvResult.RowFilter = "FieldLevel = 2 And FieldName = '" + strFieldNameOrigin + "' And UserGroupID = " + intUserGroupIDOrigin + " And RightByParent = 1";
                         else if (intUserGroupIDOrigin == 0 && intUserIDOrigin != 0)
@@ -491,6 +492,8 @@ namespace ZalveZa.SBBase.Adapter
                         for (int index = 0; index < dvResult.Count; index++)
                         {
                             objDataRowView = dvResult[index];
+                            if (IsUnderOwnRightsLevel1(dvResult.Table, strFieldNameOrigin, Convert.ToString(objDataRowView["ParentOperationGroupCode"]).TrimEnd(), intUserGroupIDOrigin, intUserIDOrigin))
+                                continue;
                             intRowIndexResult = dvResult.Table.Rows.IndexOf(objDataRowView.Row);
                             dgvCellResult = grdMain.Rows[intRowIndexResult].Cells;
 
@@ -536,8 +539,8 @@ namespace ZalveZa.SBBase.Adapter
                 if (blnRightFieldEditOrigin)
                     dgvCell["RightFieldQuery"].Value = true;
 
-                // This mirrors the view cascade. Inheriting level 1 rows, and then all inheriting
-                // level 2 rows of the field, take the new edit right.
+                // This mirrors the view cascade. Inheriting level 1 rows, and then inheriting level
+                // 2 rows of the field whose level 1 parent has no own rights, take the new edit right.
                 if (intFieldLevelOrigin == 0)
                 {
                     if (intUserGroupIDOrigin != 0 && intUserIDOrigin == 0)
@@ -567,6 +570,8 @@ namespace ZalveZa.SBBase.Adapter
                         for (int index = 0; index < dvResult.Count; index++)
                         {
                             objDataRowView = dvResult[index];
+                            if (IsUnderOwnRightsLevel1(dvResult.Table, strFieldNameOrigin, Convert.ToString(objDataRowView["ParentOperationGroupCode"]).TrimEnd(), intUserGroupIDOrigin, intUserIDOrigin))
+                                continue;
                             intRowIndexResult = dvResult.Table.Rows.IndexOf(objDataRowView.Row);
                             dgvCellResult = grdMain.Rows[intRowIndexResult].Cells;
 
@@ -604,6 +609,21 @@ namespace ZalveZa.SBBase.Adapter
                 }
             }
             #endregion
+        }
+
+        /// <summary>
+        /// Tells whether a level 2 row has a single level 1 parent that holds its own rights.
+        /// </summary>
+        private bool IsUnderOwnRightsLevel1(DataTable dtSource, string strFieldNameChild, string strParentOperationGroupCodeChild, int intUserGroupIDChild, int intUserIDChild)
+        {
+            string strFilter = "FieldLevel = 1 And FieldName = '" + strFieldNameChild + "' And ParentOperationGroupCode = '" + strParentOperationGroupCodeChild + "'";
+            if (intUserGroupIDChild != 0 && intUserIDChild == 0)
+                strFilter += " And UserGroupID = " + intUserGroupIDChild;
+            else
+                strFilter += " And UserID = " + intUserIDChild;
+            strFilter += " And ( RightByParent = 0 Or RightByParent is null )";
+            DataView dvParent = new DataView(dtSource, strFilter, "", DataViewRowState.CurrentRows);
+            return dvParent.Count == 1;
         }
     }
 }
