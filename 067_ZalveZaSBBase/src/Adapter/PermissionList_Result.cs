@@ -79,11 +79,12 @@ namespace ZalveZa.SBBase.Adapter
                 String strCurrentPermissionRightName = Convert.ToString(dtResult.Rows[i]["ListPermissionName"]);
 
 
-                // Each column is checked on its own, so a repeated operation name is blanked even
-                // when the system name changed on that row.
+                // A change of system name restarts the operation name run, so the first row of each
+                // system group keeps its operation name.
                 if (strSystemName != strCurrentSystemName)//子系统名称不相等时
                 {
                     strSystemName = strCurrentSystemName;
+                    strOperationName = null;
                 }
                 else
                 {
