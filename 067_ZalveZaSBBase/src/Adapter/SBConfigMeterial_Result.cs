@@ -343,9 +343,8 @@ namespace ZalveZa.SBBase.Adapter
 
             root.Expand();//树形菜单默认显示第一级目录展开
 
-            // NextNode is the root's next sibling, not its first child, so with a single root this
-            // block never runs.
-            if (root.NextNode != null)
+            // The first category is expanded and selected when the root has any children.
+            if (root.Nodes.Count > 0)
             {
                 root.Nodes[0].Expand();
                 this.tvOwnNCode.SelectedNode = root.Nodes[0];
@@ -436,8 +435,8 @@ namespace ZalveZa.SBBase.Adapter
             try
             {
                 // The handler is removed while it sets child and parent checks itself, so those
-                // changes do not fire it again. If an exception is thrown before it is added back,
-                // it stays removed.
+                // changes do not fire it again. It is added back in the finally block, even when an
+                // exception is thrown.
                 tvOwnNCode.AfterCheck -= new TreeViewEventHandler(tvOwnNCode_AfterCheck);
 
                 bool blnChecked = e.Node.Checked;
@@ -460,12 +459,14 @@ namespace ZalveZa.SBBase.Adapter
                 // Running the query again calls OnGridSetDataSource, which rebuilds the ID list
                 // from the tree; the "0" set just before is overwritten there.
                 Presentation.PerformQuery();
-
-                tvOwnNCode.AfterCheck += new TreeViewEventHandler(tvOwnNCode_AfterCheck);
             }
             catch (Exception err)
             {
                 WinFunction.DealWithError(err);
+            }
+            finally
+            {
+                tvOwnNCode.AfterCheck += new TreeViewEventHandler(tvOwnNCode_AfterCheck);
             }
         }
 
