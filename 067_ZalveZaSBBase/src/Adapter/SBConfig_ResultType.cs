@@ -65,7 +65,7 @@ namespace ZalveZa.SBBase.Adapter
 
         protected Control.ControlCollection Controls
         {
-            get { return controlCollection; }
+            get { return controlCollection ?? (controlCollection = this.grdMain.Parent.Controls); }
         }
     }
 }
