@@ -108,6 +108,7 @@ namespace ZalveZa.SBBase.Adapter
             }
             catch (Exception ex)
             {
+                e.Cancel = true;
                 WinFunction.DealWithError(ex);
             }
         }
