@@ -292,14 +292,21 @@ namespace ZalveZa.SBBase.Adapter
 
         protected override void OnReadFieldsValue(ZalveZa.Presentation.ReadFieldsValueEventArgs e)
         {
-            base.OnReadFieldsValue(e);
             System.Data.DataRow data = (System.Data.DataRow)e.DataRecord;
+            object storedPassword = (data != null && data.Table.Columns.Contains("UserPassWord")) ? data["UserPassWord"] : null;
+            base.OnReadFieldsValue(e);
             string encryptData = "";
             if (data != null)
             {
                 // The hash replaces the column value in the record being read, so only the hashed
                 // form is stored; any later reader of this row sees the hash, not the typed text.
-                if (data.Table.Columns.Contains("UserPassWord"))
+                if (data.Table.Columns.Contains("UserPassWord") && this.m_loginpasswordEditor != null
+                    && (this.m_loginpasswordEditor.Text == "***************" || this.m_loginpasswordEditor.Text == (storedPassword as string)))
+                {
+                    // Neither the mask nor the stored value was edited, so the stored value is kept.
+                    data["UserPassWord"] = storedPassword;
+                }
+                else if (data.Table.Columns.Contains("UserPassWord"))
                 {
                     // A null column value becomes an empty string through ToString, and that empty
                     // string is hashed like any other input.
