@@ -69,8 +69,8 @@ namespace ZalveZa.SBBase.Adapter
                 //控制显示位置与大小
                 control.Location = new System.Drawing.Point(12, 6);//12
                 // Width is read once, at placement, so a later panel resize does not change it.
-                // For example, a 500-wide panel gives 298.
-                control.Size = new System.Drawing.Size(this.panelUserGroup.Width - 202, 23);
+                // For example, a 500-wide panel gives 285, ending where the admin flag editor starts.
+                control.Size = new System.Drawing.Size(System.Math.Min(this.panelUserGroup.Width - 202, 297 - 12), 23);
 
                 this.panelUserGroup.Controls.Add(control);
             }

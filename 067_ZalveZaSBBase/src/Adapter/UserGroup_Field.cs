@@ -85,7 +85,7 @@ namespace ZalveZa.SBBase.Adapter
                 control.Location = new Point(12, 6);
                 // The width leaves room at the right for the admin-flag editor placed at x 297 on
                 // the same row.
-                control.Size = new Size(panelUserGroup.Width - 202, 23);
+                control.Size = new Size(Math.Min(panelUserGroup.Width - 202, 297 - 12), 23);
                 panelUserGroup.Controls.Add(control);
             }
             else if (fieldName == "Description")
