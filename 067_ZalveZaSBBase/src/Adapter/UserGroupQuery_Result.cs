@@ -140,7 +140,7 @@ namespace ZalveZa.SBBase.Adapter
             if (!isSelected)
             {
                 //从最上面找到当前行
-                for (int i = 0; i < currentIndex + 1; i++)
+                for (int i = 0; i < currentIndex + 1 && i < this.grdMain.Rows.Count; i++)
                 {
                     if (this.grdMain.Rows[i].Cells["UserGroup"].Value.ToString().TrimEnd().ToLower().StartsWith(currentText))
                     {
@@ -164,6 +164,7 @@ namespace ZalveZa.SBBase.Adapter
             for (int i = 0; i < this.grdMain.SelectedRows.Count; i++)
             {
                 this.grdMain.SelectedRows[i].Selected = false;
+                i--;
             }
         }
         #endregion
