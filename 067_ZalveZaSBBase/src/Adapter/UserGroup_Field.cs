@@ -361,7 +361,7 @@ namespace ZalveZa.SBBase.Adapter
 
             // The wrap-around pass includes the start index. With no prior selection, selIndex is
             // 0, so item 0 is checked last.
-            for (int i = 0; i < selIndex + 1; i++)
+            for (int i = 0; i < selIndex + 1 && i < this.listBoxLeft.Items.Count; i++)
             {
                 db = this.listBoxLeft.Items[i] as DataRowView;
                 if (db.Row["LoginNameCurr"].ToString().TrimEnd().ToLower().StartsWith(strLocLeft))
@@ -408,7 +408,7 @@ namespace ZalveZa.SBBase.Adapter
                 }
             }
 
-            for (int i = 0; i < selIndex + 1; i++)
+            for (int i = 0; i < selIndex + 1 && i < this.listBoxRight.Items.Count; i++)
             {
                 db = this.listBoxRight.Items[i] as DataRowView;
                 if (db.Row["LoginNameCurr"].ToString().TrimEnd().ToLower().StartsWith(strLocRight))

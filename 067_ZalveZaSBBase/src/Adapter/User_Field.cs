@@ -306,7 +306,7 @@ namespace ZalveZa.SBBase.Adapter
             }
 
             // 从头查找到当前项
-            for (int leftFor = 0; leftFor < currIndex + 1; leftFor++)
+            for (int leftFor = 0; leftFor < currIndex + 1 && leftFor < lbUserGroupIDLeft.Items.Count; leftFor++)
             {
                 DataRowView drvLeftItem = lbUserGroupIDLeft.Items[leftFor] as DataRowView;
                 if (Convert.ToString(drvLeftItem["UserGroup"]).TrimEnd().ToLower().StartsWith(strLocLeft))
@@ -353,7 +353,7 @@ namespace ZalveZa.SBBase.Adapter
             }
 
             // 从头查找到当前项
-            for (int rightFor = 0; rightFor < currIndex + 1; rightFor++)
+            for (int rightFor = 0; rightFor < currIndex + 1 && rightFor < lbUserGroupIDRight.Items.Count; rightFor++)
             {
                 DataRowView drvRight = lbUserGroupIDRight.Items[rightFor] as DataRowView;
                 if (Convert.ToString(drvRight["UserGroup"]).TrimEnd().ToLower().StartsWith(strLocRight))
