@@ -101,14 +101,18 @@ namespace ZalveZa.SBBase.Adapter
             if (!found)
             {
                 //look up
-                for (i = 0; i < start + 1; i++)
+                for (i = 0; i < start + 1 && i < this.grdMain.Rows.Count; i++)
                 {
                     if (this.grdMain.Rows[i].Cells["UserGroup"].Value.ToString().TrimEnd().ToLower().Contains(ObjectName))
                     {
-                        // A match found after wrapping is only selected; no UIGetSelectedObject
-                        // event is raised.
+                        // A match found after wrapping is selected and reported like a downward match.
                         this.grdMain.Rows[i].Selected = true;
                         found = true;
+                        UIGetSelectedObjectEventArgs e = new UIGetSelectedObjectEventArgs();
+                        e.SelectedObject = "UserGroup";
+                        e.SelectedObjectName = grdMain.Rows[i].Cells["UserGroup"].Value.ToString().TrimEnd();
+                        e.SelectedObjectID = Convert.ToInt32(grdMain.Rows[i].Cells["UserGroupID"].Value);
+                        OnGetSelectedObject(e);
                         return;
                     }
                 }
