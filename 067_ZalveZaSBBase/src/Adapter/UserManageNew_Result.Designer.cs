@@ -299,12 +299,19 @@ namespace ZalveZa.SBBase.Adapter
             //如果没有匹配到搜索码，则从第0行开始匹配搜索码
             if (!isMatchSearchCode)
             {
-                for (int i = 0; i < iCurrentRow + 1; i++)
+                for (int i = 0; i < iCurrentRow + 1 && i < grdMain.Rows.Count; i++)
                 {
                     if (grdMain["LoginNameCurr", i].Value.ToString().TrimEnd().ToLower().Contains(strKeyWord))
                     {
                         grdMain.Rows[i].Selected = true;
                         isMatchSearchCode = true;
+
+                        //激发用户选择的业务对象事件
+                        args = new UIGetSelectedObjectEventArgs();
+                        args.SelectedObject = "User";
+                        args.SelectedObjectName = grdMain["LoginNameCurr", i].Value.ToString().TrimEnd();
+                        args.SelectedObjectID = Convert.ToInt32(grdMain["UserID", i].Value);
+                        OnUIGetSelectedObject(args);
                         break;
                     }
                 }
