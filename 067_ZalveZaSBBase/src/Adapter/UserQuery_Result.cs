@@ -155,13 +155,18 @@ namespace ZalveZa.SBBase.Adapter
             }
 
             // The wrap-around pass covers row 0 up to and including the starting row. With row 2
-            // selected, this checks rows 0, 1 and 2. A match here is selected but raises no
-            // selection event.
-            for (i = 0; i < iRowIndex + 1; i++)
+            // selected, this checks rows 0, 1 and 2. A match here is selected and raises the
+            // same selection event.
+            for (i = 0; i < iRowIndex + 1 && i < this.grdMain.Rows.Count; i++)
             {
                 if (this.grdMain.Rows[i].Cells["LoginNameCurr"].Value.ToString().TrimEnd().ToLower().StartsWith(strLoginName.ToLower()))
                 {
                     this.grdMain.Rows[i].Selected = true;
+                    oUIGetSelectedObjectEventArgs = new UIGetSelectedObjectEventArgs();
+                    oUIGetSelectedObjectEventArgs.SelectedObject = "User";
+                    oUIGetSelectedObjectEventArgs.SelectedObjectName = this.grdMain.Rows[i].Cells["LoginNameCurr"].Value.ToString().TrimEnd();
+                    oUIGetSelectedObjectEventArgs.SelectedObjectID = Convert.ToInt32(this.grdMain.Rows[i].Cells["UserID"].Value);
+                    OnClickGetSelectedUser(oUIGetSelectedObjectEventArgs);
                     return;
                 }
             }
@@ -169,9 +174,8 @@ namespace ZalveZa.SBBase.Adapter
 
         internal void CurrentPageChangeSelection()
         {
-            int i;
-            for (i = 0; i < this.grdMain.SelectedRows.Count; i++)
-                this.grdMain.SelectedRows[i].Selected = false;
+            while (this.grdMain.SelectedRows.Count > 0)
+                this.grdMain.SelectedRows[0].Selected = false;
         }
     }
 }
