@@ -869,6 +869,8 @@ namespace ZalveZa.SBBase
 				if (components != null){
 					components.Dispose();
 				}
+				OperationEvent.OperationStart -= new EventHandler(OperationEvent_OperationStart);
+				OperationEvent.OperationEnd -= new EventHandler(OperationEvent_OperationEnd);
 			}
 			base.Dispose(disposing);
 		}

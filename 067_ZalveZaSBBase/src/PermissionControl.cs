@@ -33,6 +33,8 @@ namespace ZalveZa.SBBase
 				{
 					this.components.Dispose();
 				}
+				OperationEvent.OperationStart -= new EventHandler(this.PermissionControl_SBStart);
+				OperationEvent.OperationEnd -= new EventHandler(this.PermissionControl_SBEnd);
 			}
 			base.Dispose(disposing);
 		}
@@ -116,20 +118,21 @@ namespace ZalveZa.SBBase
 				query.UISetPageTitle += new UISetPageTitleEventHandler(this.OnPageTitleSetted);
 			}
 			this.pnlFieldControl.SizeChanged += new EventHandler(this.pnlFieldControl_SizeChanged);
-			// Static events hold a reference to this control; Dispose shown here does not
-			// unsubscribe them.
+			// Static events hold a reference to this control; Dispose unsubscribes them.
 			OperationEvent.OperationStart += new EventHandler(this.PermissionControl_SBStart);
 			OperationEvent.OperationEnd += new EventHandler(this.PermissionControl_SBEnd);
 			base.ResumeLayout(false);
-			// Runs outside the null check, so a null pageParms leaves presentation unset and this
-			// call throws.
-			this.presentation.CreateDevConfigMenu(new Control[]
+			// Skipped when a null pageParms leaves presentation unset.
+			if (this.presentation != null)
 			{
-				this,
-				this.tsCommand,
-				this.pnlOperationGroup,
-				this.pnlButton
-			});
+				this.presentation.CreateDevConfigMenu(new Control[]
+				{
+					this,
+					this.tsCommand,
+					this.pnlOperationGroup,
+					this.pnlButton
+				});
+			}
 		}
 		public override void TSStyleChanged()
 		{

@@ -218,6 +218,11 @@ namespace ZalveZa.SBBase
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                OperationEvent.OperationStart -= new EventHandler(this.beginRefresh);
+                OperationEvent.OperationEnd -= new EventHandler(this.endRefresh);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -22,6 +22,11 @@ namespace ZalveZa.SBBase
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                ZalveZa.BaseType.OperationEvent.OperationStart -= new System.EventHandler(this.OperationEvent_OperationStart);
+                ZalveZa.BaseType.OperationEvent.OperationEnd -= new System.EventHandler(this.OperationEvent_OperationEnd);
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
