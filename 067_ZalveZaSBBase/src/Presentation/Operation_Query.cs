@@ -47,10 +47,10 @@ namespace ZalveZa.SBBase.Presentation
 			int toPageIndex = e.ToPageIndex;
 			bool toFirstPage = e.ToFirstPage;
 			bool toLastPage = e.ToLastPage;
-			// A null rowFilter also passes this check, because it differs from "", so the
-			// concatenation below runs with an empty filter appended. Until RefreshQuery is called
+			// A null rowFilter is skipped by this check, just as an empty one is, so nothing is
+			// appended. Until RefreshQuery is called
 			// the field is null.
-			if (rowFilter !="")
+			if (!string.IsNullOrEmpty(rowFilter))
 			{			
 				// The " And " joiner is added only when the grid already has criteria, so a lone
 				// row filter is never prefixed. For example, "A=1" plus "B=2" gives "A=1 And B=2".
