@@ -31,10 +31,10 @@ namespace Tests.Client
         {
             Sql("insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( '" + code + "', N'查询" + code + "', 'T0' ) "
                 + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( '" + code + "O', N'单据" + code + "', '" + code + "' ) "
-                + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'T" + code + "', N'内部" + code + "', 'T0' ) "
+                + "insert dbo.SBOperationGroup ( OperationGroupCode, OperationGroup, ParentOperationGroupCode ) values ( 'T_" + code + "', N'内部" + code + "', 'T0' ) "
                 + "insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType, OperationContent ) values ( '" + code + "O.A', N'审核" + code + "', '" + code + "O', 2, 'btnApprove' ) "
                 + "insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType, OperationContent ) values ( '" + code + "O.Q', N'查询" + code + "', '" + code + "O', 1, 'Query' ) "
-                + "insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType, OperationContent ) values ( 'T" + code + ".A', N'内部" + code + "', 'T" + code + "', 2, 'btnInner' ) "
+                + "insert dbo.SBOperation ( ButtonOperationCode, OperationName, OperationGroupCode, OperationType, OperationContent ) values ( 'T" + code + ".A', N'内部" + code + "', 'T_" + code + "', 2, 'btnInner' ) "
                 + "insert dbo.SBUser ( LoginName, IsForbidLogin ) values ( N'" + code + "', 0 ) "
                 + "insert dbo.SBPermission ( UserID, OperationCode, PermissionType, OperationType ) select UserID, '" + code + "O.A', 1, 2 from dbo.SBUser where LoginName = N'" + code + "' "
                 + "insert dbo.SBPermission ( UserID, OperationCode, PermissionType, OperationType ) select UserID, 'T" + code + ".A', 1, 2 from dbo.SBUser where LoginName = N'" + code + "'");

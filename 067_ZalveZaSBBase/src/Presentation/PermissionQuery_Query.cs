@@ -233,10 +233,10 @@ namespace ZalveZa.SBBase.Presentation
             string rowFilter = "";
 
             // Internal permission groups, whose codes start with "T_", are always hidden. Note
-            // that in a LIKE pattern "_" matches any one character. The condition is appended to
-            // the filter built in OnPerformQuery.
+            // that in a LIKE pattern "_" matches any one character, so it is escaped with "!".
+            // The condition is appended to the filter built in OnPerformQuery.
             if (mstrCriteriaFilter != "") mstrCriteriaFilter += " and ";
-            mstrCriteriaFilter += " OperationGroupCode not like 'T_%'";
+            mstrCriteriaFilter += " OperationGroupCode not like 'T!_%' escape '!'";
 
             DataTable dtbSPParmList = new DataTable("IN");
             dtbSPParmList.Columns.Add("SessionID", typeof(long));
@@ -288,7 +288,7 @@ namespace ZalveZa.SBBase.Presentation
         /// </summary>
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
-            // The filter is rebuilt from scratch on each query, so the "T_%" clause appended later
+            // The filter is rebuilt from scratch on each query, so the "T!_%" clause appended later
             // does not pile up across queries.
             mstrCriteriaFilter = e.FieldsCriteria;
 
