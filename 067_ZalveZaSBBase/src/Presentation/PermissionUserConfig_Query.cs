@@ -38,9 +38,8 @@ namespace ZalveZa.SBBase.Presentation
             NewToPageIndex = e.ToPageIndex;
             NewToFirstPage = e.ToFirstPage;
             NewToLastPage = e.ToLastPage;
-            // A null code differs from "" and would be appended as nothing after a dangling " and
-            // ".
-            if (Get_ObjCode() != "")
+            // A null or empty code adds nothing to the condition, so no " and " is appended for it.
+            if (!string.IsNullOrEmpty(Get_ObjCode()))
             {
                 // The " and " joiner is added only when there is already a condition, so an empty
                 // field filter yields just the code.
