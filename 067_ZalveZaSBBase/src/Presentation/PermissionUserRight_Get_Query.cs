@@ -17,7 +17,7 @@ namespace ZalveZa.SBBase.Presentation
         protected override void OnPerformQuery(PerformQueryEventArgs e)
         {
             // UserID is added unquoted, so it has to be a numeric value or a ready SQL literal.
-            if (UserID != "")
+            if (!string.IsNullOrEmpty(UserID))
             {
                 string NewStrCondition = "UserID = " + UserID;
 
