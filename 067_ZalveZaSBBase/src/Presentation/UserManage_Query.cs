@@ -179,8 +179,8 @@ namespace ZalveZa.SBBase.Presentation
 						|| this.SelectedObjectID == 0)
 						throw new Exception("请选择一个用户或者用户组进行操作。");
 
-					//选择用户组或当前用户时,验证当前用户是否有浏览其他用户权限的权限
-					if (this.SelectedObject == "UserGroup" || this.SelectedObjectName == Settings.LoginName)
+					//选择用户组或其他用户时,验证当前用户是否有浏览其他用户权限的权限
+					if (this.SelectedObject == "UserGroup" || this.SelectedObjectName != Settings.LoginName)
 					{
 						dvTable = WSSynCaller.DirectQuery("select\tu.UserID from dbo.SBUser u left outer join dbo.SBUserRelation ur on\tu.UserID = ur.UserID left outer join dbo.SBUserGroup ug on ur.UserGroupID = ug.UserGroupID where LoginName = '" + (Settings.LoginName ?? "").Replace("'", "''") + "' and ( ug.IsAdminGroup <> 0\tor u.BrowseOtherUserPermission <> 0 )", "", ref intSessionID, ref enErrReturn, ref strMessage, ref intRows);
 
