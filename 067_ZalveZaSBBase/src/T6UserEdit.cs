@@ -60,7 +60,7 @@ namespace ZalveZa.SBBase
         {
             string sEditorName="";
             ITSEditor editor = null;
-            string[] asEditorName = _asEditorNameWillBeChange;
+            string[] asEditorName = _asEditorNameWillBeChange ?? new string[0];
             foreach (string w in asEditorName)
             {
                 sEditorName = w;
@@ -141,11 +141,11 @@ where T3UserID={0} and IsAppUser = 1 and UserID <> {1}
         string[] _asEditorNameWillBeChange;
 
         //密码相关
-        static ZalveZa.UIControl.ITSEditor _FPassword;
-        static ZalveZa.UIControl.ITSEditor _FPasswordSure;
-        static ZalveZa.UIControl.ITSEditor _FIsAppUser;
-        static ZalveZa.UIControl.ITSEditor _FCustomerNCodeID;
-        static ZalveZa.UIControl.ITSEditor _FUserID;
+        ZalveZa.UIControl.ITSEditor _FPassword;
+        ZalveZa.UIControl.ITSEditor _FPasswordSure;
+        ZalveZa.UIControl.ITSEditor _FIsAppUser;
+        ZalveZa.UIControl.ITSEditor _FCustomerNCodeID;
+        ZalveZa.UIControl.ITSEditor _FUserID;
         static string CryptKey;
         static string IV;
 
@@ -157,9 +157,9 @@ where T3UserID={0} and IsAppUser = 1 and UserID <> {1}
             xString = xString.ToString().Replace(" ", "+");
             using (MemoryStream stream = new MemoryStream())
             {
-                byte[] buffer = Convert.FromBase64String(xString.ToString());
                 try
                 {
+                    byte[] buffer = Convert.FromBase64String(xString.ToString());
                     using (CryptoStream stream2 = new CryptoStream(stream, provider.CreateDecryptor(key, iv), CryptoStreamMode.Write))
                     {
                         stream2.Write(buffer, 0, buffer.Length);
