@@ -20,10 +20,9 @@ namespace ZalveZa.SM
                 ActionTime.DictTime_SMInvoiceDetailDoor = new Dictionary<string, string>();
             }
             System.DateTime now = System.DateTime.Now;
-            // The millisecond count is concatenated into the format string, so it is read from a
-            // second DateTime.Now call and may differ from "now"; digits in it are taken as
-            // literal text by the formatter.
-            string str = now.ToString("yy-MM-dd HH:mm:ss " + System.DateTime.Now.Millisecond.ToString());
+            // The millisecond count comes from the same "now" read and is written as three
+            // zero-padded digits.
+            string str = now.ToString("yy-MM-dd HH:mm:ss fff");
             // The first time recorded for a key wins; a repeated key is ignored until a StartTime
             // call resets the dictionary.
             if (!ActionTime.DictTime_SMInvoiceDetailDoor.ContainsKey(strKey))
@@ -56,8 +55,8 @@ namespace ZalveZa.SM
                 ActionTime.DictTime_WindowDetail = new Dictionary<string, string>();
             }
             System.DateTime now = System.DateTime.Now;
-            // Same two-read millisecond behaviour as the invoice screen.
-            string str = now.ToString("yy-MM-dd HH:mm:ss " + System.DateTime.Now.Millisecond.ToString());
+            // Same single-read millisecond behaviour as the invoice screen.
+            string str = now.ToString("yy-MM-dd HH:mm:ss fff");
             if (!ActionTime.DictTime_WindowDetail.ContainsKey(strKey))
             {
                 ActionTime.DictTime_WindowDetail.Add(strKey, str);
