@@ -258,7 +258,7 @@ namespace ZalveZa.SM.Adapter
                 DataRow dr = e.Node.Tag as DataRow;
                 // This reuses the tree table's shared DefaultView and leaves its RowFilter changed
                 // after the walk. Any other reader of that view sees the changed filter.
-                DataView dv = dr.Table.DefaultView;
+                DataView dv = dr != null ? dr.Table.DefaultView : null;
                 _currentRowIndex = -1;
                 if (dr != null)
                 {
