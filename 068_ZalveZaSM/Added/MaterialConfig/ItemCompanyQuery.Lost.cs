@@ -99,7 +99,8 @@ namespace ZalveZa.SM.Adapter
                 return;
             DataGridViewRowCancelEventArgs args = new DataGridViewRowCancelEventArgs(line);
             BDItemSetting_Result_UserDeletingRow(grdMain, args);
-            grdMain.Rows.Remove(line);
+            if (!args.Cancel)
+                grdMain.Rows.Remove(line);
         }
     }
 }

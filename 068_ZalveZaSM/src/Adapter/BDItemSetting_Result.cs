@@ -115,9 +115,9 @@ namespace ZalveZa.SM.Adapter
                         continue;
                     row.Cells["ItemSndUOMRate"].Value = e.Cells["ItemSndUOMRate"].Value;
                     row.Cells["ChargeAmount"].Value = OrgchargeAmount;
-                    // A DBNull in ColorChargeAmount or SndUOMRate makes Convert.ToDecimal throw,
-                    // which ends the loop and passes the error to the caller.
-                    row.Cells["TotalChargeAmount"].Value = Convert.ToDecimal((OrgchargeAmount + mtPrice + Convert.ToDecimal(row.Cells["ColorChargeAmount"].Value)) * Convert.ToDecimal(row.Cells["SndUOMRate"].Value));
+                    // A DBNull ColorChargeAmount or SndUOMRate counts as zero, so no row stops the loop
+                    // halfway.
+                    row.Cells["TotalChargeAmount"].Value = Convert.ToDecimal((OrgchargeAmount + mtPrice + (row.Cells["ColorChargeAmount"].Value == DBNull.Value ? 0 : Convert.ToDecimal(row.Cells["ColorChargeAmount"].Value))) * (row.Cells["SndUOMRate"].Value == DBNull.Value ? 0 : Convert.ToDecimal(row.Cells["SndUOMRate"].Value)));
                     CalColumnExpressionOneRow(grdMain, "ItemAttrib1", row.Index);
                 }
                 grdMain.Invalidate();
@@ -155,6 +155,7 @@ namespace ZalveZa.SM.Adapter
             }
             catch (Exception e1)
             {
+                e.Cancel = true;
                 WinFunction.DealWithError(e1);
             }
 
@@ -548,6 +549,7 @@ namespace ZalveZa.SM.Adapter
                 DataRowView dr = dgrow.DataBoundItem as DataRowView;
                 if (dr == null)
                     continue;
+                dgrow.ErrorText = "";
                 switch (_ItemType)
                 {
                     case 1:
