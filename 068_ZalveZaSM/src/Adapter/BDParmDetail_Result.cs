@@ -378,13 +378,13 @@ namespace ZalveZa.SM.Adapter
 				}
 				else
 				{
-					bValisateResult = false;
+					return false;
 				}
 			}
 
 			bool bSaveResult;
 			string ErrorMsg;
-			// The save runs whatever the confirmation answer was; a failed or declined save result
+			// The save runs only when no confirmation was needed or it was accepted; a failed or declined save result
 			// turns validation false, so the caller sees one combined outcome.
 			SaveChange(out bSaveResult, out ErrorMsg);
 			if (!bSaveResult)
