@@ -155,6 +155,17 @@ namespace ZalveZa.SM.Adapter
                             }
 
                             break;
+
+                        case "BOMDoorFormulaType":
+                            foreach (DataGridViewColumn column in grdMain.Columns)
+                            {
+                                if (column.DataPropertyName != "BOMDoorFormulaType" && column.DataPropertyName != "ChildItemValueMode")
+                                {
+                                    uc_CellValueChanged(sender, new DataGridViewCellEventArgs(column.Index, args.RowIndex));
+                                }
+                            }
+
+                            break;
                     }
 
                     // Writing the cell again raises CellValueChanged for the same cell. The second
@@ -420,8 +431,7 @@ namespace ZalveZa.SM.Adapter
 
                     bool set = false;
 
-                    // This must match the greyed columns in grdMain_CellFormatting, except that
-                    // ChildItemNCode is greyed there but not blocked here.
+                    // This must match the greyed columns in grdMain_CellFormatting.
                     switch (columnName)
                     {
                         case "ItemAttrib1Formula":
@@ -457,6 +467,7 @@ namespace ZalveZa.SM.Adapter
                             break;
 
                         case "ChildItemNCodeID":
+                        case "ChildItemNCode":
                             if (grdMain.Columns.Contains("ChildItemValueMode") && grdMain["ChildItemValueMode", args.RowIndex].Value != DBNull.Value)
                             {
                                 set = true;
