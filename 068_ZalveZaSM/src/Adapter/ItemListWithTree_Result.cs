@@ -77,6 +77,7 @@ namespace ZalveZa.SM.Adapter
                 tn.ImageIndex = 0;
                 tn.SelectedImageIndex = 0;
             }
+            this.tvCode.EndUpdate();
         }
 
         /// <summary>
