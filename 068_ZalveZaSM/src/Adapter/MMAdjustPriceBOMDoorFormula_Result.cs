@@ -69,9 +69,8 @@ namespace ZalveZa.SM.Adapter
                 if (e.RowIndex > -1 && e.ColumnIndex > -1)
                 {
                     string text = grdMain.Columns[e.ColumnIndex].DataPropertyName;
-                    // The id is read before the column is checked. A DBNull id makes this
-                    // conversion throw, and the error goes to DealWithError.
-                    long num = Convert.ToInt64(grdMain["BOMDoorFormulaID", e.RowIndex].Value);
+                    // The id is read before the column is checked. A DBNull id is treated as 0.
+                    long num = (grdMain["BOMDoorFormulaID", e.RowIndex].Value is DBNull) ? 0L : Convert.ToInt64(grdMain["BOMDoorFormulaID", e.RowIndex].Value);
                     if (text == "FormulaSQL")
                     {
                         long num2 = Convert.ToInt64(grdMain["ProjectID", e.RowIndex].Value);
@@ -207,7 +206,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             // Type 3 keeps its SQL in the cell value, so any non-empty text counts
                             // as set.
-                            if (!tSDataGridViewTextBoxCell.Value.Equals(""))
+                            if (!string.IsNullOrEmpty(Convert.ToString(tSDataGridViewTextBoxCell.Value)))
                             {
                                 tSDataGridViewTextBoxCell.CellButtonText = "已设置";
                             }
