@@ -37,10 +37,9 @@ namespace ZalveZa.SM.Adapter
                     if (e.ColumnIndex > -1)
                     {
                         sColName = Convert.ToString(grdMain.Columns[e.ColumnIndex].DataPropertyName);
-                        // Conversion happens before the column check, so a click in any column of
-                        // a row whose BillParmID is DBNull throws and is reported through
-                        // DealWithError.
-                        iBillParmID = Convert.ToInt64(grdMain["BillParmID", e.RowIndex].Value);
+                        // Conversion happens before the column check; a row whose BillParmID is
+                        // DBNull is treated as unsaved with an id of 0.
+                        iBillParmID = grdMain["BillParmID", e.RowIndex].Value == DBNull.Value ? 0 : Convert.ToInt64(grdMain["BillParmID", e.RowIndex].Value);
 
                         //删除参数
                         if (sColName.Equals("ButtonAction"))
