@@ -37,9 +37,10 @@ namespace ZalveZa.SM.Adapter
                 if (o.RowIndex > -1 && o.ColumnIndex > -1)
                 {
                     string ColumnName = grdMain.Columns[o.ColumnIndex].DataPropertyName;
-                    // Convert.ToInt64 throws on DBNull, so clicking a blank new row lands in the
-                    // catch below rather than being skipped.
-                    long iAdjustPriceItemID = Convert.ToInt64(grdMain["AdjustPriceItemID", o.RowIndex].Value);
+                    // A blank new row holds DBNull and is treated as unsaved, so the click is skipped.
+                    long iAdjustPriceItemID = grdMain["AdjustPriceItemID", o.RowIndex].Value == DBNull.Value
+                        ? 0L
+                        : Convert.ToInt64(grdMain["AdjustPriceItemID", o.RowIndex].Value);
 
                     //只有已保存的行才能删除
                     if (ColumnName == "ButtonAction" && iAdjustPriceItemID > 0)
