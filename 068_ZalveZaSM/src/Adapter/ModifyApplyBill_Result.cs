@@ -89,8 +89,8 @@ namespace ZalveZa.SM.Adapter
             //拆分ModifyDiffValue
             foreach (DataRowView drv in dvResult)
             {
-                // Trailing whitespace is trimmed first. A blank value is left untouched.
-                string Content = drv["ModifyDiffValue"].ToString().TrimEnd();
+                // Trailing spaces, tabs and line breaks are trimmed first. A blank value is left untouched.
+                string Content = drv["ModifyDiffValue"].ToString().TrimEnd(' ', '\t', '\r', '\n');
                 if (Content != "")
                 {
                     string NewContent = "";

@@ -31,7 +31,7 @@ namespace ZalveZa.SM.ModifyBill
                 DataRowView drv = (DataRowView)dv[0];
 
                 //修改内容
-                _modifyValue = drv["ModifyDiffValue"].ToString().Trim();
+                _modifyValue = drv["ModifyDiffValue"].ToString().Trim(' ', '\t', '\r', '\n');
 
                 BindCommInfo(drv);
 
