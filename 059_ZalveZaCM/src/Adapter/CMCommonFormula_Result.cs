@@ -365,8 +365,8 @@ namespace ZalveZa.CM.Adapter
                         // well formed, and a name such as O'Neil still matches.
                         _dvParent.RowFilter = "NCodeName='" + _objRow["BOMDoorStructNCodeName"].ToString().TrimEnd(new char[] { }).Replace("'", "''") + "'";
                         // A name with no existing code is queued for creation, and that row's
-                        // BOMDoorStructID stays DBNull. A matched name takes the ID of the first
-                        // code the filter returns.
+                        // BOMDoorStructID stays DBNull until the lookup after the call below. A
+                        // matched name takes the ID of the first code the filter returns.
                         if (_dvParent.Count == 0)
                         {
                             DataRow _objInsertRow = _objInsertTable.NewRow();
@@ -387,6 +387,18 @@ namespace ZalveZa.CM.Adapter
                 // All queued codes are sent in a single call after the loop. The call runs even
                 // when nothing was queued.
                 PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001711, _objInsertTable, ref _dvResult, ref _dsError);
+                _dvParent = (DataView)PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30300, "NCodeClassID = 1025");
+                foreach (DataRow _objRow in _dtTable.Rows)
+                {
+                    if (_objRow["BOMDoorStructID"] == DBNull.Value && _objRow["BOMDoorStructNCodeName"].ToString().TrimEnd(new char[] { }) != "")
+                    {
+                        _dvParent.RowFilter = "NCodeName='" + _objRow["BOMDoorStructNCodeName"].ToString().TrimEnd(new char[] { }).Replace("'", "''") + "'";
+                        if (_dvParent.Count > 0)
+                        {
+                            _objRow["BOMDoorStructID"] = _dvParent[0]["NCodeItemID"];
+                        }
+                    }
+                }
                 // The same pasted table goes back to the paste dialog, now carrying the added
                 // structure ID column.
                 e.DTResult = _dtTable;

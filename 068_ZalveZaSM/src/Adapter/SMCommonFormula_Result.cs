@@ -412,8 +412,7 @@ namespace ZalveZa.SM.Adapter
                     // string literal in the RowFilter expression and matches literally.
                     dvNCode.RowFilter = "NCodeName='" + structName.Replace("'", "''") + "'";
                     // A name with no class 1025 entry is queued in outTable for registration, and
-                    // its row keeps BOMDoorStructID as DBNull because the loop moves on before the
-                    // assignment below.
+                    // its row keeps BOMDoorStructID as DBNull until the lookup after registration.
                     if (dvNCode.Count == 0)
                     {
                         System.Data.DataRow drAdd = outTable.NewRow();
@@ -434,8 +433,22 @@ namespace ZalveZa.SM.Adapter
                 // All unknown names go to the server in one call after the loop; when every name
                 // was found, outTable is empty and the call is still made.
                 ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001711, outTable, ref dvOut, ref ds);
+                dvNCode = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(30300, "NCodeClassID = 1025") as DataView;
+                foreach (System.Data.DataRow dr in dt.Rows)
+                {
+                    String structName = dr["BOMDoorStructNCodeName"].ToString().TrimEnd();
+                    if (structName.Equals("") || dr["BOMDoorStructID"] != System.DBNull.Value)
+                    {
+                        continue;
+                    }
+                    dvNCode.RowFilter = "NCodeName='" + structName.Replace("'", "''") + "'";
+                    if (dvNCode.Count > 0)
+                    {
+                        dr["BOMDoorStructID"] = dvNCode[0]["NCodeItemID"];
+                    }
+                }
                 // The table handed back is the same instance that was read, now carrying
-                // BOMDoorStructID for every name that was found.
+                // BOMDoorStructID for every name that was found or registered.
                 e.DTResult = dt;
             }
             catch (Exception ex)
@@ -507,8 +520,7 @@ namespace ZalveZa.SM.Adapter
             String UpdateName = (String)args.UpdateTableName;
             String DeleteName = (String)args.DeleteTableName;
 
-            // Only the first of the insert, update and delete tables found in the data set is
-            // stamped, checked in that order.
+            // Each of the insert, update and delete tables found in the data set is stamped.
             if (args.DSMultiInput.Tables.Contains(InsertName))
             {
                 // BOMHeaderID is written only when the target table has that column, since setting
@@ -527,7 +539,7 @@ namespace ZalveZa.SM.Adapter
                     dr["BOMDoorFormulaType"] = this.PageParms["BOMDoorFormulaType"];
                 }
             }
-            else if (args.DSMultiInput.Tables.Contains(UpdateName))
+            if (args.DSMultiInput.Tables.Contains(UpdateName))
             {
                 bool hasHeaderID = args.DSMultiInput.Tables[UpdateName].Columns.Contains("BOMHeaderID");
                 foreach (System.Data.DataRow dr in args.DSMultiInput.Tables[UpdateName].Rows)
@@ -540,7 +552,7 @@ namespace ZalveZa.SM.Adapter
                     dr["BOMDoorFormulaType"] = this.PageParms["BOMDoorFormulaType"];
                 }
             }
-            else if (args.DSMultiInput.Tables.Contains(DeleteName))
+            if (args.DSMultiInput.Tables.Contains(DeleteName))
             {
                 foreach (System.Data.DataRow dr in args.DSMultiInput.Tables[DeleteName].Rows)
                 {
