@@ -277,7 +277,7 @@ namespace ZalveZa.SM.Adapter
             // the start.
             if (e.PageStatus == "_Add")
             {
-                if (PageParms.ContainsKey("InvoiceNoStr"))
+                if (PageParms.ContainsKey("InvoiceNoStr") && txtAccountNCodeID != null)
                 {
                     txtAccountNCodeID.ReadOnly = true;
                 }
@@ -286,7 +286,7 @@ namespace ZalveZa.SM.Adapter
             #region 编辑状态
             else if (e.PageStatus == "_Edit")
             {
-                if (txtCustomerNCodeID.Text.ToString().Trim() != "")
+                if (txtCustomerNCodeID != null && txtCustomerNCodeID.Text.ToString().Trim() != "")
                 {
                     // In edit mode, the customer is reopened for editing only while it still shows
                     // the placeholder "待定".
@@ -297,7 +297,10 @@ namespace ZalveZa.SM.Adapter
                 }
                 // The account field is locked again on each status change, whenever invoice
                 // numbers are present or an invoice already refers to this receipt.
-                txtAccountNCodeID.ReadOnly = EvaeuateWillUserSourceInputOrNot();
+                if (txtAccountNCodeID != null)
+                {
+                    txtAccountNCodeID.ReadOnly = EvaeuateWillUserSourceInputOrNot();
+                }
             }
             #endregion
         }
