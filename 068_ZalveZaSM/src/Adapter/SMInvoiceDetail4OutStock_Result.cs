@@ -400,11 +400,11 @@ namespace ZalveZa.SM.Adapter
                     if (dvSNSelect.Count > 0)
                     {
 
-                        dvSNSelect.Table.Rows[0]["lstSelect"] = llstStockSN;
-                        dvSNSelect.Table.Rows[0]["SelectSNQty"] = llstStockSN.Count;
+                        dvSNSelect[0].Row["lstSelect"] = llstStockSN;
+                        dvSNSelect[0].Row["SelectSNQty"] = llstStockSN.Count;
                         // The add and delete lists start empty on every reload.
-                        dvSNSelect.Table.Rows[0]["lstAdd"] = new List<string>();
-                        dvSNSelect.Table.Rows[0]["lstDelete"] = new List<string>();
+                        dvSNSelect[0].Row["lstAdd"] = new List<string>();
+                        dvSNSelect[0].Row["lstDelete"] = new List<string>();
                     }
                     else
                     {
