@@ -210,6 +210,7 @@ namespace ZalveZa.SM.Adapter
             try
             {
                 PopupCriteriaHelper.DealMarkUserCriteria(sender, PopupClickType.AddClick);
+                e.Handled = true;
             }
             catch (Exception ex)
             {
@@ -618,9 +619,9 @@ namespace ZalveZa.SM.Adapter
             // The image is rebuilt on every load, even when the badge is hidden.
             this.pictureBox_BillType.Image = BillImage.CreateImage(BillType, 18);
 
-            // Unlike the prompt path, this reads the discount rate with no DBNull check, so a null
-            // rate throws here.
-            MeterialDiscountRateField = Convert.ToDecimal(drow["MeterialDiscountRate"]);
+            // Unlike the prompt path, this checks the discount rate for DBNull, so a null rate
+            // is read as 100, no discount.
+            MeterialDiscountRateField = drow["MeterialDiscountRate"] == DBNull.Value ? 100m : Convert.ToDecimal(drow["MeterialDiscountRate"]);
             txt_RepairInvoiceName.Text = drow["RepairInvoiceName"].ToString();
             // The repair bill number is kept in the Tag while the text box shows its name.
             txt_RepairInvoiceName.Tag = drow["RepairInvoiceNo"].ToString();

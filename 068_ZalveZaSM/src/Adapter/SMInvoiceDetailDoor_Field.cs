@@ -382,9 +382,8 @@ namespace ZalveZa.SM.Adapter
             // picBillType.Image in step with the current record.
             picBillType.Image = ZalveZa.UIBase.BillImage.CreateImage(strBillTypeName, 18f);
 
-            // Convert.ToDecimal throws on DBNull, so this column must hold a value in every record
-            // loaded here.
-            dcMeterialDiscountRate = Convert.ToDecimal(drDataRecord["MeterialDiscountRate"]);
+            // A null rate is read as 100, no discount.
+            dcMeterialDiscountRate = drDataRecord["MeterialDiscountRate"] == DBNull.Value ? 100m : Convert.ToDecimal(drDataRecord["MeterialDiscountRate"]);
             ctlDoorForEditor.SetEditorValues((System.Data.DataRow)e.DataRecord);
             lnkRepairInvoice.Text = drDataRecord["RepairInvoiceName"].ToString();
             lnkRepairInvoice.Tag = drDataRecord["RepairInvoiceNo"].ToString();
