@@ -746,7 +746,10 @@ namespace ZalveZa.SM.Adapter
         /// <param name="data"></param>
         private void LoadItemUsedParmCode(object data)
         {
-            DataView dvInput = data as DataView;
+            object[] args = (object[])data;
+            DataView dvInput = (DataView)args[0];
+            Dictionary<long, List<string>> target = (Dictionary<long, List<string>>)args[1];
+            Dictionary<long, List<string>> loaded = new Dictionary<long, List<string>>();
             StringBuilder sb = new StringBuilder();
 
             foreach (DataRowView drv in dvInput)
@@ -770,17 +773,37 @@ namespace ZalveZa.SM.Adapter
                     {
                         long lngID = Convert.ToInt64(dr["BOMDoorHeaderID"]);
                         string stritem = dr["ColumnName"].ToString().TrimEnd();
-                        if (!this.dicItemUsedParmCode.ContainsKey(lngID))
+                        if (!loaded.ContainsKey(lngID))
                         {
                             List<string> lstCode = new List<string>();
                             lstCode.Add(stritem);
-                            this.dicItemUsedParmCode.Add(lngID, lstCode);
+                            loaded.Add(lngID, lstCode);
                         }
                         else
                         {
-                            this.dicItemUsedParmCode[lngID].Add(stritem);
+                            loaded[lngID].Add(stritem);
                         }
                     }
+                }
+                this.grdMain.BeginInvoke(new MethodInvoker(delegate { this.MergeItemUsedParmCode(target, loaded); }));
+            }
+        }
+
+        private void MergeItemUsedParmCode(Dictionary<long, List<string>> target, Dictionary<long, List<string>> loaded)
+        {
+            if (target != this.dicItemUsedParmCode)
+            {
+                return;
+            }
+            foreach (KeyValuePair<long, List<string>> kvp in loaded)
+            {
+                if (!target.ContainsKey(kvp.Key))
+                {
+                    target.Add(kvp.Key, kvp.Value);
+                }
+                else
+                {
+                    target[kvp.Key].AddRange(kvp.Value);
                 }
             }
         }
@@ -882,8 +905,18 @@ namespace ZalveZa.SM.Adapter
             // The parameter map is filled on a background thread, so formatting and edit checks
             // that run before it finishes find no entry for a door and leave its cells unshaded
             // and editable.
-            Thread thread = new Thread(new ParameterizedThreadStart(this.LoadItemUsedParmCode));
-            thread.Start(dvResult);
+            Thread thread = new Thread(new ParameterizedThreadStart(delegate(object d)
+            {
+                try
+                {
+                    this.LoadItemUsedParmCode(d);
+                }
+                catch (Exception ex)
+                {
+                    WinFunction.DealWithError(ex);
+                }
+            }));
+            thread.Start(new object[] { new DataView(dvResult.ToTable(false, "BOMDoorHeaderID")), this.dicItemUsedParmCode });
 
             ActionTime.SMInvoiceDetailDoor("自定义结束OnGridSetDataSource", enActionTime.Action);
         }
@@ -978,8 +1011,11 @@ namespace ZalveZa.SM.Adapter
 
                 foreach (DataRow dr in dtUpdate.Rows)
                 {
-                    // Unlike inserts, update rows are assumed to have a door header; a null value
-                    // throws here.
+                    // As with inserts, a row without a door header has no parameters to write.
+                    if (dr["BOMDoorHeaderID"] == DBNull.Value)
+                    {
+                        continue;
+                    }
                     long lngID = Convert.ToInt64(dr["BOMDoorHeaderID"]);
                     string strBOMParmCodes = "";
                     string strParmValues = "";
@@ -1035,6 +1071,10 @@ namespace ZalveZa.SM.Adapter
 
             foreach (DataRow dr in args.ImportDataTable.Rows)
             {
+                if (dr["BOMDoorHeaderID"] == DBNull.Value)
+                {
+                    continue;
+                }
                 long lngID = Convert.ToInt64(dr["BOMDoorHeaderID"]);
                 AddAttr(lngID);
             }
