@@ -24,7 +24,7 @@ namespace ZalveZa.SM.Adapter
             string criteriaNoGather = "ReceiveRate=0";
             string criteriaInGathering = "isnull(GatheringStatus,0)=1";
             string criteriaNoGatering = "isnull(GatheringStatus,0)=0";
-            string criteriaHasGatering = "ReceiveRate<>0 &&ReceiveRate<>1";
+            string criteriaHasGatering = "(ReceiveRate<>0 and ReceiveRate<>1)";
             string criteriaGatheringComplete = "isnull(GatheringStatus,0)=2";
             string criteriaHasAccount = "ReceiveRate=1";
             // Replacement only works on the exact text the base produces, spacing included; any

@@ -37,7 +37,7 @@ namespace ZalveZa.SM.Adapter
             /// <summary>
             /// 部分收款
             /// </summary>
-            string criteriaHasGatering = "ReceiveRate<>0 &&ReceiveRate<>1";
+            string criteriaHasGatering = "(ReceiveRate<>0 and ReceiveRate<>1)";
             /// <summary>
             /// 已收款完成
             /// </summary>
