@@ -331,8 +331,9 @@ namespace ZalveZa.SM.Adapter
                     {
                         processCellByRow.IsDisplayProcess = true;
                         processCellByRow.FormatString = "0";
-                        // A new handler is attached on every formatting pass for this cell, so
-                        // ProcessPainting can be subscribed more than once to the same cell.
+                        // The handler is removed before it is attached, so ProcessPainting stays
+                        // subscribed once per cell across formatting passes.
+                        processCellByRow.TSProcessPainting -= new TSDataGridViewProcessCell.TSProcessPaintEventHandler(ProcessPainting);
                         processCellByRow.TSProcessPainting += new TSDataGridViewProcessCell.TSProcessPaintEventHandler(ProcessPainting);
                     }
                 }
@@ -768,9 +769,8 @@ namespace ZalveZa.SM.Adapter
                 {
                     iCompanyID1 = iCompanyID;
                 }
-                // This compares only with the immediately previous row. With the order A, B, A,
-                // invoice A is counted twice.
-                if (iCurrentInvoice != iInvoiceNo)
+                // Each invoice number is taken once, even when its rows are not adjacent.
+                if (!invoiceNoList.Contains(iInvoiceNo))
                 {
                     iCurrentInvoice = iInvoiceNo;
                     // An empty or blank amount counts as zero. Any other text must convert to
