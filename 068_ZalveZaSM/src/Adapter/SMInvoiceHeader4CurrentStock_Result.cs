@@ -42,8 +42,9 @@ namespace ZalveZa.SM.Adapter
                     long stockid = Convert.ToInt64(dr.Cells["InvoiceDetailID"].Value);
                     // Every non-null detail ID gets an entry, even one with no stock rows in
                     // Dictlst.
-                    if (!DictToolTipText.ContainsKey(stockid))
-                        DictToolTipText.Add(stockid, new toolTipstrs());
+                    if (DictToolTipText.ContainsKey(stockid))
+                        continue;
+                    DictToolTipText.Add(stockid, new toolTipstrs());
                     if (Dictlst.ContainsKey(stockid))
                     {
 
@@ -51,9 +52,9 @@ namespace ZalveZa.SM.Adapter
                         string Frametootip = (string)DictToolTipText[stockid].Frame;
                         string Fantootip = (string)DictToolTipText[stockid].Fan;
                         string Glasstootip = (string)DictToolTipText[stockid].Glass;
-                        // Buckets start from the values already stored for this InvoiceDetailID.
-                        // Rows in grdMain that share an ID reuse that entry, and the lookup into
-                        // Dictlst reruns for each of them.
+                        // Buckets start from the entry just added for this InvoiceDetailID. Later
+                        // rows in grdMain that share the ID are skipped above, so it is filled from
+                        // Dictlst only once.
                         string remnant = (string)DictToolTipText[stockid].remnant;
                         string fitting = (string)DictToolTipText[stockid].fitting;
                         string fran = (string)DictToolTipText[stockid].fran;
