@@ -126,11 +126,11 @@ namespace ZalveZa.SM.Adapter
                         long invoiceNo = Convert.ToInt64(this.grdMain["InvoiceNo", e.RowIndex].Value);
                         string allowOutStockDesc = this.grdMain["AllowOutStockDesc", e.RowIndex].Value.ToString().TrimEnd();
 
-                        // A new thread starts on every edit of the note cell, so two quick edits
-                        // can save in either order; the row object itself is passed, and the
-                        // thread reads its cell values when it runs.
+                        // A new thread starts on every edit of the note cell and waits for the
+                        // previous save first; the values read here are passed along with the row.
+                        Thread previousSave = saveThread;
                         saveThread = new Thread(new ParameterizedThreadStart(SaveAllowOutStockDesc));
-                        saveThread.Start(this.grdMain.Rows[e.RowIndex]);
+                        saveThread.Start(new object[] { this.grdMain.Rows[e.RowIndex], invoiceNo, allowOutStockDesc, previousSave });
                     }
                 }
             }
@@ -206,8 +206,9 @@ namespace ZalveZa.SM.Adapter
                     {
                         cell.IsDisplayProcess = true;
                         cell.FormatString = "0";
-                        // A handler is added each time this cell is formatted, and formatting runs
-                        // on every repaint, so handlers can pile up on one cell.
+                        // Formatting runs on every repaint, so the handler is removed before it is
+                        // added to keep a single one on the cell.
+                        cell.TSProcessPainting -= new TSDataGridViewProcessCell.TSProcessPaintEventHandler(ProcessCell_TSProcessPainting);
                         cell.TSProcessPainting += new TSDataGridViewProcessCell.TSProcessPaintEventHandler(ProcessCell_TSProcessPainting);
                     }
                 }
@@ -668,21 +669,25 @@ namespace ZalveZa.SM.Adapter
         /// </summary>
         private void SaveAllowOutStockDesc(object rowObject)
         {
-            // Runs on a worker thread and reads the grid row's cells off the UI thread.
-            DataGridViewRow row = rowObject as DataGridViewRow;
+            // Runs on a worker thread; the values to save were read on the UI thread.
+            object[] args = (object[])rowObject;
+            DataGridViewRow row = (DataGridViewRow)args[0];
+            Thread previousSave = args[3] as Thread;
             DataRow workingrow;
             DataView dv = null;
             DataSet ds = null;
             try
             {
+                if (previousSave != null) previousSave.Join();
+
                 // 结构
                 DataTable partable = new DataTable();
                 partable.Columns.Add("InvoiceNo", typeof(Int64));
                 partable.Columns.Add("AllowOutStockDesc", typeof(string));
 
                 workingrow = partable.NewRow();
-                workingrow["InvoiceNo"] = Convert.ToInt64(row.Cells["InvoiceNo"].Value);
-                workingrow["AllowOutStockDesc"] = row.Cells["AllowOutStockDesc"].Value.ToString().TrimEnd();
+                workingrow["InvoiceNo"] = (long)args[1];
+                workingrow["AllowOutStockDesc"] = (string)args[2];
                 partable.Rows.Add(workingrow);
                 // Marks the row unchanged before the call.
                 partable.AcceptChanges();
