@@ -105,8 +105,9 @@ namespace ZalveZa.SM.Adapter
                     {
                         requireCell.IsDisplayProcess = true;
                         requireCell.FormatString = "0";
-                        // This subscribes again each time the cell is formatted, so one paint can
-                        // run the handler many times. The text it writes is the same each run.
+                        // The handler is removed before it is added, so each cell holds one
+                        // subscription however often it is formatted.
+                        requireCell.TSProcessPainting -= new TSDataGridViewProcessCell.TSProcessPaintEventHandler(grdMain_InStockProcessPainting);
                         requireCell.TSProcessPainting += new TSDataGridViewProcessCell.TSProcessPaintEventHandler(grdMain_InStockProcessPainting);
                     }
                 }
