@@ -205,6 +205,7 @@ namespace ZalveZa.SM.Adapter
                         tsProcessCell.FormatString = "0";
 
                         //新版的进度条
+                        tsProcessCell.TSProcessPainting -= new TSDataGridViewProcessCell.TSProcessPaintEventHandler(grdMain_OnPaintProcess);
                         tsProcessCell.TSProcessPainting += new TSDataGridViewProcessCell.TSProcessPaintEventHandler(grdMain_OnPaintProcess);
                     }
                 }

@@ -1095,6 +1095,7 @@ namespace ZalveZa.SM.Adapter
                     {
                         RequireCell.IsDisplayProcess = true;
                         RequireCell.FormatString = "0";
+                        RequireCell.TSProcessPainting -= new TSDataGridViewProcessCell.TSProcessPaintEventHandler(OnRequireProcessPainting);
                         RequireCell.TSProcessPainting += new TSDataGridViewProcessCell.TSProcessPaintEventHandler(OnRequireProcessPainting);
                     }
                 }

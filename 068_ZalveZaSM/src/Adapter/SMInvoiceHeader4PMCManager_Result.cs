@@ -266,7 +266,8 @@ namespace ZalveZa.SM.Adapter
                             procellTag.IsDisplayProcess = true;
                             procellTag.FormatString = "0";
                             // This runs on every formatting pass, so the painting handler is
-                            // subscribed again each time the cell is formatted.
+                            // removed before it is added, keeping one on the cell.
+                            procellTag.TSProcessPainting -= new TSDataGridViewProcessCell.TSProcessPaintEventHandler(this.TspBillRequireProcess_TSProcessPainting);
                             procellTag.TSProcessPainting += new TSDataGridViewProcessCell.TSProcessPaintEventHandler(this.TspBillRequireProcess_TSProcessPainting);
                         }
                     }

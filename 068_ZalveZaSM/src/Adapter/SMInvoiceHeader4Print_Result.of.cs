@@ -193,8 +193,9 @@ namespace ZalveZa.SM.Adapter
 					{
 						processCell.IsDisplayProcess = true;
 						processCell.FormatString = "0";
-						// CellFormatting fires repeatedly for the same cell, and each call adds
-						// another subscription to TSProcessPainting.
+						// CellFormatting fires repeatedly for the same cell, so the handler is
+						// removed before it is added to keep one subscription.
+						processCell.TSProcessPainting -= new ZalveZa.Controls.TSDataGridViewProcessCell.TSProcessPaintEventHandler(this.ProcessCell_TSProcessPainting);
 						processCell.TSProcessPainting += new ZalveZa.Controls.TSDataGridViewProcessCell.TSProcessPaintEventHandler(this.ProcessCell_TSProcessPainting);
 					}
 				}

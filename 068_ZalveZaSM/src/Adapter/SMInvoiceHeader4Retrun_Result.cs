@@ -145,9 +145,9 @@ namespace ZalveZa.SM.Adapter
                         cell.IsDisplayProcess = true;
                         // "0" formats the cell value with no decimal places.
                         cell.FormatString = "0";
-                        // This subscription runs on every formatting pass of the cell, so the same
-                        // cell can gain the handler more than once; the handler only sets the
-                        // right-hand text, so repeated calls give the same result.
+                        // This runs on every formatting pass of the cell, so the handler is
+                        // removed before it is added to keep a single one.
+                        cell.TSProcessPainting -= new TSDataGridViewProcessCell.TSProcessPaintEventHandler(cell_TSProcessPainting);
                         cell.TSProcessPainting += new TSDataGridViewProcessCell.TSProcessPaintEventHandler(cell_TSProcessPainting);
                     }
                 }

@@ -352,8 +352,9 @@ namespace ZalveZa.SM.Adapter
                     {
                         requireCell.IsDisplayProcess = true;
                         requireCell.FormatString = "0";
-                        // A painting handler is added on every format pass, so the same cell can
-                        // end up with several subscriptions. They all set the same text.
+                        // The painting handler is removed before it is added on every format
+                        // pass, so the cell keeps a single subscription.
+                        requireCell.TSProcessPainting -= RequireProcess_Painting;
                         requireCell.TSProcessPainting += RequireProcess_Painting;
                     }
                 }

@@ -352,8 +352,9 @@ namespace ZalveZa.SM.Adapter
                     {
                         cellProcess.IsDisplayProcess = true;
                         cellProcess.FormatString = "0";
-                        // The painting handler is attached on every formatting pass for the cell,
-                        // so the same cell can end up with the handler registered more than once.
+                        // The painting handler is removed before it is attached on every
+                        // formatting pass, so the cell holds it once.
+                        cellProcess.TSProcessPainting -= processCell_InTrackIn;
                         cellProcess.TSProcessPainting += processCell_InTrackIn;
                     }
                 }

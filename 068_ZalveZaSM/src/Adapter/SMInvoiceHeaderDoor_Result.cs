@@ -138,6 +138,7 @@ namespace ZalveZa.SM.Adapter
                             {
                                 tsCell.IsDisplayProcess = true;
                                 tsCell.FormatString = "0";
+                                tsCell.TSProcessPainting -= CellProcess_TSProcessPainting;
                                 tsCell.TSProcessPainting += CellProcess_TSProcessPainting;
                             }
                         }
