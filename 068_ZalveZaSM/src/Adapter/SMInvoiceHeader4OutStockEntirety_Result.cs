@@ -60,9 +60,9 @@ namespace ZalveZa.SM.Adapter
                     // so 12.6 shows as "13".
                     string strStockQty = grdMain["OutStockedQty", e.RowIndex].Value == DBNull.Value ? "0" : Convert.ToDecimal(grdMain["OutStockedQty", e.RowIndex].Value.ToString()).ToString("0");
                     CellinStock.CellButtonText = strStockQty;
-                    // Value is set to the same text so the cell's contents match its button
-                    // caption.
-                    CellinStock.Value = strStockQty;
+                    // The displayed value is set to the same text so the cell's contents match its
+                    // button caption.
+                    e.Value = strStockQty;
 
                 }
                 // Runs for every column, not only the three handled above, so any editable cell
