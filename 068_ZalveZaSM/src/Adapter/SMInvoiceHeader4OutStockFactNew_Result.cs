@@ -165,11 +165,11 @@ namespace ZalveZa.SM.Adapter
             TSDataGridViewTextBoxCell btn = null;
             try
             {
-                this.ReadDataSource();
                 // The handler detaches itself while it updates cells so its own writes to the
-                // button column do not fire it again; it is re-attached at the end of the try
+                // button column do not fire it again; it is re-attached in the finally
                 // block.
                 this.grdMain.CellValueChanged -= new DataGridViewCellEventHandler(this.grdMain_CellValueChangedNew);
+                this.ReadDataSource();
                 if (e.RowIndex < 0 || e.ColumnIndex < 0)
                 {
                     return;
@@ -215,9 +215,9 @@ namespace ZalveZa.SM.Adapter
                         }
                         else
                         {
-                            // Unticking empties the whole special-price map, not only the entries
-                            // for this document.
-                            this.specialPrice.Clear();
+                            // Unticking removes only this row's entry from the special-price map.
+                            long curDetailID = curRow.Cells["OutStockDetailID"].Value == DBNull.Value ? 0L : Convert.ToInt64(curRow.Cells["OutStockDetailID"].Value);
+                            this.specialPrice.Remove(curDetailID);
                             btn.CellButtonText = "";
                         }
                         // The button stays editable only while its document is ticked, which
@@ -227,11 +227,14 @@ namespace ZalveZa.SM.Adapter
                         curPageRecNo++;
                     }
                 }
-                this.grdMain.CellValueChanged += new DataGridViewCellEventHandler(this.grdMain_CellValueChangedNew);
             }
             catch (Exception exp)
             {
                 WinFunction.DealWithError(exp);
+            }
+            finally
+            {
+                this.grdMain.CellValueChanged += new DataGridViewCellEventHandler(this.grdMain_CellValueChangedNew);
             }
         }
         #endregion
