@@ -259,8 +259,8 @@ namespace ZalveZa.SM.Adapter
                         return;
                     }
                     // The address is saved on a worker thread so the grid stays responsive; each
-                    // edit starts a new thread and overwrites the field, so saves for different
-                    // rows can run at once.
+                    // edit starts a new thread and overwrites the field; the saves run one at a
+                    // time and each sends the cell's current value read on the UI thread.
                     thdSaveActualAddress = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(ThreadSaveActualAddress));
                     thdSaveActualAddress.Start(this.grdMain.Rows[e.RowIndex]);
                     
@@ -351,7 +351,8 @@ namespace ZalveZa.SM.Adapter
             System.Windows.Forms.DataGridViewRow row = obj as System.Windows.Forms.DataGridViewRow;
             try
             {
-
+                lock (saveActualLock)
+                {
                 DataRow dr;
 
                 DataTable dtParameter = new DataTable();
@@ -361,15 +362,16 @@ namespace ZalveZa.SM.Adapter
                 dtParameter.Columns.Add("ActualAddress", typeof(string));
 
                 dr = dtParameter.NewRow();
-                dr["InvoiceDetailID"] = Convert.ToInt64(row.Cells["InvoiceDetailID"].Value);
+                dr["InvoiceDetailID"] = Convert.ToInt64(ReadCellValue(row, "InvoiceDetailID"));
                 // A null cell value throws here and is reported as the row's error text instead of
                 // being saved; trailing spaces are trimmed before sending.
-                dr["ActualAddress"] = row.Cells["ActualAddress"].Value.ToString().TrimEnd();
+                dr["ActualAddress"] = ReadCellValue(row, "ActualAddress").ToString().TrimEnd();
                 dtParameter.Rows.Add(dr);
                 dtParameter.AcceptChanges();
                 DataView dv = null;
                 DataSet ds = null;
                 ClientExcuteSQL.ExecuteSP(1000183, dtParameter, ref dv, ref ds);
+                }
             }
             catch (Exception ex)
             {
@@ -393,7 +395,8 @@ namespace ZalveZa.SM.Adapter
             System.Windows.Forms.DataGridViewRow row = obj as System.Windows.Forms.DataGridViewRow;
             try
             {
-
+                lock (saveActualLock)
+                {
                 DataRow dr;
 
                 DataTable dtParameter = new DataTable();
@@ -402,13 +405,14 @@ namespace ZalveZa.SM.Adapter
                 dtParameter.Columns.Add("InvoiceDetailID", typeof(long));
                 dtParameter.Columns.Add("BillCode", typeof(string));
                 dr = dtParameter.NewRow();
-                dr["InvoiceDetailID"] = Convert.ToInt64(row.Cells["InvoiceDetailID"].Value);
-                dr["BillCode"] = row.Cells["BillCode"].Value.ToString().TrimEnd();
+                dr["InvoiceDetailID"] = Convert.ToInt64(ReadCellValue(row, "InvoiceDetailID"));
+                dr["BillCode"] = ReadCellValue(row, "BillCode").ToString().TrimEnd();
                 dtParameter.Rows.Add(dr);
                 dtParameter.AcceptChanges();
                 DataView dv = null;
                 DataSet ds = null;
                 ClientExcuteSQL.ExecuteSP(1000184, dtParameter, ref dv, ref ds);
+                }
             }
             catch (Exception ex)
             {
@@ -474,6 +478,25 @@ namespace ZalveZa.SM.Adapter
         }
 
         System.Threading.Thread thdSaveActualAddress;
+        private readonly object saveActualLock = new object();
+
+        private object ReadCellValue(DataGridViewRow row, string columnName)
+        {
+            object value = null;
+            System.Windows.Forms.MethodInvoker invoker = new System.Windows.Forms.MethodInvoker(delegate()
+            {
+                value = row.Cells[columnName].Value;
+            });
+            if (this.grdMain.InvokeRequired)
+            {
+                this.grdMain.Invoke(invoker);
+            }
+            else
+            {
+                invoker();
+            }
+            return value;
+        }
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
         {
             base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
@@ -544,9 +567,10 @@ namespace ZalveZa.SM.Adapter
                     {
                         cell.IsDisplayProcess = true;
                         cell.FormatString = "0";
-                        // CellFormatting runs on every repaint, so this attaches one more handler
-                        // each time; the handler only sets the text and gives the same result
-                        // however often it runs.
+                        // CellFormatting runs on every repaint, so the handler is removed before it
+                        // is attached to keep a single one; the handler only sets the text and gives
+                        // the same result however often it runs.
+                        cell.TSProcessPainting -= new TSDataGridViewProcessCell.TSProcessPaintEventHandler(cell_TSProcessPainting);
                         cell.TSProcessPainting += new TSDataGridViewProcessCell.TSProcessPaintEventHandler(cell_TSProcessPainting);
                     }
                 }
