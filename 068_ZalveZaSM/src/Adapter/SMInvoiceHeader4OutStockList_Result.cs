@@ -141,9 +141,9 @@ namespace ZalveZa.SM.Adapter
                 //提交定位
                 ((SMInvoiceHeader4OutStockList_Query)this.Presentation).PerformQuery();
 
-                // After the query the stored criteria is replaced with the list view's filter, so
-                // later reads follow the list view again.
-                this.CustomerListViewCriteria = mCustomerListView.CriterialFilterString;
+                // After the query the stored criteria is cleared, so later reads follow the list
+                // view's current filter again.
+                this.CustomerListViewCriteria = "";
             }
             catch (Exception ero)
             {
@@ -305,6 +305,14 @@ namespace ZalveZa.SM.Adapter
                 {
                     lstHeaderNo.Add(strNo.Trim());
                 }
+            }
+
+            if (lstHeaderNo.Count == 0)
+            {
+                DataTable dtEmpty = new DataTable();
+                dtEmpty.Columns.Add("SNCode", typeof(string));
+                dtEmpty.Columns.Add("OutStockDetailID", typeof(long));
+                return new DataView(dtEmpty);
             }
 
             #region <<调用WebServer>>
@@ -554,6 +562,11 @@ where d.OutStockHeaderNo in ({0})
 
             try
             {
+                if (e.RowIndex < 0 || e.ColumnIndex < 0)
+                {
+                    return;
+                }
+
                 // The column is matched by its DataPropertyName. The other handlers match by
                 // column Name.
                 strMsg = grdMain.Columns[e.ColumnIndex].DataPropertyName;
