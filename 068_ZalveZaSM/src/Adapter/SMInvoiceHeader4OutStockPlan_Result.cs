@@ -96,6 +96,7 @@ namespace ZalveZa.SM.Adapter
 
         private void grdMain_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
+            bool bolOutStockDetached = false;
             try
             {
                 // The handler detaches itself before anything else so that its own writes to
@@ -153,6 +154,8 @@ namespace ZalveZa.SM.Adapter
                     // A direct edit of the total is compared only with the planned total. The
                     // per-component limits are checked only when a component cell changes.
                     case "CurrentOutStockFactQty":
+                        grdMain.CellValueChanged -= new DataGridViewCellEventHandler(grdMain_OutStockCellValueChanged);
+                        bolOutStockDetached = true;
                         grdMain["Z_Select", e.RowIndex].Value = true;
                         iCurrentOutStockFactQty = Convert.ToDecimal(grdMain["CurrentOutStockFactQty", e.RowIndex].Value == DBNull.Value || ((string)(grdMain["CurrentOutStockFactQty", e.RowIndex].Value.ToString().TrimEnd(new char[] { }))) == "" ? "0" : ((string)(grdMain["CurrentOutStockFactQty", e.RowIndex].Value.ToString().TrimEnd(new char[] { }))));
                         if (iCurrentOutStockFactQty > iPlanOutStockNeedQty)
@@ -168,6 +171,8 @@ namespace ZalveZa.SM.Adapter
                     case "CurrentWaistOutStockFactQty":
                     case "CurrentFittingOutStockFactQty":
                     case "CurrentOtherOutStockFactQty":
+                        grdMain.CellValueChanged -= new DataGridViewCellEventHandler(grdMain_OutStockCellValueChanged);
+                        bolOutStockDetached = true;
                         grdMain["Z_Select", e.RowIndex].Value = true;
                         // The total is reset here because it is always recomputed from the
                         // components in this branch, never taken from its own cell.
@@ -207,15 +212,18 @@ namespace ZalveZa.SM.Adapter
                         // This write happens before the checks below, while the handler is
                         // detached, so it does not trigger the "CurrentOutStockFactQty" branch.
                         grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty;
+                        decimal iRejectedQty = Convert.ToDecimal(grdMain[strColumName, e.RowIndex].Value == DBNull.Value || ((string)(grdMain[strColumName, e.RowIndex].Value.ToString().TrimEnd(new char[] { }))) == "" ? "0" : ((string)(grdMain[strColumName, e.RowIndex].Value.ToString().TrimEnd(new char[] { }))));
                         iOutStockFactQty = Convert.ToDecimal(grdMain["OutStockFactQty", e.RowIndex].Value == DBNull.Value || ((string)(grdMain["OutStockFactQty", e.RowIndex].Value.ToString().TrimEnd(new char[] { }))) == "" ? "0" : ((string)(grdMain["OutStockFactQty", e.RowIndex].Value.ToString().TrimEnd(new char[] { }))));
                         // The checks run in a fixed order: first the row total against the planned
                         // total, then each component's upper bound and lower bound in turn. The
-                        // first check that fails clears only the edited column, unticks Z_Select
-                        // and returns, so only one message is shown per edit.
+                        // first check that fails clears only the edited column, takes its value out
+                        // of the total cell, unticks Z_Select and returns, so only one message is
+                        // shown per edit.
                         if (iCurrentOutStockFactQty > iPlanOutStockNeedQty)
                         {
                             WinFunction.ShowErrorMessage("本次实际发货总数不能大于计划需求总数，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -227,6 +235,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次实际发货总数与累计实际发货总数的和不能少于0，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -234,6 +243,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次门框实际发货数不能大于门框计划需求总数，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -241,6 +251,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次门框实际发货数与累计门框实际发货数的和不能少于0，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -248,6 +259,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次门扇实际发货数不能大于门扇计划需求数，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -255,6 +267,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次门扇实际发货数与累计门扇实际发货数的和不能少于0，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -262,6 +275,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次玻璃实际发货数不能大于玻璃计划需求数，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -269,6 +283,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次玻璃实际发货数与累计玻璃实际发货数的和不能少于0，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -276,6 +291,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次板材实际发货数不能大于板材计划需求数，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -283,6 +299,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次板材实际发货数与累计板材实际发货数的和不能少于0，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -290,6 +307,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次腰头实际发货数不能大于腰头计划需求数，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -297,6 +315,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次腰头实际发货数与累计腰头实际发货数的和不能少于0，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -304,6 +323,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次配件实际发货数不能大于配件计划需求数，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -311,6 +331,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次配件实际发货数与累计配件实际发货数的和不能少于0，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -318,6 +339,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次其他实际发货数不能大于其他计划需求总数，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                             return;
                         }
@@ -325,6 +347,7 @@ namespace ZalveZa.SM.Adapter
                         {
                             WinFunction.ShowErrorMessage("本次其他实际发货数与累计其他实际发货数的和不能少于0，请重新输入！");
                             grdMain[strColumName, e.RowIndex].Value = DBNull.Value;
+                            grdMain["CurrentOutStockFactQty", e.RowIndex].Value = iCurrentOutStockFactQty - iRejectedQty;
                             grdMain["Z_Select", e.RowIndex].Value = false;
                         }
                         break;
@@ -339,6 +362,10 @@ namespace ZalveZa.SM.Adapter
             finally {
 
                 grdMain.CellValueChanged += new DataGridViewCellEventHandler(grdMain_CellValueChanged);
+                if (bolOutStockDetached)
+                {
+                    grdMain.CellValueChanged += new DataGridViewCellEventHandler(grdMain_OutStockCellValueChanged);
+                }
             }
         }
 
@@ -404,6 +431,10 @@ namespace ZalveZa.SM.Adapter
             Rectangle tabRefer;//计划发货数rect，主要是获取x,y坐标，准确定位实际发货数弹出界面
             try
             {
+                if (e.RowIndex < 0 || e.ColumnIndex < 0)
+                {
+                    return;
+                }
                 string colName = ((DataGridViewColumn)grdMain.Columns[e.ColumnIndex]).DataPropertyName;
                 // A missing detail ID becomes 0, which the check below treats as a row with no
                 // shipment detail.
