@@ -157,6 +157,30 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>A fund book entry reopened on its page (41012) by its key: its 记账日期 cleared by the user leaves it with no
+        /// fiscal year or period.</summary>
+        [Fact]
+        public void AFundBookEntrysDateClearedOnItsPageLeavesItWithNoFiscalPeriod()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("delete dbo.FDFiscalPeriod delete dbo.FDFiscalYear insert dbo.FDFiscalYear (FiscalYearID, FiscalYear) values (7, 2026) "
+                    + "insert dbo.FDFiscalPeriod (FiscalPeriodID, FiscalYearID, FiscalPeriod, DateFrom, DateTo, LessThanDate) values (8, 7, 5, '2026-05-01', '2026-05-31', '2026-06-01') "
+                    + "insert dbo.CMFundBook (FiscalPeriodID, AccountNCodeID, BookDate, DateSeq, PeriodDCSeq, DigestContent, DebitAmount, CreditAmount, BalanceAmount, BaseDebitAmount, BaseCreditAmount, BaseBalanceAmount) "
+                    + "values (8, 1, cast('2026-05-06' as datetime), 1, 1, N'清日期', 10, 0, 10, 10, 0, 10)");
+                object key = Scalar("select FundBookID from dbo.CMFundBook where DigestContent = N'清日期'");
+                UIDefine page = Assert.IsType<ZalveZa.RP.FundBookEdit_d>(RequestPage.GetPageByURLParams(new[] { "41012", "_BizObjID", "1255", "_PageStatus", "_Edit",
+                    "_PKeyValue", Convert.ToString(key) }));
+                RequestPage.ShowMainPage(page, true);
+                Check();
+                Assert.Equal("8", FindEditor(page, "FiscalPeriodID").Text.TrimEnd());
+                TypeKeys(FindEditor(page, "BookDate"), "\b");
+                Check();
+                Assert.Equal("", FindEditor(page, "FiscalPeriodID").Text.TrimEnd());
+                main.Close();
+            }
+        }
+
         /// <summary>41011 opened, its dates (32110) written as the SQL stand-in compares them.</summary>
         private Control OpenFundBook()
         {
