@@ -109,6 +109,34 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>用户管理's 新增用户组, with no member yet: a name typed into the members' search box and Enter finds none
+        /// and leaves the dialog usable, with no error; the same name in the other users' box selects that user.</summary>
+        [Fact]
+        public void NewGroupsMemberSearchOnAnEmptyListFindsNone()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control list = Open(main, "用户管理");
+                WhenDialogShows<UserGroupDefine>(group =>
+                {
+                    foreach (string name in new[] { "txtLocLeft", "txtLocRight" })
+                    {
+                        TextBox box = group.Controls.Find(name, true).OfType<TextBox>().Single();
+                        Assert.True(Usable(box) && box.Enabled, name + " is not shown or enabled");
+                        box.Focus();
+                        foreach (char key in "admin\r")
+                            typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                                .Invoke(box, new object[] { Message.Create(box.Handle, 0x102, (IntPtr)key, IntPtr.Zero) });
+                    }
+                    Assert.Null(((ListBox)group.Controls.Find("lstLeft", true).Single()).SelectedItem);
+                    Assert.Equal("admin", ((System.Data.DataRowView)((ListBox)group.Controls.Find("lstRight", true).Single()).SelectedItem)["LoginNameCurr"].ToString().TrimEnd());
+                });
+                FindButton(list, "btnOpenAddUserGroup").PerformClick();
+                Check();
+                main.Close();
+            }
+        }
+
         /// <summary>用户管理's 权限管理 on a user's row opens the rights dialog (UserPermission) on the user: its menus
         /// with the user's rights read from the database; a menu ticked and 更新 saves the user's right on it.</summary>
         [Fact]
