@@ -109,6 +109,34 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>A profile with a preset of no colour surcharge: a metre weight typed in the list, which the chosen
+        /// profile's presets in the settings pane take, shows no error and is saved.</summary>
+        [Fact]
+        public void PageUrl30030SavesATypedWeightOfAProfileWhosePresetHasNoColourSurcharge()
+        {
+            using (FrmMain main = LogIn())
+            {
+                long series = Seed(2061, "SR-135", 1, "AL-135");
+                Sql("update dbo.MMItemBase set ItemSndUOMRate = 1.25 where NCode = N'AL-135' "
+                    + "insert dbo.MMItemCompany ( ItemNCodeID, ItemAttrib1, ItemAttrib4, SndUOMRate ) values ( " + Id("AL-135") + ", 6000, N'白', 1.25 )");
+                Control page = Open(main, "30030?_BizObjID=10130");
+                Assert.Equal(new[] { "AL-135" }, Choose(page, series));
+                DataGridView grid = Grid(page);
+                ClickRowHeader(grid, 0);
+                Check();
+                Assert.Contains("白", Column(page.Controls.Find("grdItemSet", true).OfType<DataGridView>().Single(), "ItemAttrib4"));
+                TypeCell(grid, 0, "ItemSndUOMRate", "1.5");
+                for (int i = 0; i < 100 && Convert.ToDecimal(Scalar("select ItemSndUOMRate from dbo.MMItemBase where NCode = N'AL-135'")) != 1.5m; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Check();
+                Assert.Equal(1.5m, Convert.ToDecimal(Scalar("select ItemSndUOMRate from dbo.MMItemBase where NCode = N'AL-135'")));
+                CloseAll(main);
+            }
+        }
+
         /// <summary>A glass series with a pane of glass, a profile series beside it: the glass series lists its glass.</summary>
         [Fact]
         public void PageUrl30031ListsTheChosenSeriesGlass()
