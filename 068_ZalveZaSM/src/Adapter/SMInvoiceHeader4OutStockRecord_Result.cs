@@ -40,7 +40,7 @@ namespace ZalveZa.SM.Adapter
                     // each, so the dialog can step through the whole list.
                     for (int i = 0; i < this.grdMain.Rows.Count; i++)
                     {
-                        string tempStr = this.grdMain["OutStockHeaderNo", i].Value.ToString();
+                        string tempStr = this.grdMain["OutStockHeaderNo", i].Value.ToString().TrimEnd();
                         if (tempStr != "" && !items.Contains(tempStr))
                         {
                             items.Add(tempStr);
