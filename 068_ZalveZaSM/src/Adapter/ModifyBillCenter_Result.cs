@@ -59,7 +59,7 @@ namespace ZalveZa.SM.Adapter
 
                 for (int i = 0; i < RowCount; i++)
                 {
-                    InvoiceNo = this.grdMain["InvoiceNo", i].Value.ToString();
+                    InvoiceNo = this.grdMain["InvoiceNo", i].Value.ToString().TrimEnd();
                     if (InvoiceNo == "" || CheckedInvoiceNos.Contains(InvoiceNo))
                         continue;
 

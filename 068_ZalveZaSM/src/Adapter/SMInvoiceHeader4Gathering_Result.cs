@@ -298,7 +298,7 @@ namespace ZalveZa.SM.Adapter
                     // index 1.
                     for (int i = 0, j = this.grdMain.Rows.Count; i < j; i++)
                     {
-                        rowInvoiceNo = this.grdMain["InvoiceNo", i].Value.ToString();
+                        rowInvoiceNo = this.grdMain["InvoiceNo", i].Value.ToString().TrimEnd();
                         // Duplicates are skipped so each invoice appears once and the index counts
                         // distinct invoices only.
                         if (rowInvoiceNo == "" || lstInvoiceNos.Contains(rowInvoiceNo))

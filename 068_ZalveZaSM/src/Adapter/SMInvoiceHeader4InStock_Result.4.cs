@@ -44,7 +44,7 @@ namespace ZalveZa.SM.Adapter
                 // 1.
                 for (int i = 0; i < grdMain.Rows.Count; i++)
                 {
-                    string sInvioceNo = grdMain["InvoiceNo", i].Value.ToString();
+                    string sInvioceNo = grdMain["InvoiceNo", i].Value.ToString().TrimEnd();
                     if (sInvioceNo == "" || a.Contains(sInvioceNo))
                     {
                         continue;

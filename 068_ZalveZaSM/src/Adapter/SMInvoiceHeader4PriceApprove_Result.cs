@@ -159,7 +159,7 @@ namespace ZalveZa.SM.Adapter
                 // "A,B,C", and double-clicking C gives index 2.
                 for (int i = 0; i < this.grdMain.Rows.Count; i++)
                 {
-                    string invoiceNo = grdMain["InvoiceNo", i].Value.ToString();
+                    string invoiceNo = grdMain["InvoiceNo", i].Value.ToString().TrimEnd(new char[0]);
                     if (invoiceNo == "" || lstInvoiceNo.Contains(invoiceNo))
                     {
                         continue;
