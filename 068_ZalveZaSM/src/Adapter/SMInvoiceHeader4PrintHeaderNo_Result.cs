@@ -61,9 +61,9 @@ namespace ZalveZa.SM.Adapter
                         outStockGuidString += ",";
                     }
                     outStockGuidString += newOutStockNo;
-                    // The clicked number is compared after trimming trailing spaces, while list
-                    // entries are not trimmed.
-                    if (outStockNoString.Equals(newOutStockNo))
+                    // The clicked number and each list entry are compared after trimming trailing
+                    // spaces, while list entries themselves are kept untrimmed.
+                    if (outStockNoString.Equals(newOutStockNo.TrimEnd()))
                     {
                         outStockGuidCount = tempCurCount;
                     }
