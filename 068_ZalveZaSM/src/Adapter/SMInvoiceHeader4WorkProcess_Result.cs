@@ -323,7 +323,8 @@ namespace ZalveZa.SM.Adapter
 
                 // FinishPercent cells use the progress-bar cell type set in OnGridColumnBuilt, and
                 // only get a bar when they hold a value.
-                if (this.grdMain.Columns[e.ColumnIndex].DataPropertyName.Equals("FinishPercent"))
+                if (e.ColumnIndex > -1 && e.RowIndex > -1
+                    && this.grdMain.Columns[e.ColumnIndex].DataPropertyName.Equals("FinishPercent"))
                 {
                     TSDataGridViewProcessCell dgvpc = this.grdMain.Rows[e.RowIndex].Cells[e.ColumnIndex]
                         as TSDataGridViewProcessCell;
@@ -346,7 +347,8 @@ namespace ZalveZa.SM.Adapter
                 // WorkProcedureNCodeIDLst is a comma-separated list of the step ids for the line.
                 // Colouring of all that line's step groups runs when this hidden cell is
                 // formatted.
-                if (this.grdMain.Columns[e.ColumnIndex].DataPropertyName.Equals("WorkProcedureNCodeIDLst")
+                if (e.ColumnIndex > -1 && e.RowIndex > -1
+                    && this.grdMain.Columns[e.ColumnIndex].DataPropertyName.Equals("WorkProcedureNCodeIDLst")
                     && !string.IsNullOrEmpty(this.grdMain["WorkProcedureNCodeIDLst", e.RowIndex].Value.ToString()))
                 {
                     string[] arrProcessStatusID = this.grdMain["WorkProcedureNCodeIDLst", e.RowIndex].Value.ToString().Split(',');
@@ -479,7 +481,7 @@ namespace ZalveZa.SM.Adapter
             for (int I = 0, iCount = grdMain.Columns.Count; I < iCount; I++)
             {
                 TSDataGridViewTextBoxColumn dgvc = grdMain.Columns[I] as TSDataGridViewTextBoxColumn;
-                if (QuickFilter_CanBeCleaned(dgvc.DataPropertyName))
+                if (dgvc != null && QuickFilter_CanBeCleaned(dgvc.DataPropertyName))
                 {
                     dgvc.Visible = false;
                 }
@@ -622,7 +624,7 @@ namespace ZalveZa.SM.Adapter
                 // invoices, not grid rows.
                 for (int i = 0, iCount = this.grdMain.Rows.Count; i < iCount; i++)
                 {
-                    string strRowInvoiceNo = this.grdMain["InvoiceNo", i].Value.ToString();
+                    string strRowInvoiceNo = this.grdMain["InvoiceNo", i].Value.ToString().TrimEnd();
                     if (strRowInvoiceNo == "" || lstInvoiceNo.Contains(strRowInvoiceNo))
                         continue;
 
@@ -732,13 +734,15 @@ namespace ZalveZa.SM.Adapter
         }
 
         /// <summary>
-        /// Uses the Tag of the first selected customer item as the query key. When the selection
-        /// becomes empty this throws and is passed to the error handler.
+        /// Uses the Tag of the first selected customer item as the query key. An empty selection
+        /// is ignored.
         /// </summary>
         private void lvwCustomer_SelectedIndexChanged(object sender, EventArgs e)
         {
             try
             {
+                if (this.lvwCustomer.SelectedItems.Count == 0)
+                    return;
                 this.queryInvoiceHeadID = this.lvwCustomer.SelectedItems[0].Tag.ToString().TrimEnd();
                 this.Presentation.PerformQuery();
             }
