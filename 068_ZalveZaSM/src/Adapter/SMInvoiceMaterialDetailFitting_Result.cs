@@ -146,14 +146,14 @@ namespace ZalveZa.SM.Adapter
 
                     // Single quotes are doubled so that a warehouse name cannot end the literal. A
                     // null editor text becomes an empty name.
-                    string source = string.Format("and WarehouseNCodeName = '{0}'", (warehouse ?? string.Empty).Replace("'", "''"));
+                    string source = string.Format("WarehouseNCodeName = '{0}'", (warehouse ?? string.Empty).Replace("'", "''"));
 
                     if (m_IsFilterNoStock)
                     {
                         source = source + " and PureQtyBal > 0";
                     }
 
-                    e.CriteriaCustomer = e.CriteriaCustomer + source;
+                    e.CriteriaCustomer = string.IsNullOrEmpty(e.CriteriaCustomer) ? source : e.CriteriaCustomer + " and " + source;
                 }
             }
             catch (Exception ex)
@@ -199,7 +199,7 @@ namespace ZalveZa.SM.Adapter
                         string criteirs = e.PageParms["CustomCriteria"];
                         if (criteirs != "")
                         {
-                            criteirs = criteirs + " and ";
+                            criteirs = "( " + criteirs + " ) and ";
                         }
 
                         criteirs = criteirs + "( " + source + " )";
