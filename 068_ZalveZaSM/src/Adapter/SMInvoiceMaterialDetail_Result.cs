@@ -475,12 +475,18 @@ namespace ZalveZa.SM.Adapter
             // While it is set, both passes accept their own writes. The order matters because
             // CostPrice reads the row values as they stand after the totals pass.
             this.blnIsGridWillRenderForLoad = true;
-            base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
+            try
+            {
+                base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
 
-            DataTable dtResult = dvResult.Table;
-            fncForClassifyCalc(dtResult);
-            CostPrice(dtResult);
-            this.blnIsGridWillRenderForLoad = false;
+                DataTable dtResult = dvResult.Table;
+                fncForClassifyCalc(dtResult);
+                CostPrice(dtResult);
+            }
+            finally
+            {
+                this.blnIsGridWillRenderForLoad = false;
+            }
         }
 
         /// <summary>
@@ -691,7 +697,7 @@ where d.InvoiceNo ='" + (strInvoiceNo ?? string.Empty).Replace("'", "''") + "'";
                 // ItemAttrib1 is treated as "0". This mirrors the isnull(...,0) join in the query.
                 // ItemNCodeID and ItemAttrib1 go into the filter unquoted, so they must hold
                 // numeric text.
-                DataRow[] dsc = dt.Select(string.Format("ItemNCodeID={0} and ItemAttrib1={1} and ItemAttrib4='{2}'", ItemNCodeID, ItemAttrib1, ItemAttrib4));
+                DataRow[] dsc = dt.Select(string.Format("ItemNCodeID={0} and ISNULL(ItemAttrib1,0)={1} and ISNULL(ItemAttrib4,'')='{2}'", ItemNCodeID, ItemAttrib1, ItemAttrib4.Replace("'", "''")));
                 if (dsc.Length>0)
                 {
                     // Only the first matching warehouse row is used. A null cost becomes 0. Rows
