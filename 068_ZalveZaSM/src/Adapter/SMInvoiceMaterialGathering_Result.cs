@@ -194,10 +194,9 @@ namespace ZalveZa.SM.Adapter
             //修正Datagirdview中多条处理进度条不展示问题
             foreach (DataGridViewRow item in grdMain.Rows)
             {
-                // Assumes the GathingStatusProcess column exists here; without it the Cells lookup
-                // throws.
-                TSDataGridViewProcessCell cell = item.Cells["GathingStatusProcess"] as TSDataGridViewProcessCell;
-                cell.IsDisplayProcess = true;
+                // Rows are skipped when the GathingStatusProcess column or its process cell is absent.
+                TSDataGridViewProcessCell cell = grdMain.Columns.Contains("GathingStatusProcess") ? item.Cells["GathingStatusProcess"] as TSDataGridViewProcessCell : null;
+                if (cell != null) cell.IsDisplayProcess = true;
             }
         }
 
@@ -221,7 +220,7 @@ namespace ZalveZa.SM.Adapter
                         // is shown as 35.50.
                         if (cell.Value.ToString().Contains("-"))
                         {
-                            cell.Value = cell.Value.ToString().Replace("-", "");
+                            e.Value = cell.Value.ToString().Replace("-", "");
                         }
                         cell.IsDisplayProcess = true;
                         // Shown with two decimals.
