@@ -529,8 +529,8 @@ namespace ZalveZa.SM.Adapter
             try
             {
                 // A negative receive amount clears the prepaid use. An amount within the
-                // customer's balance is covered in full. An amount above the balance leaves the
-                // current prepaid use as it was. With receive 500 and balance 800, the advance is
+                // customer's balance is covered in full. An amount above the balance uses the
+                // whole balance. With receive 500 and balance 800, the advance is
                 // 500 and the amount still due is 0.
                 if (OriginalReceiveAmount < 0)
                 {
@@ -539,6 +539,10 @@ namespace ZalveZa.SM.Adapter
                 else if (OriginalReceiveAmount <= CustomerAdvanceReceived)
                 {
                     CurrentAdvanceAmount = OriginalReceiveAmount;
+                }
+                else
+                {
+                    CurrentAdvanceAmount = CustomerAdvanceReceived;
                 }
                 // This keeps the rule that receive amount equals prepaid used plus amount still
                 // due. It must run before the discount lines, which read the amount still due.
