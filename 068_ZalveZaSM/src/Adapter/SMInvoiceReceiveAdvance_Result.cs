@@ -74,9 +74,9 @@ namespace ZalveZa.SM.Adapter
             try
             {
                 DataGridViewRow row = e.Row;
-                // Blank rows and rows with no invoice skip the confirmation and the header
+                // Blank rows and rows with neither key skip the confirmation and the header
                 // adjustment, and cause no detail removal.
-                if (row == null || row.Cells["InvoiceNo"].Value == DBNull.Value)
+                if (row == null || (row.Cells["InvoiceNo"].Value == DBNull.Value && row.Cells["OtherReceiveNo"].Value == DBNull.Value))
                 {
                     return;
                 }
@@ -198,7 +198,7 @@ namespace ZalveZa.SM.Adapter
                 for (int i = 0; i < this.grdMain.Rows.Count; i++)
                 {
                     DataGridViewRow row = this.grdMain.Rows[i];
-                    if (row == null || row.Cells["InvoiceNo"].Value == DBNull.Value)
+                    if (row == null || (row.Cells["InvoiceNo"].Value == DBNull.Value && row.Cells["OtherReceiveNo"].Value == DBNull.Value))
                     {
                         continue;
                     }
@@ -233,19 +233,23 @@ namespace ZalveZa.SM.Adapter
                 realReceiveAmount = remainAmount;
                 return;
             }
-            // Used when the whole receipt is negative and there is no refund. Every invoice row is
-            // filled by comparing sizes. For example, -50 over balances -30 and -40 writes -30 and
-            // then -20.
+            // Used when the whole receipt is negative and there is no refund. Rows with a positive
+            // balance are skipped and the others are filled by comparing sizes. For example, -50
+            // over balances -30 and -40 writes -30 and then -20.
             if (shouldReceiveAmount < decimal.Zero && refundAmount == decimal.Zero)
             {
                 for (int i = 0; i < this.grdMain.Rows.Count; i++)
                 {
                     DataGridViewRow row = this.grdMain.Rows[i];
-                    if (row == null || row.Cells["InvoiceNo"].Value == DBNull.Value)
+                    if (row == null || (row.Cells["InvoiceNo"].Value == DBNull.Value && row.Cells["OtherReceiveNo"].Value == DBNull.Value))
                     {
                         continue;
                     }
                     decimal balance = Convert.ToDecimal(row.Cells["OriginalInvoiceAmount"].Value) - Convert.ToDecimal(row.Cells["OriginalDetailReceivedAmount"].Value);
+                    if (balance > decimal.Zero)
+                    {
+                        continue;
+                    }
                     if (Math.Abs(realReceiveAmount) >= Math.Abs(balance))
                     {
                         row.Cells["OriginalRealReceiveAmount"].Value = balance;
@@ -266,7 +270,7 @@ namespace ZalveZa.SM.Adapter
                 for (int i = 0; i < this.grdMain.Rows.Count; i++)
                 {
                     DataGridViewRow row = this.grdMain.Rows[i];
-                    if (row == null || row.Cells["InvoiceNo"].Value == DBNull.Value)
+                    if (row == null || (row.Cells["InvoiceNo"].Value == DBNull.Value && row.Cells["OtherReceiveNo"].Value == DBNull.Value))
                     {
                         continue;
                     }
@@ -333,7 +337,7 @@ namespace ZalveZa.SM.Adapter
                     row.Cells["OriginalDiscountAmount"].Value = 0;
                     row.Cells["OriginalAmount4Discount"].Value = 0;
                 }
-                else if (nextRow != null && nextRow.Cells["InvoiceNo"].Value != DBNull.Value)
+                else if (nextRow != null && (nextRow.Cells["InvoiceNo"].Value != DBNull.Value || nextRow.Cells["OtherReceiveNo"].Value != DBNull.Value))
                 {
                     decimal rowDiscount = realReceiveAmount / totalRealReceiveAmount * discountAmount;
                     assignedDiscount += rowDiscount;
