@@ -33,7 +33,8 @@ namespace ZalveZa.SM.Adapter
                 string pageKey = "30009";
                 // A null ReceiveType converts to 0 and falls through to the advance or default
                 // page.
-                int feeType = Convert.ToInt32(grdMain["ReceiveType", e.RowIndex].Value);
+                object receiveTypeValue = grdMain["ReceiveType", e.RowIndex].Value;
+                int feeType = receiveTypeValue is DBNull ? 0 : Convert.ToInt32(receiveTypeValue);
                 // Types 9 and 2 have their own pages regardless of edition; other types use the
                 // advance page only when advance gathering is on and the simple edition is off.
                 if (feeType == 9)
