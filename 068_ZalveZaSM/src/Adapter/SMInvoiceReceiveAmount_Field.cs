@@ -212,8 +212,8 @@ namespace ZalveZa.SM.Adapter
                     criteria = string.Empty;
                     CustomerDataPermission.CDP4CustomerData_Get((DataPermissionType)0, out customerIds, out isAllCustomer);
                     EmployeeDataPermission.CDP4EmployeeData_Get(out employeeIds, out isAllEmployee);
-                    // A filter is built only when the user is limited to some customers. If only
-                    // the employee list is limited, no criteria are applied. Example: customerIds
+                    // A customer filter is built only when the user is limited to some customers. If
+                    // only the employee list is limited, only the employee clause is applied. Example: customerIds
                     // "3,7" and employeeIds "12" give "NCodeItemID in (3,7) and
                     // CustomerEmpNCodeID in (12)".
                     if (!isAllCustomer && "" != customerIds)
@@ -232,9 +232,9 @@ namespace ZalveZa.SM.Adapter
                         }
                         criteria = criteria + " CustomerEmpNCodeID in (" + employeeIds + ")";
                     }
-                    // The criteria replace whatever the prompt already had. The employee clause
-                    // reaches the prompt only together with the customer clause.
-                    if (!isAllCustomer && "" != customerIds)
+                    // The criteria replace whatever the prompt already had. Either clause reaches
+                    // the prompt on its own.
+                    if ("" != criteria)
                     {
                         e.CriteriaCustomer = criteria;
                     }
@@ -432,9 +432,10 @@ namespace ZalveZa.SM.Adapter
             if (decimal.TryParse(originalReceiveAmountEditor.Text.TrimEnd(), out amount))
             {
                 // The rate field holds a percentage, so 5 means 5%. Blank or non-numeric rate text
-                // throws a FormatException here, unlike the TryParse used on the amount. Example:
+                // counts as a rate of 0. Example:
                 // amount 200 and rate 5 give a discount of 10 and a net amount of 190.
-                rate = Convert.ToDecimal(discountRateEditor.Text.TrimEnd()) / 100;
+                decimal.TryParse(discountRateEditor.Text.TrimEnd(), out rate);
+                rate = rate / 100;
                 originalDiscountAmountEditor.Text = (amount * rate).ToString();
                 originalAmount4DiscountEditor.Text = Convert.ToString(amount - amount * rate);
             }
