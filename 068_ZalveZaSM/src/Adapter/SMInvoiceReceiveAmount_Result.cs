@@ -75,7 +75,7 @@ namespace ZalveZa.SM.Adapter
                 {
                     return;
                 }
-                if (dr.Cells["InvoiceNo"].Value == DBNull.Value)
+                if (dr.Cells["InvoiceNo"].Value == DBNull.Value && dr.Cells["OtherReceiveNo"].Value == DBNull.Value)
                 {
                     return;
                 }
@@ -93,8 +93,8 @@ namespace ZalveZa.SM.Adapter
                     {
                         return;
                     }
-                    long InvoiceNo = Convert.ToInt64(drr["InvoiceNo"]);
-                    long OtherReceiveNo = Convert.ToInt64(drr["OtherReceiveNo"]);
+                    long InvoiceNo = drr["InvoiceNo"] == DBNull.Value ? 0 : Convert.ToInt64(drr["InvoiceNo"]);
+                    long OtherReceiveNo = drr["OtherReceiveNo"] == DBNull.Value ? 0 : Convert.ToInt64(drr["OtherReceiveNo"]);
                     if (mdetailResult == null)
                     {
                         mdetailResult = ((PresentationEdit)this.Presentation.ParentPresentation).PresentationChildren[1].AdapterResult as SMInvoiceReceiveDetailSourceDetail_Result;
@@ -130,7 +130,7 @@ namespace ZalveZa.SM.Adapter
                 }
                 else
                 {
-                    decRefundAmount -= Math.Abs(decLeftAmount);
+                    decRefundAmount += decRefundAmount < 0 ? Math.Abs(decLeftAmount) : -Math.Abs(decLeftAmount);
                     mAmountField.OriginalRefundAmount = decRefundAmount;
                 }
                 // The receipt amount is always recomputed as receivable minus the absolute refund.
@@ -144,8 +144,8 @@ namespace ZalveZa.SM.Adapter
                 {
                     return;
                 }
-                long lInvoiceNo = Convert.ToInt64(dac["InvoiceNo"]);
-                long lOtherReceiveNo = Convert.ToInt64(dac["OtherReceiveNo"]);
+                long lInvoiceNo = dac["InvoiceNo"] == DBNull.Value ? 0 : Convert.ToInt64(dac["InvoiceNo"]);
+                long lOtherReceiveNo = dac["OtherReceiveNo"] == DBNull.Value ? 0 : Convert.ToInt64(dac["OtherReceiveNo"]);
                 if (mdetailResult == null)
                 {
                     mdetailResult = ((PresentationEdit)this.Presentation.ParentPresentation).PresentationChildren[1].AdapterResult as SMInvoiceReceiveDetailSourceDetail_Result;
@@ -248,6 +248,10 @@ namespace ZalveZa.SM.Adapter
                         continue;
                     }
                     decimal decLeftAmount = Convert.ToDecimal(dr.Cells["OriginalInvoiceAmount"].Value) - Convert.ToDecimal(dr.Cells["OriginalDetailReceivedAmount"].Value);
+                    if (decLeftAmount > 0)
+                    {
+                        continue;
+                    }
                     if (Math.Abs(decSumOriginalReceivableAmount) >= Math.Abs(decLeftAmount))
                     {
                         dr.Cells["OriginalRealReceiveAmount"].Value = decLeftAmount;
