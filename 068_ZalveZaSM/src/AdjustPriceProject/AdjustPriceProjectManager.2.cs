@@ -85,9 +85,8 @@ namespace ZalveZa.SM.AdjustPriceProject
         {
             try
             {
-                // This only repaints the control. It does not query the schemes again;
-                // vsubRefreshManager does that.
-                this.Refresh();
+                // This queries the schemes again and reloads the tree and form.
+                vsubfrmLoad();
             }
             catch (Exception ex)
             {
