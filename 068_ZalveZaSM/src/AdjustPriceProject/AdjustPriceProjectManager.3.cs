@@ -156,14 +156,16 @@ namespace ZalveZa.SM.AdjustPriceProject
                 // Products whose series is not in the window tree are dropped, including those
                 // whose FactorySeriesID is null (-1, never a key there).
                 if (!m_disListSeriesDic.ContainsKey(factorySeriesId)) continue;
-                // The matched series node itself is renamed and tagged with the product rather
-                // than given a child. With several products per series, the last row read wins.
+                // The product is added as a child of the matched series node, so every product of
+                // a series is kept and the series label stays.
                 var seriesNode = m_disListSeriesDic[factorySeriesId];
-                seriesNode.Text = itemNCodeName;
-                seriesNode.Name = bomDoorHeaderId.ToString();
-                seriesNode.Tag = dtData.Rows[j];
-                seriesNode.ImageIndex = 3;
-                seriesNode.SelectedImageIndex = 3;
+                var productNode = new TreeNode();
+                productNode.Text = itemNCodeName;
+                productNode.Name = bomDoorHeaderId.ToString();
+                productNode.Tag = dtData.Rows[j];
+                productNode.ImageIndex = 3;
+                productNode.SelectedImageIndex = 3;
+                seriesNode.Nodes.Add(productNode);
                 apev();
             }
 
