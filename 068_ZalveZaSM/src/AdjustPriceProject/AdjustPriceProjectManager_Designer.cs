@@ -127,6 +127,29 @@ namespace ZalveZa.SM.AdjustPriceProject
             this.dataGridViewPriceProject.AllowUserToOrderColumns = true;
             this.dataGridViewPriceProject.AutoGenerateColumns = false;
             this.dataGridViewPriceProject.ColumnHeadersHeight = 40;
+            this.dataGridViewPriceProject.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.Column9,
+            this.Column16,
+            this.Column17,
+            this.Column18,
+            this.ColumnxyCaseType,
+            this.ColumnxyCaseCode,
+            this.CaseName,
+            this.Column11,
+            this.Column20,
+            this.Column21,
+            this.Column25,
+            this.Column26,
+            this.Column27,
+            this.Column28,
+            this.Column37,
+            this.Column38,
+            this.Column29,
+            this.Column30,
+            this.Column31,
+            this.Column33,
+            this.Column34,
+            this.Column36});
             this.dataGridViewPriceProject.IncludeNCodeForbidden = false;
             this.dataGridViewPriceProject.ReadOnly = true;
             this.dataGridViewPriceProject.RowHeadersVisible = false;
@@ -418,6 +441,7 @@ namespace ZalveZa.SM.AdjustPriceProject
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.splitContainerScheme);
             this.DialogSizeAuto = false;
             this.Name = "AdjustPriceProjectManager";
             resources.ApplyResources(this, "$this");
