@@ -70,8 +70,8 @@ namespace ZalveZa.SM.AdjustPriceProject
                 ddr["FormulaDBType"] = ddFormulaDBType.SelectedValue;
                 ddr["FormulaType"] = ddFormulaType.SelectedValue;
                 // Value4DB is DBNull when nothing is picked. For types other than 2, the parameter
-                // column therefore goes out empty.
-                ddr["BOMDoorParmID"] = ddBOMDoorParmID.Value4DB;
+                // column goes out empty whatever the hidden selector still holds.
+                ddr["BOMDoorParmID"] = Convert.ToInt32(ddFormulaType.SelectedValue) == 2 ? (object)ddBOMDoorParmID.Value4DB : DBNull.Value;
                 dtNew.Rows.Add(ddr);
                 DataView resultView = null;
                 DataSet resultSet = null;
