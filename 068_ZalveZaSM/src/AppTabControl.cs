@@ -198,6 +198,7 @@ namespace ZalveZa.SM
             }
             // An index past the end is not checked here and makes the list throw.
             TabPage tabPage = this.pages[e];
+            tabPage.TextChanged -= this.TabPage_TextChanged;
             if (this.tabWidths.ContainsKey(tabPage))
             {
                 this.tabWidths.Remove(tabPage);
@@ -216,7 +217,7 @@ namespace ZalveZa.SM
             {
                 base.Invalidate();
             }
-            else if (this.selectedIndex >= this.TabCount - 1)
+            else if (this.selectedIndex >= this.TabCount)
             {
                 num = this.SelectedIndex;
                 this.SelectedIndex = num - 1;
@@ -224,6 +225,7 @@ namespace ZalveZa.SM
             else
             {
                 base.Invalidate();
+                this.OnTabPageIndexChanged(EventArgs.Empty);
             }
             // Removal can leave free space on the right, so earlier tabs may be scrolled back into
             // view.
@@ -238,6 +240,8 @@ namespace ZalveZa.SM
                 if (tabPage != null)
                 {
                     this.MeasureTabPage(tabPage);
+                    this.CalculateTotalWidth();
+                    base.Invalidate();
                 }
             }
             catch (Exception ex)
@@ -420,6 +424,7 @@ namespace ZalveZa.SM
             {
                 e.DrawPath(pen, path);
             }
+            path.Dispose();
             bool canClose = this.CanCloseTab(o, text);
             int textLeft;
             if (canClose)
@@ -476,6 +481,7 @@ namespace ZalveZa.SM
             int num = this.GetButtonsWidth();
             if (point.X >= base.Width - num)
             {
+                path.Dispose();
                 return false;
             }
             string text = ((TabPage)this.TabPages.GetItem(e)).Text;
@@ -486,7 +492,9 @@ namespace ZalveZa.SM
                 Rectangle closeRectangle = new Rectangle(o.Right - 14 - 4, o.Top + 5, 14, 14);
                 s = closeRectangle.Contains(point);
             }
-            return path.IsVisible(point);
+            bool visible = path.IsVisible(point);
+            path.Dispose();
+            return visible;
         }
 
         /// <summary>
@@ -648,6 +656,7 @@ namespace ZalveZa.SM
                     new PointF((float)(rectangle.Left + 3), rectangle.Top + rectangle.Height / 2 - 0.6f)
                 });
                 e.FillPath(solidBrush3, graphicsPath);
+                graphicsPath.Dispose();
             }
         }
 
@@ -686,6 +695,7 @@ namespace ZalveZa.SM
                     new PointF((float)(rectangle.Right - 3), rectangle.Top + rectangle.Height / 2 - 0.6f)
                 });
                 e.FillPath(solidBrush3, graphicsPath);
+                graphicsPath.Dispose();
             }
         }
 

@@ -231,6 +231,7 @@ namespace ZalveZa.SM.Controls
 					disposable3.Dispose();
 				}
 			}
+			path.Dispose();
 			SolidBrush textBrush = new SolidBrush(Color.Black);
 			try
 			{

@@ -349,6 +349,7 @@ namespace ZalveZa.UIBase_Perm.MenuTab
             }
 
             TabPage TC = this._pages[ idx ];
+            TC.TextChanged -= new EventHandler( OnTextChanged );
 
             // The cached width is dropped first, so the dictionary keeps no entry for a page that
             // has left the control.
@@ -372,15 +373,16 @@ namespace ZalveZa.UIBase_Perm.MenuTab
             else if( idx == this.SelectedIndex )
             {
                 // When the selected last tab is removed, the tab before it is selected, or -1 once
-                // none are left. Otherwise the index now points at the next tab, and only a
-                // repaint is needed.
-                if( this._tabSelectIndex >= this.TabCount - 1 )
+                // none are left. Otherwise the index now points at the next tab, which is
+                // repainted and reported as the new selection.
+                if( this._tabSelectIndex >= this.TabCount )
                 {
                     this.SelectedIndex = this.SelectedIndex - 1;
                 }
                 else
                 {
                     this.Invalidate();
+                    this.OnSelectedIndexChanged( EventArgs.Empty );
                 }
             }
             else
@@ -402,6 +404,8 @@ namespace ZalveZa.UIBase_Perm.MenuTab
                 if( page != null )
                 {
                     this.InitTabPageWidth( page );
+                    this.InitLen();
+                    this.Invalidate();
                 }
             }
             catch( Exception ex )
@@ -690,6 +694,7 @@ namespace ZalveZa.UIBase_Perm.MenuTab
                     pen.Dispose();
                 }
             }
+            path.Dispose();
 
             bool isCanClose = IsSys(idx, strText);
 
@@ -901,6 +906,7 @@ namespace ZalveZa.UIBase_Perm.MenuTab
                 });
 
                 g.FillPath(arrowBrush, path);
+                path.Dispose();
             }
         }
 
@@ -949,6 +955,7 @@ namespace ZalveZa.UIBase_Perm.MenuTab
                 });
 
                 g.FillPath(arrowBrush, path);
+                path.Dispose();
             }
         }
 
@@ -1130,6 +1137,7 @@ namespace ZalveZa.UIBase_Perm.MenuTab
             // beneath them.
             if (pt.X >= this.Width - this.GetTabNameBegin())
             {
+                path.Dispose();
                 return false;
             }
 
@@ -1144,7 +1152,9 @@ namespace ZalveZa.UIBase_Perm.MenuTab
                 isCloseHover = closeRect.Contains(pt);
             }
 
-            return path.IsVisible(pt);
+            bool visible = path.IsVisible(pt);
+            path.Dispose();
+            return visible;
         }
 
         private int GetTabPosition(out Rectangle rect, out bool isCloseHover)

@@ -222,6 +222,7 @@ namespace ZalveZa.UIBase_Perm.MenuTab
            {
                if (borderPen != null) borderPen.Dispose();
            }
+           path.Dispose();
            SolidBrush TextBrush = new SolidBrush(Color.Black);
            //画标题名
            try
