@@ -263,6 +263,18 @@ namespace ZalveZa.SM
                     // e.PageParms must be a string[] here, or the cast throws.
                     app = (IPageApp) RequestPage.GetPageByURLParams((string[]) e.PageParms);
                     e.ChildPresentation = (PresentationQuery) ((UIQuery) app).QueryPresentation;
+                    if (this.openPageDic.Count > 0)
+                    {
+                        IPageApp oldApp = this.openPageDic[0];
+                        oldApp.PageReady -= new UIReadyEventHandler(this.WP_PageReady);
+                        oldApp.SWClosePage -= new System.EventHandler(this.CRT_SWClosePage);
+                        Control oldControl = oldApp as Control;
+                        if (oldControl != null)
+                        {
+                            this.pnlSubPage.Controls.Remove(oldControl);
+                            oldControl.Dispose();
+                        }
+                    }
                     // The dictionary is cleared first, so adding key 0 cannot throw on a duplicate
                     // key.
                     this.openPageDic.Clear();
@@ -370,6 +382,11 @@ namespace ZalveZa.SM
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                OperationEvent.OperationStart -= new System.EventHandler(this.Busy_Start);
+                OperationEvent.OperationEnd -= new System.EventHandler(this.Busy_End);
+            }
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
