@@ -218,12 +218,14 @@ namespace ZalveZa.WP
             Color nearColor = Color.FromArgb((_cloButtonColor.R + 255) / 2, (_cloButtonColor.G + 255) / 2,
                 (_cloButtonColor.B + 255) / 2);
             // An angle of 90 degrees runs the gradient from top to bottom.
-            LinearGradientBrush lgrdBrush = new LinearGradientBrush(_rectShow, _cloButtonColor,
-                nearColor, 90.0f);
+            using (LinearGradientBrush lgrdBrush = new LinearGradientBrush(_rectShow, _cloButtonColor,
+                nearColor, 90.0f))
+            using (SolidBrush foreBrush = new SolidBrush(_cloButtonForeColor))
+            {
+                e.Graphics.FillRectangle(lgrdBrush, _rectShow);
 
-            e.Graphics.FillRectangle(lgrdBrush, _rectShow);
-
-            e.Graphics.DrawString(ButtonText, _drawFont, new SolidBrush(_cloButtonForeColor), _rectShow, _sFormat);
+                e.Graphics.DrawString(ButtonText, _drawFont, foreBrush, _rectShow, _sFormat);
+            }
         }
 
         protected override void OnSplitterMoved(SplitterEventArgs sevent)

@@ -130,8 +130,12 @@ namespace ZalveZa.SM.Controls
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            e.Graphics.FillRectangle(new SolidBrush(ButtonBackColor), ButtonRect);
-            e.Graphics.DrawString(ButtonText, mButtonFont, new SolidBrush(ButtonForeColor), ButtonRect, mStringFormat);
+            using (SolidBrush lBackBrush = new SolidBrush(ButtonBackColor))
+            using (SolidBrush lForeBrush = new SolidBrush(ButtonForeColor))
+            {
+                e.Graphics.FillRectangle(lBackBrush, ButtonRect);
+                e.Graphics.DrawString(ButtonText, mButtonFont, lForeBrush, ButtonRect, mStringFormat);
+            }
 
             using (Pen lPen = new Pen(ButtonBackColor))
             {
