@@ -31,10 +31,20 @@ namespace ZalveZa.SM.Controls
 		{
 			this._ButtonText="按 钮";
 			this.InitializeComponent();
+			this.pnlBtn.Click+=this.InnerClick;
+			this.lblText.Click+=this.InnerClick;
 			// InitializeComponent gives the label its own caption, so the field's default is
 			// copied over it afterwards. Reversing these steps would show the designer caption.
 			this.lblText.Text=this._ButtonText;
 			return;
+		}
+		private void InnerClick(object sender,EventArgs e)
+		{
+			EventHandler handler=this.Click;
+			if(handler!=null)
+			{
+				handler(this,e);
+			}
 		}
 		protected override void Dispose(bool disposing)
 		{
