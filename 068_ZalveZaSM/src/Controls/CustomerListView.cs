@@ -596,6 +596,7 @@ namespace ZalveZa.SM.Controls
                     {
                         // Plain OutStock always gets a fresh page with box 1 ticked, even when one
                         // already exists.
+                        RemoveCriterialPage();
                         criterialPage = new QueryFilterField4OutStockBill();
                         criterialPage.Height += 20;
                         criterialPage.TSButtonClick += new CustomerListViewModel.TSEventHandler(this.criterialPage_TSButtonClick);
@@ -615,6 +616,7 @@ namespace ZalveZa.SM.Controls
                         }
                         else
                         {
+                            RemoveCriterialPage();
                             criterialPage = new QueryFilterField4OutStockBillNew();
                             if (eCurrentCustomerListViewType == CustomerListViewModel.CustomerListViewType.OutStockFactNew)
                                 criterialPage.TSCheckBox2 = true;
@@ -638,6 +640,15 @@ namespace ZalveZa.SM.Controls
             criterialPage.Dock = DockStyle.Top;
             // The extra 5 pixels leave a gap between the search area and the list below.
             pnlCriterial.Height = criterialPage.Height + 5;
+        }
+
+        private void RemoveCriterialPage()
+        {
+            if (criterialPage == null)
+                return;
+            criterialPage.TSButtonClick -= new CustomerListViewModel.TSEventHandler(this.criterialPage_TSButtonClick);
+            pnlCriterial.Controls.Remove(criterialPage);
+            criterialPage.Dispose();
         }
 
         /// <summary>
