@@ -226,11 +226,11 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                     }
                     strBillWhere = strBillWhere + " RegionNCodeID in (" + strRegionNCodeIDs + ")";
                 }
-                // When any right applies, the permission filter takes the place of the leaf and
+                // When any right applies, the permission filter is added to the leaf and
                 // bill-customer filter built above.
                 if (!string.IsNullOrWhiteSpace(strWhere2))
                 {
-                    strWhere = strWhere2;
+                    strWhere = "(" + strWhere + ") and (" + strWhere2 + ")";
                 }
             }
             #endregion
