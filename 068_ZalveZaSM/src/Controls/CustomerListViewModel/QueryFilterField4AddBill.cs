@@ -450,6 +450,8 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             txtCustomer.Value4DB = System.DBNull.Value;
             txtRegion.Text = "";
             txtRegion.Value4DB = System.DBNull.Value;
+            txtDetailCoding.Text = "";
+            txtInvoiceName.Text = "";
             // The dates are cleared through Value4DB, while the prompt editors also reset their
             // Text.
             txtBillDateFrom.Value4DB = null;

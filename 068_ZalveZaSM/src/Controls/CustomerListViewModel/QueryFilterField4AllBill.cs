@@ -558,13 +558,13 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
         /// </summary>
         public override void ClearFieldValue()
         {
-            // Only customer, region, dates and the checkbox are reset here; the order and
-            // production number fields are left to the base class.
             base.ClearFieldValue();
             this.txtCustomer.Text = "";
             this.txtCustomer.Value4DB = DBNull.Value;
             this.txtRegion.Text = "";
             this.txtRegion.Value4DB = DBNull.Value;
+            this.txtDetailCoding.Text = "";
+            this.txtInvoiceName.Text = "";
             // Dates are cleared with null rather than DBNull, unlike customer and region; the
             // filter reads their Text, not Value4DB.
             this.txtBillDateFrom.Value4DB = null;

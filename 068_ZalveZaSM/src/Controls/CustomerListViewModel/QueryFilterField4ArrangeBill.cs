@@ -305,6 +305,8 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             txtCustomer.Value4DB = DBNull.Value;
             this.txtRegion.Text = "";
             this.txtRegion.Value4DB = DBNull.Value;
+            txtDetailCoding.Text = "";
+            txtInvoiceName.Text = "";
             txtBillDateFrom.Value4DB = null;
             txtBillDateTo.Value4DB = null;
             this.cbApproved.Checked = false;

@@ -372,6 +372,8 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             this.cmbCustomer.Value4DB = System.DBNull.Value;
             this.cmbRegion.Text = "";
             this.cmbRegion.Value4DB = System.DBNull.Value;
+            this.txtDetailCoding.Text = "";
+            this.txtInvoiceName.Text = "";
             // Clearing the checkbox last also runs checkedChanged, which resets the date captions
             // and leaves both dates empty.
             this.txtBillDateFrom.Value4DB = null;

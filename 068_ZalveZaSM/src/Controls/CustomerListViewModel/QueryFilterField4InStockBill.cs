@@ -425,6 +425,8 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             this.txtCustomer.Value4DB = DBNull.Value;
             this.txtRegion.Text = "";
             this.txtRegion.Value4DB = DBNull.Value;
+            this.txtDetailCoding.Text = "";
+            this.txtInvoiceName.Text = "";
             this.txtBillDateFrom.Value4DB = null;
             this.txtBillDateTo.Value4DB = null;
             // Clearing unchecks approved and checks both status boxes, so the reset filter shows

@@ -304,6 +304,8 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             this.txtCustomer.Value4DB = System.DBNull.Value;
             this.txtRegion.Text = "";
             this.txtRegion.Value4DB = System.DBNull.Value;
+            this.txtDetailCoding.Text = "";
+            this.txtInvoiceName.Text = "";
             this.txtBillDateFrom.Value4DB = null;
             this.txtBillDateTo.Value4DB = null;
         }

@@ -520,6 +520,8 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             txtCustomer.Value4DB = DBNull.Value;
             txtRegion.Text = "";
             txtRegion.Value4DB = DBNull.Value;
+            txtDetailCoding.Text = "";
+            txtInvoiceName.Text = "";
             txtBillDateFrom.Value4DB = null;
             txtBillDateTo.Value4DB = null;
         }

@@ -434,6 +434,8 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             this.txtCustomer.Value4DB = DBNull.Value;
             this.txtRegion.Text = "";
             this.txtRegion.Value4DB = DBNull.Value;
+            this.txtDetailCoding.Text = "";
+            this.txtInvoiceName.Text = "";
             // The date editors are cleared with null, while the prompt editors use DBNull.Value,
             // which the filter treats as empty.
             this.txtBillDateFrom.Value4DB = null;

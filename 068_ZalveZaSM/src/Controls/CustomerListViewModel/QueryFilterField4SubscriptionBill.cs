@@ -367,6 +367,8 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             txtCustomer.Value4DB = DBNull.Value;
             txtRegion.Text = "";
             txtRegion.Value4DB = DBNull.Value;
+            txtDetailCoding.Text = "";
+            txtInvoiceName.Text = "";
             // The date editors are reset to null, while the customer and region editors use
             // DBNull.Value. Clearing the checkbox then runs its handler, which empties the date
             // texts.
