@@ -656,6 +656,10 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             txtCustomer.Value4DB = DBNull.Value;
             txtRegion.Text = "";
             txtRegion.Value4DB = DBNull.Value;
+            txtInvoiceName.Text = "";
+            txtInvoiceName.Value4DB = DBNull.Value;
+            txtDetailCoding.Text = "";
+            txtDetailCoding.Value4DB = DBNull.Value;
 
             txtBillDateFrom.Value4DB = null;
 
