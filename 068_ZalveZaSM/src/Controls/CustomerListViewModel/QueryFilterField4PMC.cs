@@ -478,8 +478,8 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 50f));
             this.tableLayoutPanel1.Controls.Add(this.txtInvoiceName, 0, 2);
             this.tableLayoutPanel1.Controls.Add(this.txtDetailCoding, 0, 3);
-            this.tableLayoutPanel1.Controls.Add(this.btnSelect, 0, 6);
-            this.tableLayoutPanel1.Controls.Add(this.btnShowAll, 0, 6);
+            this.tableLayoutPanel1.Controls.Add(this.btnSelect, 0, 7);
+            this.tableLayoutPanel1.Controls.Add(this.btnShowAll, 1, 7);
             this.tableLayoutPanel1.Controls.Add(this.cbApproved, 0, 6);
             this.tableLayoutPanel1.Controls.Add(this.txtCustomer, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.txtRegion, 0, 1);
