@@ -326,6 +326,10 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
 			this.txtRegion.Value4DB = System.DBNull.Value;
 			this.txtBillDateFrom.Value4DB = null;
 			this.txtBillDateTo.Value4DB = null;
+			this.txtInvoiceName.Text = "";
+			this.txtInvoiceName.Value4DB = System.DBNull.Value;
+			this.txtDetailCoding.Text = "";
+			this.txtDetailCoding.Value4DB = System.DBNull.Value;
 			this.cbApproved.Checked = false;
 		}
 
