@@ -261,7 +261,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                 {
                     if (retVal != "")
                         retVal += " and ";
-                    retVal += "(  IsAllowProduce = 1 )";
+                    retVal += "((  IsAllowProduce = 1 )";
 
                     if (txtBillDateFrom.Text != "")
                     {
@@ -281,10 +281,10 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                         retVal = retVal + "(AllowProduceTime < '" + dt.AddDays(1).ToString("yyyy-MM-dd") + "' )";
                     }
 
-                    // Fragments are joined with bare " and " / " or " and no grouping is added.
-                    // Because SQL binds AND tighter than OR, the " or " appended next makes the
-                    // whole string so far (customer, region and the other filters) one OR branch.
-                    // The BDBillClassID=224 group becomes the other branch.
+                    // Fragments are joined with bare " and " / " or ". Because SQL binds AND
+                    // tighter than OR, the " or " appended next makes the approved conditions after
+                    // the extra parenthesis opened before IsAllowProduce one OR branch. The
+                    // BDBillClassID=224 group is the other; both keep the customer, region and other filters.
                     if (retVal != "")
                         retVal += " and ";
                     retVal += " isnull(ProduceMode,0)<>1";
@@ -309,7 +309,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
                             retVal += " and ";
                         retVal = retVal + "(ApproveTime < '" + dt.AddDays(1).ToString("yyyy-MM-dd") + "' )";
                     }
-                    retVal += ")";
+                    retVal += "))";
                 }
                 else
                 {
