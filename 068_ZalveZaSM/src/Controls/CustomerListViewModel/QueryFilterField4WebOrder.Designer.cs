@@ -322,6 +322,11 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             this.txtBillDateFrom.Value4DB = null;
             this.txtBillDateTo.Value4DB = null;
 
+            this.txtDetailCoding.Text = "";
+            this.txtDetailCoding.Value4DB = DBNull.Value;
+            this.txtInvoiceName.Text = "";
+            this.txtInvoiceName.Value4DB = DBNull.Value;
+
             cbFactoryConfirm.Checked = false;
         }
 
