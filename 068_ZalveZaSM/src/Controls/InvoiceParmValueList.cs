@@ -430,7 +430,7 @@ namespace ZalveZa.SM.Controls
                 foreach (System.Windows.Forms.DataGridViewRow drv in grdMain.Rows)
                 {
                     //only the rows with a structure are returned
-                    if (drv.Cells["BOMDoorStructNCodeName"].Value == DBNull.Value)
+                    if (drv.Cells["BOMDoorStructNCodeName"].Value == null || drv.Cells["BOMDoorStructNCodeName"].Value == DBNull.Value)
                         continue;
 
                     if (drv.Cells["BOMDoorStructNCodeName"].Value.ToString().Trim() == "")
