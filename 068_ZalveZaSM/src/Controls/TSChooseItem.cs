@@ -201,7 +201,7 @@ namespace ZalveZa.SM.Controls
                     lNewItemNCodeID = Convert.ToInt64(((DataRow)e.SelectedDataRow)["ItemNCodeID"]);
                     mstrItemFullName = ((DataRow)e.SelectedDataRow)["ItemPropertyFullName"].ToString();
                 }
-                ItemValueChangedArgs args = new ItemValueChangedArgs(((DataRow)e.SelectedDataRow)["ItemNCodeID"], (DataRow)e.SelectedDataRow);
+                ItemValueChangedArgs args = new ItemValueChangedArgs(e.SelectedDataRow == null ? null : ((DataRow)e.SelectedDataRow)["ItemNCodeID"], (DataRow)e.SelectedDataRow);
                 // If the same ID is picked again, nothing is raised, so the host never gets a
                 // duplicate change event.
                 if (mlItemNCodeID == lNewItemNCodeID)
@@ -209,7 +209,7 @@ namespace ZalveZa.SM.Controls
                     return;
                 }
 
-                mlItemNCodeID = ((DataRow)e.SelectedDataRow)["ItemNCodeID"] == null ? 0 : Convert.ToInt64(((DataRow)e.SelectedDataRow)["ItemNCodeID"]);
+                mlItemNCodeID = lNewItemNCodeID;
                 OnCellPromptParmsNeed(args);
             }
             catch (Exception ex)
@@ -264,7 +264,7 @@ namespace ZalveZa.SM.Controls
                 else
                 {
                     StringDict sdPageParm = (StringDict)e.PageParms;
-                    sdPageParm["CustomerCriteria"] = sdPageParm["CustomerCriteria"] + "and BOMDoorHeaderType <> 4 and BOMDoorHeaderType <> 5 and isnull(BOMDoorType,0) <> 1";
+                    sdPageParm["CustomerCriteria"] = "(" + sdPageParm["CustomerCriteria"] + ") and BOMDoorHeaderType <> 4 and BOMDoorHeaderType <> 5 and isnull(BOMDoorType,0) <> 1";
                 }
             }
             catch (Exception exc)
@@ -463,9 +463,14 @@ namespace ZalveZa.SM.Controls
             }
             else
             {
-                // In category mode the item is located through the property control rather than
-                // set directly.
-                mucTSProperty.ChooseTypeSwitch(Convert.ToInt64(this.tsEditorItemNCodeName.SelectedID));
+                // In category mode the item's category path is replayed in the picker chain rather
+                // than set directly.
+                mlItemNCodeID = Convert.ToInt64(drItem["ItemNCodeID"]);
+                DataRowView drvNCodeItem = GetNCodeItemRow(mlItemNCodeID);
+                if (drvNCodeItem != null)
+                {
+                    ChooseTypeSwitch(drvNCodeItem.Row);
+                }
             }
         }
 
@@ -609,7 +614,12 @@ namespace ZalveZa.SM.Controls
                     {
                         this.flowLayoutPanelTree.Controls.Remove(mlChooseControl[i]);
                     }
+                    Control ctlRemoved = mlChooseControl[i];
                     mlChooseControl.RemoveAt(i);
+                    if (ctlRemoved != TSEditorItemsearch)
+                    {
+                        ctlRemoved.Dispose();
+                    }
                 }
 
                 // A leaf category ends the chain with a product search editor instead of another
@@ -620,6 +630,7 @@ namespace ZalveZa.SM.Controls
                 {
                     // A new search editor instance is built on every leaf choice. Handlers
                     // attached to an earlier instance stay on that instance only.
+                    TSEditorItemsearch.Dispose();
                     CreateItemSearchEditor();
                     TSEditorItemsearch.Visible = true;
                     TSEditorItemsearch.Tag = lItemNCodeID;
@@ -784,7 +795,7 @@ namespace ZalveZa.SM.Controls
                     TSEditorItemsearch.Tag = lPropertyItemID;
                     TSEditorItemsearch.SelectedID = lNCodeItemID;
                     TSEditorItemsearch.SelectedText = strItemName;
-                    TSEditorItemsearch.Tag = lNCodeItemID;
+                    TSEditorItemsearch.Tag = lPropertyItemID;
                 }
                 else
                 {
