@@ -128,9 +128,9 @@ namespace ZalveZa.SM.Controls
         {
             try
             {
-                // The cursor is set on the whole control and is never reset, so it stays a hand
-                // after the mouse leaves the label.
-                this.Cursor = System.Windows.Forms.Cursors.Hand;
+                // The cursor is set on the label only, so it reverts once the mouse leaves the
+                // label.
+                this.label1.Cursor = System.Windows.Forms.Cursors.Hand;
             }
             catch (Exception ex)
             {
@@ -187,9 +187,12 @@ namespace ZalveZa.SM.Controls
                 this.txtAreaPrice.ReadOnly = value;
                 if (value)
                 {
-                    // Only ever cleared: setting ReadOnly back to false leaves price picking
-                    // disabled for the life of the control.
+                    // Price picking follows the editability of the price box.
                     mCanSelectPrice = false;
+                }
+                else
+                {
+                    mCanSelectPrice = true;
                 }
             }
         }

@@ -22,7 +22,7 @@ namespace ZalveZa.SM.Controls
             {
                 try
                 {
-                    this.Cursor = Cursors.Hand;
+                    this.picQuestion.Cursor = Cursors.Hand;
                 }
                 catch (Exception ex)
                 {
