@@ -33,6 +33,7 @@ namespace ZalveZa.SM.Controls
             InitializeComponent();
             // Overrides the designer colour so the empty-list notice shows on white.
             lbTips.BackColor = Color.White;
+            lbTips.ForeColor = SystemColors.ControlText;
             this.mbolAllowPromptReturnPrice = mbolAllowPromptReturnPrice;
             // Single-row parameter table for the procedure; ParmCodeStr and ParmValueStr pass
             // through as given.
@@ -151,9 +152,9 @@ namespace ZalveZa.SM.Controls
         {
             try
             {
-                // The hand cursor is set on the whole panel, not just the close image, and is
-                // never reset here.
-                this.Cursor = Cursors.Hand;
+                // The hand cursor is set on the close image only, so it does not apply to the
+                // rest of the panel.
+                pictureBox1.Cursor = Cursors.Hand;
             }
             catch (Exception ex)
             {
