@@ -119,7 +119,7 @@ namespace ZalveZa.SM.Controls
             }
             else if (bolTextChangeRegistered)
             {
-                this.txtAreaPrice.ValueChangedByEdit -= new EventHandler(txtAreaPrice_ValueChangedByEdit);
+                this.txtAreaPrice.LostFocus -= new EventHandler(txtAreaPrice_LostFocus);
                 this.txtProductCount.ValueChangedByEdit -= new EventHandler(txtProductCount_ValueChangedByEdit);
                 this.txtOrderQty.ValueChangedByEdit -= new EventHandler(txtOrderQty_ValueChangedByEdit);
                 this.txtDiscount.ValueChangedByEdit -= new EventHandler(txtDiscount_ValueChangedByEdit);
