@@ -196,6 +196,9 @@ namespace ZalveZa.SM.Controls
         {
             // Items is cleared together with Controls so the AutoPanel layout holds no stale cells
             // before they are re-registered.
+            List<Control> oldControls = new List<Control>();
+            foreach (Control old in Controls)
+                oldControls.Add(old);
             Controls.Clear();
             Items.Clear();
             Controls.Add(mcoTSEditor);
@@ -232,6 +235,10 @@ namespace ZalveZa.SM.Controls
                 }
             }
             AdustItems();
+            // The old cells are disposed only now, after the kept boxes have moved into new cells,
+            // so only the padding panels and the discarded boxes go with them.
+            foreach (Control old in oldControls)
+                old.Dispose();
         }
         /// <summary>
         /// 为comboBox数据源的选择框改变提供事件处理函数
@@ -265,6 +272,7 @@ namespace ZalveZa.SM.Controls
                     }
                     else
                     {
+                        initTSEditor4Item();
                         mcoTSEditor4Item.Visible = false;
                         // Tag feeds the product prompt filter, so a non-leaf choice resets it to 0
                         // and no earlier leaf category stays in effect.
@@ -367,9 +375,10 @@ namespace ZalveZa.SM.Controls
                         if (lastItemID == Convert.ToInt64(dvRoot[iCodeIndex]["NCodeItemID"]))
                         {
                             // Setting SelectedIndex may raise SelectedIndexChanged and run the
-                            // handler's own chain rebuild. The later adds to childControls assume
-                            // the list is in the state this loop builds.
+                            // handler's own chain rebuild, so childControls is cleared again
+                            // before the later adds.
                             mcoTSEditor.SelectedIndex = iCodeIndex;
+                            childControls.Clear();
                             break;
                         }
                     }
@@ -383,7 +392,9 @@ namespace ZalveZa.SM.Controls
                     {
                         if (lastItemID == Convert.ToInt64(dvChild[iRow]["NCodeItemID"]))
                         {
+                            tt.SelectedIndexChanged -= new EventHandler(this.cell_ClickSelectedIndexChanged);
                             tt.SelectedIndex = iRow;
+                            tt.SelectedIndexChanged += new EventHandler(this.cell_ClickSelectedIndexChanged);
                             break;
                         }
                     }
