@@ -1721,6 +1721,7 @@ namespace ZalveZa.CM.Controls
 
                         if (this.Controls.Contains(tsPanelParm))
                             this.Controls.Remove(tsPanelParm);
+                        this.BeginInvoke(new MethodInvoker(tsPanelParm.Dispose));
 
                         DataRow[] drs = this.dataView.Table.Select("BOMDoorParmID=" + dr["BOMDoorParmID"].ToString());
                         if (drs.Length > 0)

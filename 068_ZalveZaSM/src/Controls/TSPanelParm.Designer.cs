@@ -115,6 +115,11 @@ namespace ZalveZa.SM.Controls
                 this.eiParm.Remove(editor.Name);
                 if (this.Controls.Contains(editMode))
                     this.Controls.Remove(editMode);
+                this.BeginInvoke(new MethodInvoker(delegate
+                {
+                    editor.Dispose();
+                    editMode.Dispose();
+                }));
                 DataRow[] rows = this.dvParmEditor.Table.Select("BOMDoorParmID=" + row["BOMDoorParmID"].ToString());
                 if (rows.Length != 0)
                     this.dvParmEditor.Table.Rows.Remove(rows[0]);
