@@ -252,7 +252,23 @@ namespace ZalveZa.SM.Controls
         {
             // The layout is rebuilt from scratch on every call. Editors are added again, either
             // directly or inside new edit panels.
+            foreach (ITSEditor item in _dictEditors.Values)
+            {
+                ((Control)item).Parent = null;
+            }
+            List<Control> oldControls = new List<Control>();
+            foreach (Control control in Controls)
+            {
+                oldControls.Add(control);
+            }
             Controls.Clear();
+            foreach (Control control in oldControls)
+            {
+                if (control != label)
+                {
+                    control.Dispose();
+                }
+            }
             Items.Clear();
             int maxColumn = 0;
             DataTable dtParams = null;
@@ -296,9 +312,13 @@ namespace ZalveZa.SM.Controls
                     panel.SetControl(tsEditor);
                     panel.DeleteParamClick += panel_DeleteParamClick;
                     panel.EditParamClick += panel_EditParamClick;
+                    tsEditor.MouseHover -= tsEditor_MouseHover;
                     tsEditor.MouseHover += tsEditor_MouseHover;
+                    tsEditor.MouseLeave -= tsEditor_MouseLeave;
                     tsEditor.MouseLeave += tsEditor_MouseLeave;
+                    tsEditor.MouseDown -= tsEditor_MouseDown;
                     tsEditor.MouseDown += tsEditor_MouseDown;
+                    this.DragEnter -= TSParam_DragEnter;
                     this.DragEnter += TSParam_DragEnter;
                     tsEditor.AllowDrop = true;
                     this.AllowDrop = true;
@@ -324,9 +344,9 @@ namespace ZalveZa.SM.Controls
                     // the grid.
                     dtParams.DefaultView.Sort = "EditorRow desc,EditorColumn desc";
                     DataRowView lastParam = dtParams.DefaultView[0];
-                    lastRow = Convert.ToInt32(lastParam["EditorRow"]);
-                    lastColumn = Convert.ToInt32(lastParam["EditorColumn"]);
-                    lastWidth = Convert.ToInt32(lastParam["EditorWidth"]);
+                    lastRow = lastParam["EditorRow"] == DBNull.Value ? 0 : Convert.ToInt32(lastParam["EditorRow"]);
+                    lastColumn = lastParam["EditorColumn"] == DBNull.Value ? 0 : Convert.ToInt32(lastParam["EditorColumn"]);
+                    lastWidth = lastParam["EditorWidth"] == DBNull.Value ? 1 : Convert.ToInt32(lastParam["EditorWidth"]);
                     // The new tile goes right after the last parameter or wraps to the next row.
                     // Example: last at row 2, column 3, width 2, with maxColumn 4: 3 + 2 = 5 > 4,
                     // so the tile goes to row 3, column 0. With width 1 it stays on row 2 at
@@ -567,10 +587,12 @@ namespace ZalveZa.SM.Controls
                     TSParamEditMode panel = (TSParamEditMode)sender;
                     // The panel's parent is removed from the screen before the back-end call. If
                     // the call throws, the parameter is already gone from the screen and the
-                    // dictionary.
+                    // dictionary. The removed cell is disposed once this click is done.
                     if (Controls.Contains(panel.Parent))
                     {
-                        Controls.Remove(panel.Parent);
+                        Control cell = panel.Parent;
+                        Controls.Remove(cell);
+                        BeginInvoke(new MethodInvoker(cell.Dispose));
                     }
                     Control paramEditor = (Control)e.ParamEditor;
                     if (_dictEditors.ContainsKey(paramEditor.Name))
