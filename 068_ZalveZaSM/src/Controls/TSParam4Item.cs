@@ -411,6 +411,12 @@ namespace ZalveZa.SM.Controls
         public void SetEditorLocation()
         {
             #region 变量声明
+            List<Control> oldControls = new List<Control>();
+            foreach (Control control in this.Controls)
+            {
+                if (control != this.lbNullParam)
+                    oldControls.Add(control);
+            }
             this.Controls.Clear();
             this.Items.Clear();
             int maxColumn = 0;//最大列
@@ -451,11 +457,15 @@ namespace ZalveZa.SM.Controls
                 paramMode.SetControl(editor);
                 paramMode.DeleteParamClick += new TSParamEditMode.EditParamEventHandler(deleteParamEditor_DeleteParamClick);
                 paramMode.EditParamClick += new TSParamEditMode.EditParamEventHandler(editParamEditor_EditParamClick);
+                editor.MouseHover -= new EventHandler(editor_MouseHover);
                 editor.MouseHover += new EventHandler(editor_MouseHover);
+                editor.MouseLeave -= new EventHandler(editor_MouseLeave);
                 editor.MouseLeave += new EventHandler(editor_MouseLeave);
+                editor.MouseDown -= new MouseEventHandler(editor_MouseDown);
                 editor.MouseDown += new MouseEventHandler(editor_MouseDown);
                 // DragEnter sets a Move effect, the same effect editor_MouseDown starts its drag
                 // with.
+                this.DragEnter -= new DragEventHandler(SMParamEditor_DragEnter);
                 this.DragEnter += new DragEventHandler(SMParamEditor_DragEnter);
                 editor.AllowDrop = true;
                 this.AllowDrop = true;
@@ -495,9 +505,9 @@ namespace ZalveZa.SM.Controls
                 // maxColumn 3 gives 1 + 1 <= 3, so the add control goes to row 2, column 2. With
                 // column 3 it would go to row 3, column 0.
                 DataRowView dataRow = dt.DefaultView[0];
-                currRow = Convert.ToInt32(dataRow["EditorRow"]);
-                currColum = Convert.ToInt32(dataRow["EditorColumn"]);
-                colInterval = Convert.ToInt32(dataRow["EditorWidth"]);
+                currRow = dataRow["EditorRow"] == DBNull.Value ? 0 : Convert.ToInt32(dataRow["EditorRow"]);
+                currColum = dataRow["EditorColumn"] == DBNull.Value ? 0 : Convert.ToInt32(dataRow["EditorColumn"]);
+                colInterval = dataRow["EditorWidth"] == DBNull.Value ? 1 : Convert.ToInt32(dataRow["EditorWidth"]);
                 if (currColum + colInterval > maxColumn)
                 {
                     currRow++;
@@ -512,6 +522,11 @@ namespace ZalveZa.SM.Controls
             SetControl(tSAutoParam, currRow, currColum, colInterval, 1);
             // Applies the grid positions set by SetControl to the panel.
             this.AdustItems();
+            // The old cells are disposed once the kept editors have moved into new frames.
+            foreach (Control control in oldControls)
+            {
+                control.Dispose();
+            }
             #endregion
         }
 
@@ -621,11 +636,13 @@ namespace ZalveZa.SM.Controls
                 if (WinFunction.ShowConfirmMessage("是否确定删除该参数？") == DialogResult.Yes)
                 {
                     paramMode = (TSParamEditMode)sender;
-                    // The frame's parent is removed as a whole. The other controls keep their
-                    // positions until the next SetEditorLocation.
+                    // The frame's parent is removed as a whole, and disposed once this click is done.
+                    // The other controls keep their positions until the next SetEditorLocation.
                     if (this.Controls.Contains(paramMode.Parent))
                     {
-                        this.Controls.Remove(paramMode.Parent);
+                        Control cell = paramMode.Parent;
+                        this.Controls.Remove(cell);
+                        this.BeginInvoke(new MethodInvoker(cell.Dispose));
                     }
                     // The editor is removed from the collection as well, so a later relayout does
                     // not bring it back.
