@@ -77,11 +77,14 @@ namespace ZalveZa.SM.Controls
         {
             try
             {
-                //-----------------设置编辑控件size
-                curEditor.Width = this.Width - pnlLink.Width - 5;
+                if (curEditor != null)
+                {
+                    //-----------------设置编辑控件size
+                    curEditor.Width = this.Width - pnlLink.Width - 5;
 
-                //-----------------设置编辑控件位置
-                curEditor.Location = new Point(2, (Height - curEditor.Height) / 2);
+                    //-----------------设置编辑控件位置
+                    curEditor.Location = new Point(2, (Height - curEditor.Height) / 2);
+                }
 
                 // Both links are centered as a 25px block inside pnlLink, delete 13px below edit:
                 // a 30px-high panel puts edit at y=2 and delete at y=15.
