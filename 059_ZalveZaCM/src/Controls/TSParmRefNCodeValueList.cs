@@ -278,6 +278,7 @@ namespace ZalveZa.CM.Controls
             if (this.pnlParmSet.Controls.Contains(this.txtView))
             {
                 this.pnlParmSet.Controls.Remove(this.txtView);
+                this.txtView.Dispose();
             }
             this.txtView = new ITSEditorNew();
 
@@ -378,6 +379,7 @@ namespace ZalveZa.CM.Controls
             if (iNCodeClassID > 0)
             {
                 InitTxtView();
+                this.txtView.ReadOnly = (iControlType == 3 || iDoorParmUseType == 2);
             }
             LoadNCodeValueQuery(iNCodeClassID);
             this.lblCurrentParmName.Text = "" + this.strBOMParmName;
@@ -415,7 +417,7 @@ namespace ZalveZa.CM.Controls
                 {
                     foreach (DataGridViewRow row in this.grdNCode.Rows)
                     {
-                        if (row.Cells["NCodeClassID"].Value.ToString() == "")
+                        if (Convert.ToString(row.Cells["NCodeClassID"].Value) == "")
                         {
                             row.Cells["NCodeClassID"].Value = iNCodeClassID;
                         }

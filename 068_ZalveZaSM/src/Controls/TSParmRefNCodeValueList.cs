@@ -269,7 +269,10 @@ namespace ZalveZa.SM.Controls
         private void ResetParmView()
         {
             if (pnlParmSet.Controls.Contains(ckParmView))
+            {
                 pnlParmSet.Controls.Remove(ckParmView);
+                ckParmView.Dispose();
+            }
 
             ckParmView = new ITSEditorNew();
             int nCodeClassID = 0;
@@ -378,7 +381,10 @@ namespace ZalveZa.SM.Controls
             // The preview editor is only rebuilt for a linked category. The query still runs for
             // 0, so the grid is refreshed for every parameter.
             if (NCodeClassID > 0)
+            {
                 ResetParmView();
+                this.ckParmView.ReadOnly = (controtyType == 3 || useType == 2);
+            }
             PerformQuery(NCodeClassID);
             this.lblCurrentParmName.Text = "当前参数：" + currentParmName;
         }
@@ -414,7 +420,7 @@ namespace ZalveZa.SM.Controls
                     {
                         // Only rows that have no category yet are stamped with the selected one,
                         // so rows loaded from the category keep their own ID.
-                        if ((row.Cells["NCodeClassID"].Value.ToString()) != "")
+                        if (Convert.ToString(row.Cells["NCodeClassID"].Value) != "")
                             continue;
                         row.Cells["NCodeClassID"].Value = SelectedID;
                     }
