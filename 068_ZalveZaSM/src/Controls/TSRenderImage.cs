@@ -126,10 +126,11 @@ namespace ZalveZa.SM.Controls
                 if (this.RenderBaseType == (int)EnumRenderBaseType.ExtruderColor)
                 {
                     // Colour choices depend on both the frame and the sash profile, and an ID of 0
-                    // means one has not been picked yet. The method returns before querying, so
-                    // the panel stays as it was and only the hint text changes.
+                    // means one has not been picked yet. The method clears the panel and returns
+                    // before querying, and the hint text is shown.
                     if (this.FrameRenderBaseID == 0 || this.FanRenderBaseID == 0)
                     {
+                        this.pnlRenderImage.Controls.Clear();
                         this.lblName.Text = "请先选择包套和扇的型材。";
                         return;
                     }
@@ -145,6 +146,7 @@ namespace ZalveZa.SM.Controls
                 this._RenderImageDataView.Sort = "RenderBaseID asc";
 
                 // 添加效果图
+                this.pnlRenderImage.Controls.Clear();
                 this._RenderImageList.Images.Clear();
 
                 if (this._RenderImageDataView.Count > 0)
