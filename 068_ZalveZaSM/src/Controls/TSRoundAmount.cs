@@ -236,9 +236,9 @@ namespace ZalveZa.SM.Controls
                     roundPrice = Math.Ceiling(price);
                     break;
                 case 6://单价和折后金额都向下取整
-                    // The cast to int truncates toward zero, so negatives move up, e.g. -2.7
-                    // becomes -2, and amounts outside the int range throw OverflowException.
-                    roundPrice = (int)price;
+                    // Rounds toward negative infinity, so negatives move down, e.g. -2.7
+                    // becomes -3.
+                    roundPrice = Math.Floor(price);
                     break;
                 default:
                     roundPrice = price;
@@ -276,8 +276,8 @@ namespace ZalveZa.SM.Controls
                     break;
                 case 5://单价向下取整
                 case 6://单价和折后金额都向下取整
-                    // Same truncation as the amount case: 3.9 becomes 3 and -3.9 becomes -3.
-                    roundPrice = (int)(price);
+                    // Same rounding as the amount case: 3.9 becomes 3 and -3.9 becomes -4.
+                    roundPrice = Math.Floor(price);
                     break;
                 default:
                     roundPrice = price;
