@@ -201,7 +201,7 @@ namespace ZalveZa.SM.Controls
                 if (alju)
                 {
                     // Returns null when this grid has not been loaded.
-                    if (aljd != null)
+                    if (alje != null)
                         return alje.ReadSelectedCheckBox();
                     else
                         return null;
