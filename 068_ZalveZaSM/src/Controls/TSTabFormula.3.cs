@@ -209,6 +209,10 @@ namespace ZalveZa.SM.Controls
         // 切换公式类型时显示对应的面板
         private void FormulaConstant_CellClick(object e, System.Windows.Forms.DataGridViewCellEventArgs o)
         {
+            if (o.ColumnIndex < 0 || o.RowIndex < 0)
+            {
+                return;
+            }
             string sColumnName = (string)this.allw.Columns[o.ColumnIndex].Name;
             if (sColumnName != "FormulaType")
             {
@@ -249,10 +253,10 @@ namespace ZalveZa.SM.Controls
             // added and the layout is not redone.
             if (alkj)
             {
-                // CurrentRow is read without a null check. Callers must make sure a formula row
-                // and a condition row are selected.
+                // The formula grid's CurrentRow is read without a null check. Callers must make
+                // sure a formula row is selected.
                 int l_Row = this.allw.CurrentRow.Index;
-                int l_ConditionRow = this.almg.CurrentRow.Index;
+                int l_ConditionRow = (this.almg.CurrentRow == null) ? -1 : this.almg.CurrentRow.Index;
 
                 dtParam.Add("_BizObjID", "11057");
                 dtParam.Add("_PageStatus", aliy);
@@ -318,9 +322,8 @@ namespace ZalveZa.SM.Controls
             }
 
             int l_CurrentRow = this.allw.CurrentRow.Index;
-            // The check reads row 0, not the current row. An empty ID in the first row stops the
-            // condition grid from binding at all.
-            if (this.allw["BOMDoorFormulaID", 0].Value.ToString() == "")
+            // An empty ID in the current row stops the condition grid from binding.
+            if (this.allw["BOMDoorFormulaID", l_CurrentRow].Value.ToString() == "")
             {
                 return;
             }
