@@ -266,6 +266,13 @@ namespace ZalveZa.SM.Controls
                 {
                     // The flag is set before the query so a save or change check also covers the
                     // diagram when the query fails.
+                    if (bsPictureDesign == null)
+                    {
+                        bsPictureDesign = new BOMSteelImageList();
+                        bsPictureDesign.Dock = DockStyle.Fill;
+                        bsPictureDesign.IsApproved = bIsApproved;
+                        this.panel2.Controls.Add(bsPictureDesign);
+                    }
                     bSteelLoaded = true;
                     bsPictureDesign.PerformQuery(lBOMDoorHeaderID);
                 }
