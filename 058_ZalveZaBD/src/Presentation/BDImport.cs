@@ -43,7 +43,7 @@ namespace ZalveZa.BD.Presentation {
 		}
 
 		static object GetCellValue(DataColumn col, object val) {
-			string colVal = val.ToString().Trim();
+			string colVal = ZalveZa.PageCommon.ImportExcel.IMImportExcelBD.GetCellText((ICell)val).Trim();
 			if(col.DataType != typeof(Boolean)) {
 				return colVal;
 			}
@@ -275,7 +275,7 @@ namespace ZalveZa.BD.Presentation {
 				strMsg += "导入[客户资料]失败!(要引入的文件不存在)" + Environment.NewLine + Environment.NewLine + Environment.NewLine;
 				return null;
 			}
-			dtRowCount = sheet.PhysicalNumberOfRows;
+			dtRowCount = sheet.PhysicalNumberOfRows == 0 ? 0 : sheet.LastRowNum + 1;
 			if(dtRowCount == 0) {
 				return null;
 			}
@@ -294,14 +294,14 @@ namespace ZalveZa.BD.Presentation {
 					for(int j = 0; j < colCount; j++) {
 						int colIndex = row.Cells[j].ColumnIndex;
 						ICell dataCell = row.GetCell(colIndex);
-						if(dataCell != null) {
-							newRow[colIndex] = GetCellValue(dtData.Columns[colIndex], dataCell);
+						if(dataCell != null && dictSheetName.ContainsKey(colIndex)) {
+							newRow[dictSheetName[colIndex]] = GetCellValue(dtData.Columns[dictSheetName[colIndex]], dataCell);
 						}
 					}
 					dtData.Rows.Add(newRow);
 				} else if(i == 3) {
 					//填充列
-					for(int j = 0; j < colCount; j++) {
+					for(int j = 0; j < row.LastCellNum; j++) {
 						string cell = "";
 						ICell dataCell = row.GetCell(j);
 						if(dataCell == null) {

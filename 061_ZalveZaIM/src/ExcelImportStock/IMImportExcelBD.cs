@@ -38,7 +38,7 @@ namespace ZalveZa.IM.ExcelImportStock
         /// <returns></returns>
         private static object ConvertDataCellValue(DataColumn p_DataColumn, ICell p_Cell)
         {
-            string strValue = p_Cell.ToString().Trim();
+            string strValue = ZalveZa.PageCommon.ImportExcel.IMImportExcelBD.GetCellText(p_Cell).Trim();
 
             if (p_DataColumn.DataType != typeof(bool))
             {
@@ -111,13 +111,14 @@ namespace ZalveZa.IM.ExcelImportStock
                 return null;
             }
 
-            int rows = sheet.PhysicalNumberOfRows;
+            int rows = sheet.PhysicalNumberOfRows == 0 ? 0 : sheet.LastRowNum + 1;
             if (rows == 0)
             {
                 return null;
             }
 
             int startIndex = 4;//第n行开始获取数据
+            Dictionary<int, DataColumn> columnMap = new Dictionary<int, DataColumn>();
             for (int row = 0; row < rows; row++)
             {
                 IRow itemRow = sheet.GetRow(row);
@@ -136,7 +137,7 @@ namespace ZalveZa.IM.ExcelImportStock
                         continue;
                     }
 
-                    for (int j = 0; j < columns; j++)
+                    for (int j = 0; j < itemRow.LastCellNum; j++)
                     {
                         ICell cell = itemRow.GetCell(j);
 
@@ -155,6 +156,7 @@ namespace ZalveZa.IM.ExcelImportStock
                         ConvertDataColumnDataType(column, cellName);
 
                         dt.Columns.Add(column);
+                        columnMap[j] = column;
                     }
 
                     continue;
@@ -174,7 +176,11 @@ namespace ZalveZa.IM.ExcelImportStock
                         continue;
                     }
 
-                    dataRow[colIndex] = ConvertDataCellValue(dt.Columns[colIndex], cell);
+                    if (!columnMap.ContainsKey(colIndex))
+                    {
+                        continue;
+                    }
+                    dataRow[columnMap[colIndex]] = ConvertDataCellValue(columnMap[colIndex], cell);
                 }
 
                 //整行为空时不添加

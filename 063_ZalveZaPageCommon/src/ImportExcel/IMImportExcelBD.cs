@@ -62,6 +62,7 @@ namespace ZalveZa.PageCommon.ImportExcel
          int shtCount = 0; //EXCEL总行数
          int CellCount = 0;
          DataColumn columns = null;//给DataTable定义变量
+         Dictionary<int, DataColumn> columnMap = new Dictionary<int, DataColumn>();
 
          dtTable.TableName = strPageName;
          if (GetSheet(strFileName, strPageName, out workbook, out sheet) == false)
@@ -69,7 +70,7 @@ namespace ZalveZa.PageCommon.ImportExcel
              return null;
          }
 
-         shtCount = sheet.PhysicalNumberOfRows;
+         shtCount = sheet.PhysicalNumberOfRows == 0 ? 0 : sheet.LastRowNum + 1;
          if (shtCount == 0)
          {
              return null;
@@ -97,7 +98,11 @@ namespace ZalveZa.PageCommon.ImportExcel
                          emptyCount++;
                          continue;
                      }
-                     dr[colIndex] = ConvertDataType(dtTable.Columns[colIndex], cell.ToString());
+                     if (!columnMap.ContainsKey(colIndex))
+                     {
+                         continue;
+                     }
+                     dr[columnMap[colIndex]] = ConvertDataType(columnMap[colIndex], GetCellText(cell));
                  }
 
                  if (emptyCount != CellCount) //整行为空则不导入
@@ -107,7 +112,7 @@ namespace ZalveZa.PageCommon.ImportExcel
              }
              else if (rwIndex == 3) //第四行为列名
              {
-                 for (int i = 0; i < CellCount; i++)
+                 for (int i = 0; i < row.LastCellNum; i++)
                  {
                      string strValue = "";
                      ICell celli = row.GetCell(i);
@@ -123,6 +128,7 @@ namespace ZalveZa.PageCommon.ImportExcel
                      columns.ColumnName = strValue;
                      SetColumnDataType(columns, strValue);
                      dtTable.Columns.Add(columns);
+                     columnMap[i] = columns;
                  }
              }
          }
@@ -140,6 +146,28 @@ namespace ZalveZa.PageCommon.ImportExcel
          else
          {
              column.DataType = typeof(string);
+         }
+     }
+
+     /// <summary>
+     /// A formula cell gives its last computed value, not its formula text.
+     /// </summary>
+     public static string GetCellText(ICell cell)
+     {
+         if (cell.CellType != CellType.Formula)
+         {
+             return cell.ToString();
+         }
+         switch (cell.CachedFormulaResultType)
+         {
+             case CellType.Numeric:
+                 return cell.NumericCellValue.ToString();
+             case CellType.String:
+                 return cell.StringCellValue;
+             case CellType.Boolean:
+                 return cell.BooleanCellValue.ToString();
+             default:
+                 return "";
          }
      }
 

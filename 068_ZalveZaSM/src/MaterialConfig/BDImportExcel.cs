@@ -87,7 +87,7 @@ namespace ZalveZa.SM.MaterialConfig
         /// </summary>
         private static object GetDataValue(DataColumn column, ICell cell)
         {
-            string strCelldata = cell.ToString().Trim();
+            string strCelldata = ZalveZa.PageCommon.ImportExcel.IMImportExcelBD.GetCellText(cell).Trim();
             if (column.DataType != typeof(bool))
             {
                 return strCelldata;
@@ -162,7 +162,7 @@ namespace ZalveZa.SM.MaterialConfig
                 return null;
             }
 
-            RowCount = sheetData.PhysicalNumberOfRows;//获取行数
+            RowCount = sheetData.PhysicalNumberOfRows == 0 ? 0 : sheetData.LastRowNum + 1;//获取行数
             if (RowCount == 0)
             {
                 return null;
@@ -170,6 +170,7 @@ namespace ZalveZa.SM.MaterialConfig
             //获取数据       
             IRow columns;
             int mlength;
+            Dictionary<int, DataColumn> columnMap = new Dictionary<int, DataColumn>();
             for (int i = 0; i < RowCount; i++)
             {
                 columns = sheetData.GetRow(i);
@@ -187,7 +188,7 @@ namespace ZalveZa.SM.MaterialConfig
                 if (i == 3)
                 {
                     //第四行为列名
-                    for (int j = 0; j < mlength; j++)
+                    for (int j = 0; j < columns.LastCellNum; j++)
                     {
                         string columnName = "";
                         ICell cell = columns.GetCell(j);
@@ -223,6 +224,7 @@ namespace ZalveZa.SM.MaterialConfig
                         column.ColumnName = columnName;
                         SetColumnType(column, columnName);
                         dtDataExcel.Columns.Add(column);
+                        columnMap[j] = column;
                     }
                     continue;
                 }
@@ -232,8 +234,8 @@ namespace ZalveZa.SM.MaterialConfig
                 for (int r = 0; r < mlength; r++)
                 {
                     // Cells are placed by their sheet column index, not by their order in the row.
-                    // Data column N lands in table column N, so header and data columns must line
-                    // up from column A.
+                    // Data in sheet column N lands in the table column made from the header in
+                    // sheet column N. Cells under no header are not imported.
                     int ColumnIndex = columns.Cells[r].ColumnIndex;
                     ICell cell = columns.GetCell(ColumnIndex);
                     if (cell == null || string.IsNullOrWhiteSpace(cell.ToString()))
@@ -241,7 +243,11 @@ namespace ZalveZa.SM.MaterialConfig
                         emptyCount++;
                         continue;
                     }
-                    drNewRow[ColumnIndex] = GetDataValue(dtDataExcel.Columns[ColumnIndex], cell);
+                    if (!columnMap.ContainsKey(ColumnIndex))
+                    {
+                        continue;
+                    }
+                    drNewRow[columnMap[ColumnIndex]] = GetDataValue(columnMap[ColumnIndex], cell);
                 }
                 // A row is dropped only when every physical cell in it is blank. For example, a
                 // row with three cells holding only spaces gives emptyCount 3 = mlength and is
@@ -280,7 +286,7 @@ namespace ZalveZa.SM.MaterialConfig
 
         private static string GetCaption(DataTable dtDataExcel, int index)
         {
-            return dtDataExcel.Columns[index].Caption.Trim();
+            return index < dtDataExcel.Columns.Count ? dtDataExcel.Columns[index].Caption.Trim() : "";
         }
 
         private static string GetStockCaption(DataTable dtDataExcel, int index)
