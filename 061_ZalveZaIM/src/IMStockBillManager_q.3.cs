@@ -63,13 +63,11 @@ namespace ZalveZa.IM
                         }
                         excelFilePath = strAllFilePath + "\\" + excelFileName;
 
-                        FileStream fs = new FileStream(excelFilePath, FileMode.Create);
-                        BinaryWriter bw = new BinaryWriter(fs);
-                        bw.Write(Convert.FromBase64String(templateData));
-                        bw.Flush();
-                        bw.Close();
-                        fs.Close();
-                        fs.Dispose();
+                        using (FileStream fs = new FileStream(excelFilePath, FileMode.Create))
+                        using (BinaryWriter bw = new BinaryWriter(fs))
+                        {
+                            bw.Write(Convert.FromBase64String(templateData));
+                        }
                         #endregion
                     }
                     else

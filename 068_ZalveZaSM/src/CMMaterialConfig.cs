@@ -222,11 +222,11 @@ namespace ZalveZa.SM
                     sFileName = "杜特门窗大师傅原材料Excel导入模板" + index + ".xls";
                     index++;
                 }
-                FileStream fs = new FileStream(sPath + "\\" + sFileName, FileMode.Create);
-                BinaryWriter bw = new BinaryWriter(fs);
-                bw.Write(Convert.FromBase64String(sData));
-                bw.Close();
-                fs.Close();
+                using (FileStream fs = new FileStream(sPath + "\\" + sFileName, FileMode.Create))
+                using (BinaryWriter bw = new BinaryWriter(fs))
+                {
+                    bw.Write(Convert.FromBase64String(sData));
+                }
                 if (WinFunction.ShowConfirmMessage("成功生成Excel模板文件！文件路径：\n" + sPath + "\\" + sFileName + "\n是否现在打开该文件？") == DialogResult.Yes)
                 {
                     System.Diagnostics.Process.Start(sPath + "\\" + sFileName);

@@ -398,11 +398,11 @@ namespace ZalveZa.CM.Presentation
                                     intIndex++;
                                 }
 
-                                FileStream fs = new FileStream(strDesktop + "\\" + strFileName, FileMode.Create);
-                                BinaryWriter bw = new BinaryWriter(fs);
-                                bw.Write(Convert.FromBase64String(strExportData));
-                                bw.Close();
-                                fs.Close();
+                                using (FileStream fs = new FileStream(strDesktop + "\\" + strFileName, FileMode.Create))
+                                using (BinaryWriter bw = new BinaryWriter(fs))
+                                {
+                                    bw.Write(Convert.FromBase64String(strExportData));
+                                }
 
                                 if (WinFunction.ShowConfirmMessage("成功生成Excel模板文件！文件路径：\n" + strDesktop + "\\" + strFileName + "\n是否现在打开该文件？") == DialogResult.Yes)
                                     Process.Start(strDesktop + "\\" + strFileName);

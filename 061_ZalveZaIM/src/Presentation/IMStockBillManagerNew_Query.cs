@@ -604,13 +604,11 @@ namespace ZalveZa.IM.Presentation
 
                         //将二进制文件还原成文件模式
                         filepath = destopPath + "\\" + filename;
-                        FileStream fservers = new FileStream(filepath, FileMode.Create);
-                        BinaryWriter bw = new BinaryWriter(fservers);
-                        bw.Write(Convert.FromBase64String(FileData));
-                        bw.Close();
-                        bw.Dispose();
-                        fservers.Close();
-                        fservers.Dispose();
+                        using (FileStream fservers = new FileStream(filepath, FileMode.Create))
+                        using (BinaryWriter bw = new BinaryWriter(fservers))
+                        {
+                            bw.Write(Convert.FromBase64String(FileData));
+                        }
                     }
                     else
                     {

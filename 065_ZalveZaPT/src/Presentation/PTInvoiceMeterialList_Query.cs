@@ -1058,13 +1058,11 @@ namespace ZalveZa.PT.Presentation
                     strFilePath = Path.Combine(Path.GetDirectoryName(strFilePath), strFileName);
                 }
 
-                FileStream fs = new FileStream(strFilePath, FileMode.Create);
-                BinaryWriter bw = new BinaryWriter(fs);
-                bw.Write(Convert.FromBase64String(strTemplate));
-                bw.Close();
-                bw.Dispose();
-                fs.Close();
-                fs.Dispose();
+                using (FileStream fs = new FileStream(strFilePath, FileMode.Create))
+                using (BinaryWriter bw = new BinaryWriter(fs))
+                {
+                    bw.Write(Convert.FromBase64String(strTemplate));
+                }
 
                 DataTable dtExport = new DataTable();
                 dtExport.Columns.Add("ItemNCodeName", typeof(string));

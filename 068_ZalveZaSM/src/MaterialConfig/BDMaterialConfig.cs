@@ -769,13 +769,13 @@ namespace ZalveZa.SM.MaterialConfig
                             k++;
                         }
 
-                        FileStream fs = new FileStream(path + "\\" + strFileName, FileMode.Create);
-                        BinaryWriter bw = new BinaryWriter(fs);
-                        // The template is stored in the database as Base64 and written out byte
-                        // for byte; invalid Base64 throws and is reported through DealWithError.
-                        bw.Write(Convert.FromBase64String(strDocument));
-                        bw.Close();
-                        fs.Close();
+                        using (FileStream fs = new FileStream(path + "\\" + strFileName, FileMode.Create))
+                        using (BinaryWriter bw = new BinaryWriter(fs))
+                        {
+                            // The template is stored in the database as Base64 and written out byte
+                            // for byte; invalid Base64 throws and is reported through DealWithError.
+                            bw.Write(Convert.FromBase64String(strDocument));
+                        }
 
                         if (WinFunction.ShowConfirmMessage("成功生成Excel模板文件！文件路径：\n" + path + "\\" + strFileName + "\n是否现在打开该文件？") == DialogResult.Yes)
                         {
@@ -848,13 +848,11 @@ namespace ZalveZa.SM.MaterialConfig
                         }
 
                         strFilePath = path + "\\" + strFileName;
-                        FileStream fs = new FileStream(strFilePath, FileMode.Create);
-                        BinaryWriter bw = new BinaryWriter(fs);
-                        bw.Write(Convert.FromBase64String(strDocument));
-                        bw.Close();
-                        bw.Dispose();
-                        fs.Close();
-                        fs.Dispose();
+                        using (FileStream fs = new FileStream(strFilePath, FileMode.Create))
+                        using (BinaryWriter bw = new BinaryWriter(fs))
+                        {
+                            bw.Write(Convert.FromBase64String(strDocument));
+                        }
                     }
                     else
                     {
