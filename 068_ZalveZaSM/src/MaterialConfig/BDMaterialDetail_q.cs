@@ -84,8 +84,7 @@ namespace ZalveZa.SM.MaterialConfig
                 this.pnlButton.Visible = false;
                 this.gbCostSetting.BackColor = this.BackColor;
                 // The ingot price box is only placed in the main pane when the user may set or
-                // query material cost; otherwise it stays in the split panel where it was put at
-                // design time.
+                // query material cost; otherwise it is hidden.
                 if (SetMeterialCost || QueryMeterialCost)
                 {
                     this.mainForm.Controls.Add(this.gbCostSetting);
@@ -104,6 +103,10 @@ namespace ZalveZa.SM.MaterialConfig
                     // For this client flag the cost box is shown only while the cost budget module
                     // is still within its expiry date on the server clock.
                     this.gbCostSetting.Visible = this.PageIsInDate("@ExpireDateCB", ZalveZa.AppShop.ApplicationPermission.App_SOLRELIACostBudget);
+                }
+                if (!SetMeterialCost && !QueryMeterialCost)
+                {
+                    this.gbCostSetting.Visible = false;
                 }
             }
             // Handlers are attached after the layout is set, so moving controls between containers
