@@ -113,7 +113,8 @@ namespace ZalveZa.SM.MaterialConfig
             try
             {
                 btnModify_Save();
-                this.Close();
+                if (this.txtName.Text.Trim() != "")
+                    this.Close();
             }
             catch (Exception ex)
             {
@@ -283,7 +284,7 @@ namespace ZalveZa.SM.MaterialConfig
             drNew["NCodeItemID"] = this.lngNCodeItemID;
             drNew["NCodeClassID"] = iNCodeClassID;
             // Only trailing spaces are trimmed here, unlike the full Trim used on the insert path.
-            // The edit path also skips the empty-name check.
+            // The empty-name check for the edit path is done in btnModify_Click.
             drNew["NCodeName"] = this.txtName.Text.TrimEnd();
             drNew["Description"] = "";
             // In an update the parent is always sent as 0 and the item is always marked as a leaf,
@@ -308,6 +309,12 @@ namespace ZalveZa.SM.MaterialConfig
         {
             try
             {
+                if (this.txtName.Text.Trim() == "")
+                {
+                    WinFunction.ShowErrorMessage("<名称>不能为空！");
+                    return;
+                }
+
                 UpdateNCodeItem();
 
                 this.Close();
