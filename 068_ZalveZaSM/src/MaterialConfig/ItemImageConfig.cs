@@ -159,6 +159,13 @@ namespace ZalveZa.SM.MaterialConfig
             {
                 ZalveZa.Helper.WinFunction.DealWithError(ex);
             }
+            finally
+            {
+                if (captureImage != null)
+                {
+                    captureImage.Dispose();
+                }
+            }
         }
     }
 }
