@@ -45,7 +45,9 @@ namespace ZalveZa.SM.MaterialConfig
                     strParams += nCodeItemID;
                 }
 
-                // If no entry parses, strParams stays empty and the filter becomes "in ()".
+                // If no entry parses, strParams stays empty and no part lookup is made.
+                if (strParams != "")
+                {
                 strWhere = "MeterialSeriesNCodeID in (" + strParams + ")";
 
                 DataView dv = ZalveZa.Data.WSSynCaller.GetOnePage(false, 30800, strWhere, ref ReturnValue, ref DataProxyError, ref DBReturnValue);
@@ -69,6 +71,7 @@ namespace ZalveZa.SM.MaterialConfig
                     }
                     // AcceptChanges leaves the added rows marked Unchanged, not Added.
                     dtItemBaseDelete.AcceptChanges();
+                }
                 }
             }
             #endregion
