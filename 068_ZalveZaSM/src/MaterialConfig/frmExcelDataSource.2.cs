@@ -248,6 +248,9 @@ namespace ZalveZa.SM.MaterialConfig
         {
             switch (colName)
             {
+                case "安全库存":
+                case "最低库存":
+                case "最高库存":
                 case "长度*":
                 case "长度":
                 case "宽度":
@@ -407,6 +410,9 @@ namespace ZalveZa.SM.MaterialConfig
                     // Format check only. An empty value is left to the required check below.
                     switch (col.ColumnName)
                     {
+                        case "安全库存*":
+                        case "最低库存*":
+                        case "最高库存*":
                         case "长度*":
                         case "长度":
                         case "宽度":
@@ -768,6 +774,9 @@ namespace ZalveZa.SM.MaterialConfig
                     decimal test;
                     switch (col.ColumnName)
                     {
+                        case "安全库存*":
+                        case "最低库存*":
+                        case "最高库存*":
                         case "长度*":
                         case "长度":
                         case "宽度":
