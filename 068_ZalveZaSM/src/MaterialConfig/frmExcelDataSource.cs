@@ -255,12 +255,15 @@ namespace ZalveZa.SM.MaterialConfig
                 case "初始库存(支)":
                 case "初始库存(块)":
                 case "安全库存*":
+                case "安全库存":
                 case "安全库存(支)":
                 case "安全库存(块)":
                 case "最低库存*":
+                case "最低库存":
                 case "最低库存(支)":
                 case "最低库存(块)":
                 case "最高库存*":
+                case "最高库存":
                 case "最高库存(支)":
                 case "最高库存(块)":
                 case "采购单价":
