@@ -91,7 +91,7 @@ namespace ZalveZa.BD
                     return;
                 }
                 this.mFileInfoArray = (from a in this.mFileInfoArray
-                                       where (a.Extension == ".jpg") || (a.Extension == ".png") || (a.Extension == ".gif") || (a.Extension == ".bmp")
+                                       where (a.Extension.ToLowerInvariant() == ".jpg") || (a.Extension.ToLowerInvariant() == ".png") || (a.Extension.ToLowerInvariant() == ".gif") || (a.Extension.ToLowerInvariant() == ".bmp")
                                        select a).ToArray<FileInfo>();
                 this.pbExecute.Minimum = 0;
                 this.pbExecute.Maximum = this.mFileInfoArray.Length;
@@ -283,7 +283,7 @@ namespace ZalveZa.BD
 
         private void pbExecute_ValueChanged(int Value)
         {
-            this.pbExecute.Value = Value;
+            this.pbExecute.Value = Math.Min(Value, this.pbExecute.Maximum);
         }
 
         private void sExecute_NCodeCount(int Value)
@@ -332,14 +332,15 @@ namespace ZalveZa.BD
             {
                 DataView resultView = null;
                 DataSet result = null;
-                fileInfoArray = this.mFileInfoArray;
                 foreach (FileInfo fileInfo in fileInfoArray)
                 {
                     string newValue = fileInfo.Name.Replace(fileInfo.Extension, "");
                     count++;
                     this.pbExecute.Invoke(new Action<int>(this.pbExecute_ValueChanged), new object[] { count });
                     this.lblMinimum.Invoke(new Action<int>(this.sExecute_NCodeCount), new object[] { count });
-                    string image = CommonFuntion.GetValue4DBFromImage(Image.FromFile(fileInfo.FullName));
+                    string image;
+                    using (Image img = Image.FromFile(fileInfo.FullName))
+                        image = CommonFuntion.GetValue4DBFromImage(img);
                     if (createNCode)
                     {
                         DataRow row = nCodeTable.NewRow();
@@ -393,7 +394,7 @@ namespace ZalveZa.BD
                     result = null;
                     PageCommonHelper.ClientExcuteSQL.ExecuteSP(1001713, imageTable, ref resultView, ref result);
                 }
-                if (count == this.mFileInfoArray.Length)
+                if (count == fileInfoArray.Length)
                 {
                     base.Invoke(new Action<int>(this.sExecute_NCodeRunCount), new object[] { count });
                 }

@@ -100,10 +100,10 @@ namespace ZalveZa.SM.MaterialConfig
 
                     if (fileInfo.Count()!=0)
                     {
-                        // The extension comparison is case-sensitive, so files such as PHOTO.JPG
-                        // are dropped. The progress maximum is set from the filtered count, which
+                        // The extension comparison ignores case, so files such as PHOTO.JPG
+                        // are kept. The progress maximum is set from the filtered count, which
                         // may be zero even though the folder had files.
-                        fileInfo = fileInfo.Where(e1 => ((e1.Extension == ".jpg") || (e1.Extension == ".bmp") || (e1.Extension == ".gif") || (e1.Extension == ".png"))).ToArray();
+                        fileInfo = fileInfo.Where(e1 => ((e1.Extension.ToLowerInvariant() == ".jpg") || (e1.Extension.ToLowerInvariant() == ".bmp") || (e1.Extension.ToLowerInvariant() == ".gif") || (e1.Extension.ToLowerInvariant() == ".png"))).ToArray();
                         pbExecute.Minimum = 0;
                         pbExecute.Maximum = fileInfo.Length;
                         lblMaximum.Text = fileInfo.Length.ToString();
@@ -148,7 +148,7 @@ namespace ZalveZa.SM.MaterialConfig
 
         private void ImportImageUpdateUIOver(int iIndex)
         {
-            this.pbExecute.Value = iIndex;
+            this.pbExecute.Value = Math.Min(iIndex, this.pbExecute.Maximum);
         }
 
         /// <summary>
@@ -215,8 +215,10 @@ namespace ZalveZa.SM.MaterialConfig
                             Int64 NCodeItemID = Convert.ToInt64((dataView[0].Row)["NCodeItemID"]);
                             // The image is loaded from disk only when a material matched, so
                             // unmatched files are counted in progress but never opened.
-                            Image img = Image.FromFile(item.FullName);
-                            ZalveZa.PageCommon.CommonHelper.SaveFileAccessory(NCodeItemID, ZalveZa.PageCommon.eAccessoryBillType.MaterialPic, "", img);
+                            using (Image img = Image.FromFile(item.FullName))
+                            {
+                                ZalveZa.PageCommon.CommonHelper.SaveFileAccessory(NCodeItemID, ZalveZa.PageCommon.eAccessoryBillType.MaterialPic, "", img);
+                            }
                         }
                     }
                     else
@@ -225,13 +227,15 @@ namespace ZalveZa.SM.MaterialConfig
                         if (dataView.Count > 0)
                         {
                             Int64 NCodeItemID = Convert.ToInt64((dataView[0].Row)["NCodeItemID"]);
-                            Image img = Image.FromFile(item.FullName);
-                            ZalveZa.PageCommon.CommonHelper.SaveFileAccessory(NCodeItemID, ZalveZa.PageCommon.eAccessoryBillType.MaterialPic, "", img);
+                            using (Image img = Image.FromFile(item.FullName))
+                            {
+                                ZalveZa.PageCommon.CommonHelper.SaveFileAccessory(NCodeItemID, ZalveZa.PageCommon.eAccessoryBillType.MaterialPic, "", img);
+                            }
                         }
                     }
-                    // Compares against the field, not the local copy, so the finish message
-                    // appears only when the loop reaches the last file of the current selection.
-                    if (iIndex == fileInfo.Length)
+                    // Compares against the local copy, not the field, so the finish message
+                    // appears only when the loop reaches the last file of the list being imported.
+                    if (iIndex == fileInfolist.Length)
                     {
                         this.Invoke(new Action<int>(UpdateUIOverFinally), new object[] { iIndex });
                     }
