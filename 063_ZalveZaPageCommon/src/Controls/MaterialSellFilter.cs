@@ -90,7 +90,7 @@ namespace ZalveZa.PageCommon.Controls
             InitializeComponent();
             dgOutStock = grdMain;
             this.materialEnum = materialEnum;
-            materialEnumCtrlValue = new MaterialSellFilterCtrlValue(materialEnum, 7);
+            materialEnumCtrlValue = new MaterialSellFilterCtrlValue(materialEnum, AutoAddDay);
             this.AutoAddDay = AutoAddDay;
             InitCriteriaPanel();
         }

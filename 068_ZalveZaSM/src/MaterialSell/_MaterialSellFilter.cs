@@ -65,7 +65,7 @@ namespace ZalveZa.SM.MaterialSell
             // The grid must be set before setControlProperty, which uses its parent.
             this.tsGrdMain = grdMain;
             this.MaterialType = materialEnum;
-            this.fixedFilter = new MaterialSellFilterCtrlValue(materialEnum, 7);
+            this.fixedFilter = new MaterialSellFilterCtrlValue(materialEnum, AutoAddDay);
             this.AutoAddDay = AutoAddDay;
             this.setControlProperty();
         }
