@@ -100,8 +100,8 @@ namespace ZalveZa.SM.ModifyBill
             DataView ddvX = null;
             DataSet dsX = null;
             long bomheader = 0;
-            // When no row is found the recalculation still runs, but the check on dv[0] below
-            // would then throw, because the column exists while there is no row to index.
+            // When no row is found the recalculation still runs, without the extra geometry
+            // data that the door info ID below would supply.
             if (dv.Count > 0)
             {
                 int preferenceBill = 0;
@@ -133,7 +133,7 @@ namespace ZalveZa.SM.ModifyBill
 
             // MoreInfo is filled only when the lookup carries a door info ID. Otherwise it stays
             // DBNull and the procedure gets no extra geometry data.
-            if (dv.Table.Columns.Contains("InvoiceDetailWPDoorInfoID") && dv[0]["InvoiceDetailWPDoorInfoID"] != DBNull.Value)
+            if (dv.Count > 0 && dv.Table.Columns.Contains("InvoiceDetailWPDoorInfoID") && dv[0]["InvoiceDetailWPDoorInfoID"] != DBNull.Value)
             {
                 bomheader = Convert.ToInt64(dv[0]["InvoiceDetailWPDoorInfoID"]);
                 WPCulculate wppanel = new WPCulculate();
