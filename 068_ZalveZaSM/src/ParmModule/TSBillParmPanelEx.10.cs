@@ -41,10 +41,10 @@ namespace ZalveZa.SM.ParmModule
 
                 tsm.GetControlPosition(tscControl, out iColumnIndex, out iRowIndex, out iWidth, out iHeight);
 
-                // The last child control of each parameter cell carries the parameter's DataRow in
-                // its Tag; when that Tag is not a DataRow, BOMDoorParmID is left as DBNull for
-                // that row.
-                System.Data.DataRow drControl = tscControl.Controls[tscControl.Controls.Count - 1].Tag as System.Data.DataRow;
+                // A bare TSEditor carries the parameter's DataRow in its own Tag, any other cell in
+                // the Tag of its last child control; when that Tag is not a DataRow, BOMDoorParmID
+                // is left as DBNull for that row.
+                System.Data.DataRow drControl = (tscControl is TSEditor) ? tscControl.Tag as System.Data.DataRow : tscControl.Controls[tscControl.Controls.Count - 1].Tag as System.Data.DataRow;
 
                 System.Data.DataRow dataRow = dtbControlLocationInfo.NewRow();
 
@@ -337,12 +337,12 @@ namespace ZalveZa.SM.ParmModule
             try
             {
                 // The panel height follows the row count; for example, 4 rows with trs = 30 give
-                // tsm.Height 120, and 160 is reported in either mode.
+                // tsm.Height 120, and 130 is reported in Common mode and 160 in Edit mode.
                 this.tsm.Height = e.RowCount * trs;
                 TSPanelParmHeightArgs e1;
                 if (this.trq == EditorMode.Common)
                 {
-                    e1 = new TSPanelParmHeightArgs(this.tsm.Height + 40);
+                    e1 = new TSPanelParmHeightArgs(this.tsm.Height + 10);
                 }
                 else
                     e1 = new TSPanelParmHeightArgs(this.tsm.Height + 40);

@@ -115,9 +115,10 @@ namespace ZalveZa.SM.ParmModule
                 // save.
                 if (ctrl.Controls.Count == 0) { continue; }
 
-                // The last child control's Tag is expected to be a DataRow holding BOMDoorParmID
-                // and UseSpecialParmFormula. A null Tag would throw when its columns are read.
-                DataRow datatemp = ctrl.Controls[ctrl.Controls.Count - 1].Tag as DataRow;
+                // A bare TSEditor's own Tag, or else the last child control's Tag, is expected to
+                // be a DataRow holding BOMDoorParmID and UseSpecialParmFormula. A null Tag would
+                // throw when its columns are read.
+                DataRow datatemp = (ctrl is ZalveZa.Controls.TSEditor) ? ctrl.Tag as DataRow : ctrl.Controls[ctrl.Controls.Count - 1].Tag as DataRow;
                 DataRow newRow = dt_BOMDoorParm_SaveData.NewRow();
                 newRow["BOMDoorParmID"] = datatemp["BOMDoorParmID"];
                 newRow["Width"] = nWidth;
