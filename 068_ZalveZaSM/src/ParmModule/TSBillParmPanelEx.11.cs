@@ -64,9 +64,9 @@ namespace ZalveZa.SM.ParmModule
                 while (m.Success)
                 {
                     string paramName = m.Value.ToString();
-                    // The duplicate test uses the original case while the list stores lower case,
-                    // so a mixed-case token can be added again on each occurrence.
-                    if (listBOMParmCode.Contains(paramName.ToLower()) && !listUseStr.Contains(paramName))
+                    // The duplicate test uses lower case, matching what the list stores, so each
+                    // code is added only once.
+                    if (listBOMParmCode.Contains(paramName.ToLower()) && !listUseStr.Contains(paramName.ToLower()))
                         listUseStr.Add(paramName.ToLower());
                     m = m.NextMatch();
                 }
@@ -93,7 +93,7 @@ namespace ZalveZa.SM.ParmModule
                 string paramName = m.Value.ToString();
                 // listUseParamName is expected in lower case, because the token is lowered before
                 // the lookup.
-                if (listUseParamName.Contains(paramName.ToLower()) && !result.Contains(paramName))
+                if (listUseParamName.Contains(paramName.ToLower()) && !result.Contains(paramName.ToLower()))
                     result.Add(paramName.ToLower());
                 m = m.NextMatch();
             }
@@ -384,9 +384,10 @@ namespace ZalveZa.SM.ParmModule
         public string GetLimitValue(ITSEditorNew editor)
         {
             long BOMDoorParmID = (editor.GetData() as DataRow)["BOMDoorParmID"].ToInt64();
-            // This indexer throws when the page parameters hold no BOMDoorHeaderID, unlike
-            // valueChanged, which checks first.
-            long BOMDoorHeaderID = (((Dictionary<string, string>)mPageParam)["BOMDoorHeaderID"]).ToInt64();
+            // Like valueChanged, a missing BOMDoorHeaderID is treated as 0.
+            long BOMDoorHeaderID = 0;
+            if (((Dictionary<string, string>)mPageParam).ContainsKey("BOMDoorHeaderID"))
+                BOMDoorHeaderID = (((Dictionary<string, string>)mPageParam)["BOMDoorHeaderID"]).ToInt64();
             return GetLimitValue(BOMDoorParmID, BOMDoorHeaderID);
 
         }
