@@ -252,7 +252,7 @@ namespace ZalveZa.SM.ParmModule
             }
             catch (Exception ex)
             {
-
+                base.ShowException(ex);
             }
             finally
             {
