@@ -285,7 +285,9 @@ namespace ZalveZa.SM.ParmModule
                     }
                     else if (mMPFitting.Controls.ContainsKey("pvList"))
                     {
+                        Control oldList = mMPFitting.Controls["pvList"];
                         mMPFitting.Controls.RemoveByKey("pvList");
+                        oldList.Dispose();
                     }
 
                     // 配件对象
