@@ -175,15 +175,10 @@ namespace ZalveZa.CM.ParmModule
             {
                 DataRow dr = null;
                 // A container with four child controls carries its parameter row on the fourth
-                // child; a control with no children ends the method and returns the strings built
-                // so far.
+                // child; any other control carries it in its own Tag.
                 if (ctl.Controls.Count == 4)
                 {
                     dr = ctl.Controls[3].Tag as DataRow;
-                }
-                else if (ctl.Controls.Count == 0)
-                {
-                    return;
                 }
                 else
                 {
@@ -317,8 +312,8 @@ namespace ZalveZa.CM.ParmModule
 		/// <param name="dtParmValue">参数值表</param>
 		public void GetParmValueTable(out DataTable dtParmValue)
 		{
-			// The code-to-control map is rebuilt on every call; Add throws if two controls share
-			// the same BOMParmCode.
+			// The code-to-control map is rebuilt on every call; on a shared BOMParmCode the first
+			// control wins.
 			mParmEditSedDict = new Dictionary<string, Control>();
 			dtParmValue = new DataTable();
 
@@ -346,7 +341,8 @@ namespace ZalveZa.CM.ParmModule
 					ctlEditor = ctl.Controls[ctl.Controls.Count - 1];
 				}
 				DataRow dr = ctlEditor.Tag as DataRow;
-				mParmEditSedDict.Add(dr["BOMParmCode"].ToString().TrimEnd(), ctlEditor);
+				if (!mParmEditSedDict.ContainsKey(dr["BOMParmCode"].ToString().TrimEnd()))
+					mParmEditSedDict.Add(dr["BOMParmCode"].ToString().TrimEnd(), ctlEditor);
 				DataRow drNew = dtParmValue.NewRow();
 				drNew["ColumnName"] = dr["ColumnName"];
 				drNew["BOMParmCode"] = dr["BOMParmCode"];

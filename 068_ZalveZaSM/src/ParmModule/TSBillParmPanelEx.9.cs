@@ -117,14 +117,14 @@ namespace ZalveZa.SM.ParmModule
             foreach (Control ctl in tsm.Controls)
             {
                 DataRow dr;
-                // A composite with four children takes its row from the fourth child. A control
-                // with no children ends the whole loop, so later controls are not exported.
+                // A composite with four children takes its row from the fourth child. Any other
+                // control takes the row from its own Tag.
                 if (ctl.Controls.Count == 4)
                     dr = ctl.Controls[3].Tag as DataRow;
                 else if (ctl.Controls.Count != 0)
                     dr = ctl.Tag as DataRow;
                 else
-                    break;
+                    dr = ctl.Tag as DataRow;
 
                 // Parameters without a code are skipped and add no separator.
                 if (dr["BOMParmCode"].ToString() == "")
@@ -248,7 +248,7 @@ namespace ZalveZa.SM.ParmModule
             dtParmValue.Columns.Add("DoorParmDBType", typeof(int));
             dtParmValue.Columns.Add("UseSpecialParmFormula", typeof(bool));
             dtParmValue.Columns.Add("ColumnName", typeof(string));
-            // The map is rebuilt on each call. Add throws if two controls share a parameter code.
+            // The map is rebuilt on each call. On a shared parameter code the first control wins.
             tro = new Dictionary<string, Control>();
             foreach (Control ctl in ((Control)tsm).Controls)
             {
@@ -264,7 +264,8 @@ namespace ZalveZa.SM.ParmModule
                 if (dr == null)
                     continue;
 
-                tro.Add(dr["BOMParmCode"].ToString().TrimEnd(), editCtl);
+                if (!tro.ContainsKey(dr["BOMParmCode"].ToString().TrimEnd()))
+                    tro.Add(dr["BOMParmCode"].ToString().TrimEnd(), editCtl);
                 DataRow rowValue = dtParmValue.NewRow();
                 rowValue["BOMParmCode"] = dr["BOMParmCode"];
                 rowValue["ColumnName"] = dr["ColumnName"];
