@@ -216,7 +216,7 @@ namespace ZalveZa.SM.ParmModule
                         if (dt != null)
                         {
                             TSDBProcessor.TSParamInformationSet is_TSParamInformationSet = is_TSDBAction.GetLogicInfomation(dt);
-                            mdicNCodeClassAndNCode[nCode] = new DataView(is_TSParamInformationSet.TSBaoctlparminfo);
+                            mdicNCodeClassAndNCode[nCode] = new DataView(is_TSParamInformationSet.TSBaoctlparminfo, "", "NPriority ASC", DataViewRowState.CurrentRows);
                         }
                     }
                 }
@@ -246,8 +246,9 @@ namespace ZalveZa.SM.ParmModule
             LoadPanelControl(isNeedSave, mMode);//读取参数值，刷新树，并将树根节点设为初始临时状态
             if (nCode == (int)TSAction.ProductBomAttr)
                 isNeedCheckBOMDataSource = false;//标识在下一步执行数据源检查过了，不需要进入DisplayForm函数再次检查，避免出现重复弹出C和I级错误提示
-            // DisplayForm is added with += on every load, so repeated loads on the same panel
-            // attach it again and it runs once per attachment.
+            // DisplayForm is detached before it is added, so repeated loads on the same panel
+            // keep a single attachment.
+            UserConfirmDelegate -= DisplayForm;
             UserConfirmDelegate += DisplayForm;
             // The permission is checked again here because loading may have replaced
             // tsBillParmPlane.DataView; the new view must get the Allow flags that match the
@@ -299,6 +300,7 @@ namespace ZalveZa.SM.ParmModule
             //每次刷新加载界面前获取参考门窗
             EditorMode refeditMode;
             DataRow refrow = tsDBAction.GetMarkRefDoorBuilder(dwCoreData.CurrentBillNCode, dwCoreData.CurrentNodeIndex, out refeditMode);
+            m_drMarkRefDoor = refrow;
             # region 记录视觉逻辑和生产逻辑代码的NCODE界面参数的绑定关系
             //记录订单产品和产品的NCLASSCODE和对应的NCODE值
             if (nCode == (int)TSAction.OrderBomAttr || nCode == (int)TSAction.ProductBomAttr)
@@ -338,6 +340,7 @@ namespace ZalveZa.SM.ParmModule
             LoadPanelControl(isNeedSave, mMode);//读取参数值，刷新树，并将树根节点设为初始临时状态
             if (nCode == (int)TSAction.ProductBomAttr)
                 isNeedCheckBOMDataSource = false;//标识在下一步执行数据源检查过了，不需要进入DisplayForm函数再次检查，避免出现重复弹出C和I级错误提示
+            UserConfirmDelegate -= DisplayForm;
             UserConfirmDelegate += DisplayForm;
             if (dwCoreData.PermModule != null && dwCoreData.PermModule.CheckPermitByType((int)nCode, out err) && tsBillParmPlane.DataView != null)
                 tsBillParmPlane.DataView.AllowNew = tsBillParmPlane.DataView.AllowDelete = tsBillParmPlane.DataView.AllowEdit = true;
@@ -530,7 +533,7 @@ namespace ZalveZa.SM.ParmModule
                 isNeedMD5Match = false;
                 LoadNodeInfo(nCode);//读取部件信息数据
                 //临时参考门的主界面参数保存
-                if (m_drMarkRefDoor.Table.Columns.Count > 0)
+                if (m_drMarkRefDoor != null && m_drMarkRefDoor.Table.Columns.Count > 0)
                     dtMarkUpdateDoorLatest = TSDBToClientTable.CreateTable(new DataView(m_drMarkRefDoor.Table, string.Format("NCODE={0}", nCode), "", DataViewRowState.CurrentRows).ToTable());
             }
         }
