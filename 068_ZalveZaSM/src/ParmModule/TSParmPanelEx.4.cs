@@ -50,9 +50,9 @@ namespace ZalveZa.SM.ParmModule
                 {
                     string bomParmCode = drvParam["BOMParmCode"].ToString().Trim();
                     string parmCode = "ParmCode" + bomParmCode;
-                    editorRow = Convert.ToInt32(drvParam["EditorRow"]);
-                    editorColumn = Convert.ToInt32(drvParam["EditorColumn"]);
-                    editorWidth = Convert.ToInt32(drvParam["EditorWidth"]);
+                    editorRow = drvParam["EditorRow"] != DBNull.Value ? Convert.ToInt32(drvParam["EditorRow"]) : 0;
+                    editorColumn = drvParam["EditorColumn"] != DBNull.Value ? Convert.ToInt32(drvParam["EditorColumn"]) : 0;
+                    editorWidth = drvParam["EditorWidth"] != DBNull.Value ? Convert.ToInt32(drvParam["EditorWidth"]) : 2;
                     string canEdit = drvParam["CaculateCanEdit"].ToString();
                     // Only the first row for a given BOMParmCode gets an editor; later duplicates
                     // are skipped so the key stays unique in the dictionary.
@@ -107,10 +107,11 @@ namespace ZalveZa.SM.ParmModule
                 this.ChangeEditorMode(ZalveZa.PageBase.EditorMode.Common);
                 return;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any failure while building is ignored, leaving whatever editors were already
+                // Any failure while building is reported, leaving whatever editors were already
                 // added.
+                this.vjc(ex);
                 return;
             }
             finally
