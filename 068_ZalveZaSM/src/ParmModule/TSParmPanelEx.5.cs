@@ -411,10 +411,9 @@ namespace ZalveZa.SM.ParmModule
 
             retItem.Height = 20;
             retItem.Width = 100;
-            // This overwrites every ReadOnly value set above, including the page, bill-state and
-            // calculation checks, so the row's IsReadOnly flag alone decides the final lock of the
-            // text editor.
-            retItem.ReadOnly = isReadOnly;
+            // The row's IsReadOnly flag adds to the page, bill-state and calculation locks set
+            // above; it never unlocks the text editor.
+            retItem.ReadOnly = retItem.ReadOnly || isReadOnly;
             // Free input also switches all three content types to code-and-name, replacing
             // whatever the lookup branch chose.
             if (canEditFree)
