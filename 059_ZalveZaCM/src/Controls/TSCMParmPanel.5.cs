@@ -132,9 +132,9 @@ namespace ZalveZa.CM.Controls
                     // ticked. Codes outside those groups always go ahead.
                     if ((boxTypeChecked && (currentContent == 135 || currentContent == 136) || (lowerHeightChecked && (currentContent == 1 || currentContent == 2)) || (frameChecked && (currentContent == 133 || currentContent == 134)) || currentContent != 135 && currentContent != 136 && currentContent != 1 && currentContent != 2 && currentContent != 133 && currentContent != 134))
                     {
-                        // Only the first ticked group in this order is cleared, even if several
-                        // boxes are ticked.
-                        if (boxTypeChecked)//箱体类型
+                        // Only one group is cleared: the current editor's group when its box is
+                        // ticked, otherwise the first ticked group in this order.
+                        if (boxTypeChecked && !(lowerHeightChecked && (currentContent == 1 || currentContent == 2)) && !(frameChecked && (currentContent == 133 || currentContent == 134)))//箱体类型
                         {
                             foreach (DataRow row in parmValueTable.Select("ParmCodeContent in ('135','136')"))
                             {
@@ -144,7 +144,7 @@ namespace ZalveZa.CM.Controls
                                 row["BOMDoorParmFormula"] = "";
                             }
                         }
-                        else if (lowerHeightChecked)//下部新高度
+                        else if (lowerHeightChecked && !(frameChecked && (currentContent == 133 || currentContent == 134)))//下部新高度
                         {
                             foreach (DataRow row in parmValueTable.Select("ParmCodeContent in ('1','2')"))
                             {

@@ -103,9 +103,10 @@ namespace ZalveZa.CM.ParmModule
                         || (flag3 && ((parmCodeContent == 133) || (parmCodeContent == 134)))
                         || ((parmCodeContent != 135) && (parmCodeContent != 136) && (parmCodeContent != 1) && (parmCodeContent != 2) && (parmCodeContent != 133) && (parmCodeContent != 134)))
                     {
-                        // Only one group of formulas is cleared per call; if several gating boxes
-                        // are checked, the 132 group wins over 131, and 131 over 137.
-                        if (flag)
+                        // Only one group of formulas is cleared per call: the edited parameter's
+                        // group when its box is checked, otherwise the 132 group wins over 131,
+                        // and 131 over 137.
+                        if (flag && !(flag2 && ((parmCodeContent == 1) || (parmCodeContent == 2))) && !(flag3 && ((parmCodeContent == 133) || (parmCodeContent == 134))))
                         {
                             foreach (DataRow row in dataTable.Select("ParmCodeContent in ('135','136')"))
                             {
@@ -115,7 +116,7 @@ namespace ZalveZa.CM.ParmModule
                                 row["BOMDoorParmFormula"] = "";
                             }
                         }
-                        else if (flag2)
+                        else if (flag2 && !(flag3 && ((parmCodeContent == 133) || (parmCodeContent == 134))))
                         {
                             foreach (DataRow row in dataTable.Select("ParmCodeContent in ('1','2')"))
                             {

@@ -158,12 +158,13 @@ namespace ZalveZa.CM.ParmModule
                     (parmCodeContent != 135 && parmCodeContent != 136 && parmCodeContent != 1 && parmCodeContent != 2 && parmCodeContent != 133 && parmCodeContent != 134)))
                     || mAddPriceTotal == 0)
                 {
-                    // The else-if chain clears only one group. If several checkboxes are on,
-                    // 135/136 takes precedence over 1/2, which takes precedence over 133/134.
+                    // The else-if chain clears only one group: the edited parameter's group when
+                    // its checkbox is on, otherwise 135/136 takes precedence over 1/2, which takes
+                    // precedence over 133/134.
                     if (mAddPriceTotal == 1)
                     {
                         //需要更新的公式置为空
-                        if (boolYM1)
+                        if (boolYM1 && !(boolYM2 && (parmCodeContent == 1 || parmCodeContent == 2)) && !(boolXM && (parmCodeContent == 133 || parmCodeContent == 134)))
                         {
                             // Formulas of the selected group are blanked in both columns so the
                             // recalculation below treats those values as manual input.
@@ -174,7 +175,7 @@ namespace ZalveZa.CM.ParmModule
                                 dr["BOMDoorParmFormula"] = "";
                             }
                         }
-                        else if (boolYM2)
+                        else if (boolYM2 && !(boolXM && (parmCodeContent == 133 || parmCodeContent == 134)))
                         {
                             var listRow = dtParmValue.Select("ParmCodeContent in ('1','2')");
                             foreach (DataRow dr in listRow)

@@ -136,10 +136,10 @@ namespace ZalveZa.SM.ParmModule
                     // the server call for its own codes.
                     if ((isParamValueChange && (nCountCode == 135 || nCountCode == 136)) || (isFormulaChange && (nCountCode == 1 || nCountCode == 2)) || (WHChange && (nCountCode == 133 || nCountCode == 134)) || (nCountCode != 135 && nCountCode != 136 && nCountCode != 1 && nCountCode != 2 && nCountCode != 133 && nCountCode != 134))
                     {
-                        // Only one group's formulas are cleared, in the order 132, 131, 137, even
-                        // if several boxes are ticked. Blanking both formula columns lets the
-                        // server derive those rows afresh.
-                        if (isParamValueChange)
+                        // Only one group's formulas are cleared: the edited row's group when its
+                        // box is ticked, otherwise the first ticked in the order 132, 131, 137.
+                        // Blanking both formula columns lets the server derive those rows afresh.
+                        if (isParamValueChange && !(isFormulaChange && (nCountCode == 1 || nCountCode == 2)) && !(WHChange && (nCountCode == 133 || nCountCode == 134)))
                         {
                             DataRow[] row = dt.Select("ParmCodeContent in ('135','136')");
                             foreach (var item in row)
@@ -148,7 +148,7 @@ namespace ZalveZa.SM.ParmModule
                                 item["BOMDoorParmFormula"] = "";
                             }
                         }
-                        else if (isFormulaChange)
+                        else if (isFormulaChange && !(WHChange && (nCountCode == 133 || nCountCode == 134)))
                         {
                             DataRow[] row = dt.Select("ParmCodeContent in ('1','2')");
                             foreach (var item in row)

@@ -116,10 +116,18 @@ namespace ZalveZa.SM.ParmModule
                     if (vfg == 1)
                     {
                         string linkFilter = null;
-                        // Only one pair is cleared, checked in the order 135/136, then 1/2, then
-                        // 133/134. If several checkboxes are ticked, only the first pair in that
-                        // order has its formulas emptied.
-                        if (isLink135And136)
+                        // Only one pair is cleared: the edited parameter's pair when its checkbox
+                        // is ticked, otherwise the first ticked pair in the order 135/136, then
+                        // 1/2, then 133/134.
+                        if (isLink1And2 && (parmCodeContent == 1 || parmCodeContent == 2))
+                        {
+                            linkFilter = "ParmCodeContent in ('1','2')";
+                        }
+                        else if (isLink133And134 && (parmCodeContent == 133 || parmCodeContent == 134))
+                        {
+                            linkFilter = "ParmCodeContent in ('133','134')";
+                        }
+                        else if (isLink135And136)
                         {
                             linkFilter = "ParmCodeContent in ('135','136')";
                         }
