@@ -110,9 +110,9 @@ namespace ZalveZa.SM.ParmModule
 
                 int iColumnMoveFrom = pFrom.X;
                 int iRowMoveFrom = pFrom.Y;
-                // Used only to compare direction against iIndexTo. For example, with RowCount 3,
+                // Used only to compare direction against iIndexTo. For example, with ColumnCount 3,
                 // pFrom (1,2) gives 1*3+2 = 5.
-                int iIndexFrom = iColumnMoveFrom * RowCount + iRowMoveFrom;
+                int iIndexFrom = iColumnMoveFrom * ColumnCount + iRowMoveFrom;
 
                 // GetControlFromPosition takes (column, row), so pFrom.X picks the grid row and
                 // pFrom.Y picks the grid column. The same mapping holds for every cell address in
@@ -122,7 +122,7 @@ namespace ZalveZa.SM.ParmModule
                 int iColumnMoveTo = pTo.X;
                 int iRowMoveTo = pTo.Y;
 
-                int iIndexTo = iColumnMoveTo * RowCount + iRowMoveTo;
+                int iIndexTo = iColumnMoveTo * ColumnCount + iRowMoveTo;
 
                 // Moving forward: each cell from the source onward takes the control of the next
                 // cell in reading order. This shifts the intervening editors back by one until the
@@ -167,7 +167,7 @@ namespace ZalveZa.SM.ParmModule
                             }
 
                             Control ctlOld = (Control)this.GetControlFromPosition(iRow, iColumn);
-                            this.Controls.Add(ctlOld, iNewY, i);
+                            if (ctlOld != null) this.Controls.Add(ctlOld, iNewY, i);
                             
                         }
 
@@ -212,7 +212,7 @@ namespace ZalveZa.SM.ParmModule
                             }
 
                             Control ctlOld = (Control)this.GetControlFromPosition(iRow, iColumn);
-                            this.Controls.Add(ctlOld, iNewY, i);
+                            if (ctlOld != null) this.Controls.Add(ctlOld, iNewY, i);
                         }
 
                         if (bBreak)
@@ -341,6 +341,7 @@ namespace ZalveZa.SM.ParmModule
 
 
             this.Controls.Remove(ctlRemove);
+            mlstParmEditor.Remove(ctlRemove as TSParmEditor);
 
             // Refills the freed cell by following tab order until no further control exists.
             while (ctlTo != null)
