@@ -47,6 +47,11 @@ namespace ZalveZa.SM.Presentation
             else if (strAction == "Forbidden") //禁用选中参数
             {
                 List<DataRow> rows = ((ZalveZa.SM.Adapter.BDParmDetail_Result)this.AdapterResult).ReadSelectedLines();
+                if (rows.Count == 0)
+                {
+                    ZalveZa.Helper.WinFunction.ShowNormalMessage("请选择需要禁用的参数行！");
+                    return;
+                }
                 string BOMDoorParmIDs = "";
                 // Holds one BOMDoorParmID per selected row. This table is the input to the disable
                 // procedure below, while the comma-joined string serves only the lookup queries.
@@ -76,8 +81,8 @@ namespace ZalveZa.SM.Presentation
                 string strOper = string.Format("下单参数禁用【参数代码】为{0},【参数名称】为{1}的数据", _ParmCode, _ParmName);//操作
                 ZalveZa.PageCommon.CommonHelper.SysLog(strModule, struMDescription, strPage, strOper);
                 // Loads only the parameter rows matching the selected IDs, to find which door
-                // headers reference them. If nothing is selected, the ID list is empty and the
-                // filter becomes "in ()".
+                // headers reference them. At least one row is selected here, so the ID list is
+                // never empty.
                 DataView dv_parm = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49804, "BOMDoorParmID,BOMDoorHeaderID,BOMParmCode,BOMParmName", "BOMDoorParmID in (" + BOMDoorParmIDs + ")");
                 string BOMDoorHeaderIDs = "";
                 foreach (DataRowView row in dv_parm)
