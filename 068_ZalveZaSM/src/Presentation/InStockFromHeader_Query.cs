@@ -66,9 +66,9 @@ namespace ZalveZa.SM.Presentation
 
                 foreach (DataGridViewRow dr in dataView.Rows)
                 {
-                    // The cast assumes every row's checkbox holds a bool; a null value would throw
-                    // before any order is saved.
-                    bool bo = (bool)dr.Cells["COL_CHX"].Value;
+                    // A checkbox that does not hold a bool (such as the new-row placeholder) counts
+                    // as unchecked.
+                    bool bo = dr.Cells["COL_CHX"].Value is bool && (bool)dr.Cells["COL_CHX"].Value;
                     if (bo == false) continue;
                     //根据工厂生产订单保存入库计划数据
                     if (dr.Cells["InvoiceNo"].Value != DBNull.Value)
