@@ -189,10 +189,13 @@ namespace ZalveZa.SM.Presentation
                 // back to the customer.
                 shouldReceiveAmount = sourceRow["UnOriginalGenReceivedAmount"].ToString().Trim() != "" ? Convert.ToDecimal(sourceRow["UnOriginalGenReceivedAmount"]) : 0;
                 if (shouldReceiveAmount < 0)
+                {
                     refundAmount = -shouldReceiveAmount;
-                // For a negative amount the receive amount becomes twice the negative value.
-                // Example: with -50 outstanding, refund is 50 and the receive amount is -50 - 50 =
-                // -100. For a positive 80 the refund is 0 and the receive amount is 80.
+                    shouldReceiveAmount = 0;
+                }
+                // A negative amount is moved to the refund, so it is not counted twice.
+                // Example: with -50 outstanding, refund is 50 and the receive amount is 0 - 50 =
+                // -50. For a positive 80 the refund is 0 and the receive amount is 80.
                 decimal currencyReceiveAmount = shouldReceiveAmount - refundAmount;
 
                 // receiveTable is kept between calls. Columns are added only when missing, and old
@@ -349,10 +352,10 @@ namespace ZalveZa.SM.Presentation
                     if (seqIndex != "")
                         pKeyValueSeqIndex = Convert.ToInt32(seqIndex);
                 }
-                pKeyValueSeqIndex++;
                 if (pKeyValueSeq != "")
                     pKeyValueSeq = pKeyValueSeq + ",";
                 pKeyValueSeq = pKeyValueSeq + newInvoiceNo;
+                pKeyValueSeqIndex = pKeyValueSeq.Split(',').Length - 1;
                 this.FormList.Add(PageUtil.CreateBillByUrl(string.Concat(new string[] { "30002?_BizObjID=10000&_PKeyValue=", newInvoiceNo, "&_PageStatus=_Edit&_PKeyValueSeq=", pKeyValueSeq, "&_PKeyValueSeqIndex=", pKeyValueSeqIndex.ToString() })));
                 return;
             }
@@ -812,8 +815,9 @@ namespace ZalveZa.SM.Presentation
                         programRow["BOMDoorStructHeaderID"] = detail["BOMDoorStructHeaderID"];
                         programRow["ProgramID"] = programID;
                         programRow["IfReCal"] = 1;
-                        // programTable is never cleared, so each call to 1221000 also receives
-                        // every earlier scheme line of this pass.
+                        // programTable is cleared first, so each call to 1221000 receives only
+                        // this line.
+                        programTable.Rows.Clear();
                         programTable.Rows.Add(programRow);
                         ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP_ByUIBase(this.ThisForm, 0, "", logParams, false, 1221000, programTable, ref programView, ref programSet);
 
@@ -929,9 +933,9 @@ namespace ZalveZa.SM.Presentation
                             }
                         }
                         formulaRow["DTParmValue"] = paramView.ToTable();
-                        // formulaTable is never cleared, so each call to 271510 receives every
-                        // earlier formula line of this pass. Only row 0 of the first result table
-                        // is read.
+                        // formulaTable is cleared first, so each call to 271510 receives only
+                        // this line. Only row 0 of the first result table is read.
+                        formulaTable.Rows.Clear();
                         formulaTable.Rows.Add(formulaRow);
                         ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteSP_ByUIBase(this.ThisForm, 0, "", logParams, false, 271510, formulaTable, ref resultView, ref resultSet);
 
