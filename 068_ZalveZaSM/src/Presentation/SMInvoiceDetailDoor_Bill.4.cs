@@ -87,7 +87,7 @@ namespace ZalveZa.SM.Presentation
                                 // Pads the table with blank rows up to the next multiple of
                                 // pageRows. With 23 rows per page and 30 data rows, this adds 23 -
                                 // 30 % 23 = 16 rows, for 46 in all.
-                                int appendCount = pageRows - tempTab.Rows.Count % pageRows;
+                                int appendCount = (pageRows - tempTab.Rows.Count % pageRows) % pageRows;
                                 for (int m = 0; m < appendCount; m++)
                                 {
                                     DataRow drAppend = tempTab.NewRow();
@@ -96,6 +96,7 @@ namespace ZalveZa.SM.Presentation
                             }
                             catch
                             {
+                                pageRows = 23;
                             }
 
                             string itemDescs = "";
@@ -105,11 +106,9 @@ namespace ZalveZa.SM.Presentation
                             {
                                 DataRow drDetail = tempTab.Rows[k];
                                 // Within a page, rows whose 1-based position is a multiple of
-                                // pageRows are the page's summary rows. Their own descriptions are
-                                // not collected; they get the texts gathered from the rows before
-                                // them. With 23 rows per page, rows at k = 22 and k = 45 are
-                                // summary rows.
-                                if ((k + 1) % pageRows > 0)
+                                // pageRows are the page's summary rows. They get the texts gathered
+                                // from the page's rows, their own included. With 23 rows per page,
+                                // rows at k = 22 and k = 45 are summary rows.
                                 {
                                     string itmDesc = drDetail["Description"].ToString().Trim();
                                     if (itmDesc != "")
@@ -134,17 +133,17 @@ namespace ZalveZa.SM.Presentation
                                         priceDescs = priceDescs + (k + 1) + "、 " + itmSpec + " ";
                                     }
                                 }
-                                else
+                                if ((k + 1) % pageRows == 0)
                                 {
                                     tempTab.Rows[k]["DetailDescription_PageTotal"] = itemDescs;
                                     tempTab.Rows[k]["DoorPriceAddMinusDesc_PageTotal"] = priceDescs;
                                     // Marks the row that carries a summary, so the report can tell
                                     // summary rows apart.
                                     tempTab.Rows[k]["isDisplayInReport"] = 1;
-                                    // Clears the item list so each summary row shows only its own
-                                    // page's item descriptions. The price list is not cleared
-                                    // here.
+                                    // Clears both lists so each summary row shows only its own
+                                    // page's descriptions.
                                     itemDescs = "";
+                                    priceDescs = "";
                                 }
 
                                 // After the last row, any descriptions collected since the last
