@@ -48,7 +48,7 @@ namespace ZalveZa.SM.Presentation
             // that left it modified.
             if (blnCheckProcess)
             {
-                if (drInvoiceDetailInfo["InvoiceDetailID"] == DBNull.Value && !IsProcessTable(drInvoiceDetailInfo["ItemNCodeID"].ToString()))
+                if (drInvoiceDetailInfo["InvoiceDetailID"] == DBNull.Value && !IsProcessTable(GetItemNCodeType(drInvoiceDetailInfo["ItemNCodeID"].ToString())))
                 {
                     PresentationChildrenSetAdd(PresentationChildren[0], "btnAdd");
                 }
