@@ -28,10 +28,12 @@ namespace ZalveZa.SM.Presentation
         private DataView _dvOnePage;
         private Dictionary<long, DataTable> _dicResultUnitConverts4BOMDoorHeader;
         private ZalveZa.SM.Adapter.SMInvoiceDetailDoor_Result _adapterResult;
+        private readonly object _syncUnitConverts = new object();
+        private object _objLatestBOMHeaderIDs;
 
         internal Dictionary<long, DataTable> DicResultUnitConverts4BOMDoorHeader
         {
-            get { return _dicResultUnitConverts4BOMDoorHeader; }
+            get { lock (_syncUnitConverts) { return _dicResultUnitConverts4BOMDoorHeader; } }
         }
         protected override void OnHandleQueryResult(HandleQueryResultEventArgs args)
         {
@@ -60,6 +62,10 @@ namespace ZalveZa.SM.Presentation
                 // The unit conversions load on a separate thread, so the query result shows
                 // without waiting for them. DicResultUnitConverts4BOMDoorHeader keeps its previous
                 // value until that thread's call returns and assigns the field.
+                lock (_syncUnitConverts)
+                {
+                    _objLatestBOMHeaderIDs = lstBOMHeaderIDs;
+                }
                 new Thread(FunctionForGetParmValue).Start(lstBOMHeaderIDs);
             }
 
@@ -108,8 +114,16 @@ namespace ZalveZa.SM.Presentation
         private void FunctionForGetParmValue(object objBOMDoorHeaderIDArr)
         {
             DataTable dtUnitConvert;
+            Dictionary<long, DataTable> dicResult;
             ZalveZa.SM.CommonFunction.SMCommonFunction.FunctionForGetParmValue(objBOMDoorHeaderIDArr as List<string>,
-                out dtUnitConvert, out _dicResultUnitConverts4BOMDoorHeader);
+                out dtUnitConvert, out dicResult);
+            lock (_syncUnitConverts)
+            {
+                if (ReferenceEquals(objBOMDoorHeaderIDArr, _objLatestBOMHeaderIDs))
+                {
+                    _dicResultUnitConverts4BOMDoorHeader = dicResult;
+                }
+            }
         }
 
         public override void OnSAGetRows(SAGetRowsArgs args)
