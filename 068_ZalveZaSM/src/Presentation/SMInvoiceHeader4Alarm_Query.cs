@@ -39,7 +39,7 @@ namespace ZalveZa.SM.Presentation
             {
                 DataView dvResult = null;
                 DataSet dsResult = null;
-                foreach (DataRow dr in ((AdapterResultGrid)this.adapterResult).ReadSelectedCheckBox())
+                foreach (DataRow dr in cklist)
                 {
                     DataTable dtResult = dr.Table.Clone();
                     DataRow drOutStock = dtResult.NewRow();
@@ -284,10 +284,10 @@ namespace ZalveZa.SM.Presentation
             base.OnHandleQueryResult(args);
             DataView dv = args.ResultData;
             dv.Table.Columns.Add("_ReadOnly", typeof(int));
-            string keyFilter = this.PageParms["PKeyValueFilter"];
-            string keyName = this.PageParms["PKeyName"];
-            long alarmID = Convert.ToInt64(this.PageParms["AlarmID"]);
-            if (!alarmID.ToString().Equals("29"))
+            string keyFilter = this.PageParms.ContainsKey("PKeyValueFilter") ? this.PageParms["PKeyValueFilter"] : "";
+            string keyName = this.PageParms.ContainsKey("PKeyName") ? this.PageParms["PKeyName"] : "";
+            long alarmID = this.PageParms.ContainsKey("AlarmID") ? Convert.ToInt64(this.PageParms["AlarmID"]) : 0;
+            if (keyName != "" && this.PageParms.ContainsKey("AlarmID") && !alarmID.ToString().Equals("29"))
             {
                 DataTable configData = this.GetConfigsFromSP(alarmID, keyFilter);
                 foreach (DataRowView r in dv)
