@@ -92,6 +92,7 @@ namespace ZalveZa.SM.Presentation
             string strSNCode = null;
             foreach (var cr in selRows)
             {
+                detailSNCodeTable.Rows.Clear();
                 checkedRow = detailSNCodeTable.NewRow();
                 strSID = "";
                 strSNCode = "";
