@@ -124,13 +124,13 @@ namespace ZalveZa.SM.Presentation
                 {
                     // Not overdue: for fully stocked-in details (status 2), the days from
                     // VersionDoneTime to InvoiceInStockTime; otherwise the days up to today; in
-                    // either case strictly below LimitTime, with a null limit counting as 0.
-                    strOvertimeCriteria = "( \r\n                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) < isnull(LimitTime,0)) \r\n                                    or \r\n                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) < isnull(LimitTime,0))\r\n                                        )";
+                    // either case at most LimitTime, with a null limit counting as 0.
+                    strOvertimeCriteria = "( \r\n                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) <= isnull(LimitTime,0)) \r\n                                    or \r\n                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) <= isnull(LimitTime,0))\r\n                                        )";
                 }
                 else if (_IsOvertime == 1)
                 {
                     // Overdue uses a strict greater-than, so a detail whose day count equals
-                    // LimitTime matches neither 0 nor 1.
+                    // LimitTime counts as not overdue.
                     strOvertimeCriteria = "(\r\n                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) > isnull(LimitTime,0)) \r\n                                    or \r\n                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) > isnull(LimitTime,0))\r\n                                        )";
                 }
                 else
@@ -463,6 +463,7 @@ namespace ZalveZa.SM.Presentation
                                 dtTaskParam.ImportRow(dr);
                             }
 
+                            strOperationLog = this.PageTitle + "_取消派单";
                             ZalveZa.PageCommon.ExecuteProgress.ExecuteNewLog(10006, 1000602, dtTaskParam, "", "", strModuleLog, strOperationLog,
                                 (string)RecordLogKeyFieldName, (DataTable)GetResultConfigData(), (string)PKey, out dsReturn, out dvReturn);
                             return;
@@ -942,9 +943,9 @@ namespace ZalveZa.SM.Presentation
 
                         // Pads the table with blank rows up to the next page boundary; e.g. 50
                         // rows at 23 per page gives 23 - 50 % 23 = 19 blank rows, for 69 in all.
-                        // When the count is already a whole number of pages the result is
-                        // nPageRows, so a full blank page is added.
-                        int nBlankRows = nPageRows - dtResult.Rows.Count % nPageRows;
+                        // When the count is already a whole number of pages no blank rows are
+                        // added.
+                        int nBlankRows = (nPageRows - dtResult.Rows.Count % nPageRows) % nPageRows;
                         for (int i = 0; i < nBlankRows; i++)
                         {
                             DataRow drBlank = dtResult.NewRow();
@@ -953,6 +954,7 @@ namespace ZalveZa.SM.Presentation
                     }
                     catch
                     {
+                        nPageRows = 23;
                     }
 
                     #endregion
@@ -968,9 +970,8 @@ namespace ZalveZa.SM.Presentation
                         // 1-based), and that row carries the page's summary.
                         int nMod = (i + 1) % nPageRows;
 
-                        // The description of a page's last row is never added to any summary,
-                        // because on that row the accumulated text is written out instead.
-                        if (nMod > 0)
+                        // Every row's description is added first, so a page's last row is
+                        // included before the accumulated text is written out.
                         {
                             string strDetailDescription = dr["DetailDescription"].ToString().TrimEnd();
                             if (strDetailDescription != "")
@@ -983,7 +984,7 @@ namespace ZalveZa.SM.Presentation
                                 strPageTotal = strPageTotal + (i + 1) + "、 " + strDetailDescription + " ";
                             }
                         }
-                        else if (nMod == 0)
+                        if (nMod == 0)
                         {
                             //页末行
                             dtResult.Rows[i]["DetailDescription_PageTotal"] = strPageTotal;

@@ -954,7 +954,6 @@ namespace ZalveZa.SM.Presentation
                     for (int i = 0; i < rowCount; i++)
                     {
                         DataRow iDR = dtPrint.Rows[i];
-                        if ((i + 1) % LineWrapCount > 0)
                         {
                             string strDisplayValue = iDR["DetailDescription"].ToString().TrimEnd();
                             if (strDisplayValue != "")
@@ -966,7 +965,7 @@ namespace ZalveZa.SM.Presentation
                                 strValue = strValue + (i + 1) + "、 " + strDisplayValue + " ";
                             }
                         }
-                        else if ((i + 1) % LineWrapCount == 0)
+                        if ((i + 1) % LineWrapCount == 0)
                         {
                             dtPrint.Rows[i]["DetailDescription_PageTotal"] = strValue;
                             dtPrint.Rows[i]["isDisplayInReport"] = 1;
