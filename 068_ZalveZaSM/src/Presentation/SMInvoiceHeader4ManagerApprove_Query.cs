@@ -94,11 +94,10 @@ namespace ZalveZa.SM.Presentation
                     try
                     {
                         bodyRowsCountAPageMax = Convert.ToInt32(drHeader["Description"].ToString().TrimEnd());
-                        // When the row count is an exact multiple of the page size, this still
-                        // adds a full page of blank rows (e.g. 23 rows with size 23 gives 23
-                        // blanks, not 0). A size of 0 throws here, the empty catch swallows it and
-                        // no rows are padded.
-                        int emptyRowsCount = bodyRowsCountAPageMax - dtDataTableHeader.Rows.Count % bodyRowsCountAPageMax;
+                        // When the row count is an exact multiple of the page size, no blank rows
+                        // are added (e.g. 23 rows with size 23 gives 0 blanks). A size of 0 throws
+                        // here, the catch sets the size back to 23 and no rows are padded.
+                        int emptyRowsCount = (bodyRowsCountAPageMax - dtDataTableHeader.Rows.Count % bodyRowsCountAPageMax) % bodyRowsCountAPageMax;
                         for (int j = 0; j < emptyRowsCount; j++)
                         {
                             DataRow drEmpty = dtDataTableHeader.NewRow();
@@ -107,6 +106,7 @@ namespace ZalveZa.SM.Presentation
                     }
                     catch
                     {
+                        bodyRowsCountAPageMax = 23;
                     }
 
                     strValueTemp = "";
@@ -115,10 +115,9 @@ namespace ZalveZa.SM.Presentation
                     {
                         DataRow drRow = dtDataTableHeader.Rows[i];
                         // A row whose 1-based position is a multiple of the page size closes its
-                        // page: it takes the gathered notes and is flagged for display, and its
-                        // own DetailDescription is not added to them. With size 23, rows 23, 46,
+                        // page: its own DetailDescription is added first, then it takes the
+                        // gathered notes and is flagged for display. With size 23, rows 23, 46,
                         // ... carry the page totals.
-                        if ((i + 1) % bodyRowsCountAPageMax > 0)
                         {
                             dtDetailDescription = drRow["DetailDescription"].ToString().TrimEnd();
                             if ("" != dtDetailDescription)
@@ -132,7 +131,7 @@ namespace ZalveZa.SM.Presentation
                                 strValueTemp = strValueTemp + (i + 1) + "、 " + dtDetailDescription + " ";
                             }
                         }
-                        else
+                        if ((i + 1) % bodyRowsCountAPageMax == 0)
                         {
                             dtDataTableHeader.Rows[i]["DetailDescription_PageTotal"] = strValueTemp;
                             dtDataTableHeader.Rows[i]["isDisplayInReport"] = 1;
