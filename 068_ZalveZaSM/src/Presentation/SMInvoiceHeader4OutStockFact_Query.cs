@@ -104,12 +104,11 @@ namespace ZalveZa.SM.Presentation
                 }
                 else if (iIsOvertime == 0)
                 {
-                    // Strict "<", so an item whose day count equals the limit matches neither the
-                    // overtime nor the not-overtime filter.
+                    // An item whose day count equals the limit counts as not overtime.
                     sWhere = @"( 
-                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) < isnull(LimitTime,0)) 
+                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) <= isnull(LimitTime,0)) 
                                     or 
-                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) < isnull(LimitTime,0))
+                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) <= isnull(LimitTime,0))
                                         )";
                 }
                 else
@@ -193,6 +192,7 @@ where InvoiceDetailID in( " + sInvoiceDetailIDs + " ) ";
                 // The list is rebuilt from the outbound-stock query, so only IDs found in
                 // SMInvoiceOutStockDetail are excluded.
                 sInvoiceDetailIDs = "";
+                if (img != null)
                 foreach (DataRow dr in img.Table.Rows)
                 {
                     string sInvoiceDetailID = dr["InvoiceDetailID"] == DBNull.Value ? "" : dr["InvoiceDetailID"].ToString().Trim();
