@@ -91,7 +91,7 @@ namespace ZalveZa.SM.Presentation
                 if (IsOvertime == 0)
                 {
                     //未超期未开票
-                    vShouldPurchaseDateParameter = "( \r\n                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) < isnull(LimitTime,0)) \r\n                                    or \r\n                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) < isnull(LimitTime,0))\r\n                                        )";
+                    vShouldPurchaseDateParameter = "( \r\n                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) <= isnull(LimitTime,0)) \r\n                                    or \r\n                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) <= isnull(LimitTime,0))\r\n                                        )";
                 }
                 else if (IsOvertime == 1)
                 {

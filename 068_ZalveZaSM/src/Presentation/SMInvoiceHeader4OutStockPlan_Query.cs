@@ -78,13 +78,13 @@ namespace ZalveZa.SM.Presentation
             // stock-in (InStockStatus=2) is measured to InvoiceInStockTime, anything else to the
             // current date. A null LimitTime counts as 0 days, so with value 1 an unfinished
             // invoice done 3 days ago matches (3 > 0). A day count exactly equal to the limit
-            // matches neither branch.
+            // counts as still inside the time limit.
             if (iIsOvertime == 0)
             {
                 overtimeCriteria = @"( 
-                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) < isnull(LimitTime,0)) 
+                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) <= isnull(LimitTime,0)) 
                                     or 
-                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) < isnull(LimitTime,0))
+                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) <= isnull(LimitTime,0))
                                         )";
             }
             else if (iIsOvertime == 1)

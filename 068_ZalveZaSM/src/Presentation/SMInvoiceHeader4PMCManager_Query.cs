@@ -73,7 +73,7 @@ namespace ZalveZa.SM.Presentation
                 int isOvertime = Convert.ToInt32(this.AdapterCriteria.GetEditorValue("IsOvertime"));
                 if (isOvertime == 0)
                 {
-                    criteria = "( \r\n                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) < isnull(LimitTime,0)) \r\n                                    or \r\n                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) < isnull(LimitTime,0))\r\n                                        )";
+                    criteria = "( \r\n                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) <= isnull(LimitTime,0)) \r\n                                    or \r\n                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) <= isnull(LimitTime,0))\r\n                                        )";
                 }
                 else if (isOvertime == 1)
                 {
