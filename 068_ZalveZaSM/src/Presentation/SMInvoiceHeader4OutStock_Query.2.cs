@@ -165,7 +165,7 @@ namespace ZalveZa.SM.Presentation
 
                         // The merge matches rows on InvoiceDetailID, so the key column is appended
                         // when the template field list does not already contain that text.
-                        strFields = strFields.IndexOf("InvoiceDetailID") >= 0 ? strFields : strFields + ",InvoiceDetailID";
+                        strFields = strFields.IndexOf("InvoiceDetailID") >= 0 ? strFields : (strFields == "" ? "InvoiceDetailID" : strFields + ",InvoiceDetailID");
                         // Page size 1000000 in a single page is meant to return every matching
                         // detail row at once.
                         DataView dv = WSSynCaller.GetOnePage(false, 1000000, strFields, detailIDs, ref TotalCount, ref iErrorCode, ref WSErStr);
