@@ -78,10 +78,10 @@ namespace ZalveZa.SM.Presentation
                 nIsOverTime = Convert.ToInt32(CriteriaAdapter.GetValue("IsOvertime"));
                 if (nIsOverTime == 0)
                 {
-                    // Both the 0 and 1 branches use strict comparisons, so an invoice whose day
-                    // count equals LimitTime matches neither. For example, with LimitTime 5, a
-                    // five-day gap is neither on time nor overdue.
-                    strFilter = "( \r\n                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) < isnull(LimitTime,0)) \r\n                                    or \r\n                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) < isnull(LimitTime,0))\r\n                                        )";
+                    // The 0 branch counts a day gap equal to LimitTime as on time, while the 1
+                    // branch keeps only gaps beyond it. For example, with LimitTime 5, a
+                    // five-day gap is on time.
+                    strFilter = "( \r\n                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) <= isnull(LimitTime,0)) \r\n                                    or \r\n                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) <= isnull(LimitTime,0))\r\n                                        )";
                 }
                 else if (nIsOverTime == 1)
                 {
