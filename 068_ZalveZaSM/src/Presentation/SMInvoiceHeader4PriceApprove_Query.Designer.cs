@@ -158,7 +158,7 @@ namespace ZalveZa.SM.Presentation {
                     {
                         nPageRows = Convert.ToInt32(drReportTemCode["Description"].ToString().TrimEnd(new char[0]));
                         // 补足空行至整页
-                        int nBlankRows = nPageRows - dtTeminalMaster.Rows.Count % nPageRows;
+                        int nBlankRows = (nPageRows - dtTeminalMaster.Rows.Count % nPageRows) % nPageRows;
                         for (int j = 0; j < nBlankRows; j++)
                         {
                             DataRow drBlank = dtTeminalMaster.NewRow();
@@ -167,6 +167,7 @@ namespace ZalveZa.SM.Presentation {
                     }
                     catch
                     {
+                        nPageRows = 23;
                     }
 
                     strInvoiceName = "";
@@ -174,7 +175,6 @@ namespace ZalveZa.SM.Presentation {
                     for (int i = 0; i < nRawCount; i++)
                     {
                         DataRow drInvocice = dtTeminalMaster.Rows[i];
-                        if ((i + 1) % nPageRows > 0)
                         {
                             string strDescription = drInvocice["DetailDescription"].ToString().TrimEnd(new char[0]);
                             if (strDescription != "")
@@ -186,7 +186,7 @@ namespace ZalveZa.SM.Presentation {
                                 strInvoiceName += (i + 1).ToString() + "、 " + strDescription + " ";
                             }
                         }
-                        else
+                        if ((i + 1) % nPageRows == 0)
                         {
                             // 每页最后一行显示本页合计描述
                             drInvocice["DetailDescription_PageTotal"] = strInvoiceName;
