@@ -70,8 +70,8 @@ namespace ZalveZa.SM.Presentation
             #region 限时订单
             // IsOvertime: 0 keeps orders within their limit, 1 keeps orders beyond it, and any
             // other value adds no restriction. In-stock orders (status 2) are measured up to their
-            // stock-in time, and the rest up to now. A day count equal to LimitTime matches
-            // neither 0 nor 1, because both comparisons are strict.
+            // stock-in time, and the rest up to now. A day count equal to LimitTime counts as
+            // within the limit (0).
             if (this.AdapterCriteria.GetEditorValue("IsOvertime") != DBNull.Value)
             {
                 int iFilterLimit = Convert.ToInt32(this.AdapterCriteria.GetEditorValue("IsOvertime"));
@@ -79,7 +79,7 @@ namespace ZalveZa.SM.Presentation
                 if (iFilterLimit == 0)
                 {
                     //限时
-                    strFilterLimit = "( \r\n                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) < isnull(LimitTime,0)) \r\n                                    or \r\n                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) < isnull(LimitTime,0))\r\n                                        )";
+                    strFilterLimit = "( \r\n                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) <= isnull(LimitTime,0)) \r\n                                    or \r\n                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) <= isnull(LimitTime,0))\r\n                                        )";
                 }
                 else if (iFilterLimit == 1)
                 {
@@ -127,6 +127,10 @@ namespace ZalveZa.SM.Presentation
                 return;
             }
 
+            if (adapterResult == null)
+            {
+                adapterResult = this.AdapterResult as SMInvoiceHeader4Print_Result;
+            }
             List<DataRow> data = ((AdapterResultGrid)adapterResult).ReadSelectedCheckBox();
 
             // Barcode managers are checked on barcode generation and material calculation. Other
@@ -677,10 +681,10 @@ namespace ZalveZa.SM.Presentation
                         foreach (DataRow dr in data)
                         {
                             DataRow ctlrow = dtPlanned.NewRow();
-                            long detailID = Convert.ToInt64(dr["InvoiceDetailID"]);
+                            long detailID = dr["InvoiceDetailID"] == DBNull.Value ? 0 : Convert.ToInt64(dr["InvoiceDetailID"]);
                             // The same InvoiceDetailID may be ticked on more than one row. Only
                             // its first occurrence is dispatched.
-                            if (lstDetailID.Contains(detailID))
+                            if (detailID != 0 && lstDetailID.Contains(detailID))
                             {
                                 continue;
                             }
@@ -781,7 +785,7 @@ namespace ZalveZa.SM.Presentation
                                 lstRemoveRows.Add(dr);
                                 AppendWithComma(ref strNotPlannedBrand, customBrand);
                             }
-                            else if (inStockStatus > 0)
+                            else if (inStockStatus > 0 && outStockStatus <= 0)
                             {
                                 AppendWithComma(ref strInStockBrand, customBrand);
                             }
@@ -1172,7 +1176,7 @@ namespace ZalveZa.SM.Presentation
                         // padding rows are added.
                         forthPageDescriptionLineCount = Convert.ToInt32(drTemplateConfig["Description"].ToString().TrimEnd());
                         //描述补齐空行
-                        int count = forthPageDescriptionLineCount - dtInvoiceDetail.Rows.Count % forthPageDescriptionLineCount;
+                        int count = (forthPageDescriptionLineCount - dtInvoiceDetail.Rows.Count % forthPageDescriptionLineCount) % forthPageDescriptionLineCount;
                         for (int i = 0; i < count; i++)
                         {
                             DataRow dr = dtInvoiceDetail.NewRow();
@@ -1181,6 +1185,7 @@ namespace ZalveZa.SM.Presentation
                     }
                     catch
                     {
+                        forthPageDescriptionLineCount = 23;
                     }
 
                     string strDescriptionMessage = "";
@@ -1188,10 +1193,9 @@ namespace ZalveZa.SM.Presentation
                     for (int totalLine = 0; totalLine < rowCount; totalLine++)
                     {
                         DataRow drInvoiceDetail = dtInvoiceDetail.Rows[totalLine];
-                        // Every row except a page's last one adds its DetailDescription to the
-                        // running text as "n、 text", where n is the 1-based row number. The page's
-                        // last row receives the collected text for the whole page instead.
-                        if ((totalLine + 1) % forthPageDescriptionLineCount > 0)
+                        // Every row adds its DetailDescription to the running text as "n、 text",
+                        // where n is the 1-based row number. The page's last row then receives
+                        // the collected text for the whole page.
                         {
                             string strDetailDescriptionTemp = drInvoiceDetail["DetailDescription"].ToString().TrimEnd();
                             if (strDetailDescriptionTemp != "")
@@ -1203,7 +1207,7 @@ namespace ZalveZa.SM.Presentation
                                 strDescriptionMessage = string.Concat(new object[] { strDescriptionMessage, totalLine + 1, "、 ", strDetailDescriptionTemp, " " });
                             }
                         }
-                        else if ((totalLine + 1) % forthPageDescriptionLineCount == 0)
+                        if ((totalLine + 1) % forthPageDescriptionLineCount == 0)
                         {
                             // This is the last row of a page, for example row 23, 46 and so on
                             // when there are 23 lines per page. Only rows flagged with
