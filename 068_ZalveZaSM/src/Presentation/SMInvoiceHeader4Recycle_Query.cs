@@ -70,15 +70,15 @@ namespace ZalveZa.SM.Presentation
                 int intOvertime = Convert.ToInt32(AdapterCriteria.GetEditorValue("IsOvertime"));
 
                 // Orders already in stock (InStockStatus=2) measure days up to the in-stock time,
-                // others up to now; a null LimitTime counts as 0. With strict < and >, an order
-                // whose day count equals the limit matches neither filter, e.g. limit 5 and 5
+                // others up to now; a null LimitTime counts as 0. An order whose day count
+                // equals the limit counts as not overdue, e.g. limit 5 and 5
                 // days.
                 if (intOvertime == 0)//显示非超期订单
                 {
                     _strOvertime = "( \r\n" +
-                                    "(InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) < isnull(LimitTime,0)) \r\n" +
+                                    "(InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) <= isnull(LimitTime,0)) \r\n" +
                                     "or \r\n" +
-                                    "(InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) < isnull(LimitTime,0))\r\n" +
+                                    "(InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) <= isnull(LimitTime,0))\r\n" +
                                     "    )";
                 }
                 else if (intOvertime == 1)//显示超期订单
