@@ -947,6 +947,7 @@ namespace ZalveZa.SM.Presentation
                     }
                     catch
                     {
+                        LineWrapCount = 23;
                     }
 
                     string strValue = "";

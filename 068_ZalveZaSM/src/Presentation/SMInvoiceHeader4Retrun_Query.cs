@@ -64,15 +64,15 @@ namespace ZalveZa.SM.Presentation
             // IsOvertime 0 keeps orders inside the agreed return time, 1 keeps orders past it, and
             // any other value adds no restriction. Orders in stock (InStockStatus=2) are measured
             // up to InvoiceInStockTime; the rest are measured up to today. A null LimitTime counts
-            // as 0. A day count exactly equal to the limit matches neither 0 nor 1.
+            // as 0. A day count exactly equal to the limit counts as inside it (0).
             if (((IAdapterCriteria)this.AdapterCriteria).GetEditorValue("IsOvertime") != DBNull.Value)
             {
                 int ReturnType = Convert.ToInt32(((IAdapterCriteria)this.AdapterCriteria).GetEditorValue("IsOvertime"));
                 if (ReturnType == 0)
                     strCustomerCriteria = @"( 
-                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) < isnull(LimitTime,0)) 
+                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) <= isnull(LimitTime,0)) 
                                     or 
-                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) < isnull(LimitTime,0))
+                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) <= isnull(LimitTime,0))
                                         )";
                 else if (ReturnType == 1)
                     strCustomerCriteria = @"(
@@ -173,11 +173,11 @@ namespace ZalveZa.SM.Presentation
                             dvcheck = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(80300, "ReApproved", "InvoiceNO in ( " + invoiceNoList + " )");
 
                         int reApproved = 0;
-                        // Only the first returned row is checked. A blank or null ReApproved
+                        // Every returned row is checked. A blank or null ReApproved
                         // counts as 0, meaning not rechecked.
-                        if (dvcheck.Count > 0)
+                        for (int k = 0; k < dvcheck.Count && reApproved == 0; k++)
                         {
-                            DataRowView drvCheck = dvcheck[0];
+                            DataRowView drvCheck = dvcheck[k];
                             string sReApproved;
                             if (drvCheck["ReApproved"] == DBNull.Value || drvCheck["ReApproved"].ToString().TrimEnd(new char[] { }) == "")
                                 sReApproved = "0";
@@ -393,15 +393,15 @@ namespace ZalveZa.SM.Presentation
             if (drTemplate != null && drTemplate.Table.Columns.Contains("Description"))
             {
                 iPageRwos = 23;
-                // If the template's Description is not a number, Convert throws before the
-                // assignment. The page size then stays 23 and no padding is added.
+                // If the template's Description is not a number, or is zero, an exception is
+                // thrown. The page size is then 23 and no padding is added.
                 try
                 {
                     iPageRwos = Convert.ToInt32(drTemplate["Description"].ToString().TrimEnd(new char[] { }));
                     // Pads the table with blank rows so the row count fills whole pages. With 23
                     // rows per page and 30 data rows, 30 % 23 = 7, so 16 blank rows are added and
                     // 46 rows print on two full pages.
-                    int mod = iPageRwos - dt.Rows.Count % iPageRwos;
+                    int mod = (iPageRwos - dt.Rows.Count % iPageRwos) % iPageRwos;
                     for (int j = 0; j < mod; j++)
                     {
                         System.Data.DataRow tc = dt.NewRow();
@@ -410,6 +410,7 @@ namespace ZalveZa.SM.Presentation
                 }
                 catch
                 {
+                    iPageRwos = 23;
                 }
 
                 sOrderFormRemark = "";
@@ -417,25 +418,21 @@ namespace ZalveZa.SM.Presentation
                 for (int i = 0; i < iRowCount; i++)
                 {
                     System.Data.DataRow dr = dt.Rows[i];
-                    // The last row of each page gets no remark of its own. Instead it carries the
-                    // joined remarks of the earlier rows on that page. Numbering uses the row's
-                    // position in the whole table, so with 23 rows per page, row 24 is listed as
-                    // "24、".
+                    // The last row of each page carries the joined remarks of all rows on that
+                    // page, its own included. Numbering uses the row's position in the whole
+                    // table, so with 23 rows per page, row 24 is listed as "24、".
+                    sDetailDescription = dr["DetailDescription"].ToString().TrimEnd(new char[] { });
+                    if (sDetailDescription != "")
+                    {
+                        if (sOrderFormRemark != "")
+                            sOrderFormRemark = sOrderFormRemark + "；";
+                        sOrderFormRemark = sOrderFormRemark + (i + 1) + "、 " + sDetailDescription + " ";
+                    }
                     if ((i + 1) % iPageRwos == 0)
                     {
                         dr["DetailDescription_PageTotal"] = sOrderFormRemark;
                         dr["isDisplayInReport"] = 1;
                         sOrderFormRemark = "";
-                    }
-                    else
-                    {
-                        sDetailDescription = dr["DetailDescription"].ToString().TrimEnd(new char[] { });
-                        if (sDetailDescription != "")
-                        {
-                            if (sOrderFormRemark != "")
-                                sOrderFormRemark = sOrderFormRemark + "；";
-                            sOrderFormRemark = sOrderFormRemark + (i + 1) + "、 " + sDetailDescription + " ";
-                        }
                     }
 
                     // Writes the remarks left over on the final page into the table's last row. If
