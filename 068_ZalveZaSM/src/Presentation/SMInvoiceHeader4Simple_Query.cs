@@ -53,7 +53,7 @@ namespace ZalveZa.SM.Presentation
         string logTitle;
         string logContent;
         /// <summary>
-        /// Built up by btnGenSN and read by the web-order revoke log text. It is never reset, so
+        /// Built up by btnGenSN. It is never reset, so
         /// names from earlier barcode runs keep adding to it, each one followed by "、".
         /// </summary>
         string invoiceNames;
@@ -137,11 +137,11 @@ namespace ZalveZa.SM.Presentation
                 int _isOvertime = Convert.ToInt32(_overtime);
                 // Rows that are stocked in (InStockStatus=2) are measured from VersionDoneTime to
                 // the stock-in time. All other rows are measured up to today. A null LimitTime
-                // counts as 0 days. Both tests are strict, so a row whose day count equals
-                // LimitTime matches neither 0 nor 1.
+                // counts as 0 days. A row whose day count equals LimitTime counts as within it
+                // and matches 0.
                 if (_isOvertime == 0)
                 {
-                    _tmpFilter = "( \r\n                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) < isnull(LimitTime,0)) \r\n                                    or \r\n                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) < isnull(LimitTime,0))\r\n                                        )";
+                    _tmpFilter = "( \r\n                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) <= isnull(LimitTime,0)) \r\n                                    or \r\n                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) <= isnull(LimitTime,0))\r\n                                        )";
                 }
                 else if (_isOvertime == 1)
                 {
@@ -1387,9 +1387,17 @@ namespace ZalveZa.SM.Presentation
                         logModule = "所有订单";
                         logOperation = "操作";
                         logTitle = "订单流程_所有订单_反网上订单提交";
-                        logContent = string.Format("对订单流程所有订单界面中的【订单编号】为{0}的数据行进行反网上订单提交操作", invoiceNames);
-                        // The log is written before any row is checked and whatever the result.
-                        // Its order names come from invoiceNames, which only btnGenSN fills.
+                        string _revokeNames = "";
+                        foreach (DataRow _tmpRow in _myRows)
+                        {
+                            if (_tmpRow["WebOrderStatus"].ToString() == "1")
+                            {
+                                _revokeNames = _revokeNames + _tmpRow["InvoiceName"].ToString() + "、";
+                            }
+                        }
+                        logContent = string.Format("对订单流程所有订单界面中的【订单编号】为{0}的数据行进行反网上订单提交操作", _revokeNames);
+                        // The log is written before any row is sent and whatever the result.
+                        // Its order names come from the selected rows with status 1.
                         CommonHelper.SysLog(logModule, logOperation, logTitle, logContent);
 
                         DataTable _orderTable = new DataTable();
