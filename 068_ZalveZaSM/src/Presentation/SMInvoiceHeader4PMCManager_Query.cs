@@ -938,7 +938,7 @@ namespace ZalveZa.SM.Presentation
                     try
                     {
                         LineWrapCount = Convert.ToInt32(Convert.ToString(DR["Description"]).TrimEnd());
-                        int page = LineWrapCount - dtPrint.Rows.Count % LineWrapCount;
+                        int page = (LineWrapCount - dtPrint.Rows.Count % LineWrapCount) % LineWrapCount;
                         for (int i = 0; i < page; i++)
                         {
                             DataRow dr = dtPrint.NewRow();

@@ -82,9 +82,8 @@ namespace ZalveZa.SM.Presentation
             }
 
             // The overdue filter applies only when the criteria editor holds a value. A value of 1
-            // keeps orders whose elapsed days exceed LimitTime, and 0 keeps orders below it. An
-            // order exactly at the limit matches neither choice. Any other value adds a no-op
-            // condition.
+            // keeps orders whose elapsed days exceed LimitTime, and 0 keeps orders up to it. Any
+            // other value adds a no-op condition.
             if (this.AdapterCriteria.GetEditorValue("IsOvertime") != System.DBNull.Value)
             {
                 //订单状态
@@ -104,9 +103,9 @@ namespace ZalveZa.SM.Presentation
                 else if (_coverDelay == 0)
                 {
                     _viewFillter = @"( 
-                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) < isnull(LimitTime,0)) 
+                                    (InStockStatus=2 and datediff(day,VersionDoneTime,InvoiceInStockTime) <= isnull(LimitTime,0)) 
                                     or 
-                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) < isnull(LimitTime,0))
+                                    (InStockStatus<>2 and datediff(day,VersionDoneTime,getdate()) <= isnull(LimitTime,0))
                                         )";
                 }
                 else
@@ -684,7 +683,7 @@ namespace ZalveZa.SM.Presentation
                         _pageSize = Convert.ToInt32(_templateConfig["Description"].ToString().TrimEnd());
 
                         //补空行
-                        int _blankCount = _pageSize - _reportData.Rows.Count % _pageSize;
+                        int _blankCount = (_pageSize - _reportData.Rows.Count % _pageSize) % _pageSize;
                         for (int i = 0; i < _blankCount; i++)
                         {
                             DataRow _blankRow = _reportData.NewRow();
@@ -693,6 +692,7 @@ namespace ZalveZa.SM.Presentation
                     }
                     catch
                     {
+                        _pageSize = 23;
                     }
 
                     //每页备注合计
@@ -706,16 +706,8 @@ namespace ZalveZa.SM.Presentation
                         DataRow _row = _reportData.Rows[i];
 
                         // The last row of each page, at 1-based positions 23, 46 and so on,
-                        // carries the joined descriptions of the rows above it on that page. Its
-                        // own description is not added. The accumulator then resets for the next
-                        // page.
-                        if ((i + 1) % _pageSize == 0)
-                        {
-                            _reportData.Rows[i]["DetailDescription_PageTotal"] = _pageTotal;
-                            _reportData.Rows[i]["isDisplayInReport"] = 1;
-                            _pageTotal = "";
-                        }
-                        else
+                        // carries the joined descriptions of the rows on that page, its own
+                        // included. The accumulator then resets for the next page.
                         {
                             string _description = _row["DetailDescription"].ToString().TrimEnd();
                             if (_description != "")
@@ -729,6 +721,12 @@ namespace ZalveZa.SM.Presentation
                                 // separated by a full-width semicolon.
                                 _pageTotal = _pageTotal + (i + 1) + "、 " + _description + " ";
                             }
+                        }
+                        if ((i + 1) % _pageSize == 0)
+                        {
+                            _reportData.Rows[i]["DetailDescription_PageTotal"] = _pageTotal;
+                            _reportData.Rows[i]["isDisplayInReport"] = 1;
+                            _pageTotal = "";
                         }
 
                         // This flushes any descriptions still pending on the final row when the
