@@ -195,7 +195,10 @@ namespace ZalveZa.SM.Presentation
                 #region
                 case "btnPaymentList":
 
-                    menuPageCode += "_付款单清单";
+                    if (PageParms.ContainsKey("_ModuleLog"))
+                        menuPageCode = PageParms["_ModuleLog"] + "_付款单清单";
+                    else
+                        menuPageCode = "型材贸易_订单完款_付款单清单";
 
                     queryPage = (UIQuery)RequestPage.GetPageByURLParams(new string[] {
                         "41003", "_BizObjID", "10202",
