@@ -80,7 +80,7 @@ namespace ZalveZa.SM.Presentation
                 // before the bill is opened.
                 decimal planqty;
                 decimal.TryParse(_drv["UnGenedSndInStockQty"].ToString(), out planqty);
-                if (planqty == 0)
+                if (planqty <= 0)
                 {
                     ZalveZa.Helper.WinFunction.ShowErrorMessage("本次计划支数须大于[0]支。");
                     return;
