@@ -137,9 +137,9 @@ namespace ZalveZa.SM.Presentation
                     }
 
                     // A value that fails to parse leaves planQty at 0 and is rejected as zero.
-                    // Negative quantities pass this check.
+                    // Negative quantities are rejected as well.
                     decimal.TryParse(dic["CurrentPlanQty"].ToString(), out planQty);
-                    if (planQty == 0)
+                    if (planQty <= 0)
                     {
                         WinFunction.ShowErrorMessage("本次计划数量须大于0");
                         return;
@@ -275,7 +275,7 @@ where bd.NCodeForbidden = 0 and " + sWhere);
                     }
 
                     decimal.TryParse(dic["CurrentPlanQty"].ToString(), out planQty);
-                    if (planQty == 0)
+                    if (planQty <= 0)
                     {
                         WinFunction.ShowErrorMessage("本次计划数量须大于0");
                         return;
