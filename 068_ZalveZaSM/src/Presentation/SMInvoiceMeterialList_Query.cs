@@ -421,18 +421,17 @@ namespace ZalveZa.SM.Presentation
             {
                 InvoiceDetailStrID = PageParms["InvoiceDetailIDStr"].ToString().TrimEnd();
             }
-            // An empty ID list becomes "0", so the report query stays valid SQL and matches no
-            // bill for that key.
-            if (BOMHeaderStrID == "" || BOMHeaderStrID == null)
+            // An empty ID list adds no condition, as on the grid. When both lists are empty each
+            // becomes "0", so the report query stays valid SQL and matches no bill.
+            if ((BOMHeaderStrID == "" || BOMHeaderStrID == null) && (InvoiceDetailStrID == "" || InvoiceDetailStrID == null))
             {
                 BOMHeaderStrID = "0";
-            }
-
-            if (InvoiceDetailStrID == "" || InvoiceDetailStrID == null)
-            {
                 InvoiceDetailStrID = "0";
             }
-            string sql = string.Format(" BOMHeaderID in ({0}) and InvoiceDetailID in ({1}) ", SafeIdList(BOMHeaderStrID), SafeIdList(InvoiceDetailStrID));
+
+            string sql = (BOMHeaderStrID != "" ? " BOMHeaderID in (" + SafeIdList(BOMHeaderStrID) + ") " : "")
+                + (BOMHeaderStrID != "" && InvoiceDetailStrID != "" ? " and " : "")
+                + (InvoiceDetailStrID != "" ? " InvoiceDetailID in (" + SafeIdList(InvoiceDetailStrID) + ") " : "");
             // Loads up to 1,000,000 rows for the selected bills, independent of the paging on
             // screen.
             GridData = ClientExcuteSQL.ExecuteViewQuery(1000000, sql).ToTable();
