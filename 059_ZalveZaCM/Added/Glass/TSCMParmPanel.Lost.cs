@@ -81,7 +81,7 @@ namespace ZalveZa.CM.Controls
         private void mer(Dictionary<int, ITSEditor> d) { d.Clear(); }
         private void mes(TSAutoPanel p) { p.SuspendLayout(); }
         private Control.ControlCollection met(Control c) { return c.Controls; }
-        private void meu(Control.ControlCollection c) { c.Clear(); }
+        private void meu(Control.ControlCollection c) { Control[] old = new Control[c.Count]; c.CopyTo(old, 0); c.Clear(); foreach (Control ctl in old) ctl.Dispose(); }
         private object mev(DataView dv) { return dv.ToTable(); }
         private DataTable mew(DataView dv) { return dv.Table; }
         private DataRowCollection mex(DataTable dt) { return dt.Rows; }

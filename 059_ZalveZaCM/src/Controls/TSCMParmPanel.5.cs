@@ -428,13 +428,12 @@ namespace ZalveZa.CM.Controls
         /// </summary>
         public void ClearAllParms()
         {
-            // mcz may be null here, but mds is always emptied. Controls.Clear only detaches the
-            // editors and does not dispose them.
+            // mcz may be null here, but mds is always emptied and its editors disposed.
             if (this.mcz != null)
             {
                 this.mcz.Clear();
             }
-            mds.Controls.Clear();
+            meu(mds.Controls);
         }
     }
 }

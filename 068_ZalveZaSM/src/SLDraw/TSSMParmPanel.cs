@@ -96,7 +96,7 @@ namespace ZalveZa.SM.SLDraw
                 // Layout is suspended while the panel is cleared and refilled. The finally block
                 // resumes it even when loading throws, so the panel is never left suspended.
                 pnlGroupParm.SuspendLayout();
-                pnlGroupParm.Controls.Clear();
+                ClearParmControls();
 
                 //获取数据，创建对象,添加对象到listTSEditors
                 DataTable dt = GetBOMDoorParmInfo(lBOMDoorHeaderID).ToTable();
@@ -549,7 +549,20 @@ namespace ZalveZa.SM.SLDraw
             {
                 listTSEditors.Clear();
             }
+            ClearParmControls();
+        }
+
+        /// <summary>
+        /// Removes the editor controls from the panel and disposes them.
+        /// </summary>
+        private void ClearParmControls()
+        {
+            Control[] oldControls = pnlGroupParm.Controls.Cast<Control>().ToArray();
             pnlGroupParm.Controls.Clear();
+            foreach (Control ctl in oldControls)
+            {
+                ctl.Dispose();
+            }
         }
 
 
