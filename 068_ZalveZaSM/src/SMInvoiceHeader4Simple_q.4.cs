@@ -236,7 +236,9 @@ namespace ZalveZa.SM
             btnAbutmentConfig = new System.Windows.Forms.ToolStripButton("对接配置");
             // Each button is sized to the measured width of its own label in its own font,
             // truncated to whole pixels.
-            System.Drawing.SizeF sizef = FindForm().CreateGraphics().MeasureString("对接配置", btnAbutmentConfig.Font);
+            System.Drawing.SizeF sizef;
+            using (System.Drawing.Graphics g = FindForm().CreateGraphics())
+                sizef = g.MeasureString("对接配置", btnAbutmentConfig.Font);
             btnAbutmentConfig.Width = (int)sizef.Width;
             btnAbutmentConfig.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 
@@ -248,7 +250,9 @@ namespace ZalveZa.SM
 
             btnSynchroCustomert = new System.Windows.Forms.ToolStripButton("客户资料同步");
 
-            System.Drawing.SizeF sizef1 = FindForm().CreateGraphics().MeasureString("客户资料同步", btnSynchroCustomert.Font);
+            System.Drawing.SizeF sizef1;
+            using (System.Drawing.Graphics g = FindForm().CreateGraphics())
+                sizef1 = g.MeasureString("客户资料同步", btnSynchroCustomert.Font);
             btnSynchroCustomert.Width = (int)sizef1.Width;
             btnSynchroCustomert.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             btnSynchroCustomert.Tag = "btnSynchroCustomert";
@@ -258,7 +262,9 @@ namespace ZalveZa.SM
 
             btnSynchroEmployee = new System.Windows.Forms.ToolStripButton("职员用户资料同步");
 
-            System.Drawing.SizeF sizef2 = FindForm().CreateGraphics().MeasureString("职员用户资料同步", btnSynchroEmployee.Font);
+            System.Drawing.SizeF sizef2;
+            using (System.Drawing.Graphics g = FindForm().CreateGraphics())
+                sizef2 = g.MeasureString("职员用户资料同步", btnSynchroEmployee.Font);
             btnSynchroEmployee.Width = (int)sizef2.Width;
             btnSynchroEmployee.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             btnSynchroEmployee.Tag = "btnSynchroEmployee";
@@ -267,7 +273,9 @@ namespace ZalveZa.SM
             btnSynchroEmployee.Click += new System.EventHandler(this.btnSynchroEmployee_Click);
 
             btnUserConfig = new System.Windows.Forms.ToolStripButton("门窗大使用户权限设置");
-            System.Drawing.SizeF sizef4 = this.FindForm().CreateGraphics().MeasureString("门窗大使用户权限设置", btnUserConfig.Font);
+            System.Drawing.SizeF sizef4;
+            using (System.Drawing.Graphics g = this.FindForm().CreateGraphics())
+                sizef4 = g.MeasureString("门窗大使用户权限设置", btnUserConfig.Font);
             btnUserConfig.Width = (int)sizef4.Width;
             btnUserConfig.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             btnUserConfig.Tag = "btnUserConfig";
@@ -276,7 +284,9 @@ namespace ZalveZa.SM
             btnUserConfig.Click += new System.EventHandler(this.btnUserConfig_Click);
 
             btnWebOrderUserManage = new System.Windows.Forms.ToolStripButton("网上订单用户管理");
-            System.Drawing.SizeF sizef5 = FindForm().CreateGraphics().MeasureString("网上订单用户管理", btnWebOrderUserManage.Font);
+            System.Drawing.SizeF sizef5;
+            using (System.Drawing.Graphics g = FindForm().CreateGraphics())
+                sizef5 = g.MeasureString("网上订单用户管理", btnWebOrderUserManage.Font);
             btnWebOrderUserManage.Width = (int)sizef5.Width;
             btnWebOrderUserManage.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             btnWebOrderUserManage.Tag = "btnWebOrderUserManage";
