@@ -60,7 +60,7 @@ namespace ZalveZa.SM
             // Null ProjectID and DoorFanQty become 0, so no DBNull is carried into the numeric
             // fields.
             nfd = myDV[0].Row["ProjectID"] == DBNull.Value ? 0L : Convert.ToInt64(myDV[0].Row["ProjectID"]);
-            nfe = projectSQInfo[0].Row["DoorFanQty"] == DBNull.Value ? 0 : Convert.ToInt32(projectSQInfo[0].Row["DoorFanQty"]);
+            nfe = projectSQInfo.Count == 0 || projectSQInfo[0].Row["DoorFanQty"] == DBNull.Value ? 0 : Convert.ToInt32(projectSQInfo[0].Row["DoorFanQty"]);
             nio(invoiceDetailID);
             nim(invoiceDetailID);
 
@@ -75,7 +75,7 @@ namespace ZalveZa.SM
                 projectSQInfo1 = projectSQInfo[0].Row;
             }
 
-            nfc = projectSQInfo1["FactorySeriesID"] == DBNull.Value ? 0L : Convert.ToInt64(projectSQInfo1["FactorySeriesID"]);
+            nfc = projectSQInfo1 == null || projectSQInfo1["FactorySeriesID"] == DBNull.Value ? 0L : Convert.ToInt64(projectSQInfo1["FactorySeriesID"]);
             args = new ItemInfoArgs(projectInfo, projectSQInfo1);
             nou(ngq, args);
             nov(ngq, projectInfo);
@@ -296,7 +296,7 @@ namespace ZalveZa.SM
                     nwr("开始SetFieldValue_06", enActionTime.Action);
                     nwr("开始SetFieldValue_07", enActionTime.Action);
                     nwr("开始SetFieldValue_07_1", enActionTime.Action);
-                    args = new ItemInfoArgs(myDV[0].Row, dv1[0].Row);
+                    args = new ItemInfoArgs(myDV[0].Row, dv1.Count > 0 ? dv1[0].Row : null);
                     nou(ngq, args);
                     nwr("开始SetFieldValue_07_2", enActionTime.Action);
                     nov(ngq, myDV[0].Row);

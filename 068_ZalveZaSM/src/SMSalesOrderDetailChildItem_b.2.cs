@@ -83,8 +83,8 @@ namespace ZalveZa.SM
                 neo.SetItemInfo(dvDetail[0].Row);
 
                 nfd = dvDetail[0].Row["ProjectID"] == DBNull.Value ? 0 : Convert.ToInt64(dvDetail[0].Row["ProjectID"]);
-                nfe = dvStruct[0].Row["DoorFanQty"] == DBNull.Value ? 0 : Convert.ToInt32(dvStruct[0].Row["DoorFanQty"]);
-                nff = dvStruct[0].Row["IsForbidEditPrice"] == DBNull.Value ? false : Convert.ToBoolean(dvStruct[0].Row["IsForbidEditPrice"]);
+                nfe = dvStruct.Count == 0 || dvStruct[0].Row["DoorFanQty"] == DBNull.Value ? 0 : Convert.ToInt32(dvStruct[0].Row["DoorFanQty"]);
+                nff = dvStruct.Count == 0 || dvStruct[0].Row["IsForbidEditPrice"] == DBNull.Value ? false : Convert.ToBoolean(dvStruct[0].Row["IsForbidEditPrice"]);
                 LoadDetailExtendInfo(Convert.ToInt64(sPKeyValue));
                 LoadDetailMaterialInfo(Convert.ToInt64(sPKeyValue));
 
@@ -95,7 +95,7 @@ namespace ZalveZa.SM
                 if (dvStruct.Count > 0)
                     drStruct = dvStruct[0].Row;
 
-                nfc = drStruct["FactorySeriesID"] == DBNull.Value ? 0 : Convert.ToInt64(drStruct["FactorySeriesID"]);
+                nfc = drStruct == null || drStruct["FactorySeriesID"] == DBNull.Value ? 0 : Convert.ToInt64(drStruct["FactorySeriesID"]);
                 ZalveZa.SM.Controls.ItemInfoArgs drv = new ZalveZa.SM.Controls.ItemInfoArgs(drDetail, drStruct);
                 ngq.EditRowInfo(drv);
                 ngq.SetDetailRow(drDetail);

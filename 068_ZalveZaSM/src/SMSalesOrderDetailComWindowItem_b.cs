@@ -207,7 +207,7 @@ namespace ZalveZa.SM
             tsStructProject.DimensionType = dv[0]["DimensionType"].ToString();
             DataView dvParm = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(55201, "BOMHeaderID=" + BOMHeaderID);
             tscmParmPanel.SetParmValue(dvParm.ToTable());
-            ItemInfoArgs itemInfo = new ItemInfoArgs((DataRow)dv[0].Row, (DataRow)dvc[0].Row);
+            ItemInfoArgs itemInfo = new ItemInfoArgs((DataRow)dv[0].Row, dvc.Count > 0 ? (DataRow)dvc[0].Row : null);
             tsItemInfo1.ItemInfo = itemInfo;
             tsItemInfo1.SetFieldsValue(dv[0].Row);
             tsItemInfo1.ChangeStatusByDoorComputePriceMethod(lItemNCodeID);
