@@ -123,10 +123,11 @@ namespace ZalveZa.SM
                 }
                 else
                 {
-                    // nff is not reset here and keeps the value from the previous product.
+                    // nff is reset here so no value is kept from the previous product.
                     neq = 0;
                     nfd = 0;
                     nfe = 0;
+                    nff = false;
                 }
 
                 ((Dictionary<string, string>)nep)["BOMDoorHeaderID"] = neq.ToString();
@@ -141,10 +142,12 @@ namespace ZalveZa.SM
                 nen.ScreenRefresh();
                 nen.GetParmMemo();
                 nen.CanInput = true;
-                // This dereferences drItemInfo without the null check used above, so a product
-                // with no info row throws here and is reported through ExceptionManager.
-                nen.SetComputePriceMethod(Convert.ToInt32(drItemInfo["DoorComputePriceMethod"]));
-                nen.SetDoorPriceQtyFormulaMethod(drItemInfo["DoorPriceQtyFormula"].ToString().TrimEnd());
+                // The pricing methods are set only when the product has an info row.
+                if (drItemInfo != null)
+                {
+                    nen.SetComputePriceMethod(Convert.ToInt32(drItemInfo["DoorComputePriceMethod"]));
+                    nen.SetDoorPriceQtyFormulaMethod(drItemInfo["DoorPriceQtyFormula"].ToString().TrimEnd());
+                }
 
                 if (nes != ModifyBill.ModifyStatus.NEW)
                     nen.CanModify = false;
@@ -172,8 +175,8 @@ namespace ZalveZa.SM
 
                 // nfc is set only here, after the editor refresh, so the W1 default in the
                 // parameter handler depends on the series of the product chosen most recently.
-                long BOMDoorStructHeaderID = (drItemInfo["BOMDoorStructHeaderID"] == DBNull.Value) ? 0 : Convert.ToInt64(drItemInfo["BOMDoorStructHeaderID"]);
-                nfc = drItemInfo["FactorySeriesID"] == DBNull.Value ? 0 : Convert.ToInt64(drItemInfo["FactorySeriesID"]);
+                long BOMDoorStructHeaderID = (drItemInfo == null || drItemInfo["BOMDoorStructHeaderID"] == DBNull.Value) ? 0 : Convert.ToInt64(drItemInfo["BOMDoorStructHeaderID"]);
+                nfc = (drItemInfo == null || drItemInfo["FactorySeriesID"] == DBNull.Value) ? 0 : Convert.ToInt64(drItemInfo["FactorySeriesID"]);
 
                 // These calls come last because they use the structure header and nes after the
                 // editor and pricing methods have been set.
