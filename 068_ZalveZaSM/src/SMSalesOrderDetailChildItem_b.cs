@@ -441,11 +441,11 @@ where d.InvoiceDetailID = " + lngInvoiceDetailID, "",
         private void SaveAccessoryFile2(long lngBillID, string strImage)
         {
             // Uses the same 307200-character limit and reduction as SaveAccessoryFile3; only the
-            // accessory file name passed on differs ("2" here, "3" there).
+            // accessory file name passed on ("2" here, "3" there) and the picture control differ.
             if (strImage != "" && strImage.Length > 307200)
             {
                 strImage = (string)nnw(nnv(nnu(strImage), 500));
-                nnx(tspPicture1, strImage);
+                nnx(tspPicture2, strImage);
             }
             nny(lngBillID, strImage, "2", true);
         }
