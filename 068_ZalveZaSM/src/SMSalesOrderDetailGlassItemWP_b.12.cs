@@ -452,11 +452,10 @@ namespace ZalveZa.SM
                                 {
                                     if (str != "")
                                         str += ",";
-                                    // The discount factor is printed only when it is above 100; a
-                                    // discount of 100 or below is applied to the amount but not
-                                    // shown, so the memo can read "price×num=amount" where amount
-                                    // differs from price×num.
-                                    str += adjustItemName + ":" + price + "×" + MathHelper.Round(num, 2) + (true == (discount > 100) ? "×" + MathHelper.Round(discount, 2) + "%" : "") + "=" + amount;
+                                    // The discount factor is printed whenever it differs from 100;
+                                    // a discount of exactly 100 leaves the amount at price×num, so
+                                    // it is not shown.
+                                    str += adjustItemName + ":" + price + "×" + MathHelper.Round(num, 2) + (true == (discount != 100) ? "×" + MathHelper.Round(discount, 2) + "%" : "") + "=" + amount;
                                     // blackcost sums only the items that are listed in str, so the
                                     // shown total always matches the shown breakdown.
                                     blackcost += amount;
