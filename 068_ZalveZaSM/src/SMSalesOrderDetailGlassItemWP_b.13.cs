@@ -182,6 +182,16 @@ namespace ZalveZa.SM
         void SetFinishProductValue(Int64 InvoiceDetailID, Int64 BOMDoorHeaderID, Int64 BOMHeaderID, Int32 InvoiceQty, Int32 intType)
         {
             ZalveZa.SM.Controls.ItemInfoArgs ItemInfo = null;
+            // DefaultDoorPricePolicy appears twice in this column list.
+            DataView DVwItemInfo = (DataView)SysDBAction.ExecSPReturnTable(80400, "\r\nItemNCodeID,CustomBrand,WPDoorStructSeriesID,InvoiceDetailWPDoorInfoID,DefaultDoorPricePolicy,DefaultDoorPricePolicy,InvoiceQty,\r\nMeterialDiscountRate,DoorPricePolicy,DoorPriceQtyFormula,DoorComputePriceMinArea,DiscountRate,BillPrice,DoorPriceAddMinusDesc,\r\nDoorPriceAddMinus,TotalAmount,Description,IsSpecial,DoorComputePriceQty,DoorPriceAdjust,UOM,RoundAmount,RoundPrice,RepairPrincipal,RepairResion,\r\nRepairPrice,DoorComputePriceMethod,FactDoorComputePriceQty,MaterialAmount,DetailIndex,BillCoding", "InvoiceDetailID=" + InvoiceDetailID);
+            DataView sDVWPSubject = (DataView)SysDBAction.ExecSPReturnTable(1001600, "\r\n                ProjectID,DoorFanQty,ItemPropertyFullName,DoorComputePriceMethod,DoorPriceQtyFormula", "BOMDoorHeaderID=" + BOMDoorHeaderID);
+            // If either the source line or its door subject is missing, the method shows a message
+            // and stops before gkm, the IDs or BOMDoorHeaderID in fym are changed.
+            if (DVwItemInfo.Count <= 0 || sDVWPSubject.Count <= 0)
+            {
+                gfv("未找到所选产品的数据！");
+                return;
+            }
             // The line is filled from the order line chosen in the picker; intType 0 is a finished
             // product and 1 is a stocked product.
             gkm(this.gan, true);
@@ -189,15 +199,6 @@ namespace ZalveZa.SM
             fyo = BOMDoorHeaderID;
             ((StringDict)fym)["BOMDoorHeaderID"] = fyo.ToString();
             fyp = BOMHeaderID;
-            // DefaultDoorPricePolicy appears twice in this column list.
-            DataView DVwItemInfo = (DataView)SysDBAction.ExecSPReturnTable(80400, "\r\nItemNCodeID,CustomBrand,WPDoorStructSeriesID,InvoiceDetailWPDoorInfoID,DefaultDoorPricePolicy,DefaultDoorPricePolicy,InvoiceQty,\r\nMeterialDiscountRate,DoorPricePolicy,DoorPriceQtyFormula,DoorComputePriceMinArea,DiscountRate,BillPrice,DoorPriceAddMinusDesc,\r\nDoorPriceAddMinus,TotalAmount,Description,IsSpecial,DoorComputePriceQty,DoorPriceAdjust,UOM,RoundAmount,RoundPrice,RepairPrincipal,RepairResion,\r\nRepairPrice,DoorComputePriceMethod,FactDoorComputePriceQty,MaterialAmount,DetailIndex,BillCoding", "InvoiceDetailID=" + fyr);
-            DataView sDVWPSubject = (DataView)SysDBAction.ExecSPReturnTable(1001600, "\r\n                ProjectID,DoorFanQty,ItemPropertyFullName,DoorComputePriceMethod,DoorPriceQtyFormula", "BOMDoorHeaderID=" + fyo);
-            // If either the source line or its door subject is missing, the method stops quietly,
-            // but gkm, the IDs and BOMDoorHeaderID in fym have already been changed.
-            if (DVwItemInfo.Count <= 0 || sDVWPSubject.Count <= 0)
-            {
-                return;
-            }
             Int64 intItemNCodeID = Convert.ToInt64(DVwItemInfo[0]["ItemNCodeID"].ToString().Trim());
             ItemNCodeID = intItemNCodeID;
             ghy(gam, intItemNCodeID);
