@@ -156,10 +156,11 @@ namespace ZalveZa.SM
         /// <param name="e"></param>
         private void scDoor_Panel1_ControlAdded(object sender, System.Windows.Forms.ControlEventArgs e)
         {
-            // The drawing keeps all but the bottom 80 px of scDoor, e.g. 504 - 80 = 424. This runs
-            // on every layout pass. A scDoor shorter than 80 px gives a negative distance, which
-            // SplitContainer rejects.
-            scDoor.SplitterDistance = scDoor.Height - 80;
+            // The drawing keeps all but the bottom 80 px of scDoor, e.g. 504 - 80 = 424. A scDoor
+            // of 80 px or less keeps its splitter, since SplitContainer rejects a distance that
+            // does not fit.
+            if (scDoor.Height > 80)
+                scDoor.SplitterDistance = scDoor.Height - 80;
         }
 
         /// <summary>
@@ -169,7 +170,8 @@ namespace ZalveZa.SM
         /// <param name="e"></param>
         private void scDoor_Panel1_Layout(object sender, System.Windows.Forms.LayoutEventArgs e)
         {
-            scDoor.SplitterDistance = scDoor.Height - 80;
+            if (scDoor.Height > 80)
+                scDoor.SplitterDistance = scDoor.Height - 80;
         }
 
         #region 确定大小比例值
