@@ -86,13 +86,13 @@ namespace ZalveZa.SM
 						case enDoorInfoType.Door_Size:
 						case enDoorInfoType.Door_PassColor:
 							objValue = ElevationCalculate(doorinfotype);
-							// Width and height keep their own numbers only when an editor is bound
-							// for them. Without one, W or H stays 0 but RefreshWHValue still runs.
+							// Width and height are read again after the loop, so they are passed on
+							// whether or not an editor is bound for them.
 							if (eDoorInfoType == enDoorInfoType.ItemInWidth)
 							{
 								// W and H are kept apart from objValue so they can be passed to
 								// RefreshWHValue after the loop. If only one of the pair arrives,
-								// the other stays 0.
+								// the other is taken from its bound editor.
 								W = ElevationCalculate(doorinfotype);
 							}
 							else if (eDoorInfoType == enDoorInfoType.ItemInHeight)
@@ -141,10 +141,18 @@ namespace ZalveZa.SM
 				}
 			}
 
-			// This runs when either key is present, so a change to only width sends "0" for the
-			// missing height, and the reverse.
+			// This runs when either key is present. A dimension that did not arrive is read from
+			// its bound editor, so the existing value is kept.
 			if (dicDoorInfo.ContainsKey(enDoorInfoType.ItemInWidth) || dicDoorInfo.ContainsKey(enDoorInfoType.ItemInHeight))
 			{
+				if (dicDoorInfo.ContainsKey(enDoorInfoType.ItemInWidth))
+					W = ElevationCalculate(dicDoorInfo[enDoorInfoType.ItemInWidth]);
+				else if (dicEditorForDoorInfoType.ContainsKey(enDoorInfoType.ItemInWidth))
+					W = ElevationCalculate(dicEditorForDoorInfoType[enDoorInfoType.ItemInWidth].GetValue().ToString());
+				if (dicDoorInfo.ContainsKey(enDoorInfoType.ItemInHeight))
+					H = ElevationCalculate(dicDoorInfo[enDoorInfoType.ItemInHeight]);
+				else if (dicEditorForDoorInfoType.ContainsKey(enDoorInfoType.ItemInHeight))
+					H = ElevationCalculate(dicEditorForDoorInfoType[enDoorInfoType.ItemInHeight].GetValue().ToString());
 				// 更改W和H
 				_ItemInfo.RefreshWHValue(W.ToString(), H.ToString());
 			}
