@@ -83,13 +83,13 @@ namespace ZalveZa.SM
                     throw new Exception("该物料启用了窗自动计价功能，无法使用计价项目功能！");
                 }
                 // The stored adjustment table is fetched only on first use and only when the
-                // detail row has a saved key; every other path loads an empty table by querying
-                // for detail ID 0, which replaces whatever fyy held before.
+                // detail row has a saved key; otherwise on first use an empty table is loaded by
+                // querying for detail ID 0, and a table already held in fyy is kept.
                 if (fyy == null && fym.ContainsKey("_PKeyValue") && fym["_PKeyValue"] != "")
                 {
                     fyy = (DataTable)ShowForeignData(1107100, "InvoiceDetailID = " + GetNumFromString(fym["_PKeyValue"]).ToString());
                 }
-                else
+                else if (fyy == null)
                 {
                     fyy = (DataTable)ShowForeignData(1107100, "InvoiceDetailID = 0");
                 }
