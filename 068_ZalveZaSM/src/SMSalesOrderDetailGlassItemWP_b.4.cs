@@ -254,13 +254,15 @@ namespace ZalveZa.SM
             }
 
             // Parameters are cleared and the editors rebuilt before the compute settings are
-            // applied. Row is read below without a null check, and this path is also reached when
-            // row is null.
+            // applied. The row settings are read only when a compute row was found.
             gao.ClearParmValue();
             gao.InitParmEditor();
             gao.IsDoorCal = true;
-            gao.DoorComputePriceMethod = Convert.ToInt32(row["DoorComputePriceMethod"]);
-            gao.DoorPriceQtyFormula = row["DoorPriceQtyFormula"].ToString().TrimEnd();//门扇面积或周长公式
+            if (row != null)
+            {
+                gao.DoorComputePriceMethod = Convert.ToInt32(row["DoorComputePriceMethod"]);
+                gao.DoorPriceQtyFormula = row["DoorPriceQtyFormula"].ToString().TrimEnd();//门扇面积或周长公式
+            }
             // Values are loaded only when fym has no ItemNCodeID or it differs from the current
             // product. An empty string is tested first so Convert.ToInt64 never sees it.
             if (fym["ItemNCodeID"] == "" || Convert.ToInt64(fym["ItemNCodeID"]) != ItemNCodeID)
