@@ -318,9 +318,9 @@ namespace ZalveZa.SM
             // pageParms. The two agree only when set by the insert above.
             SaveAdjustPriceItem(mInvoiceDetailID, mAdjustPriceTypeID, "2", true);
 
-            // Pending adjustment items are sent once and then cleared, so a later save does not
-            // send them again.
-            if (mAdjustPriceItems != null)
+            // Pending adjustment items are sent once the line has a key and then cleared, so a
+            // later save does not send them again.
+            if (mAdjustPriceItems != null && pageParms["_PKeyValue"] != "")
             {
                 DataTable dtAdjust = new DataTable();
                 dtAdjust.Columns.Add("InvoiceDetailID", typeof(long));
@@ -348,7 +348,7 @@ namespace ZalveZa.SM
                 solreLiaDrawWindowCal.CustomerNCodeID = pageParms["CustomerNCodeID"].ToString();
             }
 
-            if (pageParms["_PKeyValue"].ToString() != null && Convert.ToInt64(pageParms["_PKeyValue"]) != 0L)
+            if (pageParms["_PKeyValue"] != "" && Convert.ToInt64(pageParms["_PKeyValue"]) != 0L)
             {
                 // The detail ID is set on TSDrawWindowCal itself rather than on the
                 // solreLiaDrawWindowCal instance, and only when the key is non-zero.
