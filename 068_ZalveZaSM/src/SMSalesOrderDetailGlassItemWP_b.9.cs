@@ -54,7 +54,7 @@ namespace ZalveZa.SM
             this.LoadDetailInfo();
             if (e == ModifyStatus.BeginModify)
             {
-                ggo(this.gan, true);
+                ggo(this.gan, false);
                 ggo(this.gar, false);
                 goa(this.gal, false);
                 gob(this.gao, false);
@@ -266,8 +266,8 @@ namespace ZalveZa.SM
             if (dataSet.Tables[0].Rows.Count <= 0)
                 return;
             DataRow resultRow = dataSet.Tables[0].Rows[0];
-            // If any result table is null, all three fields keep their previous values.
-            if (resultRow["@DTDetailInfo"] == null || resultRow["@DTDiffParmValue"] == null || resultRow["@DTWPDoorInfo"] == null)
+            // If any result table is DBNull, all three fields keep their previous values.
+            if (resultRow["@DTDetailInfo"] == DBNull.Value || resultRow["@DTDiffParmValue"] == DBNull.Value || resultRow["@DTWPDoorInfo"] == DBNull.Value)
                 return;
             this.fzb = resultRow["@DTDetailInfo"] as DataTable;
             this.fzc = resultRow["@DTDiffParmValue"] as DataTable;
