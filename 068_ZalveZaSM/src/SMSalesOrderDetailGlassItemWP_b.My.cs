@@ -674,7 +674,12 @@ namespace ZalveZa.SM
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static void DisposePage(object page, bool disposing)
         {
-            ((ZalveZa.UIBase.UIPageBase)page).Dispose(disposing);
+            ((SMSalesOrderDetailGlassItemWP_b)page).DisposePageBase(disposing);
+        }
+
+        private void DisposePageBase(bool disposing)
+        {
+            base.Dispose(disposing);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
