@@ -110,7 +110,7 @@ namespace ZalveZa.SM
                 gub = (DataRow)o.ReturnValue;
                 gtr = Convert.ToBoolean(gub["IsActivityConvert"]);
                 gtq = Convert.ToBoolean(gub["IsFixedConvert"]);
-                this.gtt = Convert.ToInt64(gub["FactorySeriesID"]);
+                this.gtt = Convert.ToInt64(gub["FactorySeriesID"] == DBNull.Value ? (object)0 : gub["FactorySeriesID"]);
                 gud = gub["LockShowType"].ToString().Trim() == "" ? 0 : Convert.ToInt32(gub["LockShowType"]);
                 gtz = Convert.ToBoolean(gub["IsFrameContainWood"]);
                 gua = Convert.ToInt64(gub["ItemNCodeID"]);
@@ -280,6 +280,7 @@ namespace ZalveZa.SM
                 FrmGlassDoorCoreStructGraphics structGraph = new FrmGlassDoorCoreStructGraphics("44011?DisplayDoorStructSeriesID=" + lDoorHeaderID.ToString()); //门构料结构图形(选择界面)
                 structGraph.PromptReturn += new PromptReturnEventHandler(structGraph_PromptReturn);
                 structGraph.ShowDialog();
+                structGraph.Dispose();
             }
             catch (Exception err)
             {
@@ -374,6 +375,11 @@ namespace ZalveZa.SM
                     lDoorStructSeriesID = GetDoorStructSeriesID(this.gtu);
                 }
                 //构料结构添加按钮
+                if (this.gtf != null)
+                {
+                    this.gtf.DWDoorFinishOperat -= gDrawDoorStuctImage_DWDoorFinishOperat;
+                    this.gtf.Dispose();
+                }
                 this.gtf = new frmDrawDoorStuctImage(lDoorStructSeriesID);
                 this.gtf.DWDoorFinishOperat += gDrawDoorStuctImage_DWDoorFinishOperat;
                 this.gtf.ShowDialog();
