@@ -126,9 +126,12 @@ namespace ZalveZa.SM
                                 {
                                     DataRow drNew = dvGlass.Table.NewRow();
                                     drNew["BOMDoorShapeIndexName"] = drvItem["BOMDoorShapeIndexName"];
-                                    drNew["IsContainConvert"] = dvSaved[0]["IsContainConvert"];
-                                    drNew["IsContainsShaShan"] = dvSaved[0]["IsContainsShaShan"];
-                                    drNew["IsContainLayer"] = dvSaved[0]["IsContainLayer"];
+                                    if (dvSaved.Count > 0)
+                                    {
+                                        drNew["IsContainConvert"] = dvSaved[0]["IsContainConvert"];
+                                        drNew["IsContainsShaShan"] = dvSaved[0]["IsContainsShaShan"];
+                                        drNew["IsContainLayer"] = dvSaved[0]["IsContainLayer"];
+                                    }
                                     drNew["ItemAttrib1"] = decWidthValue;
                                     drNew["ItemAttrib2"] = decHeightValue;
                                     drNew["ActualArea"] = decActualArea;
@@ -150,7 +153,7 @@ namespace ZalveZa.SM
                                     }
                                     dvGlass.Table.Rows.Add(drNew);
 
-                                    bool bolIsContainConvert = !(dvSaved[0]["IsContainConvert"].ToString().TrimEnd() == "") && System.Convert.ToBoolean(dvSaved[0]["IsContainConvert"]);
+                                    bool bolIsContainConvert = dvSaved.Count > 0 && !(dvSaved[0]["IsContainConvert"].ToString().TrimEnd() == "") && System.Convert.ToBoolean(dvSaved[0]["IsContainConvert"]);
                                     dicConvert.Add(drvItem["BOMDoorShapeIndexName"].ToString(), bolIsContainConvert.ToString());
                                     ConvertChange(strShapeIndexName, dicConvert);
                                 }
