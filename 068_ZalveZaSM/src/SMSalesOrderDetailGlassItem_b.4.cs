@@ -263,8 +263,8 @@ namespace ZalveZa.SM
                 if (gud == 0 && strCode.Contains("HL"))
                     continue;
 
-                // The split keeps the empty entry after the trailing carriage return, so a blank
-                // row can appear at the end of the grid.
+                // The trailing carriage return was trimmed off before the split, so no blank row
+                // appears at the end of the grid.
                 gvi.Rows.Add(new object[] { strCode, "" });
             }
 
