@@ -92,7 +92,7 @@ namespace ZalveZa.SM
 
                     // The storage flag is compared as the string "1", so only a string "1" selects
                     // that mode; any other value or type selects the other.
-                    CommonHelper.SaveImageByNCodeID(SysLoginUser.NSystemCorporationNumber.GetValueOrDefault(), pictureByteArray, ValueConverter.GetConvertValue(CommonFuntion.GetTableObjectNameById(TSItemType_LD.csTableName_TSItemType)[TSItemType_LD.cs_FC_TSItemType_Picture]), ("1".Equals(fileRelatedStorageType)));
+                    CommonHelper.SaveImageByNCodeID(Convert.ToInt64(curNCodeIDValue), pictureByteArray, ValueConverter.GetConvertValue(CommonFuntion.GetTableObjectNameById(TSItemType_LD.csTableName_TSItemType)[TSItemType_LD.cs_FC_TSItemType_Picture]), ("1".Equals(fileRelatedStorageType)));
                 }
                 else
                 {
@@ -210,6 +210,7 @@ namespace ZalveZa.SM
                 markPicForm.Show();
 
                 //绑定关闭窗口事件（关闭编辑模块后加载图片）
+                this.MdiParent.MdiChildActivate -= new EventHandler(MdiParent_MdiChildActivate);
                 this.MdiParent.MdiChildActivate += new EventHandler(MdiParent_MdiChildActivate);
 
                 //AD(ctrl) undo功能更新
