@@ -93,7 +93,7 @@ namespace ZalveZa.SM.SNForm
         }
 
         /// <summary>
-        /// Loads the serials for one invoice line. Rows whose serial is already in snplan are not
+        /// Loads the serials for one invoice line. Rows whose serial is already in snplan are
         /// pre-checked here.
         /// </summary>
         private void FillsnInfo(Int64 InvoiceDetailID, List<string> snplan)
@@ -137,6 +137,10 @@ namespace ZalveZa.SM.SNForm
                     lvi.ForeColor = Color.Gray;
                 }
                 lvi.SubItems.Add(dataRowView["ItemLocationNCodeName"].ToString());
+                if (lvi.Tag.ToString() != "" && snplan.Contains(lvi.Tag.ToString()))
+                {
+                    lvi.Checked = true;
+                }
                 lvSN.Items.Add(lvi);
             }
             lvSN.ItemChecked += new ItemCheckedEventHandler(lvSN_ItemChecked);
@@ -177,6 +181,7 @@ namespace ZalveZa.SM.SNForm
             // lvSN
             // 
             this.lvSN.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.lvSN.CheckBoxes = true;
             this.lvSN.Dock = System.Windows.Forms.DockStyle.Fill;
             this.lvSN.FullRowSelect = true;
             this.lvSN.Location = new System.Drawing.Point(0, 0);
