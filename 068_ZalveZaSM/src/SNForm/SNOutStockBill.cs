@@ -267,15 +267,14 @@ namespace ZalveZa.SM.SNForm
                 otherQty = ConvertObject2Int(lblDefaultOther.Text) - ConvertObject2Int(lblOtherOutStock.Text);
             }
 
-            // The stock check below always reads the text boxes, not the plan quantities chosen
-            // above.
-            int currentFram = ConvertObject2Int(txtFram.Text);
-            int currentFan = ConvertObject2Int(txtFan.Text);
-            int currentGlass = ConvertObject2Int(txtGlass.Text);
-            int currentFitting = ConvertObject2Int(txtFitting.Text);
-            int currentWaist = ConvertObject2Int(txtWaist.Text);
-            int currentBoard = ConvertObject2Int(txtBoard.Text);
-            int currentOther = ConvertObject2Int(txtOther.Text);
+            // The stock check below uses the plan quantities chosen above.
+            int currentFram = framQty;
+            int currentFan = fanQty;
+            int currentGlass = glassQty;
+            int currentFitting = fittingQty;
+            int currentWaist = waistQty;
+            int currentBoard = boardQty;
+            int currentOther = otherQty;
             string strMessage = "";
             // Each part can ship at most its stocked quantity minus its shipped quantity. With 10
             // stocked and 4 shipped, typing 7 fails. All failing parts are collected into one
@@ -336,8 +335,8 @@ namespace ZalveZa.SM.SNForm
             drNew["WaistOutStockPlanQty"] = waistQty;
             drNew["FittingOutStockPlanQty"] = fittingQty;
             drNew["OtherOutStockPlanQty"] = otherQty;
-            // This is the total of the typed quantities, as read when the method started.
-            drNew["OutStockPlanQty"] = totalQty;
+            // This is the total of the per-part plan quantities.
+            drNew["OutStockPlanQty"] = framQty + fanQty + glassQty + boardQty + waistQty + fittingQty + otherQty;
             // Local machine time.
             drNew["OutStockPlanTime"] = DateTime.Now;
             dtbl.Rows.Add(drNew);
