@@ -78,6 +78,7 @@ namespace ZalveZa.SM.SNForm
                 {
                     // Unhooking first stops the forced uncheck from re-entering this handler; the
                     // row stays unchecked, so only eligible serials can be picked.
+                    mlstSNCode.Remove(e.Item.SubItems[1].Text);
                     lvSN.ItemChecked -= new ItemCheckedEventHandler(lvSN_ItemChecked);
                     e.Item.Checked = false;
                     lvSN.ItemChecked += new ItemCheckedEventHandler(lvSN_ItemChecked);
