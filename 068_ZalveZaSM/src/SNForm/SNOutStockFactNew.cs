@@ -142,7 +142,7 @@ namespace ZalveZa.SM.SNForm
                     string sparamnamesncurr = dgvscrp["ParamName", e.RowIndex].Value.ToString();
                     // This is the check state before the click is committed, so false means the
                     // user is ticking the row and true means unticking it.
-                    bool bchecksncurr = Convert.ToBoolean(dgvscrp["Z_Select", e.RowIndex].Value);
+                    bool bchecksncurr = !Convert.ToBoolean(dgvscrp["Z_Select", e.RowIndex].EditedFormattedValue);
                     decimal decsnplanvalue = Convert.ToDecimal(dgvscrp["NowPlanQty", e.RowIndex].Value);
 
                     if (ecolnamescrp.Equals("Z_Select"))
