@@ -254,7 +254,7 @@ namespace ZalveZa.SM.SNForm
                 }
                 // GetIntValue uses int.TryParse, so a decimal entry such as "2.5" passes the check
                 // box test above but counts here as 0 and is stored as 0.
-                decimal promptValue = GetIntValue(tbox.Text);
+                decimal promptValue = Math.Max(0, GetIntValue(tbox.Text));
                 // NowV is the unshipped count from the label, so an entry is capped at total minus
                 // already shipped. For example, with 10 labelled and 4 shipped the limit is 6, and
                 // an entry of 7 is refused.

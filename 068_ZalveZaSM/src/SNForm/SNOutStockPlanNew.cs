@@ -437,9 +437,9 @@ namespace ZalveZa.SM.SNForm
                 #region 保存数据到实体中
 
                 // The dictionary, the button text and the limit check all use this rounded integer
-                // form of the entry. For example, "2.5" becomes 3 and "abc" throws, and the catch
-                // below handles the throw.
-                int iNowNum = CleanValue(txtTemp.Text);//当前输入的发货数
+                // form of the entry, floored at 0. For example, "2.5" becomes 3, "-3" becomes 0
+                // and "abc" throws, and the catch below handles the throw.
+                int iNowNum = Math.Max(0, CleanValue(txtTemp.Text));//当前输入的发货数
                 // Example: produced 10, planned 7, so unplanned is 3. Typing 5 resets the box to
                 // 3.
                 if (iNowNum > canChoiceNum)
