@@ -130,8 +130,8 @@ namespace ZalveZa.SM.SNForm
                 }
                 else if (ssnOutStockStatus == 1)
                 {
-                    // Under status 1, ssnStatus values above 3 add no status text, so the location
-                    // lands in the status column.
+                    // Under status 1, ssnStatus values above 3 add a blank status text, so the
+                    // location stays in its own column.
                     if (ssnStatus < 3)
                     {
                         lvi.SubItems.Add("已安排发货,但未入库");
@@ -140,6 +140,10 @@ namespace ZalveZa.SM.SNForm
                     else if (ssnStatus == 3)
                     {
                         lvi.SubItems.Add("已安排发货并已入库");
+                    }
+                    else
+                    {
+                        lvi.SubItems.Add("");
                     }
                 }
                 else

@@ -195,12 +195,14 @@ namespace ZalveZa.SM.SNForm
                         lvi.SubItems.Add("未安排发货");
                         break;
                     case 1:
-                        // For status 1 with a unit status above 3, no status text is added, so the
-                        // location moves into the status column.
+                        // For status 1 with a unit status above 3, a blank status text is added so
+                        // the location stays in its own column.
                         if (snStatus == 3)
                             lvi.SubItems.Add("已安排发货并已入库");
                         else if (snStatus < 3)
                             lvi.SubItems.Add("已安排发货,但未入库");
+                        else
+                            lvi.SubItems.Add("");
                         break;
                     case 2:
                         lvi.SubItems.Add("已发货");
