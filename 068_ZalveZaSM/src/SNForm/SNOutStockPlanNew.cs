@@ -236,7 +236,7 @@ namespace ZalveZa.SM.SNForm
                 {
                     decimal iVal;
                     // When parsing fails, TryParse leaves iVal at 0, so the grid cell below
-                    // receives 0 and the box is unticked.
+                    // receives 0 and the box is unticked unless the text was emptied.
                     if (decimal.TryParse(txtFrame.Text, out iVal))
                     {
                         if (iVal > 0)
@@ -252,7 +252,7 @@ namespace ZalveZa.SM.SNForm
                             this.cbFrame.Checked = false;
                         }
                     }
-                    else
+                    else if (txtFrame.Text != "")
                     {
                         this.cbFrame.Checked = false;
                     }
@@ -287,7 +287,7 @@ namespace ZalveZa.SM.SNForm
                         }
 
                     }
-                    else
+                    else if (txtFan.Text != "")
                     {
                         this.cbFan.Checked = false;
                     }
@@ -313,7 +313,7 @@ namespace ZalveZa.SM.SNForm
                         }
 
                     }
-                    else
+                    else if (txtGlass.Text != "")
                     {
                         this.cbGlass.Checked = false;
                     }
@@ -339,7 +339,7 @@ namespace ZalveZa.SM.SNForm
                         }
 
                     }
-                    else
+                    else if (txtFitting.Text != "")
                     {
                         this.cbFitting.Checked = false;
                     }
@@ -364,7 +364,7 @@ namespace ZalveZa.SM.SNForm
                             this.cbWaist.Checked = false;
                         }
                     }
-                    else
+                    else if (txtWaist.Text != "")
                     {
                         this.cbWaist.Checked = false;
                     }
@@ -389,7 +389,7 @@ namespace ZalveZa.SM.SNForm
                             this.cbBoard.Checked = false;
                         }
                     }
-                    else
+                    else if (txtBoard.Text != "")
                     {
                         this.cbBoard.Checked = false;
                     }
@@ -417,7 +417,7 @@ namespace ZalveZa.SM.SNForm
                             this.cbOther.Checked = false;
                         }
                     }
-                    else
+                    else if (txtOther.Text != "")
                     {
                         this.cbOther.Checked = false;
                     }
@@ -442,6 +442,7 @@ namespace ZalveZa.SM.SNForm
                 int iNowNum = Math.Max(0, CleanValue(txtTemp.Text));//当前输入的发货数
                 // Example: produced 10, planned 7, so unplanned is 3. Typing 5 resets the box to
                 // 3.
+                canChoiceNum = Math.Max(canChoiceNum, 0);
                 if (iNowNum > canChoiceNum)
                 {
                     WinFunction.ShowNormalMessage("当前发货数不能大于未安排发货数！");
@@ -538,37 +539,37 @@ namespace ZalveZa.SM.SNForm
                 this.lblOtherSN.Text = dataRow["FactOtherSNQty"].ToString();
 
                 //同时把复选框的选择可用性加载下
-                if (Convert.ToInt32(dataRow["FactFramSNQty"]) == 0)
+                if (CleanValue(dataRow["FactFramSNQty"]) == 0)
                 {
                     this.cbFrame.Enabled = false;
                     this.txtFrame.Enabled = false;
                 }
-                if (Convert.ToInt32(dataRow["FactFanSNQty"]) == 0)
+                if (CleanValue(dataRow["FactFanSNQty"]) == 0)
                 {
                     this.cbFan.Enabled = false;
                     this.txtFan.Enabled = false;
                 }
-                if (Convert.ToInt32(dataRow["FactGlassSNQty"]) == 0)
+                if (CleanValue(dataRow["FactGlassSNQty"]) == 0)
                 {
                     this.cbGlass.Enabled = false;
                     this.txtGlass.Enabled = false;
                 }
-                if (Convert.ToInt32(dataRow["FactFittingSNQty"]) == 0)
+                if (CleanValue(dataRow["FactFittingSNQty"]) == 0)
                 {
                     this.cbFitting.Enabled = false;
                     this.txtFitting.Enabled = false;
                 }
-                if (Convert.ToInt32(dataRow["FactWaistSNQty"]) == 0)
+                if (CleanValue(dataRow["FactWaistSNQty"]) == 0)
                 {
                     this.cbWaist.Enabled = false;
                     this.txtWaist.Enabled = false;
                 }
-                if (Convert.ToInt32(dataRow["FactBoardSNQty"]) == 0)
+                if (CleanValue(dataRow["FactBoardSNQty"]) == 0)
                 {
                     this.cbBoard.Enabled = false;
                     this.txtBoard.Enabled = false;
                 }
-                if (Convert.ToInt32(dataRow["FactOtherSNQty"]) == 0)
+                if (CleanValue(dataRow["FactOtherSNQty"]) == 0)
                 {
                     this.cbOther.Enabled = false;
                     this.txtOther.Enabled = false;
