@@ -44,7 +44,7 @@ namespace ZalveZa.SM
             // ApproveStatus 2 are used.
             if (InvoiceDetailIDstr != "")
             {
-                strSql_Str = "InvoiceNo = " + lInvoiceNo.ToString() + "and InvoiceDetailID in (" + GetSafeIdList(InvoiceDetailIDstr) + ") and ApproveStatus = 2";
+                strSql_Str = "InvoiceNo = " + lInvoiceNo.ToString() + " and InvoiceDetailID in (" + GetSafeIdList(InvoiceDetailIDstr) + ") and ApproveStatus = 2";
             }
             else
             {
