@@ -24,7 +24,10 @@ namespace UserControls
             Bitmap Img = new Bitmap(100, 32);
             g = Graphics.FromImage(Img);
             //按文字宽度生成图片
-            Img = new Bitmap((int)(g.MeasureString((string)textstr, font).Width) + 10, 32);
+            int imgWidth = (int)(g.MeasureString((string)textstr, font).Width) + 10;
+            g.Dispose();
+            Img.Dispose();
+            Img = new Bitmap(imgWidth, 32);
             g = Graphics.FromImage(Img);
             g.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
@@ -43,9 +46,15 @@ namespace UserControls
 
             // The text box is shifted down 3 px inside the frame for visual centring; textstr must
             // be a string or the cast throws.
-            g.DrawString((string)textstr, font, new SolidBrush(borderColor),
-                        new RectangleF(borderRectangle.X, borderRectangle.Y + 3, borderRectangle.Width, borderRectangle.Height),
-                        stringFormat);
+            using (SolidBrush textBrush = new SolidBrush(borderColor))
+            {
+                g.DrawString((string)textstr, font, textBrush,
+                            new RectangleF(borderRectangle.X, borderRectangle.Y + 3, borderRectangle.Width, borderRectangle.Height),
+                            stringFormat);
+            }
+            g.Dispose();
+            stringFormat.Dispose();
+            font.Dispose();
             return Img;
         }
 
