@@ -152,7 +152,8 @@ namespace ZalveZa.SM
         {
             try
             {
-                atg.ShowItemDrawing();
+                if (atg != null)
+                    atg.ShowItemDrawing();
                 SetFormTitle();
             }
             catch (Exception ee)
