@@ -288,6 +288,8 @@ namespace ZalveZa.SM
                 "AccessoryBillID= " + billID + " and AccessoryBillType =" + billType + " and AccessoryFileName = '" + fileName + "'",
                 ref recordCount, ref errorCode, ref errorText);
 
+            ZalveZa.Helper.WinFunction.ParseDBReturn(recordCount, errorCode, errorText);
+
             // When no row is found, both outputs keep their defaults: an empty content string and
             // null data.
             if (dvAccessory.Count <= 0)
