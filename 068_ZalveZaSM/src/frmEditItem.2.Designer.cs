@@ -100,6 +100,7 @@ namespace ZalveZa.SM
             // tsMovePanel1.Panel
             // 
             this.tsMovePanel1.Panel.AutoSize = true;
+            this.tsMovePanel1.Panel.Controls.Add(this.tabControlMain);
             this.tsMovePanel1.Panel.Controls.Add(this.splitterExtFormuleParm);
             this.tsMovePanel1.Panel.Controls.Add(this.btnClose);
             this.tsMovePanel1.Panel.Controls.Add(this.tsBillParmPanelEx1);
