@@ -350,7 +350,7 @@ namespace ZalveZa.SM
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object jpo(){
-            return ImageCodecInfo.GetImageDecoders();
+            return ImageCodecInfo.GetImageEncoders();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
