@@ -26,8 +26,8 @@ namespace ZalveZa.BD
 
             if (clickType == PopupClickType.AddClick) //对于新增的处理
             {
-                IPageApp _popPage = RequestPage.GetPageByURL(@"31002?_BizObjID=10011&NCodeClassID=9&_PageStatus=_Add&_ShowSeq=0&_OpenFromEditorPopupAdd=1&_InputedText="
-                                    + (sender.Text)) as IPageApp;
+                IPageApp _popPage = RequestPage.GetPageByURLParams("31002", "_BizObjID", "10011", "NCodeClassID", "9", "_PageStatus", "_Add", "_ShowSeq", "0", "_OpenFromEditorPopupAdd", "1", "_InputedText",
+                                    sender.Text) as IPageApp;
                 // The old value is cleared before the dialog opens, so closing without a row
                 // leaves the editor with no value.
                 sender.Value4DB = DBNull.Value;

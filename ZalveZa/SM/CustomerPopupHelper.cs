@@ -19,7 +19,7 @@ namespace ZalveZa.SM.Controls.CustomerListViewModel
             TSEditor editor = sender as TSEditor;
             if (clickType == PopupClickType.AddClick)
             {
-                IPageApp page = (IPageApp)RequestPage.GetPageByURL("31002?_BizObjID=10003&NCodeClassID=6&_PageStatus=_Add&_ShowSeq=0&_OpenFromEditorPopupAdd=1&_InputedText=" + editor.Text);
+                IPageApp page = RequestPage.GetPageByURLParams("31002", "_BizObjID", "10003", "NCodeClassID", "6", "_PageStatus", "_Add", "_ShowSeq", "0", "_OpenFromEditorPopupAdd", "1", "_InputedText", editor.Text);
                 editor.Value4DB = DBNull.Value;
                 ((ITSPromptForm)page).PromptReturn += delegate(object s, PromptReturnArgs e)
                 {

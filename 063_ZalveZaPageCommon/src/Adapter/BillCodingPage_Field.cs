@@ -93,11 +93,11 @@ namespace ZalveZa.PageCommon.Adapter
                     {
                         // The typed text is passed along so the add page can prefill it.
                         // _OpenFromEditorPopupAdd marks the page as opened from this editor.
-                        string queryString = "31013?_BizObjID=10147&NCodeClassID=7&_PageStatus=_Add&_ShowSeq=0&_OpenFromEditorPopupAdd=1&_InputedText=" + editor.Text;
+                        string[] queryParams = { "31013", "_BizObjID", "10147", "NCodeClassID", "7", "_PageStatus", "_Add", "_ShowSeq", "0", "_OpenFromEditorPopupAdd", "1", "_InputedText", editor.Text };
                         // The current selection is cleared before the dialog opens, so a stale
                         // value is not kept if the user adds or cancels.
                         editor.Value4DB = DBNull.Value;
-                        IPageApp page = RequestPage.GetPageByURL(queryString);
+                        IPageApp page = RequestPage.GetPageByURLParams(queryParams);
                         RequestPage.ShowDialogPage(page);
                         
                     }

@@ -322,9 +322,9 @@ namespace ZalveZa.PT.ProductPlan
             if (PopupClickType == PopupClickType.AddClick)
             {
                 IPageApp app;
-                app = (IPageApp)RequestPage.GetPageByURL("31002?_BizObjID=" + 
-                    "10003" + "&NCodeClassID="+
-                    "6"+"&_PageStatus=" + "_Add" + "&_ShowSeq=0&_OpenFromEditorPopupAdd=1&_InputedText=" + ctl.Text);
+                app = RequestPage.GetPageByURLParams("31002", "_BizObjID",
+                    "10003", "NCodeClassID",
+                    "6", "_PageStatus", "_Add", "_ShowSeq", "0", "_OpenFromEditorPopupAdd", "1", "_InputedText", ctl.Text);
                 ctl.Value4DB = DBNull.Value;
                 ((ITSPromptForm)app).PromptReturn += new PromptReturnEventHandler(this.PromptReturn4PopupAdd);
                 RequestPage.ShowDialogPage(app);

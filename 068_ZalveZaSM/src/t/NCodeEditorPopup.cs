@@ -58,8 +58,8 @@ namespace t
             currentEditor = edit;
             if (o == PopupClickType.Popup)
             {
-                // The typed text is appended to the URL as is, with no escaping.
-                IPageApp page = RequestPage.GetPageByURL("31002?_BizObjID=10003&NCodeClassID=6&_PageStatus=_Add&_ShowSeq=0&_OpenFromEditorPopupAdd=1&_InputedText=" + edit.Text);
+                // The typed text is passed as its own parameter, so an '&' in it cannot cut it short.
+                IPageApp page = RequestPage.GetPageByURLParams("31002", "_BizObjID", "10003", "NCodeClassID", "6", "_PageStatus", "_Add", "_ShowSeq", "0", "_OpenFromEditorPopupAdd", "1", "_InputedText", edit.Text);
                 edit.Value4DB = DBNull.Value;
                 ((ITSPromptForm)page).PromptReturn += new PromptReturnEventHandler(OnPromptReturn);
                 RequestPage.ShowDialogPage(page);
@@ -140,7 +140,7 @@ namespace t
             currentEditor = edit;
             if (o == PopupClickType.Popup)
             {
-                IPageApp page = RequestPage.GetPageByURL("31002?_BizObjID=303&NCodeClassID=1007&_PageStatus=_Add&_ShowSeq=0&_OpenFromEditorPopupAdd=1&_InputedText=" + edit.Text);
+                IPageApp page = RequestPage.GetPageByURLParams("31002", "_BizObjID", "303", "NCodeClassID", "1007", "_PageStatus", "_Add", "_ShowSeq", "0", "_OpenFromEditorPopupAdd", "1", "_InputedText", edit.Text);
                 edit.Value4DB = DBNull.Value;
                 ((ITSPromptForm)page).PromptReturn += new PromptReturnEventHandler(OnPromptReturn);
                 RequestPage.ShowDialogPage(page);
