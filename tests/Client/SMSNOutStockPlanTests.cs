@@ -125,5 +125,23 @@ namespace Tests.Client
                 }
             }
         }
+
+        [Fact]
+        public void Plan_OpensForALineWhosePartHasNoProducedCount()
+        {
+            using (DataGridView grid = new DataGridView())
+            {
+                // the database gives no produced count for glass: the panel opens and glass cannot be chosen
+                DataGridViewRow row = Line(grid, 10, new Dictionary<string, int[]> { { "Fan", new[] { 6, 1 } } });
+                ((DataRowView)row.DataBoundItem).Row["FactGlassSNQty"] = System.DBNull.Value;
+                TSDataGridViewTextBoxCell cell = new TSDataGridViewTextBoxCell();
+                using (SNOutStockPlanNew plan = new SNOutStockPlanNew(10, new List<string>(), cell, row, new Dictionary<long, Dictionary<string, decimal>>()))
+                {
+                    Assert.False(plan.Controls.Find("txtGlass", true)[0].Enabled);
+                    Assert.Equal("", plan.Controls.Find("lblGlassSN", true)[0].Text);
+                    Assert.Equal(5m, row.Cells["CurrentFanOutStockPlanQty"].Value);
+                }
+            }
+        }
     }
 }
