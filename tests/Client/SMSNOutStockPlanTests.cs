@@ -143,5 +143,26 @@ namespace Tests.Client
                 }
             }
         }
+
+        [Fact]
+        public void Plan_EmptyingATickedBoxLeavesItEmptyForTheNewNumber()
+        {
+            using (DataGridView grid = new DataGridView())
+            {
+                DataGridViewRow row = Line(grid, 11, new Dictionary<string, int[]> { { "Fan", new[] { 6, 1 } } });
+                var dic = new Dictionary<long, Dictionary<string, decimal>> { { 11, Entry("Fan", 5) } };
+                TSDataGridViewTextBoxCell cell = new TSDataGridViewTextBoxCell();
+                using (SNOutStockPlanNew plan = new SNOutStockPlanNew(11, new List<string>(), cell, row, dic))
+                {
+                    Control txtFan = plan.Controls.Find("txtFan", true)[0];
+                    txtFan.Text = "";
+                    Assert.Equal("", txtFan.Text);
+                    Assert.True(((CheckBox)plan.Controls.Find("cbFan", true)[0]).Checked);
+                    txtFan.Text = "3";
+                    Assert.Equal(3m, dic[11]["CurrentFanOutStockPlanQty"]);
+                    Assert.Equal("3", cell.CellButtonText);
+                }
+            }
+        }
     }
 }
