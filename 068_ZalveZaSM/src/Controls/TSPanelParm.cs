@@ -82,9 +82,9 @@ namespace ZalveZa.SM.Controls
         /// </summary>
         public void BeginInitEditor()
         {
-            // Convert.ToInt64 throws if the page parameter is missing or not numeric; unlike
-            // GetSafeID it does not fall back to 0.
-            long lngBOMDoorHeaderID = Convert.ToInt64(this.mPageParam["BOMDoorHeaderID"]);
+            // GetSafeID turns empty or non-numeric text into 0, which is treated as an unsaved
+            // header.
+            long lngBOMDoorHeaderID = GetSafeID(this.mPageParam["BOMDoorHeaderID"]);
             if (lngBOMDoorHeaderID == 0)
                 return;
 
@@ -108,9 +108,14 @@ namespace ZalveZa.SM.Controls
             int iCol = 0;
             int iWidth;
             // Clearing drops every editor, edit-mode wrapper and drop panel from the grid. Editors
-            // survive in eiParm and are re-added below, but suPanel still holds the removed
-            // panels.
+            // are taken out of their wrappers first, survive in eiParm and are re-added below; the
+            // rest is disposed, though suPanel still holds the removed panels.
+            foreach (ITSEditor editor in this.eiParm.Values)
+                ((Control)editor).Parent = null;
+            List<Control> lstOldControls = this.Controls.Cast<Control>().ToList();
             this.Controls.Clear();
+            foreach (Control ctrlOld in lstOldControls)
+                ctrlOld.Dispose();
             if (this.mPageParam[UIConst.AddOrEdit] == UIConst.Add)
             {
                 this.dvParmEditor.Sort = "EditorSeq asc";
