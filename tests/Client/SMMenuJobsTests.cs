@@ -127,6 +127,45 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>A new customer added from the order bill's customer list under a name with an '&' in it: the customer's page
+        /// (31002) shows the whole typed name, the saved customer comes back into the editor, and the order saved with it
+        /// reads back under that name.</summary>
+        [Fact]
+        public void CustomerAddedFromTheBillsListKeepsTheWholeTypedName()
+        {
+            using (FrmMain main = LogIn())
+            {
+                WhenDialogShows<ZalveZa.UIBase.UICriteria>(criteria => Press(criteria, "btnConfirm"));
+                Control page = Assert.IsType<ZalveZa.SM.SMInvoiceHeaderDoor_q>(OpenMenu(main, "门类销售订单"));
+                string shown = null, added = null;
+                WhenDialogShows<ZalveZa.SM.SMInvoiceDetailDoor_b>(bill =>
+                {
+                    TypeKeys(FindEditor(bill, "BillDate"), "2026-12-11");
+                    TypeKeys(FindEditor(bill, "Description"), "华美订单");
+                    ZalveZa.Controls.TSEditor customerEditor = (ZalveZa.Controls.TSEditor)FindEditor(bill, "CustomerNCodeID");
+                    TypeKeys(customerEditor, "华&美门业");
+                    WhenDialogShows<ZalveZa.BD.NCode_d>(customerPage =>
+                    {
+                        shown = FindEditor(customerPage, "NCodeName").Text.TrimEnd();
+                        FindButton(customerPage, "AddSubmitOnly").PerformClick();
+                    });
+                    customerEditor.Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single().PerformClick();
+                    Form customers = Application.OpenForms.OfType<Controls.BindableListControl>().Last(f => f.Visible);
+                    customers.Controls.OfType<Button>().Single(b => b.Visible && b.Text == "+").PerformClick();
+                    added = customerEditor.Text;
+                    FindButton(bill, "AddSubmit").PerformClick();
+                });
+                FindButton(page, "btnAdd").PerformClick();
+                Check();
+
+                Assert.Equal("华&美门业", shown);
+                Assert.Equal("华&美门业", added);
+                Assert.Equal("华&美门业", Convert.ToString(Scalar("select c.NCodeName from dbo.SMInvoiceHeader h inner join dbo.BDNCode c on c.NCodeItemID = h.CustomerNCodeID "
+                    + "where h.Description = N'华美订单'")).TrimEnd());
+                main.Close();
+            }
+        }
+
         /// <summary>The sales lists (门类销售订单 30001 and 30052, 订单收订, 订单入库, 订单收款), each opened by its menu and clicked
         /// into, close by their tab's header: a right click on it shows 关闭, which closes the tab.</summary>
         [Fact]
