@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using CYSAREX.Data.Contants;
 using Xunit;
@@ -124,6 +125,28 @@ namespace Tests.Client
             BDUpdateNCode none = new BDUpdateNCode(0, 0, 0, 0, "");
             Save(none, "btnOK", "Nothing");
             Assert.Equal(0, none.iNCodeClassIDout);
+        }
+
+        [Fact]
+        public void AnItemRenamedToABlankNameIsRefusedAndNothingIsSent()
+        {
+            BDUpdateNCode edit = new BDUpdateNCode(7, 5, 1, 42, "Old");
+            string shown = null;
+            using (Timer ok = new Timer { Interval = 10 })
+            {
+                ok.Tick += delegate
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.GetType().Name.Contains("MessageBox"));
+                    if (box == null) return;
+                    shown = string.Join(" ", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+                    box.Close();
+                };
+                ok.Start();
+                Save(edit, "btnUpdate", "  ");
+            }
+            Assert.Empty(requests);
+            Assert.Contains("<名称>不能为空", shown);
         }
     }
 }
