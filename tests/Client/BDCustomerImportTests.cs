@@ -40,6 +40,8 @@ namespace Tests.Client
                 head.CreateCell(c).SetCellValue(captions[c]);
             for (int i = 0; i < customers.Length; i++)
             {
+                if (customers[i] == null)
+                    continue;
                 IRow row = sheet.CreateRow(4 + i);
                 for (int c = 0; c < customers[i].Length; c++)
                     row.CreateCell(c).SetCellValue(customers[i][c]);
@@ -83,6 +85,19 @@ namespace Tests.Client
             Assert.Equal(false, t.Rows[0]["完全收款后才允许发货"]);
             Assert.Equal(false, t.Rows[1]["是否需要收订金"]);
             Assert.Equal(true, t.Rows[1]["完全收款后才允许发货"]);
+        }
+
+        [Fact]
+        public void ACustomerBelowAnUntouchedRowIsStillRead()
+        {
+            Write("客户资料", Captions, Customer("Acme Doors", "", ""), null, Customer("Bolt Windows", "", ""));
+
+            DataSet ds;
+            BDImport.StartImportExcelDB(path, out ds);
+
+            DataTable t = ds.Tables[0];
+            Assert.Equal(2, t.Rows.Count);
+            Assert.Equal("Bolt Windows", t.Rows[1]["名称*"]);
         }
 
         [Fact]
