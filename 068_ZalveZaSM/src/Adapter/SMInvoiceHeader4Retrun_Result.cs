@@ -272,6 +272,10 @@ namespace ZalveZa.SM.Adapter
             {
                 // Choosing an item in the result-criteria list stores its tag and re-runs the
                 // query.
+                if (lvCTMSearchResultInquiryCriteria.SelectedItems.Count == 0)
+                {
+                    return;
+                }
                 _SearchResultCriteria = lvCTMSearchResultInquiryCriteria.SelectedItems[0].Tag.ToString().TrimEnd(new char[0]);
                 this.Presentation.PerformQuery();
             }
