@@ -20,8 +20,12 @@ namespace ZalveZa.SM.Adapter
         {
             try
             {
-                // Throws when nothing is selected, for example while the selection is being
-                // cleared. DealWithError handles that.
+                // An empty selection, for example while the selection is being cleared, runs no
+                // query.
+                if (lvCustomer.SelectedItems.Count == 0)
+                {
+                    return;
+                }
                 sSelectedCustomerID = lvCustomer.SelectedItems[0].Tag.ToString().TrimEnd();
 
                 this.Presentation.PerformQuery();

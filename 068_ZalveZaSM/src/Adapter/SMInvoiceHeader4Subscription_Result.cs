@@ -237,6 +237,10 @@ namespace ZalveZa.SM.Adapter
             {
                 // Only the first selected item is read. The item's Tag holds the customer ID, and
                 // trailing whitespace is trimmed before it is used as a filter.
+                if (lvCustomer.SelectedItems.Count == 0)
+                {
+                    return;
+                }
                 this.m_SelectedCustomerID = lvCustomer.SelectedItems[0].Tag.ToString().TrimEnd(null);
                 (this.Presentation as SMInvoiceHeader4Subscription_Query).PerformQuery();
             }
@@ -468,8 +472,8 @@ namespace ZalveZa.SM.Adapter
         }
 
         /// <summary>
-        /// After each bind, the customer list view is rebuilt from the result rows. It is disabled
-        /// unless its data is empty or set to all. Then the AllowProduce2 button is hidden, and a
+        /// After each bind, the customer list view is rebuilt from the result rows. While it counts
+        /// all bills the lines are greyed and read-only. Then the AllowProduce2 button is hidden, and a
         /// repaint is requested on the next formatting pass.
         /// </summary>
         protected override void OnGridSetDataSource(DataView dvResult, int iToPageIndex, int iPageTotalCount, List<DataColumn> lstAggregateAddColumns)
