@@ -137,7 +137,10 @@ namespace ZalveZa.SM.Adapter
             {
                 if (!ApplicationPermission.RENVATORGreen_SNManager)
                 {
-                    grdMain.Columns["LockCalculate"].Visible = false;
+                    if (grdMain.Columns.Contains("LockCalculate"))
+                    {
+                        grdMain.Columns["LockCalculate"].Visible = false;
+                    }
                 }
             }
         }
@@ -823,7 +826,7 @@ namespace ZalveZa.SM.Adapter
                 if (invoiceNo == "")
                     return;
 
-                if (e.ColumnIndex == grdMain.Columns["GathingStatusProcess"].Index || e.ColumnIndex == grdMain.Columns["DetailGathingStatusProcess"].Index)
+                if ((grdMain.Columns.Contains("GathingStatusProcess") && e.ColumnIndex == grdMain.Columns["GathingStatusProcess"].Index) || (grdMain.Columns.Contains("DetailGathingStatusProcess") && e.ColumnIndex == grdMain.Columns["DetailGathingStatusProcess"].Index))
                 {
                     if (!PerformVerifyPermission.VerifyHasPermissionByOptCode("M24.M"))
                     {
@@ -1384,7 +1387,12 @@ namespace ZalveZa.SM.Adapter
                 //获取工序进度
                 QueryProcessValues(lstPKey, out dt);
                 // QueryProcessValues leaves dt null when the stored procedure returns no rows, and
-                // this line assumes it did not.
+                // an empty table is used instead.
+                if (dt == null)
+                {
+                    dt = new DataTable();
+                    dt.Columns.Add("InvoiceDetailID", typeof(long));
+                }
                 processValueView = (DataView)dt.DefaultView;
             }
         }
@@ -1472,9 +1480,8 @@ namespace ZalveZa.SM.Adapter
             {
                 bool isFinish = Convert.ToInt16(drv["ProcedureFinishQty"]) >= Convert.ToInt16(drv["WorkProcedureQty"]);
                 string procedureName = drv["NCodeName"].ToString();
-                // The step ID goes through Convert.ToInt16, so step IDs outside the Int16 range
-                // throw.
-                int procedureNCodeID = Convert.ToInt16(drv["WorkProcedureNCodeID"]);
+                // The step ID goes through Convert.ToInt32.
+                int procedureNCodeID = Convert.ToInt32(drv["WorkProcedureNCodeID"]);
 
                 DataRow dr = dtResult.NewRow();
                 dr["WorkProcedureNCodeID"] = procedureNCodeID;
