@@ -103,11 +103,14 @@ namespace ZalveZa.SM.Adapter
             {
                 this.CustomerListViewCriteria = e.CirterialFilterString;
                 ((ZalveZa.SM.Presentation.SMInvoiceHeader4AllBill_Query)this.Presentation).PerformQuery();
-                this.CustomerListViewCriteria = _ListView.CriterialFilterString;
             }
             catch (Exception ex)
             {
                 WinFunction.DealWithError(ex);
+            }
+            finally
+            {
+                this.CustomerListViewCriteria = "";
             }
         }
 

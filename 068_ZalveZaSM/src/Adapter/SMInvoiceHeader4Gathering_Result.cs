@@ -97,17 +97,13 @@ namespace ZalveZa.SM.Adapter
             try
             {
                 // The event's filter is set only for the duration of this query so PerformQuery
-                // reads it through CustomerListViewCriteria; it is put back to the list view's
-                // filter afterwards.
+                // reads it through CustomerListViewCriteria; it is cleared afterwards, even when
+                // the query fails.
                 this.CustomerListViewCriteria = e.CirterialFilterString;
                 Presentation.PerformQuery(); 
-
-                // Not reached if PerformQuery throws, so the override from the event then stays in
-                // place until the next filter query.
-                this.CustomerListViewCriteria = (string)this.customerListView.CriterialFilterString;
-                
             }
             catch (Exception ex) { WinFunction.DealWithError(ex); }
+            finally { this.CustomerListViewCriteria = ""; }
             
         }
 

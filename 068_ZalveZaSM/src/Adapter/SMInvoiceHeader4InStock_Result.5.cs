@@ -40,17 +40,19 @@ namespace ZalveZa.SM.Adapter
         {
             try
             {
-                // The incoming filter is used only for this one query, then the list view's own
-                // filter is put back.
+                // The incoming filter is used only for this one query, then cleared so the list
+                // view's own filter is read again.
                 CustomerListViewCriteria = args.CirterialFilterString;
 
                 ((SMInvoiceHeader4InStock_Query)this.Presentation).PerformQuery();
-
-                CustomerListViewCriteria = customerListView.CriterialFilterString;
             }
             catch (Exception ex)
             {
                 WinFunction.DealWithError(ex);
+            }
+            finally
+            {
+                CustomerListViewCriteria = "";
             }
         }
 

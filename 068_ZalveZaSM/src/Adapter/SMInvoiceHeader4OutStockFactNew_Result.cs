@@ -89,15 +89,18 @@ namespace ZalveZa.SM.Adapter
             try
             {
                 // The event's filter string is stored first so that the query reads it through
-                // CustomerListViewCriteria. Afterwards the value is reset to the list's own
-                // filter.
+                // CustomerListViewCriteria. Afterwards the value is cleared, so the list's own
+                // filter is read again.
                 CustomerListViewCriteria = e.CirterialFilterString;
                 ((SMInvoiceHeader4OutStockFactNew_Query)this.Presentation).PerformQuery();
-                CustomerListViewCriteria = (string)this.cstList.CriterialFilterString;
             }
             catch (Exception exp)
             {
                 WinFunction.DealWithError(exp);
+            }
+            finally
+            {
+                CustomerListViewCriteria = "";
             }
         }
 

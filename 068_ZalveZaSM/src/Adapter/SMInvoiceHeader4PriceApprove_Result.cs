@@ -34,13 +34,16 @@ namespace ZalveZa.SM.Adapter
                 // before PerformQuery runs.
                 this.CustomerListViewCriteria = e.CirterialFilterString;
                 ((SMInvoiceHeader4PriceApprove_Query)this.Presentation).PerformQuery();
-                // Restores the list view's own filter once the query has run, so the value from
-                // this event is used for one query only.
-                this.CustomerListViewCriteria = (string)this.customerListView.CriterialFilterString;
             }
             catch (Exception ex)
             {
                 WinFunction.DealWithError(ex);
+            }
+            finally
+            {
+                // Cleared once the query has run, so the value from this event is used for one
+                // query only and the list view's own filter is read again.
+                this.CustomerListViewCriteria = "";
             }
         }
 

@@ -40,15 +40,17 @@ namespace ZalveZa.SM.Adapter
 				// 列表视图过滤条件
 				this.CustomerListViewCriteria = e.CirterialFilterString;
 				// The criteria from the event are used only for this one query. Afterwards the
-				// property is reset to the list view's own filter string, so later queries rebuild
-				// it from the list view.
+				// property is cleared, so later queries read the list view's own filter again.
 				this.Presentation.PerformQuery();
-				this.CustomerListViewCriteria = this.customerListView.CriterialFilterString;
 			}
 			catch (Exception ex)
 			{
 				WinFunction.DealWithError(ex);
 				return;
+			}
+			finally
+			{
+				this.CustomerListViewCriteria = "";
 			}
 		}
 

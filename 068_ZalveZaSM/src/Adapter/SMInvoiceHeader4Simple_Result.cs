@@ -165,11 +165,14 @@ namespace ZalveZa.SM.Adapter
             {
                 CustomerListViewCriteria = e.CirterialFilterString;
                 ((SMInvoiceHeader4Simple_Query)Presentation).PerformQuery();
-                CustomerListViewCriteria = (string)customerListView.CriterialFilterString;
             }
             catch (Exception ex)
             {
                 WinFunction.DealWithError(ex);
+            }
+            finally
+            {
+                CustomerListViewCriteria = "";
             }
         }
 

@@ -111,12 +111,14 @@ namespace ZalveZa.SM.Adapter
                 this.CustomerListViewCriteria = e.CirterialFilterString;
 
                 (this.Presentation as SMInvoiceHeader4Subscription_Query).PerformQuery();
-
-                this.CustomerListViewCriteria = customerListView.CriterialFilterString;
             }
             catch (Exception ex)
             {
                 WinFunction.DealWithError(ex);
+            }
+            finally
+            {
+                this.CustomerListViewCriteria = string.Empty;
             }
         }
 

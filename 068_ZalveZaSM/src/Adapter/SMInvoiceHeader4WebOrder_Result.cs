@@ -124,12 +124,14 @@ namespace ZalveZa.SM.Adapter
                 // it through this property.
                 CustomerListViewCriteria = e.CirterialFilterString;
                 ((SMInvoiceHeader4WebOrder_Query)(this.Presentation)).PerformQuery();
-                // After the query, the stored value is reset to the list view's filter string.
-                CustomerListViewCriteria = (string)customerListView.CriterialFilterString;
             }
             catch (Exception ex)
             {
                 WinFunction.DealWithError(ex);
+            }
+            finally
+            {
+                CustomerListViewCriteria = "";
             }
         }
         #endregion

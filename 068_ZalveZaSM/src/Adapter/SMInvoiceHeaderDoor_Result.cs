@@ -51,9 +51,8 @@ namespace ZalveZa.SM.Adapter
         #region Load CustomerDataPermission
 
         /// <summary>
-        /// The panel's filter is applied only for this one query and then set back to the panel's
-        /// own current string, so later queries from elsewhere use whatever the panel shows at that
-        /// time.
+        /// The panel's filter is applied only for this one query and then cleared, so later
+        /// queries from elsewhere use whatever the panel shows at that time.
         /// </summary>
         private void CustomerListViewModel_QueryFilterEvent(object sender, ZalveZa.SM.Controls.CustomerListViewModel.CirterialArgs e)
         {
@@ -61,11 +60,14 @@ namespace ZalveZa.SM.Adapter
             {
                 CustomerListViewCriteria = e.CirterialFilterString;
                 ((ZalveZa.SM.Presentation.SMInvoiceHeaderDoor_Query)this.Presentation).PerformQuery();
-                CustomerListViewCriteria = CustomerListView.CriterialFilterString;
             }
             catch (Exception ex)
             {
                 WinFunction.DealWithError(ex);
+            }
+            finally
+            {
+                CustomerListViewCriteria = "";
             }
         }
 
