@@ -154,7 +154,7 @@ namespace ZalveZa.CM.CommonFunction
                             continue;
                         }
                         BOMheaderID = Int64.Parse(dt.Rows[i]["BOMHeaderID"].ToString());
-                        if (dic.ContainsKey(BOMheaderID) == false)
+                        if (dic.ContainsKey(BOMheaderID) == false && lstBOMHeaderID.Contains(dt.Rows[i]["BOMHeaderID"].ToString()) == false)
                         {
                             lstBOMHeaderID.Add(dt.Rows[i]["BOMHeaderID"].ToString());
                         }
@@ -544,17 +544,17 @@ namespace ZalveZa.CM.CommonFunction
                         continue;
                     }
 
-                    object[] parentItems = parentrow.ItemArray;
-
                     foreach (DataRow childrow in childrenrow)
                     {
                         //Add only rows that match the children
                         object[] dataRow = childrow.ItemArray;
                         object[] dataParentRow = new object[tableReturn.Columns.Count];
-                        // The first count parent values fill the leading slots and the child
-                        // values follow, matched by column name. This relies on the kept parent
-                        // columns being the leading columns of the first table, in order.
-                        Array.Copy(parentItems, 0, dataParentRow, 0, count);
+                        // The first count slots take the kept parent columns and the child
+                        // values follow, both matched by column name.
+                        for (int k = 0; k < count; k++)
+                        {
+                            dataParentRow[k] = parentrow[tableReturn.Columns[k].ColumnName];
+                        }
                         for (int k = count; k < tableReturn.Columns.Count; k++)
                         {
                             dataParentRow[k] = childrow[tableReturn.Columns[k].ColumnName];

@@ -217,7 +217,7 @@ namespace ZalveZa.SM.CommonFunction
                         if (dataTable.Rows[iRow]["BOMHeaderID"] != DBNull.Value)
                         {
                             Int64 iBomID = Convert.ToInt64(dataTable.Rows[iRow]["BOMHeaderID"].ToString());
-                            if (!BOMHeaderIDDic.ContainsKey(iBomID))
+                            if (!BOMHeaderIDDic.ContainsKey(iBomID) && !lstBOMHeader.Contains(dataTable.Rows[iRow]["BOMHeaderID"].ToString()))
                             {
                                 lstBOMHeader.Add(dataTable.Rows[iRow]["BOMHeaderID"].ToString());
                             }
@@ -477,7 +477,7 @@ namespace ZalveZa.SM.CommonFunction
                     int nColCount = dvUsedParm.Count;
                     for (int i = 0; i < nColCount; i++)
                     {
-                        string fieldName = dvUsedParm[i]["ColumnName"].ToString();
+                        string fieldName = dvUsedParm[i]["ColumnName"].ToString().TrimEnd();
                         if (!tempBOMHeaderTable.Columns.Contains(fieldName))
                         {
                             tempBOMHeaderTable.Columns.Add(fieldName, typeof(string));
@@ -643,13 +643,15 @@ namespace ZalveZa.SM.CommonFunction
                     DataRow[] childRows = dr.GetChildRows(relation);
                     if (childRows != null && childRows.Length != 0)
                     {
-                        var TArray = (object[])dr.ItemArray.Clone();
                         foreach (var t in childRows)
                         {
                             var temp = new object[RT.Columns.Count];
-                            // Copies the first num1 values of the first-table row into the leading
-                            // positions of the output row.
-                            Array.Copy(TArray, 0, temp, 0, num1);
+                            // Copies the first-table values of the columns kept in the output into
+                            // the leading positions of the output row.
+                            for (var c = 0; c < num1; c++)
+                            {
+                                temp[c] = dr[RT.Columns[c].ColumnName];
+                            }
                             for (var c = num1; c < num1 + num2; c++)
                             {
                                 temp[c] = t[RT.Columns[c].ColumnName];
