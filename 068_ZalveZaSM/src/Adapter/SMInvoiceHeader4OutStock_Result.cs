@@ -275,14 +275,16 @@ namespace ZalveZa.SM.Adapter
                     ? "0" : grdMain["OtherOutStockFactQty", o.RowIndex].Value.ToString().TrimEnd(new char[] { }));//其他累计实际发货数
 
                         // The row's total for this run is always rebuilt from all seven part
-                        // cells, whichever one was edited. The sum is written back before
-                        // validation, so it stays in place even when a check below rejects the
-                        // edit.
+                        // cells, whichever one was edited. The sum without the edited cell is
+                        // written before validation and the full sum after every check passes,
+                        // so a rejected edit leaves a total that matches the cleared cell.
                         CurrOutStockPlanQty = CurrFramOutStockPlanQty
                             + CurrFanOutStockPlanQty + CurrGlassOutStockPlanQty
                             + CurrBoardOutStockPlanQty + CurrWaistOutStockPlanQty
                             + CurrFittingOutStockPlanQty + CurrOtherOutStockPlanQty;//重新计算本次计划发货总数
-                        grdMain["CurrentOutStockPlanQty", o.RowIndex].Value = CurrOutStockPlanQty;
+                        grdMain["CurrentOutStockPlanQty", o.RowIndex].Value = CurrOutStockPlanQty - Convert.ToDecimal(grdMain[ColumnName, o.RowIndex].Value == DBNull.Value ||
+                    grdMain[ColumnName, o.RowIndex].Value.ToString().TrimEnd(new char[] { }) == ""
+                    ? "0" : grdMain[ColumnName, o.RowIndex].Value.ToString().TrimEnd(new char[] { }));
                         #region 计算总体计划发货数 必须大于等于 即将发货数
                         OutStockPlanQty = Convert.ToDecimal(grdMain["OutStockPlanQty", o.RowIndex].Value == DBNull.Value ||
                     grdMain["OutStockPlanQty", o.RowIndex].Value.ToString().TrimEnd(new char[] { }) == ""
@@ -425,6 +427,7 @@ namespace ZalveZa.SM.Adapter
                             return;
                         }
                         #endregion
+                        grdMain["CurrentOutStockPlanQty", o.RowIndex].Value = CurrOutStockPlanQty;
                         break;
                     case "CurrentOutStockPlanQty":
                         grdMain["Z_Select", o.RowIndex].Value = true;
@@ -711,15 +714,15 @@ namespace ZalveZa.SM.Adapter
         {
             try
             {
+                // Cell formatting is detached while the popup is built and reattached in
+                // finally.
+                grdMain.CellFormatting -= new DataGridViewCellFormattingEventHandler(OnGridCellFormatting);
                 string ColumnName = (string)grdMain.Columns[o.ColumnIndex].DataPropertyName;
                 long lInvoiceDetailID = grdMain["InvoiceDetailID", o.RowIndex].Value == DBNull.Value ? 0 : Convert.ToInt64(grdMain["InvoiceDetailID", o.RowIndex].Value);
                 if (lInvoiceDetailID > 0 && ColumnName.Equals("ButtonAction"))
                 {
                     long InStockOrderIsToSend = 0;
                     Settings.GetConfigValue("SMNotInStockOrderIsToSend", ref InStockOrderIsToSend);
-                    // Cell formatting is detached while the popup is built and reattached in
-                    // finally.
-                    grdMain.CellFormatting -= new DataGridViewCellFormattingEventHandler(OnGridCellFormatting);
                     List<string> curr_lstSN;
                     DataGridViewRow sm = ((DataGridViewRow)grdMain.Rows[o.RowIndex]);
                     // The Tag is filled lazily from mDicCellButtonSNCodeInfo. When an entry
@@ -979,9 +982,11 @@ namespace ZalveZa.SM.Adapter
                 {
                     bool curr_zselect = Convert.ToBoolean(grdMain["Z_Select", o.RowIndex].Value);
                     // As in OnGridValueChanged, forcing IsPlanOutStockAll to 1 means the branch
-                    // depends only on Z_Select. Because this handler stays attached here, this
-                    // write raises the value-changed event again for that column.
+                    // depends only on Z_Select. When the row is deselected, this handler is
+                    // detached around the write so it does not run again for that column.
+                    if (!curr_zselect) grdMain.CellValueChanged -= new DataGridViewCellEventHandler(OnGridValueChanged4SN);
                     grdMain["IsPlanOutStockAll", o.RowIndex].Value = 1;
+                    if (!curr_zselect) grdMain.CellValueChanged += new DataGridViewCellEventHandler(OnGridValueChanged4SN);
                     tc.ReadOnly = !curr_zselect;
                     grdMain.InvalidateRow(o.RowIndex);
                     DataGridViewRow currrow = ((DataGridViewRow)grdMain.Rows[o.RowIndex]);
@@ -1207,7 +1212,7 @@ namespace ZalveZa.SM.Adapter
                 // B, A, C with C clicked give "A,B,C" and index 2.
                 for (int i = 0; i < RowCount; i++)
                 {
-                    string CurrInvoiceNo = grdMain["InvoiceNo", i].Value.ToString();
+                    string CurrInvoiceNo = grdMain["InvoiceNo", i].Value.ToString().TrimEnd(new char[] { });
                     if (CurrInvoiceNo == "" || lstInvoiceNo.Contains(CurrInvoiceNo)) continue;
                     lstInvoiceNo.Add(CurrInvoiceNo);
                     if (InvoiceNoSeq != "")
