@@ -480,9 +480,8 @@ namespace ZalveZa.SM.Adapter
                             // This removal and the re-add below are nested inside the outer
                             // unsubscribe, so removing a handler that is not attached does nothing
                             // and the re-add leaves one subscription live; that subscription stays
-                            // while the rest of this run executes, and the finally block then adds
-                            // a second one, so later edits on this grid can fire the handler
-                            // twice.
+                            // while the rest of this run executes, and the finally block removes
+                            // it before adding its own, so the handler stays attached once.
                             grdMain.CellValueChanged -= new DataGridViewCellEventHandler(grdMain_CellValueChanged);
                             this.grdMain.Rows[o.RowIndex].ErrorText = "该生产单未计算出玻璃材料，请确认是否已算料！";
                             grdMain[ "IsGlassAllReady", o.RowIndex].Value = 0;
@@ -582,6 +581,7 @@ namespace ZalveZa.SM.Adapter
             }
             finally
             {
+                grdMain.CellValueChanged -= new DataGridViewCellEventHandler(grdMain_CellValueChanged);
                 grdMain.CellValueChanged += new DataGridViewCellEventHandler(grdMain_CellValueChanged);
             }
         }
