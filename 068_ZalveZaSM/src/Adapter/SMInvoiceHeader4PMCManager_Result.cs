@@ -728,8 +728,9 @@ namespace ZalveZa.SM.Adapter
         {
             try
             {
-                // Throws when nothing is selected; the error goes to the shared handler and no
-                // query runs.
+                // When nothing is selected no query runs.
+                if (this.lvCustomer.SelectedItems.Count == 0)
+                    return;
                 this.customerListView_ComItemId = ((ListViewItem)(this.lvCustomer.SelectedItems[0])).Tag.ToString().TrimEnd();
 
                 ((PresentationQuery)this.Presentation).PerformQuery();

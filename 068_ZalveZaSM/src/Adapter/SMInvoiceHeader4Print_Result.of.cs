@@ -686,8 +686,9 @@ namespace ZalveZa.SM.Adapter
 			// 选择已发生更变，需要重新查询
 			try
 			{
-				// When the selection is cleared, SelectedItems is empty, so indexing [0] throws.
-				// The catch block handles it and no query is run.
+				// When the selection is cleared, SelectedItems is empty and no query is run.
+				if (this.lvCustomer.SelectedItems.Count == 0)
+					return;
 				this.selectedNCode = this.lvCustomer.SelectedItems[0].Tag.ToString().TrimEnd();
 				this.Presentation.PerformQuery();
 			}
