@@ -65,5 +65,47 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>An order's receipt opened on the advance receipt bill, the customer's advance balance 80: its amount typed 60
+        /// uses 60 of the advance, typed again as 150 it uses the whole balance of 80, and 70 is left due.</summary>
+        [Fact]
+        public void PageUrl30024TakesTheWholeAdvanceBalanceForAnAmountAboveIt()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 3, N'C1525', N'预收客户二' )");
+                long customer = Convert.ToInt64(Scalar("select max(NCodeItemID) from dbo.BDNCode where NCode = N'C1525'"));
+                Sql("insert dbo.BDCustomer ( NCodeItemID, NCode, NCodeName, CreditApproveAmount, CustomerAdvanceReceived, CustomerPaymentAmount ) "
+                    + "values ( " + customer + ", N'C1525', N'预收客户二', 0, 100, 20 ) "
+                    + "insert dbo.SMInvoiceHeader ( InvoiceName, BillCoding, BillDate, CustomerNCodeID, OriginalInvoiceAmount, OriginalGenReceivedAmount ) "
+                    + "values ( N'SO-1525', 'SO-1525', '2026-12-14', " + customer + ", 500, 100 ) "
+                    + "insert dbo.RPReceiveHeader ( ReceiveType, ReceiveName, BillDate, CustomerNCodeID, OriginalReceiveAmount, OriginalShouldReceiveAmount, CurrentAdvanceAmount, CurrentShouldReceiveAmount ) "
+                    + "values ( 1, N'SK-1525', '2026-12-14', " + customer + ", 100, 100, 0, 100 )");
+                string receiveNo = Convert.ToString(Scalar("select ReceiveNo from dbo.RPReceiveHeader where ReceiveName = N'SK-1525'"));
+                string invoiceNo = Convert.ToString(Scalar("select InvoiceNo from dbo.SMInvoiceHeader where InvoiceName = N'SO-1525'"));
+                Sql("insert dbo.RPReceiveDetail ( ReceiveNo, InvoiceNo, ReceiveType, OriginalRealReceiveAmount, OriginalDetailReceivedAmount ) "
+                    + "values ( " + receiveNo + ", '" + invoiceNo + "', 1, 100, 0 )");
+                try
+                {
+                    RequestPage.ShowMainPage(RequestPage.GetPageByURLParams("30024", "_BizObjID", "10102", "_PKeyValue", receiveNo, "_PageStatus", "_Edit",
+                        "FunctionKeyItem", "订单完款", "ReceiveNo", receiveNo, "IsIngoreModify", "0"), false);
+                }
+                catch (Exception ex) { throw failure ?? ex; }
+                Check();
+                Control page = Assert.IsType<ZalveZa.SM.SMInvoiceReceiveAdvance_b>(main.TabApp.SelectedTab.Controls[0]);
+                Assert.Equal(80m, Convert.ToDecimal(FindEditor(page, "CustomerAdvanceReceived").Value4DB));
+                Func<decimal[]> split = () => new[] { "CurrentAdvanceAmount", "CurrentShouldReceiveAmount" }
+                    .Select(f => Convert.ToDecimal(FindEditor(page, f).Value4DB)).ToArray();
+
+                TypeKeys(FindEditor(page, "OriginalReceiveAmount"), "60");
+                Check();
+                Assert.Equal(new[] { 60m, 0m }, split());
+                TypeKeys(FindEditor(page, "OriginalReceiveAmount"), "150");
+                Check();
+                Assert.Equal(new[] { 80m, 70m }, split());
+                foreach (Form notice in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList()) notice.Close();
+                main.Close();
+            }
+        }
     }
 }
