@@ -152,5 +152,23 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>An order's material line listed on the order materials' reconciliation (30074 over object 3130, as its menu
+        /// 订单材料入库 opens it), whose result has no payment-progress column: the page opens with no error box and lists the order.</summary>
+        [Fact]
+        public void MaterialReconciliationListsTheOrderLine()
+        {
+            using (FrmMain main = LogIn())
+            {
+                object item = Seed(1, "XC-74", "型材仓74");
+                Sql("insert dbo.SMInvoiceHeader ( InvoiceNo, InvoiceName, CustomerNCodeID ) values ( 8974, N'MO-8974', 55 ) "
+                    + "insert dbo.SMInvoiceDetail ( InvoiceNo, ItemNCodeID, InvoiceQty ) values ( 8974, " + item + ", 6 )");
+                RequestPage.ShowMainPage(RequestPage.GetPageByURL("30074?_BizObjID=3130"), false);
+                Check();
+                Control page = Assert.IsType<ZalveZa.SM.MaterialSell.SMInvoiceMaterialGathering_q>(main.TabApp.SelectedTab.Controls[0]);
+                Assert.Contains("MO-8974", Column(Grid(page), "InvoiceName"));
+                main.Close();
+            }
+        }
     }
 }
