@@ -913,7 +913,12 @@ namespace ZalveZa.SM.Adapter
                 }
                 catch (Exception ex)
                 {
-                    WinFunction.DealWithError(ex);
+                    // A page closed before its parameters loaded has no grid left to merge them
+                    // into, and no one to tell.
+                    if (this.grdMain.IsHandleCreated)
+                    {
+                        WinFunction.DealWithError(ex);
+                    }
                 }
             }));
             thread.Start(new object[] { new DataView(dvResult.ToTable(false, "BOMDoorHeaderID")), this.dicItemUsedParmCode });
