@@ -201,7 +201,11 @@ namespace App.Reporting7
                     {
                         // The image is copied into a new Bitmap and stored as GIF bytes so the
                         // report receives a byte[] rather than an Image object.
-                        imageBytes = ImageToGifBytes(new Bitmap(image));
+                        using (image)
+                        using (Bitmap bitmap = new Bitmap(image))
+                        {
+                            imageBytes = ImageToGifBytes(bitmap);
+                        }
                         row["InvoiceDetailImage"] = imageBytes;
                     }
 
@@ -209,7 +213,11 @@ namespace App.Reporting7
                     imageBytes = null;
                     if (image != null)
                     {
-                        imageBytes = ImageToGifBytes(new Bitmap(image));
+                        using (image)
+                        using (Bitmap bitmap = new Bitmap(image))
+                        {
+                            imageBytes = ImageToGifBytes(bitmap);
+                        }
                         row["InvoiceDetailGlassStyleImage"] = imageBytes;
                     }
                 }
@@ -239,14 +247,15 @@ namespace App.Reporting7
                 // This runs one back-end query per row. Only the first matching row of the door
                 // info is used.
                 DataView wpDoorView = WSSynCaller.DirectQuery(sql, (string)null, ref returnValue, ref proxyError, ref errorMessage, ref extraCode);
+                WinFunction.ParseDBReturn(returnValue, proxyError, errorMessage);
 
-                if (wpDoorView.Count > 0)
+                if (wpDoorView != null && wpDoorView.Count > 0)
                 {
                     DataRowView wpDoorRow = wpDoorView[0];
                     row["WPGlassDescription"] = wpDoorRow["GlassDescription"].ToString();
                     // The value is assigned as a string to an int column. DataRow converts it, so
                     // a non-numeric value throws here.
-                    row["WPGlassInstallType"] = wpDoorRow["GlassInstallType"].ToString();
+                    row["WPGlassInstallType"] = wpDoorRow["GlassInstallType"].ToString().Trim() == "" ? (object)DBNull.Value : wpDoorRow["GlassInstallType"].ToString();
                     row["WPOuterGlassNCodeName"] = wpDoorRow["WPOuterGlassNCodeName"].ToString();
                     row["WPInnerGlassNCodeName"] = wpDoorRow["WPInnerGlassNCodeName"].ToString();
                     row["WPGlassSpaceWidth"] = wpDoorRow["GlassSpaceWidth"].ToString();
