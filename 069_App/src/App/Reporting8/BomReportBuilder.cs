@@ -67,10 +67,10 @@ namespace App.Reporting8
                 if (strRowBOMHeaderID == "")
                     continue;
 
-                int iInvoiceQty = Convert.ToInt32(myRow["InvoiceQty"]);
+                int iInvoiceQty = myRow["InvoiceQty"] == DBNull.Value ? 0 : Convert.ToInt32(myRow["InvoiceQty"]);
                 // Only the first row's delivered quantity is kept per BOM header; later rows with
                 // the same header do not change it.
-                if (!dicInvoiceQty.ContainsKey(Convert.ToInt64(strRowBOMHeaderID)))
+                if (myRow["InvoiceQty"] != DBNull.Value && !dicInvoiceQty.ContainsKey(Convert.ToInt64(strRowBOMHeaderID)))
                     dicInvoiceQty.Add(Convert.ToInt64(strRowBOMHeaderID), iInvoiceQty);
 
                 // Commas are wrapped around both sides so that ID 12 is not taken as already
@@ -82,7 +82,7 @@ namespace App.Reporting8
                     strBOMHeaderID = strBOMHeaderID + strRowBOMHeaderID;
                 }
 
-                if (!dicChildItemNCodeIDExist.ContainsKey(Convert.ToInt64(strInvoiceNo)))
+                if (strInvoiceNo != "" && !dicChildItemNCodeIDExist.ContainsKey(Convert.ToInt64(strInvoiceNo)))
                     dicChildItemNCodeIDExist.Add(Convert.ToInt64(strInvoiceNo), myRow);
 
                 // Colours are taken from the first row of each BOM header; later rows of that
@@ -153,6 +153,8 @@ namespace App.Reporting8
                 // ToTable hands the optimiser a copy, so its column renames do not touch the view
                 // used afterwards.
                 RunCuttingOptimization(dvOrderDetailGlassStyle.ToTable(), out dtOptimizeResult, out dtOptimizeReport, out dtUnused);
+                if (dtOptimizeReport == null || dtOptimizeResult == null)
+                    throw new Exception("");
 
                 foreach (DataColumn myColumn in dtHasGlassStyle.Columns)
                 {
@@ -266,7 +268,8 @@ namespace App.Reporting8
 
                 if (dvOrderDetailGlassStyle != null)
                 {
-                    dtOrderDetailGlassStyle = dvOrderDetailGlassStyle.Table;
+                    dtOrderDetailGlassStyle = dvOrderDetailGlassStyle.ToTable();
+                    dvOrderDetailGlassStyle = new DataView(dtOrderDetailGlassStyle);
 
                     foreach (DataColumn myColumn in dtHasGlassStyle.Columns)
                     {
@@ -523,6 +526,7 @@ namespace App.Reporting8
                 if (BlRowAdd)
                 {
                     dtResult.Rows.Clear();
+                    dtReport.Rows.Clear();
                     ((DataTable)e).Rows.Clear();
                 }
 
@@ -536,8 +540,8 @@ namespace App.Reporting8
             }
             catch (System.Exception ex)
             {
-                // Errors are reported here and the out tables may stay null, which the caller then
-                // dereferences.
+                // Errors are reported here and the out tables stay null; the caller then stops
+                // without a second message.
                 WinFunction.DealWithError(ex);
             }
         }
