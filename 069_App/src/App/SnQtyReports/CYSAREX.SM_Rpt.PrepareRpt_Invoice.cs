@@ -86,10 +86,9 @@ namespace App.SnQtyReports
                 foreach (DataRow detailRow in sourceTable.Rows)
                 {
                     invoiceDetailId = detailRow["InvoiceDetailID"].ToString();
-                    // A null InvoiceDetailID gives an empty string here and is skipped; a null
-                    // CustomerNCodeID on a line that has one would make Convert.ToInt64 return 0,
-                    // grouping it under code 0.
-                    if (invoiceDetailId != "")
+                    // A null InvoiceDetailID gives an empty string here and is skipped; a line
+                    // with a null CustomerNCodeID is skipped too, as no result row takes it.
+                    if (invoiceDetailId != "" && detailRow["CustomerNCodeID"] != DBNull.Value)
                     {
                         long customerCodeId = Convert.ToInt64(detailRow["CustomerNCodeID"]);
                         if (!qtyByCustomer.ContainsKey(customerCodeId))
