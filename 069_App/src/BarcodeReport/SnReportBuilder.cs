@@ -116,6 +116,8 @@ namespace BarcodeReport
             DataTable dtCopies = newdt.Clone();
             foreach (DataRow row in newdt.Rows)
             {
+                if (row["BOMDoorHeaderID"] == DBNull.Value)
+                    continue;
                 long doorHeaderId = Convert.ToInt64(row["BOMDoorHeaderID"]);
                 int snCodeType = Convert.ToInt32(row["SNCodeType"]);
                 // Rows whose door header was not returned are not duplicated, but they stay in the
