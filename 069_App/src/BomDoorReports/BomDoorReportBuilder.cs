@@ -88,7 +88,7 @@ namespace BomDoorReports
             Dictionary<long, string> dictImageValue = GetParmInfoList(dictParmImage);
             DataRow drImage = dtParmImage.NewRow();
 
-            foreach (KeyValuePair<long, string> kvImage in dictImageValue)
+            foreach (KeyValuePair<long, string> kvImage in dictImageValue ?? new Dictionary<long, string>())
             {
                 // Skip IDs that have no image column. Only parameters listed in the door view got
                 // one in the first loop.
@@ -104,7 +104,12 @@ namespace BomDoorReports
                     continue;
                 }
 
-                byte[] imageBytes = GetByte(new Bitmap(image));
+                byte[] imageBytes;
+                using (image)
+                using (Bitmap imageBitmap = new Bitmap(image))
+                {
+                    imageBytes = GetByte(imageBitmap);
+                }
                 drImage["BOMParm_" + kvImage.Key + "_图"] = imageBytes;
             }
             // Every parameter image goes into this one row. The thumbnails below write to Rows[0],
@@ -166,7 +171,10 @@ namespace BomDoorReports
             DataView dvProduct = ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(49900, "BOMDoorHeaderID=" + ((RequestReportArgs)e).MTRecordDR["BOMDoorHeaderID"].ToString());
             // The table name is set before registration so it matches the data source name given
             // to AddDataSource.
-            dvProduct.Table.TableName = "产品公式数据源";
+            if (dvProduct != null)
+            {
+                dvProduct.Table.TableName = "产品公式数据源";
+            }
 
             ((IReportParms)(((RequestReportArgs)e).ReportParms)).AddDataSource("参数图片", (string)null, dtParmImage, (Dictionary<string, string>)null);
 
@@ -374,6 +382,10 @@ namespace BomDoorReports
             // A string argument binds to the object overload, which queries by header ID, not to
             // the long overload, which queries by detail-image ID.
             DataTable dt = GetSteelInfo(BOMDoorHeaderID.ToString());
+            if (dt == null)
+            {
+                return;
+            }
             int index = 1;
 
             foreach (DataRow dr in dt.Rows)
@@ -389,7 +401,11 @@ namespace BomDoorReports
                 if (dr["SteelImageContentGen"] != DBNull.Value)
                 {
                     byte[] imgPath = dr["SteelImageContentGen"] as byte[];
-                    System.Drawing.Bitmap bitmap = new Bitmap(DecompressImage(imgPath));
+                    System.Drawing.Bitmap bitmap;
+                    using (Image srcImage = DecompressImage(imgPath))
+                    {
+                        bitmap = new Bitmap(srcImage);
+                    }
                     MemoryStream ms = null;
                     try
                     {
@@ -417,6 +433,7 @@ namespace BomDoorReports
                     finally
                     {
                         ms.Close();
+                        bitmap.Dispose();
                     }
                 }
 
@@ -448,10 +465,10 @@ namespace BomDoorReports
             }
 
             buffer = Convert.FromBase64String((string)imageString);
-            using (MemoryStream uncom_img_mem_stream = new MemoryStream(buffer))
-            {
-                image = Image.FromStream(uncom_img_mem_stream);
-            }
+            // The stream is not disposed because Image.FromStream needs it kept open for the
+            // image's lifetime.
+            MemoryStream uncom_img_mem_stream = new MemoryStream(buffer);
+            image = Image.FromStream(uncom_img_mem_stream);
             return image;
         }
 
@@ -522,12 +539,14 @@ namespace BomDoorReports
             {
                 // Redrawing onto a new bitmap of the same size gives a plain bitmap to encode as
                 // GIF, whatever the source image type.
-                System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(((System.Drawing.Image)BitmapBytes).Width, ((System.Drawing.Image)BitmapBytes).Height);
-                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
+                using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(((System.Drawing.Image)BitmapBytes).Width, ((System.Drawing.Image)BitmapBytes).Height))
                 {
-                    g.DrawImage((System.Drawing.Image)BitmapBytes, 0, 0);
+                    using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
+                    {
+                        g.DrawImage((System.Drawing.Image)BitmapBytes, 0, 0);
+                    }
+                    bitmap.Save(memStream, System.Drawing.Imaging.ImageFormat.Gif);
                 }
-                bitmap.Save(memStream, System.Drawing.Imaging.ImageFormat.Gif);
                 // GetBuffer can return more bytes than the GIF holds, because trailing capacity is
                 // included.
                 bStr = memStream.GetBuffer();
@@ -586,26 +605,9 @@ namespace BomDoorReports
                     }
                     Compressioned.Flush();
                 }
-                // GetBuffer returns the whole internal buffer, including unused capacity past the
-                // written data. The loop below cuts that tail off.
-                var bT = (byte[])ms.GetBuffer();
-                int iend = 0;
-                byte[] bout = null;
-                // Scanning backward, the first index whose preceding byte is non-zero becomes the
-                // last kept byte. So one byte after the last non-zero byte is kept. For example,
-                // [a,b,0,0] gives iend 2 and output [a,b,0].
-                for (int it = bT.Length - 1; it >= 0; it--)
-                {
-                    if (iend == 0 && it > 0 && bT[it - 1] != 0)
-                    {
-                        iend = it;
-                        bout = new byte[iend + 1];
-                    }
-                    if (iend > 0)
-                    {
-                        bout[it] = bT[it];
-                    }
-                }
+                // ToArray returns only the written data, without the unused capacity of the
+                // internal buffer.
+                byte[] bout = ms.ToArray();
                 // Reading ms only after the deflate stream is disposed makes sure the final
                 // compressed block is in the buffer.
                 str = Convert.ToBase64String(bout);
@@ -667,21 +669,8 @@ namespace BomDoorReports
                     }
                     Compressioned.Flush();
                 }
-                var bT = (byte[])ms.GetBuffer();
-                // This uses the same tail trimming as CompressTextToBase64: keep up to one byte
-                // past the last non-zero byte of the internal buffer.
-                for (int it = bT.Length - 1; it >= 0; it--)
-                {
-                    if (iend == 0 && it > 0 && bT[it - 1] != 0)
-                    {
-                        iend = it;
-                        bout = new byte[iend + 1];
-                    }
-                    if (iend > 0)
-                    {
-                        bout[it] = bT[it];
-                    }
-                }
+                // As in CompressTextToBase64, only the written data is taken.
+                bout = ms.ToArray();
             }
             return bout;
         }
