@@ -82,7 +82,8 @@ namespace BomReporting2 {
                 // ToTable gave the optimizer its own copy, so its column renames do not reach
                 // childTable.
                 if (dv != null) {
-                    childTable = dv.Table;
+                    childTable = dv.ToTable();
+                    dv = new DataView(childTable);
                     foreach (DataColumn column in InvoiceDetailPartsMaterialTable.Columns)
                         if (!childTable.Columns.Contains(column.ColumnName))
                             childTable.Columns.Add(column.ColumnName, column.DataType);
@@ -224,11 +225,12 @@ namespace BomReporting2 {
                     dataTable.Rows.Add(r);
                 }
                 PerformOptimize.TSPerformOptimize(optimizeset, dataTable.DefaultView, SplitInfo, out partList, out partListWithInvoice, out partListWithCutting, "CustomBrand");
-                // Only partListWithInvoice and the source table are emptied here; partList and
-                // partListWithCutting keep whatever the optimizer produced from the placeholder
-                // row.
+                // The optimizer's output tables and the source table are emptied here, so nothing
+                // produced from the placeholder row remains.
                 if (block) {
                     partListWithInvoice.Rows.Clear();
+                    partList.Rows.Clear();
+                    partListWithCutting.Rows.Clear();
                     dataTable.Rows.Clear();
                 }
                 // Every pick-list row gets the BOMHeaderID of the first source row, so with
