@@ -237,7 +237,8 @@ namespace BomReports
                         string itemId = GetRowValue(materialRow, "ItemNCodeID").ToString();
                         // The length of the number's text is cut off the front of the id, as in
                         // the BOM pass: "120577" with 1205 becomes "77".
-                        SetRowValue(materialRow, "ItemNCodeID", SubstringAt(TrimEndChars(itemId, new char[0]), GetLength(invoiceNo.ToString()), GetLength(itemId) - GetLength(invoiceNo.ToString())));
+                        if (IsNotEqual(itemId, ""))
+                            SetRowValue(materialRow, "ItemNCodeID", SubstringAt(TrimEndChars(itemId, new char[0]), GetLength(invoiceNo.ToString()), GetLength(itemId) - GetLength(invoiceNo.ToString())));
                         // Only invoices seen among the chosen detail rows get their details
                         // copied.
                         if (!invoiceRows.ContainsKey(invoiceNo))
@@ -277,7 +278,8 @@ namespace BomReports
             System.Data.DataTable bomTable = null;
             if (bomView != null)
             {
-                bomTable = (System.Data.DataTable)GetViewTable(bomView);
+                bomTable = (System.Data.DataTable)ViewToTable(bomView);
+                bomView = new System.Data.DataView(bomTable);
 
                 enumerator = (System.Collections.IEnumerator)GetCollectionEnumerator(GetColumns(detailTable));
                 try
@@ -435,8 +437,8 @@ namespace BomReports
         }
 
         /// <summary>
-        /// Runs the cutting optimisation on the scaled BOM rows. All three output tables stay null
-        /// if any step throws, because the error is handled here and not passed on.
+        /// Runs the cutting optimisation on the scaled BOM rows. If any step throws, the error is
+        /// reported here and the caller is stopped without a second message.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static void RunOptimization(object sourceTable, out System.Data.DataTable materialWithOrderTable, out System.Data.DataTable materialTable, out System.Data.DataTable otherTable)
@@ -498,9 +500,10 @@ namespace BomReports
                 ZalveZa.PageCommon.MTOptimize.PerformOptimize.TSPerformOptimize(optimizeSet, (System.Data.DataView)GetDefaultView(sourceTable), emptyView, out materialTable, out materialWithOrderTable, out otherTable, "CustomBrand");
                 if (placeholderAdded)
                 {
-                    // Only the per-order table and the input are cleared. materialTable may still
-                    // hold the dummy row's result.
+                    // The per-order table, the material table and the input are cleared, so
+                    // none of them keeps the dummy row's result.
                     ClearRows(GetRows(materialWithOrderTable));
+                    ClearRows(GetRows(materialTable));
                     ClearRows(GetRows(sourceTable));
                 }
                 // Every per-order row gets the BOMHeaderID of the first input row. When the dummy
@@ -524,6 +527,7 @@ namespace BomReports
             catch (System.Exception ex)
             {
                 HandleError(ex);
+                throw new System.Exception("");
             }
         }
 
