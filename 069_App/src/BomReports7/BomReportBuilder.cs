@@ -148,7 +148,11 @@ namespace BomReports7
                     Image imgDetail = TSCommonData.GetImageFromValue4DBMsg(GetAccessoryContent(Convert.ToInt64(SteelID), "2"));
                     if (imgDetail != null)
                     {
-                        rowDetail["InvoiceDetailImage"] = GetImageBytes(new Bitmap(imgDetail));
+                        using (Bitmap bmpDetail = new Bitmap(imgDetail))
+                        {
+                            rowDetail["InvoiceDetailImage"] = GetImageBytes(bmpDetail);
+                        }
+                        imgDetail.Dispose();
                     }
                 }
 
