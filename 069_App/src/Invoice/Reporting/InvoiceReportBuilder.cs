@@ -55,9 +55,9 @@ namespace Invoice.Reporting
             }
 
             // The IDs are joined as raw numbers, e.g. 12,15,20 gives "InvoiceDetailID in
-            // (12,15,20)"; an empty list yields "in ()".
+            // (12,15,20)"; an empty list yields "in (NULL)", which matches no row.
             DataView dvDetail = (DataView)ZalveZa.PageCommon.PageCommonHelper.ClientExcuteSQL.ExecuteViewQuery(1026500,
-                "InvoiceDetailID in (" + strIDs + ")");
+                "InvoiceDetailID in (" + (strIDs == "" ? "NULL" : strIDs) + ")");
             DataTable dtDetail = dvDetail.Table;
 
             if (dtDetail.Rows.Count == 0 && args.ReportTemplateConfig == null && args.BizObjID == 99999)
