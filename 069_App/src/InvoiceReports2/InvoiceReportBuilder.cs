@@ -250,7 +250,12 @@ do.InvoiceDetailID in ({0})";
                                 {
                                     continue;
                                 }
-                                byte[] imageBytes = Your_BestConverter(new Bitmap(image));
+                                byte[] imageBytes;
+                                using (image)
+                                using (Bitmap bitmap = new Bitmap(image))
+                                {
+                                    imageBytes = Your_BestConverter(bitmap);
+                                }
                                 row[columnName + "_图"] = imageBytes;
                             }
                         }
@@ -269,9 +274,8 @@ do.InvoiceDetailID in ({0})";
                 }
 
                 long lDetailID = Convert.ToInt64(strDetailID);
-                // A row with a detail id but a blank ItemNCodeID makes Convert.ToInt64 throw,
-                // which aborts the whole report.
-                long lItemNCodeID = Convert.ToInt64(strItemNCodeID);
+                // A row with a detail id but a blank ItemNCodeID gets no item picture.
+                long lItemNCodeID = strItemNCodeID == "" ? 0 : Convert.ToInt64(strItemNCodeID);
 
                 // Picture files are looked up by file name: "2" is the detail picture and "3" the
                 // glass-style picture, both keyed by the detail id. "1" is the item picture, keyed
@@ -279,19 +283,31 @@ do.InvoiceDetailID in ({0})";
                 Image image = (Image)ZalveZa.SM_Rpt.TSCommonData.GetImageFromValue4DBMsg(GetAccessoryContent(lDetailID, "2"));
                 if (image != null)
                 {
-                    row["InvoiceDetailImage"] = Your_BestConverter(new Bitmap(image));
+                    using (image)
+                    using (Bitmap bitmap = new Bitmap(image))
+                    {
+                        row["InvoiceDetailImage"] = Your_BestConverter(bitmap);
+                    }
                 }
 
-                image = (Image)ZalveZa.SM_Rpt.TSCommonData.GetImageFromValue4DBMsg(GetAccessoryContent(lItemNCodeID, "1"));
+                image = strItemNCodeID == "" ? null : (Image)ZalveZa.SM_Rpt.TSCommonData.GetImageFromValue4DBMsg(GetAccessoryContent(lItemNCodeID, "1"));
                 if (image != null)
                 {
-                    row["InvoiceItemImage"] = Your_BestConverter(new Bitmap(image));
+                    using (image)
+                    using (Bitmap bitmap = new Bitmap(image))
+                    {
+                        row["InvoiceItemImage"] = Your_BestConverter(bitmap);
+                    }
                 }
 
                 image = (Image)ZalveZa.SM_Rpt.TSCommonData.GetImageFromValue4DBMsg(GetAccessoryContent(lDetailID, "3"));
                 if (image != null)
                 {
-                    row["InvoiceDetailGlassStyleImage"] = Your_BestConverter(new Bitmap(image));
+                    using (image)
+                    using (Bitmap bitmap = new Bitmap(image))
+                    {
+                        row["InvoiceDetailGlassStyleImage"] = Your_BestConverter(bitmap);
+                    }
                 }
             }
 
@@ -466,11 +482,10 @@ do.InvoiceDetailID in ({0})";
                     row["WPTotalFixArea"] = fixArea;
                     object activityArea = dvDistrict.Table.Compute("sum(DistrictArea)", "WPDistrictName like 'A%' and InvoiceDetailID=" + areaDetailID);
                     row["WPTotalActivityArea"] = activityArea;
-                    // Each sum is converted to a long before adding, so fractional areas are
-                    // rounded away here. For example, 1.6 fixed plus 2.2 opening becomes 2 + 2 =
-                    // 4, not 3.8. A DBNull sum counts as zero.
-                    long totalArea = Convert.ToInt64(fixArea == DBNull.Value ? (object)0 : fixArea)
-                                     + Convert.ToInt64(activityArea == DBNull.Value ? (object)0 : activityArea);
+                    // Each sum is converted to a decimal before adding, so fractional areas are
+                    // kept. A DBNull sum counts as zero.
+                    decimal totalArea = Convert.ToDecimal(fixArea == DBNull.Value ? (object)0 : fixArea)
+                                     + Convert.ToDecimal(activityArea == DBNull.Value ? (object)0 : activityArea);
                     row["WPTotalArea"] = totalArea;
                 }
             }
