@@ -245,7 +245,9 @@ namespace InvoiceReports3
                                         continue;
                                     // The target column is sure to exist, because it was added for
                                     // every "_C_"/"_P_" column above.
-                                    dr[colName + "_图"] = ImageToBytes(new Bitmap(image));
+                                    using (image)
+                                    using (Bitmap bmp = new Bitmap(image))
+                                        dr[colName + "_图"] = ImageToBytes(bmp);
                                 }
                             }
                         }
@@ -270,7 +272,9 @@ namespace InvoiceReports3
                     Image image = TSCommonData.GetImageFromValue4DBMsg(picPath);
                     if (image != null)
                     {
-                        dr1["InvoiceDetailImage"] = ImageToBytes(new Bitmap(image));
+                        using (image)
+                        using (Bitmap bmp = new Bitmap(image))
+                            dr1["InvoiceDetailImage"] = ImageToBytes(bmp);
                     }
 
                     //玻璃样式图
@@ -278,7 +282,9 @@ namespace InvoiceReports3
                     image = TSCommonData.GetImageFromValue4DBMsg(picPath);
                     if (image != null)
                     {
-                        dr1["InvoiceDetailGlassStyleImage"] = ImageToBytes(new Bitmap(image));
+                        using (image)
+                        using (Bitmap bmp = new Bitmap(image))
+                            dr1["InvoiceDetailGlassStyleImage"] = ImageToBytes(bmp);
                     }
 
                     string savePicPath;
@@ -291,7 +297,9 @@ namespace InvoiceReports3
                         image = CommonFuntion.GetImageFromZippedBytes(obj);
                     if (image != null)
                     {
-                        dr1["InvoiceItemImage"] = ImageToBytes(new Bitmap(image));
+                        using (image)
+                        using (Bitmap bmp = new Bitmap(image))
+                            dr1["InvoiceItemImage"] = ImageToBytes(bmp);
                     }
 
                     GetAccessoryData(BomstructLineHeaderID, "4", out savePicPath, out obj);
@@ -301,7 +309,9 @@ namespace InvoiceReports3
                         image = CommonFuntion.GetImageFromZippedBytes(obj);
                     if (image != null)
                     {
-                        dr1["InvoiceItemDrawImage"] = ImageToBytes(new Bitmap(image));
+                        using (image)
+                        using (Bitmap bmp = new Bitmap(image))
+                            dr1["InvoiceItemDrawImage"] = ImageToBytes(bmp);
                     }
                 }
 
@@ -316,14 +326,15 @@ namespace InvoiceReports3
                 long.TryParse(dr1["InvoiceDetailID"].ToString(), out invoiceDetailID);
                 string strSql = "\r\nselect sdw.*,(select b.NCodeName from MMItemBase b where b.NCodeitemID=sdw.WPOuterGlassNCodeID) as WPOuterGlassNCodeName,\r\n(select b.NCodeName from MMItemBase b where b.NCodeitemID=sdw.WPinnerGlassNCodeID) as WPInnerGlassNCodeName\r\n from SMInvoiceDetailWPDoorInfo sdw\r\ninner join SMInvoiceDetail sd on \r\nsdw.InvoiceDetailWPDoorInfoID = sd.InvoiceDetailWPDoorInfoID\r\nwhere sd.InvoiceDetailID=\r\n" + invoiceDetailID.ToString();
                 DataView resultParmValue = WSSynCaller.DirectQuery(strSql, null, ref iQueryErrorCode, ref eQueryError, ref strQueryErrorMessage, ref iQueryErrorLevel);
+                WinFunction.ParseDBReturn(iQueryErrorCode, eQueryError, strQueryErrorMessage);
                 // Only the first matching door-info row is used. When there is none, the WP glass
                 // columns keep their earlier values.
-                if (resultParmValue.Count > 0)
+                if (resultParmValue != null && resultParmValue.Count > 0)
                 {
                     dr1["WPGlassDescription"] = resultParmValue[0]["GlassDescription"].ToString();
                     // The install type goes in as a string and is converted by the int column, so
                     // a non-numeric value would throw.
-                    dr1["WPGlassInstallType"] = resultParmValue[0]["GlassInstallType"].ToString();
+                    dr1["WPGlassInstallType"] = resultParmValue[0]["GlassInstallType"] == DBNull.Value ? (object)DBNull.Value : resultParmValue[0]["GlassInstallType"].ToString();
                     dr1["WPOuterGlassNCodeName"] = resultParmValue[0]["WPOuterGlassNCodeName"].ToString();
                     dr1["WPInnerGlassNCodeName"] = resultParmValue[0]["WPInnerGlassNCodeName"].ToString();
                     dr1["WPGlassSpaceWidth"] = resultParmValue[0]["GlassSpaceWidth"].ToString();
