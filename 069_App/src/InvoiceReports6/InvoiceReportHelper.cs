@@ -113,12 +113,10 @@ namespace InvoiceReports6
             }
 
             dvBOMDoorParmForPrint = GetBOMDoorParm(sBOMHeaderIDs);
-            // Sort is set before the null check below, so a null view from GetBOMDoorParm throws
-            // here rather than skipping the block.
-            dvBOMDoorParmForPrint.Sort = "BOMDoorFormulaType asc";
 
             if (dvBOMDoorParmForPrint != null)
             {
+                dvBOMDoorParmForPrint.Sort = "BOMDoorFormulaType asc";
                 dtSource = dvBOMDoorParmForPrint.Table;
 
                 // Every invoice column is copied into the child-material table, so each child row
@@ -178,8 +176,12 @@ namespace InvoiceReports6
             CYSAREX.Data.Contants.enDataProxyError glassErr = 0;
             string glassErrMsg = "";
             int glassPageCount = 0;
-            // DetailIDs is empty when no row has a numeric InvoiceDetailID, which leaves "in ()"
-            // in the query. The error values passed by ref are not checked afterwards.
+            // With no numeric InvoiceDetailID the list falls back to "0", so the "in ( )" clause
+            // stays valid SQL. The error values passed by ref are checked after each query.
+            if (string.IsNullOrWhiteSpace(DetailIDs))
+            {
+                DetailIDs = "0";
+            }
             dvGlass = ZalveZa.Data.WSSynCaller.DirectQuery(string.Format(@"select d.InvoiceDetailWPDistrictID, d.InvoiceDetailWPDoorID, d.WPDistrictName, d.InvoiceDetailID,
     d.DistrictLength, d.DistrictWidth, d.DistrictArea, d.DoorComputePriceQty, d.DoorComputePrice,
     d.DoorComputeAmount, d.IsContainScreenWindow, d.CellConvertType, d.IsContainAgainstLine, 
@@ -204,6 +206,7 @@ left outer join MMItemBase ni on
     ni.NCodeItemID = d.FittingItemNCodeID
 where
 do.InvoiceDetailID in ({0})", DetailIDs), null, ref glassRecordCount, ref glassErr, ref glassErrMsg, ref glassPageCount);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(glassRecordCount, glassErr, glassErrMsg);
 
             System.Data.DataView dvFan = null;
             int fanRecordCount = 0;
@@ -222,6 +225,7 @@ left join dbo.SMInvoiceDetailWPDoor do on
   d.InvoiceDetailWPDoorID = do.InvoiceDetailWPDoorID
 where
 do.InvoiceDetailID in ({0})", DetailIDs), null, ref fanRecordCount, ref fanErr, ref fanErrMsg, ref fanPageCount);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(fanRecordCount, fanErr, fanErrMsg);
 
             ZalveZa.ReportExt.Helper.BuildDataSourceByReportArgs(args);
 
