@@ -161,7 +161,7 @@ namespace InvoiceReports8
 
                                 // Fills the picture column added earlier for this parameter, so
                                 // that column must exist before this loop runs.
-                                dr[m + "_图"] = ImageToBytes(new Bitmap(imgParm));
+                                dr[m + "_图"] = ImageToBytesAndDispose(imgParm);
                             }
                         }
                     }
@@ -199,11 +199,11 @@ namespace InvoiceReports8
 
                 Image imgDetail = (Image)TSCommonData.GetImageFromValue4DBMsg(GetAccessoryContent(lInvoiceDetailID, "2"));
                 if (imgDetail != null)
-                    dr["InvoiceDetailImage"] = ImageToBytes(new Bitmap(imgDetail));
+                    dr["InvoiceDetailImage"] = ImageToBytesAndDispose(imgDetail);
 
                 Image imgItem = (Image)TSCommonData.GetImageFromValue4DBMsg(GetAccessoryContent(lItemNCodeID, "1"));
                 if (imgItem != null)
-                    dr["InvoiceItemImage"] = ImageToBytes(new Bitmap(imgItem));
+                    dr["InvoiceItemImage"] = ImageToBytesAndDispose(imgItem);
 
                 string strDrawContent;
                 byte[] byteDrawData;
@@ -216,11 +216,11 @@ namespace InvoiceReports8
                 else
                     imgDraw = (Image)TSCommonData.GetImageFromValue4DBMsg(strDrawContent);
                 if (imgDraw != null)
-                    dr["InvoiceItemDrawImage"] = ImageToBytes(new Bitmap(imgDraw));
+                    dr["InvoiceItemDrawImage"] = ImageToBytesAndDispose(imgDraw);
 
                 Image imgGlassStyle = (Image)TSCommonData.GetImageFromValue4DBMsg(GetAccessoryContent(lInvoiceDetailID, "3"));
                 if (imgGlassStyle != null)
-                    dr["InvoiceDetailGlassStyleImage"] = ImageToBytes(new Bitmap(imgGlassStyle));
+                    dr["InvoiceDetailGlassStyleImage"] = ImageToBytesAndDispose(imgGlassStyle);
 
                 #region 玻璃样式说明
                 // The glass style text comes from the door parameter whose ParmCodeContent is 15,
@@ -321,7 +321,7 @@ namespace InvoiceReports8
                             // so the report still builds without that picture.
                             try
                             {
-                                byte[] byteImg = ImageToBytes(new Bitmap((Image)CommonHelper.GetImgFromAccessory(lAccesoryBillID, eAccessoryBillType.NCodeImg, "")));
+                                byte[] byteImg = ImageToBytesAndDispose((Image)CommonHelper.GetImgFromAccessory(lAccesoryBillID, eAccessoryBillType.NCodeImg, ""));
                                 dr["ChildItemImage"] = byteImg;
                             }
                             catch (Exception)
@@ -515,6 +515,15 @@ do.InvoiceDetailID in ({0})", strInvoiceDetailID), null, ref iFanResult, ref iFa
             {
                 image.Save(stream, ImageFormat.Gif);
                 return stream.ToArray();
+            }
+        }
+
+        private static byte[] ImageToBytesAndDispose(Image image)
+        {
+            using (image)
+            using (Bitmap bitmap = new Bitmap(image))
+            {
+                return ImageToBytes(bitmap);
             }
         }
         #endregion
