@@ -435,7 +435,7 @@ namespace InvoiceReport
                     dr["WPTotalFixArea"] = objFixArea;
                     object objActivityArea = dvWPDistrict.Table.Compute("sum(DistrictArea)", "WPDistrictName like 'A%' and InvoiceDetailID=" + strInvoiceDetailID);
                     dr["WPTotalActivityArea"] = objActivityArea;
-                    long WPTotalArea = Convert.ToInt64(objFixArea == DBNull.Value ? (object)0 : objFixArea) + Convert.ToInt64(objActivityArea == DBNull.Value ? (object)0 : objActivityArea);
+                    decimal WPTotalArea = Convert.ToDecimal(objFixArea == DBNull.Value ? (object)0 : objFixArea) + Convert.ToDecimal(objActivityArea == DBNull.Value ? (object)0 : objActivityArea);
                     dr["WPTotalArea"] = WPTotalArea;
                 }
             }

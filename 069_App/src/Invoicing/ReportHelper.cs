@@ -92,10 +92,10 @@ namespace Invoicing
                 DataRow[] dr2;
                 // The line's own image takes priority over the item image. A row that has neither
                 // keeps a null image.
-                dr2 = dtInDetail.Select("AccessoryBillID=" + dtID + " and AccessoryFileName='2'");
+                dr2 = dtID == "" ? new DataRow[0] : dtInDetail.Select("AccessoryBillID=" + dtID + " and AccessoryFileName='2'");
                 if (dr2.Length == 0)
                 {
-                    dr2 = dtItemDetail.Select("AccessoryBillID=" + dtNcodeId + " and AccessoryFileName='1'");
+                    dr2 = dtNcodeId == "" ? new DataRow[0] : dtItemDetail.Select("AccessoryBillID=" + dtNcodeId + " and AccessoryFileName='1'");
 
                     if (dr2.Length == 0) continue;
                 }
@@ -153,7 +153,7 @@ do.InvoiceDetailID in ({0})", detailID);
                     dr["WPTotalActivityArea"] = activityArea;
                     // A null sum counts as zero in the total only. For example, no F districts and
                     // A districts summing to 3 give a fixed area of null and a total of 3.
-                    long districtArea = (fixArea == DBNull.Value ? 0L : Convert.ToInt64(fixArea)) + (activityArea == DBNull.Value ? 0L : Convert.ToInt64(activityArea));
+                    decimal districtArea = (fixArea == DBNull.Value ? 0m : Convert.ToDecimal(fixArea)) + (activityArea == DBNull.Value ? 0m : Convert.ToDecimal(activityArea));
                     dr["WPTotalArea"] = districtArea;
                 }
                 #endregion

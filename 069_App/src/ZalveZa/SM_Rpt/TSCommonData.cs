@@ -1086,7 +1086,7 @@ where do.InvoiceDetailID in ({0})
 
 				object objTotalFixArea = "";
 				object objTotalActivityArea = "";
-				long lngTotalArea = 0;
+				decimal decTotalArea = 0;
 
 				objTotalFixArea = dvWPSetting.Table.Compute( "sum(DistrictArea)", string.Format( "WPDistrictName like 'F%' and InvoiceDetailID='{0}'", strInvoiceDetailID ) );
 				drMutiSelected["WPTotalFixArea"] = objTotalFixArea;
@@ -1094,9 +1094,9 @@ where do.InvoiceDetailID in ({0})
 				objTotalActivityArea = dvWPSetting.Table.Compute( "sum(DistrictArea)", string.Format( "WPDistrictName like 'A%' and InvoiceDetailID='{0}'", strInvoiceDetailID ) );
 				drMutiSelected["WPTotalActivityArea"] = objTotalActivityArea;
 
-				lngTotalArea = Convert.ToInt64( objTotalFixArea == System.DBNull.Value ? (object)0 : objTotalFixArea ) + Convert.ToInt64( objTotalActivityArea == System.DBNull.Value ? (object)0 : objTotalActivityArea );
+				decTotalArea = Convert.ToDecimal( objTotalFixArea == System.DBNull.Value ? (object)0 : objTotalFixArea ) + Convert.ToDecimal( objTotalActivityArea == System.DBNull.Value ? (object)0 : objTotalActivityArea );
 
-				drMutiSelected["WPTotalArea"] = lngTotalArea;
+				drMutiSelected["WPTotalArea"] = decTotalArea;
 			}
 		}
 
