@@ -84,8 +84,8 @@ namespace ReportHelpers
                         Bitmap bmp = new Bitmap(im);
                         byte[] data = ConvertImageToBytes(bmp);
                         i["InvoiceDetailImage"] = data;
-                        bmp.Clone();
                         bmp.Dispose();
+                        im.Dispose();
                     }
                 }
 
