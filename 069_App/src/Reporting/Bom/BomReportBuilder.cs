@@ -216,11 +216,11 @@ namespace Reporting.Bom
                     && dsData != null && dsData.Tables.Count > 0 && dsData.Tables[0].Rows.Count > 0)
                 {
                     object imageValue = dsData.Tables[0].Rows[0]["@ParmImageValue"];
-                    if (imageValue != null)
+                    if (imageValue is Dictionary<string, string>)
                     {
                         // The server's dictionary, which uses the same "column-value" keys,
-                        // replaces the local one. Its values are the image texts. If the returned
-                        // object is not that dictionary type, "as" gives null here.
+                        // replaces the local one. Its values are the image texts. Any other
+                        // returned object, DBNull included, is skipped by the check above.
                         parmImages = imageValue as Dictionary<string, string>;
 
                         foreach (DataColumn column in sourceTable.Columns)
@@ -243,7 +243,11 @@ namespace Reporting.Bom
                                             byte[] PaiImg = null;
                                             if (SteelImage != null)
                                             {
-                                                PaiImg = ImageToGifBytes(new Bitmap(SteelImage));
+                                                using (SteelImage)
+                                                using (Bitmap steelBitmap = new Bitmap(SteelImage))
+                                                {
+                                                    PaiImg = ImageToGifBytes(steelBitmap);
+                                                }
                                                 row[columnName + "_图"] = PaiImg;
                                             }
                                         }
@@ -272,7 +276,11 @@ namespace Reporting.Bom
                     byte[] imageBytes = null;
                     if (detailImage != null)
                     {
-                        imageBytes = ImageToGifBytes(new Bitmap(detailImage));
+                        using (detailImage)
+                        using (Bitmap detailBitmap = new Bitmap(detailImage))
+                        {
+                            imageBytes = ImageToGifBytes(detailBitmap);
+                        }
                         row["InvoiceDetailImage"] = imageBytes;
                     }
 
@@ -286,7 +294,11 @@ namespace Reporting.Bom
                         detailImage = CommonFuntion.GetImageFromZippedBytes(imageData);
                         if (detailImage != null)
                         {
-                            imageBytes = ImageToGifBytes(new Bitmap(detailImage));
+                            using (detailImage)
+                            using (Bitmap drawBitmap = new Bitmap(detailImage))
+                            {
+                                imageBytes = ImageToGifBytes(drawBitmap);
+                            }
                             row["InvoiceItemDrawImage"] = imageBytes;
                         }
                     }
@@ -296,7 +308,11 @@ namespace Reporting.Bom
                         imageBytes = null;
                         if (detailImage != null)
                         {
-                            imageBytes = ImageToGifBytes(new Bitmap(detailImage));
+                            using (detailImage)
+                            using (Bitmap drawBitmap = new Bitmap(detailImage))
+                            {
+                                imageBytes = ImageToGifBytes(drawBitmap);
+                            }
                             row["InvoiceItemDrawImage"] = imageBytes;
                         }
                     }
