@@ -275,7 +275,7 @@ namespace Reporting.Invoice
                                 Image parmImage = (Image)TSCommonData.GetImageFromValue4DBMsg(dicParmImage[columnName + "-" + strValue]);
                                 if (parmImage == null)
                                     continue;
-                                row[columnName + "_图"] = BmpToBytes_Gif(new Bitmap(parmImage));
+                                row[columnName + "_图"] = ImageToGifBytes(parmImage);
                             }
                         }
                     }
@@ -308,7 +308,7 @@ namespace Reporting.Invoice
                 else
                     theImage = (Image)TSCommonData.GetImageFromValue4DBMsg(strImageString);
                 if (theImage != null)
-                    row["InvoiceDetailImage"] = BmpToBytes_Gif(new Bitmap(theImage));
+                    row["InvoiceDetailImage"] = ImageToGifBytes(theImage);
 
                 LoadAccessoryFile(lInvoiceDetailID, "3", out strImageString, out objImageValue);
                 if (objImageValue != null)
@@ -316,21 +316,22 @@ namespace Reporting.Invoice
                 else
                     theImage = (Image)TSCommonData.GetImageFromValue4DBMsg(strImageString);
                 if (theImage != null)
-                    row["InvoiceDetailGlassStyleImage"] = BmpToBytes_Gif(new Bitmap(theImage));
+                    row["InvoiceDetailGlassStyleImage"] = ImageToGifBytes(theImage);
 
-                // When the zipped bytes are present they are used directly. Unlike the other
-                // pictures, this path has no null check on the decoded image.
+                // When the zipped bytes are present they are used directly. As with the other
+                // pictures, a decoded image that is null is skipped.
                 LoadAccessoryFile(lInvoiceDetailID, "4", out strImageString, out objImageValue);
                 if (objImageValue != null)
                 {
-                    row["InvoiceItemDrawImage"] = BmpToBytes_Gif(
-                        new Bitmap((Image)ZalveZa.UIControl.CommonFuntion.GetImageFromZippedBytes(objImageValue)));
+                    theImage = (Image)ZalveZa.UIControl.CommonFuntion.GetImageFromZippedBytes(objImageValue);
+                    if (theImage != null)
+                        row["InvoiceItemDrawImage"] = ImageToGifBytes(theImage);
                 }
                 else
                 {
                     theImage = (Image)TSCommonData.GetImageFromValue4DBMsg(strImageString);
                     if (theImage != null)
-                        row["InvoiceItemDrawImage"] = BmpToBytes_Gif(new Bitmap(theImage));
+                        row["InvoiceItemDrawImage"] = ImageToGifBytes(theImage);
                 }
 
                 // Only rows with an InvoiceDetailID reach this point, so the list holds numeric
@@ -348,7 +349,7 @@ namespace Reporting.Invoice
                     else
                         theImage = (Image)TSCommonData.GetImageFromValue4DBMsg(strImageString);
                     if (theImage != null)
-                        row["InvoiceItemImage"] = BmpToBytes_Gif(new Bitmap(theImage));
+                        row["InvoiceItemImage"] = ImageToGifBytes(theImage);
                 }
 
                 // Commas are added at both ends so that a whole-ID match is required; without them
@@ -532,12 +533,11 @@ namespace Reporting.Invoice
                     row["WPTotalActivityArea"] = objActivityArea;
 
                     // Compute returns DBNull when no district matches, so each part falls back to
-                    // 0 before adding. Convert.ToInt64 rounds the decimal sums to whole numbers,
-                    // so a fix total of 1.6 plus an activity total of 2.3 gives 2 + 2 = 4, not
-                    // 3.9.
-                    long lTotalArea = Convert.ToInt64(objFixArea == DBNull.Value ? (object)0 : objFixArea)
-                        + Convert.ToInt64(objActivityArea == DBNull.Value ? (object)0 : objActivityArea);
-                    row["WPTotalArea"] = lTotalArea;
+                    // 0 before adding. The sums are added as decimals, so a fix total of 1.6 plus
+                    // an activity total of 2.3 gives 3.9.
+                    decimal dTotalArea = Convert.ToDecimal(objFixArea == DBNull.Value ? (object)0 : objFixArea)
+                        + Convert.ToDecimal(objActivityArea == DBNull.Value ? (object)0 : objActivityArea);
+                    row["WPTotalArea"] = dTotalArea;
                 }
             }
             #endregion
@@ -588,11 +588,12 @@ namespace Reporting.Invoice
                 return;
 
             #region 补料引单明细
-            // The source IDs are joined without skipping empty values, so a child row without a
-            // source ID adds an empty entry to the list.
+            // The source IDs are joined, and a child row without a source ID is skipped.
             string strSourceInvoiceDetailIDs = "";
             foreach (DataRow row in dtChildItem.Rows)
             {
+                if (row["ChildItemSourceInvoiceDetailID"] == DBNull.Value)
+                    continue;
                 if (strSourceInvoiceDetailIDs != "")
                     strSourceInvoiceDetailIDs += ",";
                 strSourceInvoiceDetailIDs += row["ChildItemSourceInvoiceDetailID"].ToString();
@@ -693,7 +694,7 @@ namespace Reporting.Invoice
                                 Image parmImage = (Image)TSCommonData.GetImageFromValue4DBMsg(dicParmImage[columnName + "-" + strValue]);
                                 if (parmImage == null)
                                     continue;
-                                row[columnName + "_图"] = BmpToBytes_Gif(new Bitmap(parmImage));
+                                row[columnName + "_图"] = ImageToGifBytes(parmImage);
                             }
                         }
                     }
@@ -783,6 +784,13 @@ namespace Reporting.Invoice
             {
                 ms.Close();
             }
+        }
+
+        private static byte[] ImageToGifBytes(Image image)
+        {
+            using (image)
+            using (Bitmap bmp = new Bitmap(image))
+                return BmpToBytes_Gif(bmp);
         }
 
         /// <summary>
