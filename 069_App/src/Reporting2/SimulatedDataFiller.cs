@@ -27,7 +27,9 @@ namespace Reporting2
             int iActualRowCount = 0;
             //提取所有不重复的行
             DataView dvIndex = WSSynCaller.DirectQuery("select distinct DataRowIndex from BDReportSimulateData where ViewType=" + index, null, ref iRowCount, ref errState, ref errInfo, ref iActualRowCount);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(iRowCount, errState, errInfo);
             DataView allData = WSSynCaller.DirectQuery("select * from BDReportSimulateData where ViewType=" + index, null, ref iRowCount, ref errState, ref errInfo, ref iActualRowCount);
+            ZalveZa.Helper.WinFunction.ParseDBReturn(iRowCount, errState, errInfo);
             foreach (DataRowView dr in dvIndex)
             {
                 // Each distinct DataRowIndex becomes exactly one report row, even if none of its
