@@ -41,7 +41,7 @@ namespace StockReports
                 {
                     DataRow row = (DataRow) GetCurrent(enumerator3);
                     // Serial rows without an invoice line are left out of the id list; they are
-                    // also skipped later because their lookup finds no match.
+                    // also skipped later when the rows are merged.
                     if (GetFieldValue(row, "InvoiceDetailID") == DBNull.Value)
                     {
                         continue;
@@ -65,8 +65,8 @@ namespace StockReports
             }
 
             // If no serial row carries an InvoiceDetailID, str stays empty and the filter becomes
-            // "InvoiceDetailID in ()", which the query receives unchanged.
-            table2 = (DataTable) GetViewTable(ExecuteViewQuery(1000000, JoinStrings("InvoiceDetailID in (", str, ")")));
+            // "1=0", so the invoice table comes back with its columns but no rows.
+            table2 = (DataTable) GetViewTable(ExecuteViewQuery(1000000, IsNotEqual(str, "") ? JoinStrings("InvoiceDetailID in (", str, ")") : "1=0"));
             // The invoice table is passed by reference, so PopulateParmTable may replace it and
             // the code below works on whatever table it leaves.
             new ZalveZa.SM_Rpt.Function.SMCommonFunction().PopulateParmTable(ref table2);
@@ -108,6 +108,10 @@ namespace StockReports
                 while (AdvanceEnumerator(enumerator3))
                 {
                     DataRowView rowView = (DataRowView) GetCurrent(enumerator3);
+                    if (GetViewFieldValue(rowView, "InvoiceDetailID") == DBNull.Value)
+                    {
+                        continue;
+                    }
                     string str2 = GetViewFieldValue(rowView, "InvoiceDetailID").ToString();
                     // The id is pasted into a filter expression, so this lookup assumes
                     // InvoiceDetailID is numeric; when several invoice rows match, only the first
