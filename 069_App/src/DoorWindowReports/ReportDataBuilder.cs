@@ -176,7 +176,7 @@ namespace DoorWindowReports
                 if (dvDoorInfo != null && dvDoorInfo.Count > 0)
                 {
                     dr["WPGlassDescription"] = dvDoorInfo[0]["GlassDescription"].ToString();
-                    dr["WPGlassInstallType"] = dvDoorInfo[0]["GlassInstallType"].ToString();
+                    dr["WPGlassInstallType"] = dvDoorInfo[0]["GlassInstallType"];
                     dr["WPOuterGlassNCodeName"] = dvDoorInfo[0]["WPOuterGlassNCodeName"].ToString();
                     dr["WPInnerGlassNCodeName"] = dvDoorInfo[0]["WPInnerGlassNCodeName"].ToString();
                     dr["WPGlassSpaceWidth"] = dvDoorInfo[0]["GlassSpaceWidth"].ToString();

@@ -342,7 +342,7 @@ namespace InvoiceReport
                 {
                     DataRow drWinDoor0 = drWinDoor[0];
                     dr["WPGlassDescription"] = drWinDoor0["GlassDescription"].ToString().Trim();
-                    dr["WPGlassInstallType"] = drWinDoor0["GlassInstallType"].ToString();
+                    dr["WPGlassInstallType"] = drWinDoor0["GlassInstallType"];
                     dr["WPOuterGlassNCodeName"] = drWinDoor0["WPOuterGlassNCodeName"].ToString();
                     dr["WPInnerGlassNCodeName"] = drWinDoor0["WPInnerGlassNCodeName"].ToString();
                     dr["WPGlassSpaceWidth"] = drWinDoor0["GlassSpaceWidth"].ToString();

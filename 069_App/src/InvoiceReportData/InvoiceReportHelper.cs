@@ -388,7 +388,7 @@ namespace InvoiceReportData
                 if (dvDoorInfo.Count > 0)
                 {
                     drWindow["WPGlassDescription"] = dvDoorInfo[0]["GlassDescription"].ToString();
-                    drWindow["WPGlassInstallType"] = dvDoorInfo[0]["GlassInstallType"].ToString();
+                    drWindow["WPGlassInstallType"] = dvDoorInfo[0]["GlassInstallType"];
                     drWindow["WPOuterGlassNCodeName"] = dvDoorInfo[0]["WPOuterGlassNCodeName"].ToString();
                     drWindow["WPInnerGlassNCodeName"] = dvDoorInfo[0]["WPInnerGlassNCodeName"].ToString();
                     drWindow["WPGlassSpaceWidth"] = dvDoorInfo[0]["GlassSpaceWidth"].ToString();

@@ -385,7 +385,7 @@ namespace InvoiceReports
                 if (values.Length > 0)
                 {
                     dr["WPGlassDescription"] = values[0]["GlassDescription"].ToString().Trim();
-                    dr["WPGlassInstallType"] = values[0]["GlassInstallType"].ToString();
+                    dr["WPGlassInstallType"] = values[0]["GlassInstallType"];
                     dr["WPOuterGlassNCodeName"] = values[0]["WPOuterGlassNCodeName"].ToString();
                     dr["WPInnerGlassNCodeName"] = values[0]["WPInnerGlassNCodeName"].ToString();
                     dr["WPGlassSpaceWidth"] = values[0]["GlassSpaceWidth"].ToString();

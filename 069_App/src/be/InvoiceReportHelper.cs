@@ -245,7 +245,7 @@ namespace be {
                                     continue;
                                 // The target column exists because every scanned column got its
                                 // "_图" companion above.
-                                dr[columnName + "_图"] = ConvertTo(new Bitmap(parmImage));
+                                dr[columnName + "_图"] = ConvertToAndDispose(parmImage);
                             }
                         }
                     }
@@ -283,11 +283,11 @@ namespace be {
                     // Accessory types "2" and "3" are read only as text content.
                     image = (Image)TSCommonData.GetImageFromValue4DBMsg(GetAccessoryContent(lInvoiceDetailID, "2"));
                     if (image != null)
-                        dr["InvoiceDetailImage"] = ConvertTo(new Bitmap(image));
+                        dr["InvoiceDetailImage"] = ConvertToAndDispose(image);
 
                     image = (Image)TSCommonData.GetImageFromValue4DBMsg(GetAccessoryContent(lInvoiceDetailID, "3"));
                     if (image != null)
-                        dr["InvoiceDetailGlassStyleImage"] = ConvertTo(new Bitmap(image));
+                        dr["InvoiceDetailGlassStyleImage"] = ConvertToAndDispose(image);
 
                     // Types "1" and "4" come either as zipped bytes or as text, and the bytes take
                     // precedence. Type "1" is looked up by the item code, not by the detail ID.
@@ -297,7 +297,7 @@ namespace be {
                     else
                         image = (Image)TSCommonData.GetImageFromValue4DBMsg(sContent);
                     if (image != null)
-                        dr["InvoiceItemImage"] = ConvertTo(new Bitmap(image));
+                        dr["InvoiceItemImage"] = ConvertToAndDispose(image);
 
                     GetAccessoryData(lInvoiceDetailID, "4", out sContent, out imageData);
                     if (imageData != null)
@@ -305,24 +305,24 @@ namespace be {
                     else
                         image = (Image)TSCommonData.GetImageFromValue4DBMsg(sContent);
                     if (image != null)
-                        dr["InvoiceItemDrawImage"] = ConvertTo(new Bitmap(image));
+                        dr["InvoiceItemDrawImage"] = ConvertToAndDispose(image);
 
                     // Types "10" to "12" are read only from the text content. Their byte form is
                     // ignored.
                     GetAccessoryData(lInvoiceDetailID, "10", out sContent, out imageData);
                     image = (Image)TSCommonData.GetImageFromValue4DBMsg(sContent);
                     if (image != null)
-                        dr["WmfWindowPic"] = ConvertTo(new Bitmap(image));
+                        dr["WmfWindowPic"] = ConvertToAndDispose(image);
 
                     GetAccessoryData(lInvoiceDetailID, "11", out sContent, out imageData);
                     image = (Image)TSCommonData.GetImageFromValue4DBMsg(sContent);
                     if (image != null)
-                        dr["WmfWindowLockPic"] = ConvertTo(new Bitmap(image));
+                        dr["WmfWindowLockPic"] = ConvertToAndDispose(image);
 
                     GetAccessoryData(lInvoiceDetailID, "12", out sContent, out imageData);
                     image = (Image)TSCommonData.GetImageFromValue4DBMsg(sContent);
                     if (image != null)
-                        dr["WmfVerticalViewPic"] = ConvertTo(new Bitmap(image));
+                        dr["WmfVerticalViewPic"] = ConvertToAndDispose(image);
 
                     // Collects the detail IDs into a comma list such as "11,12,15", which the
                     // later queries use inside an IN clause.
@@ -355,7 +355,7 @@ where sd.InvoiceDetailID=
                 if (dvDoorInfo.Count > 0)
                 {
                     dr["WPGlassDescription"] = dvDoorInfo[0]["GlassDescription"].ToString();
-                    dr["WPGlassInstallType"] = dvDoorInfo[0]["GlassInstallType"].ToString();
+                    dr["WPGlassInstallType"] = dvDoorInfo[0]["GlassInstallType"];
                     dr["WPOuterGlassNCodeName"] = dvDoorInfo[0]["WPOuterGlassNCodeName"].ToString();
                     dr["WPInnerGlassNCodeName"] = dvDoorInfo[0]["WPInnerGlassNCodeName"].ToString();
                     dr["WPGlassSpaceWidth"] = dvDoorInfo[0]["GlassSpaceWidth"].ToString();
@@ -682,6 +682,15 @@ do.InvoiceDetailID in ({0})", strDoorParm), null, ref iErrLine3, ref enErrDBConn
             }
         }
 
+        private static byte[] ConvertToAndDispose(Image image)
+        {
+            using (image)
+            using (Bitmap bitmap = new Bitmap(image))
+            {
+                return ConvertTo(bitmap);
+            }
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetAccessoryContent(long billID, object fieldName)
         {
@@ -859,6 +868,7 @@ do.InvoiceDetailID in ({0})", strDoorParm), null, ref iErrLine3, ref enErrDBConn
                     while (ParameterExists(parameters, sName))
                     {
                         sName = sCaption + iIndex.ToString() + "(" + dc.ColumnName + ")";
+                        iIndex++;
                     }
                     sCaption = sName;
                 }

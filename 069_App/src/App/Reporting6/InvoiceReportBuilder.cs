@@ -118,7 +118,7 @@ where sd.InvoiceDetailID=
 
                 string glassDescription = dvDoorInfo[0]["GlassDescription"].ToString();
                 dr["WPGlassDescription"] = glassDescription;
-                dr["WPGlassInstallType"] = dvDoorInfo[0]["GlassInstallType"].ToString();
+                dr["WPGlassInstallType"] = dvDoorInfo[0]["GlassInstallType"];
                 dr["WPOuterGlassNCodeName"] = dvDoorInfo[0]["WPOuterGlassNCodeName"].ToString();
                 dr["WPInnerGlassNCodeName"] = dvDoorInfo[0]["WPInnerGlassNCodeName"].ToString();
                 dr["WPGlassSpaceWidth"] = dvDoorInfo[0]["GlassSpaceWidth"].ToString();

@@ -100,7 +100,7 @@ namespace App.Reports.Invoices
                 {
                     string glassDescription = glassInfoView[0]["GlassDescription"].ToString();
                     row["WPGlassDescription"] = glassDescription;
-                    row["WPGlassInstallType"] = glassInfoView[0]["GlassInstallType"].ToString();
+                    row["WPGlassInstallType"] = glassInfoView[0]["GlassInstallType"];
                     row["WPOuterGlassNCodeName"] = glassInfoView[0]["WPOuterGlassNCodeName"].ToString();
                     row["WPInnerGlassNCodeName"] = glassInfoView[0]["WPInnerGlassNCodeName"].ToString();
                     row["WPGlassSpaceWidth"] = glassInfoView[0]["GlassSpaceWidth"].ToString();

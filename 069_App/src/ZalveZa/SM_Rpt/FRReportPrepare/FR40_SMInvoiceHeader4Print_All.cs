@@ -407,7 +407,7 @@ namespace ZalveZa.SM_Rpt.FRReportPrepare
 				}
 
 				row["WPGlassDescription"] = drImage[0]["GlassDescription"].ToString().Trim();
-				row["WPGlassInstallType"] = drImage[0]["GlassInstallType"].ToString();
+				row["WPGlassInstallType"] = drImage[0]["GlassInstallType"];
 				row["WPOuterGlassNCodeName"] = drImage[0]["WPOuterGlassNCodeName"].ToString();
 				row["WPInnerGlassNCodeName"] = drImage[0]["WPInnerGlassNCodeName"].ToString();
 				row["WPGlassSpaceWidth"] = drImage[0]["GlassSpaceWidth"].ToString();
