@@ -503,7 +503,8 @@ namespace App.DoorBuilding {
 
         /// <summary>
         /// Adds covers around the frame's outer rectangle. Only the sides whose split joint exists
-        /// get a cover, and every offset below is read from the top joint.
+        /// get a cover, and every offset below is read from the top joint, or from the side or
+        /// bottom joint when there is no top joint.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void BuildFrameCovers(int index) {
@@ -520,7 +521,7 @@ namespace App.DoorBuilding {
             if (topJoint == null && sideJoint == null && bottomJoint == null) {
               return;
             }
-            DxfSplitJointInfo joint = topJoint;
+            DxfSplitJointInfo joint = topJoint ?? sideJoint ?? bottomJoint;
             List<PointF> points = new List<PointF>();
             float left = GetLeft(frame);
             float right = GetRight(frame);
