@@ -151,9 +151,9 @@ namespace DoorCorners
                     Point3D innerMidPoint = new Point3D(innerMid.X, -innerMid.Y);
 
                     curves.Clear();
-                    // The four curves are chained end to end (point3, point2, point0, point1, back
-                    // to point3) so the composite curve is one closed outline for the extrusion.
-                    curves.Add(new Arc(point3, innerMidPoint, point2, false));
+                    // The four curves are chained end to end (point2, point3, point1, point0, back
+                    // to point2) so the composite curve is one closed outline for the extrusion.
+                    curves.Add(new Arc(point2, innerMidPoint, point3, false));
                     curves.Add(new Line(point3, point1));
                     curves.Add(new Arc(point1, outerMidPoint, point0, false));
                     curves.Add(new Line(point0, point2));
