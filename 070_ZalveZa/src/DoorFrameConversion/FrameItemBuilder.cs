@@ -572,8 +572,8 @@ namespace DoorFrameConversion
                 return;
             }
 
-            // Every measurement below comes from the top split info.
-            DxfSplitJointInfo dxfInfoSplit = topSplitInfo;
+            // Every measurement below comes from the top split info, or the first other side that has one.
+            DxfSplitJointInfo dxfInfoSplit = topSplitInfo ?? leftRightSplitInfo ?? downSplitInfo;
 
             List<PointF> points = new List<PointF>();
             float left = this.doorFrame.Left;
