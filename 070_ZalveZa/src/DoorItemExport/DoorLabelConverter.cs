@@ -167,9 +167,12 @@ using ZalveZa.TD.BuildDesigner.Utils;
             item.Name = "Wall";
             item.ItemEntitys.AddRange(exported);
             item.FromItem = (DoorItem)this.label;
-            // The item is registered with the export helper before it is returned, so callers must
-            // not add it a second time.
-            this.dxfHelper.ModelItems.Add(item);
+            // When there is an export helper, the item is registered with it before it is returned,
+            // so callers must not add it a second time.
+            if (this.dxfHelper != null)
+            {
+                this.dxfHelper.ModelItems.Add(item);
+            }
             return item;
         }
     }
