@@ -114,10 +114,10 @@ namespace HouseModels
 
             Point3D p5 = new Point3D(0, 0, 200);
             Point3D p6 = new Point3D(300, 0, 200);
-            // p7 and p8 repeat p5 and p6; these seed positions are only starting values, and the
+            // p7 and p8 sit above p3 and p4; these seed positions are only starting values, and the
             // pillar formulas (H) and the points below decide the final top outline.
-            Point3D p7 = new Point3D(0, 0, 200);
-            Point3D p8 = new Point3D(300, 0, 200);
+            Point3D p7 = new Point3D(300, 200, 200);
+            Point3D p8 = new Point3D(220, 200, 200);
             devDept.Eyeshot.Entities.Point pt5 = page.InsertPoint(this, p5, enPointMode.MainSidePoint);
             devDept.Eyeshot.Entities.Point pt6 = page.InsertPoint(this, p6, enPointMode.MainSidePoint);
             devDept.Eyeshot.Entities.Point pt7 = page.InsertPoint(this, p7, enPointMode.MainSidePoint);
@@ -174,21 +174,21 @@ namespace HouseModels
             (eP4.EntityData as ZalveZa.TD.BuildDesigner.BuildPoint).PointZLocationFormula = "H";
             #endregion
 
-            // The first and third extension edges span L+L1+L2, e.g. L=300, L1=60, L2=40 gives
+            // The first and third extension edges span L+W1+W2, e.g. L=300, W1=60, W2=40 gives
             // 400; if this formula and the point formulas disagree, the outline will not close.
             devDept.Eyeshot.Entities.Line extentLine1 = (devDept.Eyeshot.Entities.Line)page.InsertLine(this, eP, eP2, enLineMode.ExtentLine);
             ZalveZa.TD.BuildDesigner.BuildLine l13 = extentLine1.EntityData as ZalveZa.TD.BuildDesigner.BuildLine;
-            l13.InputLengthFormula = "L+L1+L2";
+            l13.InputLengthFormula = "L+W1+W2";
             devDept.Eyeshot.Entities.Line extentLine2 = (devDept.Eyeshot.Entities.Line)page.InsertLine(this, eP2, eP3, enLineMode.ExtentLine);
             ZalveZa.TD.BuildDesigner.BuildLine l14 = extentLine2.EntityData as ZalveZa.TD.BuildDesigner.BuildLine;
-            l14.InputLengthFormula = "W+W1+W2";
+            l14.InputLengthFormula = "W+L1+L2";
             devDept.Eyeshot.Entities.Line extentLine3 = (devDept.Eyeshot.Entities.Line)page.InsertLine(this, eP3, eP4, enLineMode.ExtentLine);
             ZalveZa.TD.BuildDesigner.BuildLine l15 = extentLine3.EntityData as ZalveZa.TD.BuildDesigner.BuildLine;
-            l15.InputLengthFormula = "L+L1+L2";
+            l15.InputLengthFormula = "L+W1+W2";
             devDept.Eyeshot.Entities.Line extentLine4 = (devDept.Eyeshot.Entities.Line)page.InsertLine(this, eP4, eP, enLineMode.ExtentLine);
             ZalveZa.TD.BuildDesigner.BuildLine l16 = extentLine4.EntityData as ZalveZa.TD.BuildDesigner.BuildLine;
-            l16.InputLengthFormula = "W+W1+W2";
-            // As on the floor, the last edge closes the loop; it keeps a W+W1+W2 formula so it
+            l16.InputLengthFormula = "W+L1+L2";
+            // As on the floor, the last edge closes the loop; it keeps a W+L1+L2 formula so it
             // matches l14 in length.
             l16.BuildLineType = enBuildLineType.CloseLine;
             l13.InputStartAngleFormula = "90";
