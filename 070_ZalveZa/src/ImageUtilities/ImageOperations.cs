@@ -106,6 +106,7 @@ internal static class ImageOperations
         finally
         {
             DisposeObject(graphics);
+            DisposeObject(metafile);
         }
     }
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -187,6 +188,7 @@ internal static class ImageOperations
         finally
         {
             DisposeObject(graphics);
+            DisposeObject(attributes);
         }
         return result;
     }
