@@ -209,14 +209,14 @@ namespace ViewportInteraction
             // The screen direction of one world unit along X (and below, along Y) is measured, so
             // the crosshair arms follow the current view rotation. The size is in pixels on each
             // side of the centre.
-            Point2D xPoint = WorldToScreen(point.X - 1d, point.Y, 0d);
+            Point2D xPoint = WorldToScreen(point.X - 1d, point.Y, point.Z);
             Vector2D xDirection = Vector2D.Subtract(xPoint, center);
             xDirection.Normalize();
             Point2D xStart = center + xDirection * size;
             Point2D xEnd = center - xDirection * size;
             renderContext.DrawLine(xStart, xEnd);
 
-            Point2D yPoint = WorldToScreen(point.X, point.Y - 1d, 0d);
+            Point2D yPoint = WorldToScreen(point.X, point.Y - 1d, point.Z);
             Vector2D yDirection = Vector2D.Subtract(yPoint, center);
             yDirection.Normalize();
             Point2D yStart = center + yDirection * size;
