@@ -230,8 +230,8 @@ namespace ZalveZa.TD.BuildDesigner
                     // requested perpendicular distance from both edges. Example: at 30 degrees an
                     // offset of 1 becomes a step of 2 along each edge.
                     double fMulValue = Math.Sin((dAngel * Math.PI / 180));
-                    foldLineByPre.Length = Math.Abs(lstExtendValue[nPreIndex]) / fMulValue;
-                    foldLineByNext.Length = Math.Abs(lstExtendValue[nIndex]) / fMulValue;
+                    foldLineByPre.Length = Math.Abs(lstExtendValue[nIndex]) / fMulValue;
+                    foldLineByNext.Length = Math.Abs(lstExtendValue[nPreIndex]) / fMulValue;
                 }
                 // The sum of the two edge steps is the displacement of the new corner.
                 Vector3D foldLineByLast = foldLineByPre + foldLineByNext;
