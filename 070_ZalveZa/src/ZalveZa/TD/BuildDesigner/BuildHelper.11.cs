@@ -74,8 +74,11 @@ namespace ZalveZa.TD.BuildDesigner
                 {
                     ReplaceFormulaVariables(strFormula, dictValue, out strFormula);
                   
-                    Microsoft.JScript.Vsa.VsaEngine _VsaEngine = Microsoft.JScript.Vsa.VsaEngine.CreateEngine();
-                    double.TryParse(Microsoft.JScript.Eval.JScriptEvaluate(strFormula, _VsaEngine).ToString(), out calValue);
+                    if (System.Text.RegularExpressions.Regex.IsMatch(strFormula, @"^(?:[0-9eE\.\s\+\-\*/%\(\)<>=!&|\?:\^~,]|Math\.(?:abs|acos|asin|atan2?|ceil|cos|exp|floor|log|max|min|pow|round|sin|sqrt|tan|PI|E|LN2|LN10|LOG2E|LOG10E|SQRT2|SQRT1_2)\b)*$"))
+                    {
+                        Microsoft.JScript.Vsa.VsaEngine _VsaEngine = Microsoft.JScript.Vsa.VsaEngine.CreateEngine();
+                        double.TryParse(Microsoft.JScript.Eval.JScriptEvaluate(strFormula, _VsaEngine).ToString(), out calValue);
+                    }
                 }
 
             }
