@@ -153,6 +153,7 @@ namespace ZalveZa.TD.BuildDesigner
             BuildLine searchLine = beginLine;
             while (nowPoint != endPoint)
             {
+                BuildLine prevLine = searchLine;
                 foreach (BuildLine bl in GetLinesByPoint(page, nowPoint))
                 {
                     // The next line must belong to this surface and differ from the line just
@@ -164,6 +165,10 @@ namespace ZalveZa.TD.BuildDesigner
                     }
                 }
 
+                if (searchLine == prevLine)
+                {
+                    return boo;
+                }
                 nowPoint = (BuildPoint)GetOtherPointOfLine(searchLine, nowPoint);
                 // The closing point is already in the list, so it is not added twice.
                 if (!lstPoints.Contains(nowPoint))
@@ -253,6 +258,7 @@ namespace ZalveZa.TD.BuildDesigner
                     }
                     if (lstPoints.Contains(continuePoint))
                     {
+                        continuePoint = lstPoints[lstPoints.Count - 1];
                         continue;
                     }
                     lstPoints.Add(continuePoint);
@@ -299,14 +305,14 @@ namespace ZalveZa.TD.BuildDesigner
                     // AngleBetween returns radians, so this converts to degrees. Two head-to-tail
                     // edges meeting square give 90 exactly.
                     currentAngle = Vector3D.AngleBetween(vStart, vEnd) * 180 / Math.PI;
-                    // The comparison is exact. Any corner that is not precisely 90 degrees leaves
-                    // angle off 90, and the surface is reported as None.
-                    if (currentAngle != 90)
+                    // Orthogonality is checked within the geometry tolerance. Any corner that is
+                    // not square leaves angle off 90, and the surface is reported as None.
+                    if (!Vector3D.ArePerpendicular(vStart, vEnd))
                     { angle = currentAngle; }
                     index++;
                 }
 
-                // angle keeps its starting 90 only when every measured corner was exactly 90.
+                // angle keeps its starting 90 only when every measured corner was square.
                 if (angle == 90)
                 {
                     return enPlaneFrameMode.Plane_Frame001;
