@@ -132,6 +132,8 @@ namespace ZalveZa.TD.BuildDesigner
 
                         if (RoundTo4Decimals(DistancePoint3DToSegment3D(otherPt, segment)) > 0d)
                             break;
+
+                        otherPt = null;
                     }
 
                     Vector3D lineDir = new Vector3D(startPt, segmentEnd);
@@ -243,12 +245,12 @@ namespace ZalveZa.TD.BuildDesigner
                     new Line((Point3D)ClonePoint2D(GetLineStartPoint(GetBaseLine(topLine))), topEnd), topPtDist);
             }
 
-            // An empty result sets the split count to 0 but does not stop the method; the index
-            // read just below still runs.
-            if (topPoints.Length < 1)
+            // A result with fewer than two points sets the split count to 0, and the spacing
+            // check just below is then skipped.
+            if (topPoints.Length < 2)
                 verSplitCount = 0;
 
-            if (DistanceBetweenPoint3Ds(topPoints[0], topPoints[1]) + 10d < topPtDist)
+            if (verSplitCount > 0 && DistanceBetweenPoint3Ds(topPoints[0], topPoints[1]) + 10d < topPtDist)
             {
                 topPtDist = topLineLength / verSplitCount;
 
@@ -357,7 +359,10 @@ namespace ZalveZa.TD.BuildDesigner
                     if (GetPoint2DX(startPt) == GetPoint2DX(endPt) &&
                         GetPoint2DY(startPt) == GetPoint2DY(endPt) &&
                         GetPoint3DZ(startPt) == GetPoint3DZ(endPt))
+                    {
+                        endPt = null;
                         continue;
+                    }
 
                     // The first line found for a point is kept. Later hits at the same point do
                     // not replace it.
