@@ -451,8 +451,12 @@ namespace ZalveZa.TD.BuildDesigner
                         }
                         catch
                         {
+                            lstSolids = null;
+                            break;
                         }
                     }
+                    if (lstSolids == null)
+                        continue;
 
                     // Neighbouring tip side boxes are cut away from every solid of this line.
                     ModelHelper.SubtractSolids(lstSolids, lstEntity);
