@@ -34,7 +34,8 @@ namespace ZalveZa.TD.BuildDesigner
 										// the second line is dropped.
 										if (lfirstlength > lsecondlength)
 										{
-												lremoveindexes.Add(i);
+												if (!lremoveindexes.Contains(i))
+														lremoveindexes.Add(i);
 												((BuildItem) parentItem).ChildItems.Remove(lines[i]);
 										}
 										else
@@ -223,9 +224,9 @@ namespace ZalveZa.TD.BuildDesigner
 							}
 						}
 					}
-					catch (System.Exception)
+					catch (System.Exception ex)
 					{
-
+						System.Diagnostics.Trace.TraceError(ex.ToString());
 					}
 				}
 			}
@@ -268,9 +269,9 @@ namespace ZalveZa.TD.BuildDesigner
 						}
 					}
 				}
-				catch (System.Exception)
+				catch (System.Exception ex)
 				{
-
+					System.Diagnostics.Trace.TraceError(ex.ToString());
 				}
 			}
 		}
