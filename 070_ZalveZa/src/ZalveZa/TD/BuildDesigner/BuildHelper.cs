@@ -138,11 +138,11 @@ namespace ZalveZa.TD.BuildDesigner
             BuildPoint beC = null;
             if (GetPointByTwoLine(line1.GetBuildPage(), line1, line2, out beC))
             {
-                BuildLine beLK = null, beK = null;
+                BuildLine beLK = line2, beK = line1;
 
                 // Of the two lines, the one whose EndBasePoint object is the shared point becomes
-                // beK and the other beLK; if both end there, line2 wins. If neither does, beK and
-                // beLK stay null and the Clone calls below throw.
+                // beK and the other beLK; if both end there, line2 wins. If neither does, line1
+                // stays beK and line2 beLK.
                 if (line1.EndBasePoint == beC)
                 {
                     beK = line1;
@@ -156,30 +156,30 @@ namespace ZalveZa.TD.BuildDesigner
 
                 // The out-vector runs to beLK's far end point and the in-vector to beK's start,
                 // both from the shared corner.
-                devDept.Geometry.Point3D point3DOut = (devDept.Geometry.Point3D)beLK.EndBasePoint.BasePoint3D.Clone();
-                devDept.Geometry.Point3D point3DIn = (devDept.Geometry.Point3D)beK.StartBasePoint.BasePoint3D.Clone();
+                devDept.Geometry.Point3D point3DOut = (devDept.Geometry.Point3D)beLK.OtherPoint(beC).BasePoint3D.Clone();
+                devDept.Geometry.Point3D point3DIn = (devDept.Geometry.Point3D)beK.OtherPoint(beC).BasePoint3D.Clone();
 
                 devDept.Geometry.Vector3D vectorOut = new devDept.Geometry.Vector3D((devDept.Geometry.Point3D)beC.BasePoint3D.Clone(), point3DOut);
                 devDept.Geometry.Vector3D vectorIn = new devDept.Geometry.Vector3D((devDept.Geometry.Point3D)beC.BasePoint3D.Clone(), point3DIn);
                 devDept.Geometry.Vector3D vectorDirectOut = devDept.Geometry.Vector3D.Cross(vectorOut, vectorIn);
-                double angle = devDept.Geometry.Vector3D.AnglesBetween(vectorOut, vectorIn, vectorDirectOut);
+                double angle = devDept.Geometry.Vector3D.AnglesBetween(vectorOut, vectorIn, vectorDirectOut) * 180 / Math.PI;
 
                 // The sign of the normal's Z tells which way the corner turns in the floor plane.
-                // Adding 360 to a reflex turn, for both-InSide lines when Z is negative and
-                // otherwise when Z is positive, lets the result go past 180 to describe the inside
-                // angle of the floor outline.
+                // The angle is turned into degrees. Taking 360 less it for a reflex turn, for
+                // both-InSide lines when Z is negative and otherwise when Z is positive, lets the
+                // result go past 180 to describe the inside angle of the floor outline.
                 if (line1.InSide == enFaceSide.InSide && line2.InSide == enFaceSide.InSide)
                 {
                     if (vectorDirectOut.Z < 0)
                     {
-                        angle += 360;
+                        angle = 360 - angle;
                     }
                 }
                 else
                 {
                     if (vectorDirectOut.Z > 0)
                     {
-                        angle += 360;
+                        angle = 360 - angle;
                     }
                 }
                 dRetValue = Math.Abs(angle);
