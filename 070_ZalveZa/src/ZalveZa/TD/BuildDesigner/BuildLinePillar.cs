@@ -291,11 +291,11 @@ namespace ZalveZa.TD.BuildDesigner
                         Point3D middlePoint = line.MidPoint;
 
                         Vector3D middleVect = new Vector3D(this.StartBasePoint.BasePoint3D, middlePoint);
-                        // The bisector length is divided by the cosine of half the corner angle.
+                        // The bisector length is divided by the sine of half the corner angle.
                         // This puts the inner corner at a perpendicular distance of leftFaceWidth
                         // from each floor line. For example, a 60 degree corner with a width of
-                        // 100 gives 100 / cos(30°), or about 115.5.
-                        middleVect.Length = leftFaceWidth / Math.Cos((angle / 2) * Math.PI / 180);
+                        // 100 gives 100 / sin(30°), or 200.
+                        middleVect.Length = leftFaceWidth / Math.Sin((angle / 2) * Math.PI / 180);
 
                         middlePoint = this.StartBasePoint.BasePoint3D.Clone() as Point3D;
                         Point eyeshotMiddlePoint = new Point(middlePoint);
