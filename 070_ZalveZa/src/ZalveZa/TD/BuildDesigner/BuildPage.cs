@@ -401,13 +401,12 @@ namespace ZalveZa.TD.BuildDesigner
                     {
                         if (!ViewLayout.Entities.Contains(entity))
                             continue;
-                        int entityIndex = ViewLayout.Entities.IndexOf(entity);
+                        int entityIndex = viewImage.Entities.Count;
                         if (entity.LayerIndex <= 0)
                             continue;
                         enTDLayerIndex layerIndex = (enTDLayerIndex)entity.LayerIndex;
-                        // The key here is the entity's index in ViewLayout, while the keys added
-                        // below are indices in viewImage. The check therefore compares two
-                        // different index spaces.
+                        // The key here is the index the clone will get in viewImage, the same
+                        // index space as the keys added below.
                         if (dicMaterialFormalEntitys.ContainsKey(entityIndex))
                             continue;
                         // Layers not listed in the switch leave the name empty. The object name
@@ -844,7 +843,7 @@ namespace ZalveZa.TD.BuildDesigner
             }
             catch (Exception)
             {
-                return;
+                throw;
             }
             finally
             {
