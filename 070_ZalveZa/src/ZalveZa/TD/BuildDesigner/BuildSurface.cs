@@ -370,7 +370,7 @@ namespace ZalveZa.TD.BuildDesigner
                     if (surfaceLine.IsArc && surfaceLine.BaseArc != null)
                     {
                         // Only the first arched line is used. If IsArc is set but no line carries
-                        // a BaseArc, old stays null and the point lookup below throws.
+                        // a BaseArc, old stays null and no arched solid is built.
                         old = surfaceLine;
                         break;
                     }
@@ -384,7 +384,7 @@ namespace ZalveZa.TD.BuildDesigner
                     // Only straight edges can give the far end points. If the arc has no straight
                     // edge at one end, a corner point stays null and the arched solid is not
                     // rebuilt.
-                    if (secSurfaceLine.IsArc)
+                    if (old == null || secSurfaceLine.IsArc)
                     {
                         continue;
                     }
@@ -802,9 +802,9 @@ namespace ZalveZa.TD.BuildDesigner
             {
                 BuildPoint swartpoint = cedepoint[i == pointCount - 1 ? 0 : i + 1];
                 BuildLine cwallLine = (BuildLine)BuildHelper.GetLineByTwoPoint(page, cedepoint[i], swartpoint);
-                // GetLineByTwoPoint is cast and used without a null check here. A gap in the ring
-                // throws, although the loop below does check for one.
-                if (cwallLine.LineMode == enLineMode.WallLine)
+                // GetLineByTwoPoint returns null for a gap in the ring, which is skipped here as in
+                // the loop below.
+                if (cwallLine != null && cwallLine.LineMode == enLineMode.WallLine)
                 {
                     mainLine = cwallLine;
                     break;
@@ -821,8 +821,8 @@ namespace ZalveZa.TD.BuildDesigner
                 allEdPos.Add((Point3D)currPoint.BasePoint3D.Clone());
 
                 BuildLine wallLine = (BuildLine)BuildHelper.GetLineByTwoPoint(page, currPoint, nextPoint);
-                // An edge with no line adds a point but no offset. The two lists then differ in
-                // length for PlaneRangeExtend.
+                // An edge with no line adds a point with a zero offset, so the two lists keep the
+                // same length for PlaneRangeExtend.
                 if (wallLine != null)
                 {
                     double nca = 0.0;
@@ -859,6 +859,10 @@ namespace ZalveZa.TD.BuildDesigner
                     }
 
                     offsets.Add(offset);
+                }
+                else
+                {
+                    offsets.Add(0.0);
                 }
             }
 
