@@ -390,7 +390,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
                 gauge.Name = gaugeParmName;
                 gauge.GaugeLabel = new LeaderAndText(p3, gaugeText, new Font("Tahoma", 20), Color.Red, new Vector2D(0, 0));
                 gauge.BaseEntity = lDim;
-                gauge.ViewType = devDept.Eyeshot.viewType.Top;
+                gauge.ViewType = devDept.Eyeshot.viewType.Front;
 
                 this.Gauges.Add(gauge);
 
