@@ -297,7 +297,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
                 LineW1.LineWeight = 5;
                 bp.ViewLayout.Labels.Add(new devDept.Eyeshot.Labels.LeaderAndText(ptMidLinePoint, strGaugeCode, new System.Drawing.Font("Tahoma", 20), System.Drawing.Color.Red, new Vector2D(0, 0)));
                 bp.ViewLayout.Entities.Add(LineW1, 15, System.Drawing.Color.Red);
-                vv = new Vector3D(0, -1, 1);
+                vv = new Vector3D(0, 1, 1);
             }
             else if (strGaugeCode.Equals("L"))
             {

@@ -402,7 +402,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
                 page.ViewLayout.Entities.Add(dimTopWidth, 15, Color.Red);
 
                 // W2 uses the same view direction as L.
-                viewVector = new Vector3D(0, -1, 1);
+                viewVector = new Vector3D(0, 1, 1);
             }
             else if (strGaugeCode.Equals("H"))
             {
