@@ -350,7 +350,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
                     (((BuildPoint)this.lineW2.StartBasePoint).BasePoint3D.X + ((BuildPoint)this.lineW2.EndBasePoint).BasePoint3D.X) / 2.0,
                     (((BuildPoint)this.lineW2.StartBasePoint).BasePoint3D.Y + ((BuildPoint)this.lineW2.EndBasePoint).BasePoint3D.Y) / 2.0,
                     (((BuildPoint)this.lineW2.StartBasePoint).BasePoint3D.Z + ((BuildPoint)this.lineW2.EndBasePoint).BasePoint3D.Z) / 2.0);
-                LinearDim linearDim = new LinearDim(plane01, ((BuildPoint)this.lineW2.StartBasePoint).BasePoint3D, ((BuildPoint)this.lineW2.EndBasePoint).BasePoint3D, new Point3D(gaugeCenter.X - 500.0, gaugeCenter.Y, gaugeCenter.Z), 300);
+                LinearDim linearDim = new LinearDim(plane01, ((BuildPoint)this.lineW2.StartBasePoint).BasePoint3D, ((BuildPoint)this.lineW2.EndBasePoint).BasePoint3D, new Point3D(gaugeCenter.X + 500.0, gaugeCenter.Y, gaugeCenter.Z), 300);
 
                 linearDim.LineWeight = 5;
                 vpl.Labels.Add(new LeaderAndText(gaugeCenter, strGaugeCode, new System.Drawing.Font("Tahoma", 20), Color.Red, new Vector2D(0.0, 0.0)));

@@ -722,7 +722,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
                 Plane plane = Plane.XY;
                 plane.Rotate(-Math.PI / 2, Vector3D.AxisZ, Point3D.Origin);
                 Point3D p_pos = new Point3D((p_start.X + p_end.X) / 2, (p_start.Y + p_end.Y) / 2, (p_start.Z + p_end.Z) / 2);
-                LinearDim dimLine_pos = new LinearDim(plane, p_start, p_end, new Point3D(p_pos.X - 500, p_pos.Y, p_pos.Z), 300);
+                LinearDim dimLine_pos = new LinearDim(plane, p_start, p_end, new Point3D(p_pos.X + 500, p_pos.Y, p_pos.Z), 300);
                 dimLine_pos.LineWeight = 5;
                 bp.ViewLayout.Labels.Add(new devDept.Eyeshot.Labels.LeaderAndText(p_pos, strGaugeCode, new Font("Tahoma", 20f), Color.Red, new Vector2D(0, 0)));
                 bp.ViewLayout.Entities.Add(dimLine_pos, 15, Color.Red);
