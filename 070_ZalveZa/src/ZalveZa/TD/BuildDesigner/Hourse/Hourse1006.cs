@@ -323,20 +323,20 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             Line extentLine1 = (Line)buildPage.InsertLine(this, extentPoint1, extentPoint2, enLineMode.ExtentLine);
             BuildLine extentBuildLine1 = extentLine1.EntityData as BuildLine;
             // Each extension length is the matching roof edge plus the extensions at both of its
-            // ends, for example L=300, EW1=20, EW=40 gives 360.
+            // ends, less the one at the inner corner; for example L=300, EW1=20, EW=40 gives 360.
             extentBuildLine1.InputLengthFormula = "L+EW1+EW";
             Line extentLine2 = (Line)buildPage.InsertLine(this, extentPoint2, extentPoint3, enLineMode.ExtentLine);
             BuildLine extentBuildLine2 = extentLine2.EntityData as BuildLine;
             extentBuildLine2.InputLengthFormula = "W+EL+EL2";
             Line extentLine3 = (Line)buildPage.InsertLine(this, extentPoint3, extentPoint4, enLineMode.ExtentLine);
             BuildLine extentBuildLine3 = extentLine3.EntityData as BuildLine;
-            extentBuildLine3.InputLengthFormula = "W1+EW1+EW2";
+            extentBuildLine3.InputLengthFormula = "W2+EW+EW2";
             Line extentLine4 = (Line)buildPage.InsertLine(this, extentPoint4, extentPoint5, enLineMode.ExtentLine);
             BuildLine extentBuildLine4 = extentLine4.EntityData as BuildLine;
-            extentBuildLine4.InputLengthFormula = "W-W1+EL2+EL1";
+            extentBuildLine4.InputLengthFormula = "W-W1+EL2-EL1";
             Line extentLine5 = (Line)buildPage.InsertLine(this, extentPoint5, extentPoint6, enLineMode.ExtentLine);
             BuildLine extentBuildLine5 = extentLine5.EntityData as BuildLine;
-            extentBuildLine5.InputLengthFormula = "L-W2+EW2+EW";
+            extentBuildLine5.InputLengthFormula = "L-W2+EW1-EW2";
             Line extentLine6 = (Line)buildPage.InsertLine(this, extentPoint6, extentPoint1, enLineMode.ExtentLine);
             BuildLine extentBuildLine6 = extentLine6.EntityData as BuildLine;
             extentBuildLine6.InputLengthFormula = "W1+EL1+EL";
