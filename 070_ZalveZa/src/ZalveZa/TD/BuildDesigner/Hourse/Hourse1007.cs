@@ -451,7 +451,8 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             bpoint6.PointZLocationFormula = "H";
 
             // Each extension edge equals the matching floor edge plus the two extensions at its
-            // ends. For example, with L=300, EW1=20 and EW=30, the first edge is L+EW1+EW = 350.
+            // ends, less the one at the inner corner. For example, with L=300, EW1=20 and EW=30,
+            // the first edge is L+EW1+EW = 350.
             Line extentEdge1 = page.InsertLine(this, extentPoint1, extentPoint2, enLineMode.ExtentLine) as Line;
             BuildLine extentLine1 = extentEdge1.EntityData as BuildLine;
             extentLine1.InputLengthFormula = "L+EW1+EW";
@@ -460,13 +461,13 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             extentLine2.InputLengthFormula = "W+EL+EL2";
             Line extentEdge3 = page.InsertLine(this, extentPoint3, extentPoint4, enLineMode.ExtentLine) as Line;
             BuildLine extentLine3 = extentEdge3.EntityData as BuildLine;
-            extentLine3.InputLengthFormula = "W1+EW1+EW2";
+            extentLine3.InputLengthFormula = "W2+EW+EW2";
             Line extentEdge4 = page.InsertLine(this, extentPoint4, extentPoint5, enLineMode.ExtentLine) as Line;
             BuildLine extentLine4 = extentEdge4.EntityData as BuildLine;
-            extentLine4.InputLengthFormula = "W-W1+EL2+EL1";
+            extentLine4.InputLengthFormula = "W-W1+EL2-EL1";
             Line extentEdge5 = page.InsertLine(this, extentPoint5, extentPoint6, enLineMode.ExtentLine) as Line;
             BuildLine extentLine5 = extentEdge5.EntityData as BuildLine;
-            extentLine5.InputLengthFormula = "L-W2+EW2+EW";
+            extentLine5.InputLengthFormula = "L-W2+EW1-EW2";
             Line extentEdge6 = page.InsertLine(this, extentPoint6, extentPoint1, enLineMode.ExtentLine) as Line;
             BuildLine extentLine6 = extentEdge6.EntityData as BuildLine;
             extentLine6.InputLengthFormula = "W1+EL1+EL";
@@ -678,7 +679,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             {
                 BuildHelper.GetFormulaBuildLine(this, 3, strGaugeCode, ref topWidthLine);
                 ShowGauge(page, strGaugeCode, Plane.XY, topWidthLine, 0, 500);
-                viewVector = new Vector3D(0, -1, 1);
+                viewVector = new Vector3D(0, 1, 1);
             }
             else if (strGaugeCode.Equals("H"))
             {
