@@ -344,12 +344,13 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 
             Line ExtentLine2 = (Line)buildPage.InsertLine(this, p14, p15, enLineMode.ExtentLine);
             BuildLine ExtentData2 = ExtentLine2.EntityData as BuildLine;
-            // This follows the floor edge L-W2 and adds the extensions on both sides of it.
-            ExtentData2.InputLengthFormula = "L-W2+EW1+EW2";
+            // This follows the floor edge L-W2, adds the outer extension and subtracts the one at
+            // the inner corner.
+            ExtentData2.InputLengthFormula = "L-W2+EW1-EW2";
 
             Line ExtentLine3 = (Line)buildPage.InsertLine(this, p15, p16, enLineMode.ExtentLine);
             BuildLine ExtentData3 = ExtentLine3.EntityData as BuildLine;
-            ExtentData3.InputLengthFormula = "W-W1+EL2+EL1";
+            ExtentData3.InputLengthFormula = "W-W1+EL1-EL2";
 
             Line ExtentLine4 = (Line)buildPage.InsertLine(this, p16, p17, enLineMode.ExtentLine);
             BuildLine ExtentData4 = ExtentLine4.EntityData as BuildLine;

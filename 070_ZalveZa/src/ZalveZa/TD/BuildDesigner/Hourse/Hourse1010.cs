@@ -498,27 +498,27 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             ptX7.PointYLocationFormula = "EL/2";
             ptX7.PointZLocationFormula = "H";
 
-            // Each extension edge is its floor edge plus the extensions at both of its ends. With
-            // the defaults, edge 01 is L1+EW1+EW2 = 320+100+100 = 520. Edge 12 is
-            // (890-225)+100+150 = 915. Edge 23 is 580+100+100 = 780. Edge 67 is 1220+100+100 =
-            // 1420.
+            // Each extension edge is its floor edge plus the extensions at both of its ends, less
+            // the one at an inner corner. With the defaults, edge 01 is L1+EW1-EW2 = 320+100-100 =
+            // 320. Edge 12 is (890-225)+150-100 = 715. Edge 23 is 580+100+100 = 780. Edge 67 is
+            // 1220+100+100 = 1420.
             Line lineExtent01 = (Line)bp.InsertLine(this, p_pX0, p_pX1, enLineMode.ExtentLine);
             BuildLine extentLine01 = lineExtent01.EntityData as BuildLine;
-            extentLine01.InputLengthFormula = "L1+EW1+EW2";
+            extentLine01.InputLengthFormula = "L1+EW1-EW2";
             Line lineExtent12 = (Line)bp.InsertLine(this, p_pX1, p_pX2, enLineMode.ExtentLine);
             BuildLine extentLine12 = lineExtent12.EntityData as BuildLine;
             // EL1 defaults to 150, not 100, so the two edges that include it, 12 and 34, come out
-            // at 915 rather than 865.
-            extentLine12.InputLengthFormula = "W-W1+EL2+EL1";
+            // at 715 rather than 665.
+            extentLine12.InputLengthFormula = "W-W1+EL1-EL2";
             Line lineExtent23 = (Line)bp.InsertLine(this, p_pX2, p_pX3, enLineMode.ExtentLine);
             BuildLine extentLine23 = lineExtent23.EntityData as BuildLine;
             extentLine23.InputLengthFormula = "L-L1-L2+EW2+EW4";
             Line lineExtent34 = (Line)bp.InsertLine(this, p_pX3, p_pX4, enLineMode.ExtentLine);
             BuildLine extentLine34 = lineExtent34.EntityData as BuildLine;
-            extentLine34.InputLengthFormula = "W-W2+EL1+EL3";
+            extentLine34.InputLengthFormula = "W-W2+EL1-EL3";
             Line lineExtent45 = (Line)bp.InsertLine(this, p_pX4, p_pX5, enLineMode.ExtentLine);
             BuildLine extentLine45 = lineExtent45.EntityData as BuildLine;
-            extentLine45.InputLengthFormula = "L2+EW4+EW3";
+            extentLine45.InputLengthFormula = "L2+EW3-EW4";
             Line lineExtent56 = (Line)bp.InsertLine(this, p_pX5, p_pX6, enLineMode.ExtentLine);
             BuildLine extentLine56 = lineExtent56.EntityData as BuildLine;
             extentLine56.InputLengthFormula = "W2+EL3+EL";
