@@ -387,7 +387,8 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             devDept.Eyeshot.Entities.Line line19 = buildPage.InsertLine(this, ept1, ept2, enLineMode.ExtentLine);
             BuildLine l19 = line19.EntityData as BuildLine;
             // Each extension length is the matching floor length plus the extensions at its two
-            // ends. With L=300, EW1=40 and EW=20 the front line is 360. The formulas must stay in
+            // ends, except that the two notch sides subtract the extension at their notch end.
+            // With L=300, EW1=40 and EW=20 the front line is 360. The formulas must stay in
             // step with the point offsets above, or the outline no longer closes.
             l19.InputLengthFormula = "L+EW1+EW";
             devDept.Eyeshot.Entities.Line line20 = buildPage.InsertLine(this, ept2, ept3, enLineMode.ExtentLine);
@@ -395,10 +396,10 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             l20.InputLengthFormula = "W1+EL+EL2";
             devDept.Eyeshot.Entities.Line line21 = buildPage.InsertLine(this, ept3, ept4, enLineMode.ExtentLine);
             BuildLine l21 = line21.EntityData as BuildLine;
-            l21.InputLengthFormula = "L-W2+EW1+EW2";
+            l21.InputLengthFormula = "L-W2+EW1-EW2";
             devDept.Eyeshot.Entities.Line line22 = buildPage.InsertLine(this, ept4, ept5, enLineMode.ExtentLine);
             BuildLine l22 = line22.EntityData as BuildLine;
-            l22.InputLengthFormula = "W-W1+EL2+EL1";
+            l22.InputLengthFormula = "W-W1-EL2+EL1";
             devDept.Eyeshot.Entities.Line line23 = buildPage.InsertLine(this, ept5, ept6, enLineMode.ExtentLine);
             BuildLine l23 = line23.EntityData as BuildLine;
             l23.InputLengthFormula = "W2+EW2+EW";
