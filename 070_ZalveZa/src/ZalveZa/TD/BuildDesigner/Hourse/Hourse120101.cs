@@ -265,6 +265,10 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             // been accepted, that stored value is the field default 0.
             if (this.LeftWidth >= this.TotalDepth)
             {
+                if (this.m_BackW1Value >= this.TotalDepth)
+                {
+                    this.m_BackW1Value = 0;
+                }
                 // The property itself is reset, not just the dictionary entry, so the grid and any
                 // later save see the restored value.
                 this.LeftWidth = this.m_BackW1Value;

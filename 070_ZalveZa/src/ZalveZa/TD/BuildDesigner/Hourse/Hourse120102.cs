@@ -283,10 +283,14 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             dictHourseValue.Add("W", this.TotalDepth.ToString());
 
             // A W1 equal to or above W is rejected. W1 is then reset to the last accepted value
-            // and a message is shown. Until a valid W1 has been accepted once, the fallback is the
-            // field's default of 0.
+            // and a message is shown. Until a valid W1 has been accepted once, or when the last
+            // accepted value is no longer below W, the fallback is the field's default of 0.
             if (this.RightWidth >= this.TotalDepth)
             {
+                if (this.param_W3 >= this.TotalDepth)
+                {
+                    this.param_W3 = 0;
+                }
                 this.RightWidth = this.param_W3;
                 dictHourseValue.Add("W1", this.RightWidth.ToString());
                 MessageBox.Show("W1的宽度不能大于或者等于W的宽度，W1默认设置前一次的值：" + this.param_W3, "错误信息", MessageBoxButtons.OK);

@@ -262,6 +262,10 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             // Both are rejected.
             if (this.W1 >= this.W)
             {
+                if (this.m_W1_temp >= this.W)
+                {
+                    this.m_W1_temp = 0;
+                }
                 this.W1 = this.m_W1_temp;     //异常时返回上次有效值
                 dictParam.Add("W1", this.W1.ToString());
                 MessageBox.Show("W1的宽度不能大于或者等于W的宽度,W1默认设置前一次的值：" + this.m_W1_temp, "错误信息", MessageBoxButtons.OK);

@@ -212,6 +212,10 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             //把中间的值保留下来
             if (W1 >= W)
             {
+                if (W1Old >= W)
+                {
+                    W1Old = 0;
+                }
                 W1 = W1Old;
                 dictParam.Add("W1", W1.ToString());
                 MessageBox.Show("W1的宽度不能大于或者等于W的宽度,W1默认设置前一次的值：" + W1Old, "错误信息", MessageBoxButtons.OK);
