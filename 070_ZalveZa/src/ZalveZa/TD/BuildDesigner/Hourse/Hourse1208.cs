@@ -343,7 +343,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             BuildLine blYan2 = lYan2.EntityData as BuildLine;
             blYan2.InputLengthFormula = "L-W2";
             BuildLine blYan3 = (page.InsertLine(this, tPoint15, tPoint16, enLineMode.ExtentLine) as Line).EntityData as BuildLine;
-            blYan3.InputLengthFormula = "W2+EL2";
+            blYan3.InputLengthFormula = "W1+EL2";
             BuildLine blYan4 = (page.InsertLine(this, tPoint16, tPoint17, enLineMode.ExtentLine) as Line).EntityData as BuildLine;
             blYan4.InputLengthFormula = "L";
             BuildLine blYan5 = (page.InsertLine(this, tPoint17, tPoint12, enLineMode.ExtentLine) as Line).EntityData as BuildLine;
