@@ -171,8 +171,8 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             //步骤3、****顶部四个点***//
             Point3D _basePoint_1 = new Point3D(0, 0, 200);
             Point3D _basePoint_2 = new Point3D(300, 0, 200);
-            Point3D _basePoint_3 = new Point3D(0, 0, 200);
-            Point3D _basePoint_4 = new Point3D(300, 0, 200);
+            Point3D _basePoint_3 = new Point3D(300, 200, 200);
+            Point3D _basePoint_4 = new Point3D(0, 200, 200);
             var a1_ = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, _basePoint_1, enPointMode.MainSidePoint);
             var a2_ = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, _basePoint_2, enPointMode.MainSidePoint);
             var a3_ = (devDept.Eyeshot.Entities.Point)page.InsertPoint(this, _basePoint_3, enPointMode.MainSidePoint);
@@ -379,7 +379,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
                         plane = Plane.ZX;
                         plane.Rotate(Math.PI, Vector3D.AxisX, Point3D.Origin);
                         plane.Rotate(-Math.PI / 2, Vector3D.AxisY, Point3D.Origin);
-                        var midpoint2 = new Point3D(ridgePoint2.BasePoint3D.X, (ridgePoint2.BasePoint3D.Y + mainSideLine2.StartBasePoint.BasePoint3D.Y) / 2, ridgePoint2.BasePoint3D.Z);
+                        var midpoint2 = new Point3D((ridgePoint2.BasePoint3D.X + mainSideLine2.StartBasePoint.BasePoint3D.X) / 2, ridgePoint2.BasePoint3D.Y, ridgePoint2.BasePoint3D.Z);
                         var ll1 = new LinearDim(plane, new Point3D((mainSideLine2.StartBasePoint.BasePoint3D.X + mainSideLine2.EndBasePoint.BasePoint3D.X) / 2, (mainSideLine2.StartBasePoint.BasePoint3D.Y + mainSideLine2.EndBasePoint.BasePoint3D.Y) / 2, (mainSideLine2.StartBasePoint.BasePoint3D.Z + mainSideLine2.EndBasePoint.BasePoint3D.Z) / 2), ridgePoint2.BasePoint3D, new Point3D(midpoint2.X, midpoint2.Y, midpoint2.Z + 200), 300);
                         ll1.LineWeight = 5;
                         var box1 = page.ViewLayout;
