@@ -275,7 +275,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 
             BuildPointRidge mBuildPointB3 = Point15.EntityData as BuildPointRidge;
             mBuildPointB3.PointXLocationFormula = "L-W1/2";
-            mBuildPointB3.PointYLocationFormula = "W-L1";
+            mBuildPointB3.PointYLocationFormula = "W-L2";
             mBuildPointB3.PointZLocationFormula = "H-H1";
 
             Line Line1 = (Line)BuildPage1.InsertLine(this, Point13, Point14, enLineMode.RidgeLine);
@@ -438,7 +438,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             }
             else if (strGaugeCode.Equals("W1"))
             {
-                BuildHelper.GetFormulaBuildLine(this, 6, strGaugeCode, ref mBuildLineBase1);
+                BuildHelper.GetFormulaBuildLine(this, 3, strGaugeCode, ref mBuildLineBase1);
                 Plane plane2 = Plane.XY;
                 Point3D CentralPoint3 = new Point3D((mBuildLineBase1.StartBasePoint.BasePoint3D.X + mBuildLineBase1.EndBasePoint.BasePoint3D.X) / 2, (mBuildLineBase1.StartBasePoint.BasePoint3D.Y + mBuildLineBase1.EndBasePoint.BasePoint3D.Y) / 2, (mBuildLineBase1.StartBasePoint.BasePoint3D.Z + mBuildLineBase1.EndBasePoint.BasePoint3D.Z) / 2);
                 #region 输出量侧识辅助线
