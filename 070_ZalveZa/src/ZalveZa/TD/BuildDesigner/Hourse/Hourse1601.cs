@@ -120,7 +120,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             Point3D PointP5 = new Point3D(180, 0, 0);
             Point3D PointP6 = new Point3D(300, 0, 0);
             Point3D PointP7 = new Point3D(300, 200, 0);
-            Point3D PointP8 = new Point3D(-200, -200, 0);
+            Point3D PointP8 = new Point3D(0, 200, 0);
 
             // The eight points must be inserted in this order, because the floor lines join them
             // one after another around the outline.
