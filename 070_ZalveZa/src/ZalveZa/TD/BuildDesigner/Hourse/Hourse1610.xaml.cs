@@ -220,9 +220,9 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             Point3D topPos1 = new Point3D(0, 0, 200);
             Point3D topPos2 = new Point3D(300, 0, 200);
             Point3D topPos3 = new Point3D(300, 200, 200);
-            // topPos4 has the same coordinates as topPos3. Pillar 4 carries its own H1 formula, so
+            // topPos4 sits straight above floorPos4. Pillar 4 carries its own H1 formula, so
             // the point's final place comes from that formula and not from this start value.
-            Point3D topPos4 = new Point3D(300, 200, 200);
+            Point3D topPos4 = new Point3D(0, 200, 200);
             devDept.Eyeshot.Entities.Point topPoint1 = (devDept.Eyeshot.Entities.Point)buildPage.InsertPoint(this, topPos1, enPointMode.MainSidePoint);
             devDept.Eyeshot.Entities.Point topPoint2 = (devDept.Eyeshot.Entities.Point)buildPage.InsertPoint(this, topPos2, enPointMode.MainSidePoint);
             devDept.Eyeshot.Entities.Point topPoint3 = (devDept.Eyeshot.Entities.Point)buildPage.InsertPoint(this, topPos3, enPointMode.MainSidePoint);
