@@ -109,7 +109,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             Point3D point3D5 = new Point3D(0.0, 0.0, 200.0);
             Point3D point3D6 = new Point3D(300.0, 0.0, 200.0);
             Point3D point3D7 = new Point3D(300.0, 200.0, 200.0);
-            Point3D point3D8 = new Point3D(300.0, 200.0, 200.0);
+            Point3D point3D8 = new Point3D(0.0, 200.0, 200.0);
             Point point5 = (Point)buildPage.InsertPoint(this, point3D5, enPointMode.MainSidePoint);
             Point point6 = (Point)buildPage.InsertPoint(this, point3D6, enPointMode.MainSidePoint);
             Point point7 = (Point)buildPage.InsertPoint(this, point3D7, enPointMode.MainSidePoint);
