@@ -562,7 +562,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 
             //W1
             name = "W1";
-            BuildHelper.GetFormulaBuildLine(this, 1, name, ref _baseline_5);
+            BuildHelper.GetFormulaBuildLine(this, 2, name, ref _baseline_5);
             var w1Plane = Plane.XY;
             w1Plane.Rotate(-Math.PI / 2, Vector3D.AxisZ, Point3D.Origin);
             var w1Start = _baseline_5.StartBasePoint.BasePoint3D;
