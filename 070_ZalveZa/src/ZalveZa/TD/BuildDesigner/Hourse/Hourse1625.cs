@@ -347,7 +347,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             // The flat roof is bounded by the crest line and the top edges behind it. ChooseLine
             // picks lines from it by index, so this order matters.
             buildPage.InsertSurface(this, enSurfaceMode.TopFace, out roofSurface,
-                                    new devDept.Eyeshot.Entities.Line[] { mainSideLine7.BaseLine, mainSideLine1.BaseLine, mainSideLine4.BaseLine, mainSideLine3.BaseLine, mainSideLine5.BaseLine, mainSideLine2.BaseLine });
+                                    new devDept.Eyeshot.Entities.Line[] { mainSideLine7.BaseLine, mainSideLine1.BaseLine, mainSideLine2.BaseLine, mainSideLine3.BaseLine, mainSideLine4.BaseLine, mainSideLine5.BaseLine });
             topSurface = roofSurface;
 
             //创建拱顶
@@ -1127,7 +1127,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
         public override void ChooseLine(BuildSurface face, ref BuildLine lineHor, ref BuildLine lineVer)
         {
             // Only the flat roof sets these lines. Indices 0 and 5 follow the order of the lines
-            // given to InsertSurface, which is the crest line and the back edge, as long as that
+            // given to InsertSurface, which is the crest line and the left edge, as long as that
             // order is kept.
             if (face == topSurface)
             {
