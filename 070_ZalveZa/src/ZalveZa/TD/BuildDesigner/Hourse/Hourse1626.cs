@@ -647,7 +647,7 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             }
             else if (face.Name.Contains("面04"))
             {
-                vector = new Vector3D(-1, 0, 1);
+                vector = new Vector3D(1, 0, 1);
             }
             else if (face.Name.Contains("面05"))
             {
