@@ -42,15 +42,13 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             this.lstAngleInput = lstAngle;
             this.H = H;//User Input
             #region 转为本地参照
-            // The starting Y is 0 rather than the first point's Y, so points with negative Y never
-            // satisfy the Y test.
-            Point3D originalPoint = new Point3D(lstFloorPoints[0].X, 0, 0);
+            // The search starts from the first point's X and Y.
+            Point3D originalPoint = new Point3D(lstFloorPoints[0].X, lstFloorPoints[0].Y, 0);
             //寻找最左边最前侧的点
             foreach (var item in lstFloorPoints)
             {
-                // Moves toward smaller X and larger Y only when both hold at once, so the result
-                // depends on the visiting order and need not be the overall minimum X.
-                if (originalPoint.X >= item.X && originalPoint.Y <= item.Y)
+                // Takes the smallest X, and among equal X the largest Y.
+                if (item.X < originalPoint.X || (item.X == originalPoint.X && item.Y > originalPoint.Y))
                 {
                     originalPoint.Y = item.Y;
                     originalPoint.X = item.X;
@@ -89,11 +87,14 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
             List<Point> pointList = new List<Point>();
             List<string> pointAngles = new List<string>();
             int floorCount = lstFloorInput.Count;
-            // Sign of the 2D cross product of the edges from point 0 to point 1 and from point 0
-            // to the last point; for example (1,0) and (0,1) give 1*1 - 0*0 = 1, which is not
-            // negative, so no reversal.
-            double cross = (lstFloorInput[1].X - lstFloorInput[0].X) * (lstFloorInput[floorCount - 1].Y - lstFloorInput[0].Y)
-                - (lstFloorInput[floorCount - 1].X - lstFloorInput[0].X) * (lstFloorInput[1].Y - lstFloorInput[0].Y);
+            // Twice the signed area of the floor outline; a counterclockwise outline gives a
+            // value that is not negative, so no reversal.
+            double cross = 0;
+            for (int i = 0; i < floorCount; i++)
+            {
+                int j = (i + 1) % floorCount;
+                cross += lstFloorInput[i].X * lstFloorInput[j].Y - lstFloorInput[j].X * lstFloorInput[i].Y;
+            }
             // When true, both outlines are rebuilt in reverse order while keeping point 0 first,
             // so the floor and top points stay paired index by index.
             bool reverse = cross < 0;
@@ -168,14 +169,14 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
                     int index = lstTopInput.IndexOf(item);
                     if (index != 0)
                     {
-                        // Same index mapping as the floor outline; in this branch top points are
-                        // inserted as floor points.
-                        Point buildPoint = (Point)buildpage.InsertPoint(this, lstTopInput[topCount - index], enPointMode.FloorPoint);
+                        // Same index mapping as the floor outline; top points are inserted as
+                        // main-side points.
+                        Point buildPoint = (Point)buildpage.InsertPoint(this, lstTopInput[topCount - index], enPointMode.MainSidePoint);
                         pointList1.Add(buildPoint);
                     }
                     else
                     {
-                        Point point = (Point)buildpage.InsertPoint(this, item, enPointMode.FloorPoint);
+                        Point point = (Point)buildpage.InsertPoint(this, item, enPointMode.MainSidePoint);
                         pointList1.Add(point);
                     }
                 }
