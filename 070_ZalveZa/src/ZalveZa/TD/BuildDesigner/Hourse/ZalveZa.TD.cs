@@ -163,8 +163,8 @@ namespace ZalveZa.TD.BuildDesigner.Hourse
 
             Point3D topPosition0 = new Point3D(0.0, 0.0, 200.0);
             Point3D topPosition1 = new Point3D(300.0, 0.0, 200.0);
-            Point3D topPosition2 = new Point3D(0.0, 0.0, 200.0);
-            Point3D topPosition3 = new Point3D(300.0, 0.0, 200.0);
+            Point3D topPosition2 = new Point3D(300.0, 200.0, 200.0);
+            Point3D topPosition3 = new Point3D(220.0, 200.0, 200.0);
 
             Point topPoint0 = page.InsertPoint(this, topPosition0, enPointMode.MainSidePoint) as Point;
             Point topPoint1 = page.InsertPoint(this, topPosition1, enPointMode.MainSidePoint) as Point;
