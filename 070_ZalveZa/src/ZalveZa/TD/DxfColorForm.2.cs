@@ -224,7 +224,7 @@ namespace ZalveZa.TD
                         // before writing the drawing.
                         ResetEntities();
                         MarkLayerEntities(TargetLayer);
-                        ModelHelper.WriteDxf(viewport, sd.FileName, linearUnitsType.Miles, true, true, lineWeightUnitsType.Millimeters);
+                        ModelHelper.WriteDxf(viewport, sd.FileName, linearUnitsType.Millimeters, true, true, lineWeightUnitsType.Millimeters);
                         // The settings file takes the drawing's path and name with ".ini" in place
                         // of ".dxf".
                         strFileName = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(sd.FileName), System.IO.Path.GetFileNameWithoutExtension(sd.FileName));
@@ -302,7 +302,7 @@ namespace ZalveZa.TD
                 using (OpenFileDialog op = new OpenFileDialog())
                 {
                     op.InitialDirectory = DialogFolder;
-                    op.Filter = "Dxf files(.dxf)|*.dxf";
+                    op.Filter = "Dwg files(.dwg)|*.dwg|Dxf files(.dxf)|*.dxf";
 
                     if (op.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                     {
