@@ -271,9 +271,9 @@ namespace ZalveZa.TD
             viewport.Entities.Regen();
 
             // The outline, label and dimensions are all derived from the can curves, so after
-            // moving those curves each layer is rebuilt. DimensionLayer and TempLayer are only
-            // cleared, not rebuilt, because the body limits were measured in the old position.
-            // HeightLayer is not cleared here.
+            // moving those curves each layer is rebuilt. DimensionLayer, TempLayer and HeightLayer
+            // are only cleared, not rebuilt, because the body limits were measured in the old
+            // position.
             RemoveEntitiesOnLayer(OutlineLayer);
             List<CompositeCurve> curves = GetLayerCurves();
             AddBoundingOutline(curves);
@@ -281,6 +281,7 @@ namespace ZalveZa.TD
             AddLabel();
             RemoveEntitiesOnLayer(DimensionLayer);
             RemoveEntitiesOnLayer(TempLayer);
+            RemoveEntitiesOnLayer(HeightLayer);
             ZoomFitToLevel(viewport, 100);
             viewport.Invalidate();
         }
