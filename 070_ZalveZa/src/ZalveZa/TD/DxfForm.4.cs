@@ -96,7 +96,7 @@ namespace ZalveZa.TD
                 AddBoundingOutline(curves);
                 AddLabel();
 
-                viewport.SetView(devDept.Eyeshot.viewType.Left);
+                viewport.SetView(devDept.Eyeshot.viewType.Top);
 
                 ZoomFitToLevel(viewport, 100);
                 viewport.Invalidate();
