@@ -32,6 +32,10 @@ namespace ZalveZa.TD
                 else
                     last = point.Position;
             }
+            if (first == null)
+                throw new Exception("节点信息有误，请重新设置。");
+            if (last == null)
+                last = first;
             // When both Y values are equal, p1 is the later point.
             if (first.Y < last.Y)
             {
