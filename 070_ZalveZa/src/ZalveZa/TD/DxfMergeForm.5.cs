@@ -164,7 +164,7 @@ namespace ZalveZa.TD
         if (this.basePoint != null)
           builder.AppendLine("BP1=" + this.basePoint.X.ToString("0.##") + "," + this.basePoint.Y.ToString("0.##"));
         if (this.cornerPoint != null)
-          builder.AppendLine("BP1=" + this.cornerPoint.X.ToString("0.##") + "," + this.cornerPoint.Y.ToString("0.##"));
+          builder.AppendLine("BP2=" + this.cornerPoint.X.ToString("0.##") + "," + this.cornerPoint.Y.ToString("0.##"));
         // The file holds ZipText's output, not the plain lines.
         string content = (string) this.ZipText(builder.ToString());
         writer.WriteLine(content);
