@@ -133,6 +133,7 @@ namespace ZalveZa.TD
             // that are not in any nested pair. With zero contours it stays empty and the result is
             // 0.
             this.listCompositeCurve.Clear();
+            this.curvelist.Clear();
             // Nesting needs at least two contours; a single contour goes straight to the
             // independent list.
             if (lstCompositeCurve.Count > 1)
@@ -200,8 +201,8 @@ namespace ZalveZa.TD
                         if (isInside)
                         {
                             // region1 is the enclosing contour and region2 the enclosed one.
-                            // curvelist is not cleared in this method, so pairs from earlier loads
-                            // remain unless the caller clears it, as ImportDwindPressure does.
+                            // curvelist is cleared at the start of this method, so only pairs
+                            // from the current load are kept.
                             LstCurve pair = new LstCurve();
                             pair.region1 = lstCompositeCurve[n];
                             pair.region2 = lstCompositeCurve[i];
@@ -242,13 +243,23 @@ namespace ZalveZa.TD
 
             //3.相互包含区域的面积差
             double num1 = 0;
-            // For each pair the result is |area(outer) − area(inner)|, the ring between them. For
+            // For the first pair of an outer contour the result is |area(outer) − area(inner)|,
+            // the ring between them; later pairs with the same outer only subtract their inner
+            // area. For
             // example, outer 100 and inner 30: len = 100 − 0 = 100, then 30 − 100 = −70, and the
             // absolute value is 70.
             for (int i = 0; i < this.curvelist.Count; i++)
             {
                 double len = 0;
-                for (int k = 0; k < 2; k++)
+                bool outerCounted = false;
+                for (int j = 0; j < i; j++)
+                {
+                    if (this.curvelist[j].region1 == this.curvelist[i].region1)
+                    {
+                        outerCounted = true;
+                    }
+                }
+                for (int k = outerCounted ? 1 : 0; k < 2; k++)
                 {
                     CompositeCurve region = (k == 0) ? this.curvelist[i].region1 : this.curvelist[i].region2;
                     AreaProperties area = new AreaProperties();
@@ -260,8 +271,13 @@ namespace ZalveZa.TD
                         len = Math.Abs(area.Area) - len;
                     }
                 }
-                // The sign depends on which contour came second, so only the magnitude is added.
-                if (len < 0)
+                // An outer contour already counted only has the inner area subtracted. Otherwise
+                // the sign depends on which contour came second, so only the magnitude is added.
+                if (outerCounted)
+                {
+                    num1 -= len;
+                }
+                else if (len < 0)
                 {
                     num1 += -len;
                 }
@@ -320,7 +336,7 @@ namespace ZalveZa.TD
                 {
                     // Point3D equality is compared exactly. End points that differ by rounding
                     // make the segment count as reversed.
-                    forward = item.StartPoint == curve.CurveList[i - 1].EndPoint;
+                    forward = item.StartPoint == points[points.Count - 1];
                 }
 
                 if (forward)
@@ -964,6 +980,7 @@ namespace ZalveZa.TD
                 // ClearDxf removes every entity, including dimensions and names from the previous
                 // drawing.
                 this.ClearDxf();
+                this.DxfArea = 0;
                 this._dxfName = Path.GetFileNameWithoutExtension(strFile);
                 // The file is imported once here for display and once more in CalculateActiveArea,
                 // which edits its own copy of the curves.
@@ -1231,8 +1248,7 @@ namespace ZalveZa.TD
 
                 List<TSCurve> curvelist = this.GetTSCurves(Color.Black);
                 // The starting values 10000 and 0 act as the initial min and max; extents are
-                // taken from end points only, in the Y-negated coordinates that GetTSCurves
-                // returns.
+                // taken from end points only, with the Y negation of GetTSCurves undone.
                 float xMin = 10000;
                 float yMin = 10000;
                 float xMax = 0;
@@ -1242,15 +1258,15 @@ namespace ZalveZa.TD
                     xMin = Math.Min(item.StartPoint.X, xMin);
                     xMin = Math.Min(item.EndPoint.X, xMin);
 
-                    yMin = Math.Min(item.StartPoint.Y, yMin);
-                    yMin = Math.Min(item.EndPoint.Y, yMin);
+                    yMin = Math.Min(-item.StartPoint.Y, yMin);
+                    yMin = Math.Min(-item.EndPoint.Y, yMin);
 
 
                     xMax = Math.Max(item.StartPoint.X, xMax);
                     xMax = Math.Max(item.EndPoint.X, xMax);
 
-                    yMax = Math.Max(item.StartPoint.Y, yMax);
-                    yMax = Math.Max(item.EndPoint.Y, yMax);
+                    yMax = Math.Max(-item.StartPoint.Y, yMax);
+                    yMax = Math.Max(-item.EndPoint.Y, yMax);
                 }
 
                 // The three points define the plane y = centre, parallel to XZ. Mirroring in it
@@ -1396,13 +1412,13 @@ namespace ZalveZa.TD
             {
                 xMin = Math.Min(item.StartPoint.X, xMin);
                 xMin = Math.Min(item.EndPoint.X, xMin);
-                yMin = Math.Min(item.StartPoint.Y, yMin);
-                yMin = Math.Min(item.EndPoint.Y, yMin);
+                yMin = Math.Min(-item.StartPoint.Y, yMin);
+                yMin = Math.Min(-item.EndPoint.Y, yMin);
 
                 xMax = Math.Max(item.StartPoint.X, xMax);
                 xMax = Math.Max(item.EndPoint.X, xMax);
-                yMax = Math.Max(item.StartPoint.Y, yMax);
-                yMax = Math.Max(item.EndPoint.Y, yMax);
+                yMax = Math.Max(-item.StartPoint.Y, yMax);
+                yMax = Math.Max(-item.EndPoint.Y, yMax);
             }
             Transformation trans = new Transformation();
             // The angle in degrees is rotated about Z through the box centre. Positive is
