@@ -162,9 +162,8 @@ namespace ZalveZa.TD
           else if (curve is EllipticalArc)
           {
             var earc = (EllipticalArc)curve;
-            // The mid marker of an elliptical arc sits on the left edge of its bounding box, half
-            // way up. Example: BoxMin (0,0) and BoxSize (10,4) give (0,2).
-            temp.Add(new SnapPoint(new Point3D((earc.BoxMin.X), (earc.BoxMin.Y + earc.BoxSize.Y / 2)), objectSnapType.Mid));
+            // The mid marker of an elliptical arc is the point at the middle of its domain.
+            temp.Add(new SnapPoint(earc.PointAt(earc.Domain.Mid), objectSnapType.Mid));
           }
         }
 
@@ -453,6 +452,9 @@ namespace ZalveZa.TD
           measuringDistance = false;
           objectSnapEnabled = false;
         }
+
+        if (!drawingLine && !measuringDistance)
+          drawingLines.Clear();
       }
       else if (e.Button == MouseButtons.Right)
       {
