@@ -100,6 +100,8 @@ namespace ZalveZa.TD
                     long userId = (leftDoorItem as DoorStile).MaterialID;
                     splitJoinInfo = ((DxfHelper)doorDesign).GetDxfSplitJoinInfo(userId, dxfInfo.MaterialID);
                 }
+                if (splitJoinInfo == null)
+                    return new List<Entity>();
 
                 //计算左侧龙骨的长度
                 double moveXLength =
@@ -372,7 +374,8 @@ namespace ZalveZa.TD
             curves.Add(new Line(p, p1));
             Entity temp = new Line(p1, p2);
             temp.Rotate(dAngle, Vector3D.AxisZ, p1);
-            curves.Add(new Line(p1, p2));
+            curves.Add((ICurve)temp);
+            p2 = ((ICurve)temp).EndPoint;
             curves.Add(new Line(p2, p3));
             curves.Add(new Line(p3, p));
             CompositeCurve CC = new CompositeCurve(curves);
