@@ -144,7 +144,7 @@ namespace ZalveZa.TD
         {
             string strFile = strDxfFile + "_拼_" + strLinkDxfFile + "_玻璃.nod";
             string strPath = InitPath + strFile;
-            if (modelProcess.splitJointInfos.ContainsKey(strPath))
+            if (modelProcess.lapJointInfos.ContainsKey(strPath))
             {
                 return modelProcess.lapJointInfos[strPath];
             }
@@ -718,11 +718,12 @@ namespace ZalveZa.TD
             {
                 if (bolFirst)
                 {
-                    bolFirst = false;
+                    bolFirst = c.Length() <= 0.000001;
                 }
                 else if (c.StartPoint != lastPoint)
                 {
                     lst.Add(new Line((Point3D)lastPoint.Clone(), (Point3D)c.StartPoint.Clone()));
+                    bolChanged = true;
                 }
                 if (c.Length() > 0.000001)
                 {
@@ -747,7 +748,7 @@ namespace ZalveZa.TD
                 }
             }
             // The curve list is replaced and regenerated only when a curve was removed or a
-            // closing line was added; the bridging lines alone do not set the flag.
+            // bridging or closing line was added.
             if (bolChanged)
             {
                 ((CompositeCurve)ent).CurveList = lst;
