@@ -94,6 +94,10 @@ namespace ZalveZa.TD
         {
             // Removed is raised even when the item was not in the list and result is false.
             bool result = base.Remove(item);
+            if (result && item.ParentItem == owner)
+            {
+                item.SetParentItem(null);
+            }
 
             //触发当前集合发生了变化
             OnItemChanged(new ChildTDItemsChangedEventArgs(item, enChildTDItemsChangedType.Removed));
