@@ -249,10 +249,10 @@ namespace ZalveZa.Adapter
                 IERPButton button = GetButtonInAll(action);
                 if (button != null)
                 {
-                    // Unlike the new-button path below, this does not guard against DBNull, so a
-                    // null in the state's Enabled column would fail the conversion here.
+                    // As in the new-button path below, a null in the state's Enabled column means
+                    // enabled.
                     button.Visible = Convert.ToBoolean(row[visibleColumn]);
-                    button.Enabled = Convert.ToBoolean(row[enabledColumn]);
+                    button.Enabled = row[enabledColumn] == System.DBNull.Value || Convert.ToBoolean(row[enabledColumn]);
                     continue;
                 }
 
@@ -830,12 +830,12 @@ namespace ZalveZa.Adapter
             }
 
             // ApproveStatus "2" means no further approval is offered. Only the final step,
-            // BillApproveStepCount, may be reversed, and only if this user holds that step. This
-            // dereferences approveStepList, so that list must be set whenever the status is "2".
+            // BillApproveStepCount, may be reversed, and only if this user holds that step. A user
+            // without a step list cannot reverse it.
             if (row["ApproveStatus"].ToString() == "2")
             {
                 int stepCount = initInfo.BillApproveStepCount;
-                if (approveStepList.Contains(stepCount))
+                if (approveStepList != null && approveStepList.Contains(stepCount))
                 {
                     approveStep = 0;
                     unApproveStep = stepCount;
@@ -970,10 +970,9 @@ namespace ZalveZa.Adapter
                 }
                 else if (reportPreviewButtonMode == 1)
                 {
-                    // Unlike the one-template branch, this calls the abstract remove directly.
-                    // allButtons and dictChildButtons therefore still hold the old drop-down, and
-                    // it stays findable by name.
-                    RemoveDropDownButton(new IAdapterButtonRemoveArgs(btnReportPreview));
+                    // As in the one-template branch, the old drop-down is also dropped from
+                    // allButtons and dictChildButtons.
+                    RemoveDropDownButtonInternal(new IAdapterButtonRemoveArgs(btnReportPreview));
                     btnReportPreview = AddButtonInternal(reportPreviewButtonArgs);
                 }
                 btnReportPreview.Name = "PreviewReport";
@@ -1112,7 +1111,7 @@ namespace ZalveZa.Adapter
                 }
                 else if (directPrintButtonMode == 1)
                 {
-                    RemoveDropDownButton(new IAdapterButtonRemoveArgs(btnDirectPrint));
+                    RemoveDropDownButtonInternal(new IAdapterButtonRemoveArgs(btnDirectPrint));
                     btnDirectPrint = AddButtonInternal(directPrintButtonArgs);
                 }
                 btnDirectPrint.Name = "DirectPrint";
@@ -1209,7 +1208,7 @@ namespace ZalveZa.Adapter
                 }
                 else if (directFaxButtonMode == 1)
                 {
-                    RemoveDropDownButton(new IAdapterButtonRemoveArgs(btnDirectFax));
+                    RemoveDropDownButtonInternal(new IAdapterButtonRemoveArgs(btnDirectFax));
                     btnDirectFax = AddButtonInternal(directFaxButtonArgs);
                 }
                 btnDirectFax.Name = "DirectFax";
@@ -1284,7 +1283,9 @@ namespace ZalveZa.Adapter
             ReportTemplateTypes reportTemplateTypeList = RequestReport.GetReportTempldateTypes(int.Parse(PageParms["_BizObjID"]), initInfo.ForQueryHeader);
             if (reportTemplateTypeList.Count == 0)
             {
-                btnGenReportTemp = AddDropDownChildButtonInternal(genReportTempButtonArgs);
+                btnGenReportTemp = genReportTempButtonArgs.ParentDropDownButton != null
+                    ? AddDropDownChildButtonInternal(genReportTempButtonArgs)
+                    : AddButtonInternal(genReportTempButtonArgs);
                 return;
             }
 
