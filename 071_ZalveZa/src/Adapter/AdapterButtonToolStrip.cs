@@ -294,7 +294,16 @@ namespace ZalveZa.Adapter
         /// <param name="args">參數集合</param>
         protected override void RemoveDropDownButton(IAdapterButtonRemoveArgs args)
         {
-            tsCommand.Items.Remove((ERPToolStripDropDownButton)args.Button);
+            ERPToolStripDropDownButton button = (ERPToolStripDropDownButton)args.Button;
+            ToolStripDropDownItem parentItem = button.OwnerItem as ToolStripDropDownItem;
+            if (parentItem != null)
+            {
+                parentItem.DropDownItems.Remove(button);
+            }
+            else
+            {
+                tsCommand.Items.Remove(button);
+            }
         }
 
         /// <summary>
