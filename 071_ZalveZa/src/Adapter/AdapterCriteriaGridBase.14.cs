@@ -196,9 +196,9 @@ namespace ZalveZa.Adapter
                     WinFunction.ParseDBReturn(retCode, retEnum, sqlError, lineNumber, ref strError, out errorCode);
                     strErrors = strErrors + (strErrors == "" ? "" : Environment.NewLine) + strError;
                 }
-                // The row errors are shown together, one per line, and the method still goes on to
-                // refresh the parameters.
-                if (strErrors != "") ShowError(strErrors);
+                // The row errors are raised together, one per line, so the caller does not report
+                // the save as successful.
+                if (strErrors != "") throw new Exception(strErrors);
             }
 
             // Parameters are refreshed from the server, and the saved sort order is kept locally
@@ -270,8 +270,8 @@ namespace ZalveZa.Adapter
                 if (DialogResult.Yes ==
                     ShowInfo("确实要将当前排序及表格设置设为系统默认值吗？"))
                 {
-                    // Row-level errors are shown inside the save, yet the success message still
-                    // appears afterwards; only exceptions thrown by the save suppress it.
+                    // Row-level errors are raised by the save as an exception, which suppresses
+                    // the success message.
                     SaveResultConfigAsDefault();
                     ShowMessage("系统默认值已设置成功。");
                 }

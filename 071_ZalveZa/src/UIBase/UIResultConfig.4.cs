@@ -143,7 +143,7 @@ namespace ZalveZa.UIBase
                 }
                 if (errorMessages != "")
                 {
-                    WinFunction.ShowErrorMessage(errorMessages);
+                    throw new Exception(errorMessages);
                 }
             }
 
