@@ -248,7 +248,7 @@ namespace ZalveZa.Adapter
             for (int num = 0; num < num2; num++)
             {
                 DataGridViewRow dataGridViewRow = this.grdCriteria.Rows[num];
-                string text2 = dataGridViewRow.Cells["FieldName"].Value.ToString().Trim();
+                string text2 = Convert.ToString(dataGridViewRow.Cells["FieldName"].Value).Trim();
                 if (text2 != "")
                 {
                     text2 = "'" + text2 + "'";
