@@ -267,13 +267,13 @@ namespace ZalveZa.Adapter
                 // condition for it to join with.
                 if (e.Row.Index > 0)
                 {
-                    if (e.Row.Cells["FieldLogic"].Value == DBNull.Value
+                    if (e.Row.Cells["FieldLogic"].Value == null || e.Row.Cells["FieldLogic"].Value == DBNull.Value
                         || e.Row.Cells["FieldLogic"].Value.ToString().Trim() == "")
                     {
                         e.Row.Cells["FieldLogic"].Value = "AND";
                     }
                 }
-                if (e.Row.Cells["FieldCompare"].Value == DBNull.Value
+                if (e.Row.Cells["FieldCompare"].Value == null || e.Row.Cells["FieldCompare"].Value == DBNull.Value
                     || e.Row.Cells["FieldCompare"].Value.ToString() == "")
                 {
                     e.Row.Cells["FieldCompare"].Value = "=";
