@@ -39,13 +39,34 @@ namespace ZalveZa.Adapter
             string filter = "";
             if (!jtg(jtf(m)))
             {
-                filter = "FieldCaption like '%" + jtf(m).Replace("'", "''") + "%'";
+                filter = "FieldCaption like '%" + EscapeLikeText(jtf(m)) + "%'";
             }
             DataView view = new DataView(this.dtCriteriaConfigFiltered);
             view.RowFilter = filter;
             view.Sort = "FieldCaption";
             jth(m, view);
             jti(m, true);
+        }
+
+        private static string EscapeLikeText(string text)
+        {
+            StringBuilder builder = new StringBuilder(text.Length);
+            foreach (char c in text)
+            {
+                if (c == '*' || c == '%' || c == '[' || c == ']')
+                {
+                    builder.Append('[').Append(c).Append(']');
+                }
+                else if (c == '\'')
+                {
+                    builder.Append("''");
+                }
+                else
+                {
+                    builder.Append(c);
+                }
+            }
+            return builder.ToString();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -85,9 +106,8 @@ namespace ZalveZa.Adapter
                                 jpd(editor, null);
                             }
                             string defaultValue = configRow["DefaultValue"].ToString().Trim();
-                            // When editor is null it is still passed to jpd here, because the null
-                            // check above covers only the reset.
-                            if (jpe(defaultValue) != "")
+                            // The default is applied only when an editor exists.
+                            if (editor != null && jpe(defaultValue) != "")
                             {
                                 jpd(editor, jpg(defaultValue));
                             }
@@ -267,9 +287,12 @@ namespace ZalveZa.Adapter
                     }
 
                     // A range field's upper editor is named with a "TO" suffix, e.g. "Amount"
-                    // becomes "AmountTO". Unlike the lower editor, it is not checked for null
-                    // before use.
+                    // becomes "AmountTO". Like the lower editor, it is skipped when missing.
                     ITSEditor editor3 = this.GetEditor(fieldName + "TO");
+                    if (editor3 == null)
+                    {
+                        continue;
+                    }
                     row["ValueTo"] = jpp(editor3);
                     row["ListTextTo"] = jtr(editor3);
 
