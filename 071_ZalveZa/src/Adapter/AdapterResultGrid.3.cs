@@ -192,9 +192,9 @@ namespace ZalveZa.Adapter
                                     }
                                 }
 
-                                // Existing columns count toward the frozen count even when hidden.
-                                // New custom columns below count only when visible.
-                                if (Convert.ToBoolean(drConfig["Frozen"]))
+                                // Existing columns count toward the frozen count only when visible,
+                                // as new custom columns below do.
+                                if (bVisible && Convert.ToBoolean(drConfig["Frozen"]))
                                 {
                                     frozenColCount++;
                                 }
