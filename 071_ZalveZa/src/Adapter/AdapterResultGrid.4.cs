@@ -504,6 +504,18 @@ namespace ZalveZa.Adapter
             return orgFieldName;
         }
 
+        private static bool IsZeroValue(object value)
+        {
+            try
+            {
+                return Convert.ToInt32(value) == 0;
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
+        }
+
         /// <summary>
         /// 行状态变化时，按默认值配置为可编辑的空单元格填入默认值
         /// </summary>
@@ -540,10 +552,9 @@ namespace ZalveZa.Adapter
                     {
                         TSDataGridViewTextBoxCell tsTextBoxCell = cell as TSDataGridViewTextBoxCell;
 
-                        // Convert.ToInt32 throws on non-numeric text in a direct-input cell. The
-                        // exception is shown by the catch block and the remaining columns are
-                        // skipped.
-                        if ((object)tsTextBoxCell == null || !tsTextBoxCell.DirectInputEnabled || Convert.ToInt32(cltV) != 0)
+                        // Non-numeric text in a direct-input cell counts as a set value, so the
+                        // cell keeps it.
+                        if ((object)tsTextBoxCell == null || !tsTextBoxCell.DirectInputEnabled || !IsZeroValue(cltV))
                         {
                             continue;
                         }
