@@ -61,6 +61,7 @@ namespace ZalveZa.Adapter
                 // takes the index of the last key before it. It stays -1 if no key came before it.
                 if (strBK == "")
                 {
+                    if (grdMain.CurrentCellAddress.Y == iRowInx) iSeqIndex = iSeqTempIndex;
                     continue;
                 }
                 // Only consecutive repeats are merged, so the same key can appear more than once.
