@@ -42,12 +42,12 @@ namespace ZalveZa.Adapter
                 PromptReturnEventHandler newDelegateInAddAccessor, newDelegate;
                 do
                 {
-                    newDelegate = (PromptReturnEventHandler)System.Delegate.Combine(localDelegate, value);
-                    newDelegateInAddAccessor = (PromptReturnEventHandler)System.Threading.
-                        Interlocked.CompareExchange(ref _PromptReturn, newDelegate, localDelegate);
-                    localDelegate = newDelegateInAddAccessor;
+                    newDelegateInAddAccessor = localDelegate;
+                    newDelegate = (PromptReturnEventHandler)System.Delegate.Combine(newDelegateInAddAccessor, value);
+                    localDelegate = (PromptReturnEventHandler)System.Threading.
+                        Interlocked.CompareExchange(ref _PromptReturn, newDelegate, newDelegateInAddAccessor);
                 }
-                while (localDelegate != newDelegateInAddAccessor);
+                while ((object)localDelegate != (object)newDelegateInAddAccessor);
             }
             // Same compare-and-swap loop as add, using Remove.
             remove
@@ -56,12 +56,12 @@ namespace ZalveZa.Adapter
                 PromptReturnEventHandler newDelegateInRemoveAccessor, newDelegate;
                 do
                 {
-                    newDelegate = (PromptReturnEventHandler)System.Delegate.Remove(localDelegate, value);
-                    newDelegateInRemoveAccessor = (PromptReturnEventHandler)System.Threading.
-                        Interlocked.CompareExchange(ref _PromptReturn, newDelegate, localDelegate);
-                    localDelegate = newDelegateInRemoveAccessor;
+                    newDelegateInRemoveAccessor = localDelegate;
+                    newDelegate = (PromptReturnEventHandler)System.Delegate.Remove(newDelegateInRemoveAccessor, value);
+                    localDelegate = (PromptReturnEventHandler)System.Threading.
+                        Interlocked.CompareExchange(ref _PromptReturn, newDelegate, newDelegateInRemoveAccessor);
                 }
-                while (localDelegate != newDelegateInRemoveAccessor);
+                while ((object)localDelegate != (object)newDelegateInRemoveAccessor);
             }
         }
 
