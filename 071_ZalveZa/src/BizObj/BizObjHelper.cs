@@ -217,6 +217,8 @@ where	b.BillApproveInUse = 1 and b.BDBillClassID = {0}  ", iBDBillClassID));
             inTableParam.Columns.Add("BDBillNo", typeof(long));
             inTableParam.Columns.Add("BDBillClassID", typeof(int));
             dr = inTableParam.NewRow();
+            dr["SessionID"] = AppConfig.Settings.SessionID;
+            dr["LoginName"] = AppConfig.Settings.LoginName;
             dr["BDBillNo"] = lBDBillNo;
             dr["BDBillClassID"] = iBDBillClassID;
             inTableParam.Rows.Add(dr);
