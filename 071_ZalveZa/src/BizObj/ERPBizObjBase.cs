@@ -2624,6 +2624,8 @@ namespace ZalveZa.BizObj
 			dtIN.Columns.Add("DevMenuFlag", typeof(int));
 			dr = dtIN.NewRow();
 
+			dr["SessionID"] = AppConfig.Settings.SessionID;
+			dr["LoginName"] = Convert.ToString(AppConfig.Settings.LoginName);
 			dr["BizObjID"] = BizObjID;
 			dr["MenuID"] = iMenuID;
 			dr["DevMenuFlag"] = iDevMenuFlag;
