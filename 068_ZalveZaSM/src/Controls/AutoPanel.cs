@@ -53,11 +53,13 @@ namespace ZalveZa.SM.Controls
         {
             if (!isBuilt)
             {
+                columnCount = 0;
+                rowCount = 0;
                 foreach (AutoPanelItem item in Items)
                 {
                     Controls.Add(item);
-                    // Column and row counts only ever grow; removing items never shrinks them, so
-                    // the grid keeps space for the largest extent seen so far.
+                    // Column and row counts are recomputed from the current items, so removing
+                    // items shrinks the grid.
                     int columnSpan = item.ColumnIndex + item.ColumnSpan;
                     if (columnSpan > columnCount) columnCount = columnSpan;
                     int rowSpan = item.RowIndex + item.RowSpan;

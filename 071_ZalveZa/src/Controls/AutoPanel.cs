@@ -61,9 +61,21 @@ namespace ZalveZa.Controls
         public void Build()
         {
             // Build runs again only after the item collection has changed, because ItemsChanged
-            // clears this flag. The maxima are never reset, so removing items does not shrink the
-            // grid.
+            // clears this flag. The maxima are recomputed on each run, and items no longer in the
+            // collection are taken out of Controls.
             if (_building) return;
+
+            _maxColumnIndex = 0;
+            _maxRowIndex = 0;
+
+            List<AutoPanelItem> currentItems = new List<AutoPanelItem>();
+            foreach (AutoPanelItem panelItem in this.Items) currentItems.Add(panelItem);
+
+            for (int i = this.Controls.Count - 1; i >= 0; i--)
+            {
+                AutoPanelItem existing = this.Controls[i] as AutoPanelItem;
+                if (existing != null && !currentItems.Contains(existing)) this.Controls.Remove(existing);
+            }
 
             foreach (AutoPanelItem panelItem in this.Items)
             {
