@@ -80,11 +80,14 @@ namespace ZalveZa.SM.Controls
         public void Insert(int index, AutoPanelItem item)
         {
             // The index refers to the list before the old item is removed, so an old item earlier
-            // in the list shifts the new item one place later than asked. An index that ends up
-            // past the end throws after the removal event has already fired.
+            // in the list moves the index back by one.
             AutoPanelItem item2 = this[item.Control];
             if (item2 != null)
             {
+                if (this.items.IndexOf(item2) < index)
+                {
+                    index--;
+                }
                 this.Remove(item2);
             }
             this.items.Insert(index, item);

@@ -72,6 +72,8 @@ namespace ZalveZa.Controls
         public void Insert(int index, AutoPanelItem item)
         {
             AutoPanelItem ctl = GetAutoPanelItemContainerOf(item.Control);
+            if (ctl != null && items.IndexOf(ctl) < index)
+                index--;
             if (ctl != null)
                 this.Remove(ctl);
             items.Insert(index, item);
