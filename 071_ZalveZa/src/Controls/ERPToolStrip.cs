@@ -48,6 +48,9 @@ namespace ZalveZa.Controls
             base.OnItemRemoved(e);
             try
             {
+                ERPToolButton tsBtn = e.Item as ERPToolButton;
+                if (tsBtn != null)
+                    tsBtn.VisibleChanged -= new EventHandler(tsBtn_VisibleChanged);
                 // Only a strip with no items at all counts as empty here; buttons that are present
                 // but hidden are handled by the VisibleChanged handler.
                 if (Items.Count == 0)
