@@ -20,14 +20,16 @@ namespace ZalveZa.Controls
                 if (this.displayAsMandatory)
                 {
                     Graphics o = m.Graphics;
-                    Pen s = new Pen(Color.Red);
-                    // Five red rows shrinking by one pixel at each end, from 10 pixels wide at y
-                    // 15 to 2 at y 19, draw a downward triangle near the top-left corner.
-                    o.DrawLine(s, 8, 15, 17, 15);
-                    o.DrawLine(s, 9, 16, 16, 16);
-                    o.DrawLine(s, 10, 17, 15, 17);
-                    o.DrawLine(s, 11, 18, 14, 18);
-                    o.DrawLine(s, 12, 19, 13, 19);
+                    using (Pen s = new Pen(Color.Red))
+                    {
+                        // Five red rows shrinking by one pixel at each end, from 10 pixels wide at y
+                        // 15 to 2 at y 19, draw a downward triangle near the top-left corner.
+                        o.DrawLine(s, 8, 15, 17, 15);
+                        o.DrawLine(s, 9, 16, 16, 16);
+                        o.DrawLine(s, 10, 17, 15, 17);
+                        o.DrawLine(s, 11, 18, 14, 18);
+                        o.DrawLine(s, 12, 19, 13, 19);
+                    }
                 }
             }
             catch (Exception @as)
