@@ -33,6 +33,8 @@ namespace ZalveZa.Controls
             set
             {
                 custmorder = value;
+                Invalidate();
+                OnSizeChanged(EventArgs.Empty);
             }
         }
         public int ColumnSpan
@@ -121,13 +123,17 @@ namespace ZalveZa.Controls
 
         private void Draw(Graphics e)
         {
-            e.DrawString(Caption, this.Font, new SolidBrush(CaptionColor), new PointF(0, 0));
+            using (SolidBrush brush = new SolidBrush(CaptionColor))
+                e.DrawString(Caption, this.Font, brush, new PointF(0, 0));
 
-            SizeF size = e.MeasureString(Caption, Font, new PointF(0, 0), new StringFormat(StringFormatFlags.NoWrap));
+            SizeF size;
+            using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap))
+                size = e.MeasureString(Caption, Font, new PointF(0, 0), format);
 
             // The border starts just below the measured caption height and stops one pixel short
             // of the right and bottom edges, so all four sides stay inside the client area.
-            e.DrawRectangle(new Pen(customcolor), (new Rectangle(new Point(0, (int)size.Height), new Size(this.Width - 1, Height - 1 - (int)size.Height))));
+            using (Pen pen = new Pen(customcolor))
+                e.DrawRectangle(pen, (new Rectangle(new Point(0, (int)size.Height), new Size(this.Width - 1, Height - 1 - (int)size.Height))));
         }
         /// <summary>
         /// Size Changed
@@ -137,9 +143,11 @@ namespace ZalveZa.Controls
             base.OnSizeChanged(e);
             try
             {
-                // The Graphics object here is only used for measuring and is never disposed.
-                Graphics g = this.CreateGraphics();
-                SizeF size = g.MeasureString(Caption, Font, new PointF(0, 0), new StringFormat(StringFormatFlags.NoWrap));
+                // The Graphics object here is only used for measuring.
+                SizeF size;
+                using (Graphics g = this.CreateGraphics())
+                using (StringFormat format = new StringFormat(StringFormatFlags.NoWrap))
+                    size = g.MeasureString(Caption, Font, new PointF(0, 0), format);
                 Int32 tmpHeight=0;
                 Rectangle mr;
                 tmpHeight = (int)size.Height;
