@@ -226,9 +226,9 @@ namespace ZalveZa.Controls
         {
             string s = Clipboard.GetText(); // 複製上一次的剪貼簿資料
 
-            // Splitting on "\r\n" leaves a trailing empty string when the clipboard text ends with
-            // a line break, so the table gets one extra row whose first cell is an empty string.
-            string[] stringSplit1 = s.Split(new[] { "\r\n" }, StringSplitOptions.None); // 用 "\r\n" 分成陣列
+            // One trailing "\r\n" is removed before splitting, so clipboard text that ends with a
+            // line break does not give the table an extra empty row.
+            string[] stringSplit1 = (s.EndsWith("\r\n") ? s.Substring(0, s.Length - 2) : s).Split(new[] { "\r\n" }, StringSplitOptions.None); // 用 "\r\n" 分成陣列
 
             int lastColumns = 0;
             List<string[]> stringSplit2 = new List<string[]>();
