@@ -224,13 +224,12 @@ namespace ZalveZa.Controls
 
             // other columns are only filled once the key column of the row holds a value
             string keyColumnName = this.KeyColumnName;
-            // ItemMergerCode imports bypass this check. The key cell's value must not be null
-            // here, or ToString will throw.
+            // ItemMergerCode imports bypass this check. A null key cell value counts as empty.
             if (cellAttribColName != "ItemMergerCode"
                 && keyColumnName != ""
                 && col.Name != keyColumnName
                 && this.AttribColIsUsed(keyColumnName)
-                && this.Rows[rowIndex].Cells[keyColumnName].Value.ToString().Trim() == "")
+                && Convert.ToString(this.Rows[rowIndex].Cells[keyColumnName].Value).Trim() == "")
             {
                 return;
             }
