@@ -58,7 +58,7 @@ namespace ZalveZa.Helper
                 exDataTable.Columns.Add(exColumnName, colType);
                 object theValue = ALL_Parameters[kvp.Key];
                 // A non-null value is written as is. For null or DBNull, the else branch writes a
-                // type-based placeholder text, so the expression never sees a missing value.
+                // type-based default value, so the expression never sees a missing value.
                 if (theValue != null && theValue != DBNull.Value)
                 {
                     exDataRow[exColumnName] = theValue;
@@ -68,12 +68,12 @@ namespace ZalveZa.Helper
                 {
                     if (colType == typeof(System.String))
                     {
-                        exDataRow[exColumnName] = "\"\"";
+                        exDataRow[exColumnName] = string.Empty;
                         continue;
                     }
                     else if (colType == typeof(DateTime))
                     {
-                        exDataRow[exColumnName] = "DateTime.Now";
+                        exDataRow[exColumnName] = DateTime.Now;
                         continue;
                     }
                     else
