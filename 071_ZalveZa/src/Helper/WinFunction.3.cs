@@ -401,7 +401,7 @@ namespace ZalveZa.Helper
             string sql = ApConstants.QUY_REPORT_TABLE_BY_REPORTID;
             // The report ID fills the {0} placeholder of the query text.
             DataTable dt = WSSynCaller.QueryDataTable(string.Format(sql, rptID), false);
-            if (dt == null)
+            if (dt == null || dt.Rows.Count <= 0)
             {
                 return null;
             }
