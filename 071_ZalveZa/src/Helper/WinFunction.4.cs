@@ -294,9 +294,8 @@ where   exists (select  1
                 if (ErrorDescription != "")
                 {
                     parr = ErrorDescription.Split(',');
-                    // Expects "code,text,text". Two parts still pass the length check, and parr[2]
-                    // would then throw.
-                    if (parr.Length > 1)
+                    // Expects "code,text,text". Fewer parts leave the description as received.
+                    if (parr.Length > 2)
                         ErrorDescription = WinFunction.GetSQLErrorMessage(int.Parse(parr[0])) + parr[1] + "-" + parr[2];
                     // When the looked-up SQL text and the appended parts all come out empty, the
                     // raw code is shown instead.
