@@ -234,7 +234,7 @@ namespace ZalveZa.Helper
                             if (dstCell.PromptButtonType == enPromptButtonType.PromptCommonGrid
                                 || dstCell.PromptButtonType == enPromptButtonType.None)
                             {
-                                if (dstCell.DataSource != null)
+                                if (dstCell.DataSource != null && dvPromptDst != null)
                                 {
                                     dvPromptDst.RowFilter = "FieldName='" + rightFieldName + "' and PromptActionType = 1";
 
