@@ -274,15 +274,15 @@ namespace ZalveZa.Helper
                 return false;
             }
 
-            if (!e.ToString().EndsWith("'"))
+            if (e.ToString().Length < 2 || !e.ToString().EndsWith("'"))
             {
                 return false;
             }
 
             #endregion
 
-            // A lone "'" passes both checks but has length 1, so Substring would be asked for
-            // length -1.
+            // A lone "'" is rejected above, so the text holds at least the two enclosing quotes
+            // and Substring gets a length of zero or more.
             outputString = e.ToString().Substring(1, e.ToString().Length - 2);
 
             return true;
