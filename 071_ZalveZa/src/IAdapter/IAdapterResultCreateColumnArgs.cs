@@ -93,6 +93,7 @@ namespace ZalveZa.IAdapter
             ResultDataView = dvResult;
             frozenColCount = iFrozenColCount;
             listCustomConfig = dtListCustomConfig;
+            this.needSumCols = needSumCols;
             //是否对求和列进行求和计算
             this.dataGridSumByAddRow = bDataGridSumByAddRow;
             //是否通过控件外部方法求和
