@@ -558,12 +558,12 @@ namespace ZalveZa.Plugin
 
         public void EnterView()
         {
-            this.pEdit.ChangePageStatusToEdit();
+            this.pEdit.EnterView();
         }
 
         public void EnterAdd()
         {
-            this.pEdit.ChangePageStatusToEdit();
+            this.pEdit.EnterAdd();
         }
 
         /// <summary>
