@@ -113,7 +113,7 @@ namespace ZalveZa.Presentation
                 }
 
                 pquery = PresentationChildren[pageIndex];
-                serviceAgent = (ERPBizObjBase)presentationChild.BizObj;
+                serviceAgent = (ERPBizObjBase)pquery.BizObj;
                 pquery.EndCurrentEdit();
 
                 dtBill = GetMainTableExportData(pquery, actionType, reportTemplateTypeID);
