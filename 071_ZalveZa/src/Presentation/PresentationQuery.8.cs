@@ -401,6 +401,7 @@ namespace ZalveZa.Presentation
                         // gives "c" and not ",c".
                         if (srtList != ""){ srtList += ","; }
                         srtList += _fld;
+                        _srcSet.Add(_fld);
                     }
                 }
             }
