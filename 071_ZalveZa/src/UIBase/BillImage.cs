@@ -20,6 +20,8 @@ namespace ZalveZa.UIBase
 			Image image = new Bitmap(100, 32);
 			Graphics graphics = Graphics.FromImage(image);
 			SizeF sizeF = graphics.MeasureString(text, font);
+			graphics.Dispose();
+			image.Dispose();
 			image = new Bitmap((int)sizeF.Width + 10, 32);
 			graphics = Graphics.FromImage(image);
 			graphics.CompositingQuality = CompositingQuality.HighQuality;
@@ -34,7 +36,13 @@ namespace ZalveZa.UIBase
 			StringFormat format = new StringFormat();
 			format.Alignment = StringAlignment.Center;
 			format.LineAlignment = StringAlignment.Center;
-			graphics.DrawString(text, font, new SolidBrush(color), new Rectangle(r.X, r.Y + 3, r.Width, r.Height), format);
+			using (SolidBrush brush = new SolidBrush(color))
+			{
+				graphics.DrawString(text, font, brush, new Rectangle(r.X, r.Y + 3, r.Width, r.Height), format);
+			}
+			format.Dispose();
+			graphics.Dispose();
+			font.Dispose();
 			return image;
 		}
 
@@ -74,7 +82,13 @@ namespace ZalveZa.UIBase
 			format.Alignment = StringAlignment.Center;
 			format.LineAlignment = StringAlignment.Center;
 			graphics.DrawEllipse(pen, rect);
-			graphics.DrawString(text, font, new SolidBrush(color), rect, format);
+			using (SolidBrush brush = new SolidBrush(color))
+			{
+				graphics.DrawString(text, font, brush, rect, format);
+			}
+			format.Dispose();
+			pen.Dispose();
+			graphics.Dispose();
 			return bitmap;
 		}
 	}
