@@ -287,7 +287,7 @@ namespace ZalveZa.UIBase
                 if (targetDataGrid == null)
                     targetDataGrid = tsDataGrid;
 
-                if (!tsDataGrid.Focused)
+                if (!tsDataGrid.ContainsFocus)
                 {
                     targetDataGrid = tsDataGrid;
                     break;
