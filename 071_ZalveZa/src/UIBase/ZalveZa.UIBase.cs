@@ -211,7 +211,7 @@ namespace ZalveZa.UIBase
                         Append(whereClause, ")");
                     }
                     // A join header is written only when the alias pair changes. Consecutive rows
-                    // for the same pair each add just their field-logic line under the one header.
+                    // for the same pair each add "and" and their field-logic line under the one header.
                     if (NotEqual(previousAlias, alias) || NotEqual(previousAliasSnd, aliasSnd))
                     {
                         Append(script, "\t");
@@ -244,6 +244,11 @@ namespace ZalveZa.UIBase
                         Append(script, GetNewLine());
                         previousAlias = alias;
                         previousAliasSnd = aliasSnd;
+                    }
+                    else
+                    {
+                        Append(script, "\t\tand");
+                        Append(script, GetNewLine());
                     }
                     // Each relation row adds one condition line under the current "on".
                     string relationFieldLogic = (string) TrimEnd(GetRowValue(relationRow, "RelationFieldLogic").ToString(), new char[0]);
