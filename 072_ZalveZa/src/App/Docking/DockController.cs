@@ -170,7 +170,7 @@ namespace App.Docking
 
         void _pane_VisibleChanged(object sender, EventArgs e)
         {
-            if (_pane.Visible)
+            if (!_pane.Visible)
                 _dockHost.Close();
         }
 
