@@ -432,7 +432,7 @@ namespace App.Docking5
 				}
 				// Once the collapsed parent hangs directly off the host window and has no Dock,
 				// the promoted item is reset to undocked.
-				if (HandlesEqual(GetHandle(GetParentControl(parent)), GetHostHandle(host)) && GetControlDock(parent) == DockStyle.None)
+				if (item != null && HandlesEqual(GetHandle(GetParentControl(parent)), GetHostHandle(host)) && GetControlDock(parent) == DockStyle.None)
 				{
 					SetDockState(item, DockStyle.None, DockStyle.None, zDockMode.None);
 				}
