@@ -781,12 +781,12 @@ namespace ControlLayout
 		private void HostControl_Move( object sender, EventArgs e )
 		{
 			// The null check skips the call when no handler is registered. The field is read
-			// twice, so a handler removed in between can still leave a null field at the second
-			// read.
-			if( this.HostLocationChanged_Public != null )
+			// once into a local, so a handler removed in between cannot leave a null at the call.
+			EventHandler handler = this.HostLocationChanged_Public;
+			if( handler != null )
 			{
 				InvokeHandler( 
-					this.HostLocationChanged_Public,
+					handler,
 					this,
 					EventArgs.Empty );
 			}
@@ -804,10 +804,11 @@ namespace ControlLayout
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void HostControl_SizeChanged( object sender, EventArgs e )
 		{
-			if( this.HostSizeChanged_Public != null )
+			EventHandler handler = this.HostSizeChanged_Public;
+			if( handler != null )
 			{
 				InvokeHandler(
-					this.HostSizeChanged_Public,
+					handler,
 					this,
 					EventArgs.Empty );
 			}
@@ -825,10 +826,11 @@ namespace ControlLayout
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void HostControl_VisibleChanged( object sender, EventArgs e )
 		{
-			if( this.HostVisibleChanged_Public != null )
+			EventHandler handler = this.HostVisibleChanged_Public;
+			if( handler != null )
 			{
 				InvokeHandler( 
-					this.HostVisibleChanged_Public,
+					handler,
 					this,
 					EventArgs.Empty );
 			}
