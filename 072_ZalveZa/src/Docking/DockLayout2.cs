@@ -132,10 +132,9 @@ namespace Docking
             Point leftLocation = new Point(fillLocation.X - GetWidth(leftGuide) + 7, center.Y - GetHeight(leftGuide) / 2);
             Point topLocation = new Point(center.X - GetWidth(topGuide) / 2 - 1, fillLocation.Y - GetHeight(topGuide) + 7);
             Point rightLocation = new Point(fillLocation.X + GetWidth(fillGuide) - 7, center.Y - GetHeight(rightGuide) / 2);
-            // The bottom guide is placed from the fill guide top plus its own height plus 7, not
-            // from the fill guide bottom, so it sits right against the fill only when both are the
-            // same height.
-            Point bottomLocation = new Point(center.X - GetWidth(bottomGuide) / 2, fillLocation.Y + GetHeight(bottomGuide) + 7);
+            // The bottom guide is placed from the fill guide bottom, overlapping it by 7 pixels
+            // like the other side guides.
+            Point bottomLocation = new Point(center.X - GetWidth(bottomGuide) / 2, fillLocation.Y + GetHeight(fillGuide) - 7);
             fillLocation.Offset(offset);
             leftLocation.Offset(offset);
             rightLocation.Offset(offset);
