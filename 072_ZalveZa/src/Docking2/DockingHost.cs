@@ -100,14 +100,14 @@ namespace Docking2
 				panel.DockSide = DockStyle.Left;
 				return panel;
 			}
-			if (host.TopBounds().Contains(point) && FlagHelpers.HasFlags(allowed, zAllowedDock.Right))
-			{
-				panel.DockSide = DockStyle.Right;
-				return panel;
-			}
-			if (host.RightBounds().Contains(point) && FlagHelpers.HasFlags(allowed, zAllowedDock.Top))
+			if (host.TopBounds().Contains(point) && FlagHelpers.HasFlags(allowed, zAllowedDock.Top))
 			{
 				panel.DockSide = DockStyle.Top;
+				return panel;
+			}
+			if (host.RightBounds().Contains(point) && FlagHelpers.HasFlags(allowed, zAllowedDock.Right))
+			{
+				panel.DockSide = DockStyle.Right;
 				return panel;
 			}
 			if (host.BottomBounds().Contains(point) && FlagHelpers.HasFlags(allowed, zAllowedDock.Bottom))
