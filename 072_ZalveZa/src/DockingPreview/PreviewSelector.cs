@@ -387,7 +387,7 @@ namespace DockingPreview
 			GraphicsPath graphicsPath = new GraphicsPath();
 			graphicsPath.AddLine(0, binderSize.Height - 30, formSize.Width, 0);
 			graphicsPath.AddLine(binderSize.Width - formSize.Width, 0, binderSize.Width, binderSize.Height - 30);
-			graphicsPath.AddLine(binderSize.Width, binderSize.Height, 0, binderSize.Width);
+			graphicsPath.AddLine(binderSize.Width, binderSize.Height, 0, binderSize.Height);
 			graphicsPath.CloseFigure();
 			return graphicsPath;
 		}
