@@ -64,11 +64,17 @@ namespace PopupFilters
 			if (item == null || IsItemDisposed(item))
 			{
 				UnregisterFilter(this);
+				return;
 			}
 			// 鼠标位置!
 			cursor = GetCursorPosition();
 			// 取主控件的区域范围;
+			System.Windows.Forms.Control host = (System.Windows.Forms.Control)control;
 			bounds = GetControlBounds(control);
+			if (host.Parent != null)
+			{
+				bounds = host.Parent.RectangleToScreen(bounds);
+			}
 			// A click on the host control or on the item itself leaves the popup open.
 			if (bounds.Contains(cursor))
 			{
