@@ -401,6 +401,10 @@ namespace Resizing
                 font = new Font(font, FontStyle.Regular);
             }
             tabHeader.PaintContent(font, e.Graphics);
+            if (font != Font)
+            {
+                font.Dispose();
+            }
         }
 
         private void HoverTimer_Tick(object sender, EventArgs e)
@@ -474,7 +478,7 @@ namespace Resizing
                 CaptionBar.Invalidate();
             }
             Cursor cursor = Cursors.Default;
-            if (index >= 0)
+            if (tabHeader.GetIndex() >= 0)
             {
                 cursor = Cursors.Hand;
             }
