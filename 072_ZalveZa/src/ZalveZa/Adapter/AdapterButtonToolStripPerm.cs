@@ -86,8 +86,9 @@ namespace ZalveZa.Adapter
             }
             catch (Exception ex)
             {
-                // If the check itself fails, the error is shown, but pb_Enabled keeps its last
-                // value, which is true unless VerifyPermission already set it.
+                // If the check itself fails, the error is shown and the click is treated as not
+                // permitted.
+                pb_Enabled = false;
                 WinFunction.DealWithError(ex);
             }
 
@@ -451,6 +452,8 @@ namespace ZalveZa.Adapter
                 currentX += GetContainerMaxWidth(container, graphics) + m_buttonSpacing + m_containerPadding;
             }
 
+            graphics.Dispose();
+
             parent.Width = currentX + 2;
         }
 
@@ -690,8 +693,6 @@ namespace ZalveZa.Adapter
 
                 RibbonBar ribbon = (RibbonBar)ctl;
 
-                if (!ribbon.Visible) continue;
-
                 int width = 0;
 
                 foreach (BaseItem item in ribbon.Items)
@@ -708,13 +709,19 @@ namespace ZalveZa.Adapter
                     }
                 }
 
-                // A ribbon with no visible items is hidden. Hidden ribbons are skipped at the top
-                // of the loop, so one is never shown again here.
+                // A ribbon with no visible items is hidden, and it is shown again once one of its
+                // items becomes visible.
                 if (width == 0)
                     ribbon.Visible = false;
                 else
+                {
                     ribbon.Width = width + 2;
+
+                    ribbon.Visible = true;
+                }
             }
+
+            graphics.Dispose();
         }
 
         private ItemContainer CreateItemContainer(string name)
