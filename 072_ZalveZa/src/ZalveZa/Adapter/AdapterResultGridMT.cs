@@ -44,7 +44,7 @@ namespace ZalveZa.Adapter
             CellPromptReturnArgs ep;
             colName = (string)grdMain.InputValidateField;
             currRowIndex = grdMain.GetLastNotEmptyRowIndex();
-            colIndex = this.grdMain.Columns[colName].Index;
+            colIndex = this.grdMain.Columns[colName] != null ? this.grdMain.Columns[colName].Index : -1;
             // New rows start just below the last filled row; an empty grid (index below zero)
             // starts at row 0.
             if (currRowIndex >= 0)
