@@ -175,8 +175,8 @@ namespace ZalveZa.Adapter
             try
             {
                 this.pictureBox.Cursor = Cursors.Hand;
-                // The tip is placed to the right of the icon, at the icon's X plus its width.
-                this.toolTip.Show("已设置条件,点击查看", this.pictureBox, this.pictureBox.Location.X + this.pictureBox.Width, 0);
+                // The tip is placed just right of the icon, at its top edge.
+                this.toolTip.Show("已设置条件,点击查看", this.pictureBox, this.pictureBox.Width, 0);
             }
             catch (Exception ex)
             {

@@ -128,7 +128,7 @@ namespace ZalveZa.Adapter
             {
                 picFilter.Cursor = System.Windows.Forms.Cursors.Hand;
                 // The hint appears just right of the filter icon, at the top edge.
-                toolTip1.Show("已设置条件,点击查看", picFilter, picFilter.Location.X + picFilter.Width, 0);
+                toolTip1.Show("已设置条件,点击查看", picFilter, picFilter.Width, 0);
             }
             catch (Exception ex)
             {
