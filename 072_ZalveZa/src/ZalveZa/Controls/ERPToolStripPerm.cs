@@ -84,6 +84,10 @@ namespace ZalveZa.Controls
 
 			try
 			{
+				ERPToolButton btn=e.Item as ERPToolButton;
+				if(btn!=null)
+					btn.VisibleChanged-=new EventHandler(ItemVisibleChanged);
+
 				// This checks only the item count, not visibility. Removing the last visible
 				// button while hidden items remain does not raise ContainToEmpty here.
 				if(this.Items.Count==0)
