@@ -74,6 +74,7 @@ namespace ZalveZa.Controls
                 int iCurRowIndex = -1;
                 int x = this.Padding.Left;
                 int y = this.Padding.Top;
+                int prevWidth = 0;
 
 				// MaxRowsCount must be nonzero, otherwise this throws and the error goes to the
 				// handler.
@@ -99,13 +100,14 @@ namespace ZalveZa.Controls
 
 				    //找到此控件应该在的当前行数和当前列数
 				    if (iCurRowIndex == iRowIndex)
-					    x += realWidth + 5;
+					    x += prevWidth + 5;
 				    else
 				    {
 					    iCurRowIndex = iRowIndex;
 					    x = this.Padding.Left;
-					    y += this.Padding.Top + iColumnIndex * spaceY;
+					    y = this.Padding.Top + iRowIndex * spaceY;
 				    }
+				    prevWidth = realWidth;
 
 				    // Centres the control vertically in its slot; a control taller than the slot
 				    // gets a negative offset.
