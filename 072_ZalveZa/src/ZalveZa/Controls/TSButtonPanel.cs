@@ -129,7 +129,8 @@ namespace ZalveZa.Controls
             SizeF MeasureSize = g.MeasureString(PanelText.TrimEnd(new char[] { }), textFont);
             // Create point for upper-left corner of drawing.
             Point point = new Point((Width - (int)MeasureSize.Width) / 2, 65);
-            g.DrawString(PanelText.TrimEnd(new char[] { }), textFont, new SolidBrush(textColor), point.X, point.Y);
+            using (SolidBrush textBrush = new SolidBrush(textColor))
+                g.DrawString(PanelText.TrimEnd(new char[] { }), textFont, textBrush, point.X, point.Y);
         }
 
         protected override void OnMouseEnter(EventArgs e)
