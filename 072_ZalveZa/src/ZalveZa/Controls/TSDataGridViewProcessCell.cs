@@ -125,7 +125,7 @@ namespace ZalveZa.Controls
             // TSProcessPainting is not raised.
             if (strCellText == "")
             {
-                graphics.DrawRectangle(new Pen(Color.White), rectOut);
+                using (Pen pen = new Pen(Color.White)) graphics.DrawRectangle(pen, rectOut);
                 return;
             }
 
@@ -136,7 +136,7 @@ namespace ZalveZa.Controls
             // Anything other than exactly one '/' gets a frame only, with no text and no event.
             if (strTemp.Length != 2)
             {
-                graphics.DrawRectangle(new Pen(gridInsideColor), rectOut);
+                using (Pen pen = new Pen(gridInsideColor)) graphics.DrawRectangle(pen, rectOut);
                 return;
             }
 
@@ -172,7 +172,7 @@ namespace ZalveZa.Controls
                 // Ratio 0 gets an outline only, exactly 1 is green, and any other ratio is red.
                 if (decProcess == decimal.Zero)
                 {
-                    graphics.DrawRectangle(new Pen(gridOutsideColor), rectOut);
+                    using (Pen pen = new Pen(gridOutsideColor)) graphics.DrawRectangle(pen, rectOut);
                 }
                 else if (decProcess == decimal.One)
                 {
@@ -188,7 +188,7 @@ namespace ZalveZa.Controls
             }
             else
             {
-                graphics.DrawRectangle(new Pen(gridOutsideColor), rectOut);
+                using (Pen pen = new Pen(gridOutsideColor)) graphics.DrawRectangle(pen, rectOut);
 
                 strCellRightText = "0%";
             }
@@ -231,6 +231,10 @@ namespace ZalveZa.Controls
 
             // The percentage starts a fixed 50 pixels from the right edge, whatever its length.
             graphics.DrawString(strCellRightText, fontRight, Brushes.Black, point_X + point_X_Width - 50, point_Y + 5);
+
+            fontRight.Dispose();
+
+            fontLeft.Dispose();
         }
 
         #region 事件
