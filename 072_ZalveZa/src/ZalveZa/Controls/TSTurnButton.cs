@@ -88,20 +88,21 @@ namespace ZalveZa.Controls
                         Point _p = _c.Location;
                         int cWidth = _c.Width;
 
-                        // A control straddles the right edge here. tempPoint is the shift that
+                        // A control reaches past the right edge here. tempPoint is the shift that
                         // brings its right edge, plus the gap and this button's width, inside the
                         // parent. For example, with parent width 300, X 250, width 80, gap 3 and
                         // button width 12, the shift is 250+80+3+12-300 = 45. When several
-                        // controls straddle the edge, the last one enumerated wins.
-                        if (_p.X + cWidth + _width > this.Parent.Width && _p.X <= this.Parent.Width)
+                        // controls reach past the edge, the one with the smallest shift wins.
+                        if (_p.X + cWidth + _width > this.Parent.Width && (tempPoint <= 0 || _p.X + cWidth + _width + this.Width - this.Parent.Width < tempPoint))
                         {
                             tempPoint = _p.X + cWidth + _width + this.Width - this.Parent.Width;
                         }
 
-                        // A control crosses the left gap here. tempPointPer is the shift that puts
+                        // A control reaches into the left gap here; the one with the smallest
+                        // shift wins. tempPointPer is the shift that puts
                         // its left edge past the gap and the button. For example, X -20 gives
                         // 3+20+12 = 35.
-                        if (_p.X < _width && _p.X + cWidth + _width >= 0)
+                        if (_p.X < _width && (tempPointPer <= 0 || _width - _p.X + this.Width < tempPointPer))
                         {
                             tempPointPer = _width - _p.X + this.Width;
                         }

@@ -103,10 +103,10 @@ namespace ZalveZa.ControlsNew
 						int x = obj.Location.X;
 						int width = obj.Width;
 						//控件超出父控件右边时需要的偏移量
-						if (x + width + move > this.Parent.Width && x <= this.Parent.Width)
+						if (x + width + move > this.Parent.Width && (controlLenth <= 0 || x + width + move + this.Width - this.Parent.Width < controlLenth))
 							controlLenth = x + width + move + this.Width - this.Parent.Width;
 						//控件超出父控件左边时需要的偏移量
-						if (x < move && x + width + move >= 0)
+						if (x < move && (leftWidth <= 0 || move - x + this.Width < leftWidth))
 							leftWidth = move - x + this.Width;
 						// offset/ofWidth track the rightmost visible sibling by X; the right-turn
 						// test below uses its right edge.
