@@ -31,6 +31,8 @@ namespace ZalveZa.ControlsNew
 
         private Image tsImage;
 
+        private Image tsThumb;
+
         private System.ComponentModel.IContainer components = null;
         
         public TSButtonItem()
@@ -103,13 +105,13 @@ namespace ZalveZa.ControlsNew
                     switch (TSButtonType)
                     {
                         case ETSButtonType.Medium:
-                            // The getter returns a new thumbnail on each call, scaled to 36x36 for
+                            // The getter returns a thumbnail, kept until the image or size changes, scaled to 36x36 for
                             // Medium or 16x16 for Small. Every caller, including the size and
                             // layout code, therefore sees the scaled size rather than the stored
                             // image's size.
-                            return tsImage.GetThumbnailImage(mbtnW, mbtnW, null, IntPtr.Zero);
+                            return getThumb(mbtnW);
                         case ETSButtonType.Small:
-                            return tsImage.GetThumbnailImage(sbtnW, sbtnW, null, IntPtr.Zero);
+                            return getThumb(sbtnW);
                         default:
                             return tsImage;
                     }
@@ -117,9 +119,25 @@ namespace ZalveZa.ControlsNew
             }
             set
             {
+                if (tsThumb != null)
+                {
+                    tsThumb.Dispose();
+                    tsThumb = null;
+                }
                 tsImage = value;
                 this.Invalidate();
             }
+        }
+
+        private Image getThumb(int size)
+        {
+            if (tsThumb == null || tsThumb.Width != size)
+            {
+                if (tsThumb != null)
+                    tsThumb.Dispose();
+                tsThumb = tsImage.GetThumbnailImage(size, size, null, IntPtr.Zero);
+            }
+            return tsThumb;
         }
 
         #region 事件
@@ -210,7 +228,8 @@ namespace ZalveZa.ControlsNew
 
                 // The fill starts at -1 and is 1px larger, so the edge pixels are covered even
                 // with antialiasing.
-                g.FillRectangle(new SolidBrush(backColor), new Rectangle(-1, -1, this.Width + 1, this.Height + 1));
+                using (SolidBrush backBrush = new SolidBrush(backColor))
+                    g.FillRectangle(backBrush, new Rectangle(-1, -1, this.Width + 1, this.Height + 1));
             }
         }
 
@@ -286,7 +305,8 @@ namespace ZalveZa.ControlsNew
                             // 36px image ends at 37.
                             Point ptCaption = new Point((this.Width - (int)ctSize.Width) / 2, 38);
 
-                            g.DrawString(TSCaption.TrimEnd(), this.Font, new SolidBrush(this.ForeColor), ptCaption.X, ptCaption.Y);
+                            using (SolidBrush foreBrush = new SolidBrush(this.ForeColor))
+                                g.DrawString(TSCaption.TrimEnd(), this.Font, foreBrush, ptCaption.X, ptCaption.Y);
                         }
                         break;
                     case ETSButtonType.Small:
@@ -296,7 +316,8 @@ namespace ZalveZa.ControlsNew
                             // text down to line up with the icon.
                             Point ptCaption = new Point(25, (this.Height - (int)ctSize.Height) / 2 + 3);
 
-                            g.DrawString(TSCaption.TrimEnd(), this.Font, new SolidBrush(this.ForeColor), ptCaption.X, ptCaption.Y);
+                            using (SolidBrush foreBrush = new SolidBrush(this.ForeColor))
+                                g.DrawString(TSCaption.TrimEnd(), this.Font, foreBrush, ptCaption.X, ptCaption.Y);
                         }
                         break;
                     case ETSButtonType.None:
@@ -306,7 +327,8 @@ namespace ZalveZa.ControlsNew
                             // edge.
                             Point ptCaption = new Point(5, (this.Height - (int)ctSize.Height) / 2 + 3);
 
-                            g.DrawString(TSCaption.TrimEnd(), this.Font, new SolidBrush(this.ForeColor), ptCaption.X, ptCaption.Y);
+                            using (SolidBrush foreBrush = new SolidBrush(this.ForeColor))
+                                g.DrawString(TSCaption.TrimEnd(), this.Font, foreBrush, ptCaption.X, ptCaption.Y);
                         }
                         break;
                 }
@@ -318,9 +340,11 @@ namespace ZalveZa.ControlsNew
             if (TSImage == null)
                 return;
 
-            if (buffButton == null)
+            if (buffButton == null || buffButton.Width != TSImage.Width || buffButton.Height != TSImage.Height)
             {
-                // The bitmap is allocated only once, from the image size seen on the first paint.
+                if (buffButton != null)
+                    buffButton.Dispose();
+                // The bitmap is allocated again whenever the image size changes.
                 buffButton = new Bitmap(TSImage.Width, TSImage.Height);
             }
             Graphics gg = Graphics.FromImage(buffButton);
@@ -328,6 +352,7 @@ namespace ZalveZa.ControlsNew
             // onto the button.
             gg.Clear(this.BackColor);
             gg.DrawImage(TSImage, 0, 0, TSImage.Width, TSImage.Height);
+            gg.Dispose();
 
             switch (TSButtonType)
             {
@@ -359,6 +384,7 @@ namespace ZalveZa.ControlsNew
                     g.DrawLine(bigPen, (this.Width - 5) / 2, 53, (this.Width + 5) / 2, 53);
                     g.DrawLine(bigPen, (this.Width - 3) / 2, 54, (this.Width + 3) / 2, 54);
                     g.DrawLine(bigPen, (this.Width - 1) / 2, 55, (this.Width + 1) / 2, 55);
+                    bigPen.Dispose();
                     break;
                 case ETSButtonType.Small:
                 case ETSButtonType.None:
@@ -368,6 +394,7 @@ namespace ZalveZa.ControlsNew
                     g.DrawLine(smallPen, this.Width - 10, 10, this.Width - 5, 10);
                     g.DrawLine(smallPen, this.Width - 9, 11, this.Width - 6, 11);
                     g.DrawLine(smallPen, this.Width - 8, 12, this.Width - 7, 12);
+                    smallPen.Dispose();
                     break;
             }
         }
@@ -379,6 +406,11 @@ namespace ZalveZa.ControlsNew
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && tsThumb != null)
+            {
+                tsThumb.Dispose();
+                tsThumb = null;
             }
             base.Dispose(disposing);
         }
