@@ -176,6 +176,7 @@ namespace ZalveZa.ControlsNew
 				g.DrawLine(p, ((this.Width - 3) / 2 + 1), (this.Height - 3) / 2, ((this.Width - 3) / 2 + 1), (this.Height + 3) / 2);
 				g.DrawLine(p, ((this.Width - 3) / 2), (this.Height - 1) / 2, ((this.Width - 3) / 2), (this.Height + 1) / 2);
 			}
+			p.Dispose();
 		}
 
 		private void PaintButtonBackground(PaintEventArgs pevent)
@@ -183,8 +184,9 @@ namespace ZalveZa.ControlsNew
 			this.OnPaintBackground(pevent);
 			Graphics g = pevent.Graphics;
 			// The rectangle starts at -1 and is one pixel larger to cover the base button border.
-			g.FillRectangle(new SolidBrush(Color.FromArgb(245, 245, 245)),
-				new Rectangle(-1, -1, this.Width + 1, this.Height + 1));
+			using (SolidBrush b = new SolidBrush(Color.FromArgb(245, 245, 245)))
+				g.FillRectangle(b,
+					new Rectangle(-1, -1, this.Width + 1, this.Height + 1));
 		}
 
 		#endregion
@@ -234,6 +236,10 @@ namespace ZalveZa.ControlsNew
 				if(components != null)
 				{
 					components.Dispose();
+				}
+				if (timer1 != null)
+				{
+					timer1.Dispose();
 				}
 			}
 			base.Dispose( disposing );
