@@ -179,7 +179,7 @@ namespace ZalveZa.Presentation
                     {
                         listInvoiceDetailID.Add(-1);
                         listInvoiceNO.Add(-1);
-                        listPrintType.Add(1);
+                        listPrintType.Add(0);
                     }
                 }
                 // For any PrintType other than 0 or 1, i_count stays 0 and no status rows are

@@ -382,7 +382,7 @@ namespace ZalveZa.Presentation
                         {
                             invoiceDetailIds.Add(-1L);
                             invoiceNos.Add(-1L);
-                            printTypes.Add(1);
+                            printTypes.Add(0);
                             if (!distinctInvoiceNos.Contains(-1L))
                                 distinctInvoiceNos.Add(-1L);
                         }
