@@ -150,7 +150,7 @@ namespace ZalveZa.UIBase_Perm.MenuTab
                    else
                    {
                        //绘制控件背景
-                       g.DrawRectangle(borderPen, 0, iTabPageHeight, this.Width - 1, this.Height - 1);
+                       g.DrawRectangle(borderPen, 0, iTabPageHeight, this.Width - 1, this.Height - 1 - iTabPageHeight);
                    }
                }
                finally
