@@ -45,7 +45,7 @@ namespace ZalveZa.UIBase_Perm.MenuTab
                 int x = this.text.Length * 14 + 40 + 20;
                 System.Drawing.Graphics a = e.Graphics;
                 
-                a.DrawString(this.text, new Font("宋体", 14, FontStyle.Bold, GraphicsUnit.Pixel), Brushes.SkyBlue, 40, 2);
+                using (Font titleFont = new Font("宋体", 14, FontStyle.Bold, GraphicsUnit.Pixel)) a.DrawString(this.text, titleFont, Brushes.SkyBlue, 40, 2);
                 a.FillRectangle(Brushes.SkyBlue,new Rectangle(5, 10, 20, 1));
                 a.FillRectangle(Brushes.SkyBlue, new Rectangle(x, 10, this.Width - 70, 1));
             }
