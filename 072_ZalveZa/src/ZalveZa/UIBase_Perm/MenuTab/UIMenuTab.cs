@@ -141,7 +141,7 @@ namespace ZalveZa.UIBase_Perm.MenuTab
             try
             {
                 MainTabPage temCloseTab = (MainTabPage)this.tabApp.SelectedTab;
-                if (!htMenuPage.ContainsKey((string)temCloseTab.Text))
+                if (htMenuPage.ContainsKey((string)temCloseTab.Text))
                 {
                     return;
                 }
