@@ -57,6 +57,12 @@ namespace ZalveZa.UIBase_Perm
                     {
                         if (this.bolIsCurrentPage == false) return;
 
+                        if (this.speedQuery != null && !this.speedQuery.IsDisposed)
+                        {
+                            this.speedQuery.Activate();
+                            return;
+                        }
+
                         // The window starts with the last search text that was not empty, so a
                         // repeated search keeps its term.
                         this.speedQuery = new TSSpeedQuery(this.grdMain, defaultSearchText);
@@ -143,7 +149,7 @@ namespace ZalveZa.UIBase_Perm
                             foreach (DataGridViewRow gridRow in e.GrdMain.Rows)
                             {
                                 // Matching ignores case, so "ab" hits "xABy".
-                                if ((string)e.SearchText != "" && gridRow.Cells[gridColumn.DataPropertyName].Value.ToString().ToLower().Contains(e.SearchText.ToLower()))
+                                if ((string)e.SearchText != "" && (gridRow.Cells[gridColumn.DataPropertyName].Value == null ? "" : gridRow.Cells[gridColumn.DataPropertyName].Value.ToString()).ToLower().Contains(e.SearchText.ToLower()))
                                 {
                                     // The original colour is saved only once. A cell that is
                                     // already White or already LightYellow leaves its Tag as it
@@ -254,26 +260,26 @@ namespace ZalveZa.UIBase_Perm
                                     }
                                 }
                             }
-                            // Reaching the last column of the last row without a hit shows the
-                            // message and clears lastHighlightedCell. The next find-next then
-                            // starts again from the top.
-                            if (i == intLastRowIndex && j == intColCount - 1)
-                            {
+                        }
+                        // Reaching the last column of the last row without a hit shows the
+                        // message and clears lastHighlightedCell. The next find-next then
+                        // starts again from the top.
+                        if (i == intLastRowIndex)
+                        {
 
-                                WinFunction.ShowNormalMessage("该页面找不到正在搜索的数据！");
-                                if (lastHighlightedCell != null)
+                            WinFunction.ShowNormalMessage("该页面找不到正在搜索的数据！");
+                            if (lastHighlightedCell != null)
+                            {
+                                if (lastHighlightedCell.Tag != null && lastHighlightedCell.Tag is Color)
                                 {
-                                    if (lastHighlightedCell.Tag != null && lastHighlightedCell.Tag is Color)
-                                    {
-                                        lastHighlightedCell.Style.BackColor = (Color)lastHighlightedCell.Tag;
-                                    }
-                                    else if (lastHighlightedCell.Style.BackColor == Color.LightYellow)
-                                    {
-                                        lastHighlightedCell.Style.BackColor = Color.White;
-                                    }
+                                    lastHighlightedCell.Style.BackColor = (Color)lastHighlightedCell.Tag;
                                 }
-                                lastHighlightedCell = null;
+                                else if (lastHighlightedCell.Style.BackColor == Color.LightYellow)
+                                {
+                                    lastHighlightedCell.Style.BackColor = Color.White;
+                                }
                             }
+                            lastHighlightedCell = null;
                         }
                         // Only the first row scanned starts mid-row. Every row after it starts at
                         // column 0.
@@ -317,7 +323,7 @@ namespace ZalveZa.UIBase_Perm
 
                 foreach (Control c in this.pnlButtonNew.Controls)
                 {
-                    if (c.Visible == false) continue;
+                    if (c.Visible == false && c.GetType() != typeof(TSTurnButton)) continue;
                     if (c.GetType() == typeof(TSTurnButton))
                     {
                         // The Left arrow is stored as btnUDFOPButton and the other arrow as
@@ -568,7 +574,10 @@ namespace ZalveZa.UIBase_Perm
                     tsBtnItem = new ToolStripButton(strText);
                     // Each item's width is set to the measured pixel width of its text in the
                     // item's font.
-                    stringSize = this.CreateGraphics().MeasureString(strText, tsBtnItem.Font);
+                    using (Graphics g = this.CreateGraphics())
+                    {
+                        stringSize = g.MeasureString(strText, tsBtnItem.Font);
+                    }
 
                     //1.设置菜单宽度自适应字符个数
                     tsBtnItem.Width = (int)stringSize.Width;
@@ -603,8 +612,9 @@ namespace ZalveZa.UIBase_Perm
                 //点击菜单按钮时向子类发出通知。
                 AfterButtonAction(strActionName);
             }
-            catch
+            catch (System.Exception ex)
             {
+                WinFunction.DealWithError(ex);
             }
         }
 
@@ -643,7 +653,10 @@ namespace ZalveZa.UIBase_Perm
                     tsBtnItem = new ToolStripButton(strText);
 
                     //1.设置菜单宽度自适应字符个数
-                    tsBtnItem.Width = (int)this.CreateGraphics().MeasureString(strText, tsBtnItem.Font).Width;
+                    using (Graphics g = this.CreateGraphics())
+                    {
+                        tsBtnItem.Width = (int)g.MeasureString(strText, tsBtnItem.Font).Width;
+                    }
 
                     //菜单必须区分 因此在前面加Button_
                     tsBtnItem.Name = "Button_" + drItem["MTButtonAction"].ToString().TrimEnd();
@@ -715,7 +728,10 @@ namespace ZalveZa.UIBase_Perm
                     {
                         text = firstShowList[i].Text;
                         tsBtnItem = new ToolStripButton(text);
-                        stringSize = this.CreateGraphics().MeasureString(text, tsBtnItem.Font);
+                        using (Graphics g = this.CreateGraphics())
+                        {
+                            stringSize = g.MeasureString(text, tsBtnItem.Font);
+                        }
 
                         //1.设置菜单宽度自适应字符个数
                         tsBtnItem.Width = (int)stringSize.Width;
@@ -771,7 +787,11 @@ namespace ZalveZa.UIBase_Perm
                         toolStripItem = new ToolStripButton(text);
                         toolStripItem.Name = "PreviewReport_" + text;
 
-                        SizeF sizeF = this.CreateGraphics().MeasureString(text, toolStripItem.Font);
+                        SizeF sizeF;
+                        using (Graphics g = this.CreateGraphics())
+                        {
+                            sizeF = g.MeasureString(text, toolStripItem.Font);
+                        }
 
                         toolStripItem.Width = (int)sizeF.Width;
                         toolStripItem.Click += new EventHandler(OnBtnAction_Menu);

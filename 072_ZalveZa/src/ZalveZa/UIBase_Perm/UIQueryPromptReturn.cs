@@ -48,6 +48,11 @@ namespace ZalveZa.UIBase_Perm
                     // Ctrl + H 快捷键被按下
                     if (e.KeyCode == Keys.H && isSpeedQueryEnabled)
                     {
+                        if (TSSpeedQuery != null && !TSSpeedQuery.IsDisposed)
+                        {
+                            TSSpeedQuery.Activate();
+                            return;
+                        }
                         TSSpeedQuery = new TSSpeedQuery(this.grdMain, grdMainLastSearchText);
                         TSSpeedQuery.Show();
                         //执行查询click操作
@@ -216,22 +221,22 @@ namespace ZalveZa.UIBase_Perm
                                     }
                                 }
                             }
-                            if (i == ToRow && j == e.GrdMain.Columns.Count - 1)
+                        }
+                        if (i == ToRow)
+                        {
+                            WinFunction.ShowNormalMessage("该页面找不到正在搜索的数据！");
+                            if (grdMainLastSearchCell != null)
                             {
-                                WinFunction.ShowNormalMessage("该页面找不到正在搜索的数据！");
-                                if (grdMainLastSearchCell != null)
-                                {
-                                    if (grdMainLastSearchCell.Tag != null && grdMainLastSearchCell.Tag is Color)
-                                    {//把以前被搜索的文本背景置于原样
-                                        grdMainLastSearchCell.Style.BackColor = (Color)grdMainLastSearchCell.Tag;
-                                    }
-                                    else if (grdMainLastSearchCell.Style.BackColor == System.Drawing.Color.LightYellow)
-                                    {
-                                        grdMainLastSearchCell.Style.BackColor = Color.White;
-                                    }
+                                if (grdMainLastSearchCell.Tag != null && grdMainLastSearchCell.Tag is Color)
+                                {//把以前被搜索的文本背景置于原样
+                                    grdMainLastSearchCell.Style.BackColor = (Color)grdMainLastSearchCell.Tag;
                                 }
-                                grdMainLastSearchCell = null;
+                                else if (grdMainLastSearchCell.Style.BackColor == System.Drawing.Color.LightYellow)
+                                {
+                                    grdMainLastSearchCell.Style.BackColor = Color.White;
+                                }
                             }
+                            grdMainLastSearchCell = null;
                         }
                         FromCell = 0;
                     }
