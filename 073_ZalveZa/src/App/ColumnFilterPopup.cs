@@ -394,6 +394,13 @@ namespace App
 
                 // Decimal division keeps up to 28 significant digits: values 1, 2 and 7 give sum
                 // 10, count 3, average 3.3333333333333333333333333333.
+                // With no values there is no average to compare against, so the pop-up just closes.
+                if (t_Count == 0)
+                {
+                    HideControl(this);
+                    return;
+                }
+
                 decimal t_Average = t_Sum / t_Count;
 
                 // Any mode other than MoreThanAvg is treated as below average.

@@ -238,6 +238,12 @@ namespace ZalveZa.UIControl
             {
                 enumerator.Dispose();
             }
+            // With no values there is no average to compare against, so the pop-up just closes.
+            if (count == 0)
+            {
+                HideControl(this);
+                return;
+            }
             // For values 2, 4 and 9 the sum is 15, the count 3 and the average 5.
             average = DivideDecimal(sum, ToDecimal(count));
             // Both comparisons are strict, so a value equal to the average passes neither the
