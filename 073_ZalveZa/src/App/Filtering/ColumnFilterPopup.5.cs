@@ -50,6 +50,10 @@ namespace App.Filtering
                         // 37 items, not 38.
                         itemCount = valueCount * GetFilterMaxItemCount(criteria) / 100;
                     }
+                    if (itemCount < 1)
+                    {
+                        itemCount = 1;
+                    }
                     // Clamp so the index arithmetic below stays inside the list; asking for 10
                     // items among 6 values keeps all 6.
                     if (itemCount > valueCount)

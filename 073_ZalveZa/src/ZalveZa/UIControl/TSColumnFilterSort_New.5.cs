@@ -316,6 +316,10 @@ namespace ZalveZa.UIControl
                         // items.
                         num = count * GetAdapterMaxItemCount(criteria) / 100;
                     }
+                    if (num < 1)
+                    {
+                        num = 1;
+                    }
                     // The count is capped at the number of values, so asking for 15 items from 12
                     // values, or for more than 100 percent, uses all 12.
                     if (num > count)
