@@ -63,8 +63,8 @@ namespace ControlMouseFilters
             ptCur = Cursor.Position;
             rDrawArea = ((Control)_ctlOver).Bounds;
             // Cursor.Position is in screen coordinates while Bounds is relative to the parent, so
-            // this test only matches when the two coordinate spaces line up.
-            if (rDrawArea.Contains(ptCur))
+            // the point is mapped into the parent's client space before the test.
+            if (rDrawArea.Contains(((Control)_ctlOver).Parent != null ? ((Control)_ctlOver).Parent.PointToClient(ptCur) : ptCur))
                 return;
 
             //判断当前光标是否在父控件的显示显示区域
