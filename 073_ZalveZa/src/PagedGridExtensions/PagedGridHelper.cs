@@ -553,7 +553,7 @@ namespace PagedGridExtensions
                 }
 
                 // Draw the filter button.
-                if (this.dataGridView.IsColumnQuickFilterActive() && !this.dataGridView.IsExcludedValue(curColumn.Name))
+                if (this.dataGridView.IsColumnQuickFilterActive() && !this.dataGridView.IsExcludedValue(curColumn.Name) && !(oTempCell != null && oTempCell.NotAllowFilter))
                 {
                     PointF[] ipoints = new PointF[3];
                     y = bounds.Y + bounds.Height / 2;
@@ -716,9 +716,10 @@ namespace PagedGridExtensions
                         return;
                     }
                     // The hit rectangle uses coordinates relative to the cell, matching e.X and
-                    // e.Y. For a column 100 wide with a 60-pixel header, x is 92 and y is 30, so
-                    // the hot area is 81 to 95 horizontally and 22 to 36 vertically.
-                    y = this.dataGridView.ColumnHeadersHeight / 2;
+                    // e.Y. For a column 100 wide with a 60-pixel header and the paging bar shown,
+                    // x is 92 and y is 42, so the hot area is 81 to 95 horizontally and 34 to 48
+                    // vertically.
+                    y = this.PagingBarBottom + (this.dataGridView.ColumnHeadersHeight - this.PagingBarBottom + 1) / 2;
                     x = curColumn.Width - buttondim / 2 - 1;
                     buttonRect = new Rectangle(x - 11, y - 8, 15, 15);
                     if (buttonRect.Contains(new Point(e.X, e.Y)))
@@ -759,7 +760,7 @@ namespace PagedGridExtensions
                     {
                         // This is the same hit rectangle as in OnCellMouseMove, so the hand cursor
                         // and the click area match.
-                        y = this.dataGridView.ColumnHeadersHeight / 2;
+                        y = this.PagingBarBottom + (this.dataGridView.ColumnHeadersHeight - this.PagingBarBottom + 1) / 2;
                         x = hitColumn.Width - buttondim / 2 - 1;
                         buttonRect = new Rectangle(x - 11, y - 8, 15, 15);
                         if (buttonRect.Contains(new Point(e.X, e.Y)))
@@ -834,9 +835,9 @@ namespace PagedGridExtensions
             }
             int left = location.X;
             int top = location.Y;
-            // The position is clamped against the primary screen's working area, so the form is
+            // The position is clamped against the working area of the grid's screen, so the form is
             // moved left or up to stay fully visible.
-            Rectangle workingArea = Screen.PrimaryScreen.WorkingArea;
+            Rectangle workingArea = Screen.FromControl(this.dataGridView).WorkingArea;
 
             // Hiding or closing the previous pop-up happens after the new one is obtained but
             // before it is shown. This means only one pop-up is open at a time.
@@ -859,13 +860,13 @@ namespace PagedGridExtensions
 
             if (this.useFilterSortForm)
             {
-                if (left + filterSort.Width > workingArea.Width)
+                if (left + filterSort.Width > workingArea.Right)
                 {
-                    left = workingArea.Width - filterSort.Width;
+                    left = workingArea.Right - filterSort.Width;
                 }
-                if (top + filterSort.Height > workingArea.Height)
+                if (top + filterSort.Height > workingArea.Bottom)
                 {
-                    top = workingArea.Height - filterSort.Height;
+                    top = workingArea.Bottom - filterSort.Height;
                 }
                 filterSort.SetProperty(allQueried, this.dataGridView.ScrollPagingModeEnabled, this.dataGridView.ExistsQuickFilter());
                 filterSort.Show(new Point(left, top));
@@ -880,13 +881,13 @@ namespace PagedGridExtensions
             }
             else
             {
-                if (left + filterPopup.Width > workingArea.Width)
+                if (left + filterPopup.Width > workingArea.Right)
                 {
-                    left = workingArea.Width - filterPopup.Width;
+                    left = workingArea.Right - filterPopup.Width;
                 }
-                if (top + filterPopup.Height > workingArea.Height)
+                if (top + filterPopup.Height > workingArea.Bottom)
                 {
-                    top = workingArea.Height - filterPopup.Height;
+                    top = workingArea.Bottom - filterPopup.Height;
                 }
                 filterPopup.Location = new Point(left, top);
                 filterPopup.SetFilterState(allQueried, this.dataGridView.ScrollPagingModeEnabled, this.dataGridView.ExistsQuickFilter());
