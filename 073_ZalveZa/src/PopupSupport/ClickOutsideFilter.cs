@@ -103,12 +103,15 @@ namespace PopupSupport
 
             // Control.Bounds is in the parent's client coordinates, so the cursor is converted
             // through the parent before the test.
-            RectFormControl = this._monitorControl.Bounds;
-            //坐标转换
-            Control dd = this._monitorControl.Parent;
-            if (RectFormControl.Contains(dd.PointToClient(point)))
+            if (this._monitorControl != null && !this._monitorControl.IsDisposed && this._monitorControl.Parent != null)
             {
-                return;
+                RectFormControl = this._monitorControl.Bounds;
+                //坐标转换
+                Control dd = this._monitorControl.Parent;
+                if (RectFormControl.Contains(dd.PointToClient(point)))
+                {
+                    return;
+                }
             }
 
             // 点击在范围以外
