@@ -91,8 +91,11 @@ namespace Ranges
                 if (currentPoint.X == startNumber)
                     throw new Exception("数据范围重叠。");
 
-                // Ranges starting before the new one are skipped; overlap with them is not checked
-                // here, only ranges starting inside the new one are rejected.
+                // Ranges starting before the new one are rejected if they reach its start, and
+                // skipped otherwise.
+                if (currentPoint.X < startNumber && currentPoint.Y >= startNumber)
+                    throw new Exception("数据范围重叠。");
+
                 if (currentPoint.X < startNumber)
                     continue;
 
@@ -200,9 +203,12 @@ namespace Ranges
                 if (currentPoint.X <= startNumber && currentPoint.Y >= startNumber)
                     throw new Exception("不能移除已被使用的数据范围。");
 
-                // Rejects when the removed range's end falls inside a used range; a used range
-                // lying wholly inside the removed span is not caught by these two checks.
+                // Rejects when the removed range's end falls inside a used range.
                 if (currentPoint.X <= endNumber && currentPoint.Y >= endNumber)
+                    throw new Exception("不能移除已被使用的数据范围。");
+
+                // Rejects when a used range starts inside the removed span.
+                if (currentPoint.X >= startNumber && currentPoint.X <= endNumber)
                     throw new Exception("不能移除已被使用的数据范围。");
 
                 if (currentPoint.X < startNumber)
@@ -279,6 +285,8 @@ namespace Ranges
                     startNumber = endNumber - count + 1;
                     if (startNumber < 0)
                         startNumber = 0;
+                    if (pointIndex > 0 && startNumber <= usedRanges[pointIndex - 1].Y)
+                        startNumber = usedRanges[pointIndex - 1].Y + 1;
                 }
 
                 if (currentPoint.X < startNumber)
