@@ -140,14 +140,9 @@ namespace ZalveZa.UIControl
                 粘贴ToolStripButton.Visible = AllowEdit && CanPaste();
                 if (AllowSave && this.Items.Count > 0)
                 {
-                    // The copy and save-selected buttons are only set visible here, never hidden.
-                    // With items but no selection, they keep whatever state they had from the last
-                    // opening.
-                    if (this.SelectedItems.Count > 0)
-                    {
-                        所选附件另存ToolStripButton.Visible = true;
-                        复制ToolStripButton.Visible = true;
-                    }
+                    // The copy and save-selected buttons are shown only when there is a selection.
+                    所选附件另存ToolStripButton.Visible = this.SelectedItems.Count > 0;
+                    复制ToolStripButton.Visible = this.SelectedItems.Count > 0;
                     全部附件另存ToolStripButton.Visible = true;
                 }
                 else
