@@ -372,7 +372,7 @@ namespace ZalveZa.UIControl
                 {
                     string second = this.BuildCompare(this.CompareSecond, this.ValueSecond);
                     // The two conditions are joined by and or or according to IsAnd.
-                    pt = (string)ConcatThree(pt, this.IsAnd ? " and " : " or ", second);
+                    pt = (string)ConcatThree(pt, IsEqualString(pt, "") ? "" : (this.IsAnd ? " and " : " or "), second);
                 }
                 return pt;
             }
