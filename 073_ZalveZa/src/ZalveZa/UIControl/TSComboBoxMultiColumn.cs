@@ -229,7 +229,7 @@ namespace ZalveZa.UIControl
                         || type == typeof(long) || type == typeof(ulong) || type == typeof(short) || type == typeof(ushort))
                     {
                         // Compare numbers by their decimal value, skipping empty entries
-                        if (itemValue != DBNull.Value && itemValue.ToString().Trim() != "" && Convert.ToDecimal(itemValue) == Convert.ToDecimal(value))
+                        if (itemValue != DBNull.Value && itemValue.ToString().Trim() != "" && (!(itemValue is string itemText) || decimal.TryParse(itemText, out _)) && Convert.ToDecimal(itemValue) == Convert.ToDecimal(value))
                         {
                             SelectedIndex = i;
                             return;
@@ -321,13 +321,16 @@ namespace ZalveZa.UIControl
                             }
                             // Widths are filled lazily. ListColumnWidth needs at least one entry
                             // for each list column.
-                            if (ListColumnWidth.Count == 0 || ListColumnWidth[0] == 0)
+                            if (ListColumnWidth.Count <= i || ListColumnWidth[0] == 0)
                             {
                                 RecalcListColumnWidth();
                             }
                             // This advances the x offset. With widths 40 and 120, the second
                             // separator is at X+40 and its text at X+42.
-                            num += ListColumnWidth[i];
+                            if (i < ListColumnWidth.Count)
+                            {
+                                num += ListColumnWidth[i];
+                            }
                         }
                     }
                 }
