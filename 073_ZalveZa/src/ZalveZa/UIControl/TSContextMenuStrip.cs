@@ -29,10 +29,10 @@ namespace ZalveZa.UIControl
 
                         maxWidth = (int)fsize.Width > maxWidth ? (int)fsize.Width : maxWidth;
 
-                        // Spacing of 3 is added for every entry, hidden ones included, so each
-                        // hidden entry still adds 3 to the height; e.g. two visible 22-high
-                        // entries and one hidden give 25+25+3=53, plus 3 is 56.
-                        maxHeight += (Items[i].Visible ? Items[i].Height : 0) + 3;
+                        // Spacing of 3 is added for every visible entry only, so a hidden
+                        // entry adds nothing to the height; e.g. two visible 22-high
+                        // entries and one hidden give 25+25=50, plus 3 is 53.
+                        maxHeight += Items[i].Visible ? Items[i].Height + 3 : 0;
                     }
 
                     this.AutoSize = false;
