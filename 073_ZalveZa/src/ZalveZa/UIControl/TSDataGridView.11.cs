@@ -71,12 +71,11 @@ namespace ZalveZa.UIControl
                         arg = new TSParseErrorEventArgs(dr);
                         RaiseParseError(arg);
                         strErrorText = (string)GetErrorMessage(arg);
-                        // bHasError is overwritten on every returned row, so the result reflects
-                        // only the last row that reached this check, not whether any row had an
-                        // error.
-                        bHasError = IsErrorExists(arg);
-                        if (bHasError)
+                        // bHasError is set once any returned row that reached this check has an
+                        // error, and later rows do not clear it.
+                        if (IsErrorExists(arg))
                         {
+                            bHasError = true;
                             // A row with an error gets its message and keeps its pending changes:
                             // no values are written back and AcceptChanges is not called.
                             dgvr = FindGridRowFromDataRowView((DataRowView)dv[i]);
