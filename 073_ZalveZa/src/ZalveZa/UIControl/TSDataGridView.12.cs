@@ -479,9 +479,9 @@ namespace ZalveZa.UIControl
                     if (tsColumn == null) return;
                     if (!tsColumn.ShowCheckBoxOfHear) return;
                     if (tsColumn.ReadOnly) return;
-                    // Handled starts as true here, unlike the select path. Unless
-                    // OnTSColumnDisSelectSelection or its handlers reset it to false, nothing is
-                    // cleared.
+                    // The true flag is IsDisabled, marking a deselect as in the deselect-all
+                    // path; Handled still starts false, so the cells are cleared unless a handler
+                    // of OnTSColumnDisSelectSelection sets it to true.
                     GH = new DataGridViewColumnHandledEventArgs(tsColumn, true);
                     OnTSColumnDisSelectSelection(GH);//先验证
                     if (!GH.Handled)
