@@ -308,9 +308,11 @@ namespace  ZalveZa.UIControl
             saveFileDialog.OverwritePrompt = false;
             if (saveFileDialog.ShowDialog() != DialogResult.OK)
             {
+                saveFileDialog.Dispose();
                 return;
             }
             fileName = saveFileDialog.FileName;
+            saveFileDialog.Dispose();
             // The export itself runs inside frmExportInfo; completion is only reported when that
             // dialog returns OK.
             exportInfo = new frmExportInfo(this, fileName);
