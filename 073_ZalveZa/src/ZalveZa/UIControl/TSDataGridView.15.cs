@@ -154,13 +154,13 @@ namespace ZalveZa.UIControl
                     switch (cell.GetFocusMember)
                     {
                         case enTSTextBoxMemberType.ID:
-                            tebText.Text = commonid.ToString().Trim();
+                            tebText.Text = (commonid ?? CellValue).ToString().Trim();
                             break;
                         case enTSTextBoxMemberType.Text:
-                            tebText.Text = commonname.ToString().Trim();
+                            tebText.Text = (commonname ?? CellValue).ToString().Trim();
                             break;
                         default:
-                            tebText.Text = commoncode.ToString().Trim();
+                            tebText.Text = (commoncode ?? CellValue).ToString().Trim();
                             break;
                     }
                     // Assigning the value can throw when the text does not fit the cell's value
