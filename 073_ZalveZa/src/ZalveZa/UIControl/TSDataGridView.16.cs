@@ -158,7 +158,7 @@ namespace ZalveZa.UIControl
                         case Keys.C:
                             if ((e.KeyData & (Keys.Shift | Keys.Control | Keys.Alt)) == Keys.Control || (e.KeyData & (Keys.Shift | Keys.Control | Keys.Alt)) == (Keys.Shift | Keys.Control))
                             {
-                                if ((e.KeyData & Keys.KeyCode) == Keys.C && this.ClipboardCopyMode != DataGridViewClipboardCopyMode.Disable)
+                                if (!exChanged && (e.KeyData & Keys.KeyCode) == Keys.C && this.ClipboardCopyMode != DataGridViewClipboardCopyMode.Disable)
                                 {
                                     if (AllowExport)
                                     {
