@@ -601,6 +601,12 @@ namespace ZalveZa.UIControl
                 //升序排列 
                 lstSortRow.Sort(CompareRowIndex);
 
+                //最后一行无法下移
+                if (lstSortRow[lstSortRow.Count - 1].Index >= ((DataTable)DataSource.Table).Rows.Count - 1)
+                {
+                    return;
+                }
+
                 DataGridViewCell destCell;
                 TSDataGridViewTextBoxCell destTsCell;
                 List<int> lstFocusedIndex = new List<int>();
