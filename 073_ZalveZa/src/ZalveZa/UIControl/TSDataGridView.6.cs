@@ -96,7 +96,7 @@ namespace ZalveZa.UIControl
             try
             {
                 //获取当前编辑的单元格
-                TSDataGridViewTextBoxCell cell = (TSDataGridViewTextBoxCell)this[e.ColumnIndex, e.RowIndex];
+                TSDataGridViewTextBoxCell cell = this[e.ColumnIndex, e.RowIndex] as TSDataGridViewTextBoxCell;
                 //判定单元格对象是否有效
                 if (cell != null)
                 {
@@ -327,7 +327,7 @@ namespace ZalveZa.UIControl
                 //从最后一行往前检查
                 int rowIndex = this.Rows.Count - 1;
                 //当前单元格
-                TSDataGridViewTextBoxCell cell;
+                DataGridViewCell cell;
                 //最小行
                 int tempMin = 0;
                 //是否为空行
@@ -338,7 +338,7 @@ namespace ZalveZa.UIControl
                 while (rowIndex >= tempMin)
                 {
                     //初始化当前单元格
-                    cell = this.Rows[rowIndex].Cells[InputValidateField] as TSDataGridViewTextBoxCell;
+                    cell = this.Rows[rowIndex].Cells[InputValidateField];
                     //判定单元格是否为空
                     if (cell.Value == null || cell.Value == DBNull.Value)
                     {
