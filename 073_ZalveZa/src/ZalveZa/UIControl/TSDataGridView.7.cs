@@ -499,9 +499,12 @@ namespace ZalveZa.UIControl
                     SizeF textSize = graphics.MeasureString(text, this.Font);
                     // Text is centered in both directions. With a 40-pixel-wide cell and text
                     // measured at 14 pixels, it starts 13 pixels in.
-                    graphics.DrawString(text, this.Font, new SolidBrush(this.ForeColor),
-                        e.CellBounds.X + (e.CellBounds.Width - textSize.Width) / 2f,
-                        e.CellBounds.Y + ((e.CellBounds.Height - textSize.Height) / 2f));
+                    using (SolidBrush textBrush = new SolidBrush(this.ForeColor))
+                    {
+                        graphics.DrawString(text, this.Font, textBrush,
+                            e.CellBounds.X + (e.CellBounds.Width - textSize.Width) / 2f,
+                            e.CellBounds.Y + ((e.CellBounds.Height - textSize.Height) / 2f));
+                    }
                 }
                 finally
                 {
