@@ -513,13 +513,13 @@ namespace ZalveZa.UIControl
 				{
 					// The mark is one character drawn in the Wingdings font, one point larger and
 					// centred. Changing the font changes which symbol appears.
-					cellStyle.Font = new Font("Wingdings",cellStyle.Font.Size+1);
+					cellStyle.Font = GetCheckBoxFont(cellStyle.Font.Size+1);
 					cellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 					return char.Parse("ü").ToString();
 				}
 				else if (this.ShowCheckBoxFalseValue)
 				{
-					cellStyle.Font = new Font("Wingdings",cellStyle.Font.Size+1);
+					cellStyle.Font = GetCheckBoxFont(cellStyle.Font.Size+1);
 					cellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
 					return char.Parse("¨").ToString();
 				}
@@ -677,6 +677,19 @@ namespace ZalveZa.UIControl
 				return tmpItem;
 			}
 			return backValue;
+		}
+		
+		private static readonly Dictionary<float, Font> _checkBoxFonts = new Dictionary<float, Font>();
+		
+		private static Font GetCheckBoxFont(float size)
+		{
+			Font font;
+			if (!_checkBoxFonts.TryGetValue(size, out font))
+			{
+				font = new Font("Wingdings", size);
+				_checkBoxFonts.Add(size, font);
+			}
+			return font;
 		}
 		
 		[System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1045,10 +1058,10 @@ namespace ZalveZa.UIControl
 				System.Data.DataView dataView = new System.Data.DataView(value.Table);
 				try
 				{
-					// Convert(...,'System.String') turns DBNull into an empty string, so this
-					// filter matches both the inserted DBNull row and rows whose text is already
+					// Convert(...,'System.String') leaves DBNull as null, so the IS NULL test lets
+					// this filter match both the inserted DBNull row and rows whose text is already
 					// empty.
-					dataView.RowFilter = string.Format("Convert({0},'System.String')=''", this.TextColumnName);
+					dataView.RowFilter = string.Format("Convert({0},'System.String')='' OR {0} IS NULL", this.TextColumnName);
 					
 					if (dataView.Count == 0)
 					{
@@ -1070,7 +1083,7 @@ namespace ZalveZa.UIControl
 				System.Data.DataView dataView = new System.Data.DataView(value.Table);
 				try
 				{
-					dataView.RowFilter = string.Format("Convert({0},'System.String')=''", this.TextColumnName);
+					dataView.RowFilter = string.Format("Convert({0},'System.String')='' OR {0} IS NULL", this.TextColumnName);
 					
 					if (dataView.Count == 1)
 					{
