@@ -306,8 +306,8 @@ namespace ZalveZa.UIControl
                 // The column name sits inside brackets in the filter expression, so backslash and
                 // closing bracket are escaped, backslash first so the escape added for a bracket
                 // is not doubled. Example: a column named a]b becomes [a\]b]. The expression
-                // matches rows whose text, converted to string, is empty.
-                string filter = string.Format("Convert([{0}],'System.String')=''", this.TextColumnName.Replace(@"\", @"\\").Replace("]", @"\]"));
+                // matches rows whose text, converted to string, is empty or null.
+                string filter = string.Format("IsNull(Convert([{0}],'System.String'),'')=''", this.TextColumnName.Replace(@"\", @"\\").Replace("]", @"\]"));
                 if (this.CanBeEmpty)
                 {
                     // A fresh view over the table is used so the caller's own RowFilter and sort
@@ -361,7 +361,7 @@ namespace ZalveZa.UIControl
             }
         }
 
-        [Category("??"), DefaultValue(true), Description("?????,??,????,?????.")]
+        [Category("??"), DefaultValue(false), Description("?????,??,????,?????.")]
         public bool NeedSum
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
