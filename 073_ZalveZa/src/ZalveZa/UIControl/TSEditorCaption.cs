@@ -152,9 +152,8 @@ namespace ZalveZa.UIControl
 		{
 			get
 			{ 
-				// This adds the spacing a second time, so it is larger than where the editor is
-				// actually placed.
-				return m_EditorLeft + s_EditorSpacing  ;
+				// This is the same left edge at which the editor is actually placed.
+				return m_EditorLeft;
 			}
 		}
 
