@@ -32,6 +32,10 @@ namespace Tests.Client
             "<TextObject Name=\"Text2\" Text=\"[T99999.WPTotalArea]\"/></DataBand></ReportPage></Report>";
 
         private readonly List<DataRow> requests = new List<DataRow>();
+        // what the fake server holds: the template's type and text, and the districts' areas (F1 and A1 of line 70, F1 of 71)
+        private int templateType = 503;
+        private string template = Template;
+        private decimal[] areas = { 2m, 3m, 4m };
 
         public ReportPrinterTests()
         {
@@ -79,7 +83,7 @@ namespace Tests.Client
                 result.Columns.Add("ReportInfoID", typeof(long));
                 result.Columns.Add("ReportTemplateNameExt", typeof(string));
                 result.Columns.Add("TemplateData", typeof(byte[]));
-                result.Rows.Add(41L, "生产总单", 503, DBNull.Value, ".frx", Packed(Template));
+                result.Rows.Add(41L, "生产总单", templateType, DBNull.Value, ".frx", Packed(template));
             }
             else if (view == 1000000)
             {
@@ -94,9 +98,9 @@ namespace Tests.Client
                 result.Columns.Add("InvoiceDetailID", typeof(long));
                 result.Columns.Add("WPDistrictName", typeof(string));
                 result.Columns.Add("DistrictArea", typeof(decimal));
-                result.Rows.Add(70L, "F1", 2m);
-                result.Rows.Add(70L, "A1", 3m);
-                result.Rows.Add(71L, "F1", 4m);
+                result.Rows.Add(70L, "F1", areas[0]);
+                result.Rows.Add(70L, "A1", areas[1]);
+                result.Rows.Add(71L, "F1", areas[2]);
             }
             else if (sql.Contains("BDAccessory"))
             {
@@ -120,6 +124,20 @@ namespace Tests.Client
 
         [Fact]
         public void ClickingATemplatePreparesTheOrderLinesThroughTheReportModuleAndPreviewsThem()
+        {
+            // one printed row per order line, with the window area the preparation summed from its districts
+            Assert.Equal(new[] { "70|5", "71|4" }, PreviewTheTemplate());
+        }
+
+        [Fact]
+        public void TheWindowAreaKeepsTheFractionsOfItsDistricts()
+        {
+            areas = new[] { 1.5m, 2.25m, 4m };
+            Assert.Equal(new[] { "70|3.75", "71|4" }, PreviewTheTemplate());
+        }
+
+        /// <summary>The user's job: the printer shows the order's template, the user clicks it; returns the printed rows' texts.</summary>
+        private string[] PreviewTheTemplate()
         {
             ModuleLoader.Load();
             List<string> messages = new List<string>();
@@ -147,9 +165,7 @@ namespace Tests.Client
                     && Convert.ToString(p["Filter"]) == "InvoiceNo =7");
                 IList<FastReport.PreparedRow> document = All(printer).OfType<PreviewControl>().Single().Document;
                 Assert.NotNull(document);
-                // one printed row per order line, with the window area the preparation summed from its districts
-                Assert.Equal(new[] { "70|5", "71|4" },
-                    document.Select(r => string.Join("|", r.Texts)).ToArray());
+                return document.Select(r => string.Join("|", r.Texts)).ToArray();
             }
         }
     }
