@@ -1,9 +1,9 @@
 // A print preview from CM's report printer (TSCMReportPrinter, the control the sale-order pages host): the printer
 // lists the templates of the sale-order report object, the user clicks one, the printer reads the current order's
 // lines, raises RequestReport's PrepareReportEvent (joined by the module loader to SM_Rpt's AssemblyStart, which
-// hands template type 503 to its production-summary preparation), and the Fast-report stand-in prepares the document
-// the preview shows. The server is a fake behind WSSynCaller's Transport seam that answers the template, the
-// order's lines and the preparation's look-ups.
+// hands template type 503 to its production-summary preparation and 514 to its stock report), and the Fast-report
+// stand-in prepares the document the preview shows. The server is a fake behind WSSynCaller's Transport seam that
+// answers the template, the order's lines and the preparation's look-ups.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -102,6 +102,14 @@ namespace Tests.Client
                 result.Rows.Add(70L, "A1", areas[1]);
                 result.Rows.Add(71L, "F1", areas[2]);
             }
+            else if (view == 1013300)
+            {
+                // the serials in stock: one sold on line 70, one not yet on any order line
+                result.Columns.Add("SNCode", typeof(string));
+                result.Columns.Add("InvoiceDetailID", typeof(long));
+                result.Rows.Add("S-70", 70L);
+                result.Rows.Add("S-00", DBNull.Value);
+            }
             else if (sql.Contains("BDAccessory"))
             {
                 result.Columns.Add("AccessoryBillID", typeof(long));
@@ -134,6 +142,14 @@ namespace Tests.Client
         {
             areas = new[] { 1.5m, 2.25m, 4m };
             Assert.Equal(new[] { "70|3.75", "71|4" }, PreviewTheTemplate());
+        }
+
+        [Fact]
+        public void TheStockReportListsTheSoldSerialsBesideASerialOnNoOrderLine()
+        {
+            templateType = 514;
+            template = Template.Replace("[T99999.WPTotalArea]", "[T99999.SNCode]");
+            Assert.Equal(new[] { "70|S-70" }, PreviewTheTemplate());
         }
 
         /// <summary>The user's job: the printer shows the order's template, the user clicks it; returns the printed rows' texts.</summary>
