@@ -320,6 +320,13 @@ namespace ZalveZa.UIBase_Perm.MenuTab
             // of every listed page.
             this._pages.Insert( index, page );
 
+            // A page inserted at or before the selected one shifts the selection right, so the
+            // same page stays selected.
+            if( this._tabSelectIndex >= 0 && index <= this._tabSelectIndex )
+            {
+                this._tabSelectIndex += 1;
+            }
+
             this.InitLen();
         }
 
@@ -405,6 +412,7 @@ namespace ZalveZa.UIBase_Perm.MenuTab
                 {
                     this.InitTabPageWidth( page );
                     this.InitLen();
+                    this.RePositionTabs();
                     this.Invalidate();
                 }
             }
