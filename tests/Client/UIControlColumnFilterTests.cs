@@ -70,5 +70,16 @@ namespace Tests.Client
             name.ValueFirst = "B";
             Assert.Equal(new[] { 5 }, Rows(name));
         }
+
+        [Fact]
+        public void TheSecondComparisonAloneFiltersTheGridsRows()
+        {
+            // The first comparison left empty: the second one alone is the condition, with no "and" before it.
+            TSColumnFilterInfo qty = Filter("Qty", enTSTextBoxValueType.Number);
+            qty.FilterMode = TSColumnFilterInfo.enFilterMode.Special;
+            qty.CompareSecond = TSColumnFilterInfo.enCompareMode.LessAndEqual;
+            qty.ValueSecond = "9";
+            Assert.Equal(new[] { 1, 2, 5 }, Rows(qty));
+        }
     }
 }
