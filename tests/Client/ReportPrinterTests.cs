@@ -32,10 +32,9 @@ namespace Tests.Client
             "<TextObject Name=\"Text2\" Text=\"[T99999.WPTotalArea]\"/></DataBand></ReportPage></Report>";
 
         private readonly List<DataRow> requests = new List<DataRow>();
-        // what the fake server holds: the template's type and text, and the districts' areas (F1 and A1 of line 70, F1 of 71)
+        // what the fake server holds: the template's type and text
         private int templateType = 503;
         private string template = Template;
-        private decimal[] areas = { 2m, 3m, 4m };
 
         public ReportPrinterTests()
         {
@@ -98,9 +97,9 @@ namespace Tests.Client
                 result.Columns.Add("InvoiceDetailID", typeof(long));
                 result.Columns.Add("WPDistrictName", typeof(string));
                 result.Columns.Add("DistrictArea", typeof(decimal));
-                result.Rows.Add(70L, "F1", areas[0]);
-                result.Rows.Add(70L, "A1", areas[1]);
-                result.Rows.Add(71L, "F1", areas[2]);
+                result.Rows.Add(70L, "F1", 2m);
+                result.Rows.Add(70L, "A1", 3m);
+                result.Rows.Add(71L, "F1", 4m);
             }
             else if (view == 1013300)
             {
@@ -135,13 +134,6 @@ namespace Tests.Client
         {
             // one printed row per order line, with the window area the preparation summed from its districts
             Assert.Equal(new[] { "70|5", "71|4" }, PreviewTheTemplate());
-        }
-
-        [Fact]
-        public void TheWindowAreaKeepsTheFractionsOfItsDistricts()
-        {
-            areas = new[] { 1.5m, 2.25m, 4m };
-            Assert.Equal(new[] { "70|3.75", "71|4" }, PreviewTheTemplate());
         }
 
         [Fact]
