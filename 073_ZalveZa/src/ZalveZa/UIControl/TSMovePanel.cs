@@ -60,7 +60,7 @@ public partial class TSMovePanel : Panel
 				title = value;
 				// Only the frame outside the client panel is repainted, because the title is drawn
 				// only there.
-				Region region = new Region(new Rectangle(0, 0, Width, Height));
+				using Region region = new Region(new Rectangle(0, 0, Width, Height));
 				region.Exclude(panelClient.Bounds);
 				Invalidate(region, false);
 			}
@@ -79,7 +79,7 @@ public partial class TSMovePanel : Panel
 		}
 		using (Brush brush2 = new SolidBrush(Color.White))
 		{
-			Font font = new Font(Font, FontStyle.Bold);
+			using Font font = new Font(Font, FontStyle.Bold);
 			graphics.DrawString(Title, font, brush2, 6f, 6f);
 		}
 		ControlPaint.DrawBorder3D(graphics, 0, 0, Width, Height, Border3DStyle.Raised);
@@ -90,7 +90,7 @@ public partial class TSMovePanel : Panel
 		}
 		using (Brush brush4 = new SolidBrush(Color.Black))
 		{
-			Font font = new Font(Font, FontStyle.Bold);
+			using Font font = new Font(Font, FontStyle.Bold);
 			graphics.DrawString("×", font, brush4, rectangle.Left + 0.6f, rectangle.Top + 2f);
 		}
 		// The button is drawn pressed only while the press began on it and the cursor is still
