@@ -47,8 +47,9 @@ namespace ZalveZa.WP.Adapter
                     var response = APIClientAdapter.SaveMeasurementCodeForCurrDealerIDBySLS_MEASUREMENT_CODE_FormNO(strFormNO, listCode);
                     if (response.Status != true)
                     {
-                        // If the save fails, the method returns before either base call, so the
-                        // grid is left without the new data for this pass.
+                        // If the save fails, the incoming rows are shown as they are and the
+                        // method returns without querying again.
+                        base.OnGridSetDataSource(dvResult, iToPageIndex, iPageTotalCount, lstAggregateAddColumns);
                         return;
                     } 
                }
@@ -86,8 +87,12 @@ namespace ZalveZa.WP.Adapter
                 // Only the marking branch puts a value back in the form number cell. After
                 // unmarking the cell stays empty, which steers the lookup below to
                 // FactorySeriesID.
+                var saveResponse = APIClientAdapter.SaveMeasurementCodeForCurrDealerIDBySLS_MEASUREMENT_CODE_FormNO(strFormNO, gridResult.SelectedRow.Cells["FactorySeriesCode"].Value.ToString());
+                if (saveResponse.Status != true)
+                {
+                    return;
+                }
                 gridResult.SelectedRow.Cells["SLS_SERIES_EXCLUSIVE_TYPE_FormNO"].Value = strFormNO;
-                APIClientAdapter.SaveMeasurementCodeForCurrDealerIDBySLS_MEASUREMENT_CODE_FormNO(strFormNO, gridResult.SelectedRow.Cells["FactorySeriesCode"].Value.ToString());
             }
             else
             {
