@@ -30,10 +30,11 @@ namespace ZalveZa.WP.Adapter
                     var oTSDataGridViewCell = (this.dgvResult.Rows[e.RowIndex].Cells[e.ColumnIndex] as ZalveZa.UIControl.AutoFilter.TSDataGridViewCell);
                     if (oTSDataGridViewCell != null && oTSDataGridViewCell.Value != null && !string.IsNullOrEmpty(oTSDataGridViewCell.Value.ToString()))
                     {
-                        // Rounds half away from zero and writes the text back into the cell; with
+                        // Rounds half away from zero and shows the text without changing the cell value; with
                         // 2 digits, 1.005 becomes "1.01". Non-numeric text makes the conversion
                         // throw.
-                        oTSDataGridViewCell.Value = (Math.Round(Convert.ToDecimal(oTSDataGridViewCell.Value), Configuration.UnitPriceDigit, MidpointRounding.AwayFromZero)).ToString();
+                        e.Value = (Math.Round(Convert.ToDecimal(oTSDataGridViewCell.Value), Configuration.UnitPriceDigit, MidpointRounding.AwayFromZero)).ToString();
+                        e.FormattingApplied = true;
                     }
                 }
             }
@@ -81,7 +82,7 @@ namespace ZalveZa.WP.Adapter
                 {
                     // Matched codes are removed from the list itself, so afterwards it holds only
                     // the codes the table lacks.
-                    this.PrimaryFieldValueList.Remove(odataRow[0].ToString());
+                    while (this.PrimaryFieldValueList.Remove(odataRow[0].ToString())) { }
                 }
 
                 if (this.PrimaryFieldValueList.Count > 0)
