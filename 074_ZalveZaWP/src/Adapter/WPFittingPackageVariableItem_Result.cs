@@ -43,11 +43,11 @@ namespace ZalveZa.WP.Adapter
                         string strHoleWidthMin = drvSelf["HoleWidthMin"].ToString();
                         if (!string.IsNullOrEmpty(strHoleWidthMin))
                         {
-                            // The minimum hole width is written back only when it exceeds the hole
-                            // depth of the current place, and it is written as the same text.
+                            // The minimum hole width is limited to the hole depth of the current
+                            // place when it exceeds it.
                             if (Convert.ToDouble(strHoleWidthMin) > dHoleDepth)
                             {
-                                drvSelf["HoleWidthMin"] = strHoleWidthMin;
+                                drvSelf["HoleWidthMin"] = dHoleDepth;
                             }
                         }
                     }
