@@ -65,6 +65,7 @@ public WPPreSubject_q(StringDict pageParms)
         [MethodImpl(MethodImplOptions.NoInlining)]
 protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -258,6 +258,7 @@ namespace ZalveZa.WP.Controls.DrawWindow
 
         protected override void OnLoad(System.EventArgs e)
         {
+            base.OnLoad(e);
         }
 
         private void RefreshSaveState()

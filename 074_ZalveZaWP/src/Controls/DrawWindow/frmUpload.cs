@@ -37,6 +37,7 @@ namespace ZalveZa.WP.Controls.DrawWindow
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
         }
         /// <summary>
         /// 当前空间SeriesLevelID

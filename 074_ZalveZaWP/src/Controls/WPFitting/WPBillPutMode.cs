@@ -102,6 +102,7 @@ namespace ZalveZa.WP.Controls.WPFitting
 
 		protected override void OnLoad(EventArgs e)
 		{
+			base.OnLoad(e);
 		}
 
 		private void wpbpmeTxtFittingPackage_KeyPromptSelecting(object sender, PromptReturnArgs e)

@@ -69,6 +69,7 @@ namespace ZalveZa.WP.Controls.WPLattice
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
         }
         #endregion
 
