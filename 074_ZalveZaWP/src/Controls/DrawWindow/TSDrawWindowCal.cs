@@ -240,14 +240,14 @@ namespace ZalveZa.WP.Controls.DrawWindow
                             }
                             // The part named by PropertyOrderDetailTempID is moved to the front so
                             // it is the one given the caller's SetParmDefaultGlass flag. The loop
-                            // stops here, so candidates after this row are never collected; if the
+                            // carries on, so candidates after this row are still collected; if the
                             // ID is not found, every top-level candidate is collected in table
                             // order.
                             if (orderDetailTempID == Convert.ToInt64(e.PropertyOrderDetailTempID) && list.Contains(array[i]))
                             {
                                 list.Remove(array[i]);
                                 list.Insert(0, array[i]);
-                                break;
+                                continue;
                             }
                         }
                         for (int j = 0; j < list.Count; j++)
@@ -258,8 +258,8 @@ namespace ZalveZa.WP.Controls.DrawWindow
                             long glassTypeID = Convert.ToInt64(dataRow["GlassTypeID"]);
                             // Only the first entry passes SetParmDefaultGlass through; every other
                             // part gets false. With three top-level parts A, B, C and the property
-                            // row being B, the list becomes B, A and only B is called with true; C
-                            // is never reached because of the break above.
+                            // row being B, the list becomes B, A, C and only B is called with true;
+                            // A and C are called with false.
                             if (j == 0)
                             {
                                 // The -1 argument is passed identically for every part.
