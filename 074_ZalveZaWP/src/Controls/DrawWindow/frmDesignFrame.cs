@@ -100,9 +100,9 @@ namespace ZalveZa.WP.Controls.DrawWindow
             DimensionParamService.dataServiceMainFormArg = mainFormArg;
             DimensionParamService.dataServiceStarightFormArg = starightFormArg;
 
-            // Result is set to OK while loading, so the dialog reports OK however it is closed.
+            // DialogResultT is set to OK while loading, so the frame reports OK however it is closed;
+            // setting the form's DialogResult here would close the dialog as soon as it opens.
             this.DialogResultT = DialogResult.OK;
-            DialogResult = DialogResult.OK;
             // Clears any exit hook left by a previously shown page.
             UIPageController.Instance().ExitSetPage = null;
 
@@ -120,15 +120,15 @@ namespace ZalveZa.WP.Controls.DrawWindow
         }
         /// <summary>
         /// The caller owns the returned MemoryStream. It is filled by
-        /// DesignDataHelper.instance.Write before the dialog is shown, and the UIFactorys instance
+        /// DesignDataHelper.instance.Write after the dialog is closed, and the UIFactorys instance
         /// created here is not used further.
         /// </summary>
         public void FrameDesignReturn(out Stream stream)
         {
             UIFactorys factory = ServiceFactory.CreateFactory(typeof(UIFactorys).Name) as UIFactorys;
             stream = new MemoryStream();
-            DesignDataHelper.instance.Write(stream);
             this.ShowDialog();
+            DesignDataHelper.instance.Write(stream);
         }
         private void OnMenuItemClick(object sender, EventArgs e)
         {
