@@ -200,6 +200,7 @@ namespace ZalveZa.WP.Controls.DrawWindow
 			// picks would never reach the temporary result holders.
 			this.colNewValue.OnResultRowInfoArgsReturn += this.dgWindowGlass_OnResultRowInfoArgsReturn;
 			this.dgWindowGlass.CellContentClick += this.dgWindowGlass_CellContentClick;
+			this.FormClosing += this.frmWindowGlassSetting_Closing;
 			this.base_tsbtnCancel = this.tsbtnCancel;
 			this.base_tsbtnOK = this.tsbtnOK;
 			this.base_tsbtnApply = this.tsbtnApply;
