@@ -95,6 +95,7 @@ namespace ZalveZa.WP.Controls.NewFormulaModule
             }
             this.FormulaParmObj.FormulaParmAutoID = ID;
             this.FormulaParmObj.FormulaParmType = FormulaParmType;
+            this.iFormulaparmType = FormulaParmType;
         }
 
         public void SetbIsChange(bool bIsChange)
@@ -285,6 +286,7 @@ namespace ZalveZa.WP.Controls.NewFormulaModule
             this.pnlContainer.Size = new System.Drawing.Size(986, 578);
             this.pnlContainer.TabIndex = 0;
             this.pnlFormulaList.AutoScroll = true;
+            this.pnlFormulaList.Controls.Add(this.tSHeaderGrid1);
             this.pnlFormulaList.Dock = System.Windows.Forms.DockStyle.Fill;
             this.pnlFormulaList.Location = new System.Drawing.Point(0, 0);
             this.pnlFormulaList.Name = "pnlFormulaList";
