@@ -334,16 +334,15 @@ namespace ZalveZa.WP.Controls.NewFormulaModule
 
         private string GetNodePath(TreeNode tn_cur)
         {
-            string prestr = "";
+            string prestr = tn_cur != null ? tn_cur.Text : "";
 
-            // Only a separator is added per tagged ancestor, no node text, so a node two tagged
-            // levels deep yields "//", a root node yields "", and reaching an untagged parent
-            // discards the whole path.
+            // Each tagged ancestor adds its text and a separator before the node text, so a root
+            // node yields its own text, and reaching an untagged parent stops the climb there.
             if (tn_cur != null && tn_cur.Parent != null)
             {
                 if (tn_cur.Parent.Tag == null)
                 {
-                    return "";
+                    return prestr;
                 }
 
                 prestr = "/" + prestr;
