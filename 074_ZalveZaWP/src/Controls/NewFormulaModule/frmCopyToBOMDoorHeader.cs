@@ -62,8 +62,9 @@ namespace ZalveZa.WP.Controls.NewFormulaModule
             this.iSuccessCount = 0;
             this.iErrorCount = 0;
             this.timer1.Interval = 100;
-            // InitializeComponent already attaches this handler, so each tick runs timer1_Tick
-            // twice; the interval set here replaces the designer's 30 ms.
+            // InitializeComponent already attaches this handler, so it is detached first to keep
+            // a single subscription; the interval set here replaces the designer's 30 ms.
+            this.timer1.Tick -= new EventHandler(this.timer1_Tick);
             this.timer1.Tick += new EventHandler(this.timer1_Tick);
             this.timer1.Enabled = true;
             this.timer1.Start();
@@ -102,7 +103,7 @@ namespace ZalveZa.WP.Controls.NewFormulaModule
 
         /// <summary>
         /// Each dictionary key is passed with its value converted to a long; a value that is not
-        /// numeric throws here and ends the loop, so the remaining entries are skipped.
+        /// numeric throws here and is counted as an error, and the remaining entries still run.
         /// </summary>
         private void CopyBomDoorHeader()
         {
@@ -110,11 +111,18 @@ namespace ZalveZa.WP.Controls.NewFormulaModule
             for (int i = 0; i < this.dictBOMDoorHeaderID.Count; i++)
             {
                 key = this.dictBOMDoorHeaderID.Keys.ElementAt(i);
-                string value = this.dictBOMDoorHeaderID[key];
-                DwTransForMesForProject.CopyToBomDoorHeader(TSConsts.gLogonUser, Convert.ToInt64(value), key);
-                // Only incremented after the copy call returns, so a throwing entry leaves the
-                // total below Count and the timer never stops.
-                this.iSuccessCount++;
+                try
+                {
+                    string value = this.dictBOMDoorHeaderID[key];
+                    DwTransForMesForProject.CopyToBomDoorHeader(TSConsts.gLogonUser, Convert.ToInt64(value), key);
+                    // Only incremented after the copy call returns; a throwing entry is counted
+                    // as an error instead.
+                    this.iSuccessCount++;
+                }
+                catch
+                {
+                    this.iErrorCount++;
+                }
             }
         }
 
