@@ -26,8 +26,7 @@ namespace ZalveZa.WP.Controls.NewFormulaModule
 
         private FormulaModel formulaObj;  //复制公式的来源信息
         /// <summary>
-        /// Targets pile up across copy clicks and are never cleared, so earlier ticked formulas are
-        /// copied again on every later click.
+        /// Targets are rebuilt from the ticked rows on every copy click.
         /// </summary>
         private List<FormulaModel> destFormula = new List<FormulaModel>();  //复制公式的目标信息
 
@@ -83,6 +82,7 @@ namespace ZalveZa.WP.Controls.NewFormulaModule
             {
                 return;
             }
+            destFormula.Clear();
             for (int i = 0; i < rowCount; i++)
             {
                 // Column 1 holds the tick box and column 0 holds the FormulaModel for that row; an
@@ -92,8 +92,8 @@ namespace ZalveZa.WP.Controls.NewFormulaModule
                 {
                     FormulaModel toFormulaModel = (FormulaModel)gvwFormula.Rows[i].Cells[0].Value;
 
-                    // Rows ticked more than once, or still held from an earlier copy, are skipped
-                    // by FormID so each target formula is copied to once.
+                    // Rows ticked more than once are skipped by FormID so each target formula is
+                    // copied to once.
                     if (destFormula.Exists(o => o.FormID == toFormulaModel.FormID))
                     {
                         continue;
