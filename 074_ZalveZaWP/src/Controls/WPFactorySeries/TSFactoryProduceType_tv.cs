@@ -285,7 +285,7 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
         {
             this.components = new System.ComponentModel.Container();
             this.tvProduceType = new System.Windows.Forms.TreeView();
-            this.cmsOperator = new System.Windows.Forms.ContextMenuStrip();
+            this.cmsOperator = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.OpenProductTypeManage = new System.Windows.Forms.ToolStripMenuItem();
             this.miExpend = new System.Windows.Forms.ToolStripMenuItem();
             this.miExpendAll = new System.Windows.Forms.ToolStripMenuItem();
