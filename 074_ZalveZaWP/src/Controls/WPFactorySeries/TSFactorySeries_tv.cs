@@ -116,12 +116,11 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
         {
             get
             {
-                // Starts from the first root only; other roots are never read. With an empty tree,
-                // Nodes[0] throws.
-                TreeNode begiinNode = this._treeView.Nodes[0];
+                // Reads every root in turn. With an empty tree, the list is empty.
                 //待返回的结果集合
                 List<long> lstChildNodeIDs = new List<long>();
-                this.GetCheckedChildNodeIDsByNode(begiinNode, ref lstChildNodeIDs);
+                foreach (TreeNode begiinNode in this._treeView.Nodes)
+                    this.GetCheckedChildNodeIDsByNode(begiinNode, ref lstChildNodeIDs);
                 return lstChildNodeIDs;
             }
         }
@@ -139,10 +138,10 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
 
             foreach (TreeNode childNode in tn.Nodes)
             {
-                // Only checked nodes drawn in ControlText count. Their tag's Data must be a
+                // Only checked nodes not drawn in GrayText count. Their tag's Data must be a
                 // Dictionary<long, TreeNode>, and every key in it is reported. The recursion below
                 // visits children whether or not the parent is checked.
-                if (childNode.Checked && childNode.ForeColor == SystemColors.ControlText)
+                if (childNode.Checked && childNode.ForeColor != SystemColors.GrayText)
                 {
                     Dictionary<long, TreeNode> dicFactSeriesNodes = (childNode.Tag as TreeNodeTag).Data as Dictionary<long, TreeNode>;
                     long[] lstFactSerIDs = dicFactSeriesNodes.Keys.ToArray();
@@ -348,8 +347,10 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
             }
 
             // Setting SelectedNode from code raises AfterSelect again with an action other than
-            // ByKeyboard, so this handler re-enters. When the sequence is done, the clicked node
+            // ByKeyboard, so this handler re-enters and returns at once while the sequence runs.
+            // When the sequence is done, the clicked node
             // is selected again and _BeforSelectedNode holds the node that was selected before it.
+            if (this._programmaticSelectTreeNode != null) return;
             if (this._BeforSelectedNode != null)
             {
                 this._programmaticSelectTreeNode = this._treeView.SelectedNode;
@@ -466,7 +467,7 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
             dr["SortCode"] = 1;
             dr["IsEnable"] = 0;
             dr["Level"] = 3;
-            dr["RelationID"] = (_selectedNode.Tag as TreeNodeTag).ID;
+            dr["RelationID"] = (_selectedNode.Tag as TreeNodeTag).ParentID;
 
             Hashtable hs = new Hashtable();
             hs.Add("FactorySeriesID", 0);
@@ -502,7 +503,7 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
         {
             // Does nothing if the series is already among the ticked ones.
             if (this.LstSelectFactorySeries.Exists(p => p == lFactorySeriesID)) return;
-            Dictionary<long, TreeNode> dicFS = this._treeView.Nodes[0].Tag as Dictionary<long, TreeNode>;
+            Dictionary<long, TreeNode> dicFS = this._EntityCategoryAndTyp;
             if (dicFS.ContainsKey(lFactorySeriesID))
             {
                 this._treeView.SelectedNode = dicFS[lFactorySeriesID];
@@ -534,7 +535,7 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
                     int Level = DataProxy.ConvertToInt32(temprow["Level"]);
                     if (Level == 3)
                     {
-                        Dictionary<long, TreeNode> odata = this._treeView.Nodes[0].Tag as Dictionary<long, TreeNode>;
+                        Dictionary<long, TreeNode> odata = this._EntityCategoryAndTyp;
                         if (odata == null)
                         {
                             throw new Exception("该厂家系列树为空！请进行排查。");
@@ -638,11 +639,15 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
         private void BrushColorAndDrawFont(DrawTreeNodeEventArgs e, float emSize, Color BackColor,
             Color ForeColor, int EmSizeReminder)
         {
-            FontFamily ff = new FontFamily("");
-            Font f = new Font(ff, emSize + EmSizeReminder);
-            e.Graphics.FillRectangle(new SolidBrush(BackColor), e.Node.Bounds);
-            e.Graphics.DrawString(e.Node.Text, f, new SolidBrush(ForeColor),
-                new PointF((float)e.Node.Bounds.X, (float)e.Node.Bounds.Top));
+            FontFamily ff = (e.Node.NodeFont ?? this._treeView.Font).FontFamily;
+            using (Font f = new Font(ff, emSize + EmSizeReminder))
+            using (SolidBrush backBrush = new SolidBrush(BackColor))
+            using (SolidBrush foreBrush = new SolidBrush(ForeColor))
+            {
+                e.Graphics.FillRectangle(backBrush, e.Node.Bounds);
+                e.Graphics.DrawString(e.Node.Text, f, foreBrush,
+                    new PointF((float)e.Node.Bounds.X, (float)e.Node.Bounds.Top));
+            }
         }
         #endregion
     }
