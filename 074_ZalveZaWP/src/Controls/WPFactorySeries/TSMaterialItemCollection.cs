@@ -31,7 +31,7 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
         long _iMaterialTypeID;
 
         ///材料项数据集合
-        Dictionary<long, Dictionary<long, TSMaterialItem>> _dicMaterialItem;
+        Dictionary<long, Dictionary<long, TSMaterialItem>> _dicMaterialItem = new Dictionary<long, Dictionary<long, TSMaterialItem>>();
 
         ///当前选择的材料项
         TSMaterialItem _MaterialItem;
@@ -61,9 +61,9 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
         {
             get
             {
-                // The getter always returns true whatever was last set; only the setter uses
-                // _IsEditable, pushing it to every child item.
-                return true;
+                // The getter returns the last value set; the setter also pushes it to every child
+                // item.
+                return _IsEditable;
             }
             set
             {
@@ -112,8 +112,8 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
             set
             {
                 _iMaterialTypeID = value;
-                // Setting the type rebuilds the child list at once, so the dictionary created in
-                // UserControl_Load must exist before this setter is first used.
+                // Setting the type rebuilds the child list at once, using the dictionary created
+                // with the control.
                 this.LoadDataInfo(value);
             }
         }
@@ -183,14 +183,17 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
 
             //关联切换
             _MaterialItem_SelectedItemChanged(MaterialItem, null);
+            MaterialItem.TSSelectedMaterialItemEvent -= new TSSelectedMaterialItemHandler(this.MaterialItem_TSSelectedMaterialItemEvent);
             MaterialItem.TSSelectedMaterialItemEvent += new TSSelectedMaterialItemHandler(this.MaterialItem_TSSelectedMaterialItemEvent);
             // Only items that allow limited change pass their save event on; others are never
             // hooked.
             if (MaterialItem.IsLimiteChange)
             {
+                MaterialItem.BeforeSave -= new TSBeforeSaveHandler(this._MaterialItem_OnSave);
                 MaterialItem.BeforeSave += new TSBeforeSaveHandler(this._MaterialItem_OnSave);
             }
 
+            MaterialItem.MaterialItemSelect -= new TSSelectedMaterialItemHandler(this._MaterialItem_SelectedItemChanged);
             MaterialItem.MaterialItemSelect += new TSSelectedMaterialItemHandler(this._MaterialItem_SelectedItemChanged);
             // Uses the stored flag, which defaults to false until Editable is set.
             MaterialItem.Editable = _IsEditable;
@@ -269,8 +272,8 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
             int iTop = 1;
             foreach (TSMaterialItem MaterialItem in _dicMaterialItem[iDWMaterialTypeID].Values)
             {
-                // Handlers are added again every time a cached item is shown, so after a type is
-                // shown n times its events reach this panel n times.
+                // Handlers are re-attached every time a cached item is shown, replacing earlier
+                // ones, so its events reach this panel once.
                 LoadMaterialItem(MaterialItem);
                 MaterialItem.Location = new System.Drawing.Point(1, iTop);
                 iTop += MaterialItem.Height + MaterialItem.Margin.Vertical;
@@ -288,7 +291,10 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
         void UserControl_Load(object sender, EventArgs e)
         {
             _SelectedFormSize = this.Size;
-            _dicMaterialItem = new Dictionary<long, Dictionary<long, TSMaterialItem>>();
+            if (_dicMaterialItem == null)
+            {
+                _dicMaterialItem = new Dictionary<long, Dictionary<long, TSMaterialItem>>();
+            }
             // Fixed series ID of 1 at load, until a caller sets FactorySeriesID.
             _iFactorySeriesID = 1;
             this.Editable = true;
@@ -342,6 +348,19 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (_dicMaterialItem != null))
+            {
+                foreach (Dictionary<long, TSMaterialItem> dicItems in _dicMaterialItem.Values)
+                {
+                    foreach (TSMaterialItem MaterialItem in dicItems.Values)
+                    {
+                        if (MaterialItem.Parent != this)
+                        {
+                            MaterialItem.Dispose();
+                        }
+                    }
+                }
             }
             base.Dispose(disposing);
         }
