@@ -90,6 +90,7 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
                 Label lblType = new Label();
                 lblType.BorderStyle = BorderStyle.FixedSingle;
                 lblType.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+                lblType.Size = new System.Drawing.Size(60, 18);
                 lblType.Click += new EventHandler(this.LblType_Click);
                 //位置调整
                 lblType.Left = iLeft;
