@@ -215,10 +215,9 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
             }
             catch
             {
-                // Any failure in the fill is swallowed here; the caller gets a null row, and the
-                // string overload then passes that null on, where the indexer throws inside its
-                // own catch and the tile keeps its old contents.
+                // Any failure in the fill rolls the worker back and is passed on to the caller.
                 ws.RollBack();
+                throw;
             }
             return dr;
 
@@ -261,12 +260,15 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
                     lblParm.Text = (" Parm : " + intParmCount);
 
                     // A design with no parameters is flagged in pink and brought in front of the
-                    // thumbnail so it stays visible; the colour is never reset to black on a later
-                    // load.
+                    // thumbnail so it stays visible; otherwise the colour is reset to black.
                     if ((intParmCount < 1))
                     {
                         lblParm.BackColor = System.Drawing.Color.LightPink;
                         lblParm.BringToFront();
+                    }
+                    else
+                    {
+                        lblParm.BackColor = System.Drawing.Color.Black;
                     }
 
 
@@ -274,7 +276,7 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
             }
             catch (Exception ex)
             {
-
+                throw;
             }
 
         }
