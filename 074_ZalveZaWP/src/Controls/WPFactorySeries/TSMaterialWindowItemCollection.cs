@@ -74,6 +74,10 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
             set
             {
                 drFactorySeries = value;
+                if (drFactorySeries != null)
+                {
+                    DrawWindows();
+                }
             }
         }
 
@@ -179,17 +183,17 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
                     //门套已选择的样式
                     if (j >= dvWindows.Count)
                     {
-                        j = 0;
+                        break;
                     }
 
                     drWindow = dvWindows[j].Row;
                     
                     TSMaterialWindowItem txwiCurrent = new TSMaterialWindowItem();
                     txwiCurrent.DRWindow = drWindow;
-                    txwiCurrent.Dock = DockStyle.Left;
+                    txwiCurrent.Dock = DockStyle.None;
                     txwiCurrent.Width = width;
                     txwiCurrent.BorderStyle = BorderStyle.None;
-                    txwiCurrent.Location = new Point(i * width, n * 60);
+                    txwiCurrent.Location = new Point(m * width, n * 60);
                     txwiCurrent.btnPick.Visible = false;
                     txwiCurrent.btnUnPick.Visible = false;
                     txwiCurrent.BackColor = Color.White;
@@ -233,11 +237,12 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
                 return null;
             }
 
-            // Filters the whole table of the first child row, not just the children, keeping only
+            // Filters the table of the first child row down to the children, keeping only
             // the Dive window type sorted by G_Ordinal ascending.
+            string strChildIDs = string.Join(",", arrFSW.Select(r => r[Const_F_WindowSeries.Fields.F_WindowSeriesID].ToString()).ToArray());
             return new DataView(arrFSW[0].Table) 
             {
-                RowFilter = string.Format("{0}={1}", Const_F_WindowSeries.Fields.F_WindowTypeID, (int)Common.eWindowType.Dive),
+                RowFilter = string.Format("{0}={1} AND {2} IN ({3})", Const_F_WindowSeries.Fields.F_WindowTypeID, (int)Common.eWindowType.Dive, Const_F_WindowSeries.Fields.F_WindowSeriesID, strChildIDs),
                 Sort = Const_F_WindowSeries.Fields.G_Ordinal + " asc"
             };            
         }
