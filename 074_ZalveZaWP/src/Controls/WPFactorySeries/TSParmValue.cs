@@ -127,7 +127,11 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
 
             //加载当前参数值
             DataSet dsParmValue = null;
-            TSDataProxy.Instance.GetData(enTDCmdName.GetWPParmValueByFactorySeriesID, new object[] { this.m_lFactorySeriesID }, out dsParmValue);
+            if (!TSDataProxy.Instance.GetData(enTDCmdName.GetWPParmValueByFactorySeriesID, new object[] { this.m_lFactorySeriesID }, out dsParmValue))
+            {
+                TSMessageBox.Show((int)TSDataProxy.Instance.Result.ReturnValue);
+                return;
+            }
 
             //设置参数值数据绑定
             this.m_tsGridParmValue.DataBinding.DataSourceType = enTSDataSourceType.DataSet;
@@ -177,12 +181,10 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
         private void m_tsDataGridViewExt_EditingControlShowing(object sender, EventArgs e)
         {
             //标记可以保存
-            if(!this.m_bIsCanSave)
+            this.m_bIsCanSave = true;
             {
-                // The flag is set once and never cleared here, so this block runs only for the
-                // first editing control shown; later edits keep the name and picture from that
-                // first row. It also turns on Save.
-                this.m_bIsCanSave = true;
+                // Runs for every editing control shown, so the name and picture follow the
+                // row being edited. It also turns on Save.
                 DataSet dsParmValue = this.m_tsGridParmValue.DataGridView.TSEditDataSet;
                 DataGridView dgvParmValue = this.m_tsGridParmValue.DataGridView;
 
@@ -314,6 +316,17 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
                 components.Dispose();
             }
             base.Dispose(disposing);
+            if (disposing)
+            {
+                foreach (Image imgCached in this.m_dicImages.Values)
+                {
+                    if (imgCached != null)
+                    {
+                        imgCached.Dispose();
+                    }
+                }
+                this.m_dicImages.Clear();
+            }
         }
 
         /// <summary>
