@@ -99,6 +99,8 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
         {
             // Reset the state before querying so an earlier series leaves no items or ticks
             // behind. The placeholder is shown first and removed only once rows exist.
+            foreach (TSSelectUnit suOld in this.dictUnitProgramCustomID.Values)
+                suOld.Dispose();
             this.dictUnitProgramCustomID.Clear();
             this.blSelectUntiProgramCustomIDIsEnable = false;
             this.lCurrentFactorySeriesID = lFactorySeriesID;

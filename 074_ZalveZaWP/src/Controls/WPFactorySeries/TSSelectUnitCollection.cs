@@ -110,6 +110,8 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
             // Reset the state before loading. The no-data placeholder stays visible unless the
             // view has at least one row.
             this.blSelectUntiProgramBaseIDIsEnable = false;
+            foreach (TSSelectUnit suOld in this.dictUnitProgramCustomID.Values)
+                suOld.Dispose();
             this.dictUnitProgramCustomID.Clear();
             this.flp_Container.Controls.Clear();
             this.flp_Container.Controls.Add(this.grb_NoData);
@@ -202,6 +204,8 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
         {
             this.blSelectUntiProgramBaseIDIsEnable = false;
 
+            foreach (TSSelectUnit suOld in this.dictUnitProgramCustomID.Values)
+                suOld.Dispose();
             this.dictUnitProgramCustomID.Clear();
             // The image map is keyed the same way as the items and must be cleared with them.
             // Otherwise the Add calls below would throw on ids left over from the previous load.
