@@ -196,6 +196,11 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         #region Windows 窗体设计器生成的代码
