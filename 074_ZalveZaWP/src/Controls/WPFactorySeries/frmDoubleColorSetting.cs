@@ -57,10 +57,10 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
             }
 
             //临时限制  任何两色都不能选同一颜色
-            if (txtLigItemColor.SelectColorCodeID <= 0 || txtLigItemColor.SelectColorCodeID <= 0)
+            if (txtSupItemColor.SelectColorCodeID <= 0 || txtLigItemColor.SelectColorCodeID <= 0 || txtAluItemColor.SelectColorCodeID <= 0)
             {
-                // This blocks saving when the light colour has no selected colour code ID (zero or
-                // negative).
+                // This blocks saving when any of the three colours has no selected colour code ID
+                // (zero or negative).
                 MessageBoxEx.Show("目前只支持内外共色,无法设置!");
                 return;
             }
