@@ -94,6 +94,27 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
                     return;
                 }
 
+                //获取厚度范围
+                foreach (Control c in panelMaterialThicknessrange.Controls)
+                {
+                    if (c is DoorThicknessRangeSelection)
+                    {
+                        DoorThicknessRangeSelection d = c as DoorThicknessRangeSelection;
+                        // Name and range ID must be both set or both unset. A range with no name,
+                        // or a name with no range, stops the close.
+                        if (string.IsNullOrEmpty(d.MaterialThicknessName) && d.MaterialThicknessRangeID > 0)
+                        {
+                            UIHelper.Warning(@"P305.WPText.MaterialThicknessNotEmpty");
+                            return;
+                        }
+                        if (!string.IsNullOrEmpty(d.MaterialThicknessName) && d.MaterialThicknessRangeID <= 0)
+                        {
+                            UIHelper.Warning(@"P305.WPText.MaterialThicknessNeedSelect");
+                            return;
+                        }
+                    }
+                }
+
                 this.Cursor = Cursors.WaitCursor;
                 CYSAREX.Data.SQLServer.SQLDataProxy proxy = null;
 
@@ -124,6 +145,7 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
                     {
                         WPDoorInfo wpdoor = new WPDoorInfo();
                         DataRow dr = ds.Tables[0].Rows[0];
+                        WPDoorInfoProperties.MapRow2Object(dr, wpdoor);
 
                         //根据门类型,arcDegree(开槽角度)规则匹配WPDoorType
                         #region 匹配WPDoorType
@@ -236,26 +258,6 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
                     }
                 }
                 #endregion
-                //获取厚度范围
-                foreach (Control c in panelMaterialThicknessrange.Controls)
-                {
-                    if (c is DoorThicknessRangeSelection)
-                    {
-                        DoorThicknessRangeSelection d = c as DoorThicknessRangeSelection;
-                        // Name and range ID must be both set or both unset. A range with no name,
-                        // or a name with no range, stops the close.
-                        if (string.IsNullOrEmpty(d.MaterialThicknessName) && d.MaterialThicknessRangeID > 0)
-                        {
-                            UIHelper.Warning(@"P305.WPText.MaterialThicknessNotEmpty");
-                            return;
-                        }
-                        if (!string.IsNullOrEmpty(d.MaterialThicknessName) && d.MaterialThicknessRangeID <= 0)
-                        {
-                            UIHelper.Warning(@"P305.WPText.MaterialThicknessNeedSelect");
-                            return;
-                        }
-                    }
-                }
                 // The list is marked changed only when IsSave is true.
                 if (IsSave)
                 {
