@@ -537,7 +537,7 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
             this.btnClose.TabIndex = 8;
             this.btnClose.Tag = "Close";
             this.btnClose.Text = "关闭(&X)";
-            this.btnClose.UseMnemonic = false;
+            this.btnClose.UseMnemonic = true;
             this.btnClose.UseVisualStyleBackColor = true;
             // 
             // btnOK
@@ -613,7 +613,7 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
             // 
             // frmEditFactorySeries
             // 
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.AutoScaleDimensions = new System.Drawing.SizeF(14F, 28F);
             this.BackColor = System.Drawing.Color.White;
             this.ClientSize = new System.Drawing.Size(970, 681);
