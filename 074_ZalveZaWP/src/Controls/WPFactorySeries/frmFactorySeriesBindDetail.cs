@@ -38,13 +38,13 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
             // Tag.
             DataTable dtFactorySeries = (DataTable)tn.Tag;
             string strwhere = "drill_follow_bind desc";
-            // The view's sort only exists on the view; the grid is bound to dv.Table, so it shows
-            // the table in its own row order, not sorted by drill_follow_bind.
+            // The view's sort only exists on the view; the grid is bound to the view, so it shows
+            // the rows sorted by drill_follow_bind.
             DataView dv = new DataView(dtFactorySeries, "", strwhere, DataViewRowState.CurrentRows);
             if (dv != null && dv.Table != null)
             {
                 dgvFactorySeries.AutoGenerateColumns = false;
-                dgvFactorySeries.DataSource = dv.Table;
+                dgvFactorySeries.DataSource = dv;
                 svdsFactorySeriesBindDetail.objBindingSource = dgvFactorySeries.DataSource;
 
                 // Selects the first grid row whose factory_series_ID equals the passed ID; if none
@@ -82,9 +82,14 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
                 DataRow drstyle = drs[0];
                 //铝材类型
                 DataRow[] findDeleteArr = dtMaterialWDChange.Select("wd_type_id = " + drstyle["wd_type_id"]);
+                List<string> liID = new List<string>();
                 foreach (DataRow dr in findDeleteArr)
                 {
-                    li.Add(string.Concat("MaterialWD_Change_ID = ", dr["MaterialWD_Change_ID"]));
+                    liID.Add(string.Concat("MaterialWD_Change_ID = ", dr["MaterialWD_Change_ID"]));
+                }
+                if (liID.Count > 0)
+                {
+                    li.Add("(" + string.Join(" or ", liID.ToArray()) + ")");
                 }
                 //系统类型----include
                 li.Add("system_type_include = " + drstyle["style_type"]);
@@ -94,7 +99,7 @@ namespace ZalveZa.WP.Controls.WPFactorySeries
                 li.Add("system_module_include = " + drstyle["module"]);
 
                 // The leading "1 = 1" keeps the expression valid as a prefix. For example, one
-                // matching row with ID 7 gives "1 = 1  and MaterialWD_Change_ID = 7 and
+                // matching row with ID 7 gives "1 = 1  and (MaterialWD_Change_ID = 7) and
                 // system_type_include = ..." with the three style conditions after it.
                 lgFacMWChange.FilterEnumRowsExpression = "1 = 1  and " + string.Join(" and ", li.ToArray());
             }
