@@ -247,6 +247,7 @@ namespace ZalveZa.WP.Controls.WPFitting
 		/// <param name="disposing"></param>
 		protected override void Dispose(bool disposing)
 		{
+			base.Dispose(disposing);
 		}
 
 		#region  组件设计器生成的代码
