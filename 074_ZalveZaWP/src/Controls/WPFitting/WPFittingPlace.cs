@@ -124,7 +124,7 @@ namespace ZalveZa.WP.Controls.WPFitting
         /// </summary>
         public override bool Equals(object obj)
         {
-            return true;
+            return base.Equals(obj);
         }
 
         public void SetLockPicture(long lFittingTypeID, int iFittingLockDirection, int iPlaceLockDirection)
@@ -136,8 +136,11 @@ namespace ZalveZa.WP.Controls.WPFitting
                 return;
 
             // A Graphics object is created for this control on every call that finds a picture.
+            if (this.lockGraphics != null)
+                this.lockGraphics.Dispose();
             this.lockGraphics = this.CreateGraphics();
             lockImage = lockPicture;
+            this.pictureBoxLock.Image = lockPicture;
 
             this.Invalidate();
         }
@@ -200,6 +203,8 @@ namespace ZalveZa.WP.Controls.WPFitting
             {
                 components.Dispose();
             }
+            if (disposing && this.lockGraphics != null)
+                this.lockGraphics.Dispose();
             base.Dispose(disposing);
         }
 

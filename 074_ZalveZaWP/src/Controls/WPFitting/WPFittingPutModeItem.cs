@@ -168,7 +168,7 @@ namespace ZalveZa.WP.Controls.WPFitting
         /// <returns></returns>
         public override bool Equals(object obj)
         {
-            return true;
+            return base.Equals(obj);
         }
         #endregion
 
