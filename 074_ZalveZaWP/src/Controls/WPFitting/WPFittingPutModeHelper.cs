@@ -72,9 +72,18 @@ namespace ZalveZa.WP.Controls.WPFitting
                 ltpPlace.SetLockPicture(Convert.ToInt64(ldrowPutModeItem["FittingTypeID"]),
                     Convert.ToInt32(ldrowPutModeItem["FittingLockDirection"]),
                     Convert.ToInt32(ldrowPutModeItem["FittingTypePlaceDirection"]));
+                if (ltpPlace.Width > 0 && ltpPlace.Height > 0)
+                {
+                    using (Bitmap lbmpPlace = new Bitmap(ltpPlace.Width, ltpPlace.Height))
+                    {
+                        ltpPlace.DrawToBitmap(lbmpPlace, new Rectangle(0, 0, ltpPlace.Width, ltpPlace.Height));
+                        g.DrawImage(lbmpPlace, lpPoint);
+                    }
+                }
                 // Each paint clears the stored picture, so the picture set above is dropped on the
                 // first repaint.
                 ltpPlace.Paint += new PaintEventHandler(LockPicture_Paint);
+                ltpPlace.Dispose();
             }
         }
 
