@@ -100,9 +100,9 @@ namespace ZalveZa.WP.Controls.WPFitting
             }
             set
             {
-                // This only stores the image. It is not handed to the picture box here, so setting
-                // it alone does not change what the tile shows.
+                // This stores the image and hands it to the picture box, so the tile shows it.
                 _FittingPutModeImage = value;
+                picItem.Image = value;
             }
         }
 
