@@ -161,6 +161,7 @@ namespace ZalveZa.WP.Controls.WPFitting
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
         }
 
         private DataView GetCurrentDataView()
@@ -227,6 +228,11 @@ namespace ZalveZa.WP.Controls.WPFitting
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         private void InitializeComponent()
