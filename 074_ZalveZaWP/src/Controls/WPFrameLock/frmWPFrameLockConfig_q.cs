@@ -100,6 +100,8 @@ namespace ZalveZa.WP.Controls.WPFrameLock
                 DoorFanLock model = CutLock.GetLocalProp(LocalMem.Read(TDGlobal.GetAssembly(), typeof(DoorFanLock).Name, "badeaaaa-de84-46e8-9b20-be2f9e9a8ea3") as DoorFanLock);
                 if (model != null)
                 {
+                    cmbPartName.SelectedIndexChanged -= OnLockChanged;
+                    object selectedPart = cmbPartName.SelectedItem;
                     cmbPartName.Items.Clear();
                     ModuleService _msService = new ModuleService(this);
                     theEditModleL1 = new DoorFanLock();
@@ -107,7 +109,7 @@ namespace ZalveZa.WP.Controls.WPFrameLock
                     theEditModleL1.AcceptCondition(model);
                     if (cmbDirection.SelectedIndex != 0)
                     {
-                        theEditModleL1.AcceptCondition("and LOCKDIRECTION='" + ((enFanLockDirection)Enum.Parse(typeof(enFanLockDirection), cmbDirection.SelectedValue.ToString())) + "'");
+                        theEditModleL1.AcceptCondition("and LOCKDIRECTION='" + ((enFanLockDirection)Enum.Parse(typeof(enFanLockDirection), (cmbDirection.SelectedValue ?? cmbDirection.SelectedItem).ToString())) + "'");
                     }
                     theEditModleL1.AcceptCondition("and HD <> ''");
                     theEditModleL1.SetLogicChanged();
@@ -127,6 +129,8 @@ namespace ZalveZa.WP.Controls.WPFrameLock
                     }
                     else
                         SetData(false);
+                    if (selectedPart != null) cmbPartName.SelectedItem = selectedPart;
+                    cmbPartName.SelectedIndexChanged += OnLockChanged;
 
 
                 }
@@ -204,10 +208,16 @@ namespace ZalveZa.WP.Controls.WPFrameLock
                 return;
             }
 
-            // Parsing both boxes with int.Parse throws on non-numeric text; the empty checks above
-            // only rule out blank input. Example: length 1200 and work length 1185 differ by 15
+            // Both boxes must hold whole numbers; the empty checks above only rule out blank
+            // input. Example: length 1200 and work length 1185 differ by 15
             // and pass; 1200 and 1175 differ by 25 and stop here.
-            if (Math.Abs(int.Parse(txtLength.Text) - int.Parse(txt_WorkLength.Text)) > 20)
+            int iLength, iWorkLength;
+            if (!int.TryParse(txtLength.Text, out iLength) || !int.TryParse(txt_WorkLength.Text, out iWorkLength))
+            {
+                MessageBox.Show("请输入整数长度。");
+                return;
+            }
+            if (Math.Abs(iLength - iWorkLength) > 20)
             {
                 MessageBox.Show("工艺长度不能与长度大于20mm。");
                 return;
@@ -299,8 +309,8 @@ namespace ZalveZa.WP.Controls.WPFrameLock
             }
             else
             {
-                // For an edit, the code read when a list row was chosen for deletion is reused. If
-                // no such read happened, it is still the empty initial value and the save returns
+                // For an edit, the code read when a list row was chosen for editing or deletion is
+                // reused. If no such read happened, it is still the empty initial value and the save returns
                 // early.
                 FanlockCode = _editFanlockCode;
             }
@@ -318,9 +328,9 @@ namespace ZalveZa.WP.Controls.WPFrameLock
             // Only a spinner value of exactly "2" counts as two locks; any other value, including
             // 0 or 3, is stored as one.
             int count = (nudCount.Value.ToString().Trim() == "2") ? 2 : 1;
-            object obj = cmbDirection.SelectedValue != null ? cmbDirection.SelectedValue : "";
+            object obj = cmbDirection.SelectedValue != null ? cmbDirection.SelectedValue : cmbDirection.SelectedItem;
             String sLockDirection = "";
-            if (obj != null)
+            if (obj != null && obj.ToString() != "")
             {
                 sLockDirection = CommFun.ChkNullString(((enFanLockDirection)Enum.Parse(typeof
                     (enFanLockDirection), obj.ToString())));
@@ -332,7 +342,7 @@ namespace ZalveZa.WP.Controls.WPFrameLock
 
             // Only these four direction texts and "上下边" build a shape. Any other direction keeps
             // the blank SquareFanLock created above, and the preview is drawn from that.
-            if (sLockDirection == "上边" || sLockDirection == "下边" || sLockDirection == "左" || sLockDirection == "右")
+            if (sLockDirection == "上边" || sLockDirection == "下边" || sLockDirection == "左边" || sLockDirection == "右边")
             {
                 se = new MiddleLockBuilder().Build(cmbPartName.SelectedItem.ToString());
                 se.LockDirection = sLockDirection != null ? (enFanLockDirection)Enum.Parse(typeof
@@ -391,8 +401,8 @@ namespace ZalveZa.WP.Controls.WPFrameLock
             }
             fanL.CREATEDATE = UnitUtils.GetSysDatetime().ToString("yyyy-MM-dd HH:mm:ss");
 
-            // iEditID is -1 when nothing is being edited. Any other value is the list position
-            // plus one, set on double-click, and that position is used here as the update key.
+            // iEditID is -1 when nothing is being edited. Any other value is the record id, set
+            // on double-click, and that id is used here as the update key.
             if (iEditID == -1)
             {
                 ModuleService _msService = new ModuleService(this);
@@ -400,10 +410,11 @@ namespace ZalveZa.WP.Controls.WPFrameLock
             }
             else
             {
-                modleL.CleanCondition();
-                modleL.AcceptCondition("DOORFANLOCKGUID=" + iEditID.ToString());
+                fanL.DOORFANLOCKGUID = iEditID.ToString();
+                fanL.CleanCondition();
+                fanL.AcceptCondition("DOORFANLOCKGUID=" + iEditID.ToString());
                 fanL.bUpdated = true;
-                EditDataCenter.SaveChangeDataTable(modleL);
+                EditDataCenter.SaveChangeDataTable(fanL);
             }
 
             //刷新图片
@@ -452,10 +463,10 @@ namespace ZalveZa.WP.Controls.WPFrameLock
                 try
                 {
                     ResetInput(true);
-                    // The row position plus one is stored, which keeps 0 from colliding with the
-                    // -1 meaning no edit.
-                    iEditID = listFanLock_q.Model.CurrentRowIndex + 1;
+                    // The record id of the row is stored; -1 means no edit.
+                    iEditID = Convert.ToInt32(listFanLock_q.Model.CurrentRow["DOORFANLOCKGUID"]);
                     DataRow dr = listFanLock_q.Model.CurrentRow;
+                    _editFanlockCode = dr["DOORFANLOCKCODE"].ToString();
                     txtPartName.Text = dr["LOCKALIAS"].ToString();
                     txt_PartId.Text = dr["PARTID"].ToString();
                     txtLength.Text = dr["LOCKLENGTH"].ToString();
@@ -544,14 +555,14 @@ namespace ZalveZa.WP.Controls.WPFrameLock
         private void InsertFanLock(string code)
         {
             ModuleService _msService = new ModuleService(this);
-            // The new key is max(doorfanlockguid)+1. On an empty table max returns null, so the
-            // parse fails. Two saves running at the same time could read the same value.
+            // The new key is max(doorfanlockguid)+1, or 1 on an empty table. Two saves running at
+            // the same time could read the same value.
             int iID =
-               int.Parse(_msService.ExecDataTable("select max(doorfanlockguid)+1 from td_doorfanlock").Rows[0][0].ToString());
+               int.Parse(_msService.ExecDataTable("select nvl(max(doorfanlockguid),0)+1 from td_doorfanlock").Rows[0][0].ToString());
             string sql = "insert into td_doorfanlock(doorfanlockguid, " +
                      "fanlockcount, hd, lockalias, partid, LOCKSHAPE, LOCKHEIGHT, LOCKWIDTH, LOCKLENGTH, LOCKDIRECTION, FIRSTFANLOCK, SECONDFANLOCK, ADDITIONPART1, properties, INSERTUSER, CREATEDATE, MODIFYUSER, MODIFYDATE, Explain, isdefault, wpLockWidth, savemode) " +
                      "values(" + iID + ",'" + m_FanlCount + "','" + Convert.ToString(cmbPartName.SelectedItem).Replace("'", "''") + "','" + txtPartName.Text.Replace("'", "''") + "','" + txt_PartId.Text.Replace("'", "''") + "'," + ZalveZa.DoorDesign.CutLock.str2shape(cmbPartName.SelectedItem.ToString().Substring(2, 1)) + "," +
-                     int.Parse(txtHight.Text) + "," + int.Parse(txtWidth.Text) + "," + int.Parse(txtLength.Text) + ",'" + Convert.ToString(cmbDirection.SelectedValue).Replace("'", "''") +
+                     int.Parse(txtHight.Text) + "," + int.Parse(txtWidth.Text) + "," + int.Parse(txtLength.Text) + ",'" + Convert.ToString(cmbDirection.SelectedValue ?? cmbDirection.SelectedItem).Replace("'", "''") +
                       "',0,0,0,0,'user01','" + UnitUtils.GetSysDatetime().ToString("yyyy-MM-dd HH:mm:ss") + "','','" + UnitUtils.GetSysDatetime().ToString("yyyy-MM-dd HH:mm:ss") + "','" + txtExplain.Text.Replace("'", "''") + "',0," + int.Parse(txt_WorkLength.Text) + ",0)";
             // When isLogic is set, the insert is not run here. The SQL is sent on as a change-log
             // message and the page asks to be closed; otherwise it runs at once.
@@ -613,9 +624,9 @@ namespace ZalveZa.WP.Controls.WPFrameLock
                     sl.LockOneShape = (int)ZalveZa.DoorDesign.CutLock.str2shape(strShape.Substring(2, 1));
                 }
 
-                if (cmbDirection.SelectedValue != null && cmbDirection.SelectedValue.ToString() != "")
+                if ((cmbDirection.SelectedValue ?? cmbDirection.SelectedItem) != null && (cmbDirection.SelectedValue ?? cmbDirection.SelectedItem).ToString() != "")
                 {
-                    switch (cmbDirection.SelectedValue.ToString())
+                    switch ((cmbDirection.SelectedValue ?? cmbDirection.SelectedItem).ToString())
                     {
                         case "上边": sl.LockDirection = enFanLockDirection.上边; break;
                         case "下边": sl.LockDirection = enFanLockDirection.下边; break;
@@ -638,6 +649,7 @@ namespace ZalveZa.WP.Controls.WPFrameLock
                         // decoded from that stream.
                         System.IO.Stream getStream = new MemoryStream();
                         bitmap.Save(getStream, System.Drawing.Imaging.ImageFormat.Png);
+                        getStream.Position = 0;
                         pichorizontalBar.Image = System.Drawing.Image.FromStream(getStream);
                     }
                 }
@@ -650,6 +662,7 @@ namespace ZalveZa.WP.Controls.WPFrameLock
                     {
                         System.IO.Stream getStream = new MemoryStream();
                         bitmap.Save(getStream, System.Drawing.Imaging.ImageFormat.Png);
+                        getStream.Position = 0;
                         picverticalBar.Image = System.Drawing.Image.FromStream(getStream);
                     }
                 }
@@ -703,9 +716,9 @@ namespace ZalveZa.WP.Controls.WPFrameLock
         void UpDataView()
         {
             if (theEditModleL == null) theEditModleL = new DoorFanLock();
-            // AcceptCondition is called on the same model at each refresh, so conditions build up
-            // across refreshes unless something clears them. SelectedItem must be set, or this
-            // throws.
+            // The conditions of the model are cleared and rebuilt at each refresh. SelectedItem
+            // must be set, or this throws.
+            theEditModleL.CleanCondition();
             theEditModleL.AcceptCondition("1=1 and HD = '" + cmbPartName.SelectedItem.ToString().Replace("'", "''") + "'");
             theEditModleL.SetLogicChanged();
             // A count of 1 matches every row whose FANLOCKCOUNT is not 2, and 2 matches exactly 2.
@@ -741,6 +754,7 @@ namespace ZalveZa.WP.Controls.WPFrameLock
             // The edited lock is written back into the door leaf after the dialog closes, whatever
             // button closed it.
             fa.doorFanLock1.Get(out m_doorFan.FanLock1);
+            fa.Dispose();
         }
         #endregion
 
