@@ -216,10 +216,15 @@ namespace ZalveZa.WP.Controls.WPLattice
         }
 
         /// <summary>
-        /// Does not call base.Dispose, so the components in m_IContainer1 are not released here.
+        /// Releases the components in m_IContainer1 and calls base.Dispose.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && m_IContainer1 != null)
+            {
+                m_IContainer1.Dispose();
+            }
+            base.Dispose(disposing);
             
         }
         /// <summary>
