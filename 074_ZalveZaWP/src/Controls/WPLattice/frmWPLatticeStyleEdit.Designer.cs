@@ -269,16 +269,7 @@ namespace ZalveZa.WP.Controls.WPLattice
 			// plStyle
 			// 
 			this.plStyle.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(242)))), ((int)(((byte)(241)))), ((int)(((byte)(230)))));
-			this.plStyle.Controls.Add(this.txtNo);
-			this.plStyle.Controls.Add(this.labCombinAccessoryName);
-			this.plStyle.Controls.Add(this.lab5);
-			this.plStyle.Controls.Add(this.lab7);
-			this.plStyle.Controls.Add(this.labCombinAccessoryPatternCode);
-			this.plStyle.Controls.Add(this.numPrice);
-			this.plStyle.Controls.Add(this.labCombinAccessoryInnerGuige);
-			this.plStyle.Controls.Add(this.numRate);
 			this.plStyle.Controls.Add(this.btnSave);
-			this.plStyle.Controls.Add(this.txtProductCode);
 			this.plStyle.Controls.Add(this.btnCloseForm);
 			this.plStyle.Controls.Add(this.groupBoxUC1);
 			this.plStyle.Controls.Add(this.groupBoxUC17);
