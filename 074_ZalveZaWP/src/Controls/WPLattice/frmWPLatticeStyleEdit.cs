@@ -20,6 +20,7 @@ namespace ZalveZa.WP.Controls.WPLattice
 		/// </summary>
 		/// <param name="pageParms"></param>
 		public frmWPLatticeStyleEdit(StringDict pageParms)
+			: base(pageParms)
 		{
 			//Init InitializeComponent
 			InitializeComponent();
