@@ -69,20 +69,23 @@ namespace ZalveZa.WP.Controls.WPMachining
         {
            
 
-            // 1 and any value outside 0..2 show the same warning. Only 0 and 2 pass. The warning
-            // does not revert the value or cancel the edit; it only refocuses the editor if one is
-            // still open. A non-numeric value makes Convert.ToInt32 throw.
-            if (Convert.ToInt32(this.tsdgProduce.CurrentRow.Cells[colHeaderName].Value) == 1)
+            // 1, any value outside 0..2 and any non-integer show the same warning. Only 0 and 2
+            // pass. The warning resets the value to 0 and refocuses the editor if one is still open.
+            int iValue;
+            bool bValid = int.TryParse(Convert.ToString(this.tsdgProduce.CurrentRow.Cells[colHeaderName].Value), out iValue);
+            if (!bValid || iValue == 1)
             {
                 MessageBox.Show("该数值必须设为：0或2", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                this.tsdgProduce.CurrentRow.Cells[colHeaderName].Value = 0;
                 if (tsdgProduce.EditingControl != null)
                 {
                     tsdgProduce.EditingControl.Focus();
                 }
             }
-            else if (Convert.ToInt32(this.tsdgProduce.CurrentRow.Cells[colHeaderName].Value) <= -1 || Convert.ToInt32(this.tsdgProduce.CurrentRow.Cells[colHeaderName].Value) >= 3)
+            else if (iValue <= -1 || iValue >= 3)
             {
                 MessageBox.Show("该数值必须设为：0或2", "提示", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                this.tsdgProduce.CurrentRow.Cells[colHeaderName].Value = 0;
                 if (tsdgProduce.EditingControl != null)
                 {
                     tsdgProduce.EditingControl.Focus();
@@ -99,8 +102,8 @@ namespace ZalveZa.WP.Controls.WPMachining
             // was set some other way.
             if (strColumnName == "Fitting_CodeName") //同步到门内铰链
             {
-                mlItemNCodeID = tsdgProduce.CurrentRow.Cells["Fitting_CodeID"].Value.ConvertInt();
-                if (mlItemNCodeID == 0)
+                mlFittingItemNCodeID = tsdgProduce.CurrentRow.Cells["Fitting_CodeID"].Value.ConvertInt();
+                if (mlFittingItemNCodeID == 0)
                 {
                     // A cleared fitting empties the name, so SetDXF below exits at its first
                     // check.
@@ -173,50 +176,54 @@ namespace ZalveZa.WP.Controls.WPMachining
 
         private void tsdgProduce_CellFormatting(object sender,System.Windows.Forms.DataGridViewCellFormattingEventArgs e)
         {
-            // This uses CurrentRow rather than e.RowIndex, so formatting any row in columns 3 to 5
-            // sets ReadOnly and colour on the selected row. A value other than 0 or 1 leaves the
-            // cells unchanged.
-            if (e.ColumnIndex == 3 && Convert.ToInt32(this.tsdgProduce.CurrentRow.Cells["CenterCouterIsEnable"].Value) == 0)
+            // This uses the formatted row (e.RowIndex), so formatting a row in columns 3 to 5
+            // sets ReadOnly and colour on that row. A value other than 0 or 1 leaves the
+            // cells unchanged. Header cells (row -1) have no row to set.
+            if (e.RowIndex < 0)
             {
-                tsdgProduce.CurrentRow.Cells["CenterCouterIsEnable"].ReadOnly = true;
-                tsdgProduce.CurrentRow.Cells["CenterCouterIsEnable"].Style.BackColor = System.Drawing.Color.LightGray;
-                tsdgProduce.CurrentRow.Cells["CenterCouterDepth"].ReadOnly = true;
+                return;
             }
-            else if (e.ColumnIndex == 3 && Convert.ToInt32(this.tsdgProduce.CurrentRow.Cells["CenterCouterIsEnable"].Value) == 1)
+            if (e.ColumnIndex == 3 && Convert.ToInt32(this.tsdgProduce.Rows[e.RowIndex].Cells["CenterCouterIsEnable"].Value) == 0)
             {
-                tsdgProduce.CurrentRow.Cells["CenterCouterIsEnable"].ReadOnly = false;
-                tsdgProduce.CurrentRow.Cells["CenterCouterIsEnable"].Style.BackColor = System.Drawing.Color.White;
-                tsdgProduce.CurrentRow.Cells["CenterCouterDepth"].ReadOnly = false;
+                tsdgProduce.Rows[e.RowIndex].Cells["CenterCouterIsEnable"].ReadOnly = false;
+                tsdgProduce.Rows[e.RowIndex].Cells["CenterCouterDepth"].Style.BackColor = System.Drawing.Color.LightGray;
+                tsdgProduce.Rows[e.RowIndex].Cells["CenterCouterDepth"].ReadOnly = true;
             }
-
-            if (e.ColumnIndex == 4 && Convert.ToInt32(this.tsdgProduce.CurrentRow.Cells["TopIsEnable"].Value) == 0)
+            else if (e.ColumnIndex == 3 && Convert.ToInt32(this.tsdgProduce.Rows[e.RowIndex].Cells["CenterCouterIsEnable"].Value) == 1)
             {
-                tsdgProduce.CurrentRow.Cells["TopPosition"].ReadOnly = true;
-                tsdgProduce.CurrentRow.Cells["TopOffset"].ReadOnly = true;
-                tsdgProduce.CurrentRow.Cells["TopPosition"].Style.BackColor = System.Drawing.Color.LightGray;
-                tsdgProduce.CurrentRow.Cells["TopOffset"].Style.BackColor = System.Drawing.Color.LightGray;
-            }
-            else if (e.ColumnIndex == 4 && Convert.ToInt32(this.tsdgProduce.CurrentRow.Cells["TopIsEnable"].Value) == 1)
-            {
-                tsdgProduce.CurrentRow.Cells["TopPosition"].ReadOnly = false;
-                tsdgProduce.CurrentRow.Cells["TopOffset"].ReadOnly = false;
-                tsdgProduce.CurrentRow.Cells["TopPosition"].Style.BackColor = System.Drawing.Color.White;
-                tsdgProduce.CurrentRow.Cells["TopOffset"].Style.BackColor = System.Drawing.Color.White;
+                tsdgProduce.Rows[e.RowIndex].Cells["CenterCouterIsEnable"].ReadOnly = false;
+                tsdgProduce.Rows[e.RowIndex].Cells["CenterCouterDepth"].Style.BackColor = System.Drawing.Color.White;
+                tsdgProduce.Rows[e.RowIndex].Cells["CenterCouterDepth"].ReadOnly = false;
             }
 
-            if (e.ColumnIndex == 5 && Convert.ToInt32(this.tsdgProduce.CurrentRow.Cells["BottomIsEnable"].Value) == 0)
+            if (e.ColumnIndex == 4 && Convert.ToInt32(this.tsdgProduce.Rows[e.RowIndex].Cells["TopIsEnable"].Value) == 0)
             {
-                tsdgProduce.CurrentRow.Cells["BottomPosition"].ReadOnly = true;
-                tsdgProduce.CurrentRow.Cells["BottomOffset"].ReadOnly = true;
-                tsdgProduce.CurrentRow.Cells["BottomPosition"].Style.BackColor = System.Drawing.Color.LightGray;
-                tsdgProduce.CurrentRow.Cells["BottomOffset"].Style.BackColor = System.Drawing.Color.LightGray;
+                tsdgProduce.Rows[e.RowIndex].Cells["TopPosition"].ReadOnly = true;
+                tsdgProduce.Rows[e.RowIndex].Cells["TopOffset"].ReadOnly = true;
+                tsdgProduce.Rows[e.RowIndex].Cells["TopPosition"].Style.BackColor = System.Drawing.Color.LightGray;
+                tsdgProduce.Rows[e.RowIndex].Cells["TopOffset"].Style.BackColor = System.Drawing.Color.LightGray;
             }
-            else if (e.ColumnIndex == 5 && Convert.ToInt32(this.tsdgProduce.CurrentRow.Cells["BottomIsEnable"].Value) == 1)
+            else if (e.ColumnIndex == 4 && Convert.ToInt32(this.tsdgProduce.Rows[e.RowIndex].Cells["TopIsEnable"].Value) == 1)
             {
-                tsdgProduce.CurrentRow.Cells["BottomPosition"].ReadOnly = false;
-                tsdgProduce.CurrentRow.Cells["BottomOffset"].ReadOnly = false;
-                tsdgProduce.CurrentRow.Cells["BottomPosition"].Style.BackColor = System.Drawing.Color.White;
-                tsdgProduce.CurrentRow.Cells["BottomOffset"].Style.BackColor = System.Drawing.Color.White;
+                tsdgProduce.Rows[e.RowIndex].Cells["TopPosition"].ReadOnly = false;
+                tsdgProduce.Rows[e.RowIndex].Cells["TopOffset"].ReadOnly = false;
+                tsdgProduce.Rows[e.RowIndex].Cells["TopPosition"].Style.BackColor = System.Drawing.Color.White;
+                tsdgProduce.Rows[e.RowIndex].Cells["TopOffset"].Style.BackColor = System.Drawing.Color.White;
+            }
+
+            if (e.ColumnIndex == 5 && Convert.ToInt32(this.tsdgProduce.Rows[e.RowIndex].Cells["BottomIsEnable"].Value) == 0)
+            {
+                tsdgProduce.Rows[e.RowIndex].Cells["BottomPosition"].ReadOnly = true;
+                tsdgProduce.Rows[e.RowIndex].Cells["BottomOffset"].ReadOnly = true;
+                tsdgProduce.Rows[e.RowIndex].Cells["BottomPosition"].Style.BackColor = System.Drawing.Color.LightGray;
+                tsdgProduce.Rows[e.RowIndex].Cells["BottomOffset"].Style.BackColor = System.Drawing.Color.LightGray;
+            }
+            else if (e.ColumnIndex == 5 && Convert.ToInt32(this.tsdgProduce.Rows[e.RowIndex].Cells["BottomIsEnable"].Value) == 1)
+            {
+                tsdgProduce.Rows[e.RowIndex].Cells["BottomPosition"].ReadOnly = false;
+                tsdgProduce.Rows[e.RowIndex].Cells["BottomOffset"].ReadOnly = false;
+                tsdgProduce.Rows[e.RowIndex].Cells["BottomPosition"].Style.BackColor = System.Drawing.Color.White;
+                tsdgProduce.Rows[e.RowIndex].Cells["BottomOffset"].Style.BackColor = System.Drawing.Color.White;
             }
         }
 
@@ -400,10 +407,11 @@ namespace ZalveZa.WP.Controls.WPMachining
                     {
                         doblY = doblY * (-1);
                     }
-                    // The rows are appended to the copy, which already holds every original row.
-                    // So each labelled text appears twice: once with its original Y and once with
-                    // Y made positive. Both copies are processed below.
-                    copyDataTable.Rows.Add(Convert.ToString(row["TextName"]), doblX, doblY);
+                    // The matching row of the copy takes the carried-over X and the Y made
+                    // positive, so each labelled text is processed once below.
+                    DataRow copyRow = copyDataTable.Rows[tbl.Rows.IndexOf(row)];
+                    copyRow["PositionX"] = doblX;
+                    copyRow["PositionY"] = doblY;
                 }
             }
 
@@ -461,6 +469,10 @@ namespace ZalveZa.WP.Controls.WPMachining
                     //添加数据行
                     foreach (DataRow row in copyDataTable.Rows)
                     {
+                        if (Convert.ToString(row["TextName"]) != strHoleDirection)
+                        {
+                            continue;
+                        }
                         // Coordinates are made relative to the first text row of the drawing, so
                         // that row acts as the origin. If its X is null, raw coordinates are used
                         // instead. The Y check only looks at X.
@@ -633,8 +645,8 @@ namespace ZalveZa.WP.Controls.WPMachining
                 SQLCondition sqlConUpdate = new SQLCondition();
                 sqlConUpdate.Add(TProduceHingeD.ID, mlProduceHingeID);
                 TProduceHinge tPro = SimpleBizFactory.Instance.GetEntity<TProduceHinge>(sqlConUpdate);
-                // PositionMode takes the istate of the last matched label in the final pass. That
-                // makes it depend on the order of the rows. If no label matched, it stays 0. The
+                // PositionMode takes the istate of the last matched label, in the order of the six
+                // passes (JATH sets none). If no label matched, it stays 0. The
                 // hinge is read by ID and assumed to exist; a null here throws after the rows are
                 // already deleted.
                 tPro.PositionMode = istate;
