@@ -60,6 +60,7 @@ namespace ZalveZa.WP.Controls.WPLattice
 
         protected override void Dispose(bool disposing)
         {
+            base.Dispose(disposing);
         }
     }
 }

@@ -32,6 +32,7 @@ namespace ZalveZa.WP.Controls.WPMachining
 
         protected override void Dispose(bool disposing)
         {
+            base.Dispose(disposing);
         }
     }
 }
