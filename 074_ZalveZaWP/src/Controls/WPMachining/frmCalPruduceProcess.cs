@@ -65,6 +65,8 @@ namespace ZalveZa.WP.Controls.WPMachining
         /// <param name="e"></param>
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
+
             // The current stock code is captured when the form loads. Clicking the link writes
             // this same value back to global data.
             _strMaterialSN = (string)GlobalDataOption.Instance.GetGlobalData(GlobalDataOption.BarCodeMachine);
@@ -500,11 +502,10 @@ namespace ZalveZa.WP.Controls.WPMachining
                                 {
                                     foreach (DataRow Row in dtProduceInfo.Rows)//判断是否重复添加，若重复将第二次的值  Action1，Action2，设为已加工
                                     {
-                                        // Convert.ToInt64 of DBNull throws InvalidCastException.
-                                        // The rows created above set FrameItemNCodeID to DBNull,
-                                        // so this pass depends on every row having been bound
-                                        // before it gets here.
-                                        long FrameItemNCodeID = Convert.ToInt64(Row["FrameItemNCodeID"]);
+                                        // The rows created above set FrameItemNCodeID to DBNull.
+                                        // Such unbound rows are read as 0, so the checks below
+                                        // skip them.
+                                        long FrameItemNCodeID = Row["FrameItemNCodeID"] == DBNull.Value ? 0 : Convert.ToInt64(Row["FrameItemNCodeID"]);
                                         // Location 31 resets actions 1, 2, 19 and 20. Location 32,
                                         // below, resets actions 5, 6, 23 and 24.
                                         if (FrameItemNCodeID > 0 && lItemLocation == 31)//清除掉的位置中的左右对插接顶部掉
