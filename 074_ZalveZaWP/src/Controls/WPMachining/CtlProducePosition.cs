@@ -53,7 +53,7 @@ namespace ZalveZa.WP.Controls.WPMachining
             this.tsdgProduce.AllowDrop = true;
         }
         protected override void OnLoad(EventArgs e)
-        { }
+        { base.OnLoad(e); }
 
         private void CtlProducePosition_Load(object sender, EventArgs e)
 

@@ -157,6 +157,7 @@ namespace ZalveZa.WP.Controls.WPMachining
 
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
         }
 
         void OnMaterialXCodeCallback(object sender, EventArgs e)
