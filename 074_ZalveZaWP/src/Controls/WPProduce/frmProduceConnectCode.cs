@@ -248,10 +248,9 @@ namespace ZalveZa.WP.Controls.WPProduce
                         {
                             row.Cells["PageDatum"].Value = connectInfo.ConnectAngle;
                             ProNodeInfoBase tempBaseNode = proNode.LeftNode;
-                            // Returning here ends the whole method, not just this row. The
-                            // horizontal section, the hardware and groove grids and the connection
-                            // list are then not refilled.
-                            if (tempBaseNode == null) return;
+                            // Without a left node this row is skipped. The horizontal section, the
+                            // hardware and groove grids and the connection list are still refilled.
+                            if (tempBaseNode == null) continue;
 
                             double fLength = 0, fHeight = 0, fGroovePos = 0;
                             foreach (ProNodeInfoLocationBase locationNode in tempBaseNode.LocationNodes)
@@ -381,10 +380,9 @@ namespace ZalveZa.WP.Controls.WPProduce
                         {
                             row.Cells["PageDatum"].Value = connectInfo.ConnectAngle;
                             ProNodeInfoBase tempBaseNode = proNode.LeftNode;
-                            // As in the vertical section, this return ends the whole method. The
-                            // hardware and groove grids and the connection list keep whatever they
-                            // held before.
-                            if (tempBaseNode == null) return;
+                            // As in the vertical section, this row is skipped. The hardware and
+                            // groove grids and the connection list are still refilled.
+                            if (tempBaseNode == null) continue;
 
                             double fLength = 0, fHeight = 0;
                             foreach (ProNodeInfoLocationBase locationNode in tempBaseNode.LocationNodes)
@@ -491,10 +489,10 @@ namespace ZalveZa.WP.Controls.WPProduce
                 }
                 //提升量方式
                 enUpMode eUpMode = FactorySeriesRepresentDirectory.TSFactorySeriesRM.GetItemERP(this.m_lFactorySeriesID, eMaterialPutMode.ToString()).GetUpMode(strProceduresName);
-                // Only when the horizontal material is the series' standard top-milling material
-                // is hardware looked up per material. Every other material gets the series'
-                // snap-on hardware list.
-                if (lHorFactorySeriesMaterialID == lStandardMillingTopFactorySeriesMaterialID)
+                // Only when a horizontal connection exists and the horizontal material is the
+                // series' standard top-milling material is hardware looked up per material. Every
+                // other material gets the series' snap-on hardware list.
+                if (connectInfo != null && lHorFactorySeriesMaterialID == lStandardMillingTopFactorySeriesMaterialID)
                 {
                     //通用类型实体派生类
                     ILogicProduceConnectInfo_ProductCode_2_0 proCode = DoorDesignDirectory.GetProduceConnectRM()[connectInfo.lProProduceCodeId] as ILogicProduceConnectInfo_ProductCode_2_0;
@@ -807,6 +805,7 @@ namespace ZalveZa.WP.Controls.WPProduce
                 // The link is named after the connection id, so a link can be traced back to its
                 // connection.
                 lkProfileAccessNCode.Name = profileConnect.lId.ToString();
+                lkProfileAccessNCode.Tag = profileConnect;
                 lkProfileAccessNCode.LinkVisited = true;
                 lkProfileAccessNCode.Text = BaseClientResourceStringGetter.GetBaseClientResourceString(BaseClientResourceStringGetter.frmStandardizeOpen);
                 return lkProfileAccessNCode;
