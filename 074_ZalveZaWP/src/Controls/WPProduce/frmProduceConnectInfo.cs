@@ -311,7 +311,7 @@ namespace ZalveZa.WP.Controls.WPProduce
 
                 _ucDesign.ShowGridline = true;
             }
-            else if (bMulledGroup == false)
+            else if (bMulledGroup == true)
             {
                 _ucWindowMaterial.Text = "";
 
@@ -387,9 +387,8 @@ namespace ZalveZa.WP.Controls.WPProduce
 
             if (lvColumn.FocusedItem == null) return;
             
-            // The material row is always taken from the frame tree's focused index, whichever tree
-            // raised the event; the ListView passed in is only checked for a focus.
-            DataRow drFactorySeriesMaterial = _sdtFactorySeriesMaterial.Rows[_ucSeriesMaterialSM.TreeLvColumn.lvColumn.FocusedItem.Index];
+            // The material row is taken from the focused index of the tree that raised the event.
+            DataRow drFactorySeriesMaterial = _sdtFactorySeriesMaterial.Rows[lvColumn.FocusedItem.Index];
 
             ProDeviceNode proSelectNode, proSelectMulledNode;
 
@@ -787,6 +786,7 @@ namespace ZalveZa.WP.Controls.WPProduce
                 frmDesignWindow.DesignerConnectOnly = true;
                 frmDesignWindow.CalType = enCalType.DesignAndOpen;
                 frmDesignWindow.SetDesignModeAndFrameType(enDesignMode.DesignMode, false, enDrawMode.SingleDraw, enDrawLockMode.Both, -1);
+                frmDesignWindow.SetProDeviceNodes(_ucDesign.DoorDesigner.SaveBinaryFrame());
                 // The plain frame image is rendered first, from the first product node.
                 frmDesignWindow.Image = frmDesignWindow.GetListViewImage(frmDesignWindow.DoorDesigner.ProNodes[0]);
 
