@@ -57,11 +57,16 @@ namespace ZalveZa.WP.Controls.WPProduce
 
         protected override void Dispose(bool disposing)
         {
+            Image image = this.picProduceImage.Image;
             base.Dispose(disposing);
 
             // The image reference is dropped after base disposal; the picture box no longer holds
             // the image once the form is torn down.
             this.picProduceImage.Image = null;
+            if (disposing && image != null)
+            {
+                image.Dispose();
+            }
         }
 
         #endregion
