@@ -468,7 +468,7 @@ namespace ZalveZa.WP.Controls.WPProgram
             }
 
             // The result is the smaller of the columns the controls need and the columns that fit
-            // the width. Controls wider than the fitting count then make ReAlignControlPos throw.
+            // the width, but never less than the widest control's column span.
             if (iGridColMax >= iColMax)
             {
                 // 当前需要的列数小于等于 栅格化后的列数则更新，
@@ -478,6 +478,10 @@ namespace ZalveZa.WP.Controls.WPProgram
             else
             {
                 column = iGridColMax;
+                foreach (TSRectangleInfo info in this._dicChildControlInfo.Values)
+                {
+                    if (info._mColSpan > column) column = info._mColSpan;
+                }
             }
         }
 
