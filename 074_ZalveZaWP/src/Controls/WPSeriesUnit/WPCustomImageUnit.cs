@@ -96,7 +96,8 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
                     pic.SizeMode = PictureBoxSizeMode.StretchImage;
                     // Every usable tile shares this one picture; a layout is only told apart by
                     // its Tag.
-                    pic.Image = mimlWPUnitImageList.Images[5];
+                    if (mimlWPUnitImageList.Images.Count > 5)
+                        pic.Image = mimlWPUnitImageList.Images[5];
                     pic.DoubleClick += new EventHandler(picFgUnitProgram_DoubleClick);
                     
 
