@@ -93,6 +93,7 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
         #region 初始图片不会根据数据库改变年份
         protected override void OnLoad(EventArgs e)
         {
+            base.OnLoad(e);
             DataTable pdtSeries = null;
             // An ID of zero or less skips the series lookup entirely; a null or empty result ends
             // loading early.
