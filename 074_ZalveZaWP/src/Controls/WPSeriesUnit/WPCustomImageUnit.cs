@@ -164,7 +164,10 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
 
         private void picFgUnitProgram_DoubleClick(object sender, System.EventArgs e)
         {
-            selectedCustomUnitProgramHandler(Convert.ToInt64(((PictureBox)sender).Tag.ToString().Split(':')[0]), ((PictureBox)sender).Tag.ToString().Split(':')[1]);//把选中的WpinUnitProgramID传给页面
+            // Ignored when the host has not subscribed.
+            TSSelectedCustomUnitProgramHandler handler = selectedCustomUnitProgramHandler;
+            if (handler != null)
+                handler(Convert.ToInt64(((PictureBox)sender).Tag.ToString().Split(':')[0]), ((PictureBox)sender).Tag.ToString().Split(':')[1]);//把选中的WpinUnitProgramID传给页面
         }
 
         private DataView GetFgUnitProgram(int WpinSeriesID, string SeriesSign)

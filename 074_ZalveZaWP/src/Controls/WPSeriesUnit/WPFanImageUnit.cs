@@ -145,9 +145,10 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
 
         private void pic_DoubleClick(object sender, System.EventArgs e)
         {
-            // Invoked without a null check, so the host must subscribe before the user
-            // double-clicks a tile.
-            selectedUnitProgramHandler(Convert.ToInt64(((PictureBox)sender).Tag.ToString()));//把选中的WpinUnitProgramID传给页面
+            // Ignored when the host has not subscribed.
+            TSSelectedUnitProgramHandler handler = selectedUnitProgramHandler;
+            if (handler != null)
+                handler(Convert.ToInt64(((PictureBox)sender).Tag.ToString()));//把选中的WpinUnitProgramID传给页面
         }
 
         /// <summary>
