@@ -88,14 +88,14 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
 
         public DataRow GetUnitProgramSelected()
         {
-            // Returns null when there is no selection. Otherwise it returns row 0 of the returned
-            // view.
+            // Returns null when there is no selection. Otherwise it returns the row of the returned
+            // view at the selected tile index.
             DataView view = this.GetSelectedUnitProgramView();
             if (view == null)
             {
                 return null;
             }
-            return view[0].Row;
+            return view[this.lvUnitProgram.SelectedItems[0].Index].Row;
         }
 
         private void InitializeComponent()
@@ -285,7 +285,7 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
         {
             // Adds the selected program to the current series. It relies on the context menu
             // opening only when a tile is selected.
-            new DoorLockService().AddVisualItem(this.mlDoorStructSeriesID, this.GetSelectedUnitProgramView()[0]);
+            new DoorLockService().AddVisualItem(this.mlDoorStructSeriesID, this.GetSelectedUnitProgramView()[this.lvUnitProgram.SelectedItems[0].Index]);
         }
 
         /// <summary>
