@@ -303,8 +303,8 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
                     // 因为StuctSeriesParmValue的ID和DoorstructSeriesId是针对Master的，存储之后的关系不对了, 故先删除(多删除一次无影响)然后再新添加。
                     //////////////////////////////////////
 
-                    mvData1.RowFilter = "ID <> " + drvSelected.Row["ID"].ToString();
-                    baseGlobal.LogTextHelper.Info("RowFilter = ID <> " + drvSelected.Row["ID"].ToString());
+                    mvData1.RowFilter = "ID = " + drvSelected.Row["ID"].ToString();
+                    baseGlobal.LogTextHelper.Info("RowFilter = ID = " + drvSelected.Row["ID"].ToString());
                     int iCount = mvData1.Count;
                     baseGlobal.LogTextHelper.Info("RowFilter Count = " + iCount);
                     baseGlobal.LogTextHelper.Info("drNew =>  Index  = " + drNew.Table.Rows.IndexOf(drNew));
@@ -367,14 +367,14 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
                             // left as is.
                             if (drNew["ParaValueType"].ToString() == EnumParaValueType.EnumParaValueType_1.GetHashCode().ToString())
                             {
-                                mvData2[mvData2.Count - 1]["ValueMemo"] = this.dgvStructParmValue.Rows[i].Cells["dgvtxtValue"].Value.ToString();
+                                mvData2[mvData2.Count - 1]["ValueMemo"] = Convert.ToString(this.dgvStructParmValue.Rows[i].Cells["dgvtxtValue"].Value);
                             }
                             else if (drNew["ParaValueType"].ToString() == EnumParaValueType.EnumParaValueType_2.GetHashCode().ToString())
                             {
                                 mvData2[mvData2.Count - 1]["ValueMemo"] = null;
                             }
                             mvData2[mvData2.Count - 1]["ParaCode"] = this.dgvStructParmValue.Rows[i].Cells["dgvcmbParaCode"].Value.ToString();
-                            mvData2[mvData2.Count - 1]["ParaValue"] = this.dgvStructParmValue.Rows[i].Cells["dgvcmbValue"].Value.ToString();
+                            mvData2[mvData2.Count - 1]["ParaValue"] = (this.dgvStructParmValue.Rows[i].Cells["dgvcmbValue"].Value ?? "-1").ToString();
                             mvData2[mvData2.Count - 1]["DoorstructSeriesID"] = this.mlDoorstructSeriesID.ToString();
                             mvData2[mvData2.Count - 1]["Parentid"] = this.mlDoorstructSeriesID.ToString();
                             mvData2[mvData2.Count - 1]["sort"] = i + 1;
