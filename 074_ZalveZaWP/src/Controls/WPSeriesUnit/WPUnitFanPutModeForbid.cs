@@ -181,9 +181,9 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
             try
             {
                 // Events from any sender other than a CheckBox are ignored. CheckedChanged fires
-                // on both check and uncheck, and either one makes the tagged sliding the
+                // on both check and uncheck, and only a check makes the tagged sliding the
                 // selection.
-                if (sender is CheckBox)
+                if (sender is CheckBox && ((CheckBox)sender).Checked)
                 {
                     // The box's Tag must hold a DoorSliding, or the cast throws into the exception
                     // policy below.
@@ -341,6 +341,9 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
         private void InitializeComponent()
         {
             this.components = new Container();
+            this.flowPnlPutMode = new FlowLayoutPanel();
+            this.flowPnlPutMode.Dock = DockStyle.Fill;
+            this.Controls.Add(this.flowPnlPutMode);
         }
         #endregion
 
