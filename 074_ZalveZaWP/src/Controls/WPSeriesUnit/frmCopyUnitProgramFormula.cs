@@ -121,7 +121,9 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
 
             // Only the Yes result closes the form; any other result leaves it open with the chosen
             // unit kept, so it can be confirmed again later.
-            if (dialog.ShowDialog() == DialogResult.Yes)
+            DialogResult dialogResult = dialog.ShowDialog();
+            dialog.Dispose();
+            if (dialogResult == DialogResult.Yes)
             {
                 try
                 {
@@ -137,6 +139,7 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
                     FrmDialog dialog1 = new FrmDialog(Resources.MessageBox_System_ProcessFailTitle,
                         ex.Message, true, Global.CurrentImageSize, Global.CurrentImageSize);
                     dialog1.ShowDialog();
+                    dialog1.Dispose();
                 }
             }
         }
