@@ -142,10 +142,9 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
 
                 for (int i = 0; i < this.fediImage.Targets.Count; i++)
                 {
-                    // The cast to int truncates the pointer before comparing with the long id, so
-                    // ids beyond the int range never match; only operable targets (IfOperable ==
-                    // 1) count.
-                    if ((int)this.fediImage.Targets[i].ImagePointer == iImageID && this.fediImage.Targets[i].IfOperable == 1)
+                    // The pointer is converted to long before comparing with the long id; only
+                    // operable targets (IfOperable == 1) count.
+                    if (Convert.ToInt64(this.fediImage.Targets[i].ImagePointer) == iImageID && this.fediImage.Targets[i].IfOperable == 1)
                     {
                         iNodeIndex = i;
                         break;
@@ -174,7 +173,7 @@ namespace ZalveZa.WP.Controls.WPSeriesUnit
 
                 for (int i = 0; i < this.fediImage.Targets.Count; i++)
                 {
-                    if ((int)this.fediImage.Targets[i].ImagePointer == iImageID && this.fediImage.Targets[i].IfOperable == 1)
+                    if (Convert.ToInt64(this.fediImage.Targets[i].ImagePointer) == iImageID && this.fediImage.Targets[i].IfOperable == 1)
                     {
                         iNodeIndex = i;
                         break;
