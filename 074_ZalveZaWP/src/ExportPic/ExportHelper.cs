@@ -50,15 +50,15 @@ namespace ZalveZa.WP.ExportPic
                 // throws here.
                 itemCodeModelArgs.ItemCodeName = GetItemCodeInfoFromItemCodeID(itemCodeModelArgs.ItemCodeID).Rows[0]["ItemName"].ToString();
 
-                // A NULL ICodeModelID reads as "" through ToString, which would make long.Parse
+                // A NULL SubICodeModelID reads as "" through ToString, which would make long.Parse
                 // throw, so it maps to model 0.
-                if(row[enItemInfo.ICodeModelID.ToString()].ToString() == "")
+                if(row["SubICodeModelID"].ToString() == "")
                 {
                     itemCodeModelArgs.ModelID = 0;
                 }
                 else
                 {
-                    itemCodeModelArgs.ModelID = long.Parse(row[enItemInfo.ICodeModelID.ToString()].ToString());
+                    itemCodeModelArgs.ModelID = long.Parse(row["SubICodeModelID"].ToString());
                 }
                 
                 // Empty AddInfos is stored as "0" so later code always gets a non-empty string.
@@ -136,8 +136,8 @@ namespace ZalveZa.WP.ExportPic
                              from myTable as ME
                                 left outer join TDefineSubItemRelation as XC on ME.SubItemCodeID = XC.ItemCodeID
                                 left outer join TItemInfo as MO on ME.SubItemCodeID = MO.ItemCodeID
-                                where  XC.ItemInfoType is NULL or (XC.ItemInfoType = 1 and MaterialInfoType =1) 
-                                and  MO.ItemInfoType is NULL or (MO.ItemInfoType = 1 and MaterialInfoType = 1)", itemCodeID);
+                                where  (XC.ItemInfoType is NULL or (XC.ItemInfoType = 1 and MaterialInfoType =1)) 
+                                and  (MO.ItemInfoType is NULL or (MO.ItemInfoType = 1 and MaterialInfoType = 1))", itemCodeID);
              return CommonDBA.GetInstance().GetDataTable(strSQL);
         }
 
