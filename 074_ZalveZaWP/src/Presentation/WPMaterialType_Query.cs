@@ -61,10 +61,15 @@ from
 
 (
 select FactorySeriesMaterialType.FactorySeriesMaterialTypeID
+,FactorySeriesMaterialType.MaterialTypeID
 ,t1.MaterialCode
 ,t1.MaterialName
+,FactorySeriesMaterialType.ColourLacquerID
 ,t2.ColourLacquerCode
 ,t2.ColourLacquerName
+,null as EdgeMaterialID
+,null as EdgeMaterialCode
+,null as EdgeMaterialName
 ,0 as IsSelect
 from 
 dbo.FactorySeriesMaterialType 
