@@ -26,6 +26,10 @@ namespace ZalveZa.WP.Presentation
         {
             //获取机器绑定ProduceUnitPlanningID
             DataView dvProgram = args.AdapterObj["Program_LdddBuildingTroubleSolution"].tToData().DefaultView;
+            // Iterates the underlying table, not the view, so rows filtered out of the view still
+            // get a form.
+            foreach (DataRow dr in dvProgram.Table.Rows)
+            {
             // Every ID starts at 0, so when there is no program row or no binding row the forms
             // receive 0 for every setting.
             long ProduceMachineBindingID = 0;//机器绑定ID
@@ -45,8 +49,8 @@ namespace ZalveZa.WP.Presentation
             long ProduceProListsID = 0;//项目报表ID
             long ProduceOpeningMachineBindingID = 0;//开门方向开槽机器绑定ID
 
-            // Only the first program row's ProgramID is used for the lookup, so every form opened
-            // in the loop below gets the same IDs.
+            // Each program row's own ProgramID is used for the lookup, so every form gets the IDs
+            // of its own program.
             if (dvProgram.Count > 0)
             {
                 //查询出所有ID
@@ -85,7 +89,7 @@ namespace ZalveZa.WP.Presentation
              LEFT JOIN dbo.ProduceOpeningMachineBinding AS t15 WITH(NOLOCK) ON t15.ProgramID=t.ProgramID
             WHERE t.ProgramID=@ProgramID";
                 SqlDb sqlDb = this.GlobalizationLoadDB();
-                sqlDb.AddRealParameter("@ProgramID", dvProgram[0]["ProgramID"]);
+                sqlDb.AddRealParameter("@ProgramID", dr["ProgramID"]);
 
                 DataTable dbResultProductFill = this.PerformSQLTransSQL(sqlDb, strSql, "dtProductFill") as DataTable;
 
@@ -111,10 +115,6 @@ namespace ZalveZa.WP.Presentation
                     ProduceOpeningMachineBindingID = Convert.ToInt64(dbResultProductFill.Rows[0]["ProduceOpeningMachineBindingID"]);
                 }
             }
-            // Iterates the underlying table, not the view, so rows filtered out of the view still
-            // get a form.
-            foreach (DataRow dr in dvProgram.Table.Rows)
-            {
                 WPPreParmSetting_Edit frmEdit = new WPPreParmSetting_Edit();
                 frmEdit.ProduceMachineBindingID = ProduceMachineBindingID;
                 frmEdit.ProduceLineProgramID = ProduceLineProgramID;
