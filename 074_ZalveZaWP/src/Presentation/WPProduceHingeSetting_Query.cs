@@ -249,7 +249,7 @@ AND LanguageItem.ItemName =#@ItemName
         /// </summary>
         protected DataView GetToolID(object obj)
         {
-            string strSql = m_TDataProgram.GetToolIDData(this.HingeProduceMaterial == enHingeProduceMaterial.PanelFurniture? 0 : 1, this.FormManagement.myEvent.fMainForm.cbDataSources.SelectedValue.tToLong(), "3,5,6,8,13");
+            string strSql = m_TDataProgram.GetToolIDData(this.HingeProduceMaterial == enHingeProduceMaterial.PanelFurniture? 0 : 1, this.FormManagement.myEvent.fMainForm.cbDataSources.SelectedValue.tToLong(), System.Convert.ToString(obj));
             SqlDb sqlDb = this.GlobalizationLoadDB();
 
             DataView ToolID = ((DataTable)this.PerformSQLTransSQL(sqlDb, strSql, "ToolID")).DefaultView;
