@@ -22,7 +22,7 @@ namespace ZalveZa.WP.Presentation
 
         /// <summary>
         /// The list is read by position: 0 conditions, 1 order, 2 auxiliary settings, 3 details;
-        /// getResult uses the member path only when it holds at least two tables.
+        /// getResult uses the member path only when it holds at least four tables.
         /// </summary>
         public void setDataSource(List<DataTable> lstSource)
         {
@@ -37,7 +37,7 @@ namespace ZalveZa.WP.Presentation
             DataView dvProgramFormulaCondition = new DataView(MainGridViewSource.CurrentTableData);
 
             //当数据源中没有表的情况下
-            if (this.lstSource == null || this.lstSource.Count < 2)
+            if (this.lstSource == null || this.lstSource.Count < 4)
             {
                 if (dvProgramFormulaCondition.Count == 0)
                 {
@@ -76,8 +76,13 @@ namespace ZalveZa.WP.Presentation
                         //子表顺序
                         DataTable ProgramOrderAll = new DataTable();
 
+                        HashSet<string> hsLoadedDetailIds = new HashSet<string>();
                         foreach (DataRow dr in ProgramDetailList.Rows)
                         {
+                            if (!hsLoadedDetailIds.Add(dr["PROGRAMDETAILID"] + ""))
+                            {
+                                continue;
+                            }
                             string sWhereString = string.Format("PROGRAMDETAILID='{0}'", dr["PROGRAMDETAILID"]);
 
                             ZalveZa.Control.SchemeTabControl.EntitySetControlParas srtParameter = new ZalveZa.Control.SchemeTabControl.EntitySetControlParas(ZalveZa.Control.SchemeTabControl.EntityPageName.EntityPageNameEnum.VAREAPROGNDL.ToString(),
@@ -262,10 +267,15 @@ namespace ZalveZa.WP.Presentation
                     List<DataRow> list2 = new List<DataRow>();
                     List<DataRow> list3 = new List<DataRow>();
                     List<DataRow> list4 = new List<DataRow>();
+                    HashSet<string> hsLoadedDetailIds = new HashSet<string>();
                     foreach (DataRow drv in ProgramDetailList.Rows)
                     {
+                        if (!hsLoadedDetailIds.Add(drv["PROGRAMDETAILID"] + ""))
+                        {
+                            continue;
+                        }
                         // Index 3 holds the details, 0 the conditions, 2 the auxiliary settings
-                        // and 1 the ordering; the member path needs four tables, more than the
+                        // and 1 the ordering; the member path needs four tables, as the
                         // check above requires.
                         DataRow[] drProgramDetailLists = lstSource[3].Select("PROGRAMDETAILID='" + drv["PROGRAMDETAILID"] + "'");
                         if (drProgramDetailLists.Length > 0)
