@@ -142,7 +142,7 @@ namespace ZalveZa.WP
             // pnlDetail
             // 
             this.pnlDetail.Controls.Add(this.lblF2);
-            this.pnlDetail.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlDetail.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.pnlDetail.Location = new System.Drawing.Point(0, 172);
             this.pnlDetail.Name = "pnlDetail";
             this.pnlDetail.Size = new System.Drawing.Size(875, 242);
