@@ -173,7 +173,12 @@ namespace ZalveZa.WP
         {
             Image img = GetImage(UnitProgramID);
 
+            Image oldImg = btnSelect.BackgroundImage;
+
             btnSelect.BackgroundImage = img;
+
+            if (oldImg != null && oldImg != img)
+                oldImg.Dispose();
 
             this.BackColor = Color.White;
 
