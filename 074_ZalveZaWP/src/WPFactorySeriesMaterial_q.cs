@@ -42,6 +42,7 @@ namespace ZalveZa.WP
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
+            base.Dispose(disposing);
         }
         #endregion
     }
