@@ -11,6 +11,7 @@ namespace ZalveZa.CaptureImageTool
             this.SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.SupportsTransparentBackColor | ControlStyles.UserPaint, true);
             this.BackColor = Color.White;
             this.ForeColor = Color.FromArgb(65, 173, 236);
+            this.borderColor = Color.FromArgb(65, 173, 236);
         }
         [System.ComponentModel.DefaultValue(typeof(Color), "65, 173, 236")]
         public Color BorderColor
