@@ -79,8 +79,6 @@ namespace ZalveZa.WP
             // Every index used below relies on that order.
             dgvCode2.DataSource = dt;
 
-            dgvCode2.Columns[13].Visible = false;
-
             dgvCode2.Columns[0].HeaderText = TStext("已选门板");
             dgvCode2.Columns[1].HeaderText = TStext("数值");
             dgvCode2.Columns[2].Visible = false; //增加类型
