@@ -277,7 +277,7 @@ namespace ZalveZa.WP
             if (this.IssignItemWorkAreaView1.SelectItemFittingCode != string.Empty)
             {
                 // 设置更新流水
-                this.SelectFittingItemView1.SetSelectedItemUpdateTranNO(this.VueStatisticsResultView1.GetStatisticsUpdateTranNOByFittingCode(this.SelectFittingItemView1.SelectedItemCode));
+                this.SelectFittingItemView1.SetSelectedItemUpdateTranNO(this.VueStatisticsResultView1.GetStatisticsUpdateTranNOByFittingCode(this.VueStatisticsResultView1.StatisticsFittingCode));
 
                 return;
             }
