@@ -63,8 +63,8 @@ namespace ZalveZa.WP
 
         private void cmManuSeq_SelectedIndexChg(object sender, EventArgs e)
         {
-            // The text of the series entry is stored, while the lookup sends the series value.
-            this.seriesCode = this.cmManuSeq.EnumText;
+            // The series value is stored, the same value the lookup sends.
+            this.seriesCode = this.cmManuSeq.EnumValue.ToString();
         }
 
         private void olvDoorOpenMode_CheckChanged(object sender, EventArgs e)
