@@ -85,6 +85,7 @@ namespace ZalveZa.WP
                         // The production list is shown modally, so the page waits until the dialog
                         // closes.
                         fdp.ShowDialog();
+                        fdp.Dispose();
                         break;
                 }
             }
