@@ -76,6 +76,7 @@ namespace ZalveZa.WP
             this.m_ExProgramID = lExProgramID;
             this.iSelectType = iFormulaParmType;
             this.m_DtSource = dtSource;
+            this.m_lsSelectRows = new List<DataRow>();
             BuildTV4HasParm();
         }
 
@@ -392,8 +393,8 @@ namespace ZalveZa.WP
                     {
                         // A child belongs to the clicked node when its 上层工艺 equals the node's
                         // 工艺代码, compared without regard to case. The root "总目录" node carries no
-                        // row, so the cast on its Tag would fail.
-                        if (dr != null && string.Compare(((DataRowView)node.Tag)["工艺代码"].ToString(), dr["上层工艺"].ToString(), true) == 0)
+                        // row, so no child matches it.
+                        if (dr != null && node.Tag is DataRowView && string.Compare(((DataRowView)node.Tag)["工艺代码"].ToString(), dr["上层工艺"].ToString(), true) == 0)
                         {
                             TreeNode tntmp = new TreeNode();
                             tntmp.Text = dr[ZalveZa.BasicInfo.enDBColumnName.程序名称.ToString()].ToString();
@@ -497,11 +498,11 @@ namespace ZalveZa.WP
             {
                 // The program tree is locked once a sub-step choice is confirmed, so a later
                 // reselect cannot rebuild tv_Parm under the prepended code.
-                this.treeView1.Enabled = false;
                 Dictionary<long, string> s2 = getDicSortDbColumn();
                 this.iGmFlag = 0;
                 if (s2 != null)
                 {
+                    this.treeView1.Enabled = false;
                     // The chosen name is put in front of the stored 程序编码 with (char)2 between
                     // them, so every confirm adds one more segment. For example "A" then "B" over
                     // "X" gives "B\2A\2X". DataView and DataviewNext read this value back as a
@@ -567,11 +568,11 @@ namespace ZalveZa.WP
 
                     if (this.m_lsSelectRows.Count > 0)
                     {
-                        // The filter is built by joining strings, so a name holding a single quote
-                        // would break the expression. A match needs both the name column and the
+                        // The filter is built by joining strings, with a single quote in the name
+                        // doubled. A match needs both the name column and the
                         // 内外序标识 value to agree, and only the first match is replaced, which keeps
                         // one row per name and 内外序标识 pair.
-                        DataRow[] drs = this.m_lsSelectRows[0].Table.Select(this.m_strNameColumn + "='" + ((DataRowView)item.Tag)[this.m_strName] + "' and " + ZalveZa.BasicInfo.enDBColumnName.内外序标识.ToString() + "=" + Convert.ToString(((DataRowView)item.Tag)[ZalveZa.BasicInfo.enDBColumnName.内外序标识.ToString()]));
+                        DataRow[] drs = this.m_lsSelectRows[0].Table.Select(this.m_strNameColumn + "='" + ((DataRowView)item.Tag)[this.m_strName].ToString().Replace("'", "''") + "' and " + ZalveZa.BasicInfo.enDBColumnName.内外序标识.ToString() + "=" + Convert.ToString(((DataRowView)item.Tag)[ZalveZa.BasicInfo.enDBColumnName.内外序标识.ToString()]));
                         if (drs.Length > 0)
                         {
                             this.m_lsSelectRows.Remove(drs[0]);
@@ -596,7 +597,7 @@ namespace ZalveZa.WP
                 {
                     if (this.m_lsSelectRows.Count > 0)
                     {
-                        DataRow[] drs = this.m_lsSelectRows[0].Table.Select(this.m_strNameColumn + "='" + ((DataRowView)this.tv_Parm.SelectedNode.Tag)[this.m_strName]+"'");
+                        DataRow[] drs = this.m_lsSelectRows[0].Table.Select(this.m_strNameColumn + "='" + ((DataRowView)this.tv_Parm.SelectedNode.Tag)[this.m_strName].ToString().Replace("'", "''")+"'");
                         if (iSelectType == 1)
                         {
                             #region 一层工艺流程 一层工艺执行
@@ -609,8 +610,11 @@ namespace ZalveZa.WP
                                     {
                                         if (tv_Parm.Nodes[i].Tag is DataRowView)
                                         {
-                                            DataRow []ps = m_lsSelectRows[0].Table.Select(this.m_strNameColumn + "='" + ((DataRowView)tv_Parm.Nodes[i].Tag)[this.m_strName] + "'");
-                                            this.m_lsSelectRows.Remove(ps[0]);
+                                            DataRow []ps = m_lsSelectRows[0].Table.Select(this.m_strNameColumn + "='" + ((DataRowView)tv_Parm.Nodes[i].Tag)[this.m_strName].ToString().Replace("'", "''") + "'");
+                                            if (ps.Length > 0)
+                                            {
+                                                this.m_lsSelectRows.Remove(ps[0]);
+                                            }
                                         }
                                         break;
                                     }
@@ -620,8 +624,11 @@ namespace ZalveZa.WP
                                 {
                                     if (tv_Parm.Nodes[i].Tag is DataRowView)
                                     {
-                                        DataRow[] ps = m_lsSelectRows[0].Table.Select(this.m_strNameColumn + "='" + ((DataRowView)tv_Parm.Nodes[i].Tag)[this.m_strName] + "'");
-                                        this.m_lsSelectRows.Remove(ps[0]);
+                                        DataRow[] ps = m_lsSelectRows[0].Table.Select(this.m_strNameColumn + "='" + ((DataRowView)tv_Parm.Nodes[i].Tag)[this.m_strName].ToString().Replace("'", "''") + "'");
+                                        if (ps.Length > 0)
+                                        {
+                                            this.m_lsSelectRows.Remove(ps[0]);
+                                        }
                                     }
                                     break;
                                 }
