@@ -32,6 +32,27 @@ namespace Tests.Client
         }
 
         [Fact]
+        public void ANarrowedPanelStillLaysOutAnEditorWiderThanItsCells()
+        {
+            using (TSAutoPanelFormula panel = new TSAutoPanelFormula(4))
+            {
+                panel.Size = new System.Drawing.Size(400, 600);
+                Label wide = new Label(), next = new Label();
+                int column, row, span;
+                panel.AddControlToEndPOS(wide, 4, 1, out column, out row);
+                panel.AddControlToEndPOS(next, 2, 1, out column, out row);
+
+                // 60 pixels hold three cells of the narrowest width, one fewer than the wide editor spans.
+                panel.Size = new System.Drawing.Size(60, 600);
+                panel.ResumeLayout();
+
+                Assert.Equal(4, panel.ColumnCount);
+                panel.GetControlPosition(next, out column, out row, out span, out span);
+                Assert.Equal(new[] { 0, 1 }, new[] { column, row });
+            }
+        }
+
+        [Fact]
         public void AnEmptySpanOrAWrongPlaceIsRefused()
         {
             using (TSAutoPanelFormula panel = new TSAutoPanelFormula(4))
