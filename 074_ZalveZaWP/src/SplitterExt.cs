@@ -267,13 +267,6 @@ namespace ZalveZa.WP
                 ShowControl.Visible = !ShowControl.Visible;
             }
             Invalidate();
-            // Hiding ShowControl disables this splitter; once disabled, this line no longer
-            // changes Enabled, so later clicks do not re-enable it.
-            if (!Enabled || ShowControl == null)
-            {
-                return;
-            }
-            this.Enabled = ShowControl.Visible; // 如果更改了可见性，那么相应设置禁用状态
         }
 
         /// <summary>
@@ -285,7 +278,7 @@ namespace ZalveZa.WP
             this.Visible = bVisible;
             // Hiding also hides the parent; showing reveals the parent and ShowControl, and Parent
             // must not be null here.
-            if (!Visible)
+            if (!bVisible)
             {
                 this.Parent.Visible = false;
             }
