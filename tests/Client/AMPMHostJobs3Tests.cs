@@ -1,4 +1,4 @@
-// AM's (056) and PM's (064) pages against the server host process (ServerHostFixture), part three, opened by their URLs
+// AM's (056) and PM's (064) pages against the server host process (ServerHostFixture), opened by their URLs
 // through the modules' PageRouters as the program opens them: the rows they show are read from the database.
 using System;
 using System.Data;
