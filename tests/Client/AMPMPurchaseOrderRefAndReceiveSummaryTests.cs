@@ -12,9 +12,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class AMPMHostJobs2Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class AMPMPurchaseOrderRefAndReceiveSummaryTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public AMPMHostJobs2Tests(ServerHostFixture fixture) { }
+        public AMPMPurchaseOrderRefAndReceiveSummaryTests(ServerHostFixture fixture) { }
 
         /// <summary>Page 39006 (business object 20056, select type 1016810) opened as IM's receipt bills' source prompt opens
         /// it, with the material orders' filter (PurchaseBillType = 1): it lists those orders' lines of the database, and its
