@@ -12,9 +12,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class AMPMHostJobs3Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class PMPurchaseOrderAndApplicationPagesTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public AMPMHostJobs3Tests(ServerHostFixture fixture) { }
+        public PMPurchaseOrderAndApplicationPagesTests(ServerHostFixture fixture) { }
 
         /// <summary>Page 39009 (business object 20101, select type 3900900): the material applications' lines (the
         /// criteria's ApplicationType 1), with their items and units; the glass application's line left out.</summary>
