@@ -13,9 +13,9 @@ using ZalveZa.PT;
 
 namespace Tests.Client
 {
-    public class AMPMHostJobs4Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class PTMaterialSummaryPurchaseOrderTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public AMPMHostJobs4Tests(ServerHostFixture fixture) { }
+        public PTMaterialSummaryPurchaseOrderTests(ServerHostFixture fixture) { }
 
         /// <summary>PT's material summary (PTInvoiceMeterialCollect) makes a purchase order of the chosen materials: PM's
         /// 39003 (object 10168, its lines 10169) opens with a line an item, width and colour, its quantity the summed
