@@ -12,9 +12,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class AMPMHostJobs5Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class PTMaterialSummaryPurchaseOrderSaveTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public AMPMHostJobs5Tests(ServerHostFixture fixture) { }
+        public PTMaterialSummaryPurchaseOrderSaveTests(ServerHostFixture fixture) { }
 
         /// <summary>PT's material summary opens PM's purchase order of the chosen materials (39003, object 10168, its lines
         /// 10169): given its coding, supplier and date it saves (PM's 1016800 and the lines' 1016900), its line with the
