@@ -13,9 +13,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class AMPMHostJobs6Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class AMInvoiceWorkProcessQuickQueryTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public AMPMHostJobs6Tests(ServerHostFixture fixture) { }
+        public AMInvoiceWorkProcessQuickQueryTests(ServerHostFixture fixture) { }
 
         /// <summary>Page 32005 opens the quick query window; its filter button asks for an order number and shows the
         /// order's lines (object 1551) with their labels (select type 1013300), the order's status and the first line's
