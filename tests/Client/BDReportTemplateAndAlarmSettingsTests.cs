@@ -14,9 +14,9 @@ namespace Tests.Client
     /// BD's further jobs against the server host, each page opened by its URL as its callers open it: the report
     /// template page (1062), the alarm settings page (31061).
     /// </summary>
-    public class BDHostJobs2Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class BDReportTemplateAndAlarmSettingsTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public BDHostJobs2Tests(ServerHostFixture fixture) { }
+        public BDReportTemplateAndAlarmSettingsTests(ServerHostFixture fixture) { }
 
         /// <summary>The report template page (1062 over business object 379, as the report template manager opens a
         /// template to edit) shows the template read from the database, and its download reads the template's file (37903).</summary>
