@@ -14,9 +14,9 @@ namespace Tests.Client
     /// BD's further jobs against the server host, each page opened by its URL as its callers open it: the report
     /// template page's save (1062), the item locations (31029), the forbidden codes (31007), the delivery drivers (31033).
     /// </summary>
-    public class BDHostJobs3Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class BDReportTemplateSaveAndCodeListsTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public BDHostJobs3Tests(ServerHostFixture fixture) { }
+        public BDReportTemplateSaveAndCodeListsTests(ServerHostFixture fixture) { }
 
         /// <summary>The report template page (1062 over business object 379, opened to edit as the report template
         /// manager opens it): a changed name and description saved by its save button (37901, BLLBDReportTemplateSave)
