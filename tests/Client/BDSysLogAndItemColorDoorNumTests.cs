@@ -13,9 +13,9 @@ namespace Tests.Client
     /// BD's further jobs against the server host, each page opened by its URL as its callers open it: the system log (31034), the door numbers of item colours
     /// (31036).
     /// </summary>
-    public class BDHostJobs4Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class BDSysLogAndItemColorDoorNumTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public BDHostJobs4Tests(ServerHostFixture fixture) { }
+        public BDSysLogAndItemColorDoorNumTests(ServerHostFixture fixture) { }
 
         /// <summary>The system log (31034 over business object 6004, as BD's page tests open it): the log read from the
         /// database; the toolbar's Clear (6004, BLLSBSysLog.Clear) with the first two entries selected removes the log up
