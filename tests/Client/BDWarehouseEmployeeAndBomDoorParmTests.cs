@@ -14,9 +14,9 @@ namespace Tests.Client
     /// an employee's own page (31002), the doors a BOM door's web-order flags
     /// are applied to (31046), the door parameters of a BOM door picture (31040).
     /// </summary>
-    public class BDHostJobs5Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class BDWarehouseEmployeeAndBomDoorParmTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public BDHostJobs5Tests(ServerHostFixture fixture) { }
+        public BDWarehouseEmployeeAndBomDoorParmTests(ServerHostFixture fixture) { }
 
         /// <summary>The warehouses (31056 over business object 304, as the stock coding page opens it for code class 4):
         /// the warehouses read from the database, the forbidden one left out.</summary>
