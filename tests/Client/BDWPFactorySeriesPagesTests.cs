@@ -13,9 +13,9 @@ namespace Tests.Client
     /// BD's WP factory series pages against the server host: the series tree (31041) opened by its URL, embedding by URL
     /// the serial-number formulas of the checked series (31043) or the door parameters added to the checked series (31042).
     /// </summary>
-    public class BDHostJobs6Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class BDWPFactorySeriesPagesTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public BDHostJobs6Tests(ServerHostFixture fixture) { }
+        public BDWPFactorySeriesPagesTests(ServerHostFixture fixture) { }
 
         private static TreeNode Node(Control page, string text)
         {
