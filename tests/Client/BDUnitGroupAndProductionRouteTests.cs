@@ -13,9 +13,9 @@ namespace Tests.Client
     /// BD's further jobs against the server host, each page opened by its URL: the units of measure (1022), the production
     /// routes (31028).
     /// </summary>
-    public class BDHostJobs7Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class BDUnitGroupAndProductionRouteTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public BDHostJobs7Tests(ServerHostFixture fixture) { }
+        public BDUnitGroupAndProductionRouteTests(ServerHostFixture fixture) { }
 
         /// <summary>A unit group (1022 over business object 10170, its units the child object 10175): its units read from
         /// the database; a unit added to the group's lines and the group's description changed are saved by its save
