@@ -11,9 +11,9 @@ namespace Tests.Client
     /// <summary>
     /// BD's further jobs against the server host, each page opened by its URL: the aluminium series (31032).
     /// </summary>
-    public class BDHostJobs8Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class BDAluminiumSeriesPageTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public BDHostJobs8Tests(ServerHostFixture fixture) { }
+        public BDAluminiumSeriesPageTests(ServerHostFixture fixture) { }
 
         /// <summary>The aluminium series page (31032, DoorGlassMainForm): its series tree read from the database (select
         /// type 1102100, the series' window items by 1001600); selecting a series item shows the series' aluminium settings
