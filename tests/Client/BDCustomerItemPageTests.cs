@@ -14,9 +14,9 @@ namespace Tests.Client
     /// BD's further jobs against the server host, each page opened by its URL as its callers open it: a customer's
     /// item list (31010).
     /// </summary>
-    public class BDHostJobs9Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class BDCustomerItemPageTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public BDHostJobs9Tests(ServerHostFixture fixture) { }
+        public BDCustomerItemPageTests(ServerHostFixture fixture) { }
 
         /// <summary>A customer's item list (31010 over business object 2226, as the customer page's NCode_Edit opens it
         /// with CustomerNCodeID): only that customer's item codes read from the database (select type 211400).</summary>
