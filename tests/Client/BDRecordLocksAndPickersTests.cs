@@ -14,9 +14,9 @@ namespace Tests.Client
     /// BD's further jobs against the server host, each page opened by its URL: the record locks (31023) and the
     /// pickers of warehouses (31052), material series (31049) and items (31050) under their CustomerCriteria.
     /// </summary>
-    public class BDHostJobs10Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class BDRecordLocksAndPickersTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public BDHostJobs10Tests(ServerHostFixture fixture) { }
+        public BDRecordLocksAndPickersTests(ServerHostFixture fixture) { }
 
         /// <summary>The record locks (31023 over business object 10064): the locks read from the database; the selected
         /// one freed by the toolbar's unlock (1006400, BLLSBLocker.Unlock) is gone from the requery and the database.</summary>
