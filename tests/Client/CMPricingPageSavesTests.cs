@@ -14,9 +14,9 @@ namespace Tests.Client
     /// CM's pricing pages' saves against the server host, opened as the program opens them: the price-item dialog
     /// from 46010's list, the pricing plan's add/minus items on 46008.
     /// </summary>
-    public class CMHostJobs2Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class CMPricingPageSavesTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public CMHostJobs2Tests(ServerHostFixture fixture) { }
+        public CMPricingPageSavesTests(ServerHostFixture fixture) { }
 
         /// <summary>The page's confirmation of a save (a message box, which the base class takes for a fault).</summary>
         private void Confirmed(string text)
