@@ -14,9 +14,9 @@ namespace Tests.Client
     /// CM's report-template page (46003, as frmReport opens it) against the server host: its type dialog's
     /// rename and delete, from the page's own buttons, read back from the database and the page's list.
     /// </summary>
-    public class CMHostJobs3Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class CMReportTypeEditTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public CMHostJobs3Tests(ServerHostFixture fixture) { }
+        public CMReportTypeEditTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void ReportTypeIsRenamedThroughItsDialogAndTheListShowsTheNewName()
