@@ -14,9 +14,9 @@ namespace Tests.Client
     /// the group's lines read from the database into the list and CM's bill parameter panel under it, the parameters
     /// the group does not hold beside them.
     /// </summary>
-    public class CMHostJobs4Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class CMDoorParmGroupTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public CMHostJobs4Tests(ServerHostFixture fixture) { }
+        public CMDoorParmGroupTests(ServerHostFixture fixture) { }
 
         private static long Parm(string code)
         {
