@@ -14,9 +14,9 @@ namespace Tests.Client
     /// CM's batch series update (page 46014, as CMSystemSetting 191 opens it) against the server host: its factories
     /// are the vendor's, which the page asks the server for by its object's SP (SB's 8001013, over the update server).
     /// </summary>
-    public class CMHostJobs5Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class CMBatchSeriesUpdateTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public CMHostJobs5Tests(ServerHostFixture fixture) { }
+        public CMBatchSeriesUpdateTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl46014AsksTheServerForTheVendorsFactoriesOfTheCustomerType()
