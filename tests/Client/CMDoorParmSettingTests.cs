@@ -13,9 +13,9 @@ namespace Tests.Client
     /// CM's parameter setting (page 46009, opened by its URL with a door) against the server host: its bill parameter
     /// panel shows the door's parameters read from the database (MM's 34904), each holding the door's default value.
     /// </summary>
-    public class CMHostJobs6Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class CMDoorParmSettingTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public CMHostJobs6Tests(ServerHostFixture fixture) { }
+        public CMDoorParmSettingTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl46009ShowsTheDoorsParametersReadFromTheDatabase()
