@@ -12,9 +12,9 @@ using ZalveZa.SBBase;
 
 namespace Tests.Client
 {
-    public class SBHostJobs2Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SBPermissionAuthorizeTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SBHostJobs2Tests(ServerHostFixture fixture) { }
+        public SBPermissionAuthorizeTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl218ListsAGroupsOperationsWithTheUsersRightsAndSavesTheGrantsOfItsAuthorizeButton()
