@@ -15,9 +15,9 @@ using ZalveZa.SBBase;
 
 namespace Tests.Client
 {
-    public class SBHostJobs3Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SBPurchasePriceAndMaterialConfigTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SBHostJobs3Tests(ServerHostFixture fixture) { }
+        public SBPurchasePriceAndMaterialConfigTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl235ListsThePurchasePriceSettingsAndSavesThemFromItsConfirmButton()
