@@ -16,9 +16,9 @@ using ZalveZa.SBBase.CustomerDataPermission;
 
 namespace Tests.Client
 {
-    public class SBHostJobs4Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SBCustomerDataPermissionTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SBHostJobs4Tests(ServerHostFixture fixture) { }
+        public SBCustomerDataPermissionTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl239TicksAUsersAutomaticCustomerGrantAndSavesItTakenBack()
