@@ -19,9 +19,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class SBHostJobs5Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SBLimitPricePasswordAndFiscalPeriodTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SBHostJobs5Tests(ServerHostFixture fixture) { }
+        public SBLimitPricePasswordAndFiscalPeriodTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl234TakesTheLimitPricePasswordTypedTwiceWhichTheSettingsSave()
