@@ -15,9 +15,9 @@ using ZalveZa.SBBase;
 
 namespace Tests.Client
 {
-    public class SBHostJobs6Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SBOperationGroupAndUserTreesTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SBHostJobs6Tests(ServerHostFixture fixture) { }
+        public SBOperationGroupAndUserTreesTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl221ShowsTheOperationGroupsTreeFromTheDatabase()
