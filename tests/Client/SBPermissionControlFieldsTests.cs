@@ -13,9 +13,9 @@ using ZalveZa.SBBase;
 
 namespace Tests.Client
 {
-    public class SBHostJobs7Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SBPermissionControlFieldsTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SBHostJobs7Tests(ServerHostFixture fixture) { }
+        public SBPermissionControlFieldsTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl222ListsTheControlledFieldsOfTheOperationGroupPickedIn221()
