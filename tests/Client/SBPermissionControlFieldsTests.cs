@@ -1,7 +1,7 @@
 // SB 067 against the server host process (ServerHostFixture), logged in as StartTests logs in: the fields under
 // rights control of an operation group (222, FieldControl), opened by the rights control page (221) with business
 // object 35 when a group whose operations name a business object is picked, list that group's fields.
-// Deleting a user group from 210 is SBHostJobs8Tests' job.
+// Deleting a user group from 210 is SBUserGroupDeleteTests' job.
 using System;
 using System.Linq;
 using System.Windows.Forms;

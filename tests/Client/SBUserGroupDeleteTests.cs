@@ -11,9 +11,9 @@ using ZalveZa.SBBase;
 
 namespace Tests.Client
 {
-    public class SBHostJobs8Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SBUserGroupDeleteTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SBHostJobs8Tests(ServerHostFixture fixture) { }
+        public SBUserGroupDeleteTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl210ListsTheUserGroupsAndDeletesOnePickedInTheGroupsList()
