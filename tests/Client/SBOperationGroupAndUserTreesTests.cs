@@ -3,7 +3,7 @@
 // under the top group T0 (select type 2000; dotted codes left out); the field rights (223, object 35) and data
 // rights (225, object 38) pages show the users from the database under the groups they are in (select type 3600).
 // A field's rights (224) and data rights (226), which 223 and 225 open on their first controlled field, and the rights
-// list (220): SBHostJobs9Tests.
+// list (220): SBPermissionListFieldAndDataRightsTests.
 using System;
 using System.Linq;
 using System.Windows.Forms;

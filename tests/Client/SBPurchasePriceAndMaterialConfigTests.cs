@@ -2,7 +2,7 @@
 // settings (235) list the limit price settings (SP 118) and the purchase settings of category 2200 (4100) from the
 // database and save both from the confirm button (108), read back on reopening; the accessory materials (233) tick
 // the material categories the database holds, list their configured and unconfigured materials and save the ticks.
-// The field and data rights (223/224, 225/226): SBHostJobs9Tests; no file holds their saves (226's 3905).
+// The field and data rights (223/224, 225/226): SBPermissionListFieldAndDataRightsTests; no file holds their saves (226's 3905).
 using System;
 using System.Linq;
 using System.Windows.Forms;

@@ -14,9 +14,9 @@ using ZalveZa.SBBase;
 
 namespace Tests.Client
 {
-    public class SBHostJobs9Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SBPermissionListFieldAndDataRightsTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SBHostJobs9Tests(ServerHostFixture fixture) { }
+        public SBPermissionListFieldAndDataRightsTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl220ListsTheRightsOfTheUserChosenInItsFilter()
