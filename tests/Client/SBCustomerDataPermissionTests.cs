@@ -1,7 +1,7 @@
 // SB 067 against the server host process (ServerHostFixture), logged in as StartTests logs in: the customer data
 // rights (239) count each user's customers, tick the chosen user's automatic grant from the database and save it
 // taken back (1010709). The user group's own edit page (217) saves from the users' page in SBMenuJobsTests.
-// The rights query 238 runs against the host in SBHostJobs10Tests (237: no criteria adapter in any file). Not against the host: the user and group copies
+// The rights query 238 runs against the host in SBPermissionQueryTests (237: no criteria adapter in any file). Not against the host: the user and group copies
 // (244/245) save a copy of another's rights that no server file does; 212 has no opener or object in any
 // file but the pending UserManage, nor 229-231 but the pending SBConfig_Result, nor 246 any.
 using System;

@@ -4,7 +4,7 @@
 // system settings open it on its row, shows the setting's value and saves the one typed (1009800), read back reopened.
 // Not against the host: 229-231 are opened only by SB's own pending SBConfig_Result (BD's settings open 228 alone);
 // the copies 244/245 (a new user/group made from another's: CUserID/CUserGroupID, IsCopy*) have no server method in
-// any file; 238 (opened only by the pending UserManage's presentation, on object 15, the groups' list of 211): SBHostJobs10Tests.
+// any file; 238 (opened only by the pending UserManage's presentation, on object 15, the groups' list of 211): SBPermissionQueryTests.
 using System;
 using System.Linq;
 using System.Reflection;

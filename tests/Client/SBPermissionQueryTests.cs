@@ -11,9 +11,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class SBHostJobs10Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SBPermissionQueryTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SBHostJobs10Tests(ServerHostFixture fixture) { }
+        public SBPermissionQueryTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl238ListsTheUsersRightOnEachOperation()
