@@ -12,9 +12,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class SMHostJobs2Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMDoorOrderBillTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs2Tests(ServerHostFixture fixture) { }
+        public SMDoorOrderBillTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl30002OpensTheDoorOrderReadFromTheDatabase()
