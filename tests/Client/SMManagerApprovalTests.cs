@@ -15,9 +15,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class SMHostJobs3Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMManagerApprovalTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs3Tests(ServerHostFixture fixture) { }
+        public SMManagerApprovalTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl30035ListsTheOrdersAwaitingTheManagerAndApprovesTheTickedOne()
