@@ -12,9 +12,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class SMHostJobs4Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMNewDoorOrderTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs4Tests(ServerHostFixture fixture) { }
+        public SMNewDoorOrderTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl30002SavesANewOrder()
