@@ -14,9 +14,9 @@ using ZalveZa.SM.AdjustPriceProject;
 
 namespace Tests.Client
 {
-    public class SMHostJobs6Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMAdjustPriceProjectManagerTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs6Tests(ServerHostFixture fixture) { }
+        public SMAdjustPriceProjectManagerTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl30049ListsTheSchemesAndRenamesOneFromItsMenu()
