@@ -15,9 +15,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class SMHostJobs7Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMOrderStagesReceiptsAndStockOutsTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs7Tests(ServerHostFixture fixture) { }
+        public SMOrderStagesReceiptsAndStockOutsTests(ServerHostFixture fixture) { }
 
         private Control Open(FrmMain main, string url)
         {
