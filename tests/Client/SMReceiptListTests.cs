@@ -9,9 +9,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class SMHostJobs8Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMReceiptListTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs8Tests(ServerHostFixture fixture) { }
+        public SMReceiptListTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void PageUrl30015ListsTheReceiptsReadFromTheDatabase()
