@@ -12,9 +12,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class SMHostJobs9Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMBatchFormulaEditAndGlassSettingsTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs9Tests(ServerHostFixture fixture) { }
+        public SMBatchFormulaEditAndGlassSettingsTests(ServerHostFixture fixture) { }
 
         private Control Open(FrmMain main, string url)
         {
