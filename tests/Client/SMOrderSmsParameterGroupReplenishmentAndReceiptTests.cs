@@ -13,9 +13,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class SMHostJobs10Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMOrderSmsParameterGroupReplenishmentAndReceiptTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs10Tests(ServerHostFixture fixture) { }
+        public SMOrderSmsParameterGroupReplenishmentAndReceiptTests(ServerHostFixture fixture) { }
 
         private Control Open(FrmMain main, string url)
         {
