@@ -11,9 +11,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class SMHostJobs11Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMSafeStockGenerationTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs11Tests(ServerHostFixture fixture) { }
+        public SMSafeStockGenerationTests(ServerHostFixture fixture) { }
 
         /// <summary>An item issued 910 last month (three purchase periods, a preset of safety stock 5): the default criteria
         /// (the past three whole months) give 3 × its daily issue, rounded up; the value edited is saved and read back.</summary>
