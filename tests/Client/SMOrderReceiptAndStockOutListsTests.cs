@@ -16,9 +16,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class SMHostJobs12Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMOrderReceiptAndStockOutListsTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs12Tests(ServerHostFixture fixture) { }
+        public SMOrderReceiptAndStockOutListsTests(ServerHostFixture fixture) { }
 
         /// <summary>An order both version checks passed and not yet versioned, and one not checked: the price approval list,
         /// opened with the order object its code opens orders with, keeps the first (its customer filter).</summary>
