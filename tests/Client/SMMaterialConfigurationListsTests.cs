@@ -13,9 +13,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class SMHostJobs13Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMMaterialConfigurationListsTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs13Tests(ServerHostFixture fixture) { }
+        public SMMaterialConfigurationListsTests(ServerHostFixture fixture) { }
 
         private Control Open(FrmMain main, string url)
         {
