@@ -12,9 +12,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class SMHostJobs14Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMDoorParametersFaxTasksAndPlanOutStockTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs14Tests(ServerHostFixture fixture) { }
+        public SMDoorParametersFaxTasksAndPlanOutStockTests(ServerHostFixture fixture) { }
 
         private Control Open(FrmMain main, string url)
         {
