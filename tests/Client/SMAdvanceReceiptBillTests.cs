@@ -12,9 +12,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class SMHostJobs15Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMAdvanceReceiptBillTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs15Tests(ServerHostFixture fixture) { }
+        public SMAdvanceReceiptBillTests(ServerHostFixture fixture) { }
 
         /// <summary>An order's receipt opened on the advance receipt bill: its line shows the order and the customer's advance
         /// balance shows; the line's and the receipt's amounts raised, part of it taken from the customer's advance, saved and read back.</summary>
