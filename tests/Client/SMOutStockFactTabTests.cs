@@ -10,9 +10,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class SMHostJobs17Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMOutStockFactTabTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs17Tests(ServerHostFixture fixture) { }
+        public SMOutStockFactTabTests(ServerHostFixture fixture) { }
 
         /// <summary>Lines planned for out-stock (8701), already out (8702) and not planned (8703): the fact tab keeps the
         /// first (its filter Filter4OutStockFactBill).</summary>
