@@ -10,9 +10,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class SMHostJobs18Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMNewItemNameCopyTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMHostJobs18Tests(ServerHostFixture fixture) { }
+        public SMNewItemNameCopyTests(ServerHostFixture fixture) { }
 
         /// <summary>A door with its BOM header: the dialog's save writes a new item under the typed name with its own
         /// BOM header, read back from the database.</summary>
