@@ -14,9 +14,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class SMIMHostJobs11Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMIMFittingStockOutAndPickingBillTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMIMHostJobs11Tests(ServerHostFixture fixture) { }
+        public SMIMFittingStockOutAndPickingBillTests(ServerHostFixture fixture) { }
 
         private static bool tablesMade;
 
