@@ -13,9 +13,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class SMIMHostJobs13Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMIMStockInAndProfilePartsPickingBillTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMIMHostJobs13Tests(ServerHostFixture fixture) { }
+        public SMIMStockInAndProfilePartsPickingBillTests(ServerHostFixture fixture) { }
 
         private static bool tablesMade;
 
