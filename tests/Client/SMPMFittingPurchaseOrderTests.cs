@@ -14,9 +14,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class SMPMHostJobs14Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class SMPMFittingPurchaseOrderTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public SMPMHostJobs14Tests(ServerHostFixture fixture) { }
+        public SMPMFittingPurchaseOrderTests(ServerHostFixture fixture) { }
 
         private static bool made;
 
