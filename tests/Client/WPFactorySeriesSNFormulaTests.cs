@@ -11,9 +11,9 @@ namespace Tests.Client
     /// WP's series server (030's BLLWPFactorySeries) against the server host, through BD's series tree (31041, its main
     /// menu 系列流水号公式) that embeds the serial-number formulas of the checked series (31043).
     /// </summary>
-    public class WPHostJobs2Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class WPFactorySeriesSNFormulaTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public WPHostJobs2Tests(ServerHostFixture fixture) { }
+        public WPFactorySeriesSNFormulaTests(ServerHostFixture fixture) { }
 
         /// <summary>A formula edited in 31043's grid is saved by its btnSave through 1231211 (WPFactorySeries_UpdateRouteAndSN)
         /// and read back; the series' formulas the grid does not show keep their values, and the change is logged.</summary>
