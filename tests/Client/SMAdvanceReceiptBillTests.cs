@@ -1,4 +1,4 @@
-// SM 068 against the server host process (ServerHostFixture), part fifteen: the advance receipt bill (30024 over object
+// SM 068 against the server host process (ServerHostFixture): the advance receipt bill (30024 over object
 // 10102, as the receipt lists open a receipt when advance gathering is on) opened by its number: its order's line read
 // from the database, the receipt's amount and the advance it uses edited and saved (the bill's sum check, then 1001003
 // for the header and 1002601 for the line), read back from the database.

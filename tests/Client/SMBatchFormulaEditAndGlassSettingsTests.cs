@@ -1,4 +1,4 @@
-// SM 068 against the server host process (ServerHostFixture), part nine, each page opened as the program opens it:
+// SM 068 against the server host process (ServerHostFixture), each page opened as the program opens it:
 // the batch formula edit of BOM doors (30043, opened with the doors' BOMDoorHeaderIDList) with its product-type tree
 // (1002000 / 1001600), the doors' structures (30300) and their formula lines and SN formulas (objects 11046 / 11091)
 // read from the database, an SN formula saved; the glass calculation's settings (30041) with its grille-style tree (select type 30100).

@@ -1,4 +1,4 @@
-// SM 068 against the server host process (ServerHostFixture), part fourteen, each page opened as the program opens it:
+// SM 068 against the server host process (ServerHostFixture), each page opened as the program opens it:
 // the parameter groups' tree (30011, object 10031) with "all parameters" opening 30014 beside it; the door parameters' list (30014, object 10033) read from the database and an edited name saved; the fax tasks (30016, object 3200) under the
 // fax-box tree's report faxes, with the chosen task's documents; the material orders to plan out of stock (30070) under
 // its material-sale filter.

@@ -1,4 +1,4 @@
-// SM 068 against the server host process (ServerHostFixture), part thirteen, each page opened as the program opens it:
+// SM 068 against the server host process (ServerHostFixture), each page opened as the program opens it:
 // the material configuration's profile list (30030, object 10130): a series chosen in its tree lists the profiles of
 // that series read from the database (MMItemBase); a profile's name edited in the list is saved. The glass (30031,
 // object 10131) and fitting (30032, object 10132) lists the same way by their own series trees and item kinds; the

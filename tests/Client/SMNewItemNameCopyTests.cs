@@ -1,4 +1,4 @@
-// SM 068 against the server host process (ServerHostFixture), part eighteen: the new item name dialog (30047, which the
+// SM 068 against the server host process (ServerHostFixture): the new item name dialog (30047, which the
 // item formula editor opens with the item's ItemNCodeID and name) copies the item and its BOM door (MM's 1001805) under the new name.
 using System;
 using System.Linq;

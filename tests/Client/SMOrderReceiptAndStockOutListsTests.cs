@@ -1,4 +1,4 @@
-// SM 068 against the server host process (ServerHostFixture), part twelve: the price approval (30036), web order (30065)
+// SM 068 against the server host process (ServerHostFixture): the price approval (30036), web order (30065)
 // and returned-goods order (30052) lists (opened with the order object 10000 their code opens orders with) each showing
 // the orders its filter keeps read from the database; the new and fast receipt lists (30064, 30102, with the receipt object 10010) showing a receipt read from the database;
 // the stock-out print list (30038, with the stock-out bill object 10222) showing a bill read from the database; the

@@ -1,4 +1,4 @@
-// SM 068 against the server host process (ServerHostFixture), part ten, each page opened as the program opens it: a new
+// SM 068 against the server host process (ServerHostFixture), each page opened as the program opens it: a new
 // door order (30002) saved with the door line put in before its first save; the customers' mobile numbers of the chosen
 // orders (30019, object 10040, as the order lists' SMS button opens it); a door parameter group edited (30013, object 10031);
 // the replenishment material list of chosen order lines (30055, object 10070); a receipt with its line edited and saved

@@ -1,4 +1,4 @@
-// SM 068 against the server host process (ServerHostFixture), part seven, each page opened as the program opens it:
+// SM 068 against the server host process (ServerHostFixture), each page opened as the program opens it:
 // the order lists per stage as SM's tab opens them (reservation 30004 / object 10005, stock-in 30006 / 10007, collection
 // 30007 / 10008) listing the orders the host read that the page's own stage filter keeps; an advance receipt (30025 /
 // 10104) opened by its number and saved edited, and a new one saved; a refund (30044 / 10252) with its lines; the

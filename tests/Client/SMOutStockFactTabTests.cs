@@ -1,4 +1,4 @@
-// SM 068 against the server host process (ServerHostFixture), part seventeen: the out-stock page's fact tab (30100 /
+// SM 068 against the server host process (ServerHostFixture): the out-stock page's fact tab (30100 /
 // object 10042, as the out-stock page opens its fact query) listing the order lines planned for out-stock and not yet
 // out, read from the database.
 using System;

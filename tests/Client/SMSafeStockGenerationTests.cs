@@ -1,4 +1,4 @@
-// SM 068 against the server host process (ServerHostFixture), part eleven: the safe-stock generation (30056 over object
+// SM 068 against the server host process (ServerHostFixture): the safe-stock generation (30056 over object
 // 11070, opened in a dialog as IM's purchase material control opens it) generating an item's safety stock from its
 // stock-outs of the past months read from the database, and the safety stock saved to the item's preset and read back.
 using System;
