@@ -1,4 +1,4 @@
-// BizObjHelper's members under the names the cycle's pages call them: a bill's print limit (GetBillPrintForbid,
+// BizObjHelper's members under the names 071's pages call them: a bill's print limit (GetBillPrintForbid,
 // ResetBillPrint) and a query's rows (ParseDataViewReturn).
 using System.Data;
 

@@ -1,5 +1,5 @@
 // Fields of AdapterCriteriaGridBase that its pieces use and neither the class's declarations nor any piece
-// declare (obfuscated names), declared from their use. Pending with the rest of the class until it compiles.
+// declare (obfuscated names), declared from their use.
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;

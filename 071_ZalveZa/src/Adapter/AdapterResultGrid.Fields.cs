@@ -1,5 +1,5 @@
 // Fields of AdapterResultGrid that its pieces assign and read and no piece declares (obfuscated names), declared
-// from their use. Pending with the rest of AdapterResultGrid until the class compiles.
+// from their use.
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;

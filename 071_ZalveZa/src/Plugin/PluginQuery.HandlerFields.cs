@@ -1,6 +1,5 @@
 // Fields of PluginQuery that its pieces use and no piece declares (obfuscated names): the handler lists behind
-// the events with add/remove accessors (PluginQuery.2, .3, .5), which the On-methods raise. Pending with the
-// rest of PluginQuery until the class compiles.
+// the events with add/remove accessors (PluginQuery.2, .3, .5), which the On-methods raise.
 using System;
 using ZalveZa.Presentation;
 using ZalveZa.UIControl;

@@ -1,6 +1,5 @@
 // Fields of PresentationEdit that its pieces assign and read and no piece declares (obfuscated names), declared
-// from their use (those PresentationEdit.cs declares under readable names are read under those). Pending with
-// the rest of PresentationEdit until the class compiles.
+// from their use (those PresentationEdit.cs declares under readable names are read under those).
 using System.Collections.Generic;
 using System.Data;
 using ZalveZa.BaseType;

@@ -1,6 +1,6 @@
 // Fields of PresentationQuery that its pieces assign and read and no piece declares (obfuscated names), declared
 // from their use: what each is assigned from, the property that returns it, or how it is read (those that
-// PresentationQuery.cs declares under readable names are read under those). Pending with the class.
+// PresentationQuery.cs declares under readable names are read under those).
 using System.Collections.Generic;
 using System.Data;
 using ZalveZa.BaseType;
