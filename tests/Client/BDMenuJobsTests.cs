@@ -286,7 +286,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 90: 单据编码规则's double-click on the row 销售订单 (object 394, whose list has no edit page) gives no box;
+        /// <summary>单据编码规则's double-click on the row 销售订单 (object 394, whose list has no edit page) gives no box;
         /// the row's selection shows its rule.</summary>
         [Fact]
         public void BillCodingRuleClassDoubleClickGivesNoBox()

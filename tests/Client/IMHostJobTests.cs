@@ -63,7 +63,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 90: 结账 of the year's twelve periods makes the next year's January current: 会计期间 opens with no box,
+        /// <summary>结账 of the year's twelve periods makes the next year's January current: 会计期间 opens with no box,
         /// on the next year, and 结账's 反结账 reopens December.</summary>
         [Fact]
         public void AfterTheYearsTwelveClosesTheFiscalYearPageOpensAndDecemberIsReopened()

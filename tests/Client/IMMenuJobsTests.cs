@@ -6,8 +6,8 @@
 // back (1014304). Its warehouse is added first in 库存编码 (31057: the class 仓库 of its tree, the warehouses' 新增, its
 // item type picked from its list). A profile and a glass made in 原材料 are received directly by the list's btnAddMeterial
 // and btnAddGlass (38002 over 10143, 38003 over 10150): their lines take the attributes and second unit the materials use,
-// their item lists offer their kind only, and the check of the attributes names the one missing (issue 66). The server's
-// refusals by number (a take-back of a bill not approved, a save of an approved stock-out) show their texts (issue 80).
+// their item lists offer their kind only, and the check of the attributes names the one missing. The server's
+// refusals by number (a take-back of a bill not approved, a save of an approved stock-out) show their texts.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -192,7 +192,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 70: a user given 入库清单 without 审核采购入库单 is refused the list's 审核 of a fitting receipt by the
+        /// <summary>A user given 入库清单 without 审核采购入库单 is refused the list's 审核 of a fitting receipt by the
         /// operation's name (the list's checks run first), and nothing is approved.</summary>
         [Fact]
         public void TheStockInBillsApproveIsRefusedToAUserWithoutItsOperation()
@@ -218,7 +218,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 70: an approved fitting receipt opened from 入库清单 by a double click is taken back by its page's
+        /// <summary>An approved fitting receipt opened from 入库清单 by a double click is taken back by its page's
         /// 反审核 (its lines carry the item's 规格型号, which the page's stock check reads), its balance back to nothing.</summary>
         [Fact]
         public void AnApprovedFittingReceiptIsTakenBackFromItsPage()
@@ -294,7 +294,7 @@ namespace Tests.Client
             return said ?? "";
         }
 
-        /// <summary>Issue 76: a count whose line is typed as 8 (book 10), saved by its page's 保存 and then approved on the same
+        /// <summary>A count whose line is typed as 8 (book 10), saved by its page's 保存 and then approved on the same
         /// page (Yes to its question, which sends the lines again) makes the gains and losses bill of the count as saved.</summary>
         [Fact]
         public void ACountSavedAndThenApprovedOnItsPageMakesTheGainAndLossOfTheSavedCount()
@@ -357,7 +357,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 76: January of a fitting receipt closed by 结账, a double click on the item's row of 收发存汇总表 (its
+        /// <summary>January of a fitting receipt closed by 结账, a double click on the item's row of 收发存汇总表 (its
         /// criteria January to January) opens the item's stock book with no error box.</summary>
         [Fact]
         public void ADoubleClickInTheInOutCollectionOpensTheItemsStockBook()
@@ -403,7 +403,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 75: a fitting stock-out made in 出库清单 (a dialog as 库存管理's button opens it) and approved there is
+        /// <summary>A fitting stock-out made in 出库清单 (a dialog as 库存管理's button opens it) and approved there is
         /// taken back by its 反审核 (the take-back reads the sales orders the bill's lines come from: none), its balance back.</summary>
         [Fact]
         public void AFittingStockOutApprovedFromTheStockOutBillsIsTakenBackThere()
@@ -448,9 +448,9 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 75: 反审核 on a fitting receipt's page right after its first save (the bill not approved; the item's
+        /// <summary>反审核 on a fitting receipt's page right after its first save (the bill not approved; the item's
         /// stock, of an approved receipt, enough for its line) is refused by the bill's status check, whose message (63039)
-        /// shows its text (issue 80), and nothing changed.</summary>
+        /// shows its text, and nothing changed.</summary>
         [Fact]
         public void TheTakeBackOnAReceiptsPageRightAfterItsFirstSaveIsRefusedByItsStatusCheck()
         {
@@ -483,7 +483,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 80: an approved fitting stock-out of 出库清单, opened by a double click and changed, is refused by
+        /// <summary>An approved fitting stock-out of 出库清单, opened by a double click and changed, is refused by
         /// its 保存 with the server's text (60004 and its argument), not a failure to read it.</summary>
         [Fact]
         public void TheSaveOfAChangedApprovedStockOutShowsItsRefusal()
@@ -532,7 +532,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 85: 作废 of an approved receipt on 入库清单 is refused by the bill's status check; the bill stays
+        /// <summary>作废 of an approved receipt on 入库清单 is refused by the bill's status check; the bill stays
         /// uncancelled, and its stock stays.</summary>
         [Fact]
         public void CancelOfAnApprovedReceiptIsRefused()
@@ -554,7 +554,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 102: a saved 其他收款单 (Cust 102, Service102 50) reopened from its list: 60 typed in its line's 金额, the
+        /// <summary>A saved 其他收款单 (Cust 102, Service102 50) reopened from its list: 60 typed in its line's 金额, the
         /// grid's last shown column, and left by Tab (under Mono the grid is then left with no current row, the row's edit still
         /// pending), its 保存 stores 60, and the bill closed and reopened shows 60.00.</summary>
         [Fact]

@@ -182,7 +182,7 @@ namespace Tests.Client
             Check();
         }
 
-        /// <summary>Issue 86: an approved fitting order's line of 10 at 20, received by 生成采购入库 and the receipt approved: the
+        /// <summary>An approved fitting order's line of 10 at 20, received by 生成采购入库 and the receipt approved: the
         /// receipt's line takes the order's price (单价 20, 金额 200, shown and saved) and its header the sum, 200.</summary>
         [Fact]
         public void AReceiptOfAnOrderCarriesTheOrdersPrice()
@@ -207,7 +207,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 90: a fitting receipt of 60 at 20 (金额 shown 1,200.00), saved by 保存 with its 金额 cell current, shows
+        /// <summary>A fitting receipt of 60 at 20 (金额 shown 1,200.00), saved by 保存 with its 金额 cell current, shows
         /// no box and saves 1200: the cell's shown value reads back as its value.</summary>
         [Fact]
         public void AReceiptSavedWithItsAmountCellCurrentReadsTheAmountBack()

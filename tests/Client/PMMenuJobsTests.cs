@@ -214,7 +214,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 96: a saved fitting order of two lines reopened from the list, its second line chosen by its row
+        /// <summary>A saved fitting order of two lines reopened from the list, its second line chosen by its row
         /// header and removed by the grid's 删除, then saved: the order keeps its first line, in the database and reopened.</summary>
         [Fact]
         public void ASavedFittingOrdersLineRemovedByItsRowHeaderIsGone()

@@ -1,6 +1,6 @@
 // RP's jobs as a user does them, against the server host process (tests/Host/ServerHostTests.cs): logged in through
 // FMLogin, the list opened by its main menu item's click, a record added, saved and opened again by the list's toolbar
-// (over the list, as a dialog, where the list is one: issue 80).
+// (over the list, as a dialog, where the list is one).
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -378,7 +378,7 @@ namespace Tests.Client
             Check();
         }
 
-        /// <summary>其他付款单 with its date, its line and its amount (issue 48): its payment item (class 收支项目) and its supplier
+        /// <summary>其他付款单 with its date, its line and its amount: its payment item (class 收支项目) and its supplier
         /// entered in 编码分类; the bill (41008) takes its date, its supplier and a line (its item chosen in the cell's list, its
         /// amount typed), saved together (RP's 1109700, the line by 1109800); the list (41009) shows it with the lines' amount,
         /// its 审核 approves it (1109703) and its 反审核 takes the approval back (1109704). Approved again, 应付管理 (41002)'s purchase
@@ -492,7 +492,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>A 其他付款单 saved with no line, opened with 修改 from its list (issue 70; over the list, issue 80): a line added
+        /// <summary>A 其他付款单 saved with no line, opened with 修改 from its list (over the list): a line added
         /// (Rent, 250) is saved under the bill's key with its header's update (1109701, the line by 1109800), and the list shows
         /// the bill at 250.00.</summary>
         [Fact]
@@ -593,7 +593,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 80: 修改 on 其他付款单's list (a dialog, as its menu opens it) opens the chosen bill (Lease, 250) over the
+        /// <summary>修改 on 其他付款单's list (a dialog, as its menu opens it) opens the chosen bill (Lease, 250) over the
         /// list as a dialog; a second line added there (Lease, 30) is saved, the list read again shows 280.00, and it closes.</summary>
         [Fact]
         public void OtherPaymentsEditOpensTheBillAsADialogOverItsList()
@@ -645,10 +645,10 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 86: a receipt made from an approved order (F86-01 × 10 at 20) by 生成采购入库: 确认单价 on its page is
+        /// <summary>A receipt made from an approved order (F86-01 × 10 at 20) by 生成采购入库: 确认单价 on its page is
         /// refused while it is not approved (BLLStockBillHeader.ApprovePrice); approved in 入库清单, its 确认单价 confirms the price,
         /// 取消确认 takes it back, confirmed again 应付管理 lists it at 200, and its pay saves a payment of 200 for it, after which
-        /// 应付管理's 刷新 no longer lists it (issue 89: its 已付金额 is what the payment's lines write).</summary>
+        /// 应付管理's 刷新 no longer lists it (its 已付金额 is what the payment's lines write).</summary>
         [Fact]
         public void AReceiptOfAnOrderWithItsPriceConfirmedIsPaidFromTheManager()
         {
@@ -715,7 +715,7 @@ namespace Tests.Client
                 Assert.Equal(new[] { name }, offered);
                 Assert.Equal("200 200", string.Join(" ", Convert.ToDecimal(Scalar("select RealPaymentAmount from dbo.RPPaymentDetail where PaymentDetailType = 8 and InvoiceNo = " + no)).ToString("0"),
                     Convert.ToDecimal(Scalar("select AddPaymentTotalAmount from dbo.IMStockBillHeader where StockBillNo = " + no)).ToString("0")));
-                // paid in full, the pane queried again (刷新) no longer lists it (issue 89)
+                // paid in full, the pane queried again (刷新) no longer lists it
                 Press(manager, "btnRefreshNew");
                 Check();
                 Assert.DoesNotContain(name, Column(pane, "BillName"));
@@ -723,7 +723,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 93: a receipt of 300 made by 收款 on a 其他收款单 of 370 (QS-0093, for Cust 93), reopened from 收款单 by its
+        /// <summary>A receipt of 300 made by 收款 on a 其他收款单 of 370 (QS-0093, for Cust 93), reopened from 收款单 by its
         /// row's double-click, names its customer and shows its line's 订单编码 and 订单金额 (the other receipt's), as saved.</summary>
         [Fact]
         public void AReceiptOfAnOtherReceiptReopenedFromTheReceiptsShowsItsCustomerAndLine()
@@ -780,7 +780,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 97: a receipt of 300 made by 收款 on a 其他收款单 of 370 (QS-0971, Rent971 300 + 70, for Cust 971): its amount
+        /// <summary>A receipt of 300 made by 收款 on a 其他收款单 of 370 (QS-0971, Rent971 300 + 70, for Cust 971): its amount
         /// typed 300 and 分摊 spread over its line (实收金额 300.00, its source details following), saved with no box.</summary>
         [Fact]
         public void AReceiptOf300OfAnOtherReceiptIsSpreadOverItsLineByApportionAndSaved()
@@ -807,7 +807,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 97: a receipt of a 其他收款单 (QS-0972, for Cust 972) reopened from 收款单 is approved by 审核 (ApproveStatus 2,
+        /// <summary>A receipt of a 其他收款单 (QS-0972, for Cust 972) reopened from 收款单 is approved by 审核 (ApproveStatus 2,
         /// the page's 已审核 image shown, listed on 客户往来对账单); reopened, 审核 again is refused with the bill check's text alone and 反审核 takes it back.</summary>
         [Fact]
         public void AReceiptReopenedFromTheReceiptsIsApprovedAndTakenBack()
@@ -851,7 +851,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 100: a 其他收款单 of 370 (QS-1001, for Cust 1001) is approved by its list's 审核 (ApproveStatus 2), refused a
+        /// <summary>A 其他收款单 of 370 (QS-1001, for Cust 1001) is approved by its list's 审核 (ApproveStatus 2), refused a
         /// second 审核 with the bill check's text, taken back by 反审核 (0) and approved again; a receipt of 280 made by its 收款 (分摊,
         /// 保存) and approved from 收款单: 客户往来对账单 lists it under its number (单号, BillName) with 370.00 owed and 280.00
         /// received, and (期末) 90.00.</summary>
@@ -937,7 +937,7 @@ namespace Tests.Client
             Check();
         }
 
-        /// <summary>Issue 106: 客户往来对账单's 过滤 narrows it to a period and a customer. Cust 1061 owes an approved 其他收款单 of 100
+        /// <summary>客户往来对账单's 过滤 narrows it to a period and a customer. Cust 1061 owes an approved 其他收款单 of 100
         /// (2026-11-20) and one of 370 (2026-12-17) with an approved receipt of 280, Cust 1062 one of 150 (2026-12-17); 起始日期
         /// 2026-12-01, 截至日期 2026-12-31 and 客户 Cust 1061 confirmed, the ledger shows Cust 1061 alone: (期初) 100.00 (the bill
         /// before the period), the bill of 370 with 280 received, (期末) 190.00. A 起始日期 after the 截至日期 is refused.</summary>
@@ -992,7 +992,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 113: 客户往来对账单's 过滤 used again, each time in a new dialog: its 客户 prompt's list takes the click on
+        /// <summary>客户往来对账单's 过滤 used again, each time in a new dialog: its 客户 prompt's list takes the click on
         /// Cust 1131 in the first 过滤 and on Cust 1132 in the second, and the ledger shows that customer alone; no list stays on
         /// screen after its dialog closes (the filter then cleared).</summary>
         [Fact]
@@ -1066,7 +1066,7 @@ namespace Tests.Client
             return list;
         }
 
-        /// <summary>Issue 119: a 其他付款单 of 200 for Supp 1191, approved from its list and paid 150 from 应付管理 (the payment
+        /// <summary>A 其他付款单 of 200 for Supp 1191, approved from its list and paid 150 from 应付管理 (the payment
         /// approved from 付款单), is owed on 供应商往来对账单 under its number: 200.00 owed, the payment's 150.00 paid, 50.00 left.</summary>
         [Fact]
         public void AnOtherPaymentPaidInPartIsOwedOnTheSuppliersLedger()

@@ -209,11 +209,11 @@ namespace Tests.Client
         }
 
         /// <summary>数据权限设置 (241) grants an ordinary user, made in 用户管理, a customer and an employee made in 客户 and 编码分类,
-        /// and takes the employee back (issue 55): the customer's row chosen by its row header in the customers' list (object
+        /// and takes the employee back: the customer's row chosen by its row header in the customers' list (object
         /// 10129, its row headers shown by the query's QueryOption) and 授权 >> (1010705); the employee chosen in the code cell
         /// of the employees' grid's new row (object 10288) and granted by its prompt's return (1028700), taken back by the row
         /// deleted (1028701). The user's node counts the grants after each. The customers' tab's 地区 (object 10015) shows its
-        /// list button within its box and lists the regions, its 查询 by North the customers of North (issue 62); the
+        /// list button within its box and lists the regions, its 查询 by North the customers of North; the
         /// departments' grid's cell lists the departments, its column's class, and not the customers. 字段权限 (223)'s root
         /// 所有字段 clicked takes its root branch (its first field selected, where there is one) with no error box.</summary>
         [Fact]
@@ -317,7 +317,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>用户管理's rights dialog grants the purchase orders (issue 60): two users made in 用户管理 are each given the
+        /// <summary>用户管理's rights dialog grants the purchase orders: two users made in 用户管理 are each given the
         /// menu 采购订单 there, which ticks its operations, the second's 新增采购订单 unticked again, and 更新. Logged in, the first
         /// adds a glass order from 采购订单 and saves it; the second's 新增 is refused with the operation's name.</summary>
         [Fact]
@@ -362,7 +362,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>The schema's rights catalogue (issue 67): two users made in 用户管理 are given 客户 and 门类销售订单 in the
+        /// <summary>The schema's rights catalogue: two users made in 用户管理 are given 客户 and 门类销售订单 in the
         /// rights dialog, which ticks their operations, the second's 查看门类销售订单 (Q10000_OpenView) unticked again. Logged in,
         /// the first sees those menus only and saves a door order for a customer chosen from the bill's list; the second's 查看
         /// of that order is refused with the operation's name.</summary>
@@ -407,8 +407,8 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>用户管理's user double-clicked (issue 101): its page (216) in edit; 另存 with only 说明 changed saves it and
-        /// keeps the password (issue 105: the two password boxes show the same placeholder); with 说明 and the password changed,
+        /// <summary>用户管理's user double-clicked: its page (216) in edit; 另存 with only 说明 changed saves it and
+        /// keeps the password (the two password boxes show the same placeholder); with 说明 and the password changed,
         /// a different 确认密码 is refused with the page's message and writes nothing; with the same, it saves them over the
         /// user's row of dbo.SBUser (SB's 1003601 finds it by the page's UserID): the user logs in with the new password and
         /// not the old.</summary>
@@ -458,7 +458,7 @@ namespace Tests.Client
             Assert.True(login.Login("eclerk", "pw9"));
         }
 
-        /// <summary>用户管理's group double-clicked in its groups' grid (issue 107): the group's page (217) in edit with its name,
+        /// <summary>用户管理's group double-clicked in its groups' grid: the group's page (217) in edit with its name,
         /// description and members; its 确定 refuses an empty 用户组 and writes nothing, and else saves the changed 说明 and the
         /// user moved in (SB's 1005001), which the group reopened shows. The group is made by 新增用户组, whose 确定 closes it.</summary>
         [Fact]
@@ -519,7 +519,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>用户管理's groups' list (issue 108): the group Clerks' 设置权限 cell opens the rights dialog on the group, whose
+        /// <summary>用户管理's groups' list: the group Clerks' 设置权限 cell opens the rights dialog on the group, whose
         /// 门类销售订单 and 其他收款单 ticked and 更新 save the group's rights; the admin group's is refused. gclerk, a member of
         /// Clerks with no rights of its own, logs in to exactly those menus.</summary>
         [Fact]
@@ -562,7 +562,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>用户管理's 新增用户 under a taken name (issue 112): its 保存&关闭 refused by the server's message, the lists show each
+        /// <summary>用户管理's 新增用户 under a taken name: its 保存&关闭 refused by the server's message, the lists show each
         /// group once; renamed, the user is added with the password typed before the refusal, not the page's placeholder, and logs in with it.</summary>
         [Fact]
         public void UsersPageAddsAUserRenamedAfterItsNameWasRefused()
@@ -587,7 +587,7 @@ namespace Tests.Client
             Assert.True(login.Login("refu3", "pw3"));
         }
 
-        /// <summary>用户管理's 新增用户组 under a taken name (issue 112): its 确定 refused by the server's message, the lists show each
+        /// <summary>用户管理's 新增用户组 under a taken name: its 确定 refused by the server's message, the lists show each
         /// user once; the user moved in and the group renamed, 确定 saves it with one row of the user in dbo.SBUserRelation.</summary>
         [Fact]
         public void UsersPageAddsAGroupRenamedAfterItsNameWasRefused()
@@ -613,7 +613,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>用户管理's 删除 on a user (issue 111): delu, made there, logs in and closes its client (its session
+        /// <summary>用户管理's 删除 on a user: delu, made there, logs in and closes its client (its session
         /// ended by SB's 1006500); admin, in the admin group, then deletes delu by 删除 answered 是: it leaves the list and
         /// dbo.SBUser.</summary>
         [Fact]
@@ -645,7 +645,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>用户管理's admin group 系统管理员 opened from its groups' grid (issue 116): with sysu moved in, its 确定 saves it
+        /// <summary>用户管理's admin group 系统管理员 opened from its groups' grid: with sysu moved in, its 确定 saves it
         /// (SB's 1005001 finds the seeded admin, the system's preset user, among its members), and dbo.SBUserRelation holds sysu in it.</summary>
         [Fact]
         public void UsersPageMovesAUserIntoTheAdminGroup()
