@@ -1984,7 +1984,7 @@ go
 -- 11095) and other payments (41009, object 11097): each a list over its select type's view, the headers with their
 -- customer's or supplier's name. The tables carry the columns RP's DAL and the pages use. An other payment saved from
 -- its bill (41008, as 41009's add button opens it) runs RP's 1109700 (BLLRPOtherPaymentHeader.Insert), which reads its
--- bill class (225) from BD's dbo.BDBillClass (its row in the issue 47 block). PM (064): the purchase orders
+-- bill class (225) from BD's dbo.BDBillClass (its row in the block of the bill classes the pages' saves number by). PM (064): the purchase orders
 -- (39001, object 10168 as PM's menu tab opens it) list the order lines of PM's tables (select type 1016811), a line
 -- not marked in transit counting as not in transit and an order not marked completed as open (the page's criteria
 -- keep DetailIsInTransit = 0; its criteria panel's search filters by the order's supplier and, for the lines in
@@ -2368,7 +2368,7 @@ go
 -- opens them against the host.
 -- The coding tree (select type 3101101): every code item of BDNCode as a tree row (a code without a parent is
 -- a class's top node, fTVParentItemID 0); the page filters it by fTVNCodeClassID. (The coding tree's select types
--- 3101101 and 3101201 read the classes and their codes since issue 39: its block at the end.)
+-- 3101101 and 3101201 read the classes and their codes: see the block of the coding tree and its codes at the end.)
 create view dbo.BDNCodeTreeQuery as
 select NCodeItemID, NCodeItemID as fTVItemID, isnull(ParentNCodeItemID, 0) as fTVParentItemID, NCode as fTVItemText,
 	NCodeName as fTVItemName, NCodeNameFull, Description, 31012 as BizObjID, NCodeClassID as fTVNCodeClassID,
@@ -2622,7 +2622,7 @@ go
 -- the chosen year once one is chosen; beside each period it counts the unapproved stock bills, the stock bills with a
 -- zero amount and the unapproved payments dated in it (its own SQL on the three tables below). 38014
 -- (PeriodCloseBillUnAprove_q, business object 899) lists the unapproved payments between two dates (select type 89900,
--- dbo.RPPaymentHeader). The current year and its periods are made at the end of the schema (issue 39 block).
+-- dbo.RPPaymentHeader). The current year and its periods are made at the end of the schema (the block of stock codes, periods and currency).
 create table dbo.MMItemBase (
 	NCodeItemID		t_BigID primary key,
 	NCode			t_NumCode null,
@@ -2909,7 +2909,7 @@ go
 -- PM (064) and RP (066), bills with their lines (the parent's child objects in ERP_BizObjRelation): RP's other receipt
 -- (41006, object 11095 as the other receipts' add button opens it), its lines object 11096 (select type 1109600 over
 -- dbo.RPOtherReceiveDetail as 048's DALRPOtherReceiveDetail writes it); saved by RP's 1109500
--- (BLLRPOtherReceiveHeader.Insert, bill class 224 from BD's dbo.BDBillClass: its row in the issue 44 block).
+-- (BLLRPOtherReceiveHeader.Insert, bill class 224 from BD's dbo.BDBillClass: its row in the block of bill numbers left to the program).
 create table dbo.RPOtherReceiveDetail (
 	OtherReceiveDetailID	t_BigID identity(1, 1) primary key,
 	OtherReceiveNo		t_BigID not null,
@@ -6458,7 +6458,7 @@ go
 -- a new receipt by 1001001 with its lines by 1002600. The lines' source details (the bill's second child, object 10267 as
 -- the bill names it: RP's dbo.RPReceiveDetailSourceDetail as 050's DALSMReceiveAmountDetailSourceDetail writes it) by
 -- 1026600-1026602. A line against an other receivable (OtherReceiveNo) takes its name and amount from
--- dbo.RPOtherReceiveHeader (BillCoding, OriginalInvoiceAmount), as the bill shows them while receiving (issue 93).
+-- dbo.RPOtherReceiveHeader (BillCoding, OriginalInvoiceAmount), as the bill shows them while receiving.
 create view dbo.RPReceiveDetail4Receipt as
 select d.ReceiveDetailID, d.ReceiveNo, d.InvoiceNo, coalesce(h.InvoiceName, o.BillCoding) as InvoiceName, d.OtherReceiveNo,
 	d.ReceiveType as ReceiveDetailType, coalesce(h.OriginalInvoiceAmount, o.OriginalInvoiceAmount) as OriginalInvoiceAmount,
@@ -8178,7 +8178,7 @@ go
 -- approve button (btnApprove, as StockBillDetailFitting_b names it) sends the page's record, read from the fields (RF),
 -- to IM's 1014303 (BLLStockBillHeader.IMStockBillHeader_Approve, its StockBillNo the record's column), which marks the
 -- bill approved and posts its lines to the warehouses' balances. A bill's number is in the record the page reads for a
--- bill it opens by its number, and in that of a bill just added there (its hidden field: issue 75); the button is offered
+-- bill it opens by its number, and in that of a bill just added there (its hidden field); the button is offered
 -- on a bill opened for edit. Its UnApprove (the page's action name) takes the approval back by 1014304, which reads the
 -- header's IsBalanced, BalanceStatus and TicketHeaderID (the bill's settlement and the summary bill it was made from).
 -- The approval leaves the page in view (EV: the fields read-only), where the take-back is offered; the take-back
@@ -8832,7 +8832,7 @@ insert dbo.SBMenu ( MenuID, MenuName, PageURL, ShowInDialog ) values ( 241, N'�
 -- generic pages (100-117) open from a page or a button with its object, key or caller's values, or from no code (303,
 -- 306, 113); the reports show through RequestReport, and no built factory names a page of PT, WP or TD
 
--- issue 39: editors' lists
+-- Editors' lists
 -- The captions of the employees' and the constants' list columns (an editor's list of prompt object 10011 or 187 heads
 -- its columns with them); the employee's page saved from an editor's add (31002, _OpenFromEditorPopupAdd) hands the
 -- new employee, its record with the key the save gives, back to the editor (POP) and closes.
@@ -8851,7 +8851,7 @@ values ( 187, 2, 'ConstText', 'ConstText', N'常量名称', 't_nDesc', 100, 1, 1
 update dbo.ERP_BizMaintenance set Visibility = 1 where BizObjID = 10011 and FieldName = 'NCodeItemID'
 update dbo.ERP_BizMTButton set ButtonCall = 'RF&SP-1001100&EV&POP' where BizObjID = 10011 and MTButtonAction = 'AddSubmitOnly'
 
--- issue 39: coding tree and its codes
+-- Coding tree and its codes
 -- The coding tree (编码分类, page 31011 over object 31011, select type 3101101) lists the code classes of dbo.BDNCodeClass
 -- (widened by the columns the tree reads and 043's DALBDNCodeClass writes: ShowSeq, BizObjID, ClassIsUserDefine) as its
 -- class nodes (fTVItemID the class's negative id, so it meets no code's id), each class's codes under them (a code
@@ -9007,7 +9007,7 @@ values ( 31072, 1, 'AddSubmitOnly', N'保存', 'VF&RF&SP-1014700&EV', 1, 1, 1, 1
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 31072, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1014701&EV', 1, 1, 0, 0, 1, 1 )
 
--- issue 39: stock codes, periods, currency
+-- Stock codes, periods, currency
 -- 库存编码 (31057, IMNCodePage) lists the code classes of ShowType 40: the warehouses (4, beside the tree page 31056
 -- over object 304) and their locations (5, page 38032 over object 305). The warehouses' toolbar adds one (新增: the
 -- object's edit page 101, _Add) saved by IM's 30401 (BLLIMWarehouse_Insert: its code row of class 4, coded from its
@@ -9060,7 +9060,7 @@ begin
 end
 go
 
--- issue 39: the lists of the purchase criteria and the customer's add
+-- The lists of the purchase criteria and the customer's add
 -- The purchase orders' criteria panel (PurchaseHeaderCriterial): its supplier's list (txtSupplier, prompt object 10147)
 -- the suppliers of PM's prompt (select type 1017600 over dbo.PMSupplierPrompt, as object 10176); its order status's
 -- (txtBillStatus, object 187's constants of the field PurchaseStatus) the lines' states: to receive, partly, in full.
@@ -9090,7 +9090,7 @@ values ( 10003, 10, 'CustomOrderAmountRatePercent', N'折扣比例(%)', 't_Float
 update dbo.ERP_BizMaintenance set Visibility = 1 where BizObjID = 10003 and FieldName = 'NCodeItemID'
 go
 
--- issue 39: a supplier chosen in its list after the lines
+-- A supplier chosen in its list after the lines
 create table dbo.BDSupplierColor (
 	SupplierColorID		t_BigID identity(1, 1) primary key,
 	SupplierNCodeID		t_BigID null,
@@ -9116,7 +9116,7 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10169, 18, 'SupplierItemName', 'SupplierItemName', N'供应商品名', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
 go
 
--- issue 43: the prompts' field relations and the customers' region
+-- The prompts' field relations and the customers' region
 -- A prompt's field relations (071's PresentationQuery reads _PromptFieldRelation4Criteria and _PromptFieldRelation4Result,
 -- PresentationEdit _PromptFieldRelation4Edit, by WSType 12): a row of PromptActionType 1 passes the value of
 -- PromptOrgField to the prompt of FieldName as its PromptDstField (compared as its DataType), one of type 0 copies the
@@ -9158,7 +9158,7 @@ update dbo.ERP_SPType set SPName = 'BDCustomerQuery' where SPType = 31101
 update dbo.ERP_BizResult set FieldName = 'RegionNCodeName', MappingName = 'RegionNCodeName', DataType = 't_nDesc' where BizObjID = 10003 and FieldName = 'RegionNCodeID'
 go
 
--- issue 44: a warehouse's item type chosen by its name
+-- A warehouse's item type chosen by its name
 -- The warehouse page's (101 over object 304) item type is picked from a list of constants, as the purchase criteria's
 -- 在途入库 picks from object 187's (dbo.ERP_ConstConfig): the constants of the field WarehouseItemType, 型材 0, 玻璃 1 and
 -- 配件 2, listed by object 30405 (select type 30405), the chosen one's value kept.
@@ -9178,21 +9178,21 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 30405, 2, 'ConstText', 'ConstText', N'仓库物料类型', 't_nDesc', 100, 1, 1, 1, 1, 1, 1 )
 go
 
--- issue 44: bill numbers left to the program
+-- Bill numbers left to the program
 -- RP's other receipts' bill class (224): an other receipt saved with its number left empty (BLLRPOtherReceiveHeader.Insert)
 -- is numbered by BD's BLLBDBillCoding.Verify_New from this row (no prefix: BILL, the date and a running number), checked
 -- free in its BillHeaderTable; no page adds a bill class.
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, BillHeaderTable ) values ( 224, N'其他应收单', 'RPOtherReceiveHeader' )
 go
 
--- issue 48: code class 8, the other receipts' and payments' items
+-- Code class 8, the other receipts' and payments' items
 -- The items an other receipt's line (066's RPOtherReceiveHeader_Result) and an other payment's line
 -- (RPOtherPaymentHeader_Result) pick in their item cell's list, which their pages filter by NCodeClassID=8; entered as
 -- the codes of this class in the coding tree (编码分类, 31011), its node listing them on 31012 (BD's 1001700 saves one).
 insert dbo.BDNCodeClass ( NCodeClassID, NCodeClassName ) values ( 8, N'收支项目' )
 go
 
--- issue 48: the other receipt with its date and lines
+-- The other receipt with its date and lines
 -- RP's other receipt (41006 over object 11095, RPOtherReceiveHeader_Bill) takes its 单据日期 (BillDate, which
 -- BLLRPOtherReceiveHeader.Insert/Update write and the bill's 收款 reads); its lines (object 11096, RPOtherReceiveHeader_Result)
 -- pick their 收款项目 in the item cell's list of the codes (object 31012, select type 3101201; the page filters class 8),
@@ -9202,7 +9202,7 @@ go
 -- type 1109600 reads them with their item's code and name. The bill's 收款 (btnReveiceAmount: SM's receipt 30009 with
 -- the customer and the amount left, read by select type 1109501) and 上查 (btnUpCheck: the sales stock-out the bill came
 -- from) are the bill's own actions (C1). Select type 1109501 (the list 41007's 未收金额, and 收款's amount) reads the
--- header's OriginalInvoiceAmount (its lines' sum, kept by a trigger on the lines: see issue 52) less what was received.
+-- header's OriginalInvoiceAmount (its lines' sum, kept by a trigger on the lines: see the bills' stored totals below) less what was received.
 -- A saved receipt's save and delete (BLLRPOtherReceiveHeader.Update/Delete, Approve) check its IsCompleted and IsCanceled.
 alter table dbo.RPOtherReceiveHeader add IsCompleted t_Bool not null default 0
 alter table dbo.RPOtherReceiveHeader add IsCanceled t_Bool not null default 0
@@ -9245,7 +9245,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 10010, 9, 'DiscountRate', N'折扣率', 't_Float', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 4, 0, 1, 1, '0' )
 go
 
--- issue 48: the receipt that an other receipt's 收款 opens, with its source lines
+-- The receipt that an other receipt's 收款 opens, with its source lines
 -- SM's receipt (30009 over 10010, 30024 over 10102: SMInvoiceReceiveAmount_Result, SMInvoiceReceiveAdvance_Result, as
 -- SMInvoiceRefund_Result) imports the orders or other receipts it receives and their lines (SMInvoiceReceive_Result's
 -- GetDetails, its query text the resource ZalveZa.SM.SMInvoiceReceive_ResultSQL) into its source details (object 10267,
@@ -9264,7 +9264,7 @@ go
 update dbo.ERP_SPType set SPName = 'RPReceiveDetailSourceDetailQuery' where SPType = 10267
 go
 
--- issue 48: RP's other payment with its date, its lines and its amount
+-- RP's other payment with its date, its lines and its amount
 -- The other payment's bill (41008 over object 11097, RPOtherPaymentHeader_b with RP's OtherPaymentEdit and
 -- OtherPaymentFieldPanel) takes its 单据日期 (BillDate, as BLLRPOtherPaymentHeader.Insert/Update write it) and its lines
 -- in the grid (RPOtherPaymentHeader_Result over object 11093, a child, select type 1109300: dbo.RPOtherPaymentDetail as
@@ -9274,7 +9274,7 @@ go
 -- is chosen in the cell's list of the codes (object 31012, select type 3101201; the page filters class 8, the codes
 -- entered in 编码分类 and BD's 1001700): the cell keeps the code, the line its id (NCodeItemID) and
 -- name (OtherPaymentName). The other payments' list (41009, RPOtherPaymentHeaderDetail_Query over select type 1109700,
--- also the bill's record) shows as 金额 the header's OriginalInvoiceAmount, its lines' sum (kept by a trigger: issue 52).
+-- also the bill's record) shows as 金额 the header's OriginalInvoiceAmount, its lines' sum (kept by a trigger: see the bills' stored totals below).
 create table dbo.RPOtherPaymentDetail (
 	OtherPaymentDetailID	t_BigID identity(1, 1) primary key,
 	OtherPaymentNo		t_BigID not null,
@@ -9315,7 +9315,7 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 11093, 4, 'OtherPaymentAmount', 'OtherPaymentAmount', N'金额', 't_Amount', 100, 1, 1, 0, 0, 1, 1 )
 go
 
--- issue 47: the bill classes the pages' saves number by (BD's BLLBDBillCoding.Verify_New: no prefix, so BILL, the date
+-- The bill classes the pages' saves number by (BD's BLLBDBillCoding.Verify_New: no prefix, so BILL, the date
 -- and a running number, checked free in the class's BillHeaderTable), which no page adds: SM's orders (11,
 -- BLLSMInvoiceHeader.Insert, a door order saved with its 订单编号 left empty), SM's receipts (8, BLLSMReceiveAmount.Insert
 -- and BLLSMReceiveAmount_AutoFlow), RP's payments (9, BLLRPPaymentHeader.Insert and BLLRPPayment_AutoFlow), PM's
@@ -9338,7 +9338,7 @@ update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 10009, NCodeCl
 where BizObjID in ( 10010, 10102, 10104 ) and FieldName = 'CustomerNCodeID'
 go
 
--- issue 51: the data rights settings (page 241, PermissionDataSetting_b), its employees' and regions' tabs, as its
+-- The data rights settings (page 241, PermissionDataSetting_b), its employees' and regions' tabs, as its
 -- customers' tab does: the users' tree (TVCustomerData) counts each user's granted employees by select type 1028700 and
 -- regions by 1028900 (HasAll..Right, Permission..Count), and TabPermission.TVEmployeeData_AfterSelect and
 -- TVRegionData_AfterSelect (with EmployeePermission and RegionPermission) read the chosen user's row of them
@@ -9378,14 +9378,14 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1028700, 'SBPermissionEm
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1028900, 'SBPermissionRegionQuery', 'PermissionRegionID' )
 go
 
--- issue 51: the customers' history prices (page 31021, BDInvoiceHistoryPrice_q over object 10062): its own toolbar's
+-- The customers' history prices (page 31021, BDInvoiceHistoryPrice_q over object 10062): its own toolbar's
 -- 查询 (btnFilterNew, btnQuery_Click) performs the object's btnFilter, the framework's criteria dialog (OF); the row
 -- is left off the framework's toolbar (Visible 0), where 关闭 stays the only button
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall )
 values ( 10062, 1, 'btnFilter', N'查询', 'OF' )
 go
 
--- issue 52: the saves whose shown fields the schema marks required (CanBeEmpty 0) check them first (VF: the field
+-- The saves whose shown fields the schema marks required (CanBeEmpty 0) check them first (VF: the field
 -- panel's ValidateFields, "<caption> 不能为空"), as the other pages' saves do: SM's advance receipt (30025,
 -- SMInvoiceAdvanceReceive_d over 10104: 客户) and receipts (30009 SMInvoiceReceiveAmount_b over 10010, 30024
 -- SMInvoiceReceiveAdvance_b over 10102: 客户), IM's new stock count (38011, StockCheckHeader_add over 426: 仓库) and
@@ -9396,7 +9396,7 @@ go
 update dbo.ERP_BizMTButton set ButtonCall = 'VF&' + ButtonCall where BizObjID in ( 10104, 10010, 10102, 426, 11133, 305, 379, 10011, 31074, 10031, 10170 )
 go
 
--- issue 52: a purchase order's line 金额 (OriginalTotalAmount, read-only) is its 采购数量 times its 单价, worked out by
+-- A purchase order's line 金额 (OriginalTotalAmount, read-only) is its 采购数量 times its 单价, worked out by
 -- the line grid (071's AdapterResultGrid: a change of a column ExpRelateFields names, grdMain_CellValueChanged, runs
 -- WinFunction.ComputeColValueForAll over FieldExpression, "Cal,<expression>:<fields>", the fields in that order being
 -- the expression's B, C) on PM's order page (39003, PurchaseOrderDetailMeterial_b, over object 10168, its lines 10169),
@@ -9405,7 +9405,7 @@ update dbo.ERP_BizResult set FieldExpression = 'Cal,B*C:PurchaseQty,OriginalBill
 where BizObjID = 10169 and FieldName = 'OriginalTotalAmount'
 go
 
--- issue 52: the bills' stored totals, kept as their lines change
+-- The bills' stored totals, kept as their lines change
 -- An other receipt's and an other payment's OriginalInvoiceAmount (048's header inserts write 0) and a stock bill's
 -- HeaderTotalAmount (044's leaves it null) are the sums of their lines, which nothing else writes: read by 050's
 -- DALSMReceiveAmountDetail.Insert (SM's receipt against an other receipt, which 收款 on RPOtherReceiveHeader_Bill opens),
@@ -9443,7 +9443,7 @@ alter table dbo.RPOtherReceiveDetail add OriginalGenReceivedAmount t_Amount null
 update dbo.ERP_BizObj set DGInputValidateField = 'InvoiceName' where BizObjID = 10203
 go
 
--- issue 56: PM's orders of glass (39004, PurchaseOrderDetailGlass_b over object 10171, its lines 10172) and of fittings
+-- PM's orders of glass (39004, PurchaseOrderDetailGlass_b over object 10171, its lines 10172) and of fittings
 -- (39005, PurchaseOrderDetailFitting_b over 10173, its lines 10174), as PurchaseOrderHeader_q's btnNewGlassPurchaseOrder_Click
 -- and btnNewAccessPurchaseOrder_Click open them new (the fittings' also IM's PurchaseMeterialControl_q, with its imported
 -- items), entered as the profile order (10168, 10169) is: the supplier picked from its prompt (object 10176) and needed,
@@ -9493,7 +9493,7 @@ from (	select 10172 as BizObjID union all select 10174 ) o,
 	select 6, 'OriginalTotalAmount', N'金额', 't_Amount', 1, 'Cal,B*C:PurchaseQty,OriginalBillPrice', 'PurchaseQty,OriginalBillPrice' ) f
 update dbo.ERP_BizObj set DataGridAllowAdd = 1, DataGridAllowUpdate = 1, DataGridAllowDelete = 1 where BizObjID in ( 10172, 10174 )
 go
--- issue 57: page 31026's rule of a class (object 384, its segments 395) set by lists and saved.
+-- Page 31026's rule of a class (object 384, its segments 395) set by lists and saved.
 -- 编码方式 and 流水号递增方式 are chosen by their names (BDBillCodingRule_Field's PromptConstData handlers filter the lists by
 -- ConstValue): CodingCreateType, when BLLBDBillCodingRule.CreateBillCoding_New numbers a bill (1 on its save, as
 -- BLLSMInvoiceHeader.Insert asks, 2 its approval, 3 at once, 4 its version done, 5 its production allowed, 6 its approval
@@ -9566,7 +9566,7 @@ update dbo.ERP_BizResult set EditorType = 13, HasPrompt = 1, PromptBizObjID = 39
 	TSInitIDColumn = 'CodingFormat', TSInitTextColumn = 'CodingFormatText'
 where BizObjID = 395 and FieldName = 'CodingFormat'
 go
--- issue 55: IM's new stock count (38011, StockCheckHeader_add over 426, as 盘点清单's 新增 opens it) and material count
+-- IM's new stock count (38011, StockCheckHeader_add over 426, as 盘点清单's 新增 opens it) and material count
 -- (38023, IMMeterialStockCheckHeaderAdd_b over 11133): their 仓库 chosen from the warehouses' list (object 304, code
 -- class 4, as the purchase receipts' 仓库), which StockCheckHeaderAdd_Field's and IMMeterialStockCheckHeaderAdd_Field's
 -- PromptBizObjCreated filter by WarehouseItemType (the count's type then set by StockCheckHeaderAdd_Field's
@@ -9584,7 +9584,7 @@ update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 31012, NCodeCl
 	TSIDColumnName = 'NCodeItemID', TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName'
 where BizObjID in ( 426, 11133 ) and FieldName = 'MeterialSeriesNCodeID'
 go
--- issue 56: the payment bill that 应付管理's 付款 opens (41001 over object 10202, RPPaymentInStock_Query's pay action)
+-- The payment bill that 应付管理's 付款 opens (41001 over object 10202, RPPaymentInStock_Query's pay action)
 -- Its 单据类型 (PaymentType, which its save requires) is chosen by its name from the types the RP code names, each with
 -- the text PaymentDetail_Field compares (OnChangeFieldsStatus, RefreshPayment, CollapseGroup) and the value its
 -- ResetFieldValues switches on: 1 付款单 and 2 预付款 (BLLRPPaymentHeader.Insert's 单据类型; 2 the advance, as 41010 saves
@@ -9626,7 +9626,7 @@ update dbo.ERP_SPType set SPName = 'RPPaymentBillQuery' where SPType = 1020200
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay )
 values ( 10202, 6, 'BillDate', 'BillDate', N'单据日期', 't_DTSmall', 100, 1, 1, 1, 1, 1, 1 )
 go
--- issue 55: the data rights settings (page 241, PermissionDataSetting_b), its employees' and regions' tabs: the chosen
+-- The data rights settings (page 241, PermissionDataSetting_b), its employees' and regions' tabs: the chosen
 -- user's granted employees are business object 10288 (EmployeePermission.DisplayDepartmentCount, EmployeePermission_Query
 -- filtered by UserID) over select type 1028800, the granted regions 10290 (RegionPermission.RefreshRegionPermission,
 -- RegionRightQuery) over 1029000, one row a granted code, as 10218 (DepartmentPermission.Query, also on page 240) lists the
@@ -9673,14 +9673,14 @@ go
 update dbo.ERP_BizObj set QueryOption = 1 where BizObjID in ( 10128, 10129, 10218, 10288, 10290, 395 )
 go
 
--- issue 60: PM's fitting order (39005, object 10173) reopened to edit from the purchase orders' list
+-- PM's fitting order (39005, object 10173) reopened to edit from the purchase orders' list
 -- (PurchaseOrderHeader_Result) is saved there as the glass order (10171) is: its fields and lines checked, then PM's
 -- 1016801 (BLLPurchaseOrderHeader.Update).
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
 values ( 10173, 2, 'EditSubmit', N'保存', 'VF&VCV&RF&SMO-1016801&EV', 1, 1, 0, 0, 1, 1 )
 go
 
--- issue 60: 单据编码规则's rule (page 31026, object 384) stays open to edit after its save, as when the page is opened
+-- 单据编码规则's rule (page 31026, object 384) stays open to edit after its save, as when the page is opened
 -- again with the rule: the saves' chains end in the edit status (SE, PresentationEdit.ChangePageStatusToEdit), where
 -- the edit save (btnEditSave, 38401) is shown, not in the view status, where no save is, with the segments read back
 -- as saved (RCV); the rule's number, which the add save (38400) returns, kept in a hidden field for the edit save.
@@ -9689,7 +9689,7 @@ values ( 384, 8, 'BillCodingRuleHeaderNo', N'编码规则号', 't_BigID', 0, 0, 
 update dbo.ERP_BizMTButton set ButtonCall = replace(ButtonCall, '&EV', '&RCV&SE') where BizObjID = 384
 go
 
--- issue 62: the regions' prompt (business object 10015, select type 1001500), which the 地区 boxes open (数据权限设置's
+-- The regions' prompt (business object 10015, select type 1001500), which the 地区 boxes open (数据权限设置's
 -- 客户 tab, CustomerPermission's txtRegion, and the customer filters): the regions (class 1005) as the 区域 grid's prompt
 -- lists them, leaf and not forbidden, under the columns the boxes read (fTVItemID, NCode, fTVItemName) and those 067's
 -- PermissionCustomerRight filters and sorts its regions of 1001500 by, and the customer page's (NCode_Field's fTVNCodeIsLeaf).
@@ -9707,19 +9707,19 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10015, 2, 'fTVItemName', 'fTVItemName', N'区域', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
 
--- issue 62: the customer's page (31002 over object 10003) gives the customer its region (RegionNCodeID, which BD's
+-- The customer's page (31002 over object 10003) gives the customer its region (RegionNCodeID, which BD's
 -- 1000306/1000307 save, BLLBDCustomer.Insert/Update), chosen in the regions' list (10015) and shown by the name that
 -- its read (select type 31101, dbo.BDCustomerQuery) gives; 数据权限设置's 客户 tab finds the customers by it.
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight, HasPrompt, PromptBizObjID, NCodeClassID, PromptReturnField, TSIDColumnName, TSCodeColumnName, TSTextColumnName, TSListColumns, TSInitTextColumn )
 values ( 10003, 11, 'RegionNCodeID', N'区域', 't_BigID', 0, 1, 1, 1, 1, 1, 0, 0, 1, 20, 10, 0, 2, 1, 1, 10015, 0, 'fTVItemID', 'fTVItemID', 'NCode', 'fTVItemName', 'NCode,fTVItemName', 'RegionNCodeName' )
 go
 
--- issue 60: the payment bill's (41001 over object 10202) 供应商预付款, the supplier's advance left that
+-- The payment bill's (41001 over object 10202) 供应商预付款, the supplier's advance left that
 -- PaymentDetail_Field.OnChangeFieldsStatus shows whenever the bill's status changes, is read-only: a bill reopened from
 -- 付款单 and left unchanged closes without asking to give up changed input (AdapterFieldBase's change flag)
 update dbo.ERP_BizMaintenance set ReadOnly_Add = 1, ReadOnly_Edit = 1 where BizObjID = 10202 and FieldName = 'SupplierAdvancePayment'
 go
--- issue 60: the purchase orders' rights, as the users' rights dialog (UserPermission, 用户管理's 权限管理) grants them and
+-- The purchase orders' rights, as the users' rights dialog (UserPermission, 用户管理's 权限管理) grants them and
 -- the checks read them (BLLSBPermission.PermissionVerify: SBOperation's name for the refusal, SBPermission's grant). The
 -- menu 采购订单 (SBMenu 6000) is the dialog's menu row M6000.M under M6000, its operation the login's menu check; the
 -- operations (OperationType 2) PurchaseOrderDetail_Bill and PurchaseOrderHeader_q check are in a group under M6000.A under
@@ -9830,7 +9830,7 @@ update dbo.ERP_SPType set SPName = 'BDNCodeSeriesClassTreeQuery' where SPType = 
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 30301, 'BDNCodeSeriesQuery', 'NCodeItemID' )
 go
 
--- issue 60: the stock count's page (38013 over 11040, StockCheckDetail_b) shows the count's lines (child object 11041,
+-- The stock count's page (38013 over 11040, StockCheckDetail_b) shows the count's lines (child object 11041,
 -- select type 1104100: dbo.IMStockCheckDetail with the items' codes, StockCheckDetail_Result), their counted quantities
 -- typed in the grid; its save submits the changed lines by 42502 (BLLStockCheckDetail.IMStockCheckDetail_Update) with
 -- the header (42403), and its 审核 and 反审核 are StockCheckDetail_Bill's btnApprove (asks to save a changed count, then
@@ -9902,7 +9902,7 @@ go
 insert dbo.BDBillClass ( BDBillClassID, BDBillClassName, StockInOutMode, BillCodingFont, BillHeaderTable ) values ( 223, N'盈亏单', 1, 'YK', 'IMStockBillHeaderQuery' )
 go
 
--- issue 66: the profile and glass receipts of 入库清单 (38002 over 10143, 38003 over 10150) take a material made in 原材料:
+-- The profile and glass receipts of 入库清单 (38002 over 10143, 38003 over 10150) take a material made in 原材料:
 -- their lines (10144, 10151) show the attributes of the purchase orders' lines (10169), a profile's 长度 and 颜色 with its
 -- 支数 and rate (SndPureQty, SndUOMRate; the others out of view), a glass's sizes; the item chosen in the cell's list (its
 -- kind only, the results' CellPromptBizObjCreated) gives the line its second unit and its metre weight (the prompt's
@@ -9947,7 +9947,7 @@ select 'ItemAttrib5', N'属性五', 0, null union all
 select 'ItemAttrib6', N'属性六', 0, null
 go
 
--- issue 67: the rights catalogue, as the users' rights dialog (UserPermission) grants it and the checks read it. Its root T0
+-- The rights catalogue, as the users' rights dialog (UserPermission) grants it and the checks read it. Its root T0
 -- (功能), from which the rights page's tree (218, Permission_Result.loadRootNodes), the rights control page's
 -- (PermissionControl_Result) and the rights list's systems (220, DALSBPermissionOperation.GetPermissionList) start; under
 -- it each main menu's group M<MenuID> and in it the group M<MenuID>.M with the menu's operation M<MenuID>.M (OperationType
@@ -9964,7 +9964,7 @@ select 'M' + cast( m.MenuID as varchar( 10 ) ) + '.M', m.MenuName, 'M' + cast( m
 from dbo.SBMenu m
 where not exists ( select 1 from dbo.SBOperation o where o.ButtonOperationCode = 'M' + cast( m.MenuID as varchar( 10 ) ) + '.M' )
 go
--- issue 67: the operations (OperationType 2) that the pages check by name, as 采购订单's A7400 rows: each in the group
+-- The operations (OperationType 2) that the pages check by name, as 采购订单's A7400 rows: each in the group
 -- M<MenuID>.A.1 under M<MenuID>.A under the menu whose page checks it, which the dialog lists under that menu
 -- (UserPermission4PermQ_Result) and which BLLSBPermission.PermissionVerify names in its refusal. Their readers:
 -- PerformVerifyPermission.GetButtonOperationCode (the pages' toolbars through PresentationQueryPerm, PresentationEditPerm
@@ -10137,7 +10137,7 @@ update dbo.ERP_SPType set SPName = 'MMItemCompanySettingUnitQuery' where SPType 
 update dbo.ERP_SPType set SPName = 'BDNCodeItemUOMQuery' where SPType = 30800
 go
 
--- issue 66, the stock-outs: the stock-out bills' list (出库清单, 38004 over 20069, as 库存管理's button opens it) adds, besides
+-- The stock-outs: the stock-out bills' list (出库清单, 38004 over 20069, as 库存管理's button opens it) adds, besides
 -- the production issue of profiles (btnAddOutMeterial: 38002 over 10148), those of glass (btnAddOutGlass: 38003 over
 -- 10154, its lines 10155) and of fittings (btnAddOutFitting: 38005 over 10166, its lines 10167), StockBillHeader_Query's
 -- custom actions; the three are of class 121 (生产领料, a stock-out), as the list's OnUICreateEdit opens them again. The
@@ -10218,7 +10218,7 @@ insert dbo.ERP_PromptFieldRelation4Result ( BizObjID, FieldName, PromptActionTyp
 select BizObjID, 'ItemNCode', 0, 'SndUOMID', 'SndUOMID', 't_ID' from ( select 10149 as BizObjID union all select 10155 ) o
 go
 
--- SM's lists that open the double-clicked row's bill by their results' own handlers (issue 71): the door orders
+-- SM's lists that open the double-clicked row's bill by their results' own handlers: the door orders
 -- (30001 and 30036 over 10000), the sales orders (30003, 10004), the orders to stock in (30006, 10007) and to collect
 -- (30007, 10008), the receipts (30015 / 30064 / 30102, 10010), the orders to change (30023, 10099), the production
 -- progress (30027, 10123) and the stock-outs (30038, 10222): no edit image column of the generic list. The reservation
@@ -10241,7 +10241,7 @@ go
 update dbo.ERP_BizMaintenance set Visible_Approved = Visible_View, Visible_VersionDone = Visible_View, Visible_Completed = Visible_View, Visible_Canceled = Visible_View
 go
 
--- issue 71: lists whose result opens the double-clicked row by its own handler (hooked in its constructor): the stock-in
+-- Lists whose result opens the double-clicked row by its own handler (hooked in its constructor): the stock-in
 -- and stock-out bills (20054, 20069: StockBillHeader_Result, the bill on its kind's page), the in/out collection (492:
 -- ItemInOutCollectionNew_Result, the row's item's stock book), the stock book (420: StockDeskBook_Result, the row's bill)
 -- and the payment manager's invoices (10206: RPInvoiceHeader_Result, nothing); no edit image column of the generic list,
@@ -10254,7 +10254,7 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 420, 1, 'btnFilter', N'过滤', 'OF', 1, 1, 1, 1, 1, 1 )
 go
 
--- issue 77: an advance receipt (30025 over object 10104) reopened from 收款单 names its customer: its record (select type
+-- An advance receipt (30025 over object 10104) reopened from 收款单 names its customer: its record (select type
 -- 10104, which the receipts' list and bills read too) is the receipt's header with its customer's name, the column its
 -- customer field shows (TSInitTextColumn), as the payment bill's record names its supplier (RPPaymentBillQuery).
 create view dbo.RPReceiveHeaderQuery as
@@ -10264,7 +10264,7 @@ update dbo.ERP_SPType set SPName = 'RPReceiveHeaderQuery' where SPType = 10104
 update dbo.ERP_BizMaintenance set TSInitTextColumn = 'CustomerNCodeName' where BizObjID = 10104 and FieldName = 'CustomerNCodeID'
 go
 
--- issue 77: the lists of 订单变更 (30023 over object 10099, select type 80300), 生产进度 (30027 over 10123) and 出库单 (30038
+-- The lists of 订单变更 (30023 over object 10099, select type 80300), 生产进度 (30027 over 10123) and 出库单 (30038
 -- over 10222) show the columns their select types give, as the door orders' list (10000) shows them; the rows' keys their
 -- results read (InvoiceNo, InvoiceDetailID, OutStockHeaderNo) are the lists' hidden columns. The order that 订单变更's result
 -- opens on the door order bill (30002 over 10099, ModifyBillCenter_Result) has the bill buttons of 10000 that the bill's
@@ -10297,14 +10297,14 @@ select 10099, FieldName, FieldCaption, DataType, DefaultValue, FieldExpression, 
 from dbo.ERP_BizMaintenance where BizObjID = 10000
 go
 
--- issue 75: a stock bill's page carries the bill's number (StockBillNo, its hidden field) in its record (AdapterFieldBase
+-- A stock bill's page carries the bill's number (StockBillNo, its hidden field) in its record (AdapterFieldBase
 -- reads a field without an editor into the record when its Visibility is set), so that a bill just added there, whose
 -- number its save gives back (@StockBillNo) into the record, is taken back (1014304) by its number: a bill not approved
 -- is refused by its status check (BLLBDBill.Bill_UnApproveVerify), with nothing changed.
 update dbo.ERP_BizMaintenance set Visibility = 1 where FieldName = 'StockBillNo' and BizObjID in ( 10237, 10164, 10143, 10150 )
 go
 
--- issue 81: the stock-in and stock-out bills' lists (20054, 20069) delete (btnDelete: 1014302), cancel (btnCancel: 1014308),
+-- The stock-in and stock-out bills' lists (20054, 20069) delete (btnDelete: 1014302), cancel (btnCancel: 1014308),
 -- complete (btnComplete: 1014306) and uncomplete (btnUnComplete: 1014307) the chosen bills as they approve them: VCV first
 -- (StockBillHeader_Result checks the operation of each chosen bill's class, refused by its name), then the server action.
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -10325,11 +10325,11 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 20069, 9, 'btnUnComplete', N'反完成', 'VCV&SA-1014307&RG', 1, 1, 1, 1, 1, 1 )
 go
 
--- issue 81: the glass and fitting counts (StockCheckType 2 and 3), which the counts' list (StockCheckHeader_Result) opens
+-- The glass and fitting counts (StockCheckType 2 and 3), which the counts' list (StockCheckHeader_Result) opens
 -- on the count's page (38013) over objects 11042 and 11044: the profile count's (11040) header fields, 保存, 审核 and
 -- 反审核; their lines (children 11043 and 11045, the count's lines of select type 1104100 saved by 42502 as 11041's) show
 -- a glass line's sizes (长度, 宽度) and a fitting line its item only, as their stock bills' lines do (10151, 10165). A
--- count's line opens nothing by its double click: no edit image column of the generic list (issue 71), in the three.
+-- count's line opens nothing by its double click: no edit image column of the generic list, in the three.
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj )
 select o.BizObjID, o.BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, MTSelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging, HasChildBizObj
 from dbo.ERP_BizObj b cross join ( select 11042 as BizObjID, N'玻璃盘点' as BizObjTitle union all select 11044, N'配件盘点' ) o where b.BizObjID = 11040
@@ -10364,7 +10364,7 @@ select BizObjID, ShowSeq, FieldName, FieldName, FieldCaption, DataType, 100, 1, 
 	select 11045, 4, 'StockCheckQty', N'盘点数量', 't_Qty', 0 ) f
 go
 
--- issue 82: 库存管理's (38029 over 11139) toolbar offers the actions of its query's CustomAction besides its bills: the
+-- 库存管理's (38029 over 11139) toolbar offers the actions of its query's CustomAction besides its bills: the
 -- stock book (38006 over 420), the ticked items' in and out records (38004 over the records of profiles, glass and
 -- fittings: 10158, 11064, 11065 in; 10159, 11066, 11067 out) and purchase orders (39007 over 20055), the delete of
 -- ticked lines of no stock (41001), the clear of the balances of no bill or count (1014314), the ticked profiles'
@@ -10426,7 +10426,7 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 select BizObjID, 1, 'btnFilter', N'过滤', 'OF', 1, 1, 1, 1, 1, 1 from dbo.ERP_BizObj where BizObjID in ( 10158, 11064, 11065, 10159, 11066, 11067 )
 go
 
--- issue 81: a new stock count's 保存 (38011 over 426, its presentation 061's StockCheckPage) opens the saved count's page
+-- A new stock count's 保存 (38011 over 426, its presentation 061's StockCheckPage) opens the saved count's page
 -- (38013) over the object of its kind: after 42404 its C1 reads the count's number (the save's @StockCheckNo) from its
 -- StockCheckNo editor, shown read-only as 11133's.
 insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, DataType, ControlType, Visible, Visibility, Visible_Add, Visible_Edit, Visible_View, ReadOnly_Add, ReadOnly_Edit, CanBeEmpty, MaxLength, EditorRow, EditorColumn, ColumnWidth, RowHeight )
@@ -10434,7 +10434,7 @@ values ( 426, 8, 'StockCheckNo', N'盘点单号', 't_BigID', 0, 1, 1, 1, 1, 1, 1
 update dbo.ERP_BizMTButton set ButtonCall = 'VF&RF&SP-42404&C1&EV' where BizObjID = 426 and MTButtonAction = 'AddSubmit'
 go
 
--- issue 82: 库存管理 (38029 over 11139) makes bills of its ticked lines (IMStockBillManagerNew_Query's custom actions)
+-- 库存管理 (38029 over 11139) makes bills of its ticked lines (IMStockBillManagerNew_Query's custom actions)
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11139, 11, 'btnPurchaseBill', N'采购订单', 'C1', 1, 1, 1, 1, 1, 1 )
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
@@ -10525,11 +10525,11 @@ update dbo.ERP_BizMaintenance set FieldCaption = N'仓库', HasPrompt = 1, Promp
 where BizObjID in ( 11101, 11103, 11105 ) and FieldName = 'WarehouseNCodeID'
 go
 
--- issue 86: 39007's list (20055) opens a row's order by its own result (PurchaseOrderList_Result), its edit column hidden
+-- 39007's list (20055) opens a row's order by its own result (PurchaseOrderList_Result), its edit column hidden
 update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID = 20055
 go
 
--- issue 86: a purchase receipt made from an order's lines (061's StockBillDetail_Result.SetDownLoadDataSourceData, bill
+-- A purchase receipt made from an order's lines (061's StockBillDetail_Result.SetDownLoadDataSourceData, bill
 -- relation 1) takes each order line's price: select type 60101 gives the order line's BillPrice, which the relation's
 -- line fields (select type 18000) carry as the receipt line's CostPrice; the receipts' line grids (10144, 10151, 10165)
 -- show it as 单价 and its 金额 (TotalAmount, read-only), PureQty times CostPrice, worked out as the price arrives
@@ -10548,7 +10548,7 @@ from (	select 10144 as BizObjID union all select 10151 union all select 10165 ) 
 	select 16, 'TotalAmount', N'金额', 't_Amount', 1, 'Cal,B*C:PureQty,CostPrice', 'PureQty,CostPrice' ) f
 go
 
--- issue 86: a purchase receipt's price confirmed on its page (38002/38003/38005 over 10143/10150/10164), which 应付管理's pay
+-- A purchase receipt's price confirmed on its page (38002/38003/38005 over 10143/10150/10164), which 应付管理's pay
 -- needs (RPPaymentInStock_Query leaves a bill out whose IsApprovePrice is 0): 确认单价 (btnApprovePrice) first runs the
 -- page's custom action (StockBillDetail_Bill: its lines' check then asks on a line of no price or amount), sends the
 -- record to 1014309 (BLLStockBillHeader.ApprovePrice: refused on a bill not approved, completed or confirmed) and leaves
@@ -10561,12 +10561,12 @@ from dbo.ERP_BizMTButton b,
 where b.BizObjID in ( 10143, 10150, 10164 ) and b.MTButtonAction = 'UnApprove'
 go
 
--- issue 90: 单据编码规则's classes (page 31026 over object 394) show a class's rule by the row's selection
+-- 单据编码规则's classes (page 31026 over object 394) show a class's rule by the row's selection
 -- (BDBillCodingRuleSetting_q.grdBillClass_SelectionChanged); 394 names no edit page: its edit column hidden
 update dbo.ERP_BizObj set HideEditImageColumn = 1 where BizObjID = 394
 go
 
--- issue 90: the sale stock-outs (11101 profiles, 11103 glass, 11105 fittings, as 库存管理's 销售出库 opens them) as the
+-- The sale stock-outs (11101 profiles, 11103 glass, 11105 fittings, as 库存管理's 销售出库 opens them) as the
 -- production issues and the purchase receipts: the bill's kind (StockBillType 1, 2, 3) a hidden field given by its default, by which 出库清单 and
 -- 出库记录 open the bill again on its own page; the date and the warehouse needed, a save checking the fields (VF) first;
 -- the fitting lines' item column 配件编码.
@@ -10578,19 +10578,19 @@ update dbo.ERP_BizMTButton set ButtonCall = 'VF&' + ButtonCall where BizObjID in
 update dbo.ERP_BizResult set FieldCaption = N'配件编码' where BizObjID = 11106 and FieldName = 'ItemNCode'
 go
 
--- issue 93: the profile and fitting sale stock-outs' lines (11102, 11106) taken, changed and removed in the grid, as the
+-- The profile and fitting sale stock-outs' lines (11102, 11106) taken, changed and removed in the grid, as the
 -- production issue's (10149) and the glass sale stock-out's (11104) are: 库存管理's 销售出库 gives each ticked line the
 -- quantity 1, which the user types over on the bill
 update dbo.ERP_BizObj set DataGridAllowAdd = 1, DataGridAllowUpdate = 1, DataGridAllowDelete = 1 where BizObjID in ( 11102, 11106 )
 go
 
--- issue 93: a receipt (30009 over object 10010, 30024 over 10102) reopened from 收款单 names its customer: its record
+-- A receipt (30009 over object 10010, 30024 over 10102) reopened from 收款单 names its customer: its record
 -- (select type 10104, dbo.RPReceiveHeaderQuery) gives the customer's name, the column its customer field shows
 -- (TSInitTextColumn), as the advance receipt's (10104) does.
 update dbo.ERP_BizMaintenance set TSInitTextColumn = 'CustomerNCodeName' where BizObjID in ( 10010, 10102 ) and FieldName = 'CustomerNCodeID'
 go
 
--- issue 96: the profile and fitting sale stock-outs' lines (11102, 11106) take a line added in the grid with its item:
+-- The profile and fitting sale stock-outs' lines (11102, 11106) take a line added in the grid with its item:
 -- the item chosen in its cell's list (object 20014; the results' own criteria keep the item's kind), as the production
 -- issue's lines (10149, 10167) have it; and the profile lines' 支数 (SndPureQty) typed beside 出库数量, as 10149's is
 update dbo.ERP_BizResult set ReadOnly = 0, HasPrompt = 1, PromptBizObjID = 20014, EditorType = 13, PromptReturnField = 'ItemNCode',
@@ -10602,7 +10602,7 @@ select 11102, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Vi
 from dbo.ERP_BizResult where BizObjID = 10149 and FieldName = 'SndPureQty'
 go
 
--- issue 97: the receipts' 合计 (AddUp: the amount summed from the lines) and 分摊 (Apportion: the amount spread over the
+-- The receipts' 合计 (AddUp: the amount summed from the lines) and 分摊 (Apportion: the amount spread over the
 -- lines), which the receipt (30009 over object 10010) and the advance-gathering receipt (30024 over 10102) answer and their
 -- save checks name, as the payment bill (10202) has them. 分摊 reads the receipt's 应收金额, 应退金额 and 本次应收金额
 -- (OriginalShouldReceiveAmount, OriginalRefundAmount, OriginalCurrencyReceiveAmount: the editors its field adapter takes,
@@ -10643,7 +10643,7 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10012, 9, 'OriginalAmount4Discount', 'OriginalAmount4Discount', N'折后金额', 't_Amount', 60, 0, 0, 1, 1, 1, 1, 25 )
 go
 
--- issue 96: the bills' lines objects whose lines may be removed (IsChildBizObj, DataGridAllowDelete) show row headers
+-- The bills' lines objects whose lines may be removed (IsChildBizObj, DataGridAllowDelete) show row headers
 -- (QueryOption 1, as 395: AdapterResultGrid.Init), by which a line is selected for the grid's 删除 (HandleDeleteClick
 -- removes the selected rows); a line removed from a saved bill is deleted with its save, as 11093's and 11096's are: the
 -- purchase orders' lines by PM's 1016902 (BLLPurchaseOrderDetail.Delete; 10169's changed lines by 1016901, Update, as
@@ -10656,7 +10656,7 @@ update dbo.ERP_BizObj set MISPType_Delete = 1014402 where BizObjID in ( 10144, 1
 	10184, 10186, 10188, 11102, 11104, 11106 )
 go
 
--- issue 100: the other receipts' list (41007 over object 11095) approves and takes back the ticked other receivable
+-- The other receipts' list (41007 over object 11095) approves and takes back the ticked other receivable
 -- (RP's 1109503 / 1109504: BLLRPOtherReceiveHeader.Approve / UnApprove), as the other payments' list (11097) does; the
 -- customers' ledger (32002 over object 10048) shows each row's number (BillName: an order's, other receivable's or
 -- receipt's BillCoding) as its 单号, not its internal key (BillNo)
@@ -10667,7 +10667,7 @@ values ( 11095, 4, 'btnUnApprove', N'反审核', 'SA-1109504&C1&RG', 1, 1, 1, 1,
 update dbo.ERP_BizResult set FieldName = 'BillName', MappingName = 'BillName', DataType = 't_nDesc' where BizObjID = 10048 and FieldName = 'BillNo'
 go
 
--- issue 106: the customers' and the suppliers' ledgers (32002 over object 10048, 32006 over 11100) narrowed by their
+-- The customers' and the suppliers' ledgers (32002 over object 10048, 32006 over 11100) narrowed by their
 -- filter (过滤) to a period and a customer or supplier, chosen through its prompt (SM's customers, object 10009, class 6;
 -- PM's suppliers, object 10176, class 7): their criteria are BLLRPCurrent.AccountForCustomer's and AccountForSupplier's
 -- parameters of those names. The ledgers' date basis (StatisticsDateBy) is the bill date (1), as the BLL checks and
@@ -10686,12 +10686,12 @@ select BizObjID, 4, 'StatisticsDateBy', N'统计日期依据', 't_Status', '1', 
 from (	select 10048 as BizObjID union all select 11100 ) o
 go
 
--- issue 108: 用户管理's 设置权限 cells (the TSButton columns of the users' and the groups' lists, page 210's result
+-- 用户管理's 设置权限 cells (the TSButton columns of the users' and the groups' lists, page 210's result
 -- UserManageNew_Result makes them buttons) are pressed: their cells take the click as the grid's cell button click
 update dbo.ERP_BizResult set ReadOnly = 0 where BizObjID in ( 10036, 15 ) and FieldName = 'TSButton'
 go
 
--- issue 107: a group of 用户管理's groups' grid and of 用户组's list (object 15) opens in edit on the group's page (217,
+-- A group of 用户管理's groups' grid and of 用户组's list (object 15) opens in edit on the group's page (217,
 -- UserGroupDefine), whose 确定 saves it by SB's 1005001 (BLLSBUserGroup.Update); 新增用户组's 确定 (object 12's AddSubmit)
 -- saves the new group and closes the dialog, as the user's page's 保存&关闭 does
 update dbo.ERP_BizObj set EditPageType = 217 where BizObjID = 15
