@@ -19,9 +19,9 @@ using ZalveZa.UIBase_Perm.Controls;
 
 namespace Tests.Client
 {
-    public class IMHostJobTests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class IMWarehouseLocationAndPeriodCloseTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public IMHostJobTests(ServerHostFixture fixture) { }
+        public IMWarehouseLocationAndPeriodCloseTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void Page38032ListsTheLocationsOfTheDatabaseAndALocationSavedFromItsEditPageIsReadBack()
