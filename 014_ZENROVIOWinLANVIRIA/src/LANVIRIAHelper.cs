@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 
-namespace ZENROVIOWin.LANVIRIA
+namespace ZENROVIOWin.OSS
 {
-    public class LANVIRIAHelper
+    public class OSSHelper
     {
         //************************
         //访问OSS的密钥（必要参数）
@@ -16,42 +16,42 @@ namespace ZENROVIOWin.LANVIRIA
         private string m_strBucketName;
 
         //OSS的节点（必要参数）
-        private string m_strLanviriaServer = "http://lanviria-cn-shenzhen.aliyuncs.com";
+        private string m_strOssServer = "http://oss-cn-shenzhen.aliyuncs.com";
 
         //下载文件的地址前缀（必要参数）
         private string m_strDownloadDomain;
         //************************
 
         //已加载的Aliyun.OSS程序集
-        private Assembly m_assemLANVIRIA;
+        private Assembly m_assemOSS;
 
-        public LANVIRIAHelper(string strAccessKeyID, string strAccessKeySecret, string strBucketName, string strLanviriaServer)
+        public OSSHelper(string strAccessKeyID, string strAccessKeySecret, string strBucketName, string strOssServer)
         {
             m_strAccessKeyID = strAccessKeyID;
             m_strAccessKeySecret = strAccessKeySecret;
             m_strBucketName = strBucketName;
             // The fourth argument becomes the download address prefix, not the endpoint; the
             // endpoint keeps its default value.
-            m_strDownloadDomain = strLanviriaServer;
+            m_strDownloadDomain = strOssServer;
 
             // The library is read into memory and loaded from bytes, so the file on disk is not
             // held open by this load. Each new helper loads its own copy into the app domain.
             Assembly assem = Assembly.Load(System.IO.File.ReadAllBytes(GetAliyunDllFileFullPath()));
-            m_assemLANVIRIA = assem;
+            m_assemOSS = assem;
         }
 
         /// <summary>  
-        /// 获取Aliyun.LANVIRIA.dll文件路径  
+        /// 获取Aliyun.OSS.dll文件路径  
         /// </summary>  
-        /// <returns>Aliyun.LANVIRIA.dll文件路径</returns>  
+        /// <returns>Aliyun.OSS.dll文件路径</returns>  
         private string GetAliyunDllFileFullPath()
         {
             string domainBase = AppDomain.CurrentDomain.BaseDirectory;
-            string filePath = System.IO.Path.Combine(domainBase, "Aliyun.LANVIRIA.dll");
+            string filePath = System.IO.Path.Combine(domainBase, "Aliyun.OSS.dll");
             //判断文件是否存在  
             if (!File.Exists(filePath))
             {
-                throw new Exception("找不到引用文件：Aliyun.LANVIRIA.dll");
+                throw new Exception("找不到引用文件：Aliyun.OSS.dll");
             }
             return filePath;
         } 
@@ -70,9 +70,9 @@ namespace ZENROVIOWin.LANVIRIA
             // Object keys use "/" as the separator, so Windows-style paths are converted. Other
             // methods do the same.
             strFileName = strFileName.Replace(@"\", "/");
-            Type typeLANVIRIAClient;
-            object objLANVIRIAClient, objMetadata;
-            Init(out typeLANVIRIAClient, out objLANVIRIAClient, out objMetadata);
+            Type typeOSSClient;
+            object objOSSClient, objMetadata;
+            Init(out typeOSSClient, out objOSSClient, out objMetadata);
 
             // Rewinds to the start so that a stream the caller has already read is uploaded in
             // full. This needs a seekable stream, or Seek throws.
@@ -83,7 +83,7 @@ namespace ZENROVIOWin.LANVIRIA
             args[2] = stream;
             args[3] = objMetadata;
             //此处不用处理关闭stream的情况，需要调用者来处理自身的stream
-            typeLANVIRIAClient.InvokeMember("PutObject", BindingFlags.InvokeMethod, null, objLANVIRIAClient, args);
+            typeOSSClient.InvokeMember("PutObject", BindingFlags.InvokeMethod, null, objOSSClient, args);
         }
 
         /// <summary>
@@ -96,14 +96,14 @@ namespace ZENROVIOWin.LANVIRIA
             // here as there is in PutObject.
             strFileName = strFileName.Replace(@"\", "/");
 
-            Type typeLANVIRIAClient;
-            object objLANVIRIAClient, objMetadata;
-            Init(out typeLANVIRIAClient, out objLANVIRIAClient, out objMetadata);
+            Type typeOSSClient;
+            object objOSSClient, objMetadata;
+            Init(out typeOSSClient, out objOSSClient, out objMetadata);
 
             object[] args = new object[2];
             args[0] = m_strBucketName;
             args[1] = strFileName;
-            typeLANVIRIAClient.InvokeMember("DeleteObject", BindingFlags.InvokeMethod, null, objLANVIRIAClient, args);
+            typeOSSClient.InvokeMember("DeleteObject", BindingFlags.InvokeMethod, null, objOSSClient, args);
         }
 
         /// <summary>
@@ -113,17 +113,17 @@ namespace ZENROVIOWin.LANVIRIA
         /// <returns></returns>
         public List<string> ListObjects(string strFolder)
         {
-            List<string> lanviriaObjects = new List<string>();
+            List<string> ossObjects = new List<string>();
             strFolder = strFolder.Replace(@"\", "/");
 
-            Type typeLANVIRIAClient;
-            object objLANVIRIAClient, objMetadata;
-            Init(out typeLANVIRIAClient, out objLANVIRIAClient,out objMetadata);
+            Type typeOSSClient;
+            object objOSSClient, objMetadata;
+            Init(out typeOSSClient, out objOSSClient,out objMetadata);
 
             object[] args = new object[2];
             args[0] = m_strBucketName;
             args[1] = strFolder;
-            object objObjectListing = typeLANVIRIAClient.InvokeMember("ListObjects", BindingFlags.InvokeMethod, null, objLANVIRIAClient, args);
+            object objObjectListing = typeOSSClient.InvokeMember("ListObjects", BindingFlags.InvokeMethod, null, objOSSClient, args);
             // Plain listing with a prefix and no delimiter, so keys in nested folders are
             // included. Only the first page the library returns is read.
             foreach (var objectSummary in objObjectListing.GetType().GetProperty("ObjectSummaries").GetValue(objObjectListing, null) as System.Collections.IEnumerable)
@@ -131,10 +131,10 @@ namespace ZENROVIOWin.LANVIRIA
                 var objKey = objectSummary.GetType().GetProperty("Key").GetValue(objectSummary, null);
                 if (objKey != null)
                 {
-                    lanviriaObjects.Add(objKey.ToString());
+                    ossObjects.Add(objKey.ToString());
                 }
             }
-            return lanviriaObjects;
+            return ossObjects;
 
         }
 
@@ -148,13 +148,13 @@ namespace ZENROVIOWin.LANVIRIA
         /// <returns></returns>
         public List<string> ListObjectsWithRequest(string strFolder,bool bShowChild,int iShowType)
         {
-            List<string> lanviriaObjects = new List<string>();
+            List<string> ossObjects = new List<string>();
             strFolder = strFolder.Replace(@"\", "/");
-            Type typeLANVIRIAClient;
-            object objLANVIRIAClient, objMetadata;
-            Init(out typeLANVIRIAClient, out objLANVIRIAClient,out objMetadata);
+            Type typeOSSClient;
+            object objOSSClient, objMetadata;
+            Init(out typeOSSClient, out objOSSClient,out objMetadata);
 
-            Type Type_ListObjectsRequest=m_assemLANVIRIA.GetType("Aliyun.LANVIRIA.ListObjectsRequest");
+            Type Type_ListObjectsRequest=m_assemOSS.GetType("Aliyun.OSS.ListObjectsRequest");
             object listObjectsRequest = Activator.CreateInstance(Type_ListObjectsRequest,new object[]{m_strBucketName});
             Type_ListObjectsRequest.GetProperty("Prefix").SetValue(listObjectsRequest, strFolder, null);
             if (!bShowChild)
@@ -163,7 +163,7 @@ namespace ZENROVIOWin.LANVIRIA
                 // iShowType 0 only the files at this level are returned.
                 Type_ListObjectsRequest.GetProperty("Delimiter").SetValue(listObjectsRequest, "/", null); //不显示子文件夹
             }
-            object objObjectListing = typeLANVIRIAClient.InvokeMember("ListObjects", BindingFlags.InvokeMethod, null, objLANVIRIAClient, new object[] { listObjectsRequest });
+            object objObjectListing = typeOSSClient.InvokeMember("ListObjects", BindingFlags.InvokeMethod, null, objOSSClient, new object[] { listObjectsRequest });
 
             Type type = objObjectListing.GetType();
             // Any iShowType other than 0 or 1 returns an empty list.
@@ -176,7 +176,7 @@ namespace ZENROVIOWin.LANVIRIA
                             var objKey = objectSummary.GetType().GetProperty("Key").GetValue(objectSummary, null);
                             if (objKey != null)
                             {
-                                lanviriaObjects.Add(objKey.ToString());
+                                ossObjects.Add(objKey.ToString());
                             }
                         }
                     }
@@ -185,12 +185,12 @@ namespace ZENROVIOWin.LANVIRIA
                     {
                         var listFolder = type.GetProperty("CommonPrefixes").GetValue(objObjectListing, null) as IEnumerable<string>;
                         // AddRange throws if the property cannot be cast to IEnumerable<string>.
-                        lanviriaObjects.AddRange(listFolder);
+                        ossObjects.AddRange(listFolder);
                     }
                     break;
             }
             
-            return lanviriaObjects;
+            return ossObjects;
         }
 
         /// <summary>
@@ -200,13 +200,13 @@ namespace ZENROVIOWin.LANVIRIA
         /// <returns></returns>
         public bool DoesObjectExist(string strObjectKey)
         {
-            Type typeLANVIRIAClient;
-            object objLANVIRIAClient, objMetadata;
-            Init(out typeLANVIRIAClient, out objLANVIRIAClient, out objMetadata);
+            Type typeOSSClient;
+            object objOSSClient, objMetadata;
+            Init(out typeOSSClient, out objOSSClient, out objMetadata);
             object[] args = new object[2];
             args[0] = m_strBucketName;
             args[1] = strObjectKey.Replace(@"\", "/");
-            var objResult = typeLANVIRIAClient.InvokeMember("DoesObjectExist", BindingFlags.InvokeMethod, null, objLANVIRIAClient, args);
+            var objResult = typeOSSClient.InvokeMember("DoesObjectExist", BindingFlags.InvokeMethod, null, objOSSClient, args);
             // A null result is treated as "does not exist".
             if (objResult != null)
             {
@@ -223,17 +223,17 @@ namespace ZENROVIOWin.LANVIRIA
         /// <returns>是否下载成功</returns>
         public bool GetObject(string strObjectKey, string strFileName)
         {
-            Type typeLANVIRIAClient;
-            object objLANVIRIAClient, objMetadata;
-            Init(out typeLANVIRIAClient, out objLANVIRIAClient, out objMetadata);
+            Type typeOSSClient;
+            object objOSSClient, objMetadata;
+            Init(out typeOSSClient, out objOSSClient, out objMetadata);
 
             object[] args = new object[2];
             args[0] = m_strBucketName;
             args[1] = strObjectKey.Replace(@"\", "/");
-            var lanviriaObject = typeLANVIRIAClient.InvokeMember("GetObject", BindingFlags.InvokeMethod, null, objLANVIRIAClient, args);
-            if (lanviriaObject == null)
+            var ossObject = typeOSSClient.InvokeMember("GetObject", BindingFlags.InvokeMethod, null, objOSSClient, args);
+            if (ossObject == null)
                 return false;
-            PropertyInfo piGetObjectStream = lanviriaObject.GetType().GetProperty("Content");
+            PropertyInfo piGetObjectStream = ossObject.GetType().GetProperty("Content");
             // Returns false without writing when the result has no Content property, so any
             // existing local file is left unchanged.
             if (piGetObjectStream == null)
@@ -241,7 +241,7 @@ namespace ZENROVIOWin.LANVIRIA
                 return false;
             }
 
-            Stream stream = (Stream)piGetObjectStream.GetValue(lanviriaObject, null);
+            Stream stream = (Stream)piGetObjectStream.GetValue(ossObject, null);
             try
             {
                 // The old file is deleted first because OpenOrCreate does not truncate; a shorter
@@ -285,22 +285,22 @@ namespace ZENROVIOWin.LANVIRIA
             string strUrl = "";
             strFileName = strFileName.Replace(@"\", "/");
 
-            Type typeLANVIRIAClient;
-            object objLANVIRIAClient, objMetadata;
-            Init(out typeLANVIRIAClient, out objLANVIRIAClient, out objMetadata);
+            Type typeOSSClient;
+            object objOSSClient, objMetadata;
+            Init(out typeOSSClient, out objOSSClient, out objMetadata);
 
             object[] args = new object[3];
             args[0] = m_strBucketName;
             args[1] = strFileName;
             args[2] = dtDeadLine;
 
-            var objResult = typeLANVIRIAClient.InvokeMember("GeneratePresignedUri", BindingFlags.InvokeMethod, null, objLANVIRIAClient, args);
+            var objResult = typeOSSClient.InvokeMember("GeneratePresignedUri", BindingFlags.InvokeMethod, null, objOSSClient, args);
             // Any non-Uri result leaves the empty string, which tells the caller that getting the
             // address failed.
             if (objResult is System.Uri)
             {
-                Assembly assem = m_assemLANVIRIA;
-                Type type = assem.GetType("Aliyun.LANVIRIA.Util.HttpUtils");
+                Assembly assem = m_assemOSS;
+                Type type = assem.GetType("Aliyun.OSS.Util.HttpUtils");
                 MethodInfo mi = type.GetMethod("DecodeUri");
                 //pamameter为要传入方法的参数
                 object[] parameters = new object[] { objResult.ToString() };
@@ -331,19 +331,19 @@ namespace ZENROVIOWin.LANVIRIA
         /// Builds a new client and a new metadata object on every call, so no client state is
         /// shared between calls. Every upload carries the user metadata entry added here.
         /// </summary>
-        private void Init(out Type typeLANVIRIAClient, out object objLANVIRIAClient, out object objMetadata)
+        private void Init(out Type typeOSSClient, out object objOSSClient, out object objMetadata)
         {
-            Assembly assem = m_assemLANVIRIA;
+            Assembly assem = m_assemOSS;
             
-            typeLANVIRIAClient = assem.GetType("Aliyun.LANVIRIA.LanviriaClient");
+            typeOSSClient = assem.GetType("Aliyun.OSS.OssClient");
 
             object[] args = new object[3];
-            args[0] = m_strLanviriaServer;
+            args[0] = m_strOssServer;
             args[1] = m_strAccessKeyID;
             args[2] = m_strAccessKeySecret;
-            objLANVIRIAClient = Activator.CreateInstance(typeLANVIRIAClient, args);
+            objOSSClient = Activator.CreateInstance(typeOSSClient, args);
 
-            Type typeMetadata = assem.GetType("Aliyun.LANVIRIA.ObjectMetadata");
+            Type typeMetadata = assem.GetType("Aliyun.OSS.ObjectMetadata");
             objMetadata = Activator.CreateInstance(typeMetadata);
             ((IDictionary<string, string>)typeMetadata.GetProperty("UserMetadata").GetValue(objMetadata, null)).Add("SuperAdmin", "Test");
   

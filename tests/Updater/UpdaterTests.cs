@@ -22,7 +22,7 @@ namespace Tests.Updater
 
         public UpdaterTests()
         {
-            foreach (string f in new[] { "ZalveZa.SmartClient.exe", "ZENROVIOWin.LANVIRIA.dll", "Aliyun.LANVIRIA.dll", "ZENROVIO.Setting.dll",
+            foreach (string f in new[] { "ZalveZa.SmartClient.exe", "ZENROVIOWin.OSS.dll", "Aliyun.OSS.dll", "ZENROVIO.Setting.dll",
                 "CYSAREX.RMT.Base.dll", "CYSAREX.Data.dll", "CYSAREX.DWPUB.ServiceBase.dll", "Newtonsoft.Json.dll" })
             {
                 Directory.CreateDirectory(dir);
@@ -53,7 +53,7 @@ namespace Tests.Updater
             l.Stop();
             File.WriteAllText(Path.Combine(dir, "TSTestURL.ini"),
                 "[webservice]\nNeedLog=true\nPingHost=127.0.0.1\nNewWebRegister=http://127.0.0.1:" + closedPort + "/NewWebRegister.asmx\n" +
-                "[LANVIRIA]\nBucketName=bucket1\nCDNUrl=" + new Uri(store).AbsoluteUri + "\nServerCode=ENV1\n");
+                "[OSS]\nBucketName=bucket1\nCDNUrl=" + new Uri(store).AbsoluteUri + "\nServerCode=ENV1\n");
             File.WriteAllText(Path.Combine(dir, "RENVATORSaasURL.xml"), "<Customers><CustomerType value=\"1001\" /></Customers>");
         }
 

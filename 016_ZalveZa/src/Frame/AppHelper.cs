@@ -20,14 +20,14 @@ namespace Frame
         /// </summary>
         private static IniClass configFile = null;
         /// <summary>
-        /// Stays false until LoadLanviriaSettings reads NeedLog, so WriteLog, LogError and the logging
+        /// Stays false until LoadOssSettings reads NeedLog, so WriteLog, LogError and the logging
         /// half of ShowError do nothing before then or when the INI file is absent.
         /// </summary>
         private static bool needLog = false;
         public static object SyncRoot = new object();
         internal static object ServiceUrl = "http://register-a.example:8012/NewWebRegister.asmx";
         private static NewWebRegister registerService = null;
-        private static Assembly lanviriaAssembly = null;
+        private static Assembly ossAssembly = null;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public AppHelper()
@@ -100,7 +100,7 @@ namespace Frame
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static void LoadLanviriaSettings()
+        public static void LoadOssSettings()
         {
             if (!ConfigFile.ExistIniFile())
                 return;
@@ -109,7 +109,7 @@ namespace Frame
             // off.
             bool.TryParse(ConfigFile.IniReadValue("webservice", "NeedLog"), out needLog);
 
-            string bucketName = ConfigFile.IniReadValue("LANVIRIA", "BucketName");
+            string bucketName = ConfigFile.IniReadValue("OSS", "BucketName");
             // An empty INI value keeps the current GlobalData.BucketName.
             if (bucketName != "")
                 GlobalData.BucketName = bucketName;
@@ -121,8 +121,8 @@ namespace Frame
 
             // A non-empty CDNUrl in the INI file overrides both the current value and the fallback
             // above.
-            if (ConfigFile.IniReadValue("LANVIRIA", "CDNUrl") != "")
-                cdnUrl = ConfigFile.IniReadValue("LANVIRIA", "CDNUrl");
+            if (ConfigFile.IniReadValue("OSS", "CDNUrl") != "")
+                cdnUrl = ConfigFile.IniReadValue("OSS", "CDNUrl");
 
             if (cdnUrl != "")
                 GlobalData.CdnUrl = cdnUrl;
@@ -295,20 +295,20 @@ namespace Frame
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void LoadLanviriaAssembly(object state)
+        private static void LoadOssAssembly(object state)
         {
-            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Aliyun.LANVIRIA.dll");
+            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Aliyun.OSS.dll");
             if (!File.Exists(path))
                 return;
 
             // The DLL is read into memory as bytes and loaded from them, and that happens only
             // once per process.
-            if (lanviriaAssembly == null)
-                lanviriaAssembly = Assembly.Load(File.ReadAllBytes(path));
+            if (ossAssembly == null)
+                ossAssembly = Assembly.Load(File.ReadAllBytes(path));
 
             // Looking up a known type here means a failure to resolve it shows up at this point
-            // rather than later, in the first LANVIRIA call.
-            lanviriaAssembly.GetType("Aliyun.LANVIRIA.Common.LanviriaException");
+            // rather than later, in the first OSS call.
+            ossAssembly.GetType("Aliyun.OSS.Common.OssException");
         }
 
         public delegate void SimpleHandler();

@@ -6,7 +6,7 @@ using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
-using ZENROVIOWin.LANVIRIA;
+using ZENROVIOWin.OSS;
 
 namespace ZalveZa.SmartClient
 {
@@ -65,7 +65,7 @@ namespace ZalveZa.SmartClient
             needsUpdate = false;
             try
             {
-                if (Frame.Global.GlobalData.UseLANVIRIA)
+                if (Frame.Global.GlobalData.UseOSS)
                 {
                     DataTable versionFiles = CompareByVersion(out needsUpdate);
                     using (versionFiles)
@@ -296,7 +296,7 @@ namespace ZalveZa.SmartClient
                 return;
             }
 
-            if (Frame.Global.GlobalData.UseLANVIRIA)
+            if (Frame.Global.GlobalData.UseOSS)
             {
                 string objectKey = row["ObjectKey"].ToString();
                 FileLoad.FileLoadBase loader = new FileLoad.Plug_FileLoad(fileName, objectKey, fileSize, writeTime, localDir, 1, 1024 * 100,
@@ -500,9 +500,9 @@ namespace ZalveZa.SmartClient
             string objectKey = Frame.Global.GlobalData.EnvCode + "/ClientFile.xml";
             try
             {
-                if (((LANVIRIAHelper)Frame.Global.GlobalData.GetLANVIRIAHelper()).DoesObjectExist(objectKey))
+                if (((OSSHelper)Frame.Global.GlobalData.GetOSSHelper()).DoesObjectExist(objectKey))
                 {
-                    string url = (string)((LANVIRIAHelper)Frame.Global.GlobalData.GetLANVIRIAHelper()).GetObjectDownLoadUrl(objectKey);
+                    string url = (string)((OSSHelper)Frame.Global.GlobalData.GetOSSHelper()).GetObjectDownLoadUrl(objectKey);
                     string urlForLog = url;
                     if (urlForLog != null && urlForLog.IndexOf('?') >= 0)
                     {

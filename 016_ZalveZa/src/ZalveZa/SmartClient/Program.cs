@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using CYSAREX.DWPUB.ServiceBase.WSParam;
 using CYSAREX.RMT.Base;
-using ZENROVIOWin.LANVIRIA;
+using ZENROVIOWin.OSS;
 
 namespace ZalveZa.SmartClient
 {
@@ -164,14 +164,14 @@ namespace Frame.Support
 namespace Frame.Global
 {
     /// <summary>
-    /// The object-storage (LANVIRIA) settings of the SaaS updater. AppHelper.LoadLanviriaSettings fills
-    /// BucketName and CdnUrl from TSTestURL.ini ([LANVIRIA] BucketName, CDNUrl); the environment code
+    /// The object-storage (OSS) settings of the SaaS updater. AppHelper.LoadOssSettings fills
+    /// BucketName and CdnUrl from TSTestURL.ini ([OSS] BucketName, CDNUrl); the environment code
     /// (EnvCode) comes from the ini's ServerCode, RENVATORSaasURL.xml or the registration service.
     /// </summary>
     internal static class GlobalData
     {
         /// <summary>The files come from the object storage (true), not through the remoting server.</summary>
-        public static bool UseLANVIRIA = true;
+        public static bool UseOSS = true;
         public static string EnvCode = "";
         public static string BucketName = "";
         /// <summary>The download address prefix of the stored files.</summary>
@@ -187,9 +187,9 @@ namespace Frame.Global
                 && (uri.Scheme == Uri.UriSchemeHttp || uri.Scheme == Uri.UriSchemeHttps);
         }
 
-        public static LANVIRIAHelper GetLANVIRIAHelper()
+        public static OSSHelper GetOSSHelper()
         {
-            return new LANVIRIAHelper(AccessKeyID, AccessKeySecret, BucketName, (string)CdnUrl);
+            return new OSSHelper(AccessKeyID, AccessKeySecret, BucketName, (string)CdnUrl);
         }
     }
 }

@@ -264,7 +264,7 @@ namespace ZalveZa.SmartClient
 
             txtAddress.Text = ConfigHelper.ServerURL;
             ReadConfigURL();
-            AppHelper.LoadLanviriaSettings();
+            AppHelper.LoadOssSettings();
 
             lblWriteTime.Text = "关于：" + Assembly.GetExecutingAssembly().GetName().Version.ToString();
         }
@@ -320,7 +320,7 @@ namespace ZalveZa.SmartClient
                         return;
                     }
                 }
-                if (GlobalData.UseLANVIRIA)
+                if (GlobalData.UseOSS)
                 {
                     ReadSaaSURL();
                 }
@@ -330,7 +330,7 @@ namespace ZalveZa.SmartClient
                 mEndUpdate = false;
                 ClientFileUpdater.CancelAll = false;
 
-                if (!GlobalData.UseLANVIRIA)
+                if (!GlobalData.UseOSS)
                 {
                     StartRemoting();
                 }
@@ -685,7 +685,7 @@ namespace ZalveZa.SmartClient
         {
             try
             {
-                string serverVersion = GlobalData.UseLANVIRIA ? GetServerClientVersion4LANVIRIA() : GetServerClientVersion();
+                string serverVersion = GlobalData.UseOSS ? GetServerClientVersion4OSS() : GetServerClientVersion();
                 AppHelper.WriteLog("", "Version:" + serverVersion);
                 long newVersion = 0L;
                 long oldVersion = 0L;
@@ -897,20 +897,20 @@ namespace ZalveZa.SmartClient
         /// <summary>
         /// 从OSS获取服务端应用程序版本
         /// </summary>
-        private string GetServerClientVersion4LANVIRIA()
+        private string GetServerClientVersion4OSS()
         {
             if (!string.IsNullOrWhiteSpace(mPortVersion))
             {
                 return mPortVersion;
             }
             string version = "";
-            AppHelper.WriteLog("", "GetServerClientVersion4LANVIRIA");
+            AppHelper.WriteLog("", "GetServerClientVersion4OSS");
             string customefolder = Path.Combine(Application.StartupPath, "Version.ini");
             string iniKey = GlobalData.EnvCode + "/Version.ini";
             AppHelper.WriteLog("", GlobalData.BucketName + Environment.NewLine + "VersionINIKey:" + iniKey);
-            if (GlobalData.GetLANVIRIAHelper().DoesObjectExist(iniKey))
+            if (GlobalData.GetOSSHelper().DoesObjectExist(iniKey))
             {
-                string iniUrlValue = GlobalData.GetLANVIRIAHelper().GetObjectDownLoadUrl(iniKey);
+                string iniUrlValue = GlobalData.GetOSSHelper().GetObjectDownLoadUrl(iniKey);
                 AppHelper.WriteLog("", "INI-URL:" + iniUrlValue.Split('?')[0]);
                 new WebClient().DownloadFile(iniUrlValue, customefolder);
             }
@@ -1177,7 +1177,7 @@ namespace ZalveZa.SmartClient
         {
             if (AppHelper.ConfigFile.ExistIniFile())
             {
-                string serverCode = AppHelper.ConfigFile.IniReadValue("LANVIRIA", "ServerCode");
+                string serverCode = AppHelper.ConfigFile.IniReadValue("OSS", "ServerCode");
                 if (serverCode.Trim() != "")
                 {
                     GlobalData.EnvCode = serverCode;

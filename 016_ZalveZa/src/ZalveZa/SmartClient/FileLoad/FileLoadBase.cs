@@ -9,7 +9,7 @@ namespace ZalveZa.SmartClient.FileLoad
     using System.Threading;
     using System.Collections.Generic;
 
-    using ZENROVIOWin.LANVIRIA;
+    using ZENROVIOWin.OSS;
 
     /// <summary>
     /// 文件下载抽象基类，按数据块下载文件
@@ -28,7 +28,7 @@ namespace ZalveZa.SmartClient.FileLoad
         private object _finishedCallback;
         private List<Exception> _exceptionList;
 
-        protected abstract byte[] GetBlockData(string lanviriaName, long pos, int blockSize, int maxThreadCount);
+        protected abstract byte[] GetBlockData(string ossName, long pos, int blockSize, int maxThreadCount);
 
         #region 构造和初始化
 
@@ -65,7 +65,7 @@ namespace ZalveZa.SmartClient.FileLoad
             {
                 int ThreadCount2 = 0;
                 int BlockSize2 = 0;
-                if (Frame.Global.GlobalData.UseLANVIRIA)
+                if (Frame.Global.GlobalData.UseOSS)
                 {
                     DataRow Info = ((DataTable)_dtThread).NewRow();
                     Info["BlockIndex"] = 0;
@@ -123,9 +123,9 @@ namespace ZalveZa.SmartClient.FileLoad
                     {
                         break;
                     }
-                    if (Frame.Global.GlobalData.UseLANVIRIA)
+                    if (Frame.Global.GlobalData.UseOSS)
                     {
-                        _DownloadFile_LANVIRIA_nc();
+                        _DownloadFile_OSS_nc();
                     }
                     else
                     {
@@ -219,16 +219,16 @@ namespace ZalveZa.SmartClient.FileLoad
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void _DownloadFile_LANVIRIA_nc()
+        private void _DownloadFile_OSS_nc()
         {
             try
             {
                 string path = (string)ConcatStrings(_Downdir, _AppName, ".tmp!");
                 AddDebugMessage("", ConcatStrings("Start:", _Ossdir));
-                if (ObjectExists(GetLanviriaClient(), _Ossdir))
+                if (ObjectExists(GetOssClient(), _Ossdir))
                 {
                     AddDebugMessage("", ConcatStrings("Exist:", _Ossdir));
-                    string url = (string)GetDownloadUrl(GetLanviriaClient(), _Ossdir);
+                    string url = (string)GetDownloadUrl(GetOssClient(), _Ossdir);
                     AddDebugMessage("", ConcatStrings("URL:", url));
                     DownloadFile(new WebClient(), url, path);
                 }
@@ -423,19 +423,19 @@ namespace ZalveZa.SmartClient.FileLoad
             Frame.AppHelper.WriteLog(msg, msg2);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetLanviriaClient()
+        internal static object GetOssClient()
         {
-            return Frame.Global.GlobalData.GetLANVIRIAHelper();
+            return Frame.Global.GlobalData.GetOSSHelper();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static bool ObjectExists(object Target, object key)
         {
-            return ((LANVIRIAHelper)Target).DoesObjectExist((string)key);
+            return ((OSSHelper)Target).DoesObjectExist((string)key);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetDownloadUrl(object Target, object key)
         {
-            return ((LANVIRIAHelper)Target).GetObjectDownLoadUrl((string)key);
+            return ((OSSHelper)Target).GetObjectDownLoadUrl((string)key);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void DownloadFile(object Target, object path, object fileName)

@@ -11,7 +11,7 @@ namespace ZalveZa.SmartClient.FileLoad
         public Plug_FileLoad(string AppName, string Ossdir, long FileSize, DateTime LastWriteTime, string Downdir, int ThreadCount, int BlockSize, int MaxThreadCount, List<Exception> exList) : base(AppName, Ossdir, FileSize, LastWriteTime, Downdir, ThreadCount, BlockSize, MaxThreadCount, exList){}
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        protected override byte[] GetBlockData(string LanviriaShotName, long pos, int blocksize, int maxBlockSize)
+        protected override byte[] GetBlockData(string OssShotName, long pos, int blocksize, int maxBlockSize)
         {
             return null;
         }

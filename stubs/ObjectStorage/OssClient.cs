@@ -1,21 +1,21 @@
-// A stand-in for the object-storage client library (Aliyun.LANVIRIA.dll), with only the members that
-// ZENROVIOWin.LANVIRIA.LANVIRIAHelper calls. No service is called: a bucket is the folder <root>/<bucket>
+// A stand-in for the object-storage client library (Aliyun.OSS.dll), with only the members that
+// ZENROVIOWin.OSS.OSSHelper calls. No service is called: a bucket is the folder <root>/<bucket>
 // and an object key its relative path ("/" separated). The root is the application setting
-// "LanviriaStandIn.Root" of the host program's .config, else the folder ObjectStorage beside the program.
+// "OssStandIn.Root" of the host program's .config, else the folder ObjectStorage beside the program.
 // Presigned addresses carry no signature; the program puts its download prefix (TSTestURL.ini
-// [LANVIRIA] CDNUrl, e.g. file:///<root>/<bucket>) in front of the key.
+// [OSS] CDNUrl, e.g. file:///<root>/<bucket>) in front of the key.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 
-namespace Aliyun.LANVIRIA
+namespace Aliyun.OSS
 {
-    public class LanviriaClient
+    public class OssClient
     {
         private readonly Uri endpoint;
 
-        public LanviriaClient(string endpoint, string accessKeyId, string accessKeySecret)
+        public OssClient(string endpoint, string accessKeyId, string accessKeySecret)
         {
             this.endpoint = new Uri(endpoint);
         }
@@ -24,7 +24,7 @@ namespace Aliyun.LANVIRIA
         {
             get
             {
-                string root = ConfigurationManager.AppSettings["LanviriaStandIn.Root"];
+                string root = ConfigurationManager.AppSettings["OssStandIn.Root"];
                 return string.IsNullOrEmpty(root) ? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ObjectStorage") : root;
             }
         }
@@ -145,7 +145,7 @@ namespace Aliyun.LANVIRIA
     }
 }
 
-namespace Aliyun.LANVIRIA.Util
+namespace Aliyun.OSS.Util
 {
     public static class HttpUtils
     {
