@@ -318,7 +318,7 @@ create table dbo.SBPermission (
 -- a group's data and field rights, as deleting a group clears them (BLLSBUserGroup.Delete); a user's or a group's
 -- (the other 0) right on a field under rights control at its level (0 the field, 1 under a parent operation group,
 -- 2 under an operation group, the codes of the levels above it empty), as the field rights (224) and data rights
--- (226) pages list them (SB part nine)
+-- (226) pages list them (SBPermissionListFieldAndDataRightsTests)
 create table dbo.SBPermissionData (
 	PermissionDataID	t_BigID identity(1, 1) primary key,
 	FieldLevel		t_ID not null default 0,
@@ -2363,7 +2363,7 @@ values ( 20080, 1, 'btnLinkageMakeKnown', N'联动排产', '', N'排产', 1, 'C1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, MTButtonParent, ButtonGroupText, BizMTButtonID, ButtonCall, Visible, Visibility, Enabled, Visible_Edit, Enabled_Edit )
 values ( 20082, 1, 'btnSave', N'保存修改', '', N'排产', 2, 'C1', 1, 1, 1, 1, 1 )
 go
--- BD (058), part two: the coding trees (page 31011, NCodePage over business object 31011), SMS settings (31060),
+-- BD (058): the coding trees (page 31011, NCodePage over business object 31011), SMS settings (31060),
 -- report templates (1063), attachments (1067/1068) and bill coding rules (31026), as tests/Client/BDHostJobTests.cs
 -- opens them against the host.
 -- The coding tree (select type 3101101): every code item of BDNCode as a tree row (a code without a parent is
@@ -3432,7 +3432,7 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 10237, 2, 'EditSubmit', N'保存', 'RF&SMI-1014301&EV', 1, 1, 0, 0, 1, 1 )
 go
 
--- BD (058), part three: the report template page (1062, ReportTemplate_d over business object 379, as the report
+-- BD (058): the report template page (1062, ReportTemplate_d over business object 379, as the report
 -- template manager opens a template to edit): the template's record (select type 37901, dbo.BDReportTemplate) in its
 -- fields; its file, which the page's download reads by BLLBDReportTemplate's 37903 (043's DALBDReportTemplateData).
 -- The page's save is not configured: its SP code is in no file.
@@ -3450,7 +3450,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 379, 6, 'Description', N'描述', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 255, 5, 0, 1, 1 )
 insert dbo.ERP_BizMTGroup ( BizObjID, GroupSeq, GroupName ) values ( 379, 0, N'报表模板' )
 go
--- CM (059), part two: the pricing pages' saves. The price-item dialog (frmProgramSetting, opened by 46010's edit
+-- CM (059): the pricing pages' saves. The price-item dialog (frmProgramSetting, opened by 46010's edit
 -- and add buttons, custom actions of object 1261, on the row checked in the list's column Z_Select) offers the
 -- items of view 1001600 (MM's items with their codes) and saves by SM's BLLCMProgramSetting
 -- (1026603 insert, 1026604 update, 1026608 the plan of a product) and BLLCMProductionAddPriceConfig (1026606 an
@@ -3477,7 +3477,7 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 2552, 1, 'MultiSubmit', N'保存', 'SMI', 0, 0, 0, 1, 0, 1 )
 go
 
--- RP (066), part three (tests/Client/RPHostJobs2Tests.cs): the payment manager (page 41002) and the fund book (41011).
+-- RP (066) (tests/Client/RPHostJobs2Tests.cs): the payment manager (page 41002) and the fund book (41011).
 -- The payment manager (RPPaymentManagerHeader) and its other payables pane, the
 -- receivable invoices (41005's RPInvoiceHeader_q, object 10206 as 41002 makes it): the invoices of dbo.RPInvoiceHeader
 -- (the columns RP's DALRPInvoiceHeader writes and reads) over select type 1020600, each with its supplier's name and
@@ -3681,7 +3681,7 @@ go
 -- DALCMFundBook writes) over select type 125500, each with its fiscal year and period (FiscalYearPeriod); the page
 -- turns its fiscal range criteria (no query field of their own) into a book date range (32110) and asks RP's 120044
 -- (BLLCMFundBook over DALCMFundBook_GetPrePeriodAmount) for the balance before the range. Its add button (OA) opens the
--- object's edit page type (41012, part four below) with the bank its criteria give (BankNCodeID, the view's account).
+-- object's edit page type (41012, its block below) with the bank its criteria give (BankNCodeID, the view's account).
 create table dbo.CMFundBook (
 	FundBookID		t_BigID identity(1, 1) primary key,
 	FiscalPeriodID		t_ID null,
@@ -3992,7 +3992,7 @@ values ( 10221, 2, 'BOMHeaderID', 'BOMHeaderID', N'产品ID', 't_BigID', 60, 0, 
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10220, 1, 'btnAppApprove2', N'主管审核', 'C1', 1, 1, 1, 1, 1, 1 )
 go
--- RP (066), part four (tests/Client/RPHostJobs2Tests.cs): one fund book entry (page 41012, FundBookEdit_d over the fund
+-- RP (066) (tests/Client/RPHostJobs2Tests.cs): one fund book entry (page 41012, FundBookEdit_d over the fund
 -- book's object 1255, as the fund book 41011 opens it to add: "_BizObjID=1255" with the date's fiscal year and
 -- period). The entry is read by its key from the fund book's view (select type 125500) and saved by RP's 125500 /
 -- 125501 (BLLCMFundBook_Insert / _Update over 048's DALCMFundBook): the insert reads the account's type and currency
@@ -4161,7 +4161,7 @@ insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1010001, 'ACAlarmObject'
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 32800, 'ACAlarmReceiveUser', 'AlarmID' )
 go
 
--- SB (067), part four (tests/Client/SBHostJobs3Tests.cs): the purchase price settings (page 235, PurchasePriceConfig)
+-- SB (067) (tests/Client/SBPurchasePriceAndMaterialConfigTests.cs): the purchase price settings (page 235, PurchasePriceConfig)
 -- and the accessory materials (233); the field and data rights (223-226) have no section: their child pages' rights
 -- query and saves are in no file.
 -- Its limit price list (SP 118) and its other settings (4100, category 2200) are read as 049's DALSBConfig.GetList
@@ -4466,7 +4466,7 @@ values ( 10200, 3, 'btnGenAdvancePayment', N'生成预付款', 'C1', 1, 1, 1, 1,
 go
 -- IM: the stock book (page 38006, StockDeskBook_q over business object 420, as the stock manager opens it). The book's
 -- period totals, dbo.IMStockBook (one row a fiscal year and period, warehouse, location, item, attributes and batch:
--- the columns DALFDFiscalPeriod's unclose clears and the page reads), are written by the stock close (044's Added
+-- the columns DALFDFiscalPeriod's unclose clears and the page reads), are written by the stock close (044's
 -- DALFDFiscalPeriodClose): the period's in and out from the approved stock bills' lines (StockInOutMode 1, 4 in;
 -- 2, 5 out, as the page counts them), the closing at its average cost, and the next period's opening.
 -- dbo.IM_v_StockBook is the book with its codes (the page's opening and the year's earlier in/out); the page's lines
@@ -4589,7 +4589,7 @@ insert dbo.ERP_ItemDBType ( ItemAttribFieldName, ItemAttribInUse ) values ( 'Ite
 insert dbo.ERP_ItemDBType ( ItemAttribFieldName, ItemAttribInUse ) values ( 'ItemAttrib5', 0 )
 insert dbo.ERP_ItemDBType ( ItemAttribFieldName, ItemAttribInUse ) values ( 'ItemAttrib6', 0 )
 go
--- SM 068, part seven (tests/Client/SMHostJobs7Tests.cs): pages 30004, 30006, 30007 (order lists per stage), 30025 (advance
+-- SM 068 (tests/Client/SMOrderStagesReceiptsAndStockOutsTests.cs): pages 30004, 30006, 30007 (order lists per stage), 30025 (advance
 -- receipt), 30044 (refund), 30018 (material list), 30039 / 30037 (stock-out records and bill), 30040 (whole-order
 -- stock-outs) and 30046 (colours' prices), each as the program opens it.
 -- The order lists per stage as SM's tab (SMTab) opens them:
@@ -5170,11 +5170,11 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10051, 3, 'OriginalTotalAmount', 'OriginalTotalAmount', N'金额', 't_Amount', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
 
--- BD (058), part four (tests/Client/BDHostJobs3Tests.cs): the report template page's save (1062), the item locations
+-- BD (058) (tests/Client/BDReportTemplateSaveAndCodeListsTests.cs): the report template page's save (1062), the item locations
 -- (31029), the forbidden codes of a class (31007) and the delivery drivers (31033).
 -- The report template page's save (1062, ReportTemplate_d over business object 379, opened to edit as in part
 -- three). Its save button's code is in no file: bound under 37901, the object's update (BLLBDReportTemplateSave over
--- 043's Added DALBDReportTemplateData: DALBDReportTemplate.Update's statements without the lock and permission
+-- 043's DALBDReportTemplateData: DALBDReportTemplate.Update's statements without the lock and permission
 -- procedures that are in no file), with the record the page's field adapter sends (TemplateDataUpdateFlag 0 while no
 -- new file is chosen).
 insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit )
@@ -5309,7 +5309,7 @@ values ( 11068, 4, 'Description', 'Description', N'说明', 't_nDesc', 100, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11068, 1, 'btnDelete', N'删除', 'C1', 1, 1, 1, 1, 1, 1 )
 go
--- CM's report templates, part two (page 46003, CMReportTemplateFactory_b: its type dialog CMReportTypeEdit's
+-- CM's report templates (page 46003, CMReportTemplateFactory_b: its type dialog CMReportTypeEdit's
 -- delete, BD's 1017702): a type goes with its reports and their printer settings (043's
 -- DALBDPrinterConfig4ReportInfo's table, the columns its SQL writes).
 create table dbo.BDPrinterConfig4ReportInfo (
@@ -5503,7 +5503,7 @@ values ( 10256, 4, 'PureQty', 'PureQty', N'数量', 't_Qty', 100, 1, 1, 1, 1, 1,
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 10256, 5, 'CostPrice', 'CostPrice', N'单价', 't_Price', 100, 1, 1, 0, 0, 1, 1, 25 )
 go
--- BD (058), part five (tests/Client/BDHostJobs4Tests.cs): the system log (31034) and the door numbers of item colours
+-- BD (058) (tests/Client/BDSysLogAndItemColorDoorNumTests.cs): the system log (31034) and the door numbers of item colours
 -- (31036).
 -- The system log (page 31034, SBSysLog_q over business object
 -- 6004, as BD's page tests open it: "31034?_BizObjID=6004"): SB's log (dbo.SBSysLog) listed by SB's select type 2360;
@@ -5554,7 +5554,7 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 11122, 1, 'btnSave', N'保存', 'SMI&RG', 1, 1, 1, 1, 1, 1 )
 go
 
--- SB (067), part five (tests/Client/SBMenuJobsTests.cs): the user group's own edit page (217, UserGroupDefine, as
+-- SB (067) (tests/Client/SBMenuJobsTests.cs): the user group's own edit page (217, UserGroupDefine, as
 -- the users' page's 新增用户组 opens it: business object 12 in _Add): the group's name, description and admin flag, its members
 -- moved between the page's two lists (UserIDStr); the group's key is in the record the page's fields read (0 for a
 -- new group: the page lists the group's members by it before saving); its save (the page's AddSubmit/EditSubmit buttons) runs SB's
@@ -5579,7 +5579,7 @@ values ( 12, 2, 'EditSubmit', N'保存', 'VF&RF&SP-1005001&EV', 1, 1, 0, 0, 1, 1
 update dbo.ERP_BizMaintenance set HasPrompt = 1, PromptBizObjID = 10011, NCodeClassID = 9, PromptReturnField = 'NCodeItemID', TSIDColumnName = 'NCodeItemID',
 	TSCodeColumnName = 'NCode', TSTextColumnName = 'NCodeName', TSListColumns = 'NCode,NCodeName' where BizObjID = 10036 and FieldName = 'EmployeeNCodeID'
 go
--- AM (056) and PM (064), part three (tests/Client/AMPMHostJobs3Tests.cs). AM's overdue orders summary (page 32008,
+-- AM (056) and PM (064) (tests/Client/PMPurchaseOrderAndApplicationPagesTests.cs). AM's overdue orders summary (page 32008,
 -- SMOverDateInvoiceSummary_q, business object 10050): select type 3200800, the lines of the orders not canceled whose
 -- planned out-stock time has passed and that are not out of stock, with their items and quantities; the page's result
 -- adds the totals row (合计, under the item name).
@@ -6012,7 +6012,7 @@ create table dbo.SBSystemValue (
 )
 go
 
--- SB (067), part six (tests/Client/SBHostJobs5Tests.cs): the fiscal period setting (page 228, SBConfigPeriod_d, an
+-- SB (067) (tests/Client/SBLimitPricePasswordAndFiscalPeriodTests.cs): the fiscal period setting (page 228, SBConfigPeriod_d, an
 -- edit page of business object 42 as BD's system settings open it on the FiscalPeriodID row's button:
 -- "228?_BizObjID=42&_PKeyValue=<ConfigID>&_PageStatus=_Edit"): select type 4200 reads the setting with its value
 -- (SBConfigValue's, else SBConfig's default) by its ConfigID; its save runs SB's 1009800 (BLLSBConfig.Save: the key,
@@ -6040,7 +6040,7 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 42, 1, 'EditSubmit', N'保存', 'RF&SP-1009800&EV', 1, 1, 0, 0, 1, 1 )
 go
 
--- AM (056) and PM (064), part four (tests/Client/AMPMHostJobs4Tests.cs). AM's customers' sales by sales type and month
+-- AM (056) and PM (064) (tests/Client/PTMaterialSummaryPurchaseOrderTests.cs). AM's customers' sales by sales type and month
 -- (page 32017, CustomerSalesType4Month_q, business object 20071): SP code 2007100 (BLLAMSMInvoiceHeaderAnalyse's
 -- CustomerSalesType4Month) sums the lines of the orders (InvoiceHeaderType 0, not canceled) in the criteria's dates a
 -- customer, clerk, region, sales type and month (dbo.FN_DateFormat(date, 'yyyy-MM')), one row a customer, clerk and
@@ -6525,7 +6525,7 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 10010, 2, 'EditSubmit', N'保存', 'C1&RF&SMI-1001003&EV', 1, 1, 0, 0, 1, 1 )
 go
 
--- BD (058), part six (tests/Client/BDHostJobs5Tests.cs): the warehouses (page 31056, IMWarehouse_q over business
+-- BD (058) (tests/Client/BDWarehouseEmployeeAndBomDoorParmTests.cs): the warehouses (page 31056, IMWarehouse_q over business
 -- object 304, as the stock coding page IMNCodePage opens it for code class 4): a warehouse is a code row of class 4,
 -- listed by select type 30404 with the forbidden ones left out (as the locations' page 38032 leaves them out), with
 -- their item type (IM's dbo.IMWarehouse), by which IM's bills filter their warehouse prompt (WarehouseItemType=2 ...).
@@ -6637,7 +6637,7 @@ values ( 20006, 4, 'ColumnName', 'ColumnName', N'列名', 't_Desc', 100, 1, 1, 1
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 20006, 1, 'btnSave', N'保存', 'C1', 1, 1, 1, 1, 1, 1 )
 go
--- AM (056) and PM (064), part five (tests/Client/AMPMHostJobs5Tests.cs). WP's series (041/053): the door structure
+-- AM (056) and PM (064) (tests/Client/PTMaterialSummaryPurchaseOrderSaveTests.cs). WP's series (041/053): the door structure
 -- series (DALWPDoorStructSeries), their factory series' levels (DALWPFactorySeriesLevel) and the factory series
 -- (DALWPFactorySeries: its record as WPFactorySeries_Insert/_Update, its level, route, version, approval and forbidding
 -- write it), which AM's statistics by item property (042's DALAMSMInvoiceHeaderAnalyse) join for the items of a series
@@ -7002,7 +7002,7 @@ from (	select 1 as ShowSeq, 'ItemNCode' as FieldName, N'编码' as FieldCaption,
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Add, Enabled_Add, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 11070, 1, 'btnSave', N'保存', 'SMI&RG', 1, 1, 1, 1, 1, 1, 1, 1 )
 go
--- BD (058), WP factory series pages (tests/Client/BDHostJobs6Tests.cs): the series tree of FactorySeriesBatchControl
+-- BD (058), WP factory series pages (tests/Client/BDWPFactorySeriesPagesTests.cs): the series tree of FactorySeriesBatchControl
 -- (page 31041) reads WP's door structure series, levels and factory series (their image, in-use and production-setting
 -- columns, and, in the 客户端/工控机 editions, the door of each series' item: MMItemBase.WPFactorySeriesID to
 -- MMBOMDoorHeader). With ShowType 0 it embeds 31042 (door parameters over object 20006, made in the BOM door picture
@@ -7265,7 +7265,7 @@ from (	select 1 as Seq, '101' as BDBillClassID union all select 2, '102' union a
 	(	select 0 as Seq, 'PureQtyReal' as FieldName, N'数量' as Caption union all select 1, 'SndPureQtyReal', N'辅助数量' ) q
 go
 
--- SB (067), part six (tests/Client/SBHostJobs6Tests.cs): the field rights page (223, PermissionControlField, business
+-- SB (067) (tests/Client/SBOperationGroupAndUserTreesTests.cs): the field rights page (223, PermissionControlField, business
 -- object 35) and the data rights page (225, PermissionControlData, object 38), as the users' page opens them. Both
 -- list the users and groups as a tree by select type 3600 (a group's row, Type 'UserGroup', and a user's row under
 -- each group it is in, ParentUserGroupID), and the fields put under rights control as a tree of field, parent
@@ -7322,7 +7322,7 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 38, 1, 'btnFilter', N'过滤', 'C1', 1, 1, 1, 1, 1, 1 )
 go
 
--- BD (058), part seven (tests/Client/BDHostJobs7Tests.cs): the units of measure (page 1022, MMUOM_b over business
+-- BD (058) (tests/Client/BDUnitGroupAndProductionRouteTests.cs): the units of measure (page 1022, MMUOM_b over business
 -- object 10170, whose SP codes 10170xx MM's BLLMMUOM serves): a unit group's record read by select type 1017000 (its
 -- table; its approval and built-in flags hidden fields, as the page and its unit grid read them), saved by 1017001
 -- (Insert) / 1017002 (Update); its units the child object 10175 (select type 1017500, the
@@ -7360,7 +7360,7 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 10170, 2, 'EditSubmit', N'保存', 'RF&SMI-1017002&EV', 1, 1, 0, 0, 1, 1 )
 go
 
--- BD (058), part seven, the production routes (page 31028, BDPTRoute_q over business object 31028): the route tree on
+-- BD (058): the production routes (page 31028, BDPTRoute_q over business object 31028): the route tree on
 -- the left (TSLeftNCodePage) reads select type 98299, the routes (BDNCode class 2024, as the coding pages and SM's
 -- route prompt name them) by their code item, parent and name; the selected route's work procedures (select type
 -- 3102800: dbo.PTRouteDetail with the procedures' names, queried by the page with RouteNCodeID) fill the grid, a
@@ -7676,7 +7676,7 @@ insert dbo.ERP_BizMTButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText
 values ( 10102, 2, 'EditSubmit', N'保存', 'C1&RF&SMI-1001003&EV', 1, 1, 0, 0, 1, 1 )
 go
 
--- CM (059), part five (tests/Client/CMHostJobs5Tests.cs): the factories of the batch series update (page 46014,
+-- CM (059) (tests/Client/CMBatchSeriesUpdateTests.cs): the factories of the batch series update (page 46014,
 -- BDFactory_q, as CMSystemSetting 191 opens it with _BizObjID=20067). The object is read by its SP, SB's 8001013
 -- (BLLSLAutoUpdate_GetBDFactory, the vendor's factories for the customer type the query adds to the SP's
 -- parameters); the page's confirm action hands the factories ticked in Z_Select to the series update window, its
@@ -7695,7 +7695,7 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 20067, 2, 'btnBuy', N'购买', 'C1', 1, 1, 1, 1, 1, 1 )
 go
 
--- SM 068, the material configuration (tests/Client/SMHostJobs13Tests.cs): the profile list (page 30030, BDMaterialDetail_q
+-- SM 068, the material configuration (tests/Client/SMMaterialConfigurationListsTests.cs): the profile list (page 30030, BDMaterialDetail_q
 -- over object 10130 as the configuration 30029 opens it: "_BizObjID=10130"). Its series tree reads select type 1006601,
 -- the code items of a series class (2061 profiles, 2068 glass, 2067 fittings) as tree rows (BDNCodeTreeQuery's columns
 -- and the class, which the pages filter on); a chosen series lists the items of MM's dbo.MMItemBase of that series and
@@ -7899,7 +7899,7 @@ values ( 2226, 2, 'ItemNCodeName', 'ItemNCodeName', N'物料名称', 't_nDesc', 
 insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Visible, Visibility, ReadOnly, TextBoxReadOnly, CanBeEmpty, PrintDisplay, Width_rpt )
 values ( 2226, 3, 'CustomerItemNCode', 'CustomerItemNCode', N'客户物料编码', 't_Code', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
--- BD (058), part ten (tests/Client/BDHostJobs10Tests.cs): the record locks (page 31023, Locker_q over business object
+-- BD (058) (tests/Client/BDRecordLocksAndPickersTests.cs): the record locks (page 31023, Locker_q over business object
 -- 10064, the object of SB's lock code 1006400): the locks of dbo.SBLocker listed by select type 10064; the toolbar's
 -- btnUnlock (SA) frees each selected lock by 1006400 (BLLSBLocker.Unlock, 049's DALSBLocker) and requeries.
 create view dbo.SBLockerQuery as
@@ -8356,7 +8356,7 @@ where BizObjID in ( 10144, 10151, 10165, 10169 ) and FieldName = 'ItemNCode'
 update dbo.ERP_BizResult set Visible = 0, ReadOnly = 1 where BizObjID = 10169 and FieldName = 'ItemNCodeID'
 update dbo.ERP_BizObj set DataGridAllowAdd = 1, DataGridAllowUpdate = 1, DataGridAllowDelete = 1 where BizObjID = 10169
 go
--- SB (067), part nine (tests/Client/SBHostJobs9Tests.cs): the rights pages that query their business objects by an SP
+-- SB (067) (tests/Client/SBPermissionListFieldAndDataRightsTests.cs): the rights pages that query their business objects by an SP
 -- code (BLLSBPermission, over DALSBPermissionOperation), with the values their presentations send:
 -- the rights list (220, PermissionList, object 14 as the users' page opens it) by 1401 (BrowseMode 1: a user's or a
 -- group's rights in the systems ticked, T0 all; 2: the users' and groups' ticked rights in one system, T0 all; 0, no
@@ -8528,7 +8528,7 @@ from (	select 1 as ShowSeq, 'InvoiceDetailID' as FieldName, N'订单明细ID' as
 	select 4, 'SndInvoiceQty', N'支数', 't_Qty', 1 ) f
 go
 
--- SB (067), part ten (tests/Client/SBHostJobs10Tests.cs): the rights query of a user or group (238, PermissionQuery_q,
+-- SB (067) (tests/Client/SBPermissionQueryTests.cs): the rights query of a user or group (238, PermissionQuery_q,
 -- and the older 237, PermissionQuery, the same presentation) queries its object by an SP code with the values its
 -- presentation sends (UserID, UserGroupID, the one not chosen 0; CriteriaFilter, its criteria with the internal T_
 -- groups left out): 1601 (BLLSBPermission.GetPermissionQuery: every operation with the user's or group's right, as the
@@ -8556,7 +8556,7 @@ from ( select 1 as Seq, 'btnAuthorize' as Action, N'授权' as Text, 0 as Enable
 	select 2, 'btnAllSelect', N'全部选择', 1 union all
 	select 3, 'btnAllClear', N'全部清除', 1 ) b
 go
--- SM 068 to PM 064 (tests/Client/SMPMHostJobs14Tests.cs): a direct-shipping order's (PreferenceBill 20) material bill
+-- SM 068 to PM 064 (tests/Client/SMPMFittingPurchaseOrderTests.cs): a direct-shipping order's (PreferenceBill 20) material bill
 -- (30073 over object 20022) creates the purchase orders of its lines: its profiles (item type 1, the lines object
 -- 20023) open PM's 39003 over 10168, its fittings (item type 3) 39005 over 10173, each with the lines not yet on a
 -- purchase order. The page's fitting lines are its second child object (any but 20023 binds the fitting grid and

@@ -7,7 +7,7 @@ namespace ZENROVIO.BLLBD
     /// <summary>
     /// 单据附件: the codes 063's attachment pages and helpers call and no file serves (ImagePage_d's save and delete,
     /// CommonHelper's Save* of pictures and the company logo): 49904 saves a bill's attachment, 49903 removes it,
-    /// through 043's Added DALBDAccessory (interface in 032's Added/).
+    /// through 043's DALBDAccessory (interface in 032).
     /// </summary>
     public class BLLBDAccessory : BLLCommon.BLLObjectBase
     {

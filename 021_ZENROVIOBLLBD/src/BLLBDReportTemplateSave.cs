@@ -7,7 +7,7 @@ namespace ZENROVIO.BLLBD
     /// <summary>
     /// The report template page's save (page 1062 over business object 379, its save button's code 37901, which no file
     /// names: the object's update under its own code, as the other objects' X01): BLLBDReportTemplate with the update
-    /// that 043's Added DALBDReportTemplateData runs (DALBDReportTemplate.Update's statements without the procedures in
+    /// that 043's DALBDReportTemplateData runs (DALBDReportTemplate.Update's statements without the procedures in
     /// no file).
     /// </summary>
     public class BLLBDReportTemplateSave : BLLBDReportTemplate

@@ -8,7 +8,7 @@ namespace ZENROVIO.BLLBD
     /// 型材系列: the codes the aluminium series page (058's DoorGlassMainForm, page 31032) saves by and no file serves:
     /// 1102100 a new series and 1102101 a series' name (the tree's series dialog frmEditFactorySeries) or its aluminium
     /// settings (the page's SaveSeriesParam), 1102001 its parameter values (SLFactoryCollection.PerformSave),
-    /// through 043's Added DALSLFactorySeries (interface in 032's Added/).
+    /// through 043's DALSLFactorySeries (interface in 032).
     /// </summary>
     public class BLLSLFactorySeries : BLLCommon.BLLObjectBase
     {

@@ -1,6 +1,6 @@
 // The Win32 argument types of the dock preview window's user32 calls (072 Docking.Windows): the SetWindowPos
 // flags it passes (values of the Windows API) and ShowWindow's command type; and the window's obfuscator
-// start-up hook, which does nothing here (as ZalveZa/UIBase/ObfuscatorHooks.cs).
+// start-up hook, which does nothing here (as ZalveZa/UIBase/StartupHooks.cs).
 using System;
 
 namespace Docking.Windows

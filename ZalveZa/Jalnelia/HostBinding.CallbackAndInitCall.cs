@@ -1,5 +1,5 @@
 // The callback the docking pieces hand around (DockContainer's collapse/expand of a strip item, HostBinding's
-// host), and HostBinding's obfuscator start-up hook, which does nothing here (as ZalveZa/UIBase/ObfuscatorHooks.cs).
+// host), and HostBinding's obfuscator start-up hook, which does nothing here (as ZalveZa/UIBase/StartupHooks.cs).
 namespace Callbacks
 {
     internal delegate void VoidCallback();

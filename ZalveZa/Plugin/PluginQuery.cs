@@ -151,7 +151,7 @@ namespace ZalveZa.Plugin
 
     public sealed partial class AdvanceQuery
     {
-        /// <summary>The obfuscator's per-class init hook (see ZalveZa/UIBase/ObfuscatorHooks.cs).</summary>
+        /// <summary>The obfuscator's per-class init hook (see ZalveZa/UIBase/StartupHooks.cs).</summary>
         private static void fqu(AdvanceQuery target) { }
 
         internal void OpenFilter(UIOpenFilterEventArgs e) { OnUIOpenFilter(e); }
