@@ -12,9 +12,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class IMHostJobs2Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class IMStockBillsAndCountsTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public IMHostJobs2Tests(ServerHostFixture fixture) { }
+        public IMStockBillsAndCountsTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void Page38004ListsThePeriodsBillsWithoutAmountsFromTheDatabase()
