@@ -14,9 +14,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class IMHostJobs3Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class IMStockValueFiscalPeriodsAndLedgerTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public IMHostJobs3Tests(ServerHostFixture fixture) { }
+        public IMStockValueFiscalPeriodsAndLedgerTests(ServerHostFixture fixture) { }
 
         private static DataGridView GridNamed(Control page, string name)
         {
