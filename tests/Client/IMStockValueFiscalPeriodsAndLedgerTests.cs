@@ -2,7 +2,7 @@
 // tests/Host/ServerHostTests.cs starts it), logged in as StartTests logs in; each page opened by the URL its caller
 // in the program uses, over the rows each test puts in the host's database.
 // The item's daily ledger (38019) over the stock bills put in the host's database, its opening balance by SP code 42300.
-// The stock close / unclose of a period (32104 / 32105) is in IMHostJobs4Tests (page 38007).
+// The stock close / unclose of a period (32104 / 32105) is in IMStockBillCountLinesAndPeriodCloseTests (page 38007).
 using System;
 using System.Linq;
 using System.Windows.Forms;

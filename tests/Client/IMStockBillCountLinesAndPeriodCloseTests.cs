@@ -14,9 +14,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class IMHostJobs4Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class IMStockBillCountLinesAndPeriodCloseTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public IMHostJobs4Tests(ServerHostFixture fixture) { }
+        public IMStockBillCountLinesAndPeriodCloseTests(ServerHostFixture fixture) { }
 
         private static DataGridView Lines(UIBill bill)
         {
