@@ -13,9 +13,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class IMRPHostJobs5Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class IMRPPeriodClosePayablesAndStockBookTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public IMRPHostJobs5Tests(ServerHostFixture fixture) { }
+        public IMRPPeriodClosePayablesAndStockBookTests(ServerHostFixture fixture) { }
 
         /// <summary>38007's step two (its relation bill list's first entry) shows the stock bills left unapproved in the
         /// current period (38004 over object 430, dated from the period's start to its end): not an approved or canceled
