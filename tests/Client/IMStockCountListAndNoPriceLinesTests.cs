@@ -12,9 +12,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class IMHostJobs6Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class IMStockCountListAndNoPriceLinesTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public IMHostJobs6Tests(ServerHostFixture fixture) { }
+        public IMStockCountListAndNoPriceLinesTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void Page38012ListsTheStockCountsOfTheDatabase()
