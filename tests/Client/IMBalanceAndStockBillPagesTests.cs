@@ -19,9 +19,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class IMHostJobs7Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class IMBalanceAndStockBillPagesTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public IMHostJobs7Tests(ServerHostFixture fixture) { }
+        public IMBalanceAndStockBillPagesTests(ServerHostFixture fixture) { }
 
         private static bool warehousesMade;
 
