@@ -18,9 +18,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class IMHostJobs8Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class IMStockManagerButtonsAndItemInOutCollectionTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public IMHostJobs8Tests(ServerHostFixture fixture) { }
+        public IMStockManagerButtonsAndItemInOutCollectionTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void Page38029HidesACheckedItemThatPage38020ThenLists()
