@@ -16,9 +16,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class IMHostJobs9Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class IMStockManagerToolbarTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public IMHostJobs9Tests(ServerHostFixture fixture) { }
+        public IMStockManagerToolbarTests(ServerHostFixture fixture) { }
 
         /// <summary>A stock bill of one line of an item.</summary>
         private static void Bill(string date, int billClass, int approveStatus, string item, decimal qty)
