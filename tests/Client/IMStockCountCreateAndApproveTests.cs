@@ -17,9 +17,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class IMHostJobs10Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class IMStockCountCreateAndApproveTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public IMHostJobs10Tests(ServerHostFixture fixture) { }
+        public IMStockCountCreateAndApproveTests(ServerHostFixture fixture) { }
 
         private static System.Windows.Forms.DataGridView Lines(System.Windows.Forms.Control bill)
         {
