@@ -12,9 +12,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class IMHostJobs11Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class IMSourceStockBillPickerTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public IMHostJobs11Tests(ServerHostFixture fixture) { }
+        public IMSourceStockBillPickerTests(ServerHostFixture fixture) { }
 
         /// <summary>Page 38018 lists the stock bill lines of the database its filter and source field keep, and its select
         /// button returns the chosen line and its bill's number to the prompting bill.</summary>
