@@ -16,9 +16,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class IMHostJobs12Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class IMStockBillApproveDeleteAndCancelTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public IMHostJobs12Tests(ServerHostFixture fixture) { }
+        public IMStockBillApproveDeleteAndCancelTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void Page38005ApprovesABillIntoTheWarehousesBalanceAndTakesItBack()
