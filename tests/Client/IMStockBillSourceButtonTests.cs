@@ -11,9 +11,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class IMHostJobs13Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class IMStockBillSourceButtonTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public IMHostJobs13Tests(ServerHostFixture fixture) { }
+        public IMStockBillSourceButtonTests(ServerHostFixture fixture) { }
 
         /// <summary>The bill's source button opens 38018 listing only the source lines sent to the bill's warehouse.</summary>
         [Fact]
