@@ -14,9 +14,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class PMHostJobs2Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class PMPurchaseApplicationTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public PMHostJobs2Tests(ServerHostFixture fixture) { }
+        public PMPurchaseApplicationTests(ServerHostFixture fixture) { }
 
         /// <summary>Page 39010 (object 20102, its lines 20103) opened on a material application to edit it by a double-click
         /// on its line in the applications' list (39009): its record and line read from the database; its description and
