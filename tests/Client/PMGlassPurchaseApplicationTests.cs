@@ -12,9 +12,9 @@ using ZalveZa.MainForm;
 
 namespace Tests.Client
 {
-    public class PMHostJobs3Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class PMGlassPurchaseApplicationTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public PMHostJobs3Tests(ServerHostFixture fixture) { }
+        public PMGlassPurchaseApplicationTests(ServerHostFixture fixture) { }
 
         /// <summary>Page 39010 opened from the list's btnAddGlass (object 20106, ApplicationType 2): its lines' item prompt
         /// asks for glass (ItemType 2); a new application with a glass line saved (PM's 2010200 and 2010300) is read back
