@@ -14,9 +14,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class RPHostJobs2Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class RPInvoicesAndFundBookTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public RPHostJobs2Tests(ServerHostFixture fixture) { }
+        public RPInvoicesAndFundBookTests(ServerHostFixture fixture) { }
 
         /// <summary>41002's other payables button shows the invoices of the database (this week's, not fully received) in
         /// the invoice pane, and their suppliers in the manager's supplier list (RP's 1020609 over the pane's view); the
