@@ -13,9 +13,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class RPHostJobs4Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class RPSupplierAdvancePaymentTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public RPHostJobs4Tests(ServerHostFixture fixture) { }
+        public RPSupplierAdvancePaymentTests(ServerHostFixture fixture) { }
 
         [Fact]
         public void AnAdvancePaidToASupplierIsTheAdvanceLeftItsNextPaymentBillShows()
