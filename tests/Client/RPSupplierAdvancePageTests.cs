@@ -10,9 +10,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class RPHostJobs5Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class RPSupplierAdvancePageTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public RPHostJobs5Tests(ServerHostFixture fixture) { }
+        public RPSupplierAdvancePageTests(ServerHostFixture fixture) { }
 
         /// <summary>An advance added from 41002's add-advance button (41010 in add mode) saves by RP's 1020200 as payment
         /// type 2 (the page's field adapter), reads back in the page reopened by its key (as the payments list opens it),
