@@ -14,9 +14,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class RPHostJobs6Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class RPPaymentFundBookAndAdvanceTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public RPHostJobs6Tests(ServerHostFixture fixture) { }
+        public RPPaymentFundBookAndAdvanceTests(ServerHostFixture fixture) { }
 
         /// <summary>The payments list's approve button on a ticked payment with an account (RP's 1020203) writes the amount it
         /// paid to the account's fund book, on the credit side and for query only; its unapprove button (1020204) takes the
