@@ -13,9 +13,9 @@ using ZalveZa.UIBase;
 
 namespace Tests.Client
 {
-    public class RPHostJobs7Tests : HostJobTest, IClassFixture<ServerHostFixture>
+    public class RPAdvanceDeleteAndPaymentSpreadTests : HostJobTest, IClassFixture<ServerHostFixture>
     {
-        public RPHostJobs7Tests(ServerHostFixture fixture) { }
+        public RPAdvanceDeleteAndPaymentSpreadTests(ServerHostFixture fixture) { }
 
         /// <summary>An advance made from a stock bill (the bill's AdvancePaymentNo), reopened in 41010 by its key and deleted
         /// by its delete button (RP's 1020202): the advance is gone and the bill is free again.</summary>
