@@ -4,9 +4,9 @@
 // named by the warehouse's next count and its lines the warehouse's balances that its filters keep, then listed; opened
 // from the list (38013), a line changed, the count approved (42405) and taken back (42406); a new material count (38023,
 // object 11133) made the same way with the colours ticked in its colour list (1113600), then opened in the material
-// count (38022) as the page opens it, its lines by colour; a fitting count (object 11044, issue 81) of a receipt made in
+// count (38022) as the page opens it, its lines by colour; a fitting count (object 11044) of a receipt made in
 // 入库清单, counted, approved and taken back on its page, after which 结账 closes its period; a new count's save opens its
-// page on it (issue 81).
+// page on it.
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -176,7 +176,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 81: 20 of the fitting received into the fittings warehouse on the day and approved in 入库清单.</summary>
+        /// <summary>20 of the fitting received into the fittings warehouse on the day and approved in 入库清单.</summary>
         private void ReceiveTwenty(FrmMain main, string warehouse, string item, DateTime day)
         {
             Control bills = Open(main, "入库清单");
@@ -197,7 +197,7 @@ namespace Tests.Client
             Check();
         }
 
-        /// <summary>Issue 81: a count of the warehouse to the end date made in 盘点清单 (its 新增), whose save opens the count's
+        /// <summary>A count of the warehouse to the end date made in 盘点清单 (its 新增), whose save opens the count's
         /// page (<paramref name="saved"/> run on it, then closed), and with an <paramref name="act"/> opened by a double click on
         /// its row, the act run on the count's page.</summary>
         private void InNewCount(FrmMain main, string warehouse, DateTime end, Action<ZalveZa.IM.StockCheckDetail_b> act, Action<ZalveZa.IM.StockCheckDetail_b> saved = null)
@@ -222,7 +222,7 @@ namespace Tests.Client
             Check();
         }
 
-        /// <summary>Issue 81: a fitting count (object 11044) of F1-01, book 20, opened from 盘点清单: its line counted 18 and saved
+        /// <summary>A fitting count (object 11044) of F1-01, book 20, opened from 盘点清单: its line counted 18 and saved
         /// (a double click on the line then opens nothing), approved (its gains and losses bill posts -2: balance 18) and taken back (20,
         /// no bill left).</summary>
         [Fact]
@@ -257,7 +257,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 81: a fitting count of January (20 received on the 10th, counted 18 to the 20th) approved and taken back
+        /// <summary>A fitting count of January (20 received on the 10th, counted 18 to the 20th) approved and taken back
         /// leaves no bill: 结账 of January succeeds.</summary>
         [Fact]
         public void AfterACountIsApprovedAndTakenBackItsPeriodCloses()
@@ -282,7 +282,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 81: a new fitting count's 保存 opens the count's page (38013 over object 11044) on that count: its line
+        /// <summary>A new fitting count's 保存 opens the count's page (38013 over object 11044) on that count: its line
         /// shows the book's 20 and is counted 18 there and saved.</summary>
         [Fact]
         public void ANewCountsSaveOpensItsPageOnIt()
@@ -305,7 +305,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 85: a new count's 保存 with no warehouse is refused by its field check ("仓库 不能为空") and writes no
+        /// <summary>A new count's 保存 with no warehouse is refused by its field check ("仓库 不能为空") and writes no
         /// count; with the warehouse chosen the save makes the count.</summary>
         [Fact]
         public void ANewCountWithNoWarehouseIsRefused()
