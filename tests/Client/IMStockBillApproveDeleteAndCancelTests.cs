@@ -1,7 +1,7 @@
 // IM's stock bill approved against the server host process (started as tests/Host/ServerHostTests.cs starts it): a saved
 // fitting stock-in bill (38005 over object 10237, class 103) approved from its page (its approve button: 1014303,
 // BLLStockBillHeader.IMStockBillHeader_Approve, which posts the line to the warehouse's balance), then taken back
-// (UnApprove: 1014304, the line taken off the balance again). The stock lists' 删除 and 作废 (issue 81: 1014302, 1014308,
+// (UnApprove: 1014304, the line taken off the balance again). The stock lists' 删除 and 作废 (1014302, 1014308,
 // BLLStockBillHeader.IMStockBillHeader_Delete and Cancel, after the list's check of the operation of the bill's class): an
 // unapproved receipt deleted from 入库清单, an empty stock-out saved by mistake cancelled from 出库清单, after which 结账
 // of its period is no longer refused for it.
@@ -82,7 +82,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 81: an unapproved fitting receipt chosen on 入库清单 is deleted by its 删除: the bill and its line are
+        /// <summary>An unapproved fitting receipt chosen on 入库清单 is deleted by its 删除: the bill and its line are
         /// gone, and the list no longer shows it.</summary>
         [Fact]
         public void DeleteOnTheStockInBillsRemovesAnUnapprovedReceipt()
@@ -113,7 +113,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 81: a fitting stock-out of January saved by mistake with no line, on 出库清单 (a dialog as 库存管理's button
+        /// <summary>A fitting stock-out of January saved by mistake with no line, on 出库清单 (a dialog as 库存管理's button
         /// opens it), is cancelled there by its 作废; 结账 of January then succeeds.</summary>
         [Fact]
         public void AnEmptyStockOutCancelledOnTheStockOutBillsNoLongerStopsTheClose()
