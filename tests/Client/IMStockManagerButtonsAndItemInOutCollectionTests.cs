@@ -1,7 +1,7 @@
 // IM's pages against the server host process (tests/Host/ServerHostTests.cs), logged in as StartTests logs in: the new
 // stock manager (38029, object 11139) hides a checked item (BLLBalWarehouse's 1014503 over 044's DALBalWarehouse) and its
 // hide list (38020, object 20053) lists it from the database; the item in/out collection (38009, object 492) sums the
-// stock book's periods through the framework's summary query. Issue 82: 库存管理's 采购订单, 其他入库 and 其他出库 open a
+// stock book's periods through the framework's summary query. 库存管理's 采购订单, 其他入库 and 其他出库 open a
 // purchase order (39005 over 10173) and other stock bills (38005 over 10181, class 109; 10187, class 129) with the ticked
 // fitting as their line, the stock bills saved and approved by the page's 入库清单 / 出库清单; a stock line's double click
 // gives no box.
@@ -84,7 +84,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 82: 库存管理's 采购订单 asks for a ticked line when none is, and opens a fittings' purchase order
+        /// <summary>库存管理's 采购订单 asks for a ticked line when none is, and opens a fittings' purchase order
         /// (39005 over 10173) with the ticked fitting as its line.</summary>
         [Fact]
         public void Page38029sPurchaseOrderTakesTheTickedItem()
@@ -104,7 +104,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 82: 库存管理's 其他入库 opens a fittings' other stock-in (38005 over 10181, class 109) with the ticked
+        /// <summary>库存管理's 其他入库 opens a fittings' other stock-in (38005 over 10181, class 109) with the ticked
         /// fitting as its line; its quantity typed, its warehouse picked, saved and approved in 入库清单, the balance rises.</summary>
         [Fact]
         public void Page38029sOtherStockInReceivesTheTickedItem()
@@ -125,7 +125,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 82: 库存管理's 其他出库 opens a fittings' other stock-out (38005 over 10187, class 129) with the ticked
+        /// <summary>库存管理's 其他出库 opens a fittings' other stock-out (38005 over 10187, class 129) with the ticked
         /// fitting as its line; its quantity typed, its warehouse picked, saved and approved in 出库清单, the balance falls.</summary>
         [Fact]
         public void Page38029sOtherStockOutIssuesTheTickedItem()
@@ -146,7 +146,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 82: a double click on a stock line of 库存管理 (its result has no handler) gives no box.</summary>
+        /// <summary>A double click on a stock line of 库存管理 (its result has no handler) gives no box.</summary>
         [Fact]
         public void Page38029sStockLineDoubleClickGivesNoBox()
         {
