@@ -1,7 +1,7 @@
 // IM's item in/out daily report (38017, object 423 as the new stock manager's btnItemInOutDailyReport opens it) against
 // the server host process (started as tests/Host/ServerHostTests.cs starts it): the stock bills' lines in the dates
 // summed per item and bill class by the framework's summary query, beside each item's opening balance (procedure 42300).
-// 库存管理's (38029 over 11139) toolbar (issue 82): its stock book, the ticked items' in/out and purchase records, the
+// 库存管理's (38029 over 11139) toolbar: its stock book, the ticked items' in/out and purchase records, the
 // delete of ticked lines of no stock (41001), the clear of balances of no bill (1014314), the ticked profiles' settings
 // and the count template; warehouses, items, receipts and orders made through their pages.
 using System;
@@ -121,7 +121,7 @@ namespace Tests.Client
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
         }
 
-        /// <summary>Issue 82: 库存管理's 库存台账 (btnStockBookDesk: 38006 over 420, opened without a period) shows the current
+        /// <summary>库存管理's 库存台账 (btnStockBookDesk: 38006 over 420, opened without a period) shows the current
         /// month's book: the ticked fitting's receipt of 20.</summary>
         [Fact]
         public void TheStockManagersStockBookShowsTheItemsReceipt()
@@ -139,7 +139,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 82: 库存管理's 入库记录 and 出库记录 (38004 over the fittings' records, 11065 and 11067) list the ticked
+        /// <summary>库存管理's 入库记录 and 出库记录 (38004 over the fittings' records, 11065 and 11067) list the ticked
         /// item's receipt and stock-out; with no line ticked each asks for one.</summary>
         [Fact]
         public void TheStockManagersRecordsListTheTickedItemsBills()
@@ -184,7 +184,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 82: 库存管理's 删除 (41001) of the ticked line of a fitting whose receipt was approved and taken back (its
+        /// <summary>库存管理's 删除 (41001) of the ticked line of a fitting whose receipt was approved and taken back (its
         /// balance 0) removes the line; the line of a fitting in stock is refused.</summary>
         [Fact]
         public void TheStockManagersDeleteRemovesATickedLineOfNoStock()
@@ -213,7 +213,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 82: 库存管理's 清零 asks its question and, answered Yes, clears (1014314) the balances of no approved stock
+        /// <summary>库存管理's 清零 asks its question and, answered Yes, clears (1014314) the balances of no approved stock
         /// bill or count: a fitting's whose receipt was taken back goes, the one of an approved receipt stays.</summary>
         [Fact]
         public void TheStockManagersClearAsksAndClearsOnlyTheBalancesOfNoBill()
@@ -231,7 +231,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 82: 库存管理's 盘点模板 reads the count template (select type 1103400, none here) and says it is missing.</summary>
+        /// <summary>库存管理's 盘点模板 reads the count template (select type 1103400, none here) and says it is missing.</summary>
         [Fact]
         public void TheStockManagersCountTemplateSaysNoneIsFound()
         {
@@ -244,7 +244,7 @@ namespace Tests.Client
                 main.Close();
             }
         }
-        /// <summary>Issue 82: 库存管理's 采购记录 (39007 over 20055) lists the purchase orders of the ticked item: a fitting's order
+        /// <summary>库存管理's 采购记录 (39007 over 20055) lists the purchase orders of the ticked item: a fitting's order
         /// made in 采购订单.</summary>
         [Fact]
         public void TheStockManagersPurchaseRecordListsTheTickedItemsOrders()
@@ -286,7 +286,7 @@ namespace Tests.Client
             Check();
         }
 
-        /// <summary>Issue 82: 库存管理's 物料设置 asks for the ticked profiles and, answered Yes, makes each one's setting (1016003)
+        /// <summary>库存管理's 物料设置 asks for the ticked profiles and, answered Yes, makes each one's setting (1016003)
         /// with its stock as its safety stock.</summary>
         [Fact]
         public void TheStockManagersMaterialSettingMakesTheTickedProfilesSetting()
@@ -321,7 +321,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 86: a double click on 采购记录's row (39007's PurchaseOrderList_Result) opens its order's page, with no box.</summary>
+        /// <summary>A double click on 采购记录's row (39007's PurchaseOrderList_Result) opens its order's page, with no box.</summary>
         [Fact]
         public void TheStockManagersPurchaseRecordsRowOpensItsOrder()
         {
@@ -345,7 +345,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 90: a fitting sale stock-out made by 库存管理's 销售出库 (38005 over 11105, its lines 配件编码) from the
+        /// <summary>A fitting sale stock-out made by 库存管理's 销售出库 (38005 over 11105, its lines 配件编码) from the
         /// ticked fitting, its warehouse picked: its 保存 with no date is refused by its field check and writes no bill; with the
         /// date it saves a bill of kind 3 (fittings), which 出库清单's double click opens again on 11105, and whose 审核 there takes
         /// its line out of the 20.</summary>
@@ -392,7 +392,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 93: the fitting sale stock-out's 出库数量 (11106's line, 1 as 库存管理 gives it) typed 5: the bill saves 5,
+        /// <summary>The fitting sale stock-out's 出库数量 (11106's line, 1 as 库存管理 gives it) typed 5: the bill saves 5,
         /// and its 审核 in 出库清单 takes 5 out of the 20.</summary>
         [Fact]
         public void TheStockManagersSaleStockOutTakesItsTypedQuantity()
@@ -419,7 +419,7 @@ namespace Tests.Client
             }
         }
 
-        /// <summary>Issue 96: on the fitting sale stock-out (11106's lines) a second line whose item is picked in its cell's list,
+        /// <summary>On the fitting sale stock-out (11106's lines) a second line whose item is picked in its cell's list,
         /// 出库数量 2: the bill saves both lines, and its 审核 takes 1 and 2 out of the items' 20 each.</summary>
         [Fact]
         public void TheStockManagersSaleStockOutSavesALinePickedInItsGrid()
