@@ -1335,7 +1335,7 @@ create table dbo.PTOuterOrderColorConfigTaxis (
 	ShowSeq			t_ID null
 )
 go
--- IM (061): stock bills and stock counts, pages 38004, 38005 and 38013 (tests/Client/IMHostJobs2Tests.cs). The stock
+-- IM (061): stock bills and stock counts, pages 38004, 38005 and 38013 (tests/Client/IMStockBillsAndCountsTests.cs). The stock
 -- bill list (38004, business object 11121 as the period close opens it for a period's bills without amounts) reads
 -- select type 1014320, the bill headers (dbo.IMStockBillHeader, one row a bill); the page keeps the bills of the
 -- period (BillDate) having a line (dbo.IMStockBillDetail, the columns of 044's DALStockBillDetail that the pages and
@@ -3477,7 +3477,7 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 2552, 1, 'MultiSubmit', N'保存', 'SMI', 0, 0, 0, 1, 0, 1 )
 go
 
--- RP (066) (tests/Client/RPHostJobs2Tests.cs): the payment manager (page 41002) and the fund book (41011).
+-- RP (066) (tests/Client/RPInvoicesAndFundBookTests.cs): the payment manager (page 41002) and the fund book (41011).
 -- The payment manager (RPPaymentManagerHeader) and its other payables pane, the
 -- receivable invoices (41005's RPInvoiceHeader_q, object 10206 as 41002 makes it): the invoices of dbo.RPInvoiceHeader
 -- (the columns RP's DALRPInvoiceHeader writes and reads) over select type 1020600, each with its supplier's name and
@@ -3992,7 +3992,7 @@ values ( 10221, 2, 'BOMHeaderID', 'BOMHeaderID', N'产品ID', 't_BigID', 60, 0, 
 insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTButtonText, ButtonCall, Visible, Visibility, Visible_Edit, Enabled_Edit, Visible_View, Enabled_View )
 values ( 10220, 1, 'btnAppApprove2', N'主管审核', 'C1', 1, 1, 1, 1, 1, 1 )
 go
--- RP (066) (tests/Client/RPHostJobs2Tests.cs): one fund book entry (page 41012, FundBookEdit_d over the fund
+-- RP (066) (tests/Client/RPInvoicesAndFundBookTests.cs): one fund book entry (page 41012, FundBookEdit_d over the fund
 -- book's object 1255, as the fund book 41011 opens it to add: "_BizObjID=1255" with the date's fiscal year and
 -- period). The entry is read by its key from the fund book's view (select type 125500) and saved by RP's 125500 /
 -- 125501 (BLLCMFundBook_Insert / _Update over 048's DALCMFundBook): the insert reads the account's type and currency
@@ -4392,7 +4392,7 @@ insert dbo.ERP_BizMaintenance ( BizObjID, ShowSeq, FieldName, FieldCaption, Data
 values ( 10000, 7, 'CustomerPhoneNumber', N'客户电话', 't_nDesc', 0, 1, 1, 1, 1, 1, 0, 0, 1, 100, 2, 0, 4, 1 )
 go
 
--- IM (061) and RP (066), tests/Client/IMRPHostJobs5Tests.cs. IM: the period close page's (38007) step two, the stock
+-- IM (061) and RP (066), tests/Client/IMRPPeriodClosePayablesAndStockBookTests.cs. IM: the period close page's (38007) step two, the stock
 -- bills left unapproved in the current period (38004, IMStockBillHeader_q over business object 430, the period's dates
 -- in its page parameters, as 38007 and the periods page 38008 open it): select type 43000, the bills not canceled and
 -- unapproved of the stock bill classes the periods page counts (FDFiscalYear_Result.getUnApproveBill).
@@ -5009,7 +5009,7 @@ create table dbo.MMAdjustPriceProject (
 go
 insert dbo.ERP_SPType ( SPType, SPName, PKey ) values ( 1105800, 'MMAdjustPriceProject', 'ProjectID' )
 go
--- AM (056) and PM (064), more pages against the host (AMPMHostJobs2Tests). AM's salesmen's monthly sales (page 32009,
+-- AM (056) and PM (064), more pages against the host (AMPMPurchaseOrderRefAndReceiveSummaryTests). AM's salesmen's monthly sales (page 32009,
 -- MarkUserSalesAmountStatistics_q, business object 20001): SP code 2000100 (BLLAMSMInvoiceHeaderAnalyse's MarkUserMonth
 -- over 042's DAL) sums the orders' amounts (SM's dbo.SMInvoiceHeader, by bill date with a receipt: StatisticsBy 1) a
 -- salesman (BD's dbo.BDEmployee) a month column (OriginalInvoiceAmount_yyyyMM, which the page's ColumnLayoutGrid adds
@@ -5464,7 +5464,7 @@ insert dbo.ERP_BizQueryHeaderButton ( BizObjID, MTButtonSeq, MTButtonAction, MTB
 values ( 11091, 1, 'btnSave', N'保存', 'SMI', 0, 0, 0, 1, 0, 1 )
 go
 -- IM (061): the stock count list (page 38012, StockCheckHeader_q, business object 424 as the new stock manager's
--- stock-count-list button opens it, tests/Client/IMHostJobs6Tests.cs): the counts' headers (dbo.IMStockCheckHeader)
+-- stock-count-list button opens it, tests/Client/IMStockCountListAndNoPriceLinesTests.cs): the counts' headers (dbo.IMStockCheckHeader)
 -- read by select type 42400 (made in IM's stock count section), one row a count; the object queries on opening.
 insert dbo.ERP_BizObj ( BizObjID, BizObjTitle, PKey, RecordLogKeyFieldName, QuerySelectType, AutoQuery, IsSelectAllFields, QueryNeedPaging )
 values ( 424, N'盘点清单', 'StockCheckNo', 'StockCheckNo', 42400, 1, 1, 0 )
@@ -8174,7 +8174,7 @@ insert dbo.ERP_BizResult ( BizObjID, ShowSeq, FieldName, MappingName, FieldCapti
 values ( 10149, 6, 'ItemNCodeName', 'ItemNCodeName', N'型材名称', 't_nDesc', 100, 1, 1, 1, 1, 1, 1, 25 )
 go
 
--- IM (061): a stock bill approved from its page (38005 over object 10237; tests/Client/IMHostJobs12Tests.cs): the page's
+-- IM (061): a stock bill approved from its page (38005 over object 10237; tests/Client/IMStockBillApproveDeleteAndCancelTests.cs): the page's
 -- approve button (btnApprove, as StockBillDetailFitting_b names it) sends the page's record, read from the fields (RF),
 -- to IM's 1014303 (BLLStockBillHeader.IMStockBillHeader_Approve, its StockBillNo the record's column), which marks the
 -- bill approved and posts its lines to the warehouses' balances. A bill's number is in the record the page reads for a
@@ -8601,7 +8601,7 @@ select 20025, ShowSeq, FieldName, MappingName, FieldCaption, DataType, Width, Vi
 from dbo.ERP_BizResult where BizObjID = 20023
 go
 
--- A bill's source button (tests/Client/IMHostJobs13Tests.cs): the bill relations of a business object (the edit page's
+-- A bill's source button (tests/Client/IMStockBillSourceButtonTests.cs): the bill relations of a business object (the edit page's
 -- _BizReportTemplateFilter, its relation buttons RefSource<BillRelationID> / GenTarget<BillRelationID> by
 -- RelationDirectType 0 / 1, each opening its source page over its source object), and the relation's header fields
 -- (BDBill_GetSrcHeader BillRelationID, which no file holds, answered by the host from dbo.BDBillRelationSrcHeader as the
