@@ -142,7 +142,7 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName, IsDisplay ) values ( 'DW', N'门宽', 'DoorW', 1 )");
+                Sql("insert dbo.MMBOMDoorParm ( BOMParmCode, BOMParmName, ColumnName, IsDisplay ) values ( 'DW', N'门宽', 'DoorW', 0 )");
                 System.Data.DataTable link = new System.Data.DataTable("IN");
                 link.Columns.Add("BOMDoorWPPictureID", typeof(long));
                 link.Columns.Add("BOMDoorParms", typeof(string));

@@ -25,14 +25,14 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (1, 'W1', N'配件仓', 2, 7)");
+                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (1201, 'W1', N'配件仓', 2, 7)");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-1201', N'合页1201')");
                 Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-1201'");
-                Sql("insert dbo.IMStockBillHeader (StockBillName, BDBillClassID, WarehouseNCodeID, BillDate, StockBillType, IsRedBill, IsApprovePrice) values (N'PY-1201', 103, 1, '"
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BDBillClassID, WarehouseNCodeID, BillDate, StockBillType, IsRedBill, IsApprovePrice) values (N'PY-1201', 103, 1201, '"
                     + DateTime.Today.ToString("yyyy-MM-dd") + "', 3, 0, 0)");
                 string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY-1201'"));
                 Sql("insert dbo.IMStockBillDetail (StockBillNo, WarehouseNCodeID, LocationNCodeID, ItemNCodeID, PureQty, SndPureQty) select " + no
-                    + ", 1, 7, NCodeItemID, 4, 0 from dbo.BDNCode where NCode = 'F-1201'");
+                    + ", 1201, 7, NCodeItemID, 4, 0 from dbo.BDNCode where NCode = 'F-1201'");
 
                 UIBill bill = Assert.IsType<ZalveZa.IM.StockBillDetailFitting_b>(RequestPage.GetPageByURLParams("38005", "_PageStatus", "_Edit",
                     "_BizObjID", "10237", "_PKeyValue", no));
@@ -42,12 +42,12 @@ namespace Tests.Client
                 Check();
                 Assert.Equal("2", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = " + no)));
                 Assert.Equal(4m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse b inner join dbo.BDNCode i on i.NCodeItemID = b.ItemNCodeID "
-                    + "where b.WarehouseNCodeID = 1 and i.NCode = 'F-1201'")));
+                    + "where b.WarehouseNCodeID = 1201 and i.NCode = 'F-1201'")));
                 FindButton(bill, "UnApprove").PerformClick();
                 Check();
                 Assert.Equal("0", Convert.ToString(Scalar("select ApproveStatus from dbo.IMStockBillHeader where StockBillNo = " + no)));
                 Assert.Equal(0m, Convert.ToDecimal(Scalar("select PureQtyBal from dbo.IMBalWarehouse b inner join dbo.BDNCode i on i.NCodeItemID = b.ItemNCodeID "
-                    + "where b.WarehouseNCodeID = 1 and i.NCode = 'F-1201'")));
+                    + "where b.WarehouseNCodeID = 1201 and i.NCode = 'F-1201'")));
                 main.Close();
             }
         }
@@ -58,10 +58,10 @@ namespace Tests.Client
         {
             using (FrmMain main = LogIn())
             {
-                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (2, 'W2', N'审核仓', 2, 7)");
+                Sql("insert dbo.IMWarehouse (NCodeItemID, NCode, NCodeName, WarehouseItemType, DefaultLocationNCodeID) values (1202, 'W2', N'审核仓', 2, 7)");
                 Sql("insert dbo.BDNCode (NCodeClassID, NCode, NCodeName) values (3, 'F-1202', N'合页1202')");
                 Sql("insert dbo.MMItemBase (NCodeItemID, NCodeName, ItemType) select NCodeItemID, NCodeName, 3 from dbo.BDNCode where NCode = 'F-1202'");
-                Sql("insert dbo.IMStockBillHeader (StockBillName, BDBillClassID, WarehouseNCodeID, BillDate, StockBillType, IsRedBill, IsApprovePrice, ApproveStatus) values (N'PY-1202', 103, 2, '"
+                Sql("insert dbo.IMStockBillHeader (StockBillName, BDBillClassID, WarehouseNCodeID, BillDate, StockBillType, IsRedBill, IsApprovePrice, ApproveStatus) values (N'PY-1202', 103, 1202, '"
                     + DateTime.Today.ToString("yyyy-MM-dd") + "', 3, 0, 0, 2)");
                 string no = Convert.ToString(Scalar("select StockBillNo from dbo.IMStockBillHeader where StockBillName = N'PY-1202'"));
                 System.Data.DataTable input = new System.Data.DataTable("IN");
