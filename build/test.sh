@@ -34,6 +34,8 @@ while read -r batch; do
     MONO_DEBUG=no-gdb-backtrace xvfb-run -a -s "-screen 0 1280x900x24" timeout -k 30 1200 \
       mono "$runner" bin/Tests.dll -nologo -parallel none -noshadow -xml "results/$n.xml" "${args[@]}"
     r=$?
+    # a process that died in native code leaves its server host running and the client's Remoting.Config on its port
+    pkill -f ZENROVIO.Server.exe; rm -f bin/Remoting.Config
     [ -s "results/$n.xml" ] && [ $r -eq 0 ] && break
     echo "batch $n ($batch): the test process ended with $r"
   done
