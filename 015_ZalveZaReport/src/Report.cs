@@ -831,12 +831,31 @@ namespace ZalveZa.Report
 		public static Report ReadTsrpt(Stream stream)
 		{
 			IFormatter formatter = new BinaryFormatter();
+			formatter.Binder = new TsrptBinder();
 			Report report = (Report)formatter.Deserialize(stream);
 			if (report.Version >= 2)
 			{
 				report.Chinesize();
 			}
 			return report;
+		}
+
+		///<summary>Binds only the report's own types and the Unit that its sizes are kept in, so a template file
+		///can make no object of another type.</summary>
+		private sealed class TsrptBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				string name = new System.Reflection.AssemblyName(assemblyName).Name;
+				Type type = null;
+				if (name == typeof(Report).Assembly.GetName().Name)
+					type = typeof(Report).Assembly.GetType(typeName);
+				else if (name == typeof(Unit).Assembly.GetName().Name && (typeName == typeof(Unit).FullName || typeName == typeof(UnitType).FullName))
+					type = typeof(Unit).Assembly.GetType(typeName);
+				if (type == null)
+					throw new SerializationException("报表文件含有不能读取的类型：" + typeName);
+				return type;
+			}
 		}
 		#endregion
 

@@ -102,6 +102,28 @@ namespace Tests.Report
             }
         }
 
+        /// <summary>An object of another type, made when it is read.</summary>
+        [System.Serializable]
+        class NotAReport : System.Runtime.Serialization.ISerializable
+        {
+            public static int Made;
+            public NotAReport() { }
+            protected NotAReport(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) { Made++; }
+            public void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context) { }
+        }
+
+        [Fact]
+        public void TsrptFileOfAnotherTypeIsRefusedWithoutMakingIt()
+        {
+            using (var s = new MemoryStream())
+            {
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(s, new NotAReport());
+                s.Position = 0;
+                Assert.Throws<System.Runtime.Serialization.SerializationException>(() => ZalveZa.Report.Report.ReadTsrpt(s));
+                Assert.Equal(0, NotAReport.Made);
+            }
+        }
+
         [Fact]
         public void MatrixSubtotalShowsFieldsLikeItsCells()
         {
