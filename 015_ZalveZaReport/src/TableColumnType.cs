@@ -174,15 +174,15 @@ namespace ZalveZa.Report
                         }
                         else if (item is string)
                         {
-                            // Loading goes through the Width setter, so the parsed width is also
-                            // recorded for undo.
+                            // Loading goes through the Width setter; no undo is recorded for it, as
+                            // _Created is still false.
                             Width = new Unit((string)item);
                         }
                     }
                 }
             }
 
-            // Refresh is disabled once loading from the definition is complete.
+            // Loading from the definition is complete: later edits are recorded for undo.
             _Created = true;
         }
 
