@@ -5,12 +5,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using CYSAREX.Common.Helper;
+using CYSAREX.Foundation.Data.Backup;
 using CYSAREX.Foundation.Data.Contact;
 using CYSAREX.Foundation.Data.Device;
 using CYSAREX.Foundation.Data.iTunes;
 using CYSAREX.Implement;
 using CYSAREX.Service;
 using CYSAREX.Service.Backup;
+using CYSAREX.Service.Database;
 using CYSAREX.Service.ManagerEncaps;
 using CYSAREX.Service.Processor.Contact;
 using DeviceDemo;
@@ -167,6 +169,21 @@ namespace Tests.Device
             var writer = new BackupConstructService(context);
 
             Assert.Throws<DirectoryNotFoundException>(() => writer.WriteBackupInfo(props, Path.Combine(_dir, "nobackup"), DateTime.UtcNow, 5));
+        }
+
+        [Fact]
+        public void WhatsApp_backup_record_written_again_with_the_same_date_is_stored_once()
+        {
+            WriteDevice("iPhone9,1", null);
+            var records = new WhatsAppSerializerToJson(Start()) { JsonPath = Path.Combine(_dir, "WhatsAppBackupInfo.json") };
+            File.WriteAllText(records.JsonPath, "{}");
+            var info = new BackupFileInfo { Date = "2024-05-06 07:08:09", Name = "Lab Phone", Path = "backup" };
+
+            Assert.Equal(0, records.WriteBackupFileInfo(info));
+            Assert.Equal(0, records.WriteBackupFileInfo(info));
+            var infos = new List<BackupFileInfo>();
+            Assert.Equal(0, records.LoadBackupFileInfos(ref infos));
+            Assert.Equal(new[] { "2024-05-06 07:08:09" }, infos.ConvertAll(i => i.Date));
         }
     }
 }

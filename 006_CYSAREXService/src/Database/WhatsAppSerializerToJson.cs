@@ -96,9 +96,8 @@ namespace CYSAREX.Service.Database
         }
 
         /// <summary>
-        /// Add throws on a duplicate Date, so a second backup with the same Date text fails with an
-        /// exception instead of a return code. A missing or unparsable file starts a fresh
-        /// dictionary.
+        /// A record with the same Date text replaces the one stored under that Date. A missing or
+        /// unparsable file starts a fresh dictionary.
         /// </summary>
         public int WriteBackupFileInfo(BackupFileInfo info)
         {
@@ -122,7 +121,7 @@ namespace CYSAREX.Service.Database
             if (dicBakFile == null)
                 dicBakFile = new Dictionary<string, BackupFileInfo>();
 
-            dicBakFile.Add(info.Date, info);
+            dicBakFile[info.Date] = info;
 
             ObjSerializer.ObjectToJson(dicBakFile,JsonPath);
             nRet = 0;
