@@ -143,6 +143,7 @@ namespace CYSAREX.Service.Processor.Backup
         {
             CYSAREX.Foundation.Helper.LoggerHelper.Info("BooksBackupProcessor start");
             Books = new List<FileInfo>();
+            _remoteFiles.Clear();
             Progressor = progressor;
             if (_bookManager == null)
             {
