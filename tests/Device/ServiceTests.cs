@@ -3,17 +3,24 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Xml.Serialization;
 using CYSAREX.Common.Helper;
+using CYSAREX.Foundation;
 using CYSAREX.Foundation.Data.Backup;
+using CYSAREX.Foundation.Data.Book;
 using CYSAREX.Foundation.Data.Contact;
 using CYSAREX.Foundation.Data.Device;
 using CYSAREX.Foundation.Data.iTunes;
+using CYSAREX.Foundation.Data.Media;
 using CYSAREX.Implement;
 using CYSAREX.Service;
 using CYSAREX.Service.Backup;
 using CYSAREX.Service.Database;
 using CYSAREX.Service.ManagerEncaps;
+using CYSAREX.Service.Processor.Book;
 using CYSAREX.Service.Processor.Contact;
 using DeviceDemo;
 using Newtonsoft.Json;
@@ -184,6 +191,40 @@ namespace Tests.Device
             var infos = new List<BackupFileInfo>();
             Assert.Equal(0, records.LoadBackupFileInfos(ref infos));
             Assert.Equal(new[] { "2024-05-06 07:08:09" }, infos.ConvertAll(i => i.Date));
+        }
+
+        // The stand-in device holds no books or media: a manager for them answers every call with call(name).
+        private class Manager<T> : RealProxy
+        {
+            private readonly Func<string, object> _call;
+            public Manager(Func<string, object> call) : base(typeof(T)) { _call = call; }
+            public T Get() => (T)GetTransparentProxy();
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                return new ReturnMessage(_call(call.MethodName), null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void Book_restore_stopped_during_the_ebooks_sends_no_audiobooks()
+        {
+            WriteDevice("iPhone9,1", null);
+            var context = Start();
+            string ebook = Path.Combine(_dir, "Doors.pdf"), audiobook = Path.Combine(_dir, "Windows.m4b");
+            File.WriteAllText(ebook, "pdf");
+            File.WriteAllText(audiobook, "m4b");
+            var restore = new BooksRestoreProcessor(context, new List<BookInfoWrapper> { new BookInfoWrapper { File = ebook } },
+                new List<DeviceMediaItem> { new DeviceMediaItem { FilePath = audiobook } });
+            int audiobookCalls = 0;
+            // Stop is pressed while the e-book is being imported.
+            typeof(BooksRestoreProcessor).GetField("_bookManager", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(restore, new Manager<IBookManager>(name => { restore.Stop(); return 0; }).Get());
+            typeof(BooksRestoreProcessor).GetField("_mediaManager", BindingFlags.Instance | BindingFlags.NonPublic)
+                .SetValue(restore, new Manager<IDeviceMediaManager>(name => { audiobookCalls++; return 0; }).Get());
+
+            Assert.Equal(-6, restore.Process(null));
+            Assert.Equal(0, audiobookCalls);
         }
     }
 }

@@ -164,8 +164,8 @@ namespace CYSAREX.Service.Processor.Book
                     // cancelled item is still counted as processed.
                     ProcessedSize += ebook.Size;
                     BooksProcessed++;
-                    // Cancellation is checked only between e-books. Once the audiobook batch
-                    // starts, it cannot be interrupted here.
+                    // Cancellation is checked between e-books and once more before the audiobook
+                    // batch. Once that batch starts, it cannot be interrupted here.
                     if (OnProgressCancelled())
                         break;
 
@@ -269,7 +269,7 @@ namespace CYSAREX.Service.Processor.Book
                 LogEBookCountAfterImport(deviceId);
             }
 
-            if (_audioBooks != null && _audioBooks.Count > 0)
+            if (_audioBooks != null && _audioBooks.Count > 0 && !OnProgressCancelled())
             {
                 if (_mediaManager == null)
                 {
@@ -328,9 +328,9 @@ namespace CYSAREX.Service.Processor.Book
                 }
             }
 
-            // This compares against BooksProcessed, not TotalCount. After a cancel, the counted
-            // but skipped item makes the two unequal.
-            if (SucceedCount == BooksProcessed)
+            // This compares against TotalCount. After a cancel, the counted but skipped e-book and
+            // the audiobooks that were not sent make the two unequal.
+            if (SucceedCount == TotalCount)
             {
                 OnProgressSucceed(this);
                 return 0;
