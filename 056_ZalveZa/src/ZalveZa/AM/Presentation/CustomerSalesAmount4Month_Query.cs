@@ -65,14 +65,14 @@ namespace ZalveZa.AM.Presentation
                 if (!IsContainNulEmp && !string.IsNullOrWhiteSpace(empWhere))
                 {
                     if (g != "")
-                        g = g + " and ";
+                        g = "(" + g + ") and ";
                     g = g + " CustomerEmpNCodeID in (" + empWhere + ")";
                 }
 
                 if (!isContainNulRegion && !string.IsNullOrWhiteSpace(tempresult))
                 {
                     if (g != "")
-                        g = g + " and ";
+                        g = "(" + g + ") and ";
                     g = g + " RegionNCodeID in (" + tempresult + ")";
                 }
             }

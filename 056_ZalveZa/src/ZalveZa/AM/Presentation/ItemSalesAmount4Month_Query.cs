@@ -134,7 +134,7 @@ namespace ZalveZa.AM.Presentation
             {
                 if (sGridCriteria != "")
                 {
-                    sGridCriteria = sGridCriteria + " and ";
+                    sGridCriteria = "(" + sGridCriteria + ") and ";
                 }
                 sGridCriteria = sGridCriteria + sCondition;
             }
