@@ -302,14 +302,13 @@ where r.UserID=" + WinFunction.LoginUserID.ToString();
 
             listUserGroup = QueryLoginUserGroups();
 
-            // 没有角色时 不检测权限
-            if (listUserGroup == null)
-                return;
-
-            // 如果是管理员 不检测权限
-            listUserGroup.RowFilter = "IsAdminGroup=1";
-            if (listUserGroup.Count > 0)
-                return;
+            // 如果是管理员 不检测权限（没有角色时 仍检测报表的用户名单）
+            if (listUserGroup != null)
+            {
+                listUserGroup.RowFilter = "IsAdminGroup=1";
+                if (listUserGroup.Count > 0)
+                    return;
+            }
 
             drCurrentTemplate = GetReportTemplateAllInfo(iPreviewReportTemplateID);
 
@@ -328,8 +327,9 @@ where r.UserID=" + WinFunction.LoginUserID.ToString();
                         return;
 
                     // 所属的角色 或 用户 在列表中时 没有权限
-                    listUserGroup.RowFilter = "";
-                    if (listUserGroup.Count > 0)
+                    if (listUserGroup != null)
+                        listUserGroup.RowFilter = "";
+                    if (listUserGroup != null && listUserGroup.Count > 0)
                     {
                         arrLoginGroupIDs = strGroupIDsGroup.Split(new char[] { ',' });
 

@@ -305,17 +305,16 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
 
             DataView dvUserGroup = GetReportTemplatePermission(); // 一个用户可以属于多个用户组
 
-            // A user who belongs to no group passes with no further check, so the report lists and
-            // supplier rules are never applied.
-            if (dvUserGroup == null)
-                return;
-
             // Filter on the view returned by GetReportTemplatePermission, which can only be null
             // or hold at least one row, so any admin group among the user's groups skips every
-            // report check below, supplier checks included.
-            dvUserGroup.RowFilter = "IsAdminGroup=1";
-            if (dvUserGroup.Count > 0)
-                return;
+            // report check below, supplier checks included. A user who belongs to no group (null)
+            // still goes through the report lists and supplier rules.
+            if (dvUserGroup != null)
+            {
+                dvUserGroup.RowFilter = "IsAdminGroup=1";
+                if (dvUserGroup.Count > 0)
+                    return;
+            }
 
             bool bInRptList = false;
             bool bRptRestricted = false;
@@ -343,10 +342,10 @@ where  r.UserID=" + WinFunction.LoginUserID.ToString(), "", ref iErrCode, ref eE
 
                     bRptRestricted = true;
 
-                    // The RowFilter is still "IsAdminGroup=1" here and, having passed the check
-                    // above, this view is empty, so the group loop is not entered and only the
-                    // user ID list can grant access.
-                    if (dvUserGroup.Count > 0)
+                    // Each pass of the group loop sets its own RowFilter, so the "IsAdminGroup=1"
+                    // filter left by the check above does not hide the user's groups. A user with
+                    // no group has only the user ID list to grant access.
+                    if (dvUserGroup != null)
                     {
                         string[] sUserGroups = sRptUserGroups.Split(',');
                         for (int j = 0; j < sUserGroups.Length; j++)
