@@ -448,5 +448,28 @@ namespace Tests.Client
                 main.Close();
             }
         }
+
+        /// <summary>A user given 库存管理 and 入库清单 without 查看出库清单 is refused 库存管理's 出库记录 of the ticked item by
+        /// the operation's name, and no record list opens.</summary>
+        [Fact]
+        public void TheStockManagersOutStockRecordIsRefusedToAUserWithoutItsOperation()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Received(main, "权限仓82", "F11-01");
+                GiveMenus(main, Open(main, "用户管理"), "recordclerk", "查看出库清单", "库存管理", "入库清单");
+                main.Close();
+            }
+            using (FrmMain main = LogIn("recordclerk"))
+            {
+                Control stock = Ticked(main, "F11-01");
+                bool opened = false;
+                WhenDialogShows<ZalveZa.IM.IMStockBillHeader_q>(records => opened = true);
+                Assert.Contains("该账户没有[查看出库清单]权限，操作被取消", Answered(() => FindButton(stock, "btnOutStockRecord").PerformClick()));
+                Check();
+                Assert.False(opened);
+                main.Close();
+            }
+        }
     }
 }

@@ -864,7 +864,7 @@ namespace ZalveZa.IM.Presentation
                     default:
                         break;
                 }
-                ZalveZa.UIBase_Perm.PerformVerifyPermission.VerifyPermissionByOptCode("A7300_ViewInStockList");
+                ZalveZa.UIBase_Perm.PerformVerifyPermission.VerifyPermissionByOptCode("A7300_ViewOutStockList");
                 ModuleLog1 = ModuleLog1 + "出库记录";
                 string[] localVarParmsXZ = new string[] { 38004.ToString(), "_BizObjID", pagebizId, "_ModuleLog", ModuleLog1, "FromViewDown", "1", "ItemType", moduelvalue, "ItemNCodeInfo", StockInfo, "StockInOutMode", "2" };
                 ZalveZa.IUI.IPageApp localPage = RequestPage.GetPageByURLParams(localVarParmsXZ);
