@@ -104,7 +104,7 @@ namespace ZalveZa.IM.Presentation
                 {
                     PerformVerifyPermission.VerifyPermissionByOptCode("A7300_UnApproveOtherInStock");//其他入库弃审
                 }
-                if (PresentationChildren[0].PageTitle == "玻璃出库单明细")
+                if (PresentationChildren[0].PageTitle == "玻璃出库明细")
                 {
                     if (PresentationChildren[0].OperationBizObjID == 11104)
                     {
