@@ -144,7 +144,7 @@ namespace ZalveZa.IM.Presentation
                 }
                 if (PresentationChildren[0].PageTitle == "生产领料明细")
                 {
-                    PerformVerifyPermission.VerifyPermissionByOptCode("A7300_CompletePurchaseInStock");
+                    PerformVerifyPermission.VerifyPermissionByOptCode("A7300_CancelProduceStock");
                 }
             }
             else if (strAction == "Complete")
