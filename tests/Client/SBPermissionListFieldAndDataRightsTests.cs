@@ -90,6 +90,34 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>字段权限 (223) opened from its menu by an ordinary user, made in 用户管理 and given that menu only: a group
+        /// picked in its users' tree is refused with the page's message, and the field's rights list none of the group's rights.</summary>
+        [Fact]
+        public void PageUrl223RefusesAnOrdinaryUserTheRightsOfAGroup()
+        {
+            string groupID;
+            using (FrmMain main = LogIn())
+            {
+                groupID = SeedField("SBPermissionControlField", "F8", "PriceNet8", "字段组8",
+                    "insert dbo.SBPermissionField ( FieldLevel, FieldName, UserGroupID, RightFieldQuery, RightFieldEdit ) select 0, 'PriceNet8', UserGroupID, 1, 0 from dbo.SBUserGroup where UserGroup = N'字段组8'");
+                GiveMenus(main, Open(main, "用户管理"), "fieldclerk", null, "字段权限");
+                main.Close();
+            }
+            using (FrmMain main = LogIn("fieldclerk"))
+            {
+                Control page = null;
+                // the page opens on 所有用户, no user of the login's own, which it refuses alike
+                Boxes(() => page = Open(main, "字段权限"), "OK");
+                TreeView users = page.Controls.Find("tvUserGroupAndUser", true).OfType<TreeView>().Single();
+                string[] refused = Boxes(() => users.SelectedNode = users.Nodes["所有用户"].Nodes["UserGroup_" + groupID], "OK");
+                Check();
+                PermissionField rights = page.Controls.Find("pnlPermissionField", true).Single().Controls.OfType<PermissionField>().Single();
+                Assert.Contains("当前用户没有可以浏览其他用户权限的权限!", Assert.Single(refused));
+                Assert.Empty(Column(Grid(rights), "RightFieldQuery"));
+                main.Close();
+            }
+        }
+
         /// <summary>A field under rights control in an operation group (code+"O") under a system (code) and a group
         /// with the rights <paramref name="rights"/> inserts: the group's ID.</summary>
         private static string SeedField(string controlTable, string code, string field, string group, string rights)

@@ -106,15 +106,6 @@ namespace ZalveZa.SBBase.Presentation
             bool blnToLastPage = e.ToLastPage;
             PageTitle = m_strPageTitle;
 
-            // The base query runs before the permission check, so returning early below only shows
-            // the error message; it does not undo the query the base class has already performed.
-            base.OnPerformQuery(new PerformQueryEventArgs(
-                strFieldsCriteria,
-                strGridCriteria,
-                intToPageIndex,
-                blnToFirstPage,
-                blnToLastPage));
-
             int intAfctCount = 0;
             CYSAREX.Data.Contants.enDataProxyError enDPE = default(CYSAREX.Data.Contants.enDataProxyError);
             string strError = "";
@@ -180,6 +171,14 @@ namespace ZalveZa.SBBase.Presentation
 
                 }
             }
+
+            // The base query runs only after the permission check has passed.
+            base.OnPerformQuery(new PerformQueryEventArgs(
+                strFieldsCriteria,
+                strGridCriteria,
+                intToPageIndex,
+                blnToFirstPage,
+                blnToLastPage));
         }
         protected override System.Data.DataTable MakeListPageBySPParmTable()
         {
