@@ -672,6 +672,45 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>用户管理 as an ordinary user, made there and given that menu only: its own row opened, a new password alone
+        /// is saved; opened again, an employee picked for itself is refused with the page's message and not saved.</summary>
+        [Fact]
+        public void UsersPageRefusesAnOrdinaryUserAnEmployeeOfItsOwnChoice()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Sql("insert dbo.BDNCode ( NCodeClassID, NCode, NCodeName ) values ( 9, 'E-07', N'自选职员' ) "
+                    + "insert dbo.BDEmployee ( NCodeItemID ) select NCodeItemID from dbo.BDNCode where NCode = 'E-07'");
+                GiveMenus(main, Open(main, "用户管理"), "selfclerk", null, "用户管理");
+                main.Close();
+            }
+            using (FrmMain main = LogIn("selfclerk"))
+            {
+                DataGridView users = Grid(Open(main, "用户管理"));
+                UserDefine user = null;
+                Action reopen = () =>
+                {
+                    int row = Array.IndexOf(Column(users, "LoginNameCurr"), "selfclerk");
+                    users.CurrentCell = users.Rows[row].Cells["LoginNameCurr"];
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(users, new object[] { new DataGridViewCellEventArgs(users.Columns["LoginNameCurr"].Index, row) });
+                    user = Page<UserDefine>(main);
+                };
+                reopen();
+                TypeKeys(FindEditor(user, "UserPassword"), "pw7");
+                TypeKeys(FindEditor(user, "UserPasswordSnd"), "pw7");
+                Press(user, "EditSubmit");
+                Check();
+                Press(user, "btnClose");
+                reopen();
+                Pick(FindEditor(user, "EmployeeNCodeID"), "NCodeName", "自选职员");
+                Assert.Contains("无权修改除密码以外其他的信息", Answer(() => Press(user, "EditSubmit")));
+                Assert.Equal(DBNull.Value, Scalar("select EmployeeNCodeID from dbo.SBUser where LoginName = N'selfclerk'"));
+                main.Close();
+            }
+            Assert.True(new FMLogin(new ZalveZa.BaseType.StringDict()).Login("selfclerk", "pw7"));
+        }
+
         /// <summary>The user of that login chosen in the group's page's list of other users and moved into the group by its button.</summary>
         private static void MoveIn(UserGroupDefine group, string login)
         {

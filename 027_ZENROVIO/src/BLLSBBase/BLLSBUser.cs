@@ -188,6 +188,11 @@ namespace ZENROVIO.BLLSBBase
 						int iManagePer = drUser["HaveUserManagePermission"] == System.DBNull.Value || "".Equals( drUser["HaveUserManagePermission"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt32( drUser["HaveUserManagePermission"] );
 						int iOtherPer = drUser["BrowseOtherUserPermission"] == System.DBNull.Value || "".Equals( drUser["BrowseOtherUserPermission"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt32( drUser["BrowseOtherUserPermission"] );
 						int iDefaultCrt = drUser["PermitSysDefaultCriteria"] == System.DBNull.Value || "".Equals( drUser["PermitSysDefaultCriteria"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt32( drUser["PermitSysDefaultCriteria"] );
+						int iUpdateRpt = drUser["PermitUpdateRpt"] == System.DBNull.Value || "".Equals( drUser["PermitUpdateRpt"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt32( drUser["PermitUpdateRpt"] );
+						int iGridExport = drUser["PermitGridExport"] == System.DBNull.Value || "".Equals( drUser["PermitGridExport"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt32( drUser["PermitGridExport"] );
+						int iRptExport = drUser["PermitRptExport"] == System.DBNull.Value || "".Equals( drUser["PermitRptExport"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt32( drUser["PermitRptExport"] );
+						long lEmployee = drUser["EmployeeNCodeID"] == System.DBNull.Value || "".Equals( drUser["EmployeeNCodeID"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt64( drUser["EmployeeNCodeID"] );
+						int iParentUser = drUser["ParentUserID"] == System.DBNull.Value || "".Equals( drUser["ParentUserID"].ToString().TrimEnd( ) ) ? 0 : Convert.ToInt32( drUser["ParentUserID"] );
 						int iUserID = drUser["UserID"] == System.DBNull.Value || "".Equals( drUser["UserID"].ToString().TrimEnd( ) ) ? 0 : int.Parse( drUser["UserID"].ToString().TrimEnd() );
 
 						bool bIsAdmin = mSBUser.IsAdminGroup( argsx, SessionID, new t_ID( iUpperUserID ) );
@@ -221,6 +226,11 @@ namespace ZENROVIO.BLLSBBase
 									|| iManagePer != HaveUserManagePermission.Value 
 									|| iOtherPer != BrowseOtherUserPermission.Value
 									|| iDefaultCrt != PermitSysDefaultCriteria.Value
+									|| iUpdateRpt != PermitUpdateRpt.Value
+									|| iGridExport != PermitGridExport.Value
+									|| iRptExport != PermitRptExport.Value
+									|| lEmployee != ( EmployeeNCodeID.Value ?? 0 )
+									|| iParentUser != ( ParentUserID.Value ?? 0 )
 									|| strPassword != UserPassword.Value
 									|| sOldGroupIDStr != UserGroupIDStr.Value )
 							{
@@ -236,6 +246,11 @@ namespace ZENROVIO.BLLSBBase
 									|| iManagePer != HaveUserManagePermission.Value
 									|| iOtherPer != BrowseOtherUserPermission.Value 
 									|| iDefaultCrt != PermitSysDefaultCriteria.Value
+									|| iUpdateRpt != PermitUpdateRpt.Value
+									|| iGridExport != PermitGridExport.Value
+									|| iRptExport != PermitRptExport.Value
+									|| lEmployee != ( EmployeeNCodeID.Value ?? 0 )
+									|| iParentUser != ( ParentUserID.Value ?? 0 )
 									|| sOldGroupIDStr != UserGroupIDStr.Value )
 							{
 								if( iUpperManagePer == 0 && bIsAdmin == false )
