@@ -23,6 +23,7 @@ namespace ZENROVIO.BLLBD
         public BLLBDBill()
         {
             mBDBill = (IDALBDBill)DataOpeartion.CreateBDBill();
+            mBDBillCodingRule = (IDALBDBillCodingRule)DataOpeartion.CreateBDBillCodingRule();
             mSBConfig = (IBLLSBConfig)BLLHelper.RaiseGetBLLObjectEvent(1009800);  
         }
 
