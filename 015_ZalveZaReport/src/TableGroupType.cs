@@ -92,7 +92,8 @@ namespace ZalveZa.Report
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TableGroupType(IReportNode parentNode, RdlReport.TableGroupType rdlTableGroupType)
         {
-            base.Serializing = false;
+            // No undo is recorded while the group loads from its definition.
+            base._Created = false;
             this.ParentNode = parentNode;
             if ((rdlTableGroupType != null) && (rdlTableGroupType.Items != null))
             {
@@ -127,7 +128,9 @@ namespace ZalveZa.Report
                     }
                 }
             }
-            base.Serializing = true;
+            // Loading from the definition is complete: later header and footer edits are recorded
+            // for undo.
+            base._Created = true;
         }
 
         /// <summary>
