@@ -212,13 +212,13 @@ namespace ZalveZa.Report
 
         /// <summary>
         /// Builds the list from report-definition groups in their original order, and each group
-        /// takes this list as its parent. Serializing is false while loading and true afterwards,
-        /// which is the reverse of the order used in the deserialization constructor.
+        /// takes this list as its parent. No undo is recorded while loading; later adds and removes
+        /// are.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TableGroupsType(IReportNode parentNode, RdlReport.TableGroupsType rdlTableGroupsType)
         {
-            base.Serializing = false;
+            base._Created = false;
             this.items = new List<TableGroupType>();
             this.ParentNode = parentNode;
             if ((rdlTableGroupsType != null) && (rdlTableGroupsType.TableGroup != null))
@@ -228,7 +228,7 @@ namespace ZalveZa.Report
                     this.Add(new TableGroupType(this, rdlTableGroupsType.TableGroup[i]));
                 }
             }
-            base.Serializing = true;
+            base._Created = true;
         }
 
         /// <summary>

@@ -143,6 +143,28 @@ namespace Tests.Report
         }
 
         [Fact]
+        public void RemovingATableGroupOrItsHeaderCanBeUndone()
+        {
+            var report = Read(Rdlc.Replace("<TableColumns>", @"<TableGroups><TableGroup><Grouping Name=""grpNo""><GroupExpressions><GroupExpression>=Fields!InvoiceNo.Value</GroupExpression></GroupExpressions></Grouping>
+          <Header><TableRows><TableRow><TableCells><TableCell><ReportItems><Textbox Name=""txtGrp""><Value>=Fields!InvoiceNo.Value</Value></Textbox></ReportItems></TableCell></TableCells><Height>0.6cm</Height></TableRow></TableRows></Header></TableGroup></TableGroups>
+        <TableColumns>"));
+            var table = Assert.IsType<TableType>(report.Body.ReportItems[1]);
+            var group = table.TableGroups[0];
+            var header = group.Header;
+            report.UndoEngine.BeginUndoGroup("header");
+            group.Header = null;
+            report.UndoEngine.EndUnodGroup();
+            report.UndoEngine.BeginUndoGroup("group");
+            table.TableGroups.RemoveAt(0);
+            report.UndoEngine.EndUnodGroup();
+
+            report.UndoEngine.Undo();
+            Assert.Same(group, Assert.Single(table.TableGroups));
+            report.UndoEngine.Undo();
+            Assert.Same(header, group.Header);
+        }
+
+        [Fact]
         public void TotalRowKeepsItsOwnHiddenConditionInTheSavedDefinition()
         {
             var report = Read(Rdlc);
