@@ -119,6 +119,19 @@ namespace Tests.Device
             Assert.Equal("window@example.com", config.ReadConfig("Account"));
         }
 
+        private class Piece { public string Name { get; set; } public int Qty; }
+
+        [Fact]
+        public void CopyIntoNoDestinationHandsBackACopyOfTheSource()
+        {
+            var source = new Piece { Name = "door", Qty = 2 };
+            Piece copy = null;
+            CYSAREX.Common.Helper.Reflection.CloneUtil.Copy(ref copy, source);
+            Assert.NotSame(source, copy);
+            Assert.Equal("door", copy.Name);
+            Assert.Equal(2, copy.Qty);
+        }
+
         [Fact]
         public void AppConfigWriteThatCannotSaveThrows()
         {

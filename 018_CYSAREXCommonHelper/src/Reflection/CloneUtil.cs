@@ -39,15 +39,15 @@ namespace CYSAREX.Common.Helper.Reflection
         /// <param name="resObj">资源对象</param>
         /// <param name="copyProperties">默认值为true，将拷贝字段和属性，反之仅拷贝字段</param>
         /// <param name="isIgnoreError">默认值为true，忽略拷贝过程的异常信息，反之将抛出异常</param>
-        public static void Copy<T1, T2>(T1 desObj, T2 resObj, bool copyProperties = true, bool isIgnoreError = true)
+        public static void Copy<T1, T2>(ref T1 desObj, T2 resObj, bool copyProperties = true, bool isIgnoreError = true)
         {
             // Copies resObj's members into an existing desObj. When the outer member is a
             // reference, this mutates the same instance the caller passed in.
             HashSet<object> copyedObjects = new HashSet<object>();
             if (null == resObj)
             {
-                // desObj and the clone below are assigned only to the local parameter, so the
-                // caller does not receive either value.
+                // desObj is passed by ref, so the caller receives the cleared value here and the
+                // clone below.
                 desObj = default(T1);
                 return;
             }
