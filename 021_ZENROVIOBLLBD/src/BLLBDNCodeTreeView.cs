@@ -388,10 +388,10 @@ namespace ZENROVIO.BLLBD
             DBHelper.ExecInTransDelegate transFunc = delegate(ZENROVIO.DALProfile.DALExecuteArgs transArgs2)
             {
                 //更新窗分级名称
-                mWPFactorySeriesLevel.WPFactorySeriesLevel_UpdateName(args, FactorySeriesLevelID, FactorySeriesLevelName);
+                mWPFactorySeriesLevel.WPFactorySeriesLevel_UpdateName(transArgs2, FactorySeriesLevelID, FactorySeriesLevelName);
 
                 //更新物料分类名称
-                mBDNCodeTV.Update(args, NCodeItemID, new t_ID(1009), new t_NumCode(), FactorySeriesLevelName);
+                mBDNCodeTV.Update(transArgs2, NCodeItemID, new t_ID(1009), new t_NumCode(), FactorySeriesLevelName);
             };
             DBHelper.ExecInTrans(args, transFunc);
         }
