@@ -371,7 +371,7 @@ namespace ZENROVIO.BLLMM
                         for (int j = 0; j < dtImageAttr.Rows.Count; ++j)
                         {
                             strCode = dtImageAttr.Rows[j]["DoorImageLenCode"].ToString().TrimEnd();
-                            lParmCode.Remove(strCode);
+                            lParmCode.RemoveAt(lParmCode.LastIndexOf(strCode));
                         }
                     }
                     finally
