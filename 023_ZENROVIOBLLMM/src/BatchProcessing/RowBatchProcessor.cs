@@ -117,6 +117,12 @@ namespace BatchProcessing
                 DataRow dr = null;
                 lock (_lockstackBillSrn)
                 {
+                    // The check and the Pop share the lock, so two callbacks racing for the last
+                    // row cannot both pop it.
+                    if (_stackBillSrn.Count == 0)
+                    {
+                        return;
+                    }
                     //取i行
                     dr = _stackBillSrn.Pop();
                 }
