@@ -150,10 +150,10 @@ namespace ZENROVIO.BLLMM
                 string tShowParmValue = FormulaValues[tCode].TrimEnd();
                 ParmNames.Add(tCode.ToUpper());
                 ParmValues.Add("");
-                ParmDBTypes.Add(FormulaDBTypes[i]);
+                ParmDBTypes.Add(DoBOMQty[tCode]);
                 ParmShows.Add(tShowParmValue);
             }
-            mMMBOMDoorCal.UpdateDetailFormula4Gen(args, SessionID, LoginName, BOMDoorHeaderID, FormulaCodes, ParmShows);
+            mMMBOMDoorCal.UpdateDetailFormula4Gen(args, SessionID, LoginName, BOMDoorHeaderID, CalFormula_OK, ParmShows);
 
             CalNames.Clear();
             FormulaValues.Clear();
