@@ -147,8 +147,8 @@ namespace ZalveZa.Report
         /// </summary>
         public TableColumnsType(IReportNode parentNode, RdlReport.TableColumnsType rdlTableColumnsType)
         {
-            // Refresh is allowed while columns are loaded from the report definition and disabled
-            // once loading finishes.
+            // No undo is recorded while columns load from the report definition; later adds and
+            // removes are.
             _Created = false;
 
             items = new System.Collections.Generic.List<TableColumnType>();
@@ -160,8 +160,8 @@ namespace ZalveZa.Report
             {
                 for (int i = 0; i < rdlTableColumnsType.TableColumn.Length; i++)
                 {
-                    // Columns loaded here go through Add, so each one is linked to this list and
-                    // recorded for undo like any other add.
+                    // Columns loaded here go through Add, so each one is linked to this list; no undo
+                    // is recorded for them, as _Created is still false.
                     Add(new TableColumnType(this, rdlTableColumnsType.TableColumn[i]));
                 }
             }
