@@ -219,7 +219,7 @@ namespace ZENROVIO.BLLBD
                     varValue = row[columnName].ToString().TrimEnd();
                     if (!string.IsNullOrEmpty(varValue))
                         varValue = Convert.ToDateTime(varValue).ToString("yyyy-MM-dd HH:mm:ss");
-                    sbValues.Append("'" + varValue.Replace("'", "''") + "'");
+                    sbValues.Append(row[columnName] == DBNull.Value ? "null" : "'" + varValue.Replace("'", "''") + "'");
                 }
                 else if (columnType == typeof(string))
                 {
@@ -302,7 +302,7 @@ namespace ZENROVIO.BLLBD
                     varValue = row[varFitIDColumn_Temp].ToString().TrimEnd();
                     if (!string.IsNullOrEmpty(varValue))
                         varValue = Convert.ToDateTime(varValue).ToString("yyyy-MM-dd HH:mm:ss");
-                    builder.Append(varFitIDColumn_Temp + "='" + varValue.Replace("'", "''") + "'");
+                    builder.Append(varFitIDColumn_Temp + (row[varFitIDColumn_Temp] == DBNull.Value ? "=null" : "='" + varValue.Replace("'", "''") + "'"));
                 }
                 else if (columnType == typeof(string))
                 {
