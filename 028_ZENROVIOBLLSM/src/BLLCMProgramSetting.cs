@@ -90,8 +90,8 @@ namespace ZENROVIO.BLLSM
             DBHelper.ExecInTransDelegate createCases = delegate(DALExecuteArgs oArgs)
             {
                 //Delete Production Add Config
-                mDALCMProductionAddPriceConfig.DeleteByProductionPriceID(args, ProductionPriceID);
-                mDALCMProgramSetting.Delete(args, ProductionPriceID);
+                mDALCMProductionAddPriceConfig.DeleteByProductionPriceID(oArgs, ProductionPriceID);
+                mDALCMProgramSetting.Delete(oArgs, ProductionPriceID);
             };
             DBHelper.ExecInTrans(args, createCases);
         }
