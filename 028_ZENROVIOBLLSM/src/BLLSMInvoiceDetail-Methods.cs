@@ -61,7 +61,7 @@ namespace ZENROVIO.BLLSM
             CYSAREX.DWPUB.BLL.t_SmallID configType = new CYSAREX.DWPUB.BLL.t_SmallID();
             t_Status Status_t = new t_Status();
             CYSAREX.DWPUB.BLL.t_Qty inStockQty = new CYSAREX.DWPUB.BLL.t_Qty();
-            CYSAREX.DWPUB.BLL.t_BigID billID = new CYSAREX.DWPUB.BLL.t_BigID();
+            CYSAREX.DWPUB.BLL.t_BigID billID = new CYSAREX.DWPUB.BLL.t_BigID(dataTable.Rows.Count > 0 ? dataTable.Rows[0]["InvoiceNo"] : null);//订单的InvoiceNo
             #region 入库类型
             // The stock-in type comes from the "SMInvoiceDetailInOutStockType" configuration entry
             // for this session; it decides whether the status flags below are used at all.
@@ -97,8 +97,8 @@ namespace ZENROVIO.BLLSM
             #endregion
 
             #region 自动结单
-            // billID is still its default value here; nothing in this method sets it from the
-            // line.
+            // billID is the line's InvoiceNo, read with the line above (empty when the line is
+            // not found).
             this.BillAutoComplete(args, billID);//调用结单
             #endregion
             #region 自动刷新订单的类型
