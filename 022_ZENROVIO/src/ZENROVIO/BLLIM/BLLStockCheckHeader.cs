@@ -731,12 +731,15 @@ using ZENROVIO.DALFactorySM;
                 foreach (DataRowView rowView in filteredDetails)
                 {
                     // Only a row without its own location falls back to the warehouse default
-                    // location. A row that has a location still passes a null locationID here,
-                    // because the value is never copied from the row.
+                    // location; a row that has a location keeps its own.
                     t_BigID locationID = default(t_BigID);
                     if (rowView["LocationNCodeID"] == DBNull.Value)
                     {
                         locationID.Value = locationNCodeID.Value;
+                    }
+                    else
+                    {
+                        locationID.SetValueWithObject(rowView["LocationNCodeID"]);
                     }
                     t_BigID itemNCodeID = default(t_BigID);
                     t_Qty itemAttrib1 = default(t_Qty);
