@@ -392,13 +392,15 @@ namespace ZENROVIO.BLLIM
                         StockBookComQty.SetValueWithObject(0);
                         StockBookAmount.SetValueWithObject(0);
                         SndStockBookQty.SetValueWithObject(0);
+                        StockBookQty.SetValueWithObject(0);
+                        StockCheckQty.SetValueWithObject(0);
                     }
                     mIDALStockCheckDetail.Verify(args, StockCheckNo, ref LocationNCodeID, ref WarehouseNCodeID);
                     // Operation type 1 is fixed here, so the amount always follows the price ×
                     // rate × count rule, not the type 3 rule.
                     CalculateCheckAmounts(ref StockCheckComQty, ref StockCheckAmount, out StockDiffComQty, out StockDiffAmount, SndStockCheckQty, SndUOMRate, StockBookComQty, StockBookPrice, StockBookAmount, StockCheckPrice, new t_ID(1));
                     mIBLLMMItemBase.VerifyItemAttrib(args, ItemNCodeID, ref ItemAttrib1, ref ItemAttrib2, ref ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6, SndUOMID);
-                    mIDALStockCheckDetail.Insert(args, ref StockCheckDetailID, StockCheckNo, WarehouseNCodeID, LocationNCodeID, ItemNCodeID, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6, UOMID, SndStockBookQty, SndStockCheckQty, SndUOMID, SndStockBookQty, SndStockCheckQty, Description, IsLockRate, StockBillUOMID, StockBookComQty, StockCheckComQty, StockDiffComQty, SndUOMRate, StockBookPrice, StockCheckPrice, StockBookAmount, StockCheckAmount, StockDiffAmount);
+                    mIDALStockCheckDetail.Insert(args, ref StockCheckDetailID, StockCheckNo, WarehouseNCodeID, LocationNCodeID, ItemNCodeID, ItemAttrib1, ItemAttrib2, ItemAttrib3, ItemAttrib4, ItemAttrib5, ItemAttrib6, UOMID, StockBookQty, StockCheckQty, SndUOMID, SndStockBookQty, SndStockCheckQty, Description, IsLockRate, StockBillUOMID, StockBookComQty, StockCheckComQty, StockDiffComQty, SndUOMRate, StockBookPrice, StockCheckPrice, StockBookAmount, StockCheckAmount, StockDiffAmount);
                 }
                 vIndex++;
             }
