@@ -214,7 +214,7 @@ internal partial class ChartResultGrid : AdapterResultGrid
         for (int i = 0, loopTo = dt.Columns.Count - 1; i <= loopTo; i++)
         {
             string columnName = dt.Columns[i].ColumnName;
-            if (!columnName.EndsWith("") && columnName != "合计")
+            if (!columnName.EndsWith("月") && columnName != "合计")
                 continue;
 
             var typeTable = new DataTable();
