@@ -531,6 +531,11 @@ namespace ZalveZa.AM
             {
                 sParam = "InvoiceDetailID = " + FormatIdValue(m_sInvoiceDetailID);
             }
+            // 根据客户代码 查询显示该客户的订单信息
+            else if (string.IsNullOrEmpty(m_sInvoiceNo) && string.IsNullOrEmpty(m_sInvoiceDetailID) && m_sCustomerNCodeID != "")
+            {
+                sParam = "CustomerNCodeID = " + FormatIdValue(m_sCustomerNCodeID);
+            }
             else if (m_sInvoiceNo == "" && m_sInvoiceDetailID != "" && m_sCustomerNCodeID != "")
             {
                 sParam =

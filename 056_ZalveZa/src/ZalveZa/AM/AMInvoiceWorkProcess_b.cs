@@ -188,6 +188,10 @@ namespace ZalveZa.AM
             {
                 strSql = "InvoiceDetailID = " + invoiceDetailID;
             }
+            else if (invoiceNo == "" && invoiceDetailID == "" && customerNCodeID != "")
+            {
+                strSql = "CustomerNCodeID = " + customerNCodeID;
+            }
             else if (invoiceNo == "" && invoiceDetailID != "" && customerNCodeID != "")
             {
                 strSql = "InvoiceDetailID = " + invoiceDetailID + " and CustomerNCodeID = " + customerNCodeID;
