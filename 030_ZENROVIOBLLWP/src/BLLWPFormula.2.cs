@@ -62,7 +62,7 @@ namespace ZENROVIO.BLLWP
             if (sElse != string.Empty)
             {
                 // The else expression is translated once here and reused by all single-table
-                // types. Type 2 overrides it for each formula.
+                // types. Type 2 reads and translates it again for each formula.
                 sElse = ZENROVIO.Base.Common.Attribute.FormulaAttribute.cwb(formulaCode, "不满足所有条件时", sElse);
             }
             int horColumnCount;
@@ -228,10 +228,15 @@ namespace ZENROVIO.BLLWP
                     sbSQL = new StringBuilder();
                     dt = (DataTable)idal.WPFormula_Get(args, new t_BigID(formulaID));
                     // The else value is read from each formula's own header, not from the header
-                    // loaded first. A missing header gives an empty else.
+                    // loaded first, and translated with that formula's code like its conditions
+                    // and values. A missing header gives an empty else.
                     if (dt != null && dt.Rows.Count > 0)
                     {
                         sElse = dt.Rows[0]["ElseValueFormula"].ToString().Trim();
+                        if (sElse != string.Empty)
+                        {
+                            sElse = ZENROVIO.Base.Common.Attribute.FormulaAttribute.cwb(dt.Rows[0]["FormulaCode"].ToString().Trim(), "不满足所有条件时", sElse);
+                        }
                     }
                     else
                     {
