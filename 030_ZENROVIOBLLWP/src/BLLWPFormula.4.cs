@@ -60,7 +60,7 @@ namespace ZENROVIO.BLLWP
                 if (dtFormulaDetail != null && dtFormulaDetail.Rows.Count > 0)
                 {
                     object approved = dtFormulaDetail.Rows[0]["IsApproved"];
-                    isApprove = approved != null && Convert.ToBoolean(approved);
+                    isApprove = approved != null && approved != DBNull.Value && Convert.ToBoolean(approved);
                 }
                 if (isApprove == true)
                 {
