@@ -150,11 +150,11 @@ namespace ZENROVIO.BLLWP
 
         public void WPItemWindowHeader_Delete(DALExecuteArgs args, t_BigID ItemWindowHeaderID)
         {
-            mWPItemWindowHeader.WPItemWindowHeader_Delete(args, ItemWindowHeaderID);
-            // The row is re-read after the delete to learn its material; if the delete removed it,
-            // the table is empty and the material's drawing settings version is not bumped.
+            // The row is read before the delete to learn its material, whose drawing settings
+            // version is bumped once the row is gone; an unknown ID bumps no version.
             using (DataTable dt = (DataTable)mWPItemWindowHeader.WPItemWindowHeader_Get(args, ItemWindowHeaderID))
             {
+                mWPItemWindowHeader.WPItemWindowHeader_Delete(args, ItemWindowHeaderID);
                 if (dt.Rows.Count > 0)
                 {
                     t_BigID ItemNCodeID = new t_BigID(dt.Rows[0]["ItemNCodeID"]);
