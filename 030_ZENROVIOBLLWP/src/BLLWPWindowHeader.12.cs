@@ -517,9 +517,10 @@ using IBLLWP = ZENROVIO.IBLLWP;
                 }
                 detailColorType.IsNullToZero();
 
+                PNDesc rowGroupName = groupName;
                 if (groupName.Value != null)
                 {
-                    groupName.Value = groupName.Value.ToString() + "_" + detailId.Value;
+                    rowGroupName.Value = groupName.Value.ToString() + "_" + detailId.Value;
                 }
 
                 if (detailIndex.Value == 0 && defaultDetailIndex.Value > 0)
@@ -599,7 +600,7 @@ using IBLLWP = ZENROVIO.IBLLWP;
                     default(PID), default(PID), default(PID), default(PID),
                     cutFormula, new PFormula("1"), detailIndex, default(PBigID), childItemId, structId,
                     default(PBool), classId, description, seriesMaterialName, colorStatus, default(PQty),
-                    groupName, childFormulaType, scrapPercent, isBackFlush, workProcedureId,
+                    rowGroupName, childFormulaType, scrapPercent, isBackFlush, workProcedureId,
                     unitPrice, addPriceFormula, evaluatePrice, evaluateFormula, purchaseProcedureId,
                     explainFormula, isRelateTask, isNotGenToChild, purchaseProcedureFormula, materialClassType,
                     default(PNText), default(PNDesc), null, ref resultTable, useQtyFormulaType, default(PFloat),
