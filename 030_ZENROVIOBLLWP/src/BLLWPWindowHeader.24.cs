@@ -334,14 +334,17 @@ namespace ZENROVIO.BLLWP
                     bIsGDoor = true;
                 }
 
-                mDvSysParm.RowFilter = "ParmName ='FrameCount'";
-                if (windowDescribeWPID.Value != 3 && mDvSysParm.Count > 0 && !bIsGDoor)
+                if (mDvSysParm != null)
                 {
-                    intFrameFlag = Convert.ToInt32(mDvSysParm[0]["ParmValue"]) > 1 ? 1 : 0;
-                }
-                if (windowDescribeWPID.Value != 3 && mDvSysParm.Count > 0 && windowDescribeWPID.Value == 4 && bIsGDoor)
-                {
-                    intFrameFlag = Convert.ToInt32(mDvSysParm[0]["ParmValue"]) > 2 ? 1 : 0;
+                    mDvSysParm.RowFilter = "ParmName ='FrameCount'";
+                    if (windowDescribeWPID.Value != 3 && mDvSysParm.Count > 0 && !bIsGDoor)
+                    {
+                        intFrameFlag = Convert.ToInt32(mDvSysParm[0]["ParmValue"]) > 1 ? 1 : 0;
+                    }
+                    if (windowDescribeWPID.Value != 3 && mDvSysParm.Count > 0 && windowDescribeWPID.Value == 4 && bIsGDoor)
+                    {
+                        intFrameFlag = Convert.ToInt32(mDvSysParm[0]["ParmValue"]) > 2 ? 1 : 0;
+                    }
                 }
 
                 string strMaterialClassType = string.Empty;
