@@ -350,13 +350,13 @@ namespace ZENROVIO.BLLWP
         public void WPWindowHeader_Delete(DALExecuteArgs args, t_BigID WindowHeaderID)
         {
             DataTable rObj = null;
-            this.mWPWindowHeader.WPWindowHeader_Delete(args, WindowHeaderID);
 
-            // The row is read back after the delete and this relies on it still being returned. If
-            // no row comes back, the series price data is not refreshed.
+            // The row is read before the delete to learn its series. If no row comes back, the
+            // series price data is not refreshed.
             rObj = (DataTable)this.mWPWindowHeader.WPWindowHeader_GetDataViewByID(args, WindowHeaderID);
             try
             {
+                this.mWPWindowHeader.WPWindowHeader_Delete(args, WindowHeaderID);
                 // An empty result leaves the price data alone instead of failing. The series ID
                 // comes from the first row only.
                 if (rObj.Rows.Count > 0)
