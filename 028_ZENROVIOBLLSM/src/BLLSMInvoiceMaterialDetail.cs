@@ -142,10 +142,9 @@ namespace ZENROVIO.BLLSM
 
             DBHelper.ExecInTrans(args, delegate(DALExecuteArgs argss)
             {
-                // The insert runs on the outer args, not on the transaction's argss.
                 // NewInvoiceDetailID is filled in by ref here, and the colour row written next is
                 // keyed on that value, so the order of these two calls must stay as it is.
-                this.mSMInvoiceMaterialDetail.DALSMInvoiceMaterialDetail_Insert(args, SessionID, out NewInvoiceDetailID, InvoiceNo, ItemNCodeID, ItemAttrib1, ItemAttrib4, InvoiceQty, UOMID, SndInvoiceQty, SndUOMID, SndUOMRate, IsLockRate, OriginalBillPrice, OriginalTotalAmount, new t_Float(0), Description, DetailIndex, AllCube, MateriaPrice,
+                this.mSMInvoiceMaterialDetail.DALSMInvoiceMaterialDetail_Insert(argss, SessionID, out NewInvoiceDetailID, InvoiceNo, ItemNCodeID, ItemAttrib1, ItemAttrib4, InvoiceQty, UOMID, SndInvoiceQty, SndUOMID, SndUOMRate, IsLockRate, OriginalBillPrice, OriginalTotalAmount, new t_Float(0), Description, DetailIndex, AllCube, MateriaPrice,
                                                       MateriaAmount, MachiningPrice, MachiningAmount, ClassifyNum);
                 // The header totals are refreshed in the same transaction as the new line, so a
                 // failure in either one rolls back both. The update path does not make this call.
@@ -251,9 +250,7 @@ namespace ZENROVIO.BLLSM
             #endregion
             DBHelper.ExecInTrans(args, delegate(DALExecuteArgs targs)
             {
-                // The detail update is passed args rather than targs, while the colour save below
-                // uses targs.
-                mSMInvoiceMaterialDetail.DALSMInvoiceMaterialDetail_Update(args, SessionID, InvoiceDetailID
+                mSMInvoiceMaterialDetail.DALSMInvoiceMaterialDetail_Update(targs, SessionID, InvoiceDetailID
                                             , ItemNCodeID, ItemAttrib1, ItemAttrib4, InvoiceQty, UOMID, SndInvoiceQty, SndUOMID
                                             , SndUOMRate, IsLockRate, OriginalBillPrice, OriginalTotalAmount, new t_Float(0), Description, DetailIndex
                                             , AllCube, MateriaPrice, MateriaAmount, MachiningPrice, MachiningAmount, ClassifyNum);
