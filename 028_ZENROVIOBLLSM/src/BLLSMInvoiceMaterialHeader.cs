@@ -200,9 +200,7 @@ namespace ZENROVIO.BLLSM
             // and name are read back from data after it returns, so those two fields must stay
             // fresh objects set up before this call.
             ExecuteInTransaction(args, new DBHelper.ExecInTransDelegate(data.InsertHeader));
-            // StartAutoFlesh is given InvoiceNo before line 190 copies in the new id, so at this
-            // point it holds the empty value created at line 180.
-            StartAutoFlesh(this.mBLLAutoFlesh, args, InvoiceNo, new t_BigID(), new t_Status(0));
+            StartAutoFlesh(this.mBLLAutoFlesh, args, data.InvoiceIdRef, new t_BigID(), new t_Status(0));
             // InvoiceNo is an out parameter, and InvoiceName is changed in place, so the caller
             // sees the number and name the insert produced.
             InvoiceNo.Value = data.InvoiceIdRef.Value;
