@@ -52,7 +52,7 @@ namespace ZENROVIO.IDALBD
 		/// <param name="BillCodingID">最大单据引用源ID</param>
 		/// <param name="IsAutoAdd">是否循环使用</param>
 		/// <param name="BillMaxID">当前编码最大值</param>
-		void GetMaxIndex(DALExecuteArgs args, t_BigID BDBillClassID, t_DTSmall BillDate, out t_BigID BillCodingID, t_Bool IsAutoAdd, t_ID BillMaxID);
+		void GetMaxIndex(DALExecuteArgs args, t_BigID BDBillClassID, t_DTSmall BillDate, out t_BigID BillCodingID, t_Bool IsAutoAdd, out t_ID BillMaxID);
 		/// <summary>
 		/// 销售单编码规则表头查询
 		/// </summary>

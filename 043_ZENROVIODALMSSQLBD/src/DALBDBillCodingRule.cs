@@ -173,17 +173,18 @@ where bb.BDBillClassID = @BDBillClassID
 		/// BDBillCoding is kept per day, per month or per year, depending on BillNoAddType. When
 		/// IsAutoAdd is 0 the counter is only read and never advanced or created.
 		/// </summary>
-		public void GetMaxIndex(DALExecuteArgs args, t_BigID BDBillClassID, t_DTSmall BillDate, out t_BigID BillCodingID, t_Bool IsAutoAdd , t_ID BillMaxID  )
+		public void GetMaxIndex(DALExecuteArgs args, t_BigID BDBillClassID, t_DTSmall BillDate, out t_BigID BillCodingID, t_Bool IsAutoAdd , out t_ID BillMaxID  )
 		{
 			TSDbParameterCollection paramCollection;
 			string sqlStatement;
 			BillCodingID = default(t_BigID);
+			BillMaxID = default(t_ID);
 			paramCollection = new TSDbParameterCollection();
 			paramCollection.Add(new TSDbParameter("BillCodingID", BillCodingID, true));
 			paramCollection.Add(new TSDbParameter("BDBillClassID", BDBillClassID));
 			paramCollection.Add(new TSDbParameter("BillDate", BillDate));
 			paramCollection.Add(new TSDbParameter("IsAutoAdd", IsAutoAdd));
-			paramCollection.Add(new TSDbParameter("BillMaxID", BillMaxID));
+			paramCollection.Add(new TSDbParameter("BillMaxID", BillMaxID, true));
 			sqlStatement = @"
 declare  @BillNoAddType		t_Bool
 declare @DateYear	t_ID
@@ -324,6 +325,7 @@ end
 ";
 			DBHelper.ExecuteNonQuery(args, System.Data.CommandType.Text, sqlStatement, paramCollection, true);
 			BillCodingID.SetValueWithObject(((TSDbParameter)paramCollection["BillCodingID"]).Value);
+			BillMaxID.SetValueWithObject(((TSDbParameter)paramCollection["BillMaxID"]).Value);
 		}
 
 		public DataTable GetBDBillCodingRuleHeader(DALExecuteArgs args, t_BigID BDBillClassID)
