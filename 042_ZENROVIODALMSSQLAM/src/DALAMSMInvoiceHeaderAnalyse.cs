@@ -1158,7 +1158,10 @@ from SMInvoiceDetail d
 	left join dbo.BDNCode np on np.NCodeItemID = i.ItemPropertyNCodeID01 
 where	h.IsCanceled = 0    and
 	    ( {2} )  and
-        ( @ItemPropertyNCodeID01 is null or i.ItemPropertyNCodeID01 = @ItemPropertyNCodeID01 ) 
+        ( @RegionNCodeID is null or c.RegionNCodeID = @RegionNCodeID )  and
+        ( @ItemPropertyNCodeID01 is null or i.ItemPropertyNCodeID01 = @ItemPropertyNCodeID01 ) and
+        ( @ItemNCodeID is null or d.ItemNCodeID = @ItemNCodeID ) and 
+        ( @CreatedBy is null or h.CreatedBy = @CreatedBy ) 
 {3}
 group by  {4}
 ", strDataColumns, strItems, strDateWhere, strColorWhere, strColumns);
