@@ -132,7 +132,7 @@ where h.CustomerNCodeID = @CustomerNCodeID and h.InvoiceHeaderType = 1 and
             #region 总计
 
             string sSql = @"select sum(h.BoardSum) as BTotalSum, sum(h.StatisticsLengths) as LengthsSum,
-sum(d.Qty) as [QtyTotalSum] ,sum(h.StatisticsSQUARE) as [SQUARETotalSum] from SM2XMainHeader h left join SM2XMainDetail d on h.AutoID = d.HeaderInterID where h.{0} >= @BillDate and h.{0} <= @BillDateTO and h.CustomerNCodeID = @CustomerNCodeID and h.ApproveStatus = @ApproveStatus ";
+sum(d.Qty) as [QtyTotalSum] ,sum(h.StatisticsSQUARE) as [SQUARETotalSum] from SM2XMainHeader h left join (select HeaderInterID, sum(Qty) as Qty from SM2XMainDetail group by HeaderInterID) d on h.AutoID = d.HeaderInterID where h.{0} >= @BillDate and h.{0} <= @BillDateTO and h.CustomerNCodeID = @CustomerNCodeID and h.ApproveStatus = @ApproveStatus ";
 
             string sSql_StatisticsDate;
             string sSql_TimeKey;
