@@ -395,10 +395,10 @@ where	BOMDoorHeaderID = @BOMDoorHeaderID";
         public void UpdateFormuParm(DALExecuteArgs args, t_BigID BOMDoorHeaderID, t_Code FormulaCode,t_Formula ParmFormulaGen,t_ID ParmFormulaSeq)
         {
             string sqlScript = @"
-Update	dbo.MMBOMDoorDetailFormu
+Update	dbo.MMBOMDoorFormula
 set ParmFormulaGen = @ParmFormulaGen,
 	ParmFormulaSeq = @ParmFormulaSeq
-  where	ConfigurationHeaderID = @ConfigurationHeaderID and 
+  where	BOMDoorHeaderID = @BOMDoorHeaderID and 
 				FormulaCode =@FormulaCode";
 
             TSDbParameterCollection parms = new TSDbParameterCollection();
