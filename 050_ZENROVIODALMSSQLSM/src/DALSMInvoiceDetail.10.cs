@@ -134,17 +134,17 @@ begin
     from dbo.SMInvoiceDetailProjectStick
     where InvoiceDetailID=@SourceInvoiceDetailID and SMInvoiceDetailSLID=@SourceSMInvoiceDetailSLID
 
-    insert dbo.SMInvoiceDetailProjectConUnion(InvoiceDetailID, ConUnionDirectType, DefaultHeight, DefaultWidth,
-        DefaultThick, DefaultStartX, DefaultStartY, ParentID, Position, ChangedBy, ChangeTime, ItemNCodeID, CornerAngle, ItemLength)
-    select @TargetInvoiceDetailID, ConUnionDirectType, DefaultHeight, DefaultWidth,
-        DefaultThick, DefaultStartX, DefaultStartY, ParentID, Position, ChangedBy, ChangeTime, ItemNCodeID, CornerAngle, ItemLength
-    from dbo.SMInvoiceDetailProjectConUnion
-    where InvoiceDetailID=@SourceInvoiceDetailID 
-
     fetch from cur_SMInvoiceDetailSL into @SourceSMInvoiceDetailSLID
 end
 close cur_SMInvoiceDetailSL
 deallocate cur_SMInvoiceDetailSL
+
+insert dbo.SMInvoiceDetailProjectConUnion(InvoiceDetailID, ConUnionDirectType, DefaultHeight, DefaultWidth,
+    DefaultThick, DefaultStartX, DefaultStartY, ParentID, Position, ChangedBy, ChangeTime, ItemNCodeID, CornerAngle, ItemLength)
+select @TargetInvoiceDetailID, ConUnionDirectType, DefaultHeight, DefaultWidth,
+    DefaultThick, DefaultStartX, DefaultStartY, ParentID, Position, ChangedBy, ChangeTime, ItemNCodeID, CornerAngle, ItemLength
+from dbo.SMInvoiceDetailProjectConUnion
+where InvoiceDetailID=@SourceInvoiceDetailID 
 ";
             DBHelper.ExecuteNonQuery(args, CommandType.Text, cmdText, paras, true);
         }
