@@ -382,7 +382,22 @@ namespace ZENROVIO.DALMSSQLSM
             vParameters.Add(new TSDbParameter("InvoiceDetailID", InvoiceDetailID));
             
 
-            vSQL = string.Format("",SNCodes);
+            vSQL = string.Format("" +"\r\n" +
+            "select  InvoiceDetailID,\r\n" +
+            "        sum(case when SNCodeType = 0 and SNName not like '%合%' then 1 else 0 end ) as FrameQty,\r\n" +
+            "        sum(case when SNCodeType = 1 and SNName not like '%合%' then 1 else 0 end ) as FanQty,\r\n" +
+            "        sum(case when SNCodeType = 2 and SNName not like '%合%' then 1 else 0 end ) as GlassQty,\r\n" +
+            "        sum(case when SNCodeType = 3 and SNName not like '%合%' then 1 else 0 end ) as WaistQty,\r\n" +
+            "        sum(case when SNCodeType = 4 and SNName not like '%合%' then 1 else 0 end ) as BoardQty,\r\n" +
+            "        sum(case when SNCodeType = 5 and SNName not like '%合%' then 1 else 0 end ) as FittingQty,\r\n" +
+            "        sum(case when SNCodeType = 6 and SNName not like '%合%' then 1 else 0 end ) as OtherQty,\r\n" +
+            "        sum(case when SNName not like '%合%' then 1 else 0 end ) as SNQty\r\n" +
+            "from dbo.IMSN\r\n" +
+            "where ( SNCode in ({0}) or CLableID in ({0}) ) and \r\n" +
+            "    InvoiceDetailID = @InvoiceDetailID\r\n" +
+            "group by InvoiceDetailID\r\n" +
+            "order by InvoiceDetailID\r\n" +
+            "", SNCodes);
             return (DataTable)DBHelper.ExecuteQueryUnCommitted(args, vSQL, vParameters);
 
         }
