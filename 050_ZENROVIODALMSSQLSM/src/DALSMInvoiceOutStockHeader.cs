@@ -368,7 +368,7 @@ namespace ZENROVIO.DALMSSQLSM
             "InvoiceNO =@InvoiceNO\r\n" +
             "";
             DBHelper.ExecuteNonQuery(args, CommandType.Text, vSQL, vParameters, false);
-            int.Parse(((TSDbParameter)vParameters["OutStockHeaderNo"]).Value.ToString());
+            int.Parse(((TSDbParameter)vParameters["InvoiceNO"]).Value.ToString());
             DBHelper.ExecuteNonQuery(args, CommandType.Text, vSQL, vParameters, false);
         }
 
