@@ -33,7 +33,7 @@ namespace ZENROVIO.DALMSSQLWP
             UnitFormulaID = default(t_BigID);
 
             parameters = new TSDbParameterCollection();
-            parameters.Add(new TSDbParameter("UnitFormulaID", UnitFormulaID));
+            parameters.Add(new TSDbParameter("UnitFormulaID", UnitFormulaID, true));
             parameters.Add(new TSDbParameter("UnitFormulaType", UnitFormulaType));
             parameters.Add(new TSDbParameter("UnitProgramID", UnitProgramID));
             parameters.Add(new TSDbParameter("DoorStructSeriesID", DoorStructSeriesID));
