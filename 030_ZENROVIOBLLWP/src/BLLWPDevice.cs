@@ -137,7 +137,7 @@ public void WPDevice_Insert(DALExecuteArgs args, ref t_ID WPDeviceID, t_Desc WPD
     // before anything is written, and the caller gets exception 60004 instead. The duplicate test
     // looks only at the model text and the maker; WPDeviceType is not part of it, so two devices
     // that differ only in type still count as the same pair.
-    if (mWPDevice.VerifyBeForeInsertUpdate(args, WPDeviceModel, WPDeviceFactory, ref strFactoryName))
+    if (mWPDevice.VerifyBeForeInsertUpdate(args, WPDeviceID, WPDeviceModel, WPDeviceFactory, ref strFactoryName))
     {
         //必须保留下面的注释行，否则自动生成代码将不能在此插入新代码。
         // <<Begin_Call_WPDevice_Insert>>
@@ -219,10 +219,9 @@ public void WPDevice_Insert(DALExecuteArgs args, ref t_ID WPDeviceID, t_Desc WPD
             // message when the pair is refused.
             t_Desc strFactoryName = new CYSAREX.DWPUB.BLL.t_Desc();
             string strValue;
-            // Runs the same duplicate check as WPDevice_Insert, with the same arguments.
-            // WPDeviceID is not passed to it, so the check itself cannot tell this device's own
-            // row apart from another row holding the same pair.
-            if (mWPDevice.VerifyBeForeInsertUpdate(args, WPDeviceModel, WPDeviceFactory, ref strFactoryName))
+            // Runs the same duplicate check as WPDevice_Insert. WPDeviceID is passed to it, so
+            // this device's own row is not counted as a duplicate of itself.
+            if (mWPDevice.VerifyBeForeInsertUpdate(args, WPDeviceID, WPDeviceModel, WPDeviceFactory, ref strFactoryName))
             {
             //必须保留下面的注释行，否则自动生成代码将不能在此插入新代码。
             // <<Begin_Call_WPDevice_Update>>

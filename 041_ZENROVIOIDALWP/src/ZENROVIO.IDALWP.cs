@@ -41,9 +41,10 @@ namespace ZENROVIO.IDALWP
 	{
         /// <summary>
         /// Checks a device model and factory before insert or update. The factory name is returned
-        /// through the ref parameter, so pass a variable that may be overwritten.
+        /// through the ref parameter, so pass a variable that may be overwritten. The row of
+        /// WPDeviceID (null on insert) is not counted as a duplicate.
         /// </summary>
-        bool VerifyBeForeInsertUpdate(DALExecuteArgs args, t_Desc WPDeviceModel, t_Status WPDeviceFactory, ref t_Desc WPDeviceFactoryName);
+        bool VerifyBeForeInsertUpdate(DALExecuteArgs args, t_ID WPDeviceID, t_Desc WPDeviceModel, t_Status WPDeviceFactory, ref t_Desc WPDeviceFactoryName);
         /// <summary>
         /// WPDeviceID is passed by ref rather than out, so the caller must give it a value before
         /// the call even though insert produces the ID.

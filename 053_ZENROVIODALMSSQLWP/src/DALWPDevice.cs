@@ -8,12 +8,12 @@ namespace ZENROVIO.DALMSSQLWP
     public class DALWPDevice : ZENROVIO.IDALWP.IDALWPDevice
     {
         /// <summary>
-        /// Returns true when no device with this model and manufacturer pair exists, so the pair
-        /// may be saved. On a match it returns false and fills WPDeviceFactoryName for the caller's
-        /// message. The left join keeps the row even without a matching ERP_ConstConfig entry, so
-        /// the name can then be null.
+        /// Returns true when no device other than WPDeviceID with this model and manufacturer pair
+        /// exists, so the pair may be saved. On a match it returns false and fills
+        /// WPDeviceFactoryName for the caller's message. The left join keeps the row even without a
+        /// matching ERP_ConstConfig entry, so the name can then be null.
         /// </summary>
-        public bool VerifyBeForeInsertUpdate(DALExecuteArgs args, t_Desc WPDeviceModel, t_Status WPDeviceFactory, ref t_Desc WPDeviceFactoryName)
+        public bool VerifyBeForeInsertUpdate(DALExecuteArgs args, t_ID WPDeviceID, t_Desc WPDeviceModel, t_Status WPDeviceFactory, ref t_Desc WPDeviceFactoryName)
         {
             TSDbParameterCollection para = null;
             string cmdText = null;
@@ -24,10 +24,12 @@ namespace ZENROVIO.DALMSSQLWP
 Select 1,C.ConstText as WPDeviceFactoryName from dbo.WPDevice wd
 left join ERP_ConstConfig c on c.FieldName = 'WPDeviceFactory' and wd.WPDeviceFactory = c.ConstValue
 where	wd.WPDeviceModel=@WPDeviceModel and 
-		wd.WPDeviceFactory=@WPDeviceFactory
+		wd.WPDeviceFactory=@WPDeviceFactory and
+		(@WPDeviceID is null or wd.WPDeviceID<>@WPDeviceID)
 
 ";
             para = new TSDbParameterCollection();
+            para.Add(new TSDbParameter("WPDeviceID", WPDeviceID));
             para.Add(new TSDbParameter("WPDeviceModel", WPDeviceModel));
             para.Add(new TSDbParameter("WPDeviceFactory", WPDeviceFactory));
             // The query runs as an uncommitted read, so rows from transactions that are still open

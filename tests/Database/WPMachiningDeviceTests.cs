@@ -64,5 +64,13 @@ namespace Tests.Database
             Run(1242602, id, "", 0);
             Assert.Equal(3, Convert.ToInt32(Assert.Single(Devices().Rows.Cast<DataRow>())["WPDeviceFactory"]));
         }
+
+        [Fact]
+        public void ADeviceKeepingItsMakerAndModelCanBeUpdated()
+        {
+            int id = Convert.ToInt32(Run(1242600, null, "X-100", 1).Tables[0].Rows[0]["@WPDeviceID"]);
+            Run(1242601, id, "X-100", 1);
+            Assert.Equal("X-100", Assert.Single(Devices().Rows.Cast<DataRow>())["WPDeviceModel"]);
+        }
     }
 }
