@@ -282,7 +282,7 @@ where m.NCodeItemID=nc.NCodeItemID and nc.NCodeItemID={0}
                     dvm(dwi(classTable), dwb("NCodeClassID=", (object)oldClassId));
                     drx(e, (DataTable)dwj(dwi(classTable)), newClassId, 0L, ref idMap);
                 }
-                else
+                else if (existing != null)
                 {
                     classId = dtt(dsz(existing, "NCodeClassID"));
                     dvm(dwi(classTable), dwb("NCodeClassID=", (object)oldClassId));
