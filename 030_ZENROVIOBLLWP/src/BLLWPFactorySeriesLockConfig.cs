@@ -295,11 +295,19 @@ namespace ZENROVIO.BLLWP
                                                t_BigID ManualCProduceCodeID,
                                                t_nDesc ManualCProduceX,
                                                t_BigID ManualDProduceCodeID,
-                                               t_nDesc ManualDProduceX
+                                               t_nDesc ManualDProduceX,
+                                               t_nDesc ManualAProduceY,
+                                               t_nDesc ManualBProduceY,
+                                               t_nDesc ManualCProduceY,
+                                               t_nDesc ManualDProduceY,
+                                               t_nDesc ManualAProduceDepth,
+                                               t_nDesc ManualBProduceDepth,
+                                               t_nDesc ManualCProduceDepth,
+                                               t_nDesc ManualDProduceDepth
                                                      )
         {
-            // Only the lock-config row itself is updated here; the device, print-code and marking
-            // arguments are accepted but not written by this method.
+            // The lock-config row and its print-code settings for the device are written together,
+            // as the insert writes them.
             DBHelper.ExecInTransDelegate deg = (args1) =>
             {
                 mWPFactorySeriesLockConfig.WPFactorySeriesLockConfig_Update(args1,
@@ -311,10 +319,15 @@ namespace ZENROVIO.BLLWP
                     LockPosition,
                     LockDirection,
                     ProduceDescription);
+                mFactorySeriesProduceCode.InsertUpdateProCode(args1, FactorySeriesLockConfigID, new t_Status(2), WPDeviceID, ProduceCode, IsManualTran,
+                    AutoProduceCodeID, AutoProduceX, ManualAProduceCodeID, ManualAProduceX, ManualBProduceCodeID, ManualBProduceX,
+                    ManualCProduceCodeID, ManualCProduceX, ManualDProduceCodeID, ManualDProduceX,
+                    ManualAProduceY, ManualBProduceY, ManualCProduceY, ManualDProduceY,
+                    ManualAProduceDepth, ManualBProduceDepth, ManualCProduceDepth, ManualDProduceDepth);
             };
 
-            // Wraps the single update in a transaction through the same helper as the insert, so
-            // both paths open and commit in the same way.
+            // Wraps both writes in one transaction through the same helper as the insert, so both
+            // paths open and commit in the same way.
             DBHelper.ExecInTrans(args, deg);
         }
 	#endregion
