@@ -108,6 +108,7 @@ namespace ZENROVIO.BLLSM
             public t_BigID OutStockHeaderNo;
             public t_BigID CodingRuleTag;
             public t_nDesc BillCoding;
+            public t_nDesc Description;
             public BLLSMInvoiceOutStockHeader Owner;
 
             internal void RunInsert(DALExecuteArgs args)
@@ -121,6 +122,7 @@ namespace ZENROVIO.BLLSM
                 // The base bill is created first because BdBillNo is filled by reference and is
                 // needed by the insert, the numbering rule and the duplicate check.
                 Owner.mBDBill.Create(args, SessionId, out BdBillNo, new t_ID(222), BillType, BillStatus, default(t_ID));
+                Owner.mSMInvoiceOutStockHeader.DALSMInvoiceOutStockHeader_Insert(args, out OutStockHeaderNo, BillCoding, BillType, Description);
                 Owner.mSMInvoiceOutStockHeaderWithCustomer.Insert(args, SessionId, out outStockHeaderId, new t_BigID(OutStockHeaderNo.Value), CodingRuleTag);
 
                 //生成单据编号

@@ -127,6 +127,7 @@ namespace ZENROVIO.BLLSM
             // here and overwritten with the value that RunInsert produces.
             OutStockHeaderNo = default(t_BigID);
             Description.IsNullToEmpty();
+            insertArgs.Description = Description;
 
             insertArgs.OutStockHeaderNo = default(t_BigID);
             // The caller's name is passed in as the bill coding. After the insert, the value in

@@ -34,10 +34,10 @@ namespace ZENROVIO.DALMSSQLSM
             "\r\n"+
             "\r\n"+
             "insert	dbo.SMInvoiceOutStockHeader\r\n"+
-            "(	BDBillClassID,BillDate,BillCoding,CreatedBy,CreateTime,\r\n"+
+            "(	BDBillClassID,BillDate,BillCoding,Description,CreatedBy,CreateTime,\r\n"+
             "    BillVersionDone,ApproveStatus,IsCompleted,IsCanceled,PrintForbid,IsRedBill)\r\n"+
             "values\r\n"+
-            "(	222, @BillDate, @BillCoding, @LoginName, getdate(),\r\n"+
+            "(	222, @BillDate, @BillCoding, @Description, @LoginName, getdate(),\r\n"+
             "    0, 0, 0, 0, 0, 0)\r\n"+
             "\r\n"+
             "set	@OutStockHeaderNo = scope_identity() \r\n"+
@@ -46,6 +46,7 @@ namespace ZENROVIO.DALMSSQLSM
             vParameters.Add(new TSDbParameter("LoginName", new t_nUser((string)(args.LoginName))));
             vParameters.Add(new TSDbParameter("BillCoding", BillCoding));
             vParameters.Add(new TSDbParameter("BillDate", BillDate));
+            vParameters.Add(new TSDbParameter("Description", Description));
             DBHelper.ExecuteNonQuery(args, CommandType.Text, vSQL, vParameters, false);
             OutStockHeaderNo.SetValueWithObject(((TSDbParameter)vParameters["OutStockHeaderNo"]).Value);
 
