@@ -146,6 +146,7 @@ namespace ZalveZa.BD
 		{
 			try
 			{
+				this.m_bolIsBatchCalculateStop = true;
 				this.Close();
 			}
 			catch (Exception ex)
@@ -164,7 +165,7 @@ namespace ZalveZa.BD
 					try
 					{
 						//执行时禁用按钮
-						this.m_bolIsBatchCalculateStop = true;
+						this.m_bolIsBatchCalculateStop = false;
 						this.btnStop.Enabled = true;
 						this.btnPerform.Enabled = false;
 						//执行计算
@@ -186,7 +187,7 @@ namespace ZalveZa.BD
 							for (Int32 i = 0; i < this.lstFiles.Items.Count; i++)
 							{
 								this.lstFiles.Items[i].ImageIndex.ToString();
-								if(this.m_bolIsRecordSuccesses.Count > 0)
+								if(this.m_bolIsRecordSuccesses.Count > 0 || this.m_bolIsBatchCalculateStop)
 								{
 									break;
 								}

@@ -184,7 +184,7 @@ namespace ZalveZa.BD
                 return;
             }
 
-            string strFieldName = ((DataView)this.txtFieldName.DataSource)[this.txtFieldName.SelectedIndex]["FieldName"].ToString();
+            string strFieldName = ((DataView)this.txtFieldName.DataSource)[this.txtFieldName.SelectedIndex]["FieldName"].ToString().TrimEnd();
             DataView dvFields = this.GetFieldList();
 
             int re = 0;

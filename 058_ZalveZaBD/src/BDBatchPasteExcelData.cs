@@ -299,7 +299,7 @@ namespace ZalveZa.BD
 
                 int index;
                 DataRow dgvRow = null;
-                for (index = 0; index < (excelRowCount - startIndex); index++)
+                for (index = 0; index < (startIndex + excelRowCount - dgvTable.Rows.Count); index++)
                 {
                     dgvRow = (DataRow)dgvTable.NewRow();
                     dgvTable.Rows.Add(dgvRow);

@@ -669,6 +669,7 @@ namespace ZalveZa.BD
             {
                 CollectLeafItemIDs(drv.Row, ref ids);
             }
+            dvTreeData.RowFilter = "";
         }
 
         /// <summary>

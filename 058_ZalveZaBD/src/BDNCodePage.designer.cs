@@ -277,6 +277,7 @@ namespace ZalveZa.BD {
 					dirPrintItem.Click += new EventHandler(ContextMenu_Click);
 					ToolStripButtonsPrint[j] = dirPrintItem;
 				}
+				this.btnPrintNew.Items = ToolStripButtonsPrint;
 			}
 
 			IERPButton preview = (IERPButton)this.view.GetActionByAlias("PreviewReport");
@@ -312,6 +313,7 @@ namespace ZalveZa.BD {
 				changeItem.Click += new EventHandler(ContextMenu_Click);
 				toolStripBtnPrintSet[i] = changeItem;
 			}
+			this.btnPreviewNew.Items = toolStripBtnPrintSet;
 		}
 
 		#endregion

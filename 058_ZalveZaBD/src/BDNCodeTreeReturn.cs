@@ -34,13 +34,13 @@ namespace ZalveZa.BD
         {
             int num = 0;
             InitializeBasePage(this);
-            if (pageParms.ContainsKey("NCodeClassID") && (pageParms["NCodeClassID"] != ""))
+            if ((pageParms != null) && pageParms.ContainsKey("NCodeClassID") && (pageParms["NCodeClassID"] != ""))
             {
                 PerformVerifyPermission.VerifyNCodePermissionDirect(Convert.ToInt32(pageParms["NCodeClassID"]));
             }
             this.InitializeComponent();
             this.mPageParms = pageParms;
-            if (this.mPageParms.ContainsKey("_BizObjID"))
+            if ((this.mPageParms != null) && this.mPageParms.ContainsKey("_BizObjID"))
             {
                 num = Convert.ToInt32(Convert.ToString(this.mPageParms["_BizObjID"]).TrimEnd(new char[0]));
             }
@@ -64,7 +64,7 @@ namespace ZalveZa.BD
             {
                 this.mNCodeClassID = 0x7dc;
             }
-            if (pageParms.ContainsKey("NCodeClassID") && (pageParms["NCodeClassID"] != ""))
+            if ((pageParms != null) && pageParms.ContainsKey("NCodeClassID") && (pageParms["NCodeClassID"] != ""))
             {
                 this.mNCodeClassID = Convert.ToInt32(pageParms["NCodeClassID"]);
             }
@@ -79,8 +79,8 @@ namespace ZalveZa.BD
                 this.mQuery.UIOpenButton += new UIOpenButtonEventHandler(this.mQuery_UIOpenButton);
                 this.mQuery.UIReady += new UIReadyEventHandler(this.mQuery_UIReady);
                 this.mQuery.UIPromptReturn += new PromptReturnEventHandler(this.mQuery_PromptReturn);
+                this.mQuery.CreateDevConfigMenu(new Control[] { this, this.tsCommand, this.pnlTitle, this.mtvList });
             }
-            this.mQuery.CreateDevConfigMenu(new Control[] { this, this.tsCommand, this.pnlTitle, this.mtvList });
             base.Load += new EventHandler(this.BDNCodeTreeReturn_Load);
         }
 

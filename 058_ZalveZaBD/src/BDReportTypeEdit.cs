@@ -81,11 +81,11 @@ namespace ZalveZa.BD
             switch (type)
             {
                 case 0:
-                    this.PageTitle = "编辑报表分类";
+                    this.PageTitle = "新增报表分类";
                     this.cbReportType.SelectedValue = ReportType;
                     break;
                 case 1:
-                    this.PageTitle = "新增报表分类";
+                    this.PageTitle = "编辑报表分类";
                     this.txtReportTypeName.Text = ReportTypeName;
                     this.cbReportType.SelectedValue = ReportType;
                     break;

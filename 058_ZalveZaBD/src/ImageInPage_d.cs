@@ -152,6 +152,10 @@ namespace ZalveZa.BD
                     //获取文件后缀名
                     int pos = m_file.LastIndexOf("\\");
                     int pos1 = m_file.LastIndexOf(".");
+                    if (pos1 <= pos)
+                    {
+                        continue;//无后缀名，不是图片
+                    }
                     lastdata = m_file.Substring(pos1 + 1);//后缀名
                     m_file.Substring(pos + 1, pos1 - pos - 1);//图片名称
                     switch (lastdata)

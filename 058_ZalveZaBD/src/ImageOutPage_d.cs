@@ -151,7 +151,7 @@ namespace ZalveZa.BD
                     if (strReplay != "")
                     {
                         iHaveImageCount++;
-                        if (strNameType == "")
+                        if (strNameType == "" || strNameType == "编码")
                         {
                             CommonFuntion.SaveFileFromValue4DB(strReplay, this.tsImageFile.Text, strExtendName);
                         }

@@ -693,7 +693,7 @@ namespace ZalveZa.BD
             try
             {
                 DataTable dt = (DataTable)((DataView)(grdMain.DataSource)).Table;
-                DataRow row = dt.Rows[e.RowIndex];
+                DataRow row = ((DataView)(grdMain.DataSource))[e.RowIndex].Row;
                 if (e.RowIndex == grdMain.RowCount - 1)
                 {
                     //如何单元格其中一个不为空，则新增一行
@@ -769,7 +769,7 @@ namespace ZalveZa.BD
                 }
 
                 intCurScanBarCode = grdMain.CurrentCell.RowIndex;
-                drCurSelect = dtSource.Rows[intCurScanBarCode];
+                drCurSelect = ((DataView)grdMain.DataSource)[intCurScanBarCode].Row;
 
                 if (drCurSelect["IsHasPicture"].ToString() != "1")
                 {
@@ -797,7 +797,7 @@ namespace ZalveZa.BD
             try
             {
                 string colName = (string)this.grdMain.Columns[e.ColumnIndex].DataPropertyName;
-                drCurSelect = ((DataView)this.grdMain.DataSource).Table.Rows[e.RowIndex];
+                drCurSelect = ((DataView)this.grdMain.DataSource)[e.RowIndex].Row;
 
                 if (colName == "btnSelectPic")
                 {

@@ -199,6 +199,51 @@ namespace Tests.Client
             }
         }
 
+        [Fact]
+        public void RenamingARegionInTheTreeSendsTheNewNameToTheServer()
+        {
+            ZalveZa.MainForm.ModuleLoader.Load();
+            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                main.Show();
+                // the criteria dialog the page opens with: the user confirms it as it stands; later messages are closed
+                user.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+                    if (dialog == null) return;
+                    dialog.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        if (dialog.AcceptButton is Button) ((Button)dialog.AcceptButton).PerformClick(); else dialog.Close();
+                    }));
+                };
+                user.Start();
+                IPageApp page = RequestPage.GetPageByURLParams(new string[] { "31001", "_BizObjID", "10003", "NCodeClassID", "6" });
+                RequestPage.ShowMainPage(page, false);
+                TreeView regions = (TreeView)typeof(ZalveZa.BD.BDCustomer_q)
+                    .GetField("tvRegion", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
+                TreeNode south = regions.Nodes[2];
+                // a right click on South opens its menu; its second item renames the region
+                typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(regions,
+                    new object[] { new TreeNodeMouseClickEventArgs(south, MouseButtons.Right, 1, south.Bounds.X + 5, south.Bounds.Y + 5) });
+                south.ContextMenuStrip.Items[1].PerformClick();
+                TextBox label = regions.Controls.OfType<TextBox>().Single();
+                Assert.True(label.Visible, "the rename opened no label box");
+                // the user types the new name over the old one and presses Enter
+                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                label.SelectAll();
+                foreach (char key in "Central")
+                    wndProc.Invoke(label, new object[] { Message.Create(label.Handle, 0x102, (IntPtr)key, IntPtr.Zero) });
+                wndProc.Invoke(label, new object[] { Message.Create(label.Handle, 0x100, (IntPtr)Keys.Return, IntPtr.Zero) });
+                Application.DoEvents();
+                DataRow renamed = requests.Single(r => r.Key == WS.WS_Execute
+                    && Convert.ToInt32(r.Value.Tables["Parms"].Rows[0]["SPType"]) == 1000302).Value.Tables["IN"].Rows[0];
+                Assert.Equal(20, Convert.ToInt32(renamed["NCodeItemID"]));
+                Assert.Equal("Central", renamed["NCodeName"]);
+                main.Close();
+            }
+        }
+
         private static IEnumerable<string> Values(DataSet request)
         {
             return request.Tables.Cast<DataTable>().SelectMany(t => t.Rows.Cast<DataRow>()).SelectMany(r => r.ItemArray).OfType<string>();

@@ -51,12 +51,10 @@ namespace Tests.Client
         [Fact]
         public void AlarmSettingsAreReadFromTheDatabaseAndSaved()
         {
-            // the page puts its tabs at the places of main menus 1-7: the menus the schema lacks are added before the login reads them
+            // the login reads the shipped main menus, 1-4 of the alarm menus 1-7: each tab follows the tabs before it
             Program.Start();
             Assert.True(new FMLogin(new StringDict()).Login("admin", ""));
-            Sql("insert dbo.SBMenu ( MenuID, MenuName ) values ( 5, N'入库' ) insert dbo.SBMenu ( MenuID, MenuName ) values ( 6, N'完款' ) "
-                + "insert dbo.SBMenu ( MenuID, MenuName ) values ( 7, N'发货' ) "
-                + "insert dbo.ACAlarm ( AlarmID, AlarmRateByDayType, AlarmDayRate, AlarmTimePeriod, AlarmDayStartTime, AlarmDayEndTime ) "
+            Sql("insert dbo.ACAlarm ( AlarmID, AlarmRateByDayType, AlarmDayRate, AlarmTimePeriod, AlarmDayStartTime, AlarmDayEndTime ) "
                 + "values ( 10, 1, '08:30', '02:00', '08:00', '18:00' ) "
                 + "insert dbo.ACAlarmObject ( AlarmID, AlarmConfigName, AlarmStartUse, AlarmConfigValue ) values ( 10, N'EnsureOrder', 1, N'3' ) "
                 + "insert dbo.ACAlarmObject ( AlarmID, AlarmConfigName, AlarmStartUse, AlarmConfigValue ) values ( 10, N'EnsrueOrder_Approce', 0, N'7' ) "

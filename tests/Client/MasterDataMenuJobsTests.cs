@@ -85,6 +85,29 @@ namespace Tests.Client
             }
         }
 
+        /// <summary>报表分类维护: a chain right-clicked in the tree and its menu's first item (新增) clicked opens the type's
+        /// dialog titled for adding a type.</summary>
+        [Fact]
+        public void TheReportTypeTreesAddOpensADialogTitledForAdding()
+        {
+            using (FrmMain main = LogIn())
+            {
+                Control reports = Assert.IsType<ZalveZa.BD.BDReportType_d>(Open(main, "报表分类维护"));
+                TreeView types = reports.Controls.Find("trvReportType", true).OfType<TreeView>().Single();
+                System.Reflection.BindingFlags hidden = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+                typeof(TreeView).GetMethod("OnNodeMouseClick", hidden)
+                    .Invoke(types, new object[] { new TreeNodeMouseClickEventArgs(types.Nodes[0], MouseButtons.Right, 1, 5, 5) });
+                ContextMenuStrip menu = (ContextMenuStrip)reports.GetType().GetField("cmsReportType", hidden).GetValue(reports);
+                Assert.True(menu.Visible);
+                string title = null;
+                WhenDialogShows<ZalveZa.BD.BDReportTypeEdit>(dialog => title = dialog.FindForm().Text);
+                menu.Items[0].PerformClick();
+                Check();
+                Assert.Equal("新增报表分类", title);
+                main.Close();
+            }
+        }
+
         /// <summary>Clicks the tree's node; the list of its codes shown beside the tree.</summary>
         private Control Select(TreeView tree, TreeNode node, Control page)
         {

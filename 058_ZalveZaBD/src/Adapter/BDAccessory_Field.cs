@@ -140,6 +140,8 @@ namespace ZalveZa.BD.Adapter {
             DataRow dr = (DataRow)e.DataRecord;
             //Call the OnSetFieldsValue method to put the record into screen.
             base.OnSetFieldsValue(e);
+            //新显示的记录尚未选择文件
+            _bolSelected = false;
 
             //文件名称
             _strAccessoryFileName = dr["AccessoryFileName"].ToString().Trim();

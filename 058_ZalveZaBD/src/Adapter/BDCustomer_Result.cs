@@ -234,7 +234,7 @@ namespace ZalveZa.BD.Adapter
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void tv_BeforeLabelEdit(object sender, NodeLabelEditEventArgs e)
+        private void tv_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
             try
             {
@@ -278,11 +278,11 @@ namespace ZalveZa.BD.Adapter
         }
 
         /// <summary>
-        /// /区域树节点之后编辑
+        /// /区域树节点之前编辑
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void tv_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
+        private void tv_BeforeLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
             try
             {

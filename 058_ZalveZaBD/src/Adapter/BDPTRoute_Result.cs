@@ -143,7 +143,7 @@ namespace ZalveZa.BD.Adapter
                 string sColumnName = Convert.ToString(this.grdMain.Columns[e.ColumnIndex].DataPropertyName);
                 if (sColumnName == "IsAutoInStock") // 只能有一个自动入库工序
                 {
-                    if (this.grdMain["WorkProcedureNCodeID", e.RowIndex].Value != System.DBNull.Value && Convert.ToBoolean(this.grdMain["WorkProcedureNCodeID", e.RowIndex].Value))
+                    if (this.grdMain["WorkProcedureNCodeID", e.RowIndex].Value != System.DBNull.Value && Convert.ToBoolean(this.grdMain["IsAutoInStock", e.RowIndex].Value))
                     {
                         foreach (DataGridViewRow dr in this.grdMain.Rows)
                         {

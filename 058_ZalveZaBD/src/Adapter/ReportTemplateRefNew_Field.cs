@@ -201,7 +201,6 @@ namespace ZalveZa.BD.Adapter
                         else
                         {
                             WinFunction.ShowNormalMessage("所选打印机正处于脱机状态中");
-                            return;
                         }
                     }
 

@@ -58,7 +58,6 @@ namespace ZalveZa.BD.Adapter
                             string sFileName = f.FileName;
                             string ext = System.IO.Path.GetExtension(sFileName);
                             string Filename = System.IO.Path.GetFileName(sFileName);
-                            reportFileTmplateBinary = ReportExt.Helper.Zip(sFileName);
                             if (string.Compare(ext, ".tsrpt", true) == 0)
                             {
                                 fileStream = System.IO.File.OpenRead(sFileName);
@@ -73,6 +72,7 @@ namespace ZalveZa.BD.Adapter
                                     this.templateTypeID = report.ReportTemplateTypeID;
                                 }
                             }
+                            reportFileTmplateBinary = ReportExt.Helper.Zip(sFileName);
                             if (Filename.LastIndexOf('.') != -1)
                                 Filename = Filename.Substring(0, Filename.LastIndexOf('.'));
                             reportTemplateName.Text = Filename;

@@ -89,7 +89,7 @@ namespace ZalveZa.BD.Alarm
                 lst.Add("订单回传");
                 tab订单回传.Name = "ReturnBill";
                 tab订单回传.Tag = page4ReturnBill;
-                this.appTabControl.TabPages.Insert(1, "订单回传");
+                this.appTabControl.TabPages.Insert(this.appTabControl.TabCount, "订单回传");
                 if (currentPage == null)
                     currentPage = page4ReturnBill;
                 this.pnlApp.Controls.Add(page4ReturnBill);
@@ -99,7 +99,7 @@ namespace ZalveZa.BD.Alarm
                 lst.Add("订单确认");
                 tab订单确认.Name = "EnsureBill";
                 tab订单确认.Tag = page4EnsureBill;
-                this.appTabControl.TabPages.Insert(2, "订单确认");
+                this.appTabControl.TabPages.Insert(this.appTabControl.TabCount, "订单确认");
                 this.pnlApp.Controls.Add(page4EnsureBill);
             }
             if (permissionMenus.Contains(3))
@@ -109,7 +109,7 @@ namespace ZalveZa.BD.Alarm
                 lst.Add("订单收订");
                 tab订单收订.Name = "ReceiveBill";
                 tab订单收订.Tag = page4ReceiveBill;
-                this.appTabControl.TabPages.Insert(3, "订单收订");
+                this.appTabControl.TabPages.Insert(this.appTabControl.TabCount, "订单收订");
                 if (currentPage == null)
                     currentPage = page4ReceiveBill;
                 this.pnlApp.Controls.Add(page4ReceiveBill);
@@ -121,7 +121,7 @@ namespace ZalveZa.BD.Alarm
                 lst.Add("算料派单");
                 tab算料派单.Name = "ArrangeBill";
                 tab算料派单.Tag = page4ArrangeBill;
-                this.appTabControl.TabPages.Insert(4, "算料派单");
+                this.appTabControl.TabPages.Insert(this.appTabControl.TabCount, "算料派单");
                 if (currentPage == null)
                     currentPage = page4ArrangeBill;
                 this.pnlApp.Controls.Add(page4ArrangeBill);
@@ -133,7 +133,7 @@ namespace ZalveZa.BD.Alarm
                 lst.Add("生产入库");
                 tab生产入库.Name = "InStockBill";
                 tab生产入库.Tag = page4InStockBill;
-                this.appTabControl.TabPages.Insert(5, "生产入库");
+                this.appTabControl.TabPages.Insert(this.appTabControl.TabCount, "生产入库");
                 if (currentPage == null)
                     currentPage = page4InStockBill;
                 this.pnlApp.Controls.Add(page4InStockBill);
@@ -145,7 +145,7 @@ namespace ZalveZa.BD.Alarm
                 lst.Add("订单完款");
                 tab订单完款.Name = "ReceiveAllBill";
                 tab订单完款.Tag = page4ReceiveAllBill;
-                this.appTabControl.TabPages.Insert(6, "订单完款");
+                this.appTabControl.TabPages.Insert(this.appTabControl.TabCount, "订单完款");
                 if (currentPage == null)
                     currentPage = page4ReceiveAllBill;
                 this.pnlApp.Controls.Add(page4ReceiveAllBill);
@@ -157,7 +157,7 @@ namespace ZalveZa.BD.Alarm
                 lst.Add("订单发货");
                 tab订单发货.Name = "OutStockBill";
                 tab订单发货.Tag = page4OutStockBill;
-                this.appTabControl.TabPages.Insert(7, "订单发货");
+                this.appTabControl.TabPages.Insert(this.appTabControl.TabCount, "订单发货");
                 if (currentPage == null)
                     currentPage = page4OutStockBill;
                 this.pnlApp.Controls.Add(page4OutStockBill);
@@ -168,7 +168,7 @@ namespace ZalveZa.BD.Alarm
             lst.Add("其他预警");
             tab其他预警.Name = "CommonAlarm";
             tab其他预警.Tag = page4CommonBill;
-            this.appTabControl.TabPages.Insert(8, "其他预警");
+            this.appTabControl.TabPages.Insert(this.appTabControl.TabCount, "其他预警");
             if (currentPage == null)
                 currentPage = page4CommonBill;
             this.pnlApp.Controls.Add(page4CommonBill);

@@ -793,6 +793,10 @@ namespace ZalveZa.BD.BDFormula
 					mExportedBOMDoorHeaderIDList.Add(strHeaderID);
 					strBOMDoorHeaderID.Append(strHeaderID + ",");
 				}
+				if (string.IsNullOrWhiteSpace(strBOMDoorHeaderID.ToString()))
+				{
+					strBOMDoorHeaderID.Append("-1");
+				}
 				BOMDoorHeaderIDStr = strBOMDoorHeaderID.ToString().TrimEnd(',');
 			}
 			else

@@ -166,7 +166,7 @@ namespace ZalveZa.BD.Controls
                                 threadResult.bolIsSuccess = true;
 
                                 threadResult.drINSPData = drOne;
-                                AsyncReadDataReturn.Push(threadResult);
+                                lock (AsyncReadDataReturn) AsyncReadDataReturn.Push(threadResult);
                             }
                             else
                             {
@@ -177,7 +177,7 @@ namespace ZalveZa.BD.Controls
                                 threadResult.drINSPData = drOne;
                                 threadResult.strKeyName = "NCodeItemID";
                                 
-                                AsyncReadDataReturn.Push(threadResult);                                
+                                lock (AsyncReadDataReturn) AsyncReadDataReturn.Push(threadResult);                                
                             }
                         }                           
                         else
@@ -188,7 +188,7 @@ namespace ZalveZa.BD.Controls
                             threadResult.bolIsSuccess = false;
 
                             threadResult.drINSPData = drOne;
-                            AsyncReadDataReturn.Push(threadResult);
+                            lock (AsyncReadDataReturn) AsyncReadDataReturn.Push(threadResult);
                         }
                     }
                     else
@@ -199,7 +199,7 @@ namespace ZalveZa.BD.Controls
                         threadResult.bolIsSuccess = false;
                        
                         threadResult.drINSPData = drOne;
-                        AsyncReadDataReturn.Push(threadResult);                     
+                        lock (AsyncReadDataReturn) AsyncReadDataReturn.Push(threadResult);                     
                     }
                 }
                 catch (Exception ex)
@@ -210,7 +210,7 @@ namespace ZalveZa.BD.Controls
                     threadResult.bolIsSuccess = false;
 
                     threadResult.drINSPData = drOne;
-                    AsyncReadDataReturn.Push(threadResult); 
+                    lock (AsyncReadDataReturn) AsyncReadDataReturn.Push(threadResult); 
                 }                
             }
         }
@@ -293,7 +293,7 @@ namespace ZalveZa.BD.Controls
             {
                 if (this.AsyncReadDataReturn.Count > 0)
                 {
-                    thRes = AsyncReadDataReturn.Pop();
+                    lock (AsyncReadDataReturn) thRes = AsyncReadDataReturn.Pop();
 
                     //更新界面
                     if (thRes.bolIsSuccess)

@@ -43,6 +43,7 @@ namespace ZalveZa.BD.JointMaterialSale
             DialogSizeAuto = true;
             PageTitle = "";
             LoadSupplierList();
+            cbSupplier.SelectedIndexChanged += delegate { mshelper = null; };
 
             PageParms = pageParms;
         }

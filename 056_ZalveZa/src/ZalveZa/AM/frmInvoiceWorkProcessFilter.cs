@@ -192,6 +192,7 @@ namespace ZalveZa.AM
                 //发票过程不用客户id
                 this.m_strCustomerNCodeID = "";
                 this.m_strInvoiceNo = strTmp;
+                this.m_strInvoiceDetailID = strDetailTmp;
                  
                 this.Close();
             }

@@ -55,7 +55,7 @@ namespace ZalveZa.AM.Adapter
                 // This is false when the editor is missing or has no value, so an unset checkbox
                 // counts as unchecked.
                 return llsItemProperty != null
-                    && llsItemProperty.Value4DB != null
+                    && llsItemProperty.Value4DB != System.DBNull.Value
                     && Convert.ToBoolean(
                     llsItemProperty.Value4DB);
             }
@@ -69,7 +69,7 @@ namespace ZalveZa.AM.Adapter
             get
             {
                 return llsItemCategory != null
-                    && llsItemCategory.Value4DB != null
+                    && llsItemCategory.Value4DB != System.DBNull.Value
                     && Convert.ToBoolean(
                     llsItemCategory.Value4DB);
             }
@@ -83,7 +83,7 @@ namespace ZalveZa.AM.Adapter
             get
             {
                 return llsItemInventory != null
-                    && llsItemInventory.Value4DB != null
+                    && llsItemInventory.Value4DB != System.DBNull.Value
                     && Convert.ToBoolean(
                     llsItemInventory.Value4DB);
             }
@@ -97,7 +97,7 @@ namespace ZalveZa.AM.Adapter
             get
             {
                 return llsItemPriceVisible != null
-                    && llsItemPriceVisible.Value4DB != null
+                    && llsItemPriceVisible.Value4DB != System.DBNull.Value
                     && Convert.ToBoolean(
                     llsItemPriceVisible.Value4DB);
             }

@@ -100,37 +100,37 @@ namespace ZalveZa.AM.Adapter
 
         public bool GroupByRegion
         {
-            get { return (this.cboGroupByRegion != null && this.cboGroupByRegion.Value4DB != null && Convert.ToBoolean(this.cboGroupByRegion.Value4DB)); }
+            get { return (this.cboGroupByRegion != null && this.cboGroupByRegion.Value4DB != System.DBNull.Value && Convert.ToBoolean(this.cboGroupByRegion.Value4DB)); }
         }
 
         public bool GroupByProperty
         {
-            get { return (this.cboGroupByProperty != null && this.cboGroupByProperty.Value4DB != null && Convert.ToBoolean(this.cboGroupByProperty.Value4DB)); }
+            get { return (this.cboGroupByProperty != null && this.cboGroupByProperty.Value4DB != System.DBNull.Value && Convert.ToBoolean(this.cboGroupByProperty.Value4DB)); }
         }
 
         public bool GroupByItem
         {
-            get { return (this.cboGroupByItem != null && this.cboGroupByItem.Value4DB != null && Convert.ToBoolean(this.cboGroupByItem.Value4DB)); }
+            get { return (this.cboGroupByItem != null && this.cboGroupByItem.Value4DB != System.DBNull.Value && Convert.ToBoolean(this.cboGroupByItem.Value4DB)); }
         }
 
         public bool GroupByItemColor
         {
-            get { return (this.cboGroupByItemColor != null && this.cboGroupByItemColor.Value4DB != null && Convert.ToBoolean(this.cboGroupByItemColor.Value4DB)); }
+            get { return (this.cboGroupByItemColor != null && this.cboGroupByItemColor.Value4DB != System.DBNull.Value && Convert.ToBoolean(this.cboGroupByItemColor.Value4DB)); }
         }
 
         public bool ShowItemArea
         {
-            get { return (this.cboShowItemArea != null && this.cboShowItemArea.Value4DB != null && Convert.ToBoolean(this.cboShowItemArea.Value4DB)); }
+            get { return (this.cboShowItemArea != null && this.cboShowItemArea.Value4DB != System.DBNull.Value && Convert.ToBoolean(this.cboShowItemArea.Value4DB)); }
         }
 
         public bool ShowItemQty
         {
-            get { return (this.cboShowItemQty != null && this.cboShowItemQty.Value4DB != null && Convert.ToBoolean(this.cboShowItemQty.Value4DB)); }
+            get { return (this.cboShowItemQty != null && this.cboShowItemQty.Value4DB != System.DBNull.Value && Convert.ToBoolean(this.cboShowItemQty.Value4DB)); }
         }
 
         public bool ShowItemAmount
         {
-            get { return (this.cboShowItemAmount != null && this.cboShowItemAmount.Value4DB != null && Convert.ToBoolean(this.cboShowItemAmount.Value4DB)); }
+            get { return (this.cboShowItemAmount != null && this.cboShowItemAmount.Value4DB != System.DBNull.Value && Convert.ToBoolean(this.cboShowItemAmount.Value4DB)); }
         }
 
         public override void PrepareCriteria(out string strFieldsCriteria, out string strGridCriteria)

@@ -227,7 +227,9 @@ namespace ZalveZa.AM.Presentation
                         totalColumnName = "CustomerNCodeName";
                 }
             }
-            row[totalColumnName] = "合计";
+            // Other business objects name no label column, and their totals row goes unlabelled.
+            if (totalColumnName != "")
+                row[totalColumnName] = "合计";
             // "99" marks the totals row so it can be told apart from data rows.
             row["_RowType"] = "99";
             dt.Rows.Add(row);
