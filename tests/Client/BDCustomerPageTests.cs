@@ -158,7 +158,7 @@ namespace Tests.Client
         }
 
         [Fact]
-        public void PageUrl31001ListsTheCustomersAndARegionListsThoseOfTheRegionsUnderIt()
+        public void PageUrl31001ListsTheCustomersAndARegionListsThoseOfTheRegionsUnderItAndIsRenamed()
         {
             ZalveZa.MainForm.ModuleLoader.Load();
             using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
@@ -195,41 +195,15 @@ namespace Tests.Client
                 regions.SelectedNode = regions.Nodes[1];
                 Assert.Equal(queries + 1, requests.Count(r => r.Key == WS.WS_GetPage));
                 Assert.Contains(Values(requests.Last(r => r.Key == WS.WS_GetPage).Value), v => v.Contains("RegionNCodeID in(11,12)"));
-                main.Close();
-            }
-        }
 
-        [Fact]
-        public void RenamingARegionInTheTreeSendsTheNewNameToTheServer()
-        {
-            ZalveZa.MainForm.ModuleLoader.Load();
-            using (ZalveZa.MainForm.FrmMain main = new ZalveZa.MainForm.FrmMain())
-            using (Timer user = new Timer { Interval = 200 })
-            {
-                main.Show();
-                // the criteria dialog the page opens with: the user confirms it as it stands; later messages are closed
-                user.Tick += (sender, e) =>
-                {
-                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
-                    if (dialog == null) return;
-                    dialog.BeginInvoke(new MethodInvoker(() =>
-                    {
-                        if (dialog.AcceptButton is Button) ((Button)dialog.AcceptButton).PerformClick(); else dialog.Close();
-                    }));
-                };
-                user.Start();
-                IPageApp page = RequestPage.GetPageByURLParams(new string[] { "31001", "_BizObjID", "10003", "NCodeClassID", "6" });
-                RequestPage.ShowMainPage(page, false);
-                TreeView regions = (TreeView)typeof(ZalveZa.BD.BDCustomer_q)
-                    .GetField("tvRegion", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
+                // a right click on South opens its menu; its second item renames the region: the user types the new name
+                // over the old one and presses Enter, and the new name is sent (1000302)
                 TreeNode south = regions.Nodes[2];
-                // a right click on South opens its menu; its second item renames the region
                 typeof(TreeView).GetMethod("OnNodeMouseClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(regions,
                     new object[] { new TreeNodeMouseClickEventArgs(south, MouseButtons.Right, 1, south.Bounds.X + 5, south.Bounds.Y + 5) });
                 south.ContextMenuStrip.Items[1].PerformClick();
                 TextBox label = regions.Controls.OfType<TextBox>().Single();
                 Assert.True(label.Visible, "the rename opened no label box");
-                // the user types the new name over the old one and presses Enter
                 MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
                 label.SelectAll();
                 foreach (char key in "Central")

@@ -117,41 +117,14 @@ namespace Tests.Client
                 using (Bitmap back = new Bitmap(written))
                     Assert.Equal(Color.Red.ToArgb(), back.GetPixel(1, 1).ToArgb());
                 Assert.Contains("共有1个图片导出成功", Field<TextBox>(page, "txtMsg").Text);
-            }
-        }
 
-        [Fact]
-        public void ChoosingTheCodeNameTypeWritesThePictureNamedAfterTheItemsCode()
-        {
-            ZalveZa.MainForm.ModuleLoader.Load();
-            ZalveZa.BD.ImageOutPage_d page = Assert.IsType<ZalveZa.BD.ImageOutPage_d>(RequestPage.GetPageByURL("31004"));
-            using (Form host = new Form())
-            using (TSDataGridViewExt items = new TSDataGridViewExt())
-            using (Timer user = new Timer { Interval = 200 })
-            {
-                // a message box the export shows is closed, so a failure ends the test instead of waiting
-                user.Tick += (sender, e) => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal)?.Close();
-                user.Start();
-                host.Controls.Add(page);
-                host.Controls.Add(items);
-                host.Show();
-                items.AllowUserToAddRows = false;
-                items.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
-                items.Columns.Add("NCodeItemID", "NCodeItemID");
-                items.Columns.Add("NCode", "NCode");
-                items.Columns.Add("NCodeName", "NCodeName");
-                items.Rows.Add(7L, "A-7", "Door seven");
-                items.SelectAll();
-                typeof(ZalveZa.BD.ImageOutPage_d).GetMethod("SetNCodeResult", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(page, new object[] { new ZalveZa.BD.Adapter.NCodePageRight_Result(items) });
-
-                // the user clicks the name-type box's "..." button and chooses 编码 in its list
+                // the user then clicks the name-type box's "..." button, chooses 编码 in its list and exports again
+                File.Delete(written);
                 Field<TSEditor>(page, "tsImageName").Controls.OfType<ZalveZa.UIControl.TSTextBox>().Single().Controls.OfType<Button>().Single().PerformClick();
                 global::Controls.BindableListControl list = Application.OpenForms.OfType<global::Controls.BindableListControl>().Last(f => f.Visible);
                 list.OnSelected(list.ItemList.Cast<DataRowView>().ToList().FindIndex(r => r["NCodeName"].ToString() == "编码"));
-                Field<TSEditor>(page, "tsImageFile").Text = folder;
                 Field<Button>(page, "btnSure").PerformClick();
-
+                Assert.Null(shown);
                 Assert.Equal("A-7.png", Path.GetFileName(Assert.Single(Directory.GetFiles(folder))));
             }
         }
